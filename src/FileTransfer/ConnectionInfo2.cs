@@ -1,0 +1,62 @@
+namespace FileTransfer
+{
+	// Connection details.
+	internal sealed class ConnectionInfo2: ConfigBase
+	{
+		// Private members.
+		private string			address		= "";
+		private int				port		= 0;
+		private int				timeout		= 0;
+		private bool			secure		= false;
+		
+		#region Interface Methods
+
+		// Constructor.
+		public ConnectionInfo2 (string U, int o, int w, bool Q)
+		{
+			address		= U;
+			port		= o;
+			timeout		= w;
+			secure		= Q;
+		}
+		
+		public ConnectionInfo2 ()
+		{
+			address		= "";
+			port		= 0;
+			timeout		= 0;
+			secure		= false;
+		}
+		
+		public string GetAddress()
+		{
+			return this.address;
+		}
+
+		public int GetPort()
+		{
+			return this.port;
+		}
+		
+		public int GetTimeout()
+		{
+			return this.timeout;
+		}
+
+		public bool IsSecure()
+		{
+			return this.secure;
+		}
+
+		#endregion
+
+		// Copy constructor.
+		public override object Clone()
+		{
+			// A shallow copy; the fields are all strings and values, so the copy shares no mutable
+			// state.
+			object	new_object	= this.MemberwiseClone();
+			return new_object;
+		}
+	}
+}

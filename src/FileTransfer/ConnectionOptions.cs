@@ -1,0 +1,210 @@
+namespace FileTransfer
+{
+using System;
+
+using TResult =
+System.String;
+
+/// <summary>
+/// Proxy settings. Every setter throws error 211 once the options are locked, and a null string is
+/// stored as Constants2.bak.
+/// </summary>
+internal sealed class ConnectionOptions : ConfigBase
+{
+    public ConnectionOptions()
+    {
+        locked = false;
+        authorization = "";
+
+        server = "";
+        password = "";
+        port = 0;
+        proxyType = 0;
+
+        user = "";
+        optionFlag = false;
+    }
+
+
+    public TResult GetAuthorization()
+    {
+        return authorization;
+    }
+
+
+    public TResult GetServer()
+    {
+        return server;
+    }
+
+
+    public TResult GetPassword()
+    {
+        return password;
+    }
+
+
+    public int GetPort()
+    {
+        return port;
+    }
+
+
+    public int GetProxyType()
+    {
+        return proxyType;
+    }
+
+
+    public TResult GetUser()
+    {
+        return user;
+    }
+
+
+    public bool IsLocked()
+    {
+        return locked;
+    }
+
+
+    public bool GetOptionFlag()
+    {
+        return optionFlag;
+    }
+
+
+    public void SetAuthorization(TResult value)
+    {
+        if (locked)
+        {
+            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315282));
+        }
+
+        authorization = (value != null) ? value : Constants2.bak;
+    }
+
+
+    public void SetServer(TResult value)
+    {
+        if (locked)
+        {
+            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315392));
+        }
+
+        server = (value != null) ? value : Constants2.bak;
+    }
+
+
+    public void SetPassword(TResult value)
+    {
+        if (locked)
+        {
+            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315484));
+        }
+
+        // Changing the password or the user rebuilds the authorization value from both fields.
+        password = (value != null) ? value : Constants2.bak;
+        UpdateAuthorization();
+    }
+
+
+    public void SetPort(int value)
+    {
+        if (locked)
+        {
+            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315584));
+        }
+
+        port = value;
+    }
+
+
+    public void SetProxyType(int value)
+    {
+        if (locked)
+        {
+            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315676));
+        }
+
+        proxyType = value;
+        // A default port is chosen only when none is set: 80 for type 1 and 1080 for any other
+        // type. An explicit port of 0 set later is not replaced.
+        if (port == 0)
+        {
+            port = (value != 1) ? 1080 : 80;
+        }
+    }
+
+
+    public void SetUser(TResult value)
+    {
+        if (locked)
+        {
+            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315768));
+        }
+
+        user = (value != null) ? value : Constants2.bak;
+        UpdateAuthorization();
+    }
+
+
+    public void SetOptionFlag(bool value)
+    {
+        if (locked)
+        {
+            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315860));
+        }
+
+        optionFlag = value;
+    }
+
+
+    /// <summary>
+    /// Encodes the user and password joined by a separator with the transfer encoder (mode 1). When
+    /// both fields are empty, Constants2.bak is stored instead.
+    /// </summary>
+    private void UpdateAuthorization()
+    {
+        if (user.Length == 0 && password.Length == 0)
+        {
+            authorization = Constants2.bak;
+        }
+        else
+        {
+            AldeRexnsferStream encoder = new AldeRexnsferStream(null, new object());
+            encoder.mode = 1;
+            encoder.SetOutputBytes(Converter2.EncodeDefault(user + StringTable.StringLookup.KX0HrYNeb(1324) + password));
+
+            // An encoder ProtocolException is swallowed, so authorization then receives whatever
+            // input bytes the encoder holds.
+            try
+            {
+                encoder.Run(2);
+            }
+            catch (ProtocolException)
+            {
+            }
+
+            authorization = Converter2.DecodePlatformBytes(encoder.GetInputBytes());
+        }
+    }
+
+    public void SetLocked(bool value)
+    {
+        locked = value;
+    }
+
+    private bool locked;
+    private TResult authorization;
+    private TResult server;
+    private TResult password;
+    private int port;
+    private int proxyType;
+    private TResult user;
+    private bool optionFlag;
+
+}
+
+
+}

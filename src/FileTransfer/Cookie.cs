@@ -1,0 +1,252 @@
+using System;
+
+namespace FileTransfer
+{
+	// Name and value parameters parsed from a header.
+	internal sealed class Cookie
+	{
+		#region Private Members
+
+		private string	name	= "";	// Parameter name.
+		private string	value	= "";	// Parameter value.
+
+		#endregion
+		
+		#region Protected and Private methods
+
+		/// <summary>
+		/// Returns the characters from o up to w, optionally trimming whitespace and then one quote
+		/// at each end; an empty result is returned when nothing is left.
+		/// </summary>
+		private static string Extract(char[] U, int o, int w, bool Q, bool e)
+		{
+			// Check if trimming must take place.
+			if(Q)
+			{
+				for(;o < U.Length && char.IsWhiteSpace(U[o]); o++)
+				{
+				}
+				for(;w > o && char.IsWhiteSpace(U[w-1]);			w--)
+				{
+				}
+			}
+			// Check if quote removal must take place.
+			if(e)
+			{
+				// Only one quote is removed at each end, and only after trimming.
+				if(o < w && U[o]		== '"') o++;
+				if(o < w && U[w-1]	== '"') w--;
+			}
+			return new string(U, o, w-o);
+		}
+		
+		#endregion
+
+		#region Public methods
+
+		// Parses parameters separated by semicolons.
+		public static ExtendedArrayList ParseCookies(string U)
+		{  
+			return Tokenize(U, ';');
+		}
+		
+		// Parses parameters separated by the given character.
+		public static ExtendedArrayList Tokenize(string U, char o)
+		{
+			ExtendedArrayList results	= new ExtendedArrayList();
+			int parseState	= 0;
+			int codePos		= 0;
+			int cookiesStart	= 0;
+			string name	= "";
+			string value	= "";
+			bool quoteState	= false;
+			// Using arrays since stupid C# does not allow pointer arithmentic on strings.
+			char[] arr		= new char[0];
+			if(U != null && U.Length > 0) arr = U.ToCharArray();
+			for(codePos = cookiesStart = 0; codePos < arr.Length; codePos++)
+			{
+				char	temp_char	= arr[codePos];
+				
+				switch(parseState)
+				{
+					// Looking for a name.
+					case 0: {
+						// Text before a name with no equals sign is dropped.
+						if(temp_char == ';')
+						{ // Skip 
+							cookiesStart	= codePos+1;
+						}
+						else if(temp_char == '=')
+						{ // Finish name.
+							name	= Cookie.Extract(arr, cookiesStart, codePos, true, false);
+							cookiesStart	= codePos+1;
+							
+							// Move on, look for value.
+							parseState		= 1;
+						}
+						break;
+					}
+					
+					// Looking for a value.
+					case 1: {
+						// A separator inside quotes does not end the value.
+						if(temp_char == '"') // Toggle quoted string state.
+						    quoteState = !quoteState;
+						
+						else if(temp_char == o && !quoteState)
+						{
+							value	= Cookie.Extract(arr, cookiesStart, codePos, true, true);
+							results.Append(new Cookie(name, value));
+							
+							// Mark next position for parsing start, get in name state.
+							cookiesStart	= codePos+1;
+							parseState		= 0;
+						}
+						break;
+					}
+				}
+			}
+			
+			// If last state was value state: terminate string and construct the object.
+			if(parseState == 1)
+			{
+				value	= Cookie.Extract(arr, cookiesStart, codePos, true, true);
+				results.Append(new Cookie(name, value));
+			}
+			
+			// Join continued parameters and decode their values.
+			for(int i = 0; i < results.GetCount(); i++)
+			{
+				Cookie	theCookie	= (Cookie)results.GetAt(i);
+				// Names with this suffix mark encoded values that may be split over numbered
+				// parts.
+				if(theCookie.GetName().EndsWith(StringTable.StringLookup.KX0HrYNeb(320014)))
+				{
+					// Vars.
+					name	= theCookie.GetName();
+					// Removes the three-character suffix from the name.
+					name	= Converter2.SubstringRange(name, 0, name.Length-3);
+					value	= theCookie.GetValue();
+					int	nextIndex	= 1;
+					
+					for(int k = 0; k < results.GetCount(); k++)
+					{
+						Cookie	tCookie	= (Cookie)results.GetAt(k);
+						if(tCookie.NameEquals(name + StringTable.StringLookup.KX0HrYNeb(8606) + nextIndex + StringTable.StringLookup.KX0HrYNeb(8606)))
+						{
+							// Parts are appended in numeric order; each pass looks for the next
+							// number, so missing numbers stop the join.
+							value	= value + tCookie.GetValue();
+							
+							// Remove element.
+							results.RemoveAt(k);
+							
+							// Adjust the current index if an earlier element was removed.
+							if(k < i) i--;
+							// The list shrinks after RemoveAt, so the index is stepped back to
+							// check the shifted element.
+							k--;
+							nextIndex++;
+						}
+						// <- if
+					}
+					// <- for (k)
+					
+					// Split charset, language and encoded text.
+					int	first	= value.IndexOf('\'', 0);
+					int	second	= value.IndexOf('\'', first+1);
+					string	charset	= Converter2.SubstringRange(value, 0, first);
+					string	language	= Converter2.SubstringRange(value, first+1, second);
+					byte[]	encodedData	= Converter2.EncodePlatform(Converter2.SubstringFrom(value, second+1));
+					
+					// Decode the damn thing.
+					ByteBuffer2	decoded	= new ByteBuffer2();
+					decoded.SetEncoding(charset);
+					for(int k = 0; k < encodedData.Length; k++)
+					{
+						byte	theByte	= encodedData[k];
+						// A percent sign introduces two hex digits that form one byte.
+						if(theByte == (byte)'%')
+						{
+							theByte	= AldeRexnsferStream.HexByteAt(encodedData, k+1);
+							k	+= 2;
+						}
+						decoded.AppendInt32(theByte);
+					}
+					
+					// Modify the cookie.
+					theCookie.SetName(name);
+					theCookie.SetValue(decoded.DecodeWithEncoding());
+				} // <- if
+			} // <- for
+			
+			return results;
+		}
+		
+		
+		// Checks for a name in a list.
+		public static bool ContainsName(ExtendedArrayList a, string U)
+		{
+			for(int o = 0; o < a.GetCount(); o++)
+			{
+				Cookie	theCookie	= (Cookie)a.GetAt(o);
+				
+				if(theCookie.NameEquals(U))
+					return true;
+			}
+			return false;
+		}
+		
+		// Gets a value for a given name from a list.
+		public static string FindValue(ExtendedArrayList a, string U)
+		{
+			for(int o = 0; o < a.GetCount(); o++)
+			{
+				Cookie	theCookie	= (Cookie)a.GetAt(o);
+				if(theCookie.NameEquals(U))
+					return theCookie.GetValue();
+			}
+			return "";
+		}
+		
+		// Constructor.
+		public Cookie (string U, string o)
+		{
+			this.name	= U;
+			this.value	= o;
+		}
+		
+		// Sets a new value for 'name'.
+		public void SetName(string U)
+		{
+			this.name	= U;
+		}
+
+		public string GetName()
+		{
+			return this.name;
+		}
+
+		public void SetValue(string U)
+		{
+			this.value	= U;
+		}
+
+		public string GetValue()
+		{
+			return this.value;
+		}
+
+		public bool NameEquals(string otherName)
+		{
+			return Converter2.EqualsIgnoreCase(otherName, this.name);
+		}
+		
+		// Convert to a header text.
+		public override string ToString()
+		{
+			return name + StringTable.StringLookup.KX0HrYNeb(296864) + value + StringTable.StringLookup.KX0HrYNeb(19306);
+		}
+		#endregion
+	}
+}

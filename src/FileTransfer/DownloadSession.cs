@@ -1,0 +1,372 @@
+using System.Linq;
+namespace FileTransfer
+{
+/// <summary>
+/// Session that sends its named values either as a query string appended to the URL, as a
+/// URL-encoded body or as a multipart body, chosen by the sub-state.
+/// </summary>
+internal sealed class DownloadSession : TransferBase
+{
+	private int busyStage = 0;
+	private int subState = 0;
+	private ExtendedArrayList items = new ExtendedArrayList();
+	private UploadSession encoder = null;
+	private IDownloadListener listener = null;
+
+
+
+	public DownloadSession(object U, object o) : base(U, o)
+	{
+		
+		if ( U is IDownloadListener )
+		{
+			listener = (IDownloadListener) U;
+		}
+		// Helper used only to build the multipart body; it gets no listener, so its own events are
+		// not passed on.
+		encoder = new UploadSession(null, o);
+		encoder.SetMaxItems(-1);
+	}
+
+	public override void Dispose(bool U)
+	{
+		if ( encoder != null )
+		{
+			encoder.Dispose();
+		}
+		base.Dispose(U);
+	}
+
+	public void AddHeader(string U, string o)
+	{
+		items.Add(new TextPart( U, o));
+	}
+
+	public void Start()
+	{
+		this.RunStage(0);
+	}
+
+	public void Reset()
+	{
+		this.RunStage(2);
+	}
+
+	public void Continue()
+	{
+		this.RunStage(1);
+	}
+
+	public void ContinueWith(string U)
+	{
+		this.wJ(U);
+		this.RunStage(1);
+	}
+
+	/// <summary>
+	/// Joins items as name=value pairs separated by '&amp;', with no trailing separator; two items
+	/// give "a=1&amp;b=2" and an empty list gives an empty string.
+	/// </summary>
+	private string BuildQueryString()
+	{
+		TextBuffer tt = new TextBuffer();
+		for ( int i = 0; i < this.ItemCount(); i++)
+		{
+			TextPart item = this.GetItem(i);
+			tt.Append(Converter2.DecryptText(3, item.Path2()));
+			tt.Append('=');
+			tt.Append(Converter2.DecryptText(3, item.Label()));
+			if ( i < this.ItemCount() - 1 )
+			{
+				tt.Append('&');
+			}
+		}
+		string result = tt.ToText();
+		return result;
+	}
+
+	public void RunStage(int U)
+	{
+		this.ExecuteStage(U);
+	}
+
+	/// <summary>
+	/// The form content type is reported only when the flag is set; otherwise the value is an empty
+	/// string.
+	/// </summary>
+	protected internal override string ResolveValue(OptionSpec U)
+	{
+		string result;
+		if ( U.MatchesName(StringTable.StringLookup.KX0HrYNeb(358578)) )
+		{
+			if ( U.IsFlag() )
+			{
+				result = "application/x-www-form-urlencoded";
+			}
+			else
+			{
+				result = "";
+			}
+		}
+		else
+		{
+			result = base.ResolveValue(U);
+		}
+		return result;
+	}
+
+	private void ExecuteStage(int a)
+	{
+		ExtendedArrayList parts;
+		if ( a == 0 )
+		{
+			this.r();
+		}
+		else
+		{
+			// The busy check and the claim of busyStage happen under one lock, so a second Reset
+			// or Continue throws instead of running beside the first.
+			object thisLock = this.bbs;
+			System.Threading.Monitor.Enter(thisLock);
+			try
+			{
+				if ( busyStage != 0 )
+				{
+					throw new ProtocolException(143, StringTable.StringLookup.KX0HrYNeb(293858));
+				}
+				this.om();
+				busyStage = a;
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(thisLock);
+			}
+			try
+			{
+				// Reset drops all items and clears the encoder, then returns the sub-state to 0,
+				// which also rewrites the header for that mode.
+				if ( a == 2 )
+				{
+					items.Clear();
+					encoder.RunOperation(5);
+					this.wA(4);
+					this.SetSubState(0);
+					return;
+				}
+				int num;
+				num = subState;
+				switch ( num)
+				{
+					case 0:
+					{
+						// Sub-state 0 sends the joined pairs as the body.
+						this.wx(Converter2.EncodeDefault(BuildQueryString()));
+						this.wA(2);
+						break;
+					}
+					case 1:
+					{
+						// The encoder is cleared first so parts from an earlier request are not
+						// sent again.
+						encoder.RunOperation(5);
+						parts = encoder.GetItemList();
+						for ( int i = 0; i < this.ItemCount(); i++)
+						{
+							TextPart item = this.GetItem(i);
+							// Each item's value becomes its content, and the item object itself is
+							// added to the encoder's list, so the change stays on the stored item.
+							item.SetContent(Converter2.EncodeDefault(item.Label()));
+							item.SetTypeIndex(0);
+							item.LoadEntries(StringTable.StringLookup.KX0HrYNeb(358624) + item.Path2() + "\"" + IEngineAccess.bbf);
+							parts.Add(item);
+						}
+						encoder.RunOperation(4);
+						this.wr(StringTable.StringLookup.KX0HrYNeb(358704) + encoder.GetTargetName() + "\"");
+						this.wx(encoder.ReadContent());
+						this.wA(2);
+						break;
+					}
+					case 2:
+					{
+						// Sub-state 2 sends no body; the pairs are appended to the current URL
+						// instead.
+						this.wJ(this.oE() + StringTable.StringLookup.KX0HrYNeb(19492) + BuildQueryString());
+						this.wA(1);
+						break;
+					}
+				}
+			}
+			finally
+			{
+				// busyStage is released on every exit, including exceptions and the early return
+				// after Reset.
+				thisLock = this.bbs;
+				System.Threading.Monitor.Enter(thisLock);
+				try
+				{
+					busyStage = 0;
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(thisLock);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Setting the sub-state also sets a matching header at once, so call this before Continue; any
+	/// value other than 0, 1 or 2 stores the state but leaves the header unchanged.
+	/// </summary>
+	public void SetSubState(int U)
+	{
+		subState = U;
+		int num;
+
+		num = subState;
+
+		switch ( num)
+		{
+			case 0:
+			{
+				this.wr(StringTable.StringLookup.KX0HrYNeb(358770));
+				break;
+			}
+			case 1:
+			{
+				this.wr(StringTable.StringLookup.KX0HrYNeb(358840));
+				break;
+			}
+			case 2:
+			{
+				this.wr("");
+				break;
+			}
+		}
+	}
+
+	public int GetSubState()
+	{
+		int result = subState;
+		return result;
+	}
+
+	public TextPart GetItem(int U)
+	{
+		this.EnsureItem(U);
+		TextPart result = (TextPart)items.GetAt(U);
+		return result;
+	}
+
+	/// <summary>
+	/// An index outside the list throws; an index whose slot is null gets an empty part, so GetItem
+	/// never returns null.
+	/// </summary>
+	internal void EnsureItem(int U)
+	{
+		if ( U < 0 || U >= items.GetCount() )
+		{
+			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358882));
+		}
+		if ( items.GetAt(U) == null )
+		{
+
+			items.SetAt(new TextPart(), U);
+		}
+	}
+
+	public ExtendedArrayList GetItems()
+	{
+		ExtendedArrayList result = items;
+		return result;
+	}
+
+	public int ItemCount()
+	{
+		int result = items.GetCount();
+		return result;
+	}
+
+	public override void OnConnected(int U, string o)
+	{
+		if ( listener != null )
+		{
+			listener.FireConnected(U, o);
+		}
+	}
+
+	public override void OnConnectionStatus(string U, int o, string w, string Q)
+	{
+		if ( listener != null )
+		{
+			listener.FireConnectionStatus(U, o, w);
+		}
+	}
+
+	public override void OnRedirect(string U, bool[] o)
+	{
+		if ( listener != null )
+		{
+			listener.FireRedirect(U, o);
+		}
+	}
+
+	public override void OnDisconnected(int U, string o)
+	{
+		base.OnDisconnected(U, o);
+		if ( listener != null )
+		{
+			listener.FireDisconnected(U, o);
+		}
+	}
+
+	public override void OnHeader(string U, string o)
+	{
+		// Header and cookie events are passed on only while bbp is set.
+		if ( listener != null && bbp != null )
+		{
+			listener.FireHeader(U, o);
+		}
+	}
+
+	public override void OnSetCookie(string U, string o, string w, string Q, string k, bool A)
+	{
+		if ( listener != null && bbp != null )
+		{
+			listener.FireSetCookie(U, o, w, Q, k, A);
+		}
+	}
+
+	public override void OnStartTransfer(int U)
+	{
+		if ( listener != null )
+		{
+			listener.FireStartTransfer(U);
+		}
+	}
+
+	public override void OnTransfer(int U, long o, byte[] w)
+	{
+		if ( listener != null )
+		{
+			listener.FireTransfer(U, o, bcu[U].oL(o), w);
+		}
+	}
+
+	public override void OnEndTransfer(int U)
+	{
+		if ( listener != null )
+		{
+			listener.FireEndTransfer(U);
+		}
+	}
+
+	public override void FireError(int U, string o)
+	{
+		if ( listener != null )
+		{
+			listener.FireError(U, o);
+		}
+	}
+}
+}

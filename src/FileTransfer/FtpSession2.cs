@@ -1,0 +1,1730 @@
+using System;
+using System.IO;
+using Strings = StringTable.StringTable;
+
+namespace FileTransfer
+{
+internal sealed class FtpSession2: ProtocolChannel
+{
+	static String Separator = Strings.KX0HrYNeb(318548);
+	static String LineTail = Strings.KX0HrYNeb(318558);
+	static String LineHead = Strings.KX0HrYNeb(318570);
+	static String FragmentA = Strings.KX0HrYNeb(318642);
+	static String FragmentB = Strings.KX0HrYNeb(318660);
+	static String FragmentC = Strings.KX0HrYNeb(318694);
+	static String FragmentAB = FragmentA + Strings.KX0HrYNeb(318548) + FragmentB;
+	static String FragmentBA = FragmentB + Strings.KX0HrYNeb(318548) + FragmentA;
+	static String FragmentCA = FragmentC + Strings.KX0HrYNeb(318708) + FragmentA + Strings.KX0HrYNeb(318722);
+	static String DatePart = Strings.KX0HrYNeb(318730) + FragmentAB + Strings.KX0HrYNeb(318746) + FragmentBA + Strings.KX0HrYNeb(318746) + FragmentCA + Strings.KX0HrYNeb(318760);
+	static String DateRepeat = Strings.KX0HrYNeb(318768);
+	static String DateTail = Strings.KX0HrYNeb(318802);
+	static String DateField = Strings.KX0HrYNeb(19336) + DatePart + Strings.KX0HrYNeb(318872) + DateRepeat + Strings.KX0HrYNeb(9092) + DateTail + Strings.KX0HrYNeb(318760);
+	static String SizeField = Strings.KX0HrYNeb(318888);
+	static String OwnerField = Strings.KX0HrYNeb(318898);
+	static String GroupField = Strings.KX0HrYNeb(318938);
+	static String FirstListPattern = LineHead + Separator + SizeField + Separator + OwnerField + Separator + GroupField + Separator + DateField + Separator + LineTail;
+	static String SecondPrefix = Strings.KX0HrYNeb(318952) + Separator + Strings.KX0HrYNeb(318986);
+	static String SecondSize = Strings.KX0HrYNeb(319030);
+	static String SecondListPattern = SecondPrefix + Separator + SecondSize + Separator + LineTail;
+	static String ThirdListPattern = Strings.KX0HrYNeb(319056);
+	String pendingCommand;TransferSession3 dataSession;int currentOperation;internal int ConnectionMode;String restartOffset;
+	String[] skippedPrefixes;
+	String[] acceptedReplyCodes;
+	bool skipNonNumericLines;
+	bool transferActive;
+	String currentDirectory;
+	String fallbackValue;
+	String sessionMessage;
+	String lastResponse;
+	bool loggedOn;
+	String pendingText;
+	String lastCommand;
+	String renameTarget;
+	private bool expectPreliminaryReply;
+	bool replyComplete;
+	bool keepAlive;
+	bool useExtendedPassive;
+	bool useExtendedActive;
+	bool waitForDataConnection;
+	bool useControlHost;
+	private String portCommand;
+	private int maxEntries;
+	String timeFormat;
+	ListingParser listingParser;
+	PatternMatcher customMatcher;
+	String customPattern;
+	int sizeGroup;int dateGroup;int nameGroup;int typeGroup;
+	String directoryMarker;
+	PatternMatcher firstMatcher;
+	PatternMatcher secondMatcher;
+	PatternMatcher thirdMatcher;
+	ITransferListener listener;
+	DeferredCommand deferred;
+	private bool marshalEvents;
+	ExtendedArrayList entries;
+	private bool resumeAllowed;
+	private bool dataEncrypted;
+	private int protectionLevel;
+
+	public FtpSession2(object U, object o) : base(U, o)
+	{
+		pendingCommand = "";
+		dataSession = null;
+		currentOperation = 0;
+		ConnectionMode = 0;
+		restartOffset = "0";
+		skippedPrefixes = new String[0];
+		acceptedReplyCodes = new String[0];
+		skipNonNumericLines = false;
+		transferActive = false;
+		currentDirectory = "";
+		fallbackValue = "";
+		sessionMessage = "";
+		lastResponse = "";
+		loggedOn = false;
+		pendingText = "";
+		lastCommand = "";
+		renameTarget = "";
+		expectPreliminaryReply = false;
+		replyComplete = false;
+		keepAlive = true;
+		useExtendedPassive = false;
+		useExtendedActive = false;
+		waitForDataConnection = false;
+		useControlHost = true;
+		portCommand = IEngineAccess.bbe;
+		maxEntries = -1;
+		timeFormat = Strings.KX0HrYNeb(315964);
+		listingParser = null;
+		customMatcher = null;
+		customPattern = "";
+		sizeGroup = -1;
+		dateGroup = -1;
+		nameGroup = -1;
+		typeGroup = -1;
+		directoryMarker = "";
+		firstMatcher = new PatternMatcher(FirstListPattern, 5);
+		secondMatcher = new PatternMatcher(SecondListPattern, 5);
+		thirdMatcher = new PatternMatcher(ThirdListPattern, 5);
+		listener = null;
+		deferred = null;
+		marshalEvents = true;
+		entries = new ExtendedArrayList();
+		resumeAllowed = true;
+		dataEncrypted = false;
+		protectionLevel = 7;
+		SetListener(U);
+		InitializeSession();
+	}
+
+	public override void SetListener(object U)
+	{
+		if (U is ITransferListener) {
+			listener = (ITransferListener) U;
+		}
+		base.SetListener(U);
+	}
+
+	private void InitializeSession()
+	{
+		deferred = new DeferredCommand(this, bbs);
+		dataSession = new TransferSession3(this, bbs);
+		dataSession.SetProtocolBuffer(262144);
+		dataSession.SetProtocolLength(262144);
+		SetProxyPort(21);
+		SetLastResponse(IEngineAccess.bbi);
+		((ProxySocketClient)this).SetConnecting(true);
+		currentOperation = 0;
+		ConnectionMode = 0;
+		transferActive = false;
+		keepAlive = true;
+		useExtendedActive = useExtendedPassive = false;
+		waitForDataConnection = false;
+		useControlHost = true;
+		loggedOn = false;
+		expectPreliminaryReply = false;
+		ResetPaths();
+	}
+
+	public override void HandleStateChange(bool U)
+	{
+		if (dataSession != null) {
+			dataSession.Dispose();
+		}
+		base.HandleStateChange(U);
+	}
+
+	public void CaptureStartTicks()
+	{
+		RunOperation(1);
+	}
+
+	public void GetInitialPayload()
+	{
+		RunOperation(12);
+	}
+
+	public void ListDirectory(String U)
+	{
+		SetLastCommand(U);
+		RunOperation(6);
+	}
+
+	public void CloseQuietly()
+	{
+		RunOperation(4);
+	}
+
+	public override void Terminate()
+	{
+		ReportFailure();
+	}
+
+	public void IsPumpDisabled()
+	{
+		RunOperation(8);
+	}
+
+	public void WaitBriefly()
+	{
+		RunOperation(9);
+	}
+
+	public void WaitRemaining()
+	{
+		RunOperation(3);
+	}
+
+	public void OpenFile()
+	{
+		RunOperation(2);
+	}
+
+	public void MakeDirectory(String U)
+	{
+		SetLastCommand(U);
+		RunOperation(10);
+	}
+
+	public void ChangeDirectory(String U)
+	{
+		SetLastCommand(U);
+		RunOperation(11);
+	}
+
+	public void RenameFile(String U)
+	{
+		renameTarget = U;
+		RunOperation(7);
+	}
+
+	public void CloseFile()
+	{
+		RunOperation(13);
+	}
+
+	public void GetProtocolAuth()
+	{
+		RunOperation(5);
+	}
+
+	public void ConnectTo(StreamWrapper U)
+	{
+		SetInputStream(U);
+		if (U != null) {
+			OutputPath = IEngineAccess.bbe;
+		}
+	}
+
+	public void ConnectWithRoute(StreamWrapper U)
+	{
+		SetOutputStream(U);
+		if (U != null) {
+			OutputPath = IEngineAccess.bbe;
+		}
+	}
+
+	protected internal override String ProcessCommand(OptionSpec U)
+	{
+		if (U.MatchesName(Strings.KX0HrYNeb(316008)) || U.MatchesName(Strings.KX0HrYNeb(316048))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + GetWaitForDataConnection();
+			}
+			SetWaitForDataConnection(U.IsTruthy());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316080))) {
+			if (U.IsFlag()) {
+				return "" + skipNonNumericLines;
+			}
+			skipNonNumericLines = U.IsTruthy();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316114))) {
+			if (U.IsFlag()) {
+				return fallbackValue;
+			}
+			fallbackValue = U.GetRawValue();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316142))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + ((SocketServer2)dataSession).IsPumpDisabled();
+			}
+			dataSession.SetPortRange(U.GetRawValue());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316164))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + useControlHost;
+			}
+			useControlHost = U.IsTruthy();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316228))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + portCommand;
+			}
+			portCommand = U.GetValue();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316274))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + maxEntries;
+			}
+			maxEntries = U.ValueAsInt();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316304))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + useExtendedPassive;
+			}
+			useExtendedPassive = U.IsTruthy();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316322))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + useExtendedActive;
+			}
+			useExtendedActive = U.IsTruthy();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316340))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + expectPreliminaryReply;
+			}
+			expectPreliminaryReply = U.IsTruthy();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316394))) {
+			if (U.IsFlag()) {
+				return listingParser == null ? IEngineAccess.bbe : listingParser.GetSource();
+			}
+			listingParser = new ListingParser(U.GetValue());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316426))) {
+			if (U.IsFlag()) {
+				return GetProtocolLength();
+			}
+			SetProxyHost(U.GetValue());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316460))) {
+			if (U.IsFlag()) {
+				return Converter2.JoinWithSeparatorEach(skippedPrefixes, ",");
+			}
+			skippedPrefixes = Converter2.SplitText(U.GetValue(), ",", true, false);
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316490))) {
+			if (U.IsFlag()) {
+				return IEngineAccess.bbe + marshalEvents;
+			}
+			marshalEvents = U.IsTruthy();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316532))) {
+			if (U.IsFlag()) {
+				return "" + GetProtocolSecure();
+			}
+			SetResumeAllowed(U.IsTruthy());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316576))) {
+			if (U.IsFlag()) {
+				return timeFormat;
+			}
+			timeFormat = U.GetValue();
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316608))) {
+			if (U.IsFlag()) {
+				return "" + NotifyReadyToSend();
+			}
+			SetDataEncrypted(U.IsTruthy());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316628))) {
+			if (U.IsFlag()) {
+				return "" + GetProtectionLevel();
+			}
+			SetProtectionLevel(U.ValueAsInt());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316674))) {
+			if (U.IsFlag()) {
+				return "" + ((ProxySocketClient)dataSession).OpenFile();
+			}
+			dataSession.SetProtocolOption(U.IsTruthy());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316694))) {
+			if (U.IsFlag()) {
+				return "" + dataSession.CloseFile();
+			}
+			dataSession.SetProtocolLimit(U.ValueAsInt());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316722))) {
+			if (U.IsFlag()) {
+				return "" + ((ProxySocketClient)dataSession).WaitBriefly();
+			}
+			dataSession.SetBufferSize(U.ValueAsInt());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316756))) {
+			if (U.IsFlag()) {
+				return "" + dataSession.IsPumpDisabled();
+			}
+			dataSession.SetLengthUnknown(U.IsTruthy());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(316788))) {
+			if (U.IsFlag()) {
+				return "" + dataSession.WaitBriefly();
+			}
+			dataSession.SetLevel(U.ValueAsInt());
+		} else if (U.MatchesName(Strings.KX0HrYNeb(286512))) {
+			if (U.IsFlag()) {
+				return "" + dataSession.GetProtocolPosition();
+			}
+			dataSession.SetProtocolPosition(U.ValueAsLong());
+		} else {
+			return base.ProcessCommand(U);
+		}
+		return IEngineAccess.bbe;
+	}
+
+	public void SetUserName(String U)
+	{
+		SetOutputPath2(U);
+		if (OutputPath.Length != 0) {
+			InputStream = null;
+		}
+	}
+
+	internal override void ReportFailure()
+	{
+		RunOperation(0);
+	}
+
+	public bool GetProtocolSecure()
+	{
+		bool a = resumeAllowed;
+		return a;
+	}
+
+	public void SetResumeAllowed(bool U)
+	{
+		resumeAllowed = U;
+	}
+
+	private bool GetWaitForDataConnection()
+	{
+		bool a = waitForDataConnection;
+		return a;
+	}
+
+	private void SetWaitForDataConnection(bool a) {
+		waitForDataConnection = a;
+	}
+
+	/// <summary>
+	/// Held under bbs so the data session and the control session always see the same attempt
+	/// count.
+	/// </summary>
+	public override void SetAttempts(int U)
+	{
+		Object a = bbs;
+		lock (a) {
+			bool c;
+			if (dataSession != null) {
+				c = true;
+			} else {
+				c = false;
+			}
+			bool b = c;
+			if (b) {
+				dataSession.SetAttempts(U);
+			}
+			base.SetAttempts(U);
+		}
+	}
+
+	public override void SetProtocolBuffer(int U)
+	{
+		Object a = bbs;
+		lock (a) {
+			base.SetProtocolBuffer(U);
+			dataSession.SetProtocolBuffer(U);
+		}
+	}
+
+	public override void SetProtocolLength(int U)
+	{
+		Object a = bbs;
+		lock (a) {
+			base.SetProtocolLength(U);
+			dataSession.SetProtocolLength(U);
+		}
+	}
+
+	private void ResetPaths()
+	{
+		lastCommand = pendingText = OutputPath = lastResponse = sessionMessage = currentDirectory = IEngineAccess.bbe;
+		resumeAllowed = true;
+	}
+
+	public void SetKeepAlive(bool U)
+	{
+		keepAlive = U;
+	}
+
+	public bool GetProtocolBuffer()
+	{
+		bool a = keepAlive;
+		return a;
+	}
+
+	public String GetProtocolLength()
+	{
+		String a = customPattern;
+		return a;
+	}
+
+	/// <summary>
+	/// Custom listing format: "name,size,date,type" group numbers, optionally followed by a
+	/// directory marker after the type, then a separator and the pattern itself. A null or empty
+	/// value turns the custom matcher off.
+	/// </summary>
+	public void SetProxyHost(String U)
+	{
+		int a;
+		bool b;
+		if (U != null) {
+			b = !(U.Length == 0);
+		} else {
+			b = false;
+		}
+		if (!b) {
+			customMatcher = null;
+		} else {
+			a = U.IndexOf(Strings.KX0HrYNeb(9092));
+			String[] c = Converter2.SplitTextTrim(Converter2.SubstringRange(U, 0, a), ",", true);
+			nameGroup = int.Parse(c[0]);
+			sizeGroup = int.Parse(c[1]);
+			dateGroup = int.Parse(c[2]);
+			String[] d = Converter2.SplitTextTrim(c[3], Strings.KX0HrYNeb(19356), true);
+			typeGroup = int.Parse(d[0]);
+
+			directoryMarker = "";
+			if (d.Length > 1) {
+				directoryMarker = d[1];
+			}
+			customMatcher = new PatternMatcher(Converter2.SubstringFrom(U, a + 1), 5);
+		}
+		customPattern = U;
+	}
+
+	/// <summary>
+	/// Checks whether lastCommand exists by listing with no entry limit, restoring the limit and
+	/// clearing the cache afterwards. Any error counts as not found.
+	/// </summary>
+	public bool GetProtocolPosition()
+	{
+		if (false == ResetState()) {
+			OpenFile();
+		}
+		int savedMaxEntries = maxEntries;
+		maxEntries = -1;
+		try {
+			((TraceRecorder)this).WaitRemaining();
+			IsPumpDisabled();
+			for (int i = 0; i < entries.GetCount(); i++) {
+				FileEntry entry = (FileEntry) entries.GetAt(i);
+				if (Converter2.EqualsIgnoreCase(lastCommand, entry.GetPath())) {
+					return true;
+				}
+			}
+		} catch (Exception) {
+		} finally {
+			x(null);
+			entries.Clear();
+			maxEntries = savedMaxEntries;
+		}
+		return false;
+	}
+
+	private void IssueCommand(String a)
+	{
+		IssueCommand(a, null, false, true);
+	}
+
+	private void IssueCommand(String a, String c)
+	{
+		IssueCommand(a, c, false, true);
+	}
+
+	private void IssueCommand(String a, String c, bool d)
+	{
+		IssueCommand(a, c, d, true);
+	}
+
+	/// <summary>
+	/// When f is false, only sends the command; the caller has to read the reply itself.
+	/// </summary>
+	private void IssueCommand(String a, String c, bool d, bool f)
+	{
+		String line;
+		line = a;
+		bool noArgument;
+		if (c != null) {
+			noArgument = c.Length <= 0;
+		} else {
+			noArgument = true;
+		}
+		if (!noArgument) {
+			line = line + Strings.KX0HrYNeb(6374) + c;
+		}
+		OnError(0, line);
+		replyComplete = false;
+		SendString(line + IEngineAccess.bbf);
+		if (f) {
+			ReadReply(d);
+		}
+	}
+
+	private void ReadReply(bool a)
+	{
+		ReadReply(a, true);
+	}
+
+	/// <summary>
+	/// Reads one complete reply. A line whose fourth character is '-' starts a multi-line reply,
+	/// and the lines that follow are skipped until one begins with the same three-digit code and a
+	/// space. Codes 1xx finish the reply only when a is true; 2xx and 3xx always finish it. With c
+	/// true, 4xx, 5xx and unknown codes throw error 141, except codes listed in acceptedReplyCodes.
+	/// </summary>
+	private void ReadReply(bool a, bool c)
+	{
+		char[] l = new char[5];
+		bool d = false;
+		ProtocolException e = null;
+		while (!d) {
+			// Blank lines are skipped so that CurrentLine[0] below always exists.
+			do {
+				ProcessPending();
+				OnError(1, CurrentLine);
+			} while (CurrentLine.Length == 0);
+			bool notMultiline;
+			bool sameCode;
+			if (l[0] == 0) {
+				if (CurrentLine.Length > 3) {
+					notMultiline = !(CurrentLine[3] == '-');
+				} else {
+					notMultiline = true;
+				}
+				if (!notMultiline) {
+					l[0] = CurrentLine[0];
+					l[1] = CurrentLine[1];
+					l[2] = CurrentLine[2];
+					// The marker holds the code followed by a space, which is what the closing
+					// line of a multi-line reply looks like.
+					l[3] = ' ';
+					l[4] = '\0';
+					continue;
+				}
+			} else {
+				if (((l[0] == CurrentLine[0]) && (l[1] == CurrentLine[1])) && (l[2] == CurrentLine[2])) {
+					if (CurrentLine[3] != '\0') {
+						sameCode = l[3] == CurrentLine[3];
+					} else {
+						sameCode = true;
+					}
+				} else {
+					sameCode = false;
+				}
+				if (!sameCode) {
+					continue;
+				}
+				l[0] = '\0';
+			}
+			switch (CurrentLine[0]) {
+				case '1':
+					dataSession.GetInitialPayload();
+					if (a) {
+						d = true;
+					}
+					break;
+				case '2':
+				case '3':
+					d = true;
+					break;
+				case '4':
+				case '5':
+					dataSession.StartProtocol(false, false);
+					if (!dataSession.ResetState()) {
+						dataSession.SetStage(0);
+					}
+					String n = Converter2.SubstringRange(CurrentLine, 0, 3);
+					if (Converter2.ContainsObject(acceptedReplyCodes, n)) {
+						c = false;
+					}
+					if (c) {
+						e = new ProtocolException(141, "Unexpected command received: " + CurrentLine);
+					}
+					d = true;
+					break;
+				default:
+					if (c) {
+						e = new ProtocolException(141, "Unknown command received: " + CurrentLine);
+					}
+					d = true;
+					break;
+			}
+		}
+		replyComplete = true;
+		bool noError;
+		if (c) {
+			noError = e == null;
+		} else {
+			noError = true;
+		}
+		if (!noError) {
+			throw e;
+		}
+	}
+
+	public void SetCurrentDirectory(String U)
+	{
+		currentDirectory = U == null ? IEngineAccess.bbe : U;
+	}
+
+	public String GetCurrentDirectory()
+	{
+		String a = currentDirectory;
+		return a;
+	}
+
+	public void SetSessionMessage(String U)
+	{
+		sessionMessage = U == null ? IEngineAccess.bbe : U;
+	}
+
+	public String GetSessionMessage()
+	{
+		String a = sessionMessage;
+		return a;
+	}
+
+	public void SetLastResponse(String U)
+	{
+		lastResponse = U == null ? IEngineAccess.bbe : U;
+	}
+
+	public String GetLastResponse()
+	{
+		String a = lastResponse;
+		return a;
+	}
+
+	public void SendText(String U)
+	{
+		if (currentOperation != 0) {
+			throw new ProtocolException(143, Strings.KX0HrYNeb(309594));
+		}
+		if (U == null) {
+			U = "";
+		}
+		pendingText = U;
+		if (ResetState()) {
+			RunOperation(16);
+		}
+	}
+
+	/// <summary>
+	/// Returns the text between the first pair of double quotes in the reply. With no quotes it
+	/// returns an empty string.
+	/// </summary>
+	public String ReadReplyText()
+	{
+		pendingText = IEngineAccess.bbe;
+		if (ResetState()) {
+			IssueCommand("MDTM:");
+			int i = 0;
+			while (i < CurrentLine.Length) {
+				if (CurrentLine[i++] == '"') {
+					break;
+				}
+			}
+			int j = i;
+			while (j < CurrentLine.Length) {
+				if (CurrentLine[j] == '"') {
+					break;
+				}
+				j++;
+			}
+			pendingText = Converter2.SubstringRange(CurrentLine, i, j);
+		}
+		return pendingText;
+	}
+
+	public void SetLastCommand(String U)
+	{
+		lastCommand = U == null ? IEngineAccess.bbe : U;
+	}
+
+	public String GetLastCommand()
+	{
+		String a = lastCommand;
+		return a;
+	}
+
+	/// <summary>
+	/// Expects yyyyMMddHHmmss followed by optional seconds digits, for example "20240105093000",
+	/// which is treated as UTC and converted to local time.
+	/// </summary>
+	private String FormatServerTime(String a)
+	{
+		System.DateTime d = new System.DateTime(int.Parse(a.Substring(0, 4)), int.Parse(a.Substring(4, 2)), int.Parse(a.Substring(6, 2)),
+				int.Parse(a.Substring(8, 2)), int.Parse(a.Substring(10, 2)), int.Parse(a.Substring(12)));
+		String b = DateValue.FormatDate(d.ToLocalTime(), timeFormat);
+		return b;
+	}
+
+	public String TryReadModifiedTime()
+	{
+		String b;
+		try {
+			b = ReadModifiedTime();
+		} catch (Exception) {
+			b = IEngineAccess.bbe;
+		}
+		return b;
+	}
+
+	public String ReadModifiedTime()
+	{
+		RunOperation(19);
+		String a = Converter2.SubstringFrom(CurrentLine, 4);
+		String d = timeFormat != null && timeFormat.Length > 0 ? FormatServerTime(a) : a;
+		return d;
+	}
+
+	public long TryReadFileSize()
+	{
+		long b;
+		try {
+			b = ReadFileSize();
+		} catch (Exception) {
+			b = 0;
+		}
+		return b;
+	}
+
+	public long ReadFileSize()
+	{
+		RunOperation(18);
+		long a = long.Parse(Converter2.SubstringFrom(CurrentLine, 4));
+		return a;
+	}
+
+	public void SetTransferActive(bool U)
+	{
+		transferActive = U;
+	}
+
+	public bool IsTransferActive()
+	{
+		bool a = transferActive;
+		return a;
+	}
+
+	public void SetTransferMode(int U)
+	{
+		if (ResetState()) {
+			if (U == 1) {
+				RunOperation(14);
+			} else if (U == 2) {
+				RunOperation(15);
+			}
+		}
+		ConnectionMode = U;
+	}
+
+	public int GetTransferMode()
+	{
+		int a = ConnectionMode;
+		return a;
+	}
+
+	public void SetDataEncrypted(bool U)
+	{
+		if (ResetState()) {
+			RunOperation(U ? 20 : 21);
+		}
+		dataEncrypted = U;
+	}
+
+	public bool NotifyReadyToSend()
+	{
+		bool a = dataEncrypted;
+		return a;
+	}
+
+	public void SetProtectionLevel(int U)
+	{
+		protectionLevel = U;
+		if (ResetState()) {
+			RunOperation(22);
+		}
+	}
+
+	public int GetProtectionLevel()
+	{
+		int a = protectionLevel;
+		return a;
+	}
+
+	public String GetRestartOffset()
+	{
+		String a = restartOffset;
+		return a;
+	}
+
+	public void SetRestartOffset(String U)
+	{
+		// A null or empty offset is stored as "0", so later code can parse it without a check.
+		restartOffset = U != null && U.Length != 0 ? U : "0";
+	}
+
+	/// <summary>
+	/// Waits for the data session to go idle, then sets up a new data connection. Passive mode
+	/// sends a query, reads host and port from the 22x reply and connects. Active mode listens and
+	/// sends its own address.
+	/// </summary>
+	private void PrepareDataConnection()
+	{
+		dataSession.StartProtocol(false, false);
+		while (!dataSession.IsIdle()) {
+			((TraceRecorder)this).WaitRemaining();
+			dataSession.WaitMilliseconds(20);
+		}
+		dataSession.ResetProtocol();
+		bool extendedPassive = useExtendedPassive;
+		bool extendedActive = useExtendedActive;
+		// A suspended control connection forces the extended form for both passive and active
+		// mode.
+		if (((ProxySocketClient)this).IsSuspended()) {
+			extendedActive = extendedPassive = true;
+			dataSession.SetProtocolMode(true);
+		}
+		dataSession.SetRemoteHost(GetRemoteHost());
+		dataSession.ConfigureFilter(dataEncrypted, protectionLevel);
+		try {
+			if (transferActive) {
+				if (extendedPassive) {
+					IssueCommand("SIZE ");
+				} else {
+					IssueCommand("STAT ");
+				}
+				if (CurrentLine[0] == '2' && CurrentLine[1] == '2') {
+					if (Settings == null) {
+						dataSession.SetSettings((ConnectionOptions) null);
+					} else {
+						try {
+							dataSession.SetSettings((ConnectionOptions) Settings.Clone());
+						} catch (Exception) {
+						}
+					}
+					// IndexOf returns -1 when the text is missing, so index becomes 0. In the
+					// non-extended branch that stands for "not found" and is replaced with 4, just
+					// past the reply code.
+					int index = CurrentLine.IndexOf(Strings.KX0HrYNeb(19336)) + 1;
+					int indexEnd = CurrentLine.IndexOf(Strings.KX0HrYNeb(19380), index);
+					if (!extendedPassive) {
+						if (index == 0) {
+							index = 4;
+						}
+						if (indexEnd == -1) {
+							indexEnd = CurrentLine.Length;
+						}
+						while (index < CurrentLine.Length && !char.IsDigit(CurrentLine[index])) {
+							index++;
+						}
+						while (indexEnd > index && !char.IsDigit(CurrentLine[indexEnd - 1])) {
+							indexEnd--;
+						}
+					}
+					String sizeStr = Converter2.SubstringRange(CurrentLine, index, indexEnd);
+					int size = 0;
+					String name = "";
+					if (extendedPassive) {
+						String[] a1 = Converter2.SplitText(sizeStr, Strings.KX0HrYNeb(9092), true, true);
+						if (a1.Length < 4) {
+							String str1 = "Malformed reply to SIZE command";
+							throw new ProtocolException(141, str1);
+						}
+						if (a1[1].Length > 0) {
+							name = a1[2];
+						} else {
+							name = GetProxyHost();
+						}
+						try {
+							size = int.Parse(a1[3]);
+						} catch (FormatException e) {
+							String str1 = Strings.KX0HrYNeb(317098)
+									+ ProtocolException.MessageOf(e) + ")";
+							throw new ProtocolException(141, str1);
+						}
+					} else {
+						// Six numbers separated by commas: four for the host, then two for the
+						// port, with the port worked out as high*256+low. For example, 19 and 136
+						// give 19*256+136 = 5000.
+						String[] a1 = Converter2.SplitTextTrim(sizeStr, ",", true);
+						if (a1.Length < 6) {
+							String str1 = "Malformed reply to STAT command";
+							throw new ProtocolException(141, str1);
+						}
+						try {
+							for (int i = 0; i < 2; i++) {
+								size = (size * 256) + int.Parse(a1[4 + i]);
+							}
+						} catch (FormatException e) {
+							String str1 = Strings.KX0HrYNeb(317098)
+									+ ProtocolException.MessageOf(e) + ")";
+							throw new ProtocolException(141, str1);
+						}
+						if (useControlHost) {
+							name = this.GetProxyHost();
+						} else {
+							name = Converter2.JoinRange("/", a1, 0, 4);
+						}
+					}
+					dataSession.SetProxyHost(name);
+					dataSession.SetProxyPort(size);
+					// If the first connect fails, it is tried once more after clearing the remote
+					// host. A second failure propagates.
+					try {
+						dataSession.CaptureStartTicks();
+					} catch (ProtocolException e) {
+						FireError(e.GetErrorCode(), "Cannot delete temporary file");
+						dataSession.SetRemoteHost("");
+						dataSession.CaptureStartTicks();
+					}
+					if (waitForDataConnection) {
+						while (!dataSession.ResetState()) {
+							((TraceRecorder)this).WaitRemaining();
+						}
+					}
+				} else {
+					FireError(141, "Invalid response to SIZE command received");
+				}
+			} else {
+				dataSession.SetTimeout(0);
+				dataSession.SetListening(true);
+				String cmd = portCommand;
+				if (cmd == null || cmd.Length == 0) {
+					int t = dataSession.GetTimeout();
+					String list = dataSession.GetRemoteHost();
+					if (extendedActive) {
+						int mode = 1;
+						if (((ProxySocketClient)this).IsSuspended()) {
+							mode = 2;
+							int s3 = list.IndexOf(Strings.KX0HrYNeb(19552));
+							if (s3 > -1) {
+								list = Converter2.SubstringRange(list, 0, s3);
+							}
+						}
+						cmd = Strings.KX0HrYNeb(9092) + mode + Strings.KX0HrYNeb(9092) + list + Strings.KX0HrYNeb(9092) + t + Strings.KX0HrYNeb(9092);
+					} else {
+						String[] ls = Converter2.SplitTextTrim(list, "/", true);
+						// The non-extended active form joins the address parts with commas and
+						// splits the port into high and low bytes; port 5000 becomes ",19,136".
+						cmd = Converter2.JoinWithSeparator(",", ls) + "," + (t /256)
+								+ "," + (t %256);
+					}
+				}
+				if (extendedActive) {
+					IssueCommand("MLSD", cmd);
+				} else {
+					IssueCommand("LIST", cmd);
+				}
+			}
+		} catch (Exception e) {
+			// On any failure the data session is set back to stage 0 before the exception is
+			// rethrown as a ProtocolException.
+			dataSession.SetStage(0);
+			throw new ProtocolException(e);
+		}
+	}
+
+	internal override void WaitMilliseconds(int U)
+	{
+		try {
+			base.WaitMilliseconds(U);
+		} finally {
+			// Deferred events are dispatched only on the session's own thread, after every wait.
+			if (NetworkHelpers.CurrentThread() == CurrentThread && !deferred.IsIdle()) {
+				deferred.Dispatch();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Wakes the owning thread and blocks until the deferred queue drains, so a queued listener
+	/// event is handled before the worker that raised it continues.
+	/// </summary>
+	private void WaitForDispatch()
+	{
+		Object a = bbs;
+		lock (a) {
+			NetworkHelpers.PulseAll(bbs);
+			while (!deferred.IsIdle()) {
+				NetworkHelpers.WaitMonitor(bbs, 20);
+			}
+			NetworkHelpers.PulseAll(bbs);
+		}
+	}
+
+	private void FinishAbort()
+	{
+		GetOutputPath();
+		ReadReply(false);
+	}
+
+	/// <summary>
+	/// Sends the currentDirectory value first. A 550 reply makes it retry with fallbackValue, or
+	/// with the text before the first '|' in currentDirectory when no fallback is set.
+	/// </summary>
+	private void Logon()
+	{
+		if (currentDirectory.Length > 0) {
+			IssueCommand("SIZE ", currentDirectory, false, false);
+			String value;
+			do {
+				ProcessPending();
+				SetAutoReceive(false);
+				OnError(1, CurrentLine);
+			} while (CurrentLine.Length == 0
+					|| (skipNonNumericLines && !char.IsDigit(CurrentLine[0])));
+			if (CurrentLine.StartsWith("550")) {
+				value = fallbackValue;
+				if (value.Length == 0) {
+					int separatorIndex = currentDirectory.IndexOf("|");
+					if (separatorIndex > -1) {
+						value = Converter2.SubstringRange(currentDirectory, 0, separatorIndex);
+					} else {
+						value = currentDirectory;
+					}
+				}
+				IssueCommand("SIZE ", value, false, true);
+			} else {
+				// A multi-line reply is read to its end; otherwise the single line already read is
+				// the whole reply.
+				if (CurrentLine[3] == '-') {
+					ReadReply(false);
+				} else {
+					replyComplete = true;
+				}
+			}
+		}
+		// The MDTM step runs when sessionMessage is set or the previous reply starts with 213,
+		// even if sessionMessage is empty.
+		if (sessionMessage.Length > 0 || CurrentLine.StartsWith("213")) {
+			IssueCommand("MDTM ", sessionMessage);
+		}
+		if (lastResponse.Length > 0) {
+			IssueCommand("CWD ", lastResponse);
+		}
+		loggedOn = true;
+	}
+
+	public void SetOnline(bool U) {
+		if (U) {
+			if (!ResetState()) {
+				OnError(2, "Abort original file transfer (2)");
+				SetProtocolSecure(true);
+				FinishAbort();
+			}
+		} else {
+			SetActive3(U);
+			dataSession.StartProtocol(false, false);
+		}
+	}
+
+	public void SetPendingCommand(String U)
+	{
+		pendingCommand = U == null ? IEngineAccess.bbe : U;
+		RunOperation(17);
+	}
+
+	public bool IsIdle6()
+	{
+		bool a = currentOperation == 0;
+		return a;
+	}
+
+	/// <summary>
+	/// Runs one numbered operation under the bbs lock. Only one operation may be in progress: while
+	/// currentOperation is non-zero, any code other than 0 or 1 throws error 143, and codes 0 and 1
+	/// act on the running operation instead of starting a new one.
+	/// </summary>
+	private void RunOperation(int a)
+	{
+		Object a2 = bbs;
+		lock (a2) {
+			if (currentOperation != 0) {
+				if (a != 1 && a != 0) {
+					throw new ProtocolException(143,
+							Strings.KX0HrYNeb(309594));
+				} else {
+					bool b = a == 1;
+					bool c = false;
+					// Code 1 sends the four Telnet bytes ahead of ABOR without waiting for a
+					// reply, so the running operation can still take its own reply off the control
+					// line.
+					if (a == 1) {
+						try {
+							byte[] d = { (byte) 0xff, (byte) 0xf4,
+									(byte) 0xff, (byte) 0xf2 };
+							SetProtocolEnabled(true);
+							SendNonEmpty(d);
+							IssueCommand("ABOR", null, false, false);
+							c = true;
+						} catch (ProtocolException e) {
+							FireError(141, "Could not abort previous transfer ("
+									+ ProtocolException.MessageOf(e));
+							// If the abort bytes or ABOR cannot be sent, falls through to the code
+							// 0 path, which closes down through the base class.
+							a = 0;
+						}
+					}
+					if (a == 0) {
+						base.ReportFailure();
+						dataSession.StartProtocol(false, false);
+					}
+					if (b) {
+						NetworkHelpers.PulseAll(bbs);
+						DateValue start = new DateValue();
+						// Waits for the running operation to clear currentOperation. The limit is
+						// Attempts times PollInterval, or 10000 ms when Attempts is zero or less;
+						// for example, 5 attempts at a 1000 ms interval give 5000 ms before error
+						// 201.
+						int timeout = Attempts <= 0 ? 10000 : Attempts * PollInterval;
+						DateValue deadline = start.ShiftMilliseconds(timeout);
+						while (currentOperation != 0) {
+							if (deadline.CompareDates(DateValue.Create()) < 0) {
+								throw new ProtocolException(201,
+										Strings.KX0HrYNeb(285796));
+							}
+							NetworkHelpers.WaitMonitor(bbs, 20);
+						}
+					}
+					// Reads the ABOR reply only after the interrupted operation has finished, so
+					// the two threads never read the control line at the same time.
+					if (c) {
+						ReadReply(false);
+					}
+					return;
+				}
+			} else if (a != 0 && a != 1) {
+				GetActive();
+			} else {
+				return;
+			}
+		}
+		// Every operation except 2 and 3 first runs operation 2 when ResetState is false, so that
+		// case 2 can bring the session online and log on.
+		if (!ResetState()) {
+			switch (a) {
+				case 2:
+				case 3:
+					break;
+				default:
+					this.RunOperation(2);
+					break;
+			}
+		}
+
+		// From here until the finally block resets it, currentOperation blocks every other
+		// operation except 0 and 1.
+		currentOperation = a;
+		StreamWrapper input = null;
+
+		StreamWrapper output = null;
+		FileHandle localFile = null;
+
+		if (OutputPath.Length > 0) {
+			localFile = new FileHandle(OutputPath);
+		}
+		bool ownsStreams = AutoRead;
+		long offset = 0;
+		try {
+			// A non-numeric restart offset stops the operation with error 202 before any command
+			// is sent; an empty offset counts as 0.
+			if (restartOffset != null && restartOffset.Length > 0) {
+				offset = long.Parse(restartOffset);
+			}
+		} catch (FormatException e) {
+			String d = "reply for REST command (" + ProtocolException.MessageOf(e);
+			throw new ProtocolException(202, d);
+		}
+		// Byte counting starts at the restart offset so progress includes what was already
+		// transferred.
+		dataSession.SetBytesTransferred(offset);
+		ProtocolException error = null;
+		try {
+			lock (bbs) {
+				switch (a) {
+					case 2:
+					case 16:
+						if (a == 2) {
+							loggedOn = false;
+							SetOnline(true);
+							if (!loggedOn) {
+								Logon();
+							}
+							if (ConnectionMode == 1) {
+								IssueCommand("SITE", "UMASK 000");
+							} else if (ConnectionMode == 2) {
+								IssueCommand("SITE", "UMASK 777");
+							}
+							if (dataEncrypted) {
+								IssueCommand("SITE", "GROUPS");
+								IssueCommand(Strings.KX0HrYNeb(317780), "" + protectionLevel);
+							}
+						}
+						// Operation 16 always sends pendingText; operation 2 sends it only when it
+						// is not empty. The directory entry cache is cleared afterwards in both
+						// cases.
+						if (a == 16 || pendingText.Length != 0) {
+							if (pendingText.Equals(Strings.KX0HrYNeb(317818))) {
+								IssueCommand("DELE ");
+							} else {
+								IssueCommand("MFMT ", pendingText);
+							}
+							entries.Clear();
+						}
+						break;
+					case 3:
+						if (ResetState()) {
+							try {
+								IssueCommand("TYPE I");
+							} catch (ProtocolException f) {
+								if (f.GetErrorCode() == 301) {
+									OnError(2,
+											"Data port not opened for file retrieve");
+								}
+								x(f);
+							} finally {
+								SetOnline(false);
+							}
+						}
+						break;
+					case 4:
+						{
+							// While keepAlive is false, this case refuses to write into a local
+							// path that already exists.
+							if (!keepAlive && localFile != null && localFile.ExistsAsFileOrDirectory()) {
+								throw new ProtocolException(148,
+										"STOR not allow if EPSV used");
+							}
+							if (lastCommand == null
+									|| lastCommand.Length == 0) {
+								throw new ProtocolException(146, "No filename specified");
+							}
+							if (localFile != null) {
+								// A restart offset greater than 0 needs an existing local file to
+								// append to.
+								if (offset > 0 && !localFile.ExistsAsFileOrDirectory()) {
+									throw new ProtocolException(145,
+											"REST not allowed if TBUFF used");
+								}
+								output = new FileWriteStream(localFile, offset > 0);
+								ownsStreams = true;
+							} else {
+								output = OutputStream;
+							}
+							// Segments[1].U keeps the value from the reply's fifth character
+							// onward. A failed query is ignored and leaves 0.
+							Segments[1].U = 0;
+							if (resumeAllowed) {
+								try {
+									IssueCommand("MDTM", lastCommand);
+									Segments[1].U = long
+											.Parse(Converter2.SubstringFrom(CurrentLine, 4));
+								} catch (ProtocolException) {
+								}
+							}
+							// Stage 1 is used when there is no sink, stage 3 when there is an
+							// output stream.
+							dataSession.SetStage(output == null ? 1 : 3);
+							PrepareDataConnection();
+							dataSession.SetSink(output);
+							// REST is only sent for a non-zero offset, and it has to go right
+							// before the transfer command so it applies to that command.
+							if (restartOffset.Length > 0
+									&& !restartOffset.Equals("0")) {
+								IssueCommand("REST", restartOffset);
+							}
+							IssueCommand("STOR", lastCommand);
+							// Waits until the data session reports zero before leaving this case.
+							while (dataSession.CloseQuietly() != 0) {
+								((TraceRecorder)this).WaitRemaining();
+							}
+						}
+						break;
+					case 5:
+					case 12:
+					case 13:
+						{
+							// Operation 13 may run without a file name; 5 and 12 may not.
+							if (a != 13 && (lastCommand == null
+									|| lastCommand.Length == 0)) {
+								throw new ProtocolException(146, "No filename specified");
+							}
+							if (localFile == null && InputStream == null) {
+								throw new ProtocolException(145,
+										"No local data connection specified");
+							}
+							input = InputStream;
+							Segments[1].U = 0;
+							if (input == null) {
+								input = new FileReadStream(localFile);
+								ownsStreams = true;
+								if (resumeAllowed) {
+									Segments[0].U = localFile.Size();
+								}
+							} else {
+								if (resumeAllowed) {
+									try {
+										Segments[0].U = InputStream.RemainingLength();
+									} catch (IOException) {
+									}
+								}
+							}
+							// The local source is moved forward by the same offset that REST gives
+							// the server, so the two sides stay in line.
+							if (offset != 0) {
+								input.SeekRelative(offset);
+							}
+							dataSession.SetStage(2);
+							PrepareDataConnection();
+							dataSession.SetSource(input);
+							if (restartOffset.Length > 0
+									&& !restartOffset.Equals("0")) {
+								IssueCommand("REST", restartOffset);
+							}
+							switch (a) {
+								case 5:
+									IssueCommand("APPE", lastCommand);
+									break;
+								case 12:
+									IssueCommand("STOU", lastCommand);
+									break;
+								case 13:
+									IssueCommand("STOU", lastCommand);
+									break;
+								default:
+									break;
+							}
+							while (dataSession.CloseQuietly() != 0) {
+								((TraceRecorder)this).WaitRemaining();
+							}
+						}
+						break;
+					case 6:
+						IssueCommand("DELE", lastCommand);
+						break;
+					case 7:
+						IssueCommand("RNFR", lastCommand);
+						IssueCommand("RNTO", renameTarget);
+						break;
+					case 8:
+						entries.Clear();
+						dataSession.SetStage(4);
+						PrepareDataConnection();
+						IssueCommand("MLST", lastCommand);
+						while (dataSession.CloseQuietly() != 0) {
+							((TraceRecorder)this).WaitRemaining();
+						}
+						break;
+					case 9:
+						entries.Clear();
+						dataSession.SetStage(5);
+						PrepareDataConnection();
+						IssueCommand("MLSD", lastCommand);
+						while (dataSession.CloseQuietly() != 0) {
+							((TraceRecorder)this).WaitRemaining();
+						}
+						break;
+					case 10:
+						IssueCommand("RMD", lastCommand);
+						break;
+					case 11:
+						IssueCommand("MKD", lastCommand);
+						break;
+					case 14:
+						IssueCommand("SITE", "UMASK 000");
+						ConnectionMode = 1;
+						break;
+					case 15:
+						IssueCommand("SITE", "UMASK 777");
+						ConnectionMode = 2;
+						break;
+					case 17:
+						if (pendingCommand != null && pendingCommand.Length > 0) {
+							IssueCommand(pendingCommand, null, expectPreliminaryReply);
+						} else {
+							ReadReply(expectPreliminaryReply);
+						}
+						break;
+					case 18:
+						IssueCommand("MDTM", lastCommand);
+						break;
+					case 19:
+						IssueCommand("SITE", lastCommand);
+						break;
+					case 20:
+						IssueCommand("SITE", "GROUPS");
+						break;
+					case 21:
+						IssueCommand("SITE", "USERS");
+						break;
+					case 22:
+						IssueCommand(Strings.KX0HrYNeb(317780), "" + protectionLevel);
+						break;
+					default:
+						break;
+				}
+			}
+		} catch (IOException ax) {
+			error = new ProtocolException(303, "I/O error (" + ProtocolException.MessageOf(ax));
+		} catch (ProtocolException ay) {
+			error = new ProtocolException((Exception) ay);
+		} catch (Exception ix) {
+			error = new ProtocolException(ix, 0,
+					"Unexpected exception (" + ProtocolException.MessageOf(ix));
+		}
+		// Keeps the first error found; later steps only fill error while it is still null.
+		if (error == null) {
+			error = ((IEngineAccess)this).H();
+		}
+		x(null);
+		try {
+			lock (bbs) {
+				while (dataSession.IsHandshaking()) {
+					((TraceRecorder)this).WaitRemaining();
+				}
+				dataSession.StartProtocol(false, false);
+				dataSession.WaitRemaining();
+				while (dataSession.CloseQuietly() != 0) {
+					((TraceRecorder)this).WaitRemaining();
+				}
+			}
+		} catch (Exception e) {
+			if (error == null) {
+				error = new ProtocolException(e);
+			}
+		} finally {
+			if (output != null && (ownsStreams)) {
+				try {
+					output.CloseInner();
+				} catch (IOException) {
+				}
+
+				output = null;
+			}
+			try {
+				if (input != null && ownsStreams) {
+					input.CloseInner();
+				}
+
+				input = null;
+			} catch (Exception) {
+			}
+		}
+		if (error != null) {
+			// When an operation 4 fails and leaves an empty local file, that file is deleted.
+			if (a == 4 && localFile != null && 0 == localFile.Size()) {
+				localFile.DeleteEntry();
+			}
+			if (error.GetErrorCode() == 301) {
+				String str;
+				if (!ResetState()) {
+					str = Strings.KX0HrYNeb(285796);
+				} else {
+					str = "Data port not closed";
+				}
+				error = new ProtocolException((Exception) error, error.GetErrorCode(), str);
+			}
+		}
+		if (error == null) {
+			error = ((IEngineAccess)this).H();
+		}
+		x(null);
+		try {
+			// Reads any reply still pending so the next command does not pick up a stale line.
+			// When an error is already recorded, the reply's own failure is not turned into an
+			// exception.
+			if (!replyComplete && ResetState()) {
+				ReadReply(false, error == null);
+			}
+		} catch (Exception e) {
+			if (error == null) {
+				error = new ProtocolException(e);
+			}
+		} finally {
+			((ProxySocketClient)this).AttachCurrentThread();
+			// The reset happens in finally, so even a failed operation frees the session for the
+			// next one.
+			acceptedReplyCodes = new String[0];
+			dataSession.SetStage(0);
+			currentOperation = 0;
+		}
+		// A failed operation 2 takes the session offline again when ResetState is true.
+		if (error != null && a == 2 && (ResetState())) {
+			SetOnline(false);
+		}
+		x(error);
+		((IEngineAccess)this).oU();
+	}
+
+	public ExtendedArrayList GetDirectoryEntries()
+	{
+		ExtendedArrayList a = entries;
+		return a;
+	}
+
+	/// <summary>
+	/// Lines that start with a skipped prefix, or with "sup", in any case, produce no entry. A line
+	/// no matcher accepts is passed on with empty fields, and a parse failure reports the whole
+	/// line as its name with size 0.
+	/// </summary>
+	public void ParseListingLine(String U, bool o)
+	{
+		int a;
+		for (a = 0; a < skippedPrefixes.Length; a++) {
+			if (U.ToLower().StartsWith(skippedPrefixes[a].ToLower())) {
+				return;
+			}
+		}
+		try {
+			if (U.ToLower().StartsWith("sup")) {
+				return;
+			}
+			String a2 = "";
+			String b = "";
+			long c = 0;
+			bool d = false;
+			MatchEnumerator e = null;
+			if (!o) {
+				a2 = U;
+			} else if (customMatcher != null
+					&& (e = customMatcher.MatchInput(U)).IsMatched()) {
+				if (typeGroup != -1) {
+					d = e.GetGroupValue(typeGroup).Equals(directoryMarker);
+				}
+				if (sizeGroup != -1) {
+					String s;
+					if ((s = e.GetGroupValue(sizeGroup)) != null && (s.Length > 0)) {
+						c = long.Parse(PatternMatcher.ReplaceMatches(s, ",", ""));
+					}
+				}
+				if (dateGroup != -1) {
+					b = e.GetGroupValue(dateGroup);
+				}
+				if (nameGroup != -1) {
+					a2 = e.GetGroupValue(nameGroup);
+				}
+			} else if (listingParser != null) {
+				listingParser.ParseFacts(U);
+				d = listingParser.IsValid();
+				c = listingParser.GetSize();
+				b = listingParser.GetFeatures();
+				a2 = listingParser.GetTimestamp();
+			} else if ((e = firstMatcher.MatchInput(U)).IsMatched()) {
+				d = Converter2.EqualsIgnoreCase(e.GetGroupValue(1), "type=dir;");
+				c = long.Parse(e.GetGroupValue(2));
+				b = e.GetGroupValue(3);
+				a2 = e.GetGroupValue(4);
+			} else if ((e = secondMatcher.MatchInput(U)).IsMatched()) {
+				b = e.GetGroupValue(1);
+				d = Converter2.EqualsIgnoreCase(e.GetGroupValue(2), "<DIR>");
+				if (!d) {
+					c = long.Parse(PatternMatcher.ReplaceMatches(e.GetGroupValue(2), ",", ""));
+				}
+				a2 = e.GetGroupValue(3);
+			} else if ((e = thirdMatcher.MatchInput(U)).IsMatched()) {
+				a2 = e.GetGroupValue(3);
+				String s;
+				if ((s = e.GetGroupValue(1)) != null && (s.Length > 0)) {
+					c = long.Parse(PatternMatcher.ReplaceMatches(s, ",", ""));
+				}
+				b = e.GetGroupValue(2);
+				d = false;
+			}
+			OnDirListItem(U, a2, d, c, b);
+		} catch (Exception) {
+			OnDirListItem(U, U, false, 0, "");
+		}
+	}
+
+	public override void NotifyConnectionStatus(String a, int n, String s, String i)
+	{
+		if (listener != null) {
+			listener.FireConnectionStatus(a, n, s);
+		}
+	}
+
+	public override void OnStatus(int U)
+	{
+		// Events raised off the session's thread are queued and handed to the listener on that
+		// thread, and the caller blocks until they have been delivered.
+		if ((marshalEvents && CurrentThread != null && NetworkHelpers.CurrentThread() != CurrentThread)) {
+			deferred.QueueSingle(U);
+			WaitForDispatch();
+		} else {
+			if (listener != null) {
+				listener.FireStartTransfer(U);
+			}
+		}
+	}
+
+	public override void OnDataBlock(int v, long o, byte[] data)
+	{
+		if ((marshalEvents && CurrentThread != null && NetworkHelpers.CurrentThread() != CurrentThread)) {
+			deferred.QueueChunk(v, o, data);
+			WaitForDispatch();
+		} else {
+			if (listener != null) {
+				listener.FireTransfer(v, o, !(resumeAllowed) ? 0 : Segments[v]
+						.oL(o), data);
+			}
+		}
+	}
+
+	public override void OnFinished(int v)
+	{
+		if ((marshalEvents && CurrentThread != null && NetworkHelpers.CurrentThread() != CurrentThread)) {
+			deferred.QueueRelease(v);
+			WaitForDispatch();
+		} else {
+			if (listener != null) {
+				listener.FireEndTransfer(v);
+			}
+		}
+	}
+
+	public override void FireError(int errorCode, String errorMsg)
+	{
+		if (listener != null) {
+			listener.FireError(errorCode, errorMsg);
+		}
+	}
+
+	public override void OnError(int U, String o)
+	{
+		if (listener != null) {
+			listener.FirePITrail(U, o);
+		}
+	}
+
+	public void OnDirListItem(String U, String o, bool w, long Q, String k)
+	{
+		if ((marshalEvents && CurrentThread != null && NetworkHelpers.CurrentThread() != CurrentThread)) {
+			deferred.QueueRecord(U, o, w, Q, k);
+			WaitForDispatch();
+		} else {
+			FileEntry c;
+			// maxEntries of -1 means no limit. A value of 0 or less than -1 stores no entries at
+			// all, but the listener still receives every line.
+			if (maxEntries == -1 || (maxEntries > 0 && entries.GetCount() < maxEntries)) {
+				c = new FileEntry(U, o, w, Q, k);
+				entries.Append(c);
+			}
+			if (listener != null) {
+				listener.FireDirList(U, o, w, Q, k);
+			}
+		}
+	}
+}
+}

@@ -1,0 +1,249 @@
+using System;
+using System.Linq;
+using FileTransfer;
+
+namespace FileTransfer
+{
+    #region HeaderList2
+
+    internal sealed class HeaderList2
+    {
+        private String text;
+        private ExtendedArrayList headers;
+
+        internal HeaderList2()
+        {
+            this.text = "";
+            this.headers = new ExtendedArrayList();
+        }
+
+        /// <summary>
+        /// Parses straight away, so GetCount and GetName/GetValue are ready once construction
+        /// finishes.
+        /// </summary>
+        internal HeaderList2(String u1)
+        {
+            this.text = "";
+            this.headers = new ExtendedArrayList();
+            this.SetText(u1);
+            ParseText();
+        }
+
+        public void SetText(String U1)
+        {
+            this.text = U1;
+        }
+        public int GetCount()
+        {
+            return this.headers.GetCount();
+        }
+       
+        public String GetName(int U1)
+        {
+            return ((NameValue)(this.headers.GetAt(U1))).GetName();
+        }
+
+        public   String GetValue(int U1)
+        {
+            return ((NameValue)(this.headers.GetAt(U1))).GetValue();
+        }
+
+       
+        public void ParseText()
+        {
+            ParseHeaders(this.headers, this.text);
+        }
+        /// <summary>
+        /// Takes everything before the first colon, or the whole string when there is no colon.
+        /// Null, empty or blank-led input gives "".
+        /// </summary>
+        internal static String ExtractScheme(String u1)
+        {
+            if (!((u1 != null) && (u1.Length != 0)) || IsWhitespace(u1[0]))
+            {
+                return "";
+            }
+            int index = u1.IndexOf(':');
+            if (index == -1)
+            {
+                index = u1.Length;
+            }
+            return Converter2.SubstringRange(u1, 0, index);
+        }
+
+        internal static String ExtractAuthority(String u1)
+        {
+            if (!((u1 != null) && (u1.Length != 0)) || IsWhitespace(u1[0]))
+            {
+                return Converter2.SubstringFrom(u1, 0);
+            }
+            int index = u1.IndexOf("//");
+            if (index != -1)
+            {
+                return Converter2.SubstringFrom(u1, index + 2);
+            }
+            index = u1.IndexOf(':');
+            if (index != -1)
+            {
+                return Converter2.SubstringFrom(u1, index + 1);
+            }
+            else
+            {
+                return "";
+            }            
+        }
+       
+        private static bool IsWhitespace(char a)
+        {
+            if (a != ' ')
+            {
+                return (a == '\t');
+            }
+            return true;
+        }
+        public static void ParseHeaders(ExtendedArrayList u1, String o)
+        {
+            int length;
+            String str2;
+            u1.Clear();
+            if ((o == null) || (o.Length == 0))
+            {
+                return;
+            }
+            int i = 0;
+            while (i < o.Length)
+            {
+                String str3 = "";
+                // Gathers one logical line: each physical line ending in CRLF continues into the
+                // next when that line starts with a space or tab.
+                while (i < o.Length)
+                {
+                    length = o.IndexOf("\r\n", i);
+                    if (length == -1)
+                    {
+                        int num2 = i;
+                        i = o.Length;
+                        str3 = str3 + Converter2.SubstringFrom(o, num2);
+                        break;
+                    }
+                    str3 = str3 + Converter2.SubstringRange(o, i, length);
+                    i = length + 2;
+                    // Stops at a CRLF that ends the text or is followed by a non-blank character.
+                    // For "A: 1\r\n 2\r\nB: 3" the first pass yields "A: 1", then
+                    // IEngineAccess.bbf, then " 2".
+                    if ((i == o.Length) || !IsWhitespace(o[i]))
+                    {
+                        break;
+                    }
+                    str3 = str3 + IEngineAccess.bbf;
+                }
+                // Blank lines produce no entry. Lines without a colon are dropped further down.
+                if (str3.Length == 0)
+                {
+                    continue;
+                }
+                int index = str3.IndexOf(':');
+                if (index >= 0)
+                {
+                    String sValue = str3.Substring(0, index).Trim();
+                    // Skips the spaces and tabs after the colon. If nothing follows, index ends at
+                    // the string length.
+                    for (index++; index < str3.Length; index++)
+                    {
+                        char ch = str3[index];
+                        if ((ch != '\t') && (ch != ' '))
+                        {
+                            break;
+                        }
+                    }
+                    str2 = Converter2.SubstringFrom(str3, index).Trim();
+                    // A line that starts with a colon has an empty name and adds its value to the
+                    // previous header. This needs at least one earlier header in the list.
+                    if (sValue.Length == 0)
+                    {
+                        ((NameValue)(u1.PeekLast())).AppendValue(str2);
+                    }
+                    else
+                    {
+                        u1.Append(new NameValue(sValue, str2));
+                    }
+                }
+            }
+        }
+        public static String ToHeaderString(ExtendedArrayList u1)
+        {
+            String str = "";
+            for (int i = 0; i < u1.GetCount(); i++)
+            {
+                NameValue item = (NameValue)u1.GetAt(i);
+                // Entries with an empty name are written as value-only lines.
+                if (item.GetName().Length > 0)
+                {
+                    str = str + item.GetName() + ": ";
+                }
+                str = str + StringTable.StringLookup.KX0HrYNeb(6374) + item.GetValue() + "\r\n";
+            }
+            return str;
+        }
+        public static bool ContainsName(ExtendedArrayList u1, String o)
+        {
+            for (int i = 0; i < u1.GetCount(); i++)
+            {
+                NameValue item = (NameValue)u1.GetAt(i);
+                // Returns on the first match, so with duplicate names only the earliest entry
+                // counts.
+                if (item.NameEquals(o))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+        public static NameValue FindByName(ExtendedArrayList u1, String o)
+        {
+            if (u1 == null)
+            {
+                return null;
+            }
+            for (int i = 0; i < u1.GetCount(); i++)
+            {
+                NameValue item = (NameValue)u1.GetAt(i);
+                if (item.NameEquals(o))
+                {
+                    return item;
+                }
+            }
+            return null;
+        }
+        /// <summary>
+        /// Drops every CRLF that is followed by a space or tab and keeps the whitespace itself. A
+        /// CRLF at the very end of the text is dropped too.
+        /// </summary>
+        public static String UnfoldLines(String u1)
+        {
+            String str = "";
+            int index = 0;
+            int num2;
+            while (index < u1.Length)
+            {
+                num2 = u1.IndexOf("\r\n", index);
+                if (num2 < 0)
+                {
+                    str = str + Converter2.SubstringFrom(u1, index);
+                    index = u1.Length;
+                }
+                else
+                {
+                    str = str + Converter2.SubstringRange(u1, index, num2);
+                    index = num2 + 2;
+                    if ((index < u1.Length) && !IsWhitespace(u1[index]))
+                    {
+                        str = str + "\r\n";
+                    }
+                }
+            }
+            return str;
+        }
+    }
+    #endregion
+}

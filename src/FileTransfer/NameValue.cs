@@ -1,0 +1,66 @@
+namespace FileTransfer
+{
+	// Name and value pair.
+	internal sealed class NameValue: ConfigBase
+	{
+		#region Private Members
+
+		private string	name	= "";
+		private string	value	= "";
+		
+		#endregion
+		
+		#region Interface Methods
+
+		// Constructors.
+		public NameValue () : this ("", "")
+		{
+		}
+		
+		public NameValue (string U, string o)
+		{
+			this.name	= U;
+			this.value	= o;
+		}		
+
+		public void SetName(string newName)
+		{
+			this.name	= newName;
+		}
+		public string GetName()
+		{
+			return this.name;
+		}
+
+		public void SetValue(string newValue)
+		{
+			this.value	= newValue;
+		}
+		public string GetValue()
+		{
+			return this.value;
+		}
+
+		public void AppendValue(string newValue)
+		{
+			// A separator is added only when a value already exists, so an empty value gets no
+			// leading separator.
+			if(this.value.Length > 0)
+			{
+				this.value	= this.value + StringTable.StringLookup.KX0HrYNeb(6374);
+			}
+			this.value	= this.value + newValue;
+		}
+		#endregion
+
+		#region Utility methods
+		
+		public bool NameEquals(string otherName)
+		{ // Compares the name without regard to case.
+			bool	be_with_same_name	= Converter2.EqualsIgnoreCase(otherName, this.name);
+			return be_with_same_name;
+		}
+		
+		#endregion
+	}
+}

@@ -1,0 +1,62 @@
+namespace FileTransfer
+{
+	// Three related text values.
+	internal class TextTriplet: ConfigBase
+	{
+		// Members.
+		protected internal string	label	= "";
+		protected internal string	source	= "";
+		protected internal string	target	= "";
+		
+		public TextTriplet () : this ("", "", "")
+		{
+		}
+		
+		public TextTriplet (string U, string o, string w)
+		{
+			this.label	= U;
+			this.source	= o;
+			this.target	= w;
+		}
+		
+		public string GetLabel()
+		{
+			return this.label;
+		}
+
+		public string GetSource()
+		{
+			return this.source;
+		}
+
+		public string GetTarget()
+		{
+			return this.target;
+		}
+
+
+		public void SetLabel(string U)
+		{
+			this.label	= U;
+		}
+
+		public void SetSource(string U)
+		{
+			this.source	= U;
+		}
+
+		public void SetTarget(string U)
+		{
+			this.target	= U;
+		}
+		
+		// Copy constructor.
+		public override object Clone()
+		{
+			// A shallow copy; the three strings are shared, which is fine as strings cannot
+			// change.
+			object new_object = MemberwiseClone();
+			return new_object;
+		}
+	}
+}

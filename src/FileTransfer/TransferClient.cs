@@ -1,0 +1,992 @@
+using System;
+
+namespace FileTransfer {
+	/// <summary>
+	/// Client for a remote resource service. It keeps the lock fields, depth, overwrite flag,
+	/// namespace entries and property items, builds request headers and XML bodies from them, and
+	/// passes transport events on to the owning component when the owner implements
+	/// IBribeNexComponent2.
+	/// </summary>
+	internal class TransferClient : TransferBase {
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public TransferClient(object owner, object context) : base(owner, context) {
+			extraHeaders = "";
+			requestBody = "";
+			lockToken = "";
+			lockScope = "";
+			lockKind = DefaultKindValue;
+			lockOwner = "";
+			timeoutValue = "";
+			isFastListing = false;
+			depthMode = 0;
+			captureMode = 0;
+			parser = null;
+			entries = new ExtendedArrayList();
+			items = new ExtendedArrayList();
+			listing = new ExtendedArrayList();
+			maxListing = -1;
+			overwriteFlag = false;
+			this.statusMessage = "";
+			userName = "";
+			password = "";
+			component = null;
+			// The component stays null for any other owner, and every On* and Fire* override then
+			// does nothing.
+			if (owner is IBribeNexComponent2) {
+				component = (IBribeNexComponent2) owner;
+			}
+			// A ProtocolException from the first reset is swallowed so construction always
+			// completes. The parser is created last, after the state it reads from has been reset.
+			try {
+				Initialize();
+			}
+			catch (ProtocolException) {
+			}
+			Qm(0L);
+			parser = new StreamParser(this, context);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void Dispose(bool disposing) {
+			if (parser != null) {
+				parser.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetDirectory(string value) {
+			extraHeaders = Converter2.RemoveTrailingLineBreaks(value);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal void SendCommand(string value) {
+			Qk(value);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string GetDirectory() {
+			string result = extraHeaders;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetState(int value) {
+			depthMode = value;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int GetState() {
+			int result = depthMode;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private void AppendDepthHeader(TextBuffer buffer) {
+			// Only modes 1 to 3 add a depth header. Zero and any other value send none.
+			switch (depthMode) {
+				case 1:
+					buffer.Append(StringTable.StringLookup.KX0HrYNeb(300254));
+					break;
+				case 2:
+					buffer.Append(StringTable.StringLookup.KX0HrYNeb(300278));
+					break;
+				case 3:
+					buffer.Append(StringTable.StringLookup.KX0HrYNeb(300302));
+					break;
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string GetUserName() {
+			string result = userName;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetUserName(string value) {
+			userName = Converter2.StringOrEmpty(value);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string GetPassword() {
+			string result = password;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetPassword(string value) {
+			password = Converter2.StringOrEmpty(value);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string GetStatusMessage() {
+			string result = this.statusMessage;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetStatusMessage(string value) {
+			lock (bbs) {
+				this.statusMessage = Converter2.StringOrEmpty(value);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void InitializeWith(StreamWrapper stream) {
+			oT(stream);
+			if (stream != null) {
+				this.statusMessage = "";
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void ResetWith(StreamWrapper stream) {
+			oE(stream);
+			if (bcr != null) {
+				this.statusMessage = "";
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetFileName(string value) {
+			// A null lock token is stored as IEngineAccess.bbe, so the Length checks in the
+			// request builders never meet a null.
+			lockToken = value == null ? IEngineAccess.bbe : value;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string GetFileName() {
+			string result = lockToken;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetRemoteName(string value) {
+			lockScope = value == null ? IEngineAccess.bbe : value;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string GetRemoteName() {
+			string result = lockScope;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetGroupName(string value) {
+			lockKind = value == null ? IEngineAccess.bbe : value;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string GetGroupName() {
+			string result = lockKind;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetModifiedText(string value) {
+			lockOwner = value == null ? IEngineAccess.bbe : value;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string GetModifiedText() {
+			string result = lockOwner;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SetRangeHeader(int value) {
+			// Zero clears the value, so no timeout header is sent. Minus one stores the fixed text
+			// for an unlimited timeout. Any other number is appended to a fixed prefix: 300
+			// becomes that prefix followed by "300".
+			timeoutValue =
+			value == 0 ? "" : 
+			value == -1 ? StringTable.StringLookup.KX0HrYNeb(300358) : StringTable.StringLookup.KX0HrYNeb(300340) + value;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int ParseRangeOffset() {
+			int result;
+			if (timeoutValue.ToLower().StartsWith(StringTable.StringLookup.KX0HrYNeb(300378))) {
+				// The number is parsed as a long and then cast to int. A value above int range is
+				// truncated, and a non-numeric tail makes long.Parse throw.
+				result = (int) long.Parse(Converter2.SubstringFrom(timeoutValue, StringTable.StringLookup.KX0HrYNeb(300378).Length));
+			}
+			else {
+				if (timeoutValue.ToLower().Equals(StringTable.StringLookup.KX0HrYNeb(300396))) {
+					result = -1;
+				}
+				else {
+					result = 0;
+				}
+			}
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public ExtendedArrayList GetEntries() {
+			ExtendedArrayList result = entries;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal virtual void EnsureDefaultEntry() {
+			for (int index = 0; index < entries.GetCount(); index++) {
+				Label2 entry = (Label2) entries.ReadAt(index);
+				if (DefaultNamespace.Equals(entry.GetLocalName())) {
+					return;
+				}
+			}
+			entries.Add(new Label2(DefaultNamespace, ReservedPrefix));
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal string BuildEntriesDump() {
+			TextBuffer buffer = new TextBuffer();
+			EnsureDefaultEntry();
+			try {
+				for (int index = 0; index < entries.GetCount(); index++) {
+					Label2 entry = (Label2) entries.GetAt(index);
+					buffer.Append(StringTable.StringLookup.KX0HrYNeb(6374) + entry);
+				}
+			}
+			catch (ProtocolException) {
+			}
+			string result = buffer.ToText();
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public WorkItem GetItem(int index) {
+			EnsureItem(index);
+			WorkItem item = (WorkItem) items.GetAt(index);
+			return item;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal void EnsureItem(int index) {
+			bool inRange = index >= 0 && index < items.GetCount();
+			if (!inRange) {
+				throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(300416));
+			}
+			bool missing = items.GetAt(index) == null;
+			if (missing) {
+				items.SetAt(new ItemSnapshot(), index);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal void ClearItems() {
+			items.Clear();
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public ExtendedArrayList GetItems() {
+			ExtendedArrayList result = items;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int GetItemCount() {
+			int result = items.GetCount();
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal void ResizeItems(int count) {
+			// Shrinking cuts the list down to count. Growing appends new empty items up to count.
+			if (count <= items.GetCount()) {
+				items.ResizeTo(count);
+			} else {
+				for (int index = items.GetCount(); index < count; index++) {
+					items.Append(new WorkItem());
+				}
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public ExtendedArrayList GetListing() {
+			ExtendedArrayList result = listing;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal override string ParseStatusLine(OptionSpec option) {
+			string result;
+			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(300470))) {
+				if (!option.IsFlag()) {
+					maxListing = option.ValueAsInt();
+					result = IEngineAccess.bbe;
+				}
+				else {
+					result = IEngineAccess.bbe + maxListing;
+				}
+			}
+			else {
+				result = base.ParseStatusLine(option);
+			}
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int FindItemIndex(string title) {
+			for (int index = 0; index < items.GetCount(); index++) {
+				int found;
+				if (Converter2.EqualsIgnoreCase(title, GetItem(index).GetTitle())) {
+					found = index;
+					return found;
+				}
+			}
+			return -1;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int FindEmptyItemIndex() {
+			for (int index = 0; index < items.GetCount(); index++) {
+				int found;
+				if (Converter2.EqualsIgnoreCase(IEngineAccess.bbe, GetItem(index).GetTitle())) {
+					found = index;
+					return found;
+				}
+			}
+			return -1;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void AddOrUpdateItem(string title, string location) {
+			int position = FindItemIndex(title);
+			if (position == -1) {
+				// FindEmptyItemIndex always returns the same first empty-title index. If that item
+				// has a location, no later empty item is examined.
+				for (int attempt = 0; attempt < items.GetCount(); attempt++) {
+					int emptyIndex = FindEmptyItemIndex();
+					if (emptyIndex == -1) {
+						break;
+					}
+					if (GetItem(emptyIndex).GetLocation().Equals(IEngineAccess.bbe)) {
+						position = emptyIndex;
+						break;
+					}
+				}
+			}
+			if (position == -1) {
+				items.Append(new WorkItem(DefaultNamespace, title, 0, "", location, ""));
+			} else {
+				GetItem(position).SetTitle(title);
+				GetItem(position).SetLocation(location);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void AddEntry(string prefix, string localName) {
+			entries.Add(new Label2(localName, prefix));
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public string FindItemValue(string title) {
+			for (int index = 0; index < items.GetCount(); index++) {
+				if (GetItem(index).GetTitle().Equals(title)) {
+					string value = GetItem(index).GetLocation();
+					return value;
+				}
+			}
+			throw new ProtocolException(472, StringTable.StringLookup.KX0HrYNeb(300498) + title + StringTable.StringLookup.KX0HrYNeb(2440));
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void Initialize() {
+			ResetState();
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal void ResetState() {
+			base.ok();
+			TransferClient self = this;
+			self.extraHeaders =
+			self.requestBody =
+			self.lockToken =
+			self.lockScope =
+			self.lockKind =
+			self.lockOwner =
+			self.timeoutValue = 
+				this.statusMessage = IEngineAccess.bbe;
+			depthMode = 0;
+			overwriteFlag = false;
+			items.Clear();
+			entries.Clear();
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void StoreFile(string url) {
+			TextBuffer headers = CreateTextBuilder();
+			AppendDepthHeader(headers);
+			if (timeoutValue.Length > 0) {
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(300538)).Append(timeoutValue).Append(IEngineAccess.bbf);
+			}
+			if (lockToken.Length > 0) {
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.bbf);
+			}
+			ApplyRequestSettings();
+			base.wJ(url);
+			QT(StringTable.StringLookup.KX0HrYNeb(300584));
+			Qk(headers.ToText());
+			// The body is built here, before the send, from the current lock scope, kind and owner
+			// fields.
+			if (lockToken.Length == 0) {
+				wx(Converter2.EncodePlatform(BuildLockBody()));
+			}
+			// The finally block resets the method and the body even when the send throws, so a
+			// later request does not inherit them.
+			try {
+				wA(2);
+			}
+			finally {
+				QT("");
+				wx(IEngineAccess.bbc);
+			}
+			// On the expected status, each lock field is overwritten from the reply and set to
+			// empty when absent. A reply without a token throws error 476. Any other status throws
+			// error 9999.
+			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(300596))) {
+				MarkupScanner scanner = new MarkupScanner(null, bbs);
+				scanner.Parse(Codec.QN(wP()), true);
+				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300606))) {
+					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300606));
+					lockKind = scanner.GetFrameValue();
+				} else {
+					lockKind = IEngineAccess.bbe;
+				}
+				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300696))) {
+					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300696));
+					lockScope = scanner.GetFrameValue();
+				} else {
+					lockScope = IEngineAccess.bbe;
+				}
+				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300788))) {
+					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300788));
+					lockOwner = scanner.GetFrameOwnerName();
+				} else {
+					lockOwner = IEngineAccess.bbe;
+				}
+				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300874))) {
+					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300874));
+					timeoutValue = scanner.GetFrameOwnerName();
+				} else {
+					timeoutValue = IEngineAccess.bbe;
+				}
+				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300954))) {
+					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300954));
+					lockToken = scanner.GetFrameOwnerName();
+				} else {
+					throw new ProtocolException(476, StringTable.StringLookup.KX0HrYNeb(301048));
+				}
+			} else {
+				throw new ProtocolException(9999, StringTable.StringLookup.KX0HrYNeb(301134) + wN() + StringTable.StringLookup.KX0HrYNeb(2440));
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void AppendFile(string url) {
+			TextBuffer headers = CreateTextBuilder();
+			if (lockToken.Length > 0) {
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(301188)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(19524) + IEngineAccess.bbf);
+			}
+			ApplyRequestSettings();
+			Qk(headers.ToText());
+			base.wJ(url);
+			QT(StringTable.StringLookup.KX0HrYNeb(301218));
+			try {
+				wA(2);
+			}
+			finally {
+				QT("");
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void ExecuteCommand(string url) {
+			ApplyRequestSettings();
+			Qk(CreateTextBuilder().ToText());
+			base.wJ(url);
+			QT(StringTable.StringLookup.KX0HrYNeb(301234));
+			try {
+				wA(2);
+			}
+			finally {
+				QT("");
+			}
+			// ExecuteCommand, RemoveFile and SendRelocateCommand all treat this one status value
+			// as failure and raise error 471 with that status.
+			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + wN());
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SendResumeCommand(string url) {
+			try {
+				ApplyRequestSettings();
+				ok(this.statusMessage);
+				Qk(CreateTextBuilder().ToText());
+				base.wJ(url);
+				wA(1);
+			}
+			finally {
+				ok(IEngineAccess.bbe);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void UploadBytes(string url, byte[] data) {
+			ApplyRequestSettings();
+			wx(data);
+			Qk(CreateTextBuilder().ToText());
+			try {
+				base.oo(url);
+			}
+			finally {
+				wx(IEngineAccess.bbc);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SendCommandLine(string url) {
+			try {
+				ApplyRequestSettings();
+				oY(this.statusMessage);
+				Qk(CreateTextBuilder().ToText());
+				base.ow(url);
+			}
+			finally {
+				oY(IEngineAccess.bbe);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SendRawCommand(string source, string destination) {
+			SendRelocateCommand(StringTable.StringLookup.KX0HrYNeb(301290), source, destination);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SendRawCommandQuiet(string source, string destination) {
+			SendRelocateCommand(StringTable.StringLookup.KX0HrYNeb(301302), source, destination);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void RemoveFile(string url) {
+			ApplyRequestSettings();
+			Qk(CreateTextBuilder().ToText());
+			base.wJ(url);
+			QT(StringTable.StringLookup.KX0HrYNeb(294328));
+			try {
+				wA(2);
+			}
+			finally {
+				QT("");
+			}
+			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + wN());
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void SendSiteCommand(string url) {
+			string prefix = GetCurrentPath();
+			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301334), string.Concat(new string[] {
+				ElementPrefix, StringTable.StringLookup.KX0HrYNeb(19518), prefix, QueryElement, BuildEntriesDump(),
+				StringTable.StringLookup.KX0HrYNeb(301314), prefix, NamesElement, StringTable.StringLookup.KX0HrYNeb(301322), prefix, QueryElement, StringTable.StringLookup.KX0HrYNeb(19524)
+			}));
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void ListDirectory(string url) {
+			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301334), BuildQueryBody());
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void ListNames(string url) {
+			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301354), BuildUpdateBody());
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void ListDirectoryQuick(string url) {
+			isFastListing = true;
+			listing.Clear();
+			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301334), IEngineAccess.bbe);
+			isFastListing = false;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal TextBuffer CreateTextBuilder() {
+			TextBuffer buffer = new TextBuffer(extraHeaders);
+			if (base.oF().GetHost().Length > 0) {
+				buffer.Append(StringTable.StringLookup.KX0HrYNeb(301376) + IEngineAccess.bbf);
+			}
+			return buffer;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private void SendRelocateCommand(string method, string source, string destination) {
+			TextBuffer headers = CreateTextBuilder();
+			headers.Append(StringTable.StringLookup.KX0HrYNeb(301426)).Append(destination).Append(IEngineAccess.bbf);
+			AppendDepthHeader(headers);
+			if (overwriteFlag) {
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(301456)).Append(StringTable.StringLookup.KX0HrYNeb(26964)).Append(IEngineAccess.bbf);
+			}
+			if (lockToken.Length > 0) {
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.bbf);
+			}
+			if (requestBody.Length > 0) {
+				wx(Converter2.EncodePlatform(requestBody));
+			}
+			ApplyRequestSettings();
+			QT(method);
+			base.wJ(source);
+			Qk(headers.ToText());
+			try {
+				wA(2);
+			}
+			finally {
+				QT("");
+			}
+			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + wN());
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private string BuildLockBody() {
+			TextBuffer body = new TextBuffer();
+			string prefix = GetCurrentPath();
+			body.Append(ElementPrefix).Append(StringTable.StringLookup.KX0HrYNeb(19518)).Append(prefix).Append(LockElement).Append(BuildEntriesDump()
+				).Append(StringTable.StringLookup.KX0HrYNeb(19524));
+			if (lockScope.Length > 0) {
+				string value = lockScope;
+				// Only the known scope and kind values get the namespace prefix. Any other value
+				// is written as given.
+				if (value.Equals(FirstScopeValue) || value.Equals(SecondScopeValue)) {
+					value = prefix + value;
+				}
+				body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + ScopeElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(
+					StringTable.StringLookup.KX0HrYNeb(19518)).Append(value).Append(StringTable.StringLookup.KX0HrYNeb(296978)).Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + ScopeElement +
+				StringTable.StringLookup.KX0HrYNeb(19524));
+			}
+			if (lockKind.Length > 0) {
+				string value = lockKind;
+				if (value.Equals(DefaultKindValue)) {
+					value = prefix + value;
+				}
+				body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + KindElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(StringTable.StringLookup.KX0HrYNeb(
+					19518)).Append(value).Append(StringTable.StringLookup.KX0HrYNeb(296978)).Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + KindElement + StringTable.StringLookup.KX0HrYNeb(19524));
+			}
+			body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + OwnerElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(StringTable.StringLookup.KX0HrYNeb(19518) +
+			                        prefix + LinkElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(lockOwner).Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + LinkElement + StringTable.StringLookup.KX0HrYNeb(
+																																								  19524)).Append(
+				StringTable.StringLookup.KX0HrYNeb(296986) + prefix + OwnerElement + StringTable.StringLookup.KX0HrYNeb(19524));
+			body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + LockElement + StringTable.StringLookup.KX0HrYNeb(19524));
+			string result = body.ToText();
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal virtual string GetCurrentPath() {
+			string prefix = "";
+			for (int index = 0; index < entries.GetCount(); index++) {
+				Label2 entry = (Label2) entries.ReadAt(index);
+				if (!entry.GetLocalName().Equals(DefaultNamespace) || !(entry.GetPrefix().Length > 0) || entry.GetPrefix().Equals(ReservedPrefix)) {
+					continue;
+				}
+				prefix = ((Label2) entries.ReadAt(index)).GetPrefix() + StringTable.StringLookup.KX0HrYNeb(1324);
+			}
+			string result = prefix;
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private string BuildQueryBody() {
+			TextBuffer body = (new TextBuffer()).Append(ElementPrefix);
+			string prefix = GetCurrentPath();
+			TextBuffer header = body;
+			header.Append(string.Concat(new string[] { 
+				StringTable.StringLookup.KX0HrYNeb(19518), 
+				prefix, 
+				QueryElement, 
+				BuildEntriesDump(), 
+				StringTable.StringLookup.KX0HrYNeb(19524)
+			}));
+			// With no items, the query asks for all properties. Otherwise each item is listed by
+			// title, using its identifier's prefix when it has one.
+			if (items.GetCount() == 0) {
+				body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + AllElement + StringTable.StringLookup.KX0HrYNeb(296978));
+			} else {
+				body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + PropertyElement + StringTable.StringLookup.KX0HrYNeb(19524));
+				for (int index = 0; index < items.GetCount(); index++) {
+					WorkItem item = GetItem(index);
+					TextBuffer element = body.Append(StringTable.StringLookup.KX0HrYNeb(19518));
+					element.Append((item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier()))).Append(item.GetTitle() + StringTable.StringLookup.KX0HrYNeb(296978));
+				}
+				body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + PropertyElement + StringTable.StringLookup.KX0HrYNeb(19524));
+			}
+			body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + QueryElement + StringTable.StringLookup.KX0HrYNeb(19524));
+			string result = body.ToText();
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private string GetPrefixFor(string localName) {
+			for (int index = 0; index < entries.GetCount(); index++) {
+				Label2 entry = (Label2) entries.ReadAt(index);
+				if (!entry.GetLocalName().Equals(localName) || entry.GetPrefix().Equals(ReservedPrefix)) {
+					continue;
+				}
+				string result = entry.GetPrefix() + StringTable.StringLookup.KX0HrYNeb(1324);
+				return result;
+			}
+			return IEngineAccess.bbe;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private string BuildUpdateBody() {
+			TextBuffer body = new TextBuffer();
+			string prefix = GetCurrentPath();
+			body.Append(ElementPrefix);
+			TextBuffer header = body.Append(StringTable.StringLookup.KX0HrYNeb(19518));
+			header.Append(prefix).Append(UpdateElement).Append(BuildEntriesDump()).Append(StringTable.StringLookup.KX0HrYNeb(19524));
+			bool hasAction = false;
+			// Priority selects the entry in UpdateActions. Zero skips the item, 1 and 2 pick the
+			// two actions, and any higher value would index past the array.
+			for (int index = 0; index < items.GetCount(); index++) {
+				int action = GetItem(index).GetPriority();
+				if (action == 0) {
+					continue;
+				}
+				hasAction = true;
+				WorkItem item = GetItem(index);
+				TextBuffer element = body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + UpdateActions[action] + StringTable.StringLookup.KX0HrYNeb(19524));
+				element.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + PropertyElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(
+					StringTable.StringLookup.KX0HrYNeb(19518)).Append(item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier())).Append(item.GetTitle());
+				// An item with a location is written with that text as its value. One without is
+				// written as an empty element.
+				if (item.GetLocation().Length > 0) {
+					TextBuffer closing = body.Append(StringTable.StringLookup.KX0HrYNeb(19524) + item.GetLocation() + StringTable.StringLookup.KX0HrYNeb(296986));
+					closing.Append(item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier())).Append(item.GetTitle() + StringTable.StringLookup.KX0HrYNeb(19524));
+				} else {
+					body.Append(StringTable.StringLookup.KX0HrYNeb(296978));
+				}
+				body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + PropertyElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(StringTable.StringLookup.KX0HrYNeb(
+																																   296986) + prefix + UpdateActions[action] +
+				      StringTable.StringLookup.KX0HrYNeb(19524));
+			}
+			// An update in which every item has priority zero throws error 477 rather than sending
+			// an empty request.
+			if (!hasAction) {
+				throw new ProtocolException(477, StringTable.StringLookup.KX0HrYNeb(301482));
+			}
+			body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + UpdateElement + StringTable.StringLookup.KX0HrYNeb(19524));
+			string result = body.ToText();
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal void ExecuteTransfer(string url, string method, string body) {
+			ApplyRequestSettings();
+			TextBuffer headers = CreateTextBuilder();
+			AppendDepthHeader(headers);
+			Qk(headers.ToText());
+			wr(StringTable.StringLookup.KX0HrYNeb(301642));
+			QT(method);
+			base.wJ(url);
+			wx(Converter2.EncodePlatform(body));
+			captureMode = 1;
+			items.ResizeTo(0);
+			entries.Clear();
+			parser.Qo();
+			try {
+				wA(2);
+			}
+			finally {
+				wx(IEngineAccess.bbc);
+				QT("");
+				captureMode = 0;
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected internal void ApplyRequestSettings() {
+			ConnectionSettings settings = null;
+			try {
+				settings = (ConnectionSettings)base.oF().Clone();
+			}
+			catch (System.Exception) {
+			}
+			base.ok();
+			ws(userName);
+			wI(password);
+			if (settings != null) {
+				wg(settings);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnTransferData(int direction, long bytesTransferred, byte[] data) {
+			if (component != null) {
+				component.FireTransfer(direction, bytesTransferred, bcu[direction].oL(bytesTransferred), data);
+				try {
+					// Only incoming data, and only while capture is on, reaches the parser, and
+					// only when the status does not start with the fixed prefix. A parse error is
+					// passed to oJ, and any ProtocolException raised from there is swallowed.
+					if (direction == 1 && captureMode == 1 && !wU(wN()).StartsWith(StringTable.StringLookup.KX0HrYNeb(10366))) {
+						try {
+							string text = Converter2.DecodeUtf8Trimmed(data);
+							parser.kk(text);
+						}
+						catch (ProtocolException error) {
+							oJ(error);
+						}
+					}
+				}
+				catch (ProtocolException) {
+				}
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnConnectionStatus(string connectionEvent, int statusCode, string description, string detail) {
+			if (component != null) {
+				component.FireConnectionStatus(connectionEvent, statusCode, description);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnConnected(int statusCode, string description) {
+			if (component != null) {
+				component.FireConnected(statusCode, description);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnDisconnected(int statusCode, string description) {
+			base.OnDisconnected(statusCode, description);
+			if (component != null) {
+				component.FireDisconnected(statusCode, description);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnHeader(string field, string value) {
+			// Header and cookie events go to the component only while bbp is null.
+			if (component != null && bbp == null) {
+				component.FireHeader(field, value);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnRedirect(string location, bool[] accept) {
+			if (component != null) {
+				component.FireRedirect(location, accept);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnStatus(string version, int statusCode, string description) {
+			if (component != null) {
+				component.FireStatus(version, statusCode, description);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnStartTransfer(int direction) {
+			if (component != null) {
+				component.FireStartTransfer(direction);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnEndTransfer(int direction) {
+			if (component != null) {
+				component.FireEndTransfer(direction);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void FireError(int errorCode, string description) {
+			if (component != null) {
+				component.FireError(errorCode, description);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override void OnSetCookie(string name, string value, string expires, string domain, string path, bool secure) {
+			if (component != null && bbp == null) {
+				component.FireSetCookie(name, value, expires, domain, path, secure);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public void OnResourceProperties(string resourceUri, string properties) {
+			if (component != null) {
+				component.FireResourceProperties(resourceUri, properties);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public virtual void OnDirectoryEntry(string first, string second, string third, string fourth, string fifth, string sixth) {
+			// A limit of minus one keeps every entry and zero keeps none. A positive limit keeps
+			// the first N. The component gets every entry either way.
+			if (maxListing == -1 || (maxListing > 0 && listing.GetCount() < maxListing)) {
+				ItemSnapshot snapshot = new ItemSnapshot(first, second, third, fourth, fifth, sixth);
+				listing.Append(snapshot);
+			}
+			if (component != null) {
+				component.FireDirList(first, second, third, fourth, fifth, sixth);
+			}
+		}
+
+		protected internal static string ElementPrefix = StringTable.StringLookup.KX0HrYNeb(297844);
+		private static string QueryElement = StringTable.StringLookup.KX0HrYNeb(301696);
+		private static string UpdateElement = StringTable.StringLookup.KX0HrYNeb(301716);
+		private static string PropertyElement = StringTable.StringLookup.KX0HrYNeb(301748);
+		private static string LockElement = StringTable.StringLookup.KX0HrYNeb(301760);
+		private static string ScopeElement = StringTable.StringLookup.KX0HrYNeb(301780);
+		private static string KindElement = StringTable.StringLookup.KX0HrYNeb(301802);
+		private static string OwnerElement = StringTable.StringLookup.KX0HrYNeb(301822);
+		private static string LinkElement = StringTable.StringLookup.KX0HrYNeb(301836);
+		private static string NamesElement = StringTable.StringLookup.KX0HrYNeb(301848);
+		private static string AllElement = StringTable.StringLookup.KX0HrYNeb(301868);
+		protected internal static string DefaultNamespace = StringTable.StringLookup.KX0HrYNeb(301886);
+		private static string ReservedPrefix = StringTable.StringLookup.KX0HrYNeb(296894);
+		private static string FirstScopeValue = StringTable.StringLookup.KX0HrYNeb(301898);
+		private static string SecondScopeValue = StringTable.StringLookup.KX0HrYNeb(301920);
+		private static string DefaultKindValue = StringTable.StringLookup.KX0HrYNeb(301936);
+
+		/// <summary>
+		/// Index 0 is empty and is never used, because BuildUpdateBody skips priority zero.
+		/// </summary>
+		private static string[] UpdateActions = {
+			"", 
+			StringTable.StringLookup.KX0HrYNeb(301950), 
+			StringTable.StringLookup.KX0HrYNeb(301960)
+		};
+
+		private string extraHeaders;
+		private string requestBody;
+		private string lockToken;
+		private string lockScope;
+		private string lockKind;
+		private string lockOwner;
+		private string timeoutValue;
+		public bool isFastListing;
+		private int depthMode;
+		private int captureMode;
+		private StreamParser parser;
+		protected internal ExtendedArrayList entries;
+		private ExtendedArrayList items;
+		private ExtendedArrayList listing;
+		private int maxListing;
+		private bool overwriteFlag;
+		protected internal string statusMessage;
+		private string userName;
+		private string password;
+		private IBribeNexComponent2 component;
+	}
+}

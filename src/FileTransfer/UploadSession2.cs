@@ -1,0 +1,437 @@
+using System;
+namespace FileTransfer
+{
+/// <summary>
+/// Session that uploads fields and files as one multipart request, built first in a temporary
+/// boundary file.
+/// </summary>
+internal sealed class UploadSession2 : TransferBase
+{
+	private int busyStage = 0;
+	private ExtendedArrayList files = new ExtendedArrayList();
+	private ExtendedArrayList fields = new ExtendedArrayList();
+	protected internal UploadSession engine;
+	private IUploadEngine listener = null;
+
+
+	public UploadSession2(object U, object o) : base(U, o)
+	{
+		
+		busyStage = 0;
+		if ( U is IUploadEngine )
+		{
+			listener = (IUploadEngine) U;
+		}
+		engine = new UploadSession(null, o);
+		// Progress reporting on the helper is off; upload progress reaches the listener through
+		// this session's transfer events for index 0.
+		engine.SetReportProgress(false);
+		engine.SetMaxItems(-1);
+	}
+
+	public override void Dispose(bool U)
+	{
+		if ( engine != null )
+		{
+			engine.Dispose();
+		}
+		base.Dispose(U);
+	}
+
+	protected internal override string ResolveValue(OptionSpec U)
+	{
+		string result;
+
+		if ( U.MatchesName(StringTable.StringLookup.KX0HrYNeb(327146)) )
+		{
+			result = engine.ProcessCommand(U);
+		}
+		else
+		{
+			result = base.ResolveValue(U);
+		}
+
+		return result;
+	}
+
+	public void AddFile(string U, string o)
+	{
+		files.Add(new MimePart(U, o, (StreamWrapper) null, (byte[]) null));
+	}
+
+	public void AddField(string U, string o)
+	{
+		fields.Add(new TextPart(U, o));
+	}
+
+	public void Start()
+	{
+		this.RunStage(0);
+	}
+
+	public void Reset()
+	{
+		this.RunStage(2);
+	}
+
+	public void Continue()
+	{
+		this.RunStage(1);
+	}
+
+	public void ContinueWith(string U)
+	{
+		this.wJ(U);
+		this.RunStage(1);
+	}
+
+	public TextPart GetField(int U)
+	{
+		this.EnsureField(U);
+		TextPart result = (TextPart)fields.GetAt(U);
+		return result;
+	}
+
+	internal void EnsureField(int U)
+	{
+		if ( U < 0 || U >= fields.GetCount() )
+		{
+			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358882));
+		}
+		if ( fields.GetAt(U) == null )
+		{
+			fields.SetAt(new TextPart(), U);
+		}
+	}
+
+	public ExtendedArrayList GetFields()
+	{
+		ExtendedArrayList result = fields;
+		return result;
+	}
+
+	public int FieldCount()
+	{
+		int result = fields.GetCount();
+		return result;
+	}
+
+	/// <summary>
+	/// A negative count throws; zero empties the list, which Reset depends on.
+	/// </summary>
+	private void SetFieldCount(int a)
+	{
+		if ( a < 0 )
+		{
+			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358928));
+		}
+		fields.ResizeTo(a);
+	}
+
+	public MimePart GetFile(int U)
+	{
+		this.EnsureFile(U);
+		MimePart result = (MimePart)files.GetAt(U);
+		return result;
+	}
+
+	internal void EnsureFile(int U)
+	{
+		if ( U < 0 || U >= files.GetCount() )
+		{
+			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358974));
+		}
+		if ( files.GetAt(U) == null )
+		{
+
+			files.SetAt(new MimePart(), U);
+		}
+	}
+
+	public ExtendedArrayList GetFiles()
+	{
+		ExtendedArrayList result = files;
+		return result;
+	}
+
+	public int FileCount()
+	{
+		int result = files.GetCount();
+		return result;
+	}
+
+	/// <summary>
+	/// Growing pads with empty file parts so every index below the new count is valid; shrinking
+	/// drops entries from the end.
+	/// </summary>
+	private void SetFileCount(int a)
+	{
+		if ( a < 0 )
+		{
+			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(359020));
+		}
+		if ( a > files.GetCount() )
+		{
+			for ( int i = files.GetCount(); i < a; i++)
+			{
+				files.Add(new MimePart());
+			}
+		}
+		else if ( a < files.GetCount() )
+		{
+			files.ResizeTo(a);
+		}
+	}
+
+	public void RunStage(int e)
+	{
+		ExecuteStage(e);
+	}
+
+	private void ExecuteStage(int a)
+	{
+		FileHandle saveToRef = null;
+		if ( a == 0 )
+		{
+			this.r();
+		}
+		else
+		{
+			object thisLock = this.bbs;
+			System.Threading.Monitor.Enter(thisLock);
+			try
+			{
+				if ( busyStage != 0 )
+				{
+					throw new ProtocolException(532, StringTable.StringLookup.KX0HrYNeb(309594));
+				}
+				this.om();
+				busyStage = a;
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(thisLock);
+			}
+			// Reset before the try so the finally deletes a temp file only when this call created
+			// one.
+			saveToRef = null;
+			try
+			{
+				switch ( a)
+				{
+					case 1:
+					{
+						engine.RunOperation(5);
+						int num = this.FieldCount();
+						int num2 = this.FileCount();
+						ExtendedArrayList parts = engine.GetItemList();
+						for ( int i = 0; i < num; i++)
+						{
+							TextPart field = this.GetField(i);
+							field.SetContent(Converter2.EncodeDefault(field.Label()));
+							field.SetTypeIndex(0);
+							field.SetTypeName("");
+							parts.Add(field);
+						}
+						for ( int i = 0; i < num2; i++)
+						{
+							MimePart file = this.GetFile(i);
+							// A file part with no scheme is treated as a local file path.
+							if ( ((LinkDescriptor)file).Scheme2().Length == 0 )
+							{
+								file.ParseScheme("file");
+							}
+							// Files use type index 4 and fields type index 0; the type names are
+							// cleared so the helper does not reuse names from an earlier request.
+							file.SetTypeIndex(4);
+							file.SetTypeName("");
+							parts.Add(file);
+						}
+						// With no fields and no files, no boundary file is created and nothing is
+						// attached as the body.
+						if ( num + num2 > 0 )
+						{
+							saveToRef = FileHandle.CreateTempFile(StringTable.StringLookup.KX0HrYNeb(315072), "boundary");
+							engine.SetContent(Converter2.EncodeDefault(saveToRef.GetFullName()));
+							// The helper writes the multipart body into the temp file; the file is
+							// then named as the upload source, and the content-type header uses
+							// the helper's target name.
+							engine.RunOperation(3);
+							this.wr(StringTable.StringLookup.KX0HrYNeb(358704) + engine.GetTargetName() + "\"");
+							this.oY(saveToRef.GetFullName());
+						}
+						this.wA(2);
+						break;
+					}
+					case 2:
+					{
+						this.SetFieldCount(0);
+						this.SetFileCount(0);
+						this.wA(4);
+						break;
+					}
+				}
+			}
+			finally
+			{
+				// The temp file is deleted even when the request failed; a failed delete is
+				// reported through oJ and does not replace the original exception.
+				if ( saveToRef != null )
+				{
+					try
+					{
+						saveToRef.DeleteEntry();
+					}
+					catch (Exception)
+					{
+						this.oJ(new ProtocolException(304, StringTable.StringLookup.KX0HrYNeb(315168) + saveToRef.GetName() + "' not allowed."));
+					}
+				}
+				thisLock = this.bbs;
+				System.Threading.Monitor.Enter(thisLock);
+				try
+				{
+					try
+					{
+						if ( bbp != null )
+						{
+							// A status of 201 leads to an E(false, false) call whose
+							// ProtocolException is ignored so that cleanup continues.
+							if ( bbp.wD() == 201)
+							{
+								try
+								{
+									this.E(false, false);
+								}
+								catch (ProtocolException)
+								{
+								}
+							}
+							((IEngineAccess)this).oU();
+						}
+					}
+					finally
+					{
+						// busyStage is cleared and the thread reattached in an inner finally, so
+						// an exception from the cleanup above cannot leave the session marked
+						// busy.
+						busyStage = 0;
+						((ProxySocketClient)this).AttachCurrentThread();
+					}
+				}
+				finally
+				{
+					System.Threading.Monitor.Exit(thisLock);
+				}
+			}
+		}
+	}
+
+	public override void OnConnected(int U, string o)
+	{
+		if ( listener != null )
+		{
+			listener.FireConnected(U, o);
+		}
+	}
+
+	public override void OnConnectionStatus(string U, int o, string w, string Q)
+	{
+		if ( listener != null )
+		{
+			listener.FireConnectionStatus(U, o, w);
+		}
+	}
+
+	public override void OnRedirect(string U, bool[] o)
+	{
+		if ( listener != null )
+		{
+			listener.FireRedirect(U, o);
+		}
+	}
+
+	public override void OnDisconnected(int U, string o)
+	{
+		base.OnDisconnected(U, o);
+		if ( listener != null )
+		{
+			listener.FireDisconnected(U, o);
+		}
+	}
+
+	public override void FireError(int U, string o)
+	{
+		if ( listener != null )
+		{
+			listener.FireError(U, o);
+		}
+	}
+
+	public override void OnHeader(string U, string o)
+	{
+		if ( listener != null && bbp != null )
+		{
+			listener.FireHeader(U, o);
+		}
+	}
+
+	public override void OnSetCookie(string U, string o, string w, string Q, string k, bool A)
+	{
+		if ( listener != null && bbp != null )
+		{
+			listener.FireSetCookie(U, o, w, Q, k, A);
+		}
+	}
+
+	/// <summary>
+	/// Index 0 is the request body: its start, transfer and end map to upload progress 0, the
+	/// computed percentage and 100; other indexes go to the ordinary transfer events.
+	/// </summary>
+	public override void OnStartTransfer(int U)
+	{
+		if ( listener != null )
+		{
+			if ( U == 0 )
+			{
+				listener.FireUploadProgress(0);
+			}
+			else
+			{
+				listener.FireStartTransfer(U);
+			}
+		}
+	}
+
+	public override void OnTransfer(int U, long o, byte[] w)
+	{
+		if ( listener != null )
+		{
+			int n = bcu[U].oL(o);
+			if ( U == 0 )
+			{
+				listener.FireUploadProgress(n);
+			}
+			else
+			{
+				listener.FireTransfer(U, o, n, w);
+			}
+		}
+	}
+
+	public override void OnEndTransfer(int U)
+	{
+		if ( listener != null )
+		{
+			if ( U == 0 )
+			{
+				listener.FireUploadProgress(100);
+			}
+			else
+			{
+				listener.FireEndTransfer(U);
+			}
+		}
+	}
+}
+}

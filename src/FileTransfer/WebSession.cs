@@ -1,0 +1,760 @@
+using System;
+
+namespace FileTransfer
+{
+    /// <summary>
+    /// Session over TransferBase that keeps headers, a cookie store and form entries, and forwards
+    /// every connection and transfer event to the owner when the owner is an IAtomComponent;
+    /// without such an owner all events are dropped.
+    /// </summary>
+    internal sealed class WebSession : TransferBase
+	{
+        private static byte[] utf8Bom = new byte[] { 239, 187, 191 };
+        private static string formName = StringTable.StringLookup.KX0HrYNeb(195554);
+        private static string defaultPrefix = StringTable.StringLookup.KX0HrYNeb(296894);
+        private static string defaultLocalName = StringTable.StringLookup.KX0HrYNeb(296908);
+        private ExtendedArrayList headers;
+        private SettingsStore cookieManager;
+        private SyncedArrayList history;
+        private ConfigFile currentEntry;
+        private byte[] responseBytes;
+        protected internal MarkupScanner currentDocument;
+        protected internal MarkupScanner spareDocument;
+        private string currentUrl;
+        private string referrer;
+        private string postData;
+        private string targetFrame;
+        private int entryLimit;
+        private IAtomComponent component;
+
+        public WebSession(object owner, object context)
+			: base(owner, context)
+        {
+            headers = new ExtendedArrayList();
+            cookieManager = new SettingsStore();
+            history = null;
+            currentEntry = new ConfigFile();
+            responseBytes = IEngineAccess.bbc;
+            currentDocument = null;
+            spareDocument = null;
+            currentUrl = IEngineAccess.bbe;
+            referrer = IEngineAccess.bbe;
+            postData = IEngineAccess.bbe;
+            targetFrame = IEngineAccess.bbe;
+            // -1 means the number of history entries taken from a document is not limited.
+            entryLimit = -1;
+            component = null;
+            if (owner is IAtomComponent)
+            {
+                component = (IAtomComponent)owner;
+            }
+            Qm(0L);
+            currentDocument = new MarkupScanner(this, context);
+            spareDocument = new MarkupScanner(this, context);
+            Codec.Qk(StringTable.StringLookup.KX0HrYNeb(212234));
+            // A ProtocolException from the first reset is ignored so construction still succeeds;
+            // both documents exist before Reset runs because Reset uses them.
+            try
+            {
+                Reset();
+            }
+            catch (ProtocolException)
+            {
+            }
+        }
+
+        public override void Dispose(bool disposing)
+        {
+            if (currentDocument != null)
+            {
+                currentDocument.Dispose();
+            }
+            if (currentDocument != null)
+            {
+                spareDocument.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        public void Reset()
+        {
+            cookieManager = new SettingsStore();
+            history = new SyncedArrayList(cookieManager.GetRootSection());
+            currentEntry = new ConfigFile();
+            responseBytes = IEngineAccess.bbc;
+            headers.Clear();
+            currentDocument.ResetParser();
+            currentDocument.SetParsingDocument(true);
+            spareDocument.ResetParser();
+            spareDocument.SetParsingDocument(true);
+            currentDocument.SetCurrentName(defaultLocalName);
+            spareDocument.SetCurrentName(defaultLocalName);
+        }
+
+        public void LoadFromBytes(byte[] data)
+        {
+            // Input is copied or replaced by an empty array first, so a null argument still
+            // reaches ProcessResponse as bytes.
+            ProcessResponse(Converter2.CopyOrEmpty(data));
+        }
+
+        public byte[] GetResponseBytes()
+        {
+            if (HasChanges())
+            {
+                try
+                {
+                    // The response is rebuilt only when the cookie store or any history entry is
+                    // dirty; on a ProtocolException the message text becomes the response bytes
+                    // instead of being rethrown.
+                    BuildRequest();
+                }
+                catch (ProtocolException ex)
+                {
+                    responseBytes = Codec.QE(ex.GetMessageText());
+                }
+            }
+            return responseBytes;
+        }
+
+        private bool HasChanges()
+        {
+            if (cookieManager.IsModified)
+            {
+                return true;
+            }
+            // Returns true on the first dirty entry; an empty history with an unmodified cookie
+            // store yields false.
+            for (int i = 0; i < history.GetCount(); i++)
+            {
+                if (((ConfigFile)history.GetAt(i)).isDirty)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private void SetModified(bool modified)
+        {
+            cookieManager.IsModified = modified;
+            // Sets the same flag on the cookie store and on every history entry, keeping
+            // HasChanges consistent with the last call.
+            for (int i = 0; i < history.GetCount(); i++)
+            {
+                ((ConfigFile)history.GetAt(i)).isDirty = modified;
+            }
+        }
+
+        public ExtendedArrayList GetHeaders()
+        {
+            return headers;
+        }
+
+        public SettingsStore GetCookieManager()
+        {
+            return cookieManager;
+        }
+
+        public void SetCookieManager(SettingsStore manager)
+        {
+            cookieManager = manager;
+            // A newly supplied cookie store is marked modified so the next GetResponseBytes
+            // rebuilds the response.
+            cookieManager.IsModified = true;
+        }
+
+        public void SetTargetFrame(string frame)
+        {
+            targetFrame = frame;
+        }
+
+        public string GetTargetFrame()
+        {
+            return targetFrame;
+        }
+
+        public ExtendedArrayList GetHistory()
+        {
+            return history;
+        }
+
+        public void SetPostData(string data)
+        {
+            // Trailing line breaks are removed on set, so stored post data never ends with one.
+            postData = Converter2.RemoveTrailingLineBreaks(data);
+        }
+
+        public string GetPostData()
+        {
+            return postData;
+        }
+
+        public string GetReferrer()
+        {
+            return referrer;
+        }
+
+        public void SetReferrer(string value)
+        {
+            referrer = value;
+        }
+
+        public ConfigFile GetCurrentEntry()
+        {
+            return currentEntry;
+        }
+
+        public void SetCurrentEntry(ConfigFile entry)
+        {
+            currentEntry = entry;
+        }
+
+        public string GetCurrentUrl()
+        {
+            return currentUrl;
+        }
+
+        public void SetCurrentUrl(string url)
+        {
+            currentUrl = url;
+        }
+
+        protected internal override string ReadHeader(OptionSpec option)
+        {
+            if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(296194)))
+            {
+                if (option.IsFlag())
+                {
+                    // Reading the flag form returns the limit as text, -1 when unset; a valued
+                    // option sets the limit and returns empty text.
+                    return IEngineAccess.bbe + entryLimit;
+                }
+                entryLimit = option.ValueAsInt();
+            }
+            else
+            {
+                return base.ReadHeader(option);
+            }
+            return IEngineAccess.bbe;
+        }
+
+        public void AddHeader(string name, string value)
+        {
+            headers.Add(new Label2(value, name));
+        }
+
+        public void NavigateFrame(string url)
+        {
+            BuildRequestHeaders();
+            wr(targetFrame);
+            wx(IEngineAccess.bbc);
+            oJ(url);
+        }
+
+        private void BuildRequestHeaders()
+        {
+            TextBuffer buffer = new TextBuffer(postData);
+            if (referrer.Length > 0)
+            {
+                // The referrer is appended only when non-empty, after the post data.
+                buffer.Append(StringTable.StringLookup.KX0HrYNeb(296218) + referrer + IEngineAccess.bbf);
+            }
+            Qk(buffer.ToText());
+        }
+
+        public string FetchPage(string path)
+        {
+            if (currentDocument.TopFrame == null)
+            {
+                currentDocument.TopFrame = cookieManager.GetRootSection();
+            }
+            if (path.StartsWith(StringTable.StringLookup.KX0HrYNeb(19546)))
+            {
+                if (!path.StartsWith(StringTable.StringLookup.KX0HrYNeb(296234)) && !path.StartsWith(StringTable.StringLookup.KX0HrYNeb(296250)))
+                {
+                    throw new ProtocolException(501, StringTable.StringLookup.KX0HrYNeb(296268));
+                }
+            }
+            string result;
+            string fragment = "";
+            // Only a separator at index 1 or later counts; one at index 0 leaves the path whole
+            // and the fragment empty.
+            if (path.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286)) > 0)
+            {
+                int index = path.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286));
+                // When the separator directly follows a particular character, the first one is
+                // skipped and the path is split at the next separator; if none follows, path and
+                // fragment stay as they are.
+                if (Converter2.SubstringRange(path, index - 1, index) == StringTable.StringLookup.KX0HrYNeb(106062))
+                {
+                    if (path.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286), index + 1) > index)
+                    {
+                        index = path.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286), index + 1);
+                        fragment = Converter2.SubstringFrom(path, index + 1);
+                        path = Converter2.SubstringRange(path, 0, index);
+                    }
+                }
+                else
+                {
+                    fragment = Converter2.SubstringFrom(path, index + 1);
+                    path = Converter2.SubstringRange(path, 0, index);
+                }
+            }
+            try
+            {
+                currentDocument.EnsureFrame(path);
+            }
+            catch (Exception)
+            {
+                throw new ProtocolException(501, StringTable.StringLookup.KX0HrYNeb(296268));
+            }
+            string text = "";
+            if (fragment.Length > 0)
+            {
+                // The fragment must exactly match an entry name, case-sensitive; the first match
+                // wins.
+                EntryRecord entry = FindEntry(currentDocument.entries, fragment);
+                if (entry == null)
+                {
+                    throw new ProtocolException(501, StringTable.StringLookup.KX0HrYNeb(296268));
+                }
+                text = entry.GetDetail();
+            }
+            else
+            {
+                text = currentDocument.GetFrameOwnerName();
+            }
+            // The document is switched back to the root frame before returning, so later calls
+            // start from the same frame.
+            currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+            result = text;
+            return result;
+        }
+
+        private EntryRecord FindEntry(ExtendedArrayList entries, string name)
+        {
+            for (int i = 0; i < entries.GetCount(); i++)
+            {
+                if (((EntryRecord)entries.GetAt(i)).GetName().Equals(name))
+                {
+                    return (EntryRecord)entries.GetAt(i);
+                }
+            }
+            return null;
+        }
+
+        public void SubmitForm(string url)
+        {
+            BuildRequestHeaders();
+            wr(targetFrame);
+            oU(url);
+            responseBytes = wP();
+            for (int i = 0; i < bdd.GetCount(); i++)
+            {
+                NameValue item = (NameValue)bdd.GetAt(i);
+                // The name and value comparisons ignore case; each matching header causes the
+                // current response to be parsed again, so several matches reprocess it several
+                // times.
+                if (item != null && Converter2.EqualsIgnoreCase(item.GetName(), StringTable.StringLookup.KX0HrYNeb(293634)) && Converter2.EqualsIgnoreCase(item.GetValue(), StringTable.StringLookup.KX0HrYNeb(296314)))
+                {
+                    ProcessResponse(wP());
+                }
+            }
+        }
+
+        private void SelectContentType()
+        {
+            // A non-empty target frame always wins over any type chosen from the file extension.
+            if (targetFrame.Length > 0)
+            {
+                wr(targetFrame);
+            }
+            else if (currentUrl.Length > 0 && new FileHandle(currentUrl).ExistsAsFileOrDirectory())
+            {
+                // The extension is the text after the last dot, lowercased; a name with no dot
+                // yields the whole name, which matches no case, and then no type is set.
+                string extension = Converter2.SubstringFrom(currentUrl, currentUrl.LastIndexOf('.') + 1).ToLower();
+                if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296358)))
+                {
+                    wr(StringTable.StringLookup.KX0HrYNeb(296368));
+                }
+                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(51640)))
+                {
+                    wr(StringTable.StringLookup.KX0HrYNeb(258850));
+                }
+                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296390)))
+                {
+                    wr(StringTable.StringLookup.KX0HrYNeb(296400));
+                }
+                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296422)))
+                {
+                    wr(StringTable.StringLookup.KX0HrYNeb(296432));
+                }
+                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(80956)))
+                {
+                    wr(StringTable.StringLookup.KX0HrYNeb(296454));
+                }
+                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296476)))
+                {
+                    wr(StringTable.StringLookup.KX0HrYNeb(296486));
+                }
+                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(224708)))
+                {
+                    wr(StringTable.StringLookup.KX0HrYNeb(296508));
+                }
+            }
+            else if (currentUrl.Length > 0)
+            {
+                wr(targetFrame);
+            }
+            else
+            {
+                wr(StringTable.StringLookup.KX0HrYNeb(296314));
+            }
+        }
+
+        public void NavigatePost(string url)
+        {
+            BuildRequestHeaders();
+            SelectContentType();
+            if (currentUrl.Length > 0)
+            {
+                // A non-empty currentUrl must name an existing file or directory, otherwise error
+                // 303 is thrown with the path in the message.
+                if (!new FileHandle(currentUrl).ExistsAsFileOrDirectory())
+                {
+                    throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(296548) + currentUrl + StringTable.StringLookup.KX0HrYNeb(285300));
+                }
+                oY(currentUrl);
+                wx(IEngineAccess.bbc);
+                oo(url);
+                // The local file name is cleared after sending so the next request does not upload
+                // it again.
+                oY("");
+            }
+            else
+            {
+                EnsureDefaultHeader();
+                // A clone of the header list is handed to the entry, so later AddHeader calls do
+                // not change what was sent.
+                currentEntry.SetEntries((ExtendedArrayList)headers.Clone());
+                ByteBuffer2 buffer = new ByteBuffer2();
+                currentEntry.WriteEntries(buffer);
+                wx(buffer.ToArray());
+                oo(url);
+                // The reply is parsed into the spare document so the current document stays as it
+                // was; history is then cleared and holds only one entry built from the reply.
+                spareDocument.ParseString(Codec.QN(wP()));
+                currentEntry = new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2());
+                history.Clear();
+                history.Add(new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2()));
+            }
+            responseBytes = wP();
+        }
+
+        public void NavigateGet(string url)
+        {
+            BuildRequestHeaders();
+            SelectContentType();
+            if (currentUrl.Length > 0)
+            {
+                if (!new FileHandle(currentUrl).ExistsAsFileOrDirectory())
+                {
+                    throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(296548) + currentUrl + StringTable.StringLookup.KX0HrYNeb(285300));
+                }
+                oY(currentUrl);
+                wx(IEngineAccess.bbc);
+                ow(url);
+                oY("");
+            }
+            else
+            {
+                EnsureDefaultHeader();
+                currentEntry.SetEntries((ExtendedArrayList)headers.Clone());
+                ByteBuffer2 buffer = new ByteBuffer2();
+                currentEntry.WriteEntries(buffer);
+                wx(buffer.ToArray());
+                ow(url);
+                spareDocument.ParseString(Codec.QN(wP()));
+                currentEntry = new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2());
+                history.Clear();
+                history.Add(new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2()));
+            }
+            responseBytes = wP();
+        }
+
+        public void SetCookie(string name, string value)
+        {
+            // Names carrying one prefix must carry a longer specific prefix too, which is removed
+            // before storing; names without the first prefix are stored as given.
+            if (name.StartsWith(StringTable.StringLookup.KX0HrYNeb(19546)))
+            {
+                if (!name.StartsWith(StringTable.StringLookup.KX0HrYNeb(296234)))
+                {
+                    throw new ProtocolException(501, StringTable.StringLookup.KX0HrYNeb(296268));
+                }
+                name = Converter2.SubstringFrom(name, StringTable.StringLookup.KX0HrYNeb(296234).Length);
+            }
+            cookieManager.SetValueAt(name, value);
+        }
+
+        public void SaveResponse(string path)
+        {
+            // The response is rebuilt before saving, so the file always reflects the current
+            // headers and cookies, and the following GetResponseBytes finds nothing dirty.
+            BuildRequest();
+            try
+            {
+                FileWriteStream stream = new FileWriteStream(path);
+                stream.Write(GetResponseBytes());
+                stream.CloseInner();
+            }
+            catch (System.IO.IOException)
+            {
+                // Only I/O errors are wrapped as error 304 with the path; the stream is not closed
+                // when Write throws.
+                throw new ProtocolException(304, StringTable.StringLookup.KX0HrYNeb(296588) + path + StringTable.StringLookup.KX0HrYNeb(285300));
+            }
+        }
+
+        public void LoadDocument(string path)
+        {
+            Reset();
+            // Flags are cleared both before and after loading so the load itself is never seen as
+            // a change.
+            SetModified(false);
+            currentDocument.ReadFrom(path);
+            currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+            headers = currentDocument.GetAttributes();
+            currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(296634));
+            cookieManager.SetRootSection(currentDocument.TopFrame);
+            history = new SyncedArrayList(currentDocument.TopFrame);
+            RouteNode node = currentDocument.TopFrame.GetFirstChild();
+            for (int index = 0; node != null; index++)
+            {
+                if (Converter2.EqualsIgnoreCase(formName, node.GetFullPath()))
+                {
+                    // entryLimit of -1 means no limit; otherwise only the first entryLimit
+                    // matching nodes are kept, while index still counts every sibling so entries
+                    // keep their node position.
+                    if (entryLimit == -1 || history.GetCount() < entryLimit)
+                    {
+                        history.AddUntracked(new ConfigFile(node, currentDocument.TopFrame, index, IEngineAccess.bbe));
+                    }
+                }
+                node = node.GetNextSibling();
+            }
+            SetModified(false);
+        }
+
+        public void SubmitChecked(string url)
+        {
+            BuildRequestHeaders();
+            wr(targetFrame);
+            oU(url);
+            responseBytes = wP();
+            // A matching status text (case ignored) throws error 230 after responseBytes has
+            // already been replaced by the reply.
+            if (Converter2.EqualsIgnoreCase(os(), StringTable.StringLookup.KX0HrYNeb(296648)))
+            {
+                throw new ProtocolException(230, StringTable.StringLookup.KX0HrYNeb(296690));
+            }
+            ProcessResponse(wP());
+        }
+
+        protected internal void ProcessResponse(byte[] data)
+        {
+            // Reset runs first and replaces the cookie store, history and current entry, so
+            // anything set before this call is lost; responseBytes is assigned after the reset so
+            // the raw input survives it.
+            Reset();
+            responseBytes = data;
+            // The three-byte marker is stripped before decoding, so text carrying it is decoded
+            // from offset 3 with length data.Length - 3; other input goes through the plain
+            // decoder whole.
+            if (ByteBuffer2.StartsWith(data, utf8Bom))
+            {
+                ParseResponse(Codec.E(data, utf8Bom.Length, data.Length - utf8Bom.Length));
+            }
+            else
+            {
+                ParseResponse(Codec.QN(data));
+            }
+        }
+
+        private void ParseResponse(string text)
+        {
+            SetModified(false);
+            currentDocument.ParseString(text);
+            currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+            headers = currentDocument.GetAttributes();
+            // One frame name is handled as a single-entry document whose only history entry is the
+            // top frame at index 0; other documents get one entry per matching child node.
+            if (currentDocument.GetFrameName().Equals(StringTable.StringLookup.KX0HrYNeb(195554)))
+            {
+                currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(296738));
+                history = new SyncedArrayList(currentDocument.TopFrame);
+                history.AddUntracked(new ConfigFile(currentDocument.TopFrame, currentDocument.TopFrame, 0, IEngineAccess.bbe));
+            }
+            else
+            {
+                currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(296634));
+                cookieManager.SetRootSection(currentDocument.TopFrame);
+                history = new SyncedArrayList(currentDocument.TopFrame);
+                RouteNode node = currentDocument.TopFrame.GetFirstChild();
+                for (int index = 0; node != null; index++)
+                {
+                    if (Converter2.EqualsIgnoreCase(formName, node.GetFullPath()))
+                    {
+                        if (entryLimit == -1 || history.GetCount() < entryLimit)
+                        {
+                            history.AddUntracked(new ConfigFile(node, currentDocument.TopFrame, index, IEngineAccess.bbe));
+                        }
+                    }
+                    node = node.GetNextSibling();
+                }
+            }
+            SetModified(false);
+        }
+
+        private void EnsureDefaultHeader()
+        {
+            for (int i = 0; i < headers.GetCount(); i++)
+            {
+                Label2 header = (Label2)headers.ReadAt(i);
+                // Either the default local name or the default prefix on any header counts as
+                // present; a default header is added at most once per check.
+                if (defaultLocalName.Equals(header.GetLocalName()) || defaultPrefix.Equals(header.GetPrefix()))
+                {
+                    return;
+                }
+            }
+            headers.Add(new Label2(defaultLocalName, defaultPrefix));
+        }
+
+        private void BuildRequest()
+        {
+            ByteBuffer2 buffer = new ByteBuffer2();
+            buffer.SetText(StringTable.StringLookup.KX0HrYNeb(296754));
+            // The default header is added before the loop so the built output always holds at
+            // least one header entry.
+            EnsureDefaultHeader();
+            // Every header is written in list order, and the prefix is written only when it
+            // differs from the default prefix, so default-prefixed headers carry just the local
+            // name.
+            for (int i = 0; i < headers.GetCount(); i++)
+            {
+                Label2 header = (Label2)headers.ReadAt(i);
+                buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(296848));
+                if (!header.GetPrefix().Equals(defaultPrefix))
+                {
+                    buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(1324));
+                    buffer.AppendText(header.GetPrefix());
+                }
+                buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(296864));
+                buffer.AppendText(header.GetLocalName());
+                buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(19306));
+            }
+            buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(19524));
+            cookieManager.WriteTo(buffer);
+            buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(296872));
+            responseBytes = buffer.ToArray();
+            // Building clears all dirty flags, so a following GetResponseBytes returns these bytes
+            // without rebuilding until something changes again.
+            SetModified(false);
+        }
+
+        public override void OnConnected(int statusCode, string description)
+        {
+            if (component != null)
+            {
+                component.FireConnected(statusCode, description);
+            }
+        }
+
+        public override void OnConnectionStatus(string connectionEvent, int statusCode, string description, string extra)
+        {
+            if (component != null)
+            {
+                component.FireConnectionStatus(connectionEvent, statusCode, description);
+            }
+        }
+
+        public override void OnDisconnected(int statusCode, string description)
+        {
+            // The base handler runs before the host hears of the disconnect.
+            base.OnDisconnected(statusCode, description);
+            if (component != null)
+            {
+                component.FireDisconnected(statusCode, description);
+            }
+        }
+
+        public override void OnStartTransfer(int direction)
+        {
+            if (component != null)
+            {
+                component.FireStartTransfer(direction);
+            }
+        }
+
+        public override void OnTransfer(int direction, long bytesTransferred, byte[] text)
+        {
+            if (component != null)
+            {
+                // The transfer index reaches the per-direction array, so direction must be a valid
+                // index into it.
+                component.FireTransfer(direction, bytesTransferred, bcu[direction].oL(bytesTransferred), text);
+            }
+        }
+
+        public override void OnEndTransfer(int direction)
+        {
+            if (component != null)
+            {
+                component.FireEndTransfer(direction);
+            }
+        }
+
+        public override void FireError(int errorCode, string description)
+        {
+            if (component != null)
+            {
+                component.FireError(errorCode, description);
+            }
+        }
+
+        public override void OnHeader(string field, string value)
+        {
+            if (component != null)
+            {
+                component.FireHeader(field, value);
+            }
+        }
+
+        public override void OnRedirect(string location, bool[] accept)
+        {
+            if (component != null)
+            {
+                component.FireRedirect(location, accept);
+            }
+        }
+
+        public override void OnSetCookie(string name, string value, string expires, string domain, string path, bool secure)
+        {
+            if (component != null)
+            {
+                component.FireSetCookie(name, value, expires, domain, path, secure);
+            }
+        }
+
+        public override void OnStatus(string httpVersion, int statusCode, string description)
+        {
+            if (component != null)
+            {
+                component.FireStatus(httpVersion, statusCode, description);
+            }
+        }
+    }
+}

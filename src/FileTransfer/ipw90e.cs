@@ -1,0 +1,386 @@
+namespace FileTransfer
+{
+    internal sealed partial class ClientSession : ProtocolChannel, ContentHandler
+    {
+        /// <summary>
+        /// Re-serializes a start tag into challengeBuffer, then adds line-break text to textBuffer
+        /// for certain tag names. Attributes come from elementContext.entries, not from the
+        /// arguments, so that context must already describe this element when the method is called.
+        /// </summary>
+        public void FireStartElement(string namespaceUri, string element, string qualifiedName, bool isEmpty)
+        {
+            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(19518) + qualifiedName);
+            // The script flag is set after the tag name is written and before any attributes.
+            // FireEndElement clears it only when the end tag has the same name.
+            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320870)))
+            {
+                insideScript = true;
+            }
+
+            // Attributes are written in the order elementContext.entries holds them, and
+            // duplicates are written as many times as they occur.
+            for (int index = 0; index < elementContext.entries.e(); index++)
+            {
+                EntryRecord attribute = (EntryRecord)elementContext.entries.oN(index);
+                string name = attribute.GetName();
+                string value = attribute.GetDetail();
+                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(6374) + name);
+                // An attribute with an empty value is written as a bare name, with no equals sign
+                // and no quotes.
+                if (value.Length > 0)
+                {
+                    // The single quote is chosen only when the looked-up character sits somewhere
+                    // after the first position of the value. An index of -1 or 0 keeps the double
+                    // quote, so a value that starts with that character is still wrapped in double
+                    // quotes.
+                    char quote = value.IndexOf(StringTable.StringLookup.KX0HrYNeb(19306)) <= 0 ? '"' : '\'';
+                    AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(19356) + quote);
+                    // Control characters 1 through 5 in a value are swapped for fixed replacement
+                    // text, and every other character is copied as it is. The value is not
+                    // otherwise escaped here.
+                    foreach (char c in value.ToCharArray())
+                    {
+                        switch (c)
+                        {
+                            case '\u0001':
+                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(297108));
+                                break;
+                            case '\u0002':
+                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(297120));
+                                break;
+                            case '\u0003':
+                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(297132));
+                                break;
+                            case '\u0004':
+                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(320770));
+                                break;
+                            case '\u0005':
+                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(297146));
+                                break;
+                            default:
+                                AppendChar(challengeBuffer, c);
+                                break;
+                        }
+                    }
+                    // The closing quote is the same character picked above, so the opening and
+                    // closing quotes always match.
+                    AppendChar(challengeBuffer, quote);
+                }
+            }
+
+            // The tag is closed the same way whether or not isEmpty is set. The isEmpty argument
+            // is not read anywhere in this method.
+            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(19524));
+
+            // textBuffer receives different text for this one tag than for the block tags in the
+            // list below. The two branches are exclusive, so a name gets at most one of them.
+            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(259040)))
+            {
+                AppendText(textBuffer, StringTable.StringLookup.KX0HrYNeb(290358));
+            }
+            else if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320952))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320960))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320968))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320976))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320984))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320992))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321000))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321008))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321016))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321024))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321032))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321040))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321048))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321056))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321064))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321074))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321082)))
+            {
+                AppendText(textBuffer, StringTable.StringLookup.KX0HrYNeb(42034));
+            }
+
+            // This check is separate from the chain above, so the three names that appear in both
+            // lists get both pieces of text appended, in that order.
+            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321090))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321098))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320960))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320968))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320976)))
+            {
+                AppendText(textBuffer, StringTable.StringLookup.KX0HrYNeb(78278));
+            }
+        }
+
+        /// <summary>
+        /// The script flag is cleared before the end tag is written. The end tag uses qualifiedName
+        /// exactly as passed, without checking that it matches the open tag.
+        /// </summary>
+        public void FireEndElement(string namespaceUri, string element, string qualifiedName, bool isEmpty)
+        {
+            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320870)))
+            {
+                insideScript = false;
+            }
+            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(296986) + qualifiedName + StringTable.StringLookup.KX0HrYNeb(19524));
+        }
+
+        /// <summary>
+        /// Processing instructions, comments, special sections and meta text are written as a fixed
+        /// prefix, the raw text, then a fixed suffix. None of them escape the text.
+        /// </summary>
+        public void FirePI(string text)
+        {
+            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(321106) + text + StringTable.StringLookup.KX0HrYNeb(19524));
+        }
+
+        public void FireComment(string text)
+        {
+            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(321114) + text + StringTable.StringLookup.KX0HrYNeb(321126));
+        }
+
+        /// <summary>
+        /// sectionId and text are joined with fixed separator text, and neither one is validated.
+        /// </summary>
+        public void FireSpecialSection(string sectionId, string text)
+        {
+            AppendText(challengeBuffer,
+                StringTable.StringLookup.KX0HrYNeb(321176) + sectionId
+                + StringTable.StringLookup.KX0HrYNeb(42244) + text
+                + StringTable.StringLookup.KX0HrYNeb(273626));
+        }
+
+        public void FireMeta(string text)
+        {
+            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(321188) + text + StringTable.StringLookup.KX0HrYNeb(19524));
+        }
+
+        /// <summary>
+        /// Fills the static name tables once per type. Array members that reuse TextSlotC or
+        /// TextSlotF depend on those fields being assigned above, so this ordering must be kept.
+        /// </summary>
+        static ClientSession()
+        {
+            f3a17navBaH = StringTable.StringLookup.KX0HrYNeb(370644);
+            // ByteSlotA is derived from f3a17navBaH, so the two must stay in step if either one
+            // changes.
+            ByteSlotA = Converter2.EncodeDefault(f3a17navBaH);
+            TextSlotB = StringTable.StringLookup.KX0HrYNeb(370680);
+            TextSlotC = StringTable.StringLookup.KX0HrYNeb(370746);
+            TextSlotD = StringTable.StringLookup.KX0HrYNeb(370814);
+            TextSlotE = StringTable.StringLookup.KX0HrYNeb(370882);
+            TextSlotF = StringTable.StringLookup.KX0HrYNeb(370956);
+            TextSlotG = StringTable.StringLookup.KX0HrYNeb(371024);
+            TextSlotH = StringTable.StringLookup.KX0HrYNeb(371056);
+            TextSlotI = StringTable.StringLookup.KX0HrYNeb(371096);
+            TextSlotJ = StringTable.StringLookup.KX0HrYNeb(371132);
+            TextSlotK = StringTable.StringLookup.KX0HrYNeb(371162);
+            TextSlotL = StringTable.StringLookup.KX0HrYNeb(371236);
+            TextSlotM = StringTable.StringLookup.KX0HrYNeb(371266);
+            TextSlotN = StringTable.StringLookup.KX0HrYNeb(371344);
+            TextSlotO = StringTable.StringLookup.KX0HrYNeb(371406);
+            ListSlotA = new string[0];
+            ListSlotB = new string[]
+            {
+                StringTable.StringLookup.KX0HrYNeb(363846),
+                StringTable.StringLookup.KX0HrYNeb(363190),
+                StringTable.StringLookup.KX0HrYNeb(363770)
+            };
+            ListSlotC = new string[] { TextSlotC, TextSlotC, TextSlotC };
+            g081fDpDbia = new string[]
+            {
+                StringTable.StringLookup.KX0HrYNeb(363846),
+                StringTable.StringLookup.KX0HrYNeb(363770)
+            };
+            ListSlotE = new string[] { TextSlotC, TextSlotC };
+            ListSlotF = new string[]
+            {
+                StringTable.StringLookup.KX0HrYNeb(363846),
+                StringTable.StringLookup.KX0HrYNeb(363190),
+                StringTable.StringLookup.KX0HrYNeb(363770)
+            };
+            ListSlotG = new string[] { TextSlotC, TextSlotC, TextSlotC };
+            ListSlotH = new string[]
+            {
+                StringTable.StringLookup.KX0HrYNeb(363846),
+                StringTable.StringLookup.KX0HrYNeb(363190),
+                StringTable.StringLookup.KX0HrYNeb(363770)
+            };
+            ListSlotI = new string[] { TextSlotC, TextSlotC, TextSlotC };
+            ListSlotJ = new string[] { StringTable.StringLookup.KX0HrYNeb(366848) };
+            ListSlotK = new string[] { TextSlotF };
+            DefaultMechanismsA = new string[]
+            {
+                StringTable.StringLookup.KX0HrYNeb(371470),
+                StringTable.StringLookup.KX0HrYNeb(371488),
+                StringTable.StringLookup.KX0HrYNeb(371500),
+                StringTable.StringLookup.KX0HrYNeb(371512),
+                StringTable.StringLookup.KX0HrYNeb(371520)
+            };
+            MechanismNames = new string[]
+            {
+                StringTable.StringLookup.KX0HrYNeb(371530),
+                StringTable.StringLookup.KX0HrYNeb(371550),
+                StringTable.StringLookup.KX0HrYNeb(371592),
+                StringTable.StringLookup.KX0HrYNeb(371606),
+                StringTable.StringLookup.KX0HrYNeb(371638)
+            };
+            LabelA = StringTable.StringLookup.KX0HrYNeb(371672);
+            LabelB = StringTable.StringLookup.KX0HrYNeb(371706);
+            GEW1flOLAUD = StringTable.StringLookup.KX0HrYNeb(371730);
+            LabelD = StringTable.StringLookup.KX0HrYNeb(371752);
+            LabelE = StringTable.StringLookup.KX0HrYNeb(371778);
+            LabelF = StringTable.StringLookup.KX0HrYNeb(371830);
+            LabelG = StringTable.StringLookup.KX0HrYNeb(371880);
+            DefaultAllowedFirst = StringTable.StringLookup.KX0HrYNeb(371910);
+            DefaultAllowedSecond = StringTable.StringLookup.KX0HrYNeb(371940);
+            // This list reuses label fields assigned just above in a set interleaved order, so
+            // those assignments have to stay ahead of it.
+            EmptyStringList = new string[]
+            {
+                LabelA,
+                DefaultAllowedFirst,
+                LabelB,
+                DefaultAllowedSecond,
+                GEW1flOLAUD,
+                LabelD,
+                LabelE,
+                LabelF,
+                LabelG
+            };
+            Defaults = new string[]
+            {
+                StringTable.StringLookup.KX0HrYNeb(371976),
+                StringTable.StringLookup.KX0HrYNeb(67480),
+                StringTable.StringLookup.KX0HrYNeb(330986),
+                StringTable.StringLookup.KX0HrYNeb(371988),
+                StringTable.StringLookup.KX0HrYNeb(301960)
+            };
+            HeaderNames = new string[]
+            {
+                StringTable.StringLookup.KX0HrYNeb(372000),
+                StringTable.StringLookup.KX0HrYNeb(371488),
+                StringTable.StringLookup.KX0HrYNeb(372016),
+                StringTable.StringLookup.KX0HrYNeb(372038),
+                StringTable.StringLookup.KX0HrYNeb(6986)
+            };
+        }
+    }
+
+    /// <summary>
+    /// Splits a name into prefix, local name and namespace. Key is the name without the namespace,
+    /// and ExpandedName is Key with the namespace appended.
+    /// </summary>
+    internal sealed class QualifiedName
+    {
+        internal string Key = "";
+        internal string ExpandedName = "";
+        internal string Prefix = "";
+        internal string LocalName = "";
+        internal string Namespace = "";
+
+        internal QualifiedName(string text)
+        {
+            Parse(text, "", "");
+        }
+
+        internal QualifiedName(string text, string defaultLocalName)
+        {
+            Parse(text, defaultLocalName, "");
+        }
+
+        internal QualifiedName(string text, string defaultLocalName, string defaultNamespace)
+        {
+            Parse(text, defaultLocalName, defaultNamespace);
+        }
+
+        public void Reset()
+        {
+            Namespace = "";
+            LocalName = "";
+            Prefix = "";
+            ExpandedName = "";
+            Key = "";
+        }
+
+        public void Parse(string text, string defaultLocalName, string defaultNamespace)
+        {
+            // Every field is cleared first, so a reused instance keeps nothing from the previous
+            // parse.
+            Reset();
+            // The namespace is taken from everything after the first separator, so later
+            // separators stay inside Namespace. If there is no separator, defaultNamespace is
+            // used.
+            int position = text.IndexOf(StringTable.StringLookup.KX0HrYNeb(19546));
+            if (position >= 0)
+            {
+                Namespace = Converter2.SubstringFrom(text, position + 1);
+                Prefix = Converter2.SubstringRange(text, 0, position);
+            }
+            else
+            {
+                Namespace = defaultNamespace;
+                Prefix = text;
+            }
+
+            // Within the remaining text, the first separator divides prefix from local name. With
+            // no separator the whole text is treated as the prefix and defaultLocalName fills in
+            // the local name.
+            position = Prefix.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286));
+            if (position >= 0)
+            {
+                LocalName = Converter2.SubstringFrom(Prefix, position + 1);
+                Prefix = Converter2.SubstringRange(Prefix, 0, position);
+            }
+            else
+            {
+                LocalName = defaultLocalName;
+            }
+
+            // The separator is added only when both parts are non-empty. For example, prefix "a"
+            // with an empty local name gives Key "a", not "a" followed by a separator.
+            if (Prefix.Length == 0)
+            {
+                Key = LocalName;
+            }
+            else if (LocalName.Length == 0)
+            {
+                Key = Prefix;
+            }
+            else
+            {
+                Key = Prefix + StringTable.StringLookup.KX0HrYNeb(78286) + LocalName;
+            }
+
+            if (Namespace.Length == 0)
+            {
+                ExpandedName = Key;
+            }
+            else
+            {
+                ExpandedName = Key + StringTable.StringLookup.KX0HrYNeb(19546) + Namespace;
+            }
+        }
+
+        public override bool Equals(object obj)
+        {
+            if (obj is QualifiedName)
+            {
+                // Equality compares Key only and ignores case and Namespace. It also matches a
+                // plain string.
+                return Converter2.EqualsIgnoreCase(Key, ((QualifiedName)obj).Key);
+            }
+            if (obj is string)
+            {
+                return Converter2.EqualsIgnoreCase(Key, (string)obj);
+            }
+            return false;
+        }
+
+        public override int GetHashCode()
+        {
+            // The hash is per instance, so two equal names can give different hashes. Instances
+            // will not group correctly as dictionary keys.
+            return base.GetHashCode();
+        }
+    }
+}

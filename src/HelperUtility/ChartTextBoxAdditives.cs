@@ -1,0 +1,13 @@
+namespace HelperUtility
+{
+    using PrjIntExAndOthers;
+    using System.Windows.Forms;
+    using System.Windows.Forms.VisualStyles;
+
+    internal class ChartTextBoxAdditives
+    {
+        public ChartTextBoxAdditives()
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace HelperUtility
+{
+    using PrjIntExAndOthers;
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// A TextBox that draws its own background so that a transparent BackColor is accepted and
+    /// shown.
+    /// </summary>
+    internal class CustomTextBox : TextBox
+    {
+        public CustomTextBox()
+        {
+            // WinForms rejects Color.Transparent unless SupportsTransparentBackColor is set, so
+            // this style has to come before the BackColor assignment.
+            this.SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
+            base.BackColor = Color.Transparent;
+        }
+    }
+}

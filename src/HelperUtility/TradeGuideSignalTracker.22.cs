@@ -1,0 +1,57 @@
+using System.Windows.Forms;
+using PrivateInvestorV2;
+using DevExpress.XtraEditors;
+using WeifenLuo.WinFormsUI.Docking;
+using BrivizaEngineLiteAPI;
+using LanbefenGUIDev;
+using System.Data.SqlClient;
+using Microsoft.VisualBasic;
+using RestSharp;
+using Newtonsoft.Json;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using System.Net.NetworkInformation;
+using System.Runtime.CompilerServices;
+using LZ4;
+using System.ServiceModel.Syndication;
+namespace HelperUtility
+{
+    public partial class TradeGuideSignalTracker : DockContent
+    {
+        private sealed partial class NativeBeep
+        {
+            /// <summary>
+            /// Creates the single shared Instance the first time NativeBeep is touched.
+            /// </summary>
+            static NativeBeep()
+            {
+                Instance = new NativeBeep();
+            }
+
+            /// <summary>
+            /// Forwards the chosen sound to MessageBeep; the enum's value is passed unchanged as
+            /// the uType argument, so each member must match a value MessageBeep accepts.
+            /// </summary>
+            internal void PlayBeep(OldBeepTypes type)
+            {
+                MessageBeep(type);
+            }
+
+            /// <summary>
+            /// Backed by uint because MessageBeep takes an unsigned int; 0xFFFFFFFF would not fit a
+            /// signed int enum.
+            /// </summary>
+            internal enum OldBeepTypes : uint
+            {
+                SimpleBeep = 0xFFFFFFFF,
+                IconAsterisk = 0x40,
+                IconExclamation = 0x30,
+                IconHand = 0x10,
+                IconQuestion = 0x20,
+                Ok = 0x00
+            }
+        }
+    }
+}
