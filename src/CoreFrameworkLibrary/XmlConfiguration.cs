@@ -57,7 +57,7 @@ namespace CoreFrameworkLibrary
             // Every child of the root is cast to XmlElement, so a comment or text node directly
             // under the root makes this cast fail. Two sections with the same name throw on Add.
             foreach (XmlElement el in CurrentSection.ChildNodes)
-                SectionList.Add(el.Name, el);
+                SectionList.Add(XmlConvert.DecodeName(el.Name), el);
         }
 
         #region Private methods
@@ -154,7 +154,9 @@ namespace CoreFrameworkLibrary
         {
             if (!IsSectionExists(SectionName))
             {
-                XmlNode node = document.CreateElement(SectionName);
+                // A section name such as "IP&Ports" is no valid element name: it is stored
+                // encoded ("IP_x0026_Ports") and decoded again when the file is read.
+                XmlNode node = document.CreateElement(XmlConvert.EncodeLocalName(SectionName));
                 CurrentSection.AppendChild(node);
                 SectionList.Add(SectionName, node);
             }

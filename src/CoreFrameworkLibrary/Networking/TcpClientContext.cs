@@ -76,7 +76,7 @@ namespace CoreFrameworkLibrary.Networking
             if ((Intercept != null) && (Intercept.UsePacketSequencer))
             {
                 sequencer = Intercept.PacketSequencer;
-                sequencer.SetBufferSize((uint)(FClient.ReceiveBufferSize * 2));
+                sequencer.SetBufferSize(FClient.ReceiveBufferSize * 2);
             }
 
 

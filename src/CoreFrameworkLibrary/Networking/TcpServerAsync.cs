@@ -9,7 +9,6 @@ using System.Net.Sockets;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using CoreFrameworkLibrary.Interfaces;
-using CoreFrameworkLibrary.Sequencers;
 
 #endregion
 

@@ -1,0 +1,193 @@
+using System;
+using System.IO;
+using System.Linq;
+using CoreFrameworkLibrary;
+using CoreFrameworkLibrary.DB;
+using CoreFrameworkLibrary.Interfaces;
+using CoreFrameworkLibrary.Networking;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Gives the framework's default logger a folder: the test host has no entry assembly.</summary>
+    internal static class CoreTestSetup
+    {
+        public static readonly string Folder = Path.Combine(Path.GetTempPath(), "coretests-" + Guid.NewGuid().ToString("N"));
+
+        static CoreTestSetup()
+        {
+            Directory.CreateDirectory(Folder);
+            FrameworkUtils.ApplicationLogPath = Folder + Path.DirectorySeparatorChar;
+            CoreFramework.DefaultLogger.WriteLog("tests start");
+        }
+
+        public static void Ensure() { }
+
+        public static string ReadShared(string file)
+        {
+            using (var stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var reader = new StreamReader(stream))
+                return reader.ReadToEnd();
+        }
+    }
+
+    [Collection("Core")]
+    public class CoreFrameworkLibraryTests
+    {
+        public CoreFrameworkLibraryTests() { CoreTestSetup.Ensure(); }
+
+        [Fact]
+        public void FileLoggerWritesThroughTheLog4netConfig()
+        {
+            string file = Path.Combine(CoreTestSetup.Folder, "own.txt");
+            using (var logger = new FileLogger(null, file))
+                logger.WriteLog("order {0} sent", new object[] { 42 }, LogType.Warning);
+
+            string text = CoreTestSetup.ReadShared(file);
+            Assert.Contains("Logger sucessfully created", text);
+            Assert.Contains("WARN  order 42 sent", text);
+        }
+
+        [Fact]
+        public void XmlSettingsRoundTripIncludingIpAndPorts()
+        {
+            string file = CoreTestSetup.Folder + "\\Config\\LoginForm.Config.XML";
+            var config = new XmlConfiguration(file);
+            config.WriteString("IP&Ports", "IP", "127.0.0.1");
+            config.WriteInt("IP&Ports", "Port", 9100);
+            config.WriteBoolean("Login", "Remember", true);
+            config.Save();
+
+            var again = new XmlConfiguration(file);
+            Assert.Equal("127.0.0.1", again.ReadString("IP&Ports", "IP", string.Empty));
+            Assert.Equal(9100, again.ReadInt("IP&Ports", "Port", 0));
+            Assert.True(again.ReadBoolean("Login", "Remember"));
+            Assert.Equal(7, again.ReadInt("IP&Ports", "Missing", 7));
+        }
+
+        [Fact]
+        public void SequencerRebuildsSplitAndBackToBackPackets()
+        {
+            var sequencer = new NetworkPacketSequencer();
+            sequencer.SetLengthField(2, 0);
+            sequencer.SetBufferSize(64);
+            byte[] first = { 6, 0, 1, 2, 3, 4 };
+            byte[] second = { 4, 0, 9, 9 };
+
+            sequencer.ProcessPacket(first.Take(3).ToArray(), 3);
+            Assert.False(sequencer.IsValidPacket);
+            byte[] rest = first.Skip(3).Concat(second).ToArray();
+            sequencer.ProcessPacket(rest, (uint)rest.Length);
+
+            uint size;
+            Assert.Equal(first, sequencer.GetValidPacket(out size));
+            Assert.Equal(6u, size);
+            Assert.Equal(second, sequencer.GetValidPacket(out size));
+            Assert.False(sequencer.IsValidPacket);
+        }
+
+        private class AnswerJob : Job
+        {
+            public int Answer;
+            public bool Fail;
+            public override string Description { get { return "answer"; } }
+            public override void ExecuteJob(out int ErrorCode)
+            {
+                ErrorCode = 5;
+                if (Fail) throw new InvalidOperationException("no answer");
+                Answer = 42;
+            }
+        }
+
+        private class Observer : CoreClass, IJobManagerObserver
+        {
+            public int Created, Completed;
+            public void NotifyJobCreation(IJob CreatedJob) { Created++; }
+            public void NotifyJobProgress(IJob ExecutingJob, object Param) { }
+            public void NotifyJobCompletion(IJob CompletedJob) { Completed++; }
+        }
+
+        [Fact]
+        public void JobsManagerRunsJobsOnTheirThreadAndReportsFailures()
+        {
+            var manager = new JobsManager(null);
+            var observer = new Observer();
+            var job = new AnswerJob();
+            IJobManagerItem item = manager.AddJob(job, observer);
+            Assert.True(job.WaitOnJob(5000));
+            Assert.Equal(42, job.Answer);
+            Assert.False(job.Active);
+            Assert.Same(item, manager.FindJob(job.JobId));
+
+            var failing = new AnswerJob { Fail = true };
+            manager.AddJob(failing, observer);
+            Assert.True(failing.WaitOnJob(5000));
+            Assert.Equal(5, failing.ErrorCode);
+            Assert.False(failing.Active);
+            Assert.Equal(2, observer.Created);
+            Assert.Equal(2, observer.Completed);
+        }
+
+        [Fact]
+        public void WebSocketFrameUnwrapsAfterArrivingInTwoParts()
+        {
+            byte[] payload = Enumerable.Range(0, 300).Select(i => (byte)i).ToArray();
+            byte[] frame = WebSocketWrapper.RFC_6455.GetWrappedData(payload, WebSocketWrapper.OPCODE_DType.FIN_OPCODE_BIN);
+            Assert.Equal(new byte[] { 0x82, 126, 0x01, 0x2C }, frame.Take(4).ToArray());
+
+            var wrapper = new WebSocketWrapper.RFC_6455();
+            WebSocketWrapper.OPCODE_DType type;
+            Assert.Null(wrapper.GetUnWrappedData(frame.Take(100).ToArray(), out type));
+            Assert.Equal(payload, wrapper.GetUnWrappedData(frame.Skip(100).ToArray(), out type));
+            Assert.Equal(WebSocketWrapper.OPCODE_DType.FIN_OPCODE_BIN, type);
+
+            // A client frame is masked.
+            byte[] mask = { 1, 2, 3, 4 };
+            byte[] masked = new byte[] { 0x82, 0x80 | 3 }.Concat(mask).Concat(new byte[] { 10 ^ 1, 20 ^ 2, 30 ^ 3 }).ToArray();
+            Assert.Equal(new byte[] { 10, 20, 30 }, wrapper.GetUnWrappedData(masked, out type));
+        }
+
+        private static DBConnectionParams Oracle(string address)
+        {
+            // The Oracle connection takes its user from DatabaseName (see OracleConnectionClass).
+            return new DBConnectionParams { DatabaseType = RDBMSType.Oracle, ServerAddress = address, DatabaseName = "coretest", Password = "coretest" };
+        }
+
+        [Fact]
+        public void OracleConnectionQueriesTheDatabaseHere()
+        {
+            var manager = new DBConnectionManager(null);
+            DBConnection connection = manager.CreateConnection(Oracle("127.0.0.1:5432/coretest"));
+            connection.Active = true;
+            Assert.True(connection.Active);
+
+            DBCommandWrapper command = connection.CreateCommandWrapper();
+            command.AddQuery("select current_database() || '/' || current_user");
+            command.Prepare();
+            Assert.Equal("coretest/coretest", command.ExecuteScalar());
+            connection.Active = false;
+        }
+
+        private class Lines : IObserver<string>
+        {
+            public readonly System.Collections.Generic.List<string> All = new System.Collections.Generic.List<string>();
+            public void OnNext(string value) { lock (All) All.Add(value); }
+            public void OnError(Exception error) { }
+            public void OnCompleted() { }
+        }
+
+        [Fact]
+        public void RefusedOracleConnectionIsLoggedAndRethrown()
+        {
+            var lines = new Lines();
+            using (((IObservable<string>)CoreFramework.DefaultLogger).Subscribe(lines))
+            {
+                DBConnection connection = new DBConnectionManager(null).CreateConnection(Oracle("127.0.0.1:1/coretest"));
+                Assert.ThrowsAny<Exception>(() => connection.Active = true);
+                Assert.False(connection.Active);
+            }
+            lock (lines.All)
+                Assert.Contains(lines.All, l => l.Contains("SetActive exception"));
+        }
+    }
+}
