@@ -7,14 +7,11 @@ using System.Configuration;
 using System.Windows;
 using System.Windows.Forms;
 using System.Data;
-using Framework.Providers.Logger;
 using System.Security.Cryptography;
 using System.ComponentModel;
 using System.Reflection;
 using CoreFrameworkLibrary;
 using CoreFrameworkLibrary.Interfaces;
-using Contract.DAO.Interface;
-using CoreFrameworkLibrary.Contracts;
 namespace APILibrary
 {
     public static partial class Utils
@@ -124,6 +121,14 @@ namespace APILibrary
             {
                 Marshal.FreeHGlobal(pointer);
             }
+        }
+
+        /// <summary>
+        /// The same, for the size of T itself.
+        /// </summary>
+        public static T ByteToStructure<T>(byte[] Data)
+        {
+            return ByteToStructure<T>(Data, Marshal.SizeOf(typeof(T)));
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using System.Timers;
 using System.Xml.Serialization;
 using Oracle.DataAccess.Client;
 using System.Messaging;
-using LZ4;
 using Microsoft.VisualBasic;
 using RestSharp;
 
