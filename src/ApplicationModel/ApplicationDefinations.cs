@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 
 using CoreFrameworkLibrary;
-using CoreFrameworkLibrary.Utility;
 using CoreFrameworkLibrary.Networking;
 using System.Windows.Forms;
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using CoreFrameworkLibrary;
-using CoreFrameworkLibrary.DataTypes;
 using CoreFrameworkLibrary.Interfaces;
 
 namespace ApplicationModel

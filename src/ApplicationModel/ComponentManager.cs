@@ -3,7 +3,6 @@ using System.Net;
 using System.Data;
 using ApplicationModel;
 using CoreFrameworkLibrary;
-using CoreFrameworkLibrary.Util;
 using CoreFrameworkLibrary.Networking;
 
 namespace ApplicationModel

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 using CoreFrameworkLibrary;
-using CoreFrameworkLibrary.Classes;
 using CoreFrameworkLibrary.Interfaces;
 
 using ProtoBuf;
@@ -332,6 +331,26 @@ namespace ApplicationModel.Serializer
                 Logger.WriteLog(ToString() + " - " + GeneralError.Message, LogType.Exception);
             }
             return null;
+        }
+
+        /// <summary>
+        /// The inverse of DeSerializeData: a TMessageHeader whose MessageLength is the whole
+        /// packet's length, then the protobuf body.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public byte[] SerializeData(T piclData)
+        {
+            APILibrary.TMessageHeader OMensajeHeader = new APILibrary.TMessageHeader();
+            int HeaderSize = Marshal.SizeOf(OMensajeHeader);
+            using (MemoryStream ioStream = new MemoryStream())
+            {
+                ioStream.Seek(HeaderSize, SeekOrigin.Begin);
+                mSerializer.Serialize(ioStream, piclData);
+                OMensajeHeader.MessageLength = (int)ioStream.Length;
+                byte[] Packet = ioStream.ToArray();
+                Array.Copy(APILibrary.Utils.StructureToByteArray(OMensajeHeader), Packet, HeaderSize);
+                return Packet;
+            }
         }
     }
 }
