@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using Microsoft.Win32;
 using System.Drawing.Printing;
 using HelperUtility;
-using OrionLiteApi;
 using Ini;
 
 

@@ -25,9 +25,7 @@ using DevExpress.XtraEditors.Controls;
 
 
 
-using LZ4;
 using System.Security.Cryptography;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Messaging;
 
 

@@ -10,23 +10,13 @@ using System.Net.Sockets;
 using System.ComponentModel;
 using System.Security.Cryptography;
 using Fensatix.QuickClient.Services;
-using LZ4;
 using Newtonsoft.Json.Linq;
 using RestSharp;
 using Newtonsoft.Json;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.BandedGrid.Handler;
-using DevExpress.XtraGrid.Views.BandedGrid.Drawing;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Card;
-using DevExpress.XtraGrid.Views.Card.ViewInfo;
-using DevExpress.XtraGrid.Views.Card.Drawing;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Registrator;
 using Microsoft.VisualBasic;
 
 namespace HelperUtility

@@ -16,12 +16,9 @@ using Newtonsoft.Json.Linq;
 using System.Linq;
 using CoreFrameworkLibrary;
 using Fensatix.QuickClient.Services;
-using Fensatix.QuickClient.Applications;
-
-using Oracle.DataAccess.Client;
 
 
-using OrionLite.Properties;
+
 
 using CommonTypes.EOD;
 using System.Diagnostics.Eventing;

@@ -6,13 +6,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
-using IntellecT360Library;
-using Intellect.Classes;
 using CommonTypes;
 using CommonTypes.EOD;
-using windows_forms_demo.MarketsSetup;
 using System.ComponentModel;
-using FIXBroFrameWork.FIXParser;
 using Fensatix.QuickClient.Services;
 
 

@@ -12,30 +12,22 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 
-using Constants;
 
-using CustomControls;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 
-using ExtensionMethods;
 
-using GUIClass;
 
 using Fensatix.QuickClient.Services;
 
 using Ini;
 
-using Log;
 
 using Microsoft.VisualBasic;
 
-using TradeAppCSharp;
-using CandleCategory = CommonTypes.EOD.CandleCategory;
 #endregion
 
 namespace HelperUtility

@@ -11,28 +11,10 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 using CommonTypes;
-using CommonTypes.Msg_Processor;
-using CommonTypes.Chart;
 using CommonTypes.EOD;
-using CommonTypes.Interfaces;
-using CommonTypes.Msg_Format;
-using CommonTypes.Signals;
-using CommonTypes.TradeGuide;
 using HelperUtility;
-using Fensatix.QuickClient.CommonObjects;
-using Fensatix.QuickClient.Events;
-using Fensatix.QuickClient.Messages;
 using Fensatix.QuickClient.Services;
-using Fensatix.QuickClient.Utility;
-using OrionLite.CTCL;
-using OrionLiteInteractive;
-using TWSApp;
 using WeifenLuo.WinFormsUI.Docking;
-using LoginInterface;
-using Fensatix.QuickClient.QuickFeed.TransMsg;
-using TPush_Feed_Reciever.net.CommonObjects.dto;
-using TPush_Feed_Reciever.net.CommonObjects.dto.AlertsObjects;
-using TPush_Feed_Reciever.net.ServiceObjects;
 
 namespace HelperUtility
 {

@@ -7,7 +7,6 @@ using Ini;
 using System.IO;
 using System.Resources;
 using System.Runtime.CompilerServices;
-using Oracle.DataAccess.Client;
 using HelperUtility;
 
 namespace HelperUtility

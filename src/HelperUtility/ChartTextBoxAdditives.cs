@@ -1,6 +1,5 @@
 namespace HelperUtility
 {
-    using PrjIntExAndOthers;
     using System.Windows.Forms;
     using System.Windows.Forms.VisualStyles;
 

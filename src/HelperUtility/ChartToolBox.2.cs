@@ -1,4 +1,3 @@
-using Intellect.ViewModel;
 using System;
 using System.Data;
 using System.Drawing;
@@ -6,9 +5,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using RalleriaAppData;
-using RalleriaAppLayer;
-using RalleriaConstantData;
 using System.ComponentModel.Design;
 
 namespace HelperUtility

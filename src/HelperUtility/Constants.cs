@@ -7,8 +7,6 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.IO;
 
-using JalreRel.DataBase;
-using JalreRel.SupportClasses;	//For using SupportClasses.TimeFramePeriod
 
 namespace HelperUtility
 {

@@ -1,6 +1,5 @@
 namespace HelperUtility
 {
-    using PrjIntExAndOthers;
     using System.Drawing;
     using System.Windows.Forms;
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Runtime.CompilerServices;
 using System.Data.OleDb;
-using Talmerel;
 namespace HelperUtility
 {
     public partial class EventsTracker : DockContent

@@ -7,8 +7,6 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 
 using WeifenLuo.WinFormsUI.Docking;
-using OrionApi.Services.DataStruct;
-using MC10MW.models.DepthByPrice;
 using Newtonsoft.Json.Linq;
 
 

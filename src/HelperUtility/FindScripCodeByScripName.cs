@@ -6,10 +6,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using OrionLiteApi;
 using System.IO;
-using OrionApi.Services.DataStruct;
-using MC10MW.models.DepthByPrice;
 using Newtonsoft.Json.Linq;
 
 namespace HelperUtility

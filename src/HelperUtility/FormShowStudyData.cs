@@ -1,9 +1,7 @@
 namespace HelperUtility
 {
-    using Intellect;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
-    using PrjIntExAndOthers;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -4,7 +4,6 @@ using DevExpress.XtraEditors;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using HelperUtility.Service;
 using System.IO.Ports;
 using System.Management;
 using System.ServiceModel;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using IntellectTA;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility

@@ -1,4 +1,3 @@
-using TP1;
 using WeifenLuo.WinFormsUI.Docking;
 
 using System;

@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Timers;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using DevExpress.XtraEditors.DXErrorProvider;
 using System.Drawing.Drawing2D;
 
 namespace HelperUtility

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using DevExpress.XtraGrid.Views.Layout;
 using RestSharp;
 using WeifenLuo.WinFormsUI.Docking;
 

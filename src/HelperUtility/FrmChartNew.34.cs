@@ -7,13 +7,10 @@ using System.Management;
 using System.Media;
 using System.Net.NetworkInformation;
 
-using AdvanceHelper;
 
 using WeifenLuo.WinFormsUI.Docking;
-using TraderPlus;
 using  HelperUtility;
 
-using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace HelperUtility

@@ -2,30 +2,18 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
-using IntellectExtensionsApi;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
-using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
-using DevExpress.XtraEditors.WP8;
 using System.Drawing.Drawing2D;
-using IntellectWatchListLib;
 using System.IO;
-using ScriptingCISLib;
 using Microsoft.Win32;
 using WeifenLuo.WinFormsUI.Docking;
-using OrionLiteApi.MetaObjects;
 using CommonTypes;
-using OrionLite.ApiHandling;
-using OrionLiteApi;
-using DevExpress.Data.Filtering;
-using OrionLite.ApiHandling.MetaObjectHandling;
-using OrionLite.ApiHandling.RequestHandling;
 using System.Web.Script.Serialization;
-using IQExcelAddInBasket;
 
 
 namespace HelperUtility

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using WeifenLuo.WinFormsUI.Docking;
 
-using IQB_CSharp_Dlls;
 
 
 namespace HelperUtility

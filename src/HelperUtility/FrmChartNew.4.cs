@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 using System.Windows.Forms;
-using ADOs;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using WeifenLuo.WinFormsUI.Docking;

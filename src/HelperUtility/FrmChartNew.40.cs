@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Drawing;
-using OraDB;
-using DynamicCalculationEngineTypes;
 
 namespace HelperUtility
 {

@@ -2,16 +2,11 @@ using System;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using DevComponents.AdvTree;
-using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Rendering;
 using System.Xml.Serialization;
 using Microsoft.VisualBasic;
 using System.IO.Compression;
 using System.Drawing.Drawing2D;
 using WeifenLuo.WinFormsUI.Docking;
-using HelperUtility.UI;
 using System.Runtime.CompilerServices;
 
 namespace HelperUtility

@@ -10,23 +10,13 @@ using System.Security.Cryptography;
 
 using WeifenLuo.WinFormsUI.Docking;
 
-using HelperExtensions;
 
-using HelperTrade;
 using HelperUtility;
-using HelperEntities;
-using OrionTrading;
-using LineStyle = HelperExtensions.LineStyle;
 
 using System.Windows.Forms.VisualStyles;
 
 namespace HelperUtility
 {
-    using global::HelperExtensions;
-    using global::HelperTrade;
-    using global::HelperEntities;
-    using global::OrionTrading;
-    using LineStyle = global::HelperExtensions.LineStyle;
 
     internal partial class FrmChartNew : WeifenLuo.WinFormsUI.Docking.DockContent
     {

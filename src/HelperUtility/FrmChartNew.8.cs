@@ -7,17 +7,8 @@ using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using RestSharp;
 using Newtonsoft.Json;
-using OrionLite;
-using NSE.ChangeNotes;
 using WeifenLuo.WinFormsUI.Docking;
 using System.ServiceModel;
-using ServiceModel;
-using APIHelper;
-using APIHelper.ApiMessages;
-using APIHelper.apiUtilities.Tick;
-using APIHelper.ResultParser;
-using APIHelper.apiUtilities.Charting;
-using APIHelper.Utilities;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms.DataVisualization.Charting;
 

@@ -3,7 +3,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CommonTypes;
-using CommonTypes.Consts;
 using CommonTypes.EOD;
 
 namespace HelperUtility

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Oracle.DataAccess.Client;
 using System.IO;
 using System.Management;
 using System.Resources;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using CommonTypes;
 using CommonTypes.EOD;
-using DataAccessLib;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Intellect.DatabaseAcessLayer.DataQuery;
-using Intellect.Utility.MessageLogHandler;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Intellect.IQClient;
-using TelviNo.MiscFunctions;
 
 namespace HelperUtility
 {

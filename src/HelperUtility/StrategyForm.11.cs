@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using WeifenLuo.WinFormsUI.Docking;
-using SollaTor.SignalGenerator;
 using CommonTypes.EOD;
 
 

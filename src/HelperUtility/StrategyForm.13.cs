@@ -9,7 +9,6 @@ using System.IO;
 using System.Collections;
 using DevExpress.XtraEditors.Repository;
 using System.Diagnostics;
-using Oracle.DataAccess.Client;
 
 namespace HelperUtility
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using HelperUtility.Helper;
 using WeifenLuo.WinFormsUI.Docking;
 using HelperUtility;
 using DevExpress.XtraGrid;
@@ -8,9 +7,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using System.Security.Policy;
 using System.Xml.Serialization;
 using DevExpress.XtraGrid.Columns;
-using IntellectMobileClientModelClass;
 using System.Windows.Forms.VisualStyles;
-using eZee.eZeeTrader;
 namespace HelperUtility
 {
     public partial class StrategyForm : DockContent

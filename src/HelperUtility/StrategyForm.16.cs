@@ -16,10 +16,8 @@ using System.Threading;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
-using Oracle.DataAccess.Client;
 using WeifenLuo.WinFormsUI.Docking;
 using DevExpress.Data;
-using DevExpress.XtraEditors.Mask;
 
 
 namespace HelperUtility

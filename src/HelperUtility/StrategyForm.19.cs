@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using NewWave;
-using HelperUtility.Trader_API;
 using System.Runtime.CompilerServices;
 
 namespace HelperUtility

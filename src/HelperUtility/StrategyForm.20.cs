@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using CommonTypes;
 using HelperUtility;
 using WeifenLuo.WinFormsUI.Docking;
-using HelperUtility.Controls;
 
 namespace HelperUtility
 {

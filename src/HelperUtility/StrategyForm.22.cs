@@ -3,19 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using SelmeBex.Helper;
 using Newtonsoft.Json.Linq;
-using DravonixDataWiring.Entities;
-using DravonixDataWiring.BrokerUtility;
-using myTraderObjects;
 using WeifenLuo.WinFormsUI.Docking;
 using RestSharp;
 using Newtonsoft.Json;
-using myTraderHelper;
 using System.Data.SqlClient;
 using HelperUtility;
-using myDataAccessObjects;
-using myTraderDataAccessObjects;
 using System.Messaging;
 
 namespace HelperUtility

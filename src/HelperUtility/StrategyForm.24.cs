@@ -4,8 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using IntellectDataFeed;
-using WeifenLuo.WinFormsUI.Docking; using IntellectDataFeedComponents; using OrionListAPI; using OrionListAPI.DataModel;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility
 {

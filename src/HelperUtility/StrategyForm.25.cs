@@ -9,11 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.IO;
 using HelperUtility.Properties;
-using HighStockChart;
 using Ini;
-using ValsaLin.Trading;
-using Cdef;
-using HelperUtility.Windows_Form;
 using WeifenLuo.WinFormsUI.Docking;
 
 #endregion

@@ -3,11 +3,9 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
-using FormsValidations;
 using WeifenLuo.WinFormsUI.Docking;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using System.Collections.Concurrent;
 
 namespace HelperUtility

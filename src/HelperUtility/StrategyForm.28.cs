@@ -1,6 +1,5 @@
 namespace HelperUtility
 {
-    using ValsaLin.Windows.Forms;
     using WeifenLuo.WinFormsUI.Docking;
     using System;
     using System.Collections.Generic;

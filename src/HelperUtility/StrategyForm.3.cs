@@ -7,10 +7,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using CommonTypes;
 using CommonTypes.EOD;
-using HelperUtility.HelperClasses;
-using IntellectMessages;
-using OrionConnectLibrary;
-using OrionLiteApi.Logic.Common;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility

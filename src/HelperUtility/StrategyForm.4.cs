@@ -5,11 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using CommonTypes;
-using CommonTypes.Exchange;
 using CommonTypes.EOD;
-using CommonTypes.Network;
-using Structures;
-using MyExtensions;
 
 using System.Windows.Forms;
 using System.Runtime.InteropServices;

@@ -11,9 +11,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using System.Text;
 using CommonTypes;
 using CommonTypes.EOD;
-using ProductSpecific;
-using Orders;
-using Trading_Methodologies;
 
 namespace HelperUtility
 {

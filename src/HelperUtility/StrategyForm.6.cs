@@ -12,11 +12,9 @@ using System.Configuration;
 using WeifenLuo.WinFormsUI.Docking;
 using CommonTypes.EOD;
 using CommonTypes;
-using Oracle.DataAccess.Client;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
-using IBridgePP;
 
 namespace HelperUtility
 {

@@ -21,7 +21,6 @@ using Microsoft.Win32;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 
-using Oracle.DataAccess.Client;
 using System.Management;
 
 namespace HelperUtility

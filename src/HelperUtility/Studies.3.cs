@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 
 using System.Windows.Forms;
-using Intellect.TWEL.TWELEnums;
-using Intellect.TWEL.TWELConstants;
 
 using System.Runtime.CompilerServices;
 using System.Management;
 using Microsoft.Win32;
-using Intellect.Web.DataAPI;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Data.SqlClient;
 namespace HelperUtility

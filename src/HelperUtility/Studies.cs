@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Intellect.TradeExpress.Analyzer;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 

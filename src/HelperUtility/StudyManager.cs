@@ -1,4 +1,3 @@
-using Orion.Utility.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

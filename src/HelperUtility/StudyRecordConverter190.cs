@@ -1,4 +1,3 @@
-using FeederEngineDefinitions;
 
 
 namespace HelperUtility

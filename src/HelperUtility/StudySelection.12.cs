@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using TestColorPicker.ColorPicker;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices ;
 using System.Security.Permissions ;

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using IntellectExtendedAPI;
-using IntellectDataProvider;
 using TestColorPicker;
 
 namespace HelperUtility

@@ -1,11 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Sharedlibrary.DataObject;
-using Sharedlibrary.Defaults;
-using SharedLibrary.DataObject;
-using SharedLibrary.Defaults;
-using Sharedlibrary.Studies.Study;
 
 namespace HelperUtility
 {

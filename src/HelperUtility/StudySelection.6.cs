@@ -6,7 +6,6 @@ namespace HelperUtility
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
-    using TestColorPicker.ColorPicker;
 
     internal partial class StudySelection : Form
     {

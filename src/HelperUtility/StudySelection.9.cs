@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Data.OleDb;
-using TestColorPicker.ColorPicker;
 using System.Xml.Serialization;
-using OrionLite_Services.LoggingServices;
 using System.IO.Compression;
 using System.Runtime.CompilerServices;
 

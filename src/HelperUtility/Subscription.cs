@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.Drawing.Imaging;
 using HelperUtility.Properties;
-using MarketView;
 using System.Drawing.Drawing2D;
 using System.Runtime.ConstrainedExecution;
 
-using NSEHelper;
 
 namespace HelperUtility
 {

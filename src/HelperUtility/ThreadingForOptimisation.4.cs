@@ -1,8 +1,6 @@
 using System.Linq;
-using IDataSerializerApi;
 using CommonTypes;
 using CommonTypes.EOD;
-using instinet;
 using System.Management;
 using System.Runtime.InteropServices;
 using System.IO;

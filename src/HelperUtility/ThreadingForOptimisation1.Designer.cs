@@ -8,7 +8,6 @@ namespace HelperUtility
     using System.IO;
     using System.Runtime.InteropServices;
     using CommonTypes.EOD;
-    using IntellectUI.Asx;
 
     internal partial class ThreadingForOptimisation1
     {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using HelperUtility.Networking;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility

@@ -8,7 +8,6 @@ using System.ServiceModel.Dispatcher;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Runtime.Serialization.Json;
-using OrionLiteApi;
 using System.Data;
 using System.Linq;
 using Newtonsoft.Json;
@@ -19,7 +18,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Services;
 using RestSharp;
 
 #endregion

@@ -6,13 +6,11 @@ using System.Windows.Forms;
 using System.Messaging;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Localization;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.Customization;
-using DevExpress.XtraEditors.Customization;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility

@@ -5,14 +5,12 @@ using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using HelperUtility;
 using Newtonsoft.Json;
-using Oracle.DataAccess.Client;
 using RestSharp;
 using WeifenLuo.WinFormsUI.Docking;
 

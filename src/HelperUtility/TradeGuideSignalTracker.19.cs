@@ -9,12 +9,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using IntellectAPI;
-using IntellectAPI.GlobalTypes;
 using WeifenLuo.WinFormsUI.Docking;
-using CommonFunctions_Net_14;
 using CommonTypes.EOD;
-using CommonTypes.TradeGuide;
 
 namespace HelperUtility
 {

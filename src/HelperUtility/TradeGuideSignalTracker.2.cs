@@ -9,18 +9,10 @@ using System.IO.Compression;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using CommonTypes.CommonTypes;
 using CommonTypes.EOD;
-using CommonUtilityTypes;
 using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;
-using IntellectSpecAdapter;
 using Newtonsoft.Json;
-using OrionLiteUftLib;
-using TGSHelper;
-using TGSHelper.BL;
-using TGSHelper.Data.Model;
-using TWSLib;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility

@@ -8,7 +8,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using OrionLiteApi;
 using WeifenLuo.WinFormsUI.Docking;
 
 #endregion

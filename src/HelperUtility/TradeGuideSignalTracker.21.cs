@@ -12,9 +12,6 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using DevExpress.XtraEditors;
 using System.Collections.Concurrent;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
-using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.Data.Filtering;
 using DevExpress.LookAndFeel;
 
 

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
-using PrivateInvestorV2;
 using DevExpress.XtraEditors;
 using WeifenLuo.WinFormsUI.Docking;
-using BrivizaEngineLiteAPI;
-using LanbefenGUIDev;
 using System.Data.SqlClient;
 using Microsoft.VisualBasic;
 using RestSharp;
@@ -14,7 +11,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
-using LZ4;
 using System.ServiceModel.Syndication;
 namespace HelperUtility
 {

@@ -1,8 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DicServerBhav;
-using TGSHelper;
-using ElvoVoTrader;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using CommonTypes.EOD;
 using DevExpress.XtraEditors;
 using WeifenLuo.WinFormsUI.Docking;
-using IntellectAPI;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Runtime.CompilerServices;
 

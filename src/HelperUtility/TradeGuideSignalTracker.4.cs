@@ -9,9 +9,6 @@ using System.Windows.Forms;
 using CommonTypes;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
-using HelperUtility.DataClass;
-using HelperUtility.Features;
-using Intellect.GlobalUI;
 using Microsoft.VisualBasic.CompilerServices;
 using WeifenLuo.WinFormsUI.Docking;
 

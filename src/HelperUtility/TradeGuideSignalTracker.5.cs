@@ -6,14 +6,10 @@ using CommonTypes;
 using System.Runtime.CompilerServices;
 using System.IO;
 using System.Windows.Forms;
-using LtpLib;
-using OrderProcessor;
 using System.Net.Sockets;
 using System.Messaging;
-using DantoSecurityDLL;
 using RestSharp;
 using System.Management;
-using Intellect.Serializer;
 using System.Drawing;
 using System.Data;
 using System.IO.Compression;
@@ -28,9 +24,7 @@ using System.Net.NetworkInformation;
 using Newtonsoft.Json;
 using System.Timers;
 using System.Windows.Forms.DataVisualization.Charting;
-using CommonTypes.AXIS;
 using CommonTypes.EOD;
-using CommonTypes.ENUM;
 using WeifenLuo.WinFormsUI.Docking;
  
 namespace HelperUtility

@@ -9,10 +9,6 @@ using System.IO;
 
 using WeifenLuo.WinFormsUI.Docking;
 
-using MktData;
-using OrionLiteClient.Orders;
-using OrionLiteClient;
-using MktDataHandler;
 
 namespace HelperUtility
 {

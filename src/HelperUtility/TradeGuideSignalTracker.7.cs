@@ -8,12 +8,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
 using RestSharp;
 using Newtonsoft.Json;
-using HelperUtility.Controls;
 using System.Messaging;
-using HelperUtility.Forms;
-using VoltDBDAL;
-using IntellectAPILib;
-using HelperUtility.Classes;
 using CommonTypes.EOD;
 using WeifenLuo.WinFormsUI.Docking;
 

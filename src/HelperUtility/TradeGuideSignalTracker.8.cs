@@ -4,16 +4,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.IO;
 using System.Resources;
-using Intellect.Messaging;
-using IntellectTraderProExt;
-using IntellectGrid;
 using CommonTypes.EOD;
-using CommonTypes.EOD.Structure;
 using WeifenLuo.WinFormsUI.Docking;
-using TradeGuideSignal;
-using IntellectReplaceTrading;
-using QTOptimize;
-using IntellectConverter;
 
 namespace HelperUtility
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using Intellect.Server;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Xml.Serialization;
 

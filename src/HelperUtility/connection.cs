@@ -15,8 +15,6 @@ using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;
-using OrionLiteApi;
-using OrionLiteApi.Trade;
 using RestSharp;
 using RestSharp.Deserializers;
 

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
-using HelperUtility.BrivodexConstants.Enums;
-using HelperUtility.BrivodexConstants;
 namespace HelperUtility
 {
     class frmGroupSelect : Form

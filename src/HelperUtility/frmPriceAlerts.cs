@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using HelperUtility.Properties;
-using HelperUtility.LiveGrid;
 using System.Linq;
 using System.Net;
 using System.Collections.Generic;
