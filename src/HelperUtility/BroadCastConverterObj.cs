@@ -387,8 +387,7 @@ namespace HelperUtility
         private Dictionary<string, int> historyScripCodes;
         private List<int> selectedTokens;
         public TTGSPickRecord[] TGSPickRecord;
-        public DataTable TGSSectorMaster;
-        public DataTable TGSSecSectorMaster;
+        // TGSSectorMaster and TGSSecSectorMaster are declared in BroadCastConverterObj.11.cs.
         private bool autoLoginEnabled;
         private bool skipStockSelectionFlag;
         private ConcurrentQueue<string> addScripQueue;

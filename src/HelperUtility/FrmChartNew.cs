@@ -153,27 +153,13 @@ namespace HelperUtility
         /// <summary>
         /// Static, so changing the chart type in one window changes it for every window.
         /// </summary>
-        internal static chartTypes ChartType = chartTypes.Line;
-
-        internal enum chartTypes
-        {
-            Candle = 0,
-            Line,
-            Area,
-            Bar,
-            ApproxCandle,
-        };
+        internal static chartTypes ChartType = chartTypes.LineChart;
 
         /// <summary>
-        /// Static and shared like ChartType. The default is VolumeBar.
+        /// Static and shared like ChartType. The default is the volume bar.
         /// </summary>
-        internal static volumeTypes VolumeType = volumeTypes.VolumeBar;
-
-        internal enum volumeTypes
-        {
-            VolumeBar = 0,
-            WindowsBar = 1
-        }
+        internal static volumeTypes VolumeType = volumeTypes.BarChart;
+        // chartTypes and volumeTypes are declared once, in FrmChartNew.47.cs.
 
         /// <summary>
         /// These static flags are read from Settings1 once, when the type is first used, and all

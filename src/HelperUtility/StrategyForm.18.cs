@@ -8,14 +8,7 @@ namespace HelperUtility
 {
     public partial class StrategyForm : WeifenLuo.WinFormsUI.Docking.DockContent
     {
-        private StudyLoadDefRec[] StudyRecords;
-        private List<string> SymbolQueue;
-        private bool barsTrimmed;
-        private int lastSortIndex;
-        private SafeDataGridView strategyGrid;
-        private TabControl mainTabs;
-        private Button MoveUpButton;
-        private DataGridView ResultsGrid;
+        // These fields are declared once, in StrategyForm.cs.
         /// <summary>
         /// Runs only when the strategy grid has rows; otherwise nothing is prepared and no date
         /// range is shown.

@@ -16,19 +16,7 @@ namespace HelperUtility
 {
     public partial class StrategyForm : DockContent
     {
-        int RetryCount;
-        int ReconnectLimit;
-        StudyLoadDefRec[] StudyRecords;
-        BroadCastConverterObj broadcastConverter;
-        string LogFilePath;
-        CheckBox ExportCheckBox;
-        bool BulkMode;
-        CheckBox ProfitabilityCheck;
-        SafeDataGridView DailyGrid;
-        CheckBox ReturnSignalsCheck;
-        DevExpress.XtraGrid.GridControl ExportGrid;
-        RadioButton DisplayRadio;
-        RadioButton GridControlRadio;
+        // These fields are declared once, in StrategyForm.cs.
 
         /// <summary>
         /// NoInlining keeps the JIT from folding this method into its callers, so it always runs as

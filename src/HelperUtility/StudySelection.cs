@@ -18,7 +18,7 @@ namespace HelperUtility
 
 
         public static readonly int NoneSelectedIndex = 0;
-        internal UserControl1 InputPanel = new UserControl1();
+        // InputPanel, chartForm, Input1-4, Input6 and Input11 are declared in StudySelection.14.cs.
         internal UCUnlockStudy UnlockStudyPanel;
         internal StrategyBmUC StrategyUC;
         internal StrategyProUC StrategyProUC1;
@@ -29,7 +29,6 @@ namespace HelperUtility
 
         private readonly char[] PriceFields = new char[] { 'C', 'O', 'H', 'L' };
 
-        private FrmChartNew chartForm;
 
         /// <summary>
         /// Study total count
@@ -49,18 +48,12 @@ namespace HelperUtility
         DateTime LastUpdated;
 
 
-        public int Input1;
-        public int Input2;
-        public int Input3;
-        public int Input4;
         public int Input5;
-        public int Input6;
         public int Input7;
         public int Input8;
         public int Input9;
         public int Input10;
         public int Todate;
-        public int Input11;
 
         public int Input12;
         public int Input13;
@@ -192,6 +185,7 @@ namespace HelperUtility
         /// </summary>
         public StudySelection(FrmChartNew frm)
         {
+            InputPanel = new UserControl1();
             InitializeComponent();
             this.chartForm = frm;
             int j = 0;
@@ -278,6 +272,7 @@ namespace HelperUtility
         /// </summary>
         public StudySelection()
         {
+            InputPanel = new UserControl1();
             InitializeComponent();
             StudyNames.RowCount = StudyCount;
             string[] defaultStudyNames = new string[]

@@ -35,19 +35,7 @@ namespace HelperUtility
                 MessageBeep(type);
             }
 
-            /// <summary>
-            /// Backed by uint because MessageBeep takes an unsigned int; 0xFFFFFFFF would not fit a
-            /// signed int enum.
-            /// </summary>
-            internal enum OldBeepTypes : uint
-            {
-                SimpleBeep = 0xFFFFFFFF,
-                IconAsterisk = 0x40,
-                IconExclamation = 0x30,
-                IconHand = 0x10,
-                IconQuestion = 0x20,
-                Ok = 0x00
-            }
+            // OldBeepTypes is declared once, in TradeGuideSignalTracker.21.cs.
         }
     }
 }
