@@ -164,7 +164,7 @@ namespace HelperUtility
         /// <param name="Exch">Exchange char</param>
         /// <param name="Code">Code for Exchange</param>        
         /// <returns>Selected Exchange Position</returns>
-        internal static int GetExchPosOnCode(char Exch, int Code)
+        internal static int GetExchPosOnCode(this char Exch, int Code)
         {
             int Position;
             // For 'B' the instrument code decides between the cash and derivative positions. Any
@@ -245,7 +245,7 @@ namespace HelperUtility
         /// <param name="Exchange">Char Value for Exchange</param>
         /// <param name="code">Int Value of the instrument</param>
         /// <returns></returns>
-        internal static TNewExchangesMO GetValuefromDesc(char Exchange, int code)
+        internal static TNewExchangesMO GetValuefromDesc(this char Exchange, int code)
         {
             // The branch order matches GetExchPosOnCode, so an exchange/code pair gives the same
             // answer in both methods.
@@ -849,6 +849,28 @@ namespace HelperUtility
             return dataCopy;
         }
 
+        /// <summary>
+        /// Converting byte[] to a Structure: the reverse of ToByteArray. Bytes missing at the end
+        /// read as zero; bytes beyond the structure's size are ignored.
+        /// </summary>
+        /// <param name="data">Bytes laid out as T</param>
+        /// <returns>T Result</returns>
+        internal static T ToStructure<T>(this byte[] data)
+        {
+            int size = Marshal.SizeOf(typeof(T));
+            IntPtr buffer = Marshal.AllocHGlobal(size);
+            try
+            {
+                Marshal.Copy(new byte[size], 0, buffer, size);
+                Marshal.Copy(data, 0, buffer, Math.Min(size, data.Length));
+                return (T)Marshal.PtrToStructure(buffer, typeof(T));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
+        }
+
         #endregion
 
         #region MakeIntradayFileName
@@ -901,7 +923,7 @@ namespace HelperUtility
         /// <param name="Exch">Exchange Enum</param>
         /// <param name="ScCode">Exchange Instrument Code</param>
         /// <returns>FileName of EOD files</returns>
-        internal static string MakeEODFileName(char Exch, int ScCode)
+        internal static string MakeEODFileName(this char Exch, int ScCode)
         {
             char Secondlvl = '0';
             char Firstlvl;

@@ -298,7 +298,7 @@ namespace HelperUtility
         #endregion
         #region |	SignalCrossOver Settings	|
 
-        internal void SettingForSignalCrossOver(int Input1, int Input2, string Pricechange, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = null)
+        internal void SettingForSignalCrossOver(int Input1, int Input2, string Pricechange, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = default)
         {
             ADDComboBoxValues(InputPanel.Input1, 0, i);
             // Both inputs here are loaded from list code 0, so either one can pick any source
@@ -318,9 +318,8 @@ namespace HelperUtility
             InputPanel.Input1.Visible = true;
             InputPanel.Input2.Visible = true;
 
-            // StudySettings defaults to null but is dereferenced here without a check. Callers
-            // must always pass a record whose SubInputRec is set, or this line throws
-            // NullReferenceException. FindMatchingIndex chooses the combo position from the int
+            // StudySettings defaults to an empty record; callers pass the one whose SubInputRec
+            // is set. FindMatchingIndex chooses the combo position from the int
             // argument, the stored sub-input and the combo's own items, so the position depends on
             // what ADDComboBoxValues just loaded.
             InputPanel.Input1.SelectedIndex = FindMatchingIndex(Input1, StudySettings.SubInputRec.Input1, InputPanel.Input1);
@@ -340,7 +339,7 @@ namespace HelperUtility
         /// Input11 is a separate combo on the panel. It is shown only by this study.
         /// </summary>
         internal void SettingForNotOfSignals(int Input11, int Input1, int Input2,
-            byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = null)
+            byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = default)
         {
             // Input11 gets list code 5 and Input2 gets code 2, unlike the other studies, where
             // Input2 uses 0 or 7. The FindMatchingIndex calls below rely on these exact lists
@@ -360,7 +359,7 @@ namespace HelperUtility
             InputPanel.Input1.Visible = true;
             InputPanel.Input2.Visible = true;
             
-            // StudySettings must be non-null here too. All three lookups read
+            // StudySettings is passed here too. All three lookups read
             // StudySettings.SubInputRec, and Input11 is resolved first, against the list loaded
             // with code 5 above.
             InputPanel.Input11.SelectedIndex = FindMatchingIndex(Input11, StudySettings.SubInputRec.Input11, InputPanel.Input11);
@@ -439,7 +438,7 @@ namespace HelperUtility
         /// AvgTP takes no numeric inputs: only the colours, the output grid and the sub-chart are
         /// set. i and StudySettings are not read.
         /// </summary>
-        internal void SettingForAvgTP(int SGNo, byte OType, byte OSelect, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = null)
+        internal void SettingForAvgTP(int SGNo, byte OType, byte OSelect, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = default)
         {
             InputPanel.colorPicker1.Items.Clear();
             InputPanel.colorPicker1.Items.Insert(0, new ColorPicker.ColorInfo("Up Color", UpColor));
@@ -452,7 +451,7 @@ namespace HelperUtility
         #endregion
         #region |	VWAP Settings	|
 
-        internal void SettingForVWAP(int SGNo, byte OType, byte OSelect, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = null)
+        internal void SettingForVWAP(int SGNo, byte OType, byte OSelect, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = default)
         {
             InputPanel.colorPicker1.Items.Clear();
             InputPanel.colorPicker1.Items.Insert(0, new ColorPicker.ColorInfo("Up Color", UpColor));

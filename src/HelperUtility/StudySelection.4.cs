@@ -401,11 +401,10 @@ namespace HelperUtility
         }
 
         //Range_Lowest Settings
-        internal void SettingforRangeLowest(string l1, int l1v, string l2, string Bars, int l3v, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = null)
+        internal void SettingforRangeLowest(string l1, int l1v, string l2, string Bars, int l3v, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = default)
         {
-            // StudySettings defaults to null, but the Input1 lookup below reads
-            // StudySettings.SubInputRec, so callers of this method must pass it or a
-            // NullReferenceException follows.
+            // StudySettings defaults to an empty record, but the Input1 lookup below reads
+            // StudySettings.SubInputRec, so callers of this method pass it.
             ADDComboBoxValues(InputPanel.Input1, 0,i);
             InputPanel.label1.Text = l1;
             InputPanel.label2.Text = l2;
@@ -464,7 +463,7 @@ namespace HelperUtility
         }
 
         //Ratio Lines Settings
-        internal void SettingForRatioLines(int Index1, int Index2, string Bars, byte Outputtype, byte OutputSelect, int SGNo, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = null)
+        internal void SettingForRatioLines(int Index1, int Index2, string Bars, byte Outputtype, byte OutputSelect, int SGNo, Color UpColor, Color DownColor, int i, TStudyDefinitionRecord StudySettings = default)
         {
             // Both dropdowns must be filled before FindMatchingIndex runs, since it is given the
             // ComboBox to search.
@@ -479,7 +478,7 @@ namespace HelperUtility
             InputPanel.textBox3.Visible = true;
             InputPanel.Input1.Visible = true;
             InputPanel.Input2.Visible = true;
-            // As in the lowest-range method, StudySettings must not be null even though it is
+            // As in the lowest-range method, StudySettings is passed even though it is
             // optional, because SubInputRec is read here for both inputs.
             InputPanel.Input1.SelectedIndex = FindMatchingIndex(Index1, StudySettings.SubInputRec.Input1, InputPanel.Input1);
             InputPanel.Input2.SelectedIndex = FindMatchingIndex(Index2, StudySettings.SubInputRec.Input2, InputPanel.Input2);

@@ -259,7 +259,7 @@ namespace HelperUtility
         /// Unlike the setters that take raw indexes, this one maps the stored value through
         /// FindMatchingIndex against the record's sub-input. StudySettings is read on every call.
         /// </summary>
-        internal void SettingForATRBand(string I1,int I1V,int AvgPeriodType,string AvgPeriod,string l1,string StdDeviation,string l2,string Shift,int SGNo, System.Drawing.Color UpColor, System.Drawing.Color DownColor, int i, TStudyDefinitionRecord StudySettings = null)
+        internal void SettingForATRBand(string I1,int I1V,int AvgPeriodType,string AvgPeriod,string l1,string StdDeviation,string l2,string Shift,int SGNo, System.Drawing.Color UpColor, System.Drawing.Color DownColor, int i, TStudyDefinitionRecord StudySettings = default)
         {
             //Fill comboboxes.
             ADDComboBoxValues(InputPanel.Input1, 0, i);
@@ -403,7 +403,7 @@ namespace HelperUtility
         /// Maps the stored input and average type through FindMatchingIndex, so StudySettings is
         /// read here as well. textBox4 holds the shift amount, not a deviation.
         /// </summary>
-        internal void SettingForAvg(string Label1, int Input1, int Type,string Period, string l4, string ShiftBy, byte OType, byte OSelect,int SGno, System.Drawing.Color UpColor, System.Drawing.Color DownColor,int i, TStudyDefinitionRecord StudySettings = null)
+        internal void SettingForAvg(string Label1, int Input1, int Type,string Period, string l4, string ShiftBy, byte OType, byte OSelect,int SGno, System.Drawing.Color UpColor, System.Drawing.Color DownColor,int i, TStudyDefinitionRecord StudySettings = default)
         {
             //Add values in both comboboxes.
             ADDComboBoxValues(InputPanel.Input1, 0,i);
@@ -444,7 +444,7 @@ namespace HelperUtility
         /// in StudySettings.
         /// </summary>
         internal void SettingForSuperTrendBSLine(string l1, int l1v,string l2, int l2v, string l3, int l3v, string l4, string l4v,
-            string l5,string l5v, string l6, string l6v, string l7, string l7v, int SGNo, System.Drawing.Color UpColor, System.Drawing.Color DownColor, int i, TStudyDefinitionRecord StudySettings = null)
+            string l5,string l5v, string l6, string l6v, string l7, string l7v, int SGNo, System.Drawing.Color UpColor, System.Drawing.Color DownColor, int i, TStudyDefinitionRecord StudySettings = default)
         {
             //Add values into combobox.
             ADDComboBoxValues(InputPanel.Input1, 0,i);
