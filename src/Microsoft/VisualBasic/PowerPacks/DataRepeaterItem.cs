@@ -579,7 +579,16 @@ namespace Microsoft.VisualBasic.PowerPacks
 			// GetWindowDC covers the whole window including the non-client area, so drawing uses
 			// window coordinates from 0,0 to Width,Height. A failed call throws before any
 			// drawing.
-			IntPtr dc = Win32NativeMethods.GetWindowDC(m.HWnd);
+			IntPtr dc;
+			try
+			{
+				dc = Win32NativeMethods.GetWindowDC(m.HWnd);
+			}
+			catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+			{
+				// No user32 window DC (Mono on Linux): the non-client area keeps the base painting.
+				return;
+			}
 			if (dc == IntPtr.Zero)
 			{
 				throw new Win32Exception();

@@ -10,7 +10,7 @@ namespace Microsoft.VisualBasic.PowerPacks
 
     /// <summary>
     /// Lazily created singleton wrapping one ResourceManager for strings in the assembly that holds
-    /// LineShape.
+    /// DataRepeaterItem.
     /// </summary>
     internal sealed class SRes
     {
@@ -59,7 +59,7 @@ namespace Microsoft.VisualBasic.PowerPacks
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal SRes()
         {
-            this.resources = new ResourceManager(StringTable.StringTable.KX0HrYNeb(274188), typeof(LineShape).Assembly);
+            this.resources = new ResourceManager(StringTable.StringTable.KX0HrYNeb(274188), typeof(DataRepeaterItem).Assembly);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
