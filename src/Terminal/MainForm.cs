@@ -14,6 +14,7 @@ namespace Terminal
         {
             Text = "Terminal";
             IsMdiContainer = true;
+            Size = new System.Drawing.Size(1024, 700);
             WindowState = FormWindowState.Maximized;
             FileMenu.DropDownItems.Add("E&xit", null, (s, e) => Close());
             Menu.Items.Add(FileMenu);
