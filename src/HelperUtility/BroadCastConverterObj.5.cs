@@ -290,7 +290,7 @@ namespace HelperUtility
             BCastByteCnt += data.Length;
             PacketCount++;
             TNewErrors ne;
-            IBcastCompleteRec[] Data = GetBcastDataFromBuffer(data, data.Length, loginBuffer, out ne);
+            IBcastCompleteRec[] Data = GetMasterCompleteRecs(data, data.Length, loginBuffer, out ne);
             HandleBroadcastRecords(Data, ne);
         }
 
@@ -388,8 +388,8 @@ namespace HelperUtility
             BCastByteCnt += data_compressed.Length;
             PacketCount++;
             TNewErrors ne;
-            byte[] data_decompressed = QuickLZ.decompress(data_compressed);
-            IBcastCompleteRec[] Data = GetBcastDataFromBuffer(data_decompressed, data_decompressed.Length, compressedReceiveBuffer, out ne);
+            byte[] data_decompressed = data_compressed.QuickLZDeCompress();
+            IBcastCompleteRec[] Data = GetMasterCompleteRecs(data_decompressed, data_decompressed.Length, compressedReceiveBuffer, out ne);
             HandleBroadcastRecords(Data, ne);
         }
 

@@ -621,7 +621,7 @@ namespace HelperUtility
             foreach (var packets in packet)
             {
                 TNewErrors Error;
-                ConstructBcastRecords(out Error, packets);
+                ConvertPacket(out Error, packets);
             }          
         }
 
@@ -633,7 +633,7 @@ namespace HelperUtility
         {
             PacketCount++;
             TNewErrors Error;
-            IBcastCompleteRec[] Recs = ConstructBcastRecords(out Error, packet);
+            IBcastCompleteRec[] Recs = ConvertPacket(out Error, packet);
             if (Recs.Length != 0)
                 HandleBroadcastRecords(Recs, Error);
         }

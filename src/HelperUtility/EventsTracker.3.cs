@@ -16,7 +16,7 @@ namespace HelperUtility
                 if (LastMarketmsg.ZJunk3 == 71 || LastMarketmsg.ZJunk3 == 65)
                 {
                     int ExchPos = HelperUtility.IntellectExtensions.GetExchPosOnCode(LastMarketmsg.ExchChar, LastMarketmsg.ScripCode);
-                    int LocateIndex = exchFoAlerts[ExchPos].LocateScripByCode(LastMarketmsg.ScripCode);
+                    int LocateIndex = ED[ExchPos].LocateScripByCode(LastMarketmsg.ScripCode);
                     // A negative index means the scrip is not tracked for this exchange position,
                     // and using it would index out of range.
                     if (LocateIndex < 0)
@@ -37,7 +37,7 @@ namespace HelperUtility
                         return;  //Exit proc if there is no filter option
                     // Scrip codes that fall within the exchange's index code range, ends included,
                     // are never alerted on.
-                    if (LastMarketmsg.ScripCode >= exchFoAlerts[ExchPos].IndexCodeStart && LastMarketmsg.ScripCode <= exchFoAlerts[ExchPos].IndexCodeEnd) //Exit if Index ticker
+                    if (LastMarketmsg.ScripCode >= ED[ExchPos].IndexCodeStart && LastMarketmsg.ScripCode <= ED[ExchPos].IndexCodeEnd) //Exit if Index ticker
                         return;
 
                     // The bounds are read from the text boxes on every update. Text that cannot be
@@ -55,7 +55,7 @@ namespace HelperUtility
                         }
                         // The range is open at the bottom and closed at the top. With a range of
                         // 100 to 200, a close of 100 is rejected and a close of 200 is kept.
-                        if (!(minRange < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevDayClose) || !(maxRange >= exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevDayClose))
+                        if (!(minRange < ED[ExchPos].ScripData[LocateIndex].PrevDayClose) || !(maxRange >= ED[ExchPos].ScripData[LocateIndex].PrevDayClose))
                         {
                             return;
                         }
@@ -68,7 +68,7 @@ namespace HelperUtility
                         // by 10,000,000 and rounded to two places. For example, 2,000,000 units at
                         // 50 give 100,000,000 / 10,000,000 = 10.00. The alert passes only when the
                         // value typed by the user is strictly below this figure.
-                        stepSize = Convert.ToSingle(System.Math.Round(exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayCumVol * exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevDayClose / 10000000f, 2));
+                        stepSize = Convert.ToSingle(System.Math.Round(ED[ExchPos].ScripData[LocateIndex].PrevdayCumVol * ED[ExchPos].ScripData[LocateIndex].PrevDayClose / 10000000f, 2));
                         if (!(exitValue < stepSize))
                         {
                             return;
@@ -76,43 +76,43 @@ namespace HelperUtility
                     }
                     // This runs before any alert check. It takes the scrip record by ref, so any
                     // change it makes to that record is seen by the checks that follow.
-                    atLowOfDay = determinePercentVal(ref exchFoAlerts[ExchPos].ScripData[LocateIndex]);
+                    atLowOfDay = determinePercentVal(ref ED[ExchPos].ScripData[LocateIndex]);
                     double pivot;
                     // If any of the previous day's high, low or close is zero or negative the
                     // pivot is forced to 0. Every pivot, support and resistance check below tests
                     // pivot != 0, so all of them stay silent for such a ticker.
-                    if (exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh <= 0f || exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow <= 0f || exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevDayClose <= 0f)
+                    if (ED[ExchPos].ScripData[LocateIndex].PrevdayHigh <= 0f || ED[ExchPos].ScripData[LocateIndex].PrevdayLow <= 0f || ED[ExchPos].ScripData[LocateIndex].PrevDayClose <= 0f)
                         pivot = 0d;
                     else
-                        pivot = System.Math.Round((exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevDayClose) / 3f, 2);
+                        pivot = System.Math.Round((ED[ExchPos].ScripData[LocateIndex].PrevdayHigh + ED[ExchPos].ScripData[LocateIndex].PrevdayLow + ED[ExchPos].ScripData[LocateIndex].PrevDayClose) / 3f, 2);
                     string PopMsg;
 
                     // A new day high must exceed PrevHigh, and the last tick must not equal
                     // today's low. A PrevHigh of 0 means there is no earlier value, so the first
                     // update raises nothing. Only messages of type 71 take part.
-                    if (CheckBoxAtHighOfDay.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.High > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevHigh && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate != exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Low && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevHigh != 0 && LastMarketmsg.ZJunk3 == 71)
+                    if (CheckBoxAtHighOfDay.Checked && ED[ExchPos].ScripData[LocateIndex].Today.High > ED[ExchPos].ScripData[LocateIndex].PrevHigh && ED[ExchPos].ScripData[LocateIndex].LastTickRate != ED[ExchPos].ScripData[LocateIndex].Today.Low && ED[ExchPos].ScripData[LocateIndex].PrevHigh != 0 && LastMarketmsg.ZJunk3 == 71)
                     {
                         
-                        PopMsg = "HiDay - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.High.ToString();
+                        PopMsg = "HiDay - " + ED[ExchPos].ScripData[LocateIndex].Today.High.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.High_of_Day);
                         // The yearly high row is only added after the day-high row, and only for
                         // exchange positions listed in foIndices and only for non-index records.
-                        if (FilterOptionCheckBox8.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.High >= exchFoAlerts[ExchPos].ScripData[LocateIndex].YearlyHigh && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate != exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Low && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevHigh != 0 && foIndices.Contains(ExchPos) && (!IsIndexRec(LastMarketmsg)) && LastMarketmsg.ZJunk3 == 71)
+                        if (FilterOptionCheckBox8.Checked && ED[ExchPos].ScripData[LocateIndex].Today.High >= ED[ExchPos].ScripData[LocateIndex].YearlyHigh && ED[ExchPos].ScripData[LocateIndex].LastTickRate != ED[ExchPos].ScripData[LocateIndex].Today.Low && ED[ExchPos].ScripData[LocateIndex].PrevHigh != 0 && foIndices.Contains(ExchPos) && (!IsIndexRec(LastMarketmsg)) && LastMarketmsg.ZJunk3 == 71)
                         {
-                            PopMsg = "252 High - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].YearlyHigh.ToString() + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                            PopMsg = "252 High - " + ED[ExchPos].ScripData[LocateIndex].YearlyHigh.ToString() + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                             AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Yearly_High);
                         }
                     }
 
-                    if (CheckBoxAtLowOfDay.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Low < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevLow && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate != exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.High && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevLow != 0 && LastMarketmsg.ZJunk3 == 71)
+                    if (CheckBoxAtLowOfDay.Checked && ED[ExchPos].ScripData[LocateIndex].Today.Low < ED[ExchPos].ScripData[LocateIndex].PrevLow && ED[ExchPos].ScripData[LocateIndex].LastTickRate != ED[ExchPos].ScripData[LocateIndex].Today.High && ED[ExchPos].ScripData[LocateIndex].PrevLow != 0 && LastMarketmsg.ZJunk3 == 71)
                     {
-                        PopMsg = "LoDay - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Low.ToString();
+                        PopMsg = "LoDay - " + ED[ExchPos].ScripData[LocateIndex].Today.Low.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Low_of_Day);
                         // This mirrors the yearly high check, except that the zero guard is on
                         // YearlyLow rather than PrevLow.
-                        if (FilterOptionCheckBox7.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Low <= exchFoAlerts[ExchPos].ScripData[LocateIndex].YearlyLow && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate != exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.High && exchFoAlerts[ExchPos].ScripData[LocateIndex].YearlyLow != 0 && foIndices.Contains(ExchPos) && (!IsIndexRec(LastMarketmsg)) && LastMarketmsg.ZJunk3 == 71)
+                        if (FilterOptionCheckBox7.Checked && ED[ExchPos].ScripData[LocateIndex].Today.Low <= ED[ExchPos].ScripData[LocateIndex].YearlyLow && ED[ExchPos].ScripData[LocateIndex].LastTickRate != ED[ExchPos].ScripData[LocateIndex].Today.High && ED[ExchPos].ScripData[LocateIndex].YearlyLow != 0 && foIndices.Contains(ExchPos) && (!IsIndexRec(LastMarketmsg)) && LastMarketmsg.ZJunk3 == 71)
                         {
-                            PopMsg = "252 Low - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].YearlyLow.ToString() + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                            PopMsg = "252 Low - " + ED[ExchPos].ScripData[LocateIndex].YearlyLow.ToString() + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                             AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Yearly_Low);
                         }
                     }
@@ -120,76 +120,76 @@ namespace HelperUtility
                     // The Shown flags make gap, filled-gap and volume alerts fire at most once per
                     // scrip until something clears them. The other alerts can repeat on every
                     // update that meets their condition.
-                    if (FilterOptionCheckBox14.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].isGapUp && !exchFoAlerts[ExchPos].ScripData[LocateIndex].isGapUpShown)
+                    if (FilterOptionCheckBox14.Checked && ED[ExchPos].ScripData[LocateIndex].isGapUp && !ED[ExchPos].ScripData[LocateIndex].isGapUpShown)
                     {
-                        PopMsg = "GapUp - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh.ToString();
+                        PopMsg = "GapUp - " + ED[ExchPos].ScripData[LocateIndex].PrevdayHigh.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Gap_Up);
-                        exchFoAlerts[ExchPos].ScripData[LocateIndex].isGapUpShown = true;
+                        ED[ExchPos].ScripData[LocateIndex].isGapUpShown = true;
                     }
 
-                    if (FilterOptionCheckBox13.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].isGapDown && !exchFoAlerts[ExchPos].ScripData[LocateIndex].isGapDownShown)
+                    if (FilterOptionCheckBox13.Checked && ED[ExchPos].ScripData[LocateIndex].isGapDown && !ED[ExchPos].ScripData[LocateIndex].isGapDownShown)
                     {
-                        PopMsg = "GapDown - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow.ToString();
+                        PopMsg = "GapDown - " + ED[ExchPos].ScripData[LocateIndex].PrevdayLow.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Gap_Down);
-                        exchFoAlerts[ExchPos].ScripData[LocateIndex].isGapDownShown = true;
+                        ED[ExchPos].ScripData[LocateIndex].isGapDownShown = true;
                     }
 
                     // A filled gap needs a crossing between two ticks: the previous tick above the
                     // previous day's high and the current one below it. A price that simply sits
                     // below the high raises nothing.
-                    if (FilledGapUpCheck.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].isGapUp && !exchFoAlerts[ExchPos].ScripData[LocateIndex].isFGapUpShown && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh)
+                    if (FilledGapUpCheck.Checked && ED[ExchPos].ScripData[LocateIndex].isGapUp && !ED[ExchPos].ScripData[LocateIndex].isFGapUpShown && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayHigh && ED[ExchPos].ScripData[LocateIndex].LastTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayHigh)
                     {
-                        PopMsg = "Filled GapUp - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh.ToString() + " PrevLDPrice - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "Filled GapUp - " + ED[ExchPos].ScripData[LocateIndex].PrevdayHigh.ToString() + " PrevLDPrice - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Filled_Gap_Up);
-                        exchFoAlerts[ExchPos].ScripData[LocateIndex].isFGapUpShown = true;
+                        ED[ExchPos].ScripData[LocateIndex].isFGapUpShown = true;
                     }
-                    if (FilledGapDownCheck.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].isGapDown && !exchFoAlerts[ExchPos].ScripData[LocateIndex].isFGapDownShown && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow)
+                    if (FilledGapDownCheck.Checked && ED[ExchPos].ScripData[LocateIndex].isGapDown && !ED[ExchPos].ScripData[LocateIndex].isFGapDownShown && ED[ExchPos].ScripData[LocateIndex].PrevTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayLow && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayLow)
                     {
 
-                        PopMsg = "Filled Gap Down - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow.ToString() + " PrevLDPrice - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "Filled Gap Down - " + ED[ExchPos].ScripData[LocateIndex].PrevdayLow.ToString() + " PrevLDPrice - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Filled_Gap_Down);
-                        exchFoAlerts[ExchPos].ScripData[LocateIndex].isFGapDownShown = true;
+                        ED[ExchPos].ScripData[LocateIndex].isFGapDownShown = true;
                     }
 
                     // Open interest changes are skipped while PrevOpenInterest is 0, so the first
                     // reading after a reset does not raise an increase.
-                    if (FilterOptionCheckBox2.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].OpenInterest > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevOpenInterest && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevOpenInterest != 0)
+                    if (FilterOptionCheckBox2.Checked && ED[ExchPos].ScripData[LocateIndex].OpenInterest > ED[ExchPos].ScripData[LocateIndex].PrevOpenInterest && ED[ExchPos].ScripData[LocateIndex].PrevOpenInterest != 0)
                     {
-                        PopMsg = "OI " + exchFoAlerts[ExchPos].ScripData[LocateIndex].OpenInterest.ToString() + " LOI " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevOpenInterest.ToString();
+                        PopMsg = "OI " + ED[ExchPos].ScripData[LocateIndex].OpenInterest.ToString() + " LOI " + ED[ExchPos].ScripData[LocateIndex].PrevOpenInterest.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Open_Int_Inc);
                     }
 
-                    if (FilterOptionCheckBox1.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].OpenInterest < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevOpenInterest && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevOpenInterest != 0)
+                    if (FilterOptionCheckBox1.Checked && ED[ExchPos].ScripData[LocateIndex].OpenInterest < ED[ExchPos].ScripData[LocateIndex].PrevOpenInterest && ED[ExchPos].ScripData[LocateIndex].PrevOpenInterest != 0)
                     {
-                        PopMsg = "OI " + exchFoAlerts[ExchPos].ScripData[LocateIndex].OpenInterest.ToString() + " LOI " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevOpenInterest.ToString();
+                        PopMsg = "OI " + ED[ExchPos].ScripData[LocateIndex].OpenInterest.ToString() + " LOI " + ED[ExchPos].ScripData[LocateIndex].PrevOpenInterest.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Open_Int_Dec);
                     }
 
                     // A crossing above VWAP compares the previous tick with the previous VWAP, and
                     // the current tick with the current VWAP. A PrevVWAP of 0 means no earlier
                     // value exists, so no crossing is reported.
-                    if (AboveVwapCheck.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevVWAP != 0d && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevVWAP > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate > exchFoAlerts[ExchPos].ScripData[LocateIndex].VWAP)
+                    if (AboveVwapCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevVWAP != 0d && ED[ExchPos].ScripData[LocateIndex].PrevVWAP > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].VWAP)
                     {
-                        PopMsg = "VWAP " + exchFoAlerts[ExchPos].ScripData[LocateIndex].VWAP.ToString();
+                        PopMsg = "VWAP " + ED[ExchPos].ScripData[LocateIndex].VWAP.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Above_VWAP);
                     }
 
-                    if (BelowVwapCheck.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevVWAP != 0d && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevVWAP && exchFoAlerts[ExchPos].ScripData[LocateIndex].VWAP > exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    if (BelowVwapCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevVWAP != 0d && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevVWAP && ED[ExchPos].ScripData[LocateIndex].VWAP > ED[ExchPos].ScripData[LocateIndex].LastTickRate)
                     {
-                        PopMsg = "VWAP " + exchFoAlerts[ExchPos].ScripData[LocateIndex].VWAP.ToString();
+                        PopMsg = "VWAP " + ED[ExchPos].ScripData[LocateIndex].VWAP.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Below_VWAP);
                     }
 
 
-                    if (AbovePivotCheck.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && pivot > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate && pivot < exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    if (AbovePivotCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && pivot > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && pivot < ED[ExchPos].ScripData[LocateIndex].LastTickRate)
                     {
-                        PopMsg = "Pivot - " + pivot.ToString() + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "Pivot - " + pivot.ToString() + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Above_Pivot);
                     }
 
-                    if (CBBelowPivot.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && pivot < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate && pivot > exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    if (CBBelowPivot.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && pivot < ED[ExchPos].ScripData[LocateIndex].PrevTickRate && pivot > ED[ExchPos].ScripData[LocateIndex].LastTickRate)
                     {
-                        PopMsg = "Pivot - " + pivot.ToString() + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "Pivot - " + pivot.ToString() + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Below_Pivot);
                     }
 
@@ -197,21 +197,21 @@ namespace HelperUtility
                     // 110, low 90 and close 100 the pivot is 100 and this level is 2*100-90 = 110.
                     // It is rounded to two places before each comparison, so a tick at exactly
                     // 110.00 does not count as a break.
-                    firstLevel = (((double)2 * pivot) - exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow);
-                    if (BreakResist1Check.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && System.Math.Round(firstLevel, 2) > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate && System.Math.Round(firstLevel, 2) < exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    firstLevel = (((double)2 * pivot) - ED[ExchPos].ScripData[LocateIndex].PrevdayLow);
+                    if (BreakResist1Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && System.Math.Round(firstLevel, 2) > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && System.Math.Round(firstLevel, 2) < ED[ExchPos].ScripData[LocateIndex].LastTickRate)
                     {
-                        PopMsg = "FirstResistance - " + System.Math.Round(firstLevel, 2) + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "FirstResistance - " + System.Math.Round(firstLevel, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Resist_1);
                     }
 
                     // First support is twice the pivot less the previous day's high. With the same
                     // figures it is 2*100-110 = 90. It reuses the pivot computed above, so it must
                     // stay after that step.
-                    secondLevel = (((double)2 * pivot) - exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh);
-                    if (BreakSupport1Check.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && System.Math.Round(secondLevel, 2) < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate && System.Math.Round(secondLevel, 2) > exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    secondLevel = (((double)2 * pivot) - ED[ExchPos].ScripData[LocateIndex].PrevdayHigh);
+                    if (BreakSupport1Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && System.Math.Round(secondLevel, 2) < ED[ExchPos].ScripData[LocateIndex].PrevTickRate && System.Math.Round(secondLevel, 2) > ED[ExchPos].ScripData[LocateIndex].LastTickRate)
                     {
 
-                        PopMsg = "FirstSupport - " + System.Math.Round(secondLevel, 2) + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "FirstSupport - " + System.Math.Round(secondLevel, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Support_1);
                     }
 
@@ -220,96 +220,96 @@ namespace HelperUtility
                     // first level it is compared unrounded, so it depends on firstLevel and
                     // secondLevel being assigned earlier in this call.
                     resistance2 = (pivot + (firstLevel - secondLevel));
-                    if (BreakResist2Check.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && resistance2 < exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate && resistance2 > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate)
+                    if (BreakResist2Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && resistance2 < ED[ExchPos].ScripData[LocateIndex].LastTickRate && resistance2 > ED[ExchPos].ScripData[LocateIndex].PrevTickRate)
                     {
-                        PopMsg = "SecondResistance - " + System.Math.Round(resistance2, 2) + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "SecondResistance - " + System.Math.Round(resistance2, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Resist_2);
                     }
 
                     // Second support mirrors second resistance below the pivot: 100-(110-90) = 80
                     // with the figures above.
                     s2alert = (pivot - (firstLevel - secondLevel));
-                    if (BreakSupport2Check.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && s2alert > exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate && s2alert < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate)
+                    if (BreakSupport2Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && s2alert > ED[ExchPos].ScripData[LocateIndex].LastTickRate && s2alert < ED[ExchPos].ScripData[LocateIndex].PrevTickRate)
                     {
-                        PopMsg = "SecondSupport - " + System.Math.Round(s2alert, 2) + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "SecondSupport - " + System.Math.Round(s2alert, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Support_2);
                     }
 
                     // Third resistance is the previous high plus twice the distance from the pivot
                     // down to the previous low: 110+2*(100-90) = 130 with the figures above.
-                    fifthLevel = exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh + ((double)2 * (pivot - exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow));
-                    if (BreakResist3Check.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && fifthLevel < exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate && fifthLevel > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate)
+                    fifthLevel = ED[ExchPos].ScripData[LocateIndex].PrevdayHigh + ((double)2 * (pivot - ED[ExchPos].ScripData[LocateIndex].PrevdayLow));
+                    if (BreakResist3Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && fifthLevel < ED[ExchPos].ScripData[LocateIndex].LastTickRate && fifthLevel > ED[ExchPos].ScripData[LocateIndex].PrevTickRate)
                     {
-                        PopMsg = "ThirdResistance - " + System.Math.Round(fifthLevel, 2) + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "ThirdResistance - " + System.Math.Round(fifthLevel, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Resist_3);
                     }
 
                     // Third support is the previous low less twice the distance from the previous
                     // high down to the pivot: 90-2*(110-100) = 70 with the figures above.
-                    s3alert = exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow - ((double)2 * (exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh - pivot));
-                    if (BreakSupport3Check.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && s3alert > exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate && s3alert < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate)
+                    s3alert = ED[ExchPos].ScripData[LocateIndex].PrevdayLow - ((double)2 * (ED[ExchPos].ScripData[LocateIndex].PrevdayHigh - pivot));
+                    if (BreakSupport3Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && s3alert > ED[ExchPos].ScripData[LocateIndex].LastTickRate && s3alert < ED[ExchPos].ScripData[LocateIndex].PrevTickRate)
                     {
-                        PopMsg = "ThirdSupport - " + System.Math.Round(s3alert, 2) + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "ThirdSupport - " + System.Math.Round(s3alert, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Support_3);
                     }
 
                     // The bid threshold is the larger of 500 and 5% of today's quantity. A day
                     // volume of 20,000 gives 1,000, while any day volume up to 10,000 leaves the
                     // floor of 500. Only the best level, MBPArray[0], is checked.
-                    if (CheckboxLargeBid.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].MBPArray[0].BidQty > System.Math.Max(500d, 0.05d * exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Qty))
+                    if (CheckboxLargeBid.Checked && ED[ExchPos].ScripData[LocateIndex].MBPArray[0].BidQty > System.Math.Max(500d, 0.05d * ED[ExchPos].ScripData[LocateIndex].Today.Qty))
                     {
-                        PopMsg = " Bid Qty " + exchFoAlerts[ExchPos].ScripData[LocateIndex].MBPArray[0].BidQty.ToString();
+                        PopMsg = " Bid Qty " + ED[ExchPos].ScripData[LocateIndex].MBPArray[0].BidQty.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Large_Bid);
                     }
 
-                    if (FilterOptionCheckBox19.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].MBPArray[0].OfferQty > System.Math.Max(500d, 0.05d * exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Qty))
+                    if (FilterOptionCheckBox19.Checked && ED[ExchPos].ScripData[LocateIndex].MBPArray[0].OfferQty > System.Math.Max(500d, 0.05d * ED[ExchPos].ScripData[LocateIndex].Today.Qty))
                     {
-                        PopMsg = " Ask Qty " + exchFoAlerts[ExchPos].ScripData[LocateIndex].MBPArray[0].OfferQty.ToString();
+                        PopMsg = " Ask Qty " + ED[ExchPos].ScripData[LocateIndex].MBPArray[0].OfferQty.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Large_Offer);
                     }
 
                     // A single trade counts as large above the larger of 500 and 2% of today's
                     // quantity. For example, a day volume of 50,000 gives a threshold of 1,000.
-                    if (FilterOptionCheckBox20.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickQty > System.Math.Max(500d, 0.02d * exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Qty))
+                    if (FilterOptionCheckBox20.Checked && ED[ExchPos].ScripData[LocateIndex].LastTickQty > System.Math.Max(500d, 0.02d * ED[ExchPos].ScripData[LocateIndex].Today.Qty))
                     {
-                        PopMsg = "Trade Qty " + exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickQty.ToString();
+                        PopMsg = "Trade Qty " + ED[ExchPos].ScripData[LocateIndex].LastTickQty.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Large_Trade);
                     }
 
                     // The volume alert needs a nonzero previous-day volume, so a ticker with no
                     // history never raises it.
-                    if (FilterOptionCheckBox22.Checked && !exchFoAlerts[ExchPos].ScripData[LocateIndex].isVolShown && exchFoAlerts[ExchPos].ScripData[LocateIndex].Today.Qty > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayCumVol && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayCumVol != 0d)
+                    if (FilterOptionCheckBox22.Checked && !ED[ExchPos].ScripData[LocateIndex].isVolShown && ED[ExchPos].ScripData[LocateIndex].Today.Qty > ED[ExchPos].ScripData[LocateIndex].PrevdayCumVol && ED[ExchPos].ScripData[LocateIndex].PrevdayCumVol != 0d)
                     {
-                        PopMsg = "Vol > PrevVol " + System.Convert.ToInt64(exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayCumVol).ToString();
+                        PopMsg = "Vol > PrevVol " + System.Convert.ToInt64(ED[ExchPos].ScripData[LocateIndex].PrevdayCumVol).ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Vol_Greater_Prev_Vol);
-                        exchFoAlerts[ExchPos].ScripData[LocateIndex].isVolShown = true;
+                        ED[ExchPos].ScripData[LocateIndex].isVolShown = true;
                     }
 
                     // The break of the previous high also needs a crossing: the prior tick below
                     // the level and the latest tick above it.
-                    if (FilterOptionCheckBox24.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh)
+                    if (FilterOptionCheckBox24.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayHigh && ED[ExchPos].ScripData[LocateIndex].PrevTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayHigh)
                     {
-                        PopMsg = "PrevHigh -" + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayHigh.ToString() + " PrevLDPrice -" + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "PrevHigh -" + ED[ExchPos].ScripData[LocateIndex].PrevdayHigh.ToString() + " PrevLDPrice -" + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.High_Greater_Prev_High);
 
                     }
 
-                    if (cbLowPrevLow.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && exchFoAlerts[ExchPos].ScripData[LocateIndex].LastTickRate < exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow && exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate > exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow)
+                    if (cbLowPrevLow.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && ED[ExchPos].ScripData[LocateIndex].LastTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayLow && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayLow)
                     {
-                        PopMsg = "PrevLow - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevdayLow.ToString() + " Prev LTP - " + exchFoAlerts[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
+                        PopMsg = "PrevLow - " + ED[ExchPos].ScripData[LocateIndex].PrevdayLow.ToString() + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Low_Lesser_Prev_Low);
 
                     }
 
                     // An empty best bid only counts while the exchange reports itself open. This
                     // keeps pre-open and closed sessions from flooding the grid.
-                    if (FilterOptionCheckBox10.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].MBPArray[0].BidRate == 0f && exchFoAlerts[ExchPos].ExchangeStatus == TNewExchangeStatus.nesOpen)
+                    if (FilterOptionCheckBox10.Checked && ED[ExchPos].ScripData[LocateIndex].MBPArray[0].BidRate == 0f && ED[ExchPos].ExchangeStatus == TNewExchangeStatus.nesOpen)
                     {
                         PopMsg = "NoBestBuyer";
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.No_Buyer);
                     }
 
-                    if (FilterOptionCheckBox9.Checked && exchFoAlerts[ExchPos].ScripData[LocateIndex].MBPArray[0].OfferRate == 0f && exchFoAlerts[ExchPos].ExchangeStatus == TNewExchangeStatus.nesOpen)
+                    if (FilterOptionCheckBox9.Checked && ED[ExchPos].ScripData[LocateIndex].MBPArray[0].OfferRate == 0f && ED[ExchPos].ExchangeStatus == TNewExchangeStatus.nesOpen)
                     {
 
                         PopMsg = "NoBestSeller";

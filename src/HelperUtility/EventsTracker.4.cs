@@ -27,17 +27,17 @@ namespace HelperUtility
                     Focus();
                 // Each alert row has eight columns: exchange, code, time, name, last rate, last
                 // quantity, percent change, and the caller's gap text.
-                string s_ExchCd = ScripDataInst[iCol].Exch.ToString();
-                string s_Code = ScripDataInst[iCol].ScripData[exchpos].Code.ToString();
+                string s_ExchCd = ED[iCol].Exch.ToString();
+                string s_Code = ED[iCol].ScripData[exchpos].Code.ToString();
                 string s_Time =
-                    IntellectExtensions.ToDateTime(ScripDataInst[iCol].ScripData[exchpos]
+                    IntellectExtensions.ToDateTime(ED[iCol].ScripData[exchpos]
                         .LastTradeTime).ToString(StrHHmmssDDMMYY);
-                string s_Name = new string(ScripDataInst[iCol].ScripData[exchpos].Desc, 0,
-                    (int)ScripDataInst[iCol].ScripData[exchpos].DescLength);
-                string s_LastTckRt = ScripDataInst[iCol].ScripData[exchpos].LastTickRate.ToString();
-                string s_LastTckQty = ScripDataInst[iCol].ScripData[exchpos].LastTickQty.ToString();
+                string s_Name = new string(ED[iCol].ScripData[exchpos].Desc, 0,
+                    (int)ED[iCol].ScripData[exchpos].DescLength);
+                string s_LastTckRt = ED[iCol].ScripData[exchpos].LastTickRate.ToString();
+                string s_LastTckQty = ED[iCol].ScripData[exchpos].LastTickQty.ToString();
                 string s_PercentChng =
-                    ScripDataInst[iCol].ScripData[exchpos].PercentChange.ToString(StrPercentD2);
+                    ED[iCol].ScripData[exchpos].PercentChange.ToString(StrPercentD2);
                 string s_Strdata = strGap;
                 var row = new[] { s_ExchCd, s_Code, s_Time, s_Name, s_LastTckRt, s_LastTckQty, s_PercentChng, s_Strdata };
                 // Caps the grid at 1500 rows by clearing it completely, not by trimming the oldest
@@ -156,36 +156,36 @@ namespace HelperUtility
             if (groupCode != "0")
             {
                 for (int i_GrpPos = 0;
-                    i_GrpPos < ScripDataInst[groupType].GroupWiseMS.Length;
+                    i_GrpPos < ED[groupType].GroupWiseMS.Length;
                     i_GrpPos++)
-                    if ((ScripDataInst[groupType].GroupWiseMS[i_GrpPos].GroupName == accountName) ||
+                    if ((ED[groupType].GroupWiseMS[i_GrpPos].GroupName == accountName) ||
                         (Convert.ToString(
-                            ScripDataInst[groupType].GroupWiseMS[i_GrpPos].GroupIndexCode) ==
+                            ED[groupType].GroupWiseMS[i_GrpPos].GroupIndexCode) ==
                          groupCode))
                     {
-                        int iExchposg = ScripDataInst[groupType].GroupWiseMS[i_GrpPos].ExPos;
-                        if (ScripDataInst[groupType].GroupWiseMS[i_GrpPos].ScPos == null)
+                        int iExchposg = ED[groupType].GroupWiseMS[i_GrpPos].ExPos;
+                        if (ED[groupType].GroupWiseMS[i_GrpPos].ScPos == null)
                         {
                             MessageBox.Show("No Scrips found in the selected Group", "Alert", MessageBoxButtons.OK,
                                 MessageBoxIcon.Information);
                             return;
                         }
                         for (int i = 0;
-                            i < ScripDataInst[groupType].GroupWiseMS[i_GrpPos].ScPos.Length;
+                            i < ED[groupType].GroupWiseMS[i_GrpPos].ScPos.Length;
                             i++)
                         {
                             int iScripCodePos =
-                                ScripDataInst[groupType].GroupWiseMS[i_GrpPos].ScPos[i];
+                                ED[groupType].GroupWiseMS[i_GrpPos].ScPos[i];
                             // Negative positions are empty slots and are skipped.
                             if (iScripCodePos < 0) continue;
                             selectedIndexes.Add(iScripCodePos);
-                            selectedExchChar = ScripDataInst[groupType].Exch;
+                            selectedExchChar = ED[groupType].Exch;
                             // The exchange comes from the group's record, but the code is read
                             // from the array at ExPos, so the two must be aligned for the same
                             // scrip position.
                             converter.SendScripCodeToIQSIfSelective(
-                                ScripDataInst[groupType].ScripData[iScripCodePos].Exch,
-                                ScripDataInst[iExchposg].ScripData[iScripCodePos].Code,removePrevSubscription);
+                                ED[groupType].ScripData[iScripCodePos].Exch,
+                                ED[iExchposg].ScripData[iScripCodePos].Code,removePrevSubscription);
                         }
                         return;
                     }
@@ -202,14 +202,14 @@ namespace HelperUtility
                         case TnewEventTrackerGroups.NSE_ALL:
                         case TnewEventTrackerGroups.BSE_ALL:
                             for (int i = 0;
-                                i < ScripDataInst[((int)tNewTrackerGrp)].ScripData.Length;
+                                i < ED[((int)tNewTrackerGrp)].ScripData.Length;
                                 i++)
                             {
                                 selectedIndexes.Add(i);
-                                selectedExchChar = ScripDataInst[groupType].Exch;
+                                selectedExchChar = ED[groupType].Exch;
                                 converter.SendScripCodeToIQSIfSelective(
-                                    ScripDataInst[groupType].ScripData[i].Exch,
-                                    ScripDataInst[groupType].ScripData[i].Code,removePrevSubscription);
+                                    ED[groupType].ScripData[i].Exch,
+                                    ED[groupType].ScripData[i].Code,removePrevSubscription);
                             }
                             break;
 
@@ -227,22 +227,22 @@ namespace HelperUtility
                             // orders each group by LastExpiry, so element 0 of each group is the
                             // nearest expiry.
                             IGrouping<string, ScripData_Record>[] nearExp =
-                                ScripDataInst[groupType].ScripData.AsEnumerable()
+                                ED[groupType].ScripData.AsEnumerable()
                                     .Where(scrips => scrips.CpType == 0)
                                     .OrderBy(scrips => scrips.Inst.Trim())
                                     .ThenBy(scrips => scrips.LastExpiry)
                                     .GroupBy(scrips => scrips.Inst).ToArray();
-                            selectedExchChar = ScripDataInst[groupType].Exch;
+                            selectedExchChar = ED[groupType].Exch;
                             for (int i = 0; i < nearExp.Length; i++)
                             {
                                 // A lookup that fails could return a negative position, which
                                 // would throw when indexed below.
-                                int iExchpos = ScripDataInst[groupType].LocateScripByCode(
+                                int iExchpos = ED[groupType].LocateScripByCode(
                                     nearExp[i].ElementAt(0).Code);
                                 selectedIndexes.Add(iExchpos);
                                 converter.SendScripCodeToIQSIfSelective(
-                                    ScripDataInst[groupType].ScripData[iExchpos].Exch,
-                                    ScripDataInst[groupType].ScripData[iExchpos].Code,removePrevSubscription);
+                                    ED[groupType].ScripData[iExchpos].Exch,
+                                    ED[groupType].ScripData[iExchpos].Code,removePrevSubscription);
                             }
                             break;
                     }
@@ -268,7 +268,7 @@ namespace HelperUtility
                                     IntellectExtensions.GetDescription(
                                         (TNewExchangesMO)Convert.ToInt16(s_DataSplt[0].Trim())),
                                     Convert.ToInt32(s_DataSplt[1].Trim())));
-                                int iSckpos = ScripDataInst[iExchpos]
+                                int iSckpos = ED[iExchpos]
                                     .LocateByScripCode(Convert.ToInt32(s_DataSplt[1].Trim()));
                                 if (iSckpos >= 0)
                                 {
@@ -354,12 +354,12 @@ namespace HelperUtility
             var i_GrpPos = 0;
             if (FilterOptionCheckBox14.Checked)
                 for (int i = 0;
-                    i < ScripDataInst.Length;
+                    i < ED.Length;
                     i++)
                 {
-                    for (int j = 0; j < ScripDataInst[i].ScripData.Length; j++)
+                    for (int j = 0; j < ED[i].ScripData.Length; j++)
                     {
-                        if (!(ScripDataInst[i].ScripData[j].isGapUp))
+                        if (!(ED[i].ScripData[j].isGapUp))
                             continue;
                         // A new top row is inserted only when row 0 already holds data. Otherwise
                         // the blank first row is reused. A null value in row 0 also counts as
@@ -367,19 +367,19 @@ namespace HelperUtility
                         if (((string)columnGrid[0, 0].Value) != "")
                             columnGrid.Rows.Insert(0, 1);
                         i_GrpPos = 0;
-                        columnGrid[0, i_GrpPos].Value = ScripDataInst[i].Exch;
-                        columnGrid[1, i_GrpPos].Value = ScripDataInst[i].ScripData[j].Code;
+                        columnGrid[0, i_GrpPos].Value = ED[i].Exch;
+                        columnGrid[1, i_GrpPos].Value = ED[i].ScripData[j].Code;
                         columnGrid[2, i_GrpPos].Value =
                             (IntellectExtensions.ToDateTime(
-                                ScripDataInst[i].ScripData[j].OpenTime)).ToString(
+                                ED[i].ScripData[j].OpenTime)).ToString(
                                     StrHHmmssDDMMYY);
-                        columnGrid[3, i_GrpPos].Value = new string(ScripDataInst[i].ScripData[j].Desc, 0,
-                            (int)ScripDataInst[i].ScripData[j].DescLength);
+                        columnGrid[3, i_GrpPos].Value = new string(ED[i].ScripData[j].Desc, 0,
+                            (int)ED[i].ScripData[j].DescLength);
                         columnGrid[4, i_GrpPos].Value =
-                            ScripDataInst[i].ScripData[j].LastTickRate;
-                        columnGrid[5, i_GrpPos].Value = ScripDataInst[i].ScripData[j].LastTickQty;
+                            ED[i].ScripData[j].LastTickRate;
+                        columnGrid[5, i_GrpPos].Value = ED[i].ScripData[j].LastTickQty;
                         columnGrid[6, i_GrpPos].Value = "High:" +
-                                                        ScripDataInst[i].ScripData[j].PrevdayHigh.ToString();
+                                                        ED[i].ScripData[j].PrevdayHigh.ToString();
 
                         columnGrid[6, i_GrpPos].Style.ForeColor = HighlightColor;
                     }
@@ -392,32 +392,32 @@ namespace HelperUtility
             var i_GrpPos = 0;
             if (FilterOptionCheckBox13.Checked)
                 for (int i = 0;
-                    i < ScripDataInst.Length;
+                    i < ED.Length;
                     i++)
                 {
-                    for (int j = 0; j < ScripDataInst[i].ScripData.Length; j++)
+                    for (int j = 0; j < ED[i].ScripData.Length; j++)
                     {
-                        if (!(ScripDataInst[i].ScripData[j].isGapDown))
+                        if (!(ED[i].ScripData[j].isGapDown))
                             continue;
                         // Mirrors the gap-up routine, using isGapDown, the previous day's low and
                         // the alternate colour.
                         if (((string)columnGrid[0, 0].Value) != "")
                             columnGrid.Rows.Insert(0, 1);
                         i_GrpPos = 0;
-                        columnGrid[0, i_GrpPos].Value = ScripDataInst[i].Exch;
-                        columnGrid[1, i_GrpPos].Value = ScripDataInst[i].ScripData[j].Code;
+                        columnGrid[0, i_GrpPos].Value = ED[i].Exch;
+                        columnGrid[1, i_GrpPos].Value = ED[i].ScripData[j].Code;
                         columnGrid[2, i_GrpPos].Value =
                             (IntellectExtensions.ToDateTime(
-                                ScripDataInst[i].ScripData[j].OpenTime)).ToString(
+                                ED[i].ScripData[j].OpenTime)).ToString(
                                     StrHHmmssDDMMYY);
                         columnGrid[3, i_GrpPos].Value = new string(
-                            ScripDataInst[i].ScripData[j].Desc, 0,
-                            (int)ScripDataInst[i].ScripData[j].DescLength);
+                            ED[i].ScripData[j].Desc, 0,
+                            (int)ED[i].ScripData[j].DescLength);
                         columnGrid[4, i_GrpPos].Value =
-                            ScripDataInst[i].ScripData[j].LastTickRate;
-                        columnGrid[5, i_GrpPos].Value = ScripDataInst[i].ScripData[j].LastTickQty;
+                            ED[i].ScripData[j].LastTickRate;
+                        columnGrid[5, i_GrpPos].Value = ED[i].ScripData[j].LastTickQty;
                         columnGrid[6, i_GrpPos].Value = "Low:" +
-                                                        ScripDataInst[i].ScripData[j].PrevdayLow.ToString();
+                                                        ED[i].ScripData[j].PrevdayLow.ToString();
 
                         columnGrid[6, i_GrpPos].Style.ForeColor = AlternateColor;
                     }

@@ -496,8 +496,8 @@ namespace HelperUtility
                     float[] highRates = records.Select(r => r.High).ToArray();
                     float[] lowRates = records.Select(r => r.Low).ToArray();
                     float[] closeRates = records.Select(r => r.Close).ToArray();
-                    int[] times = records.Select(r => r.Time).ToArray();
-                    long[] volumes = records.Select(r => r.Volume).ToArray();
+                    int[] times = records.Select(r => r.TradeDate).ToArray();
+                    long[] volumes = records.Select(r => r.Qty).ToArray();
 
                     List<string> lines = new List<string>();
                     lines.Add(StringResources.Strings.Get(124526));

@@ -48,7 +48,7 @@ namespace HelperUtility
                             StudyRecords[studyIndex].ScripInfo[0].Low = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.Low).ToArray();
                             StudyRecords[studyIndex].ScripInfo[0].High = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.High).ToArray();
                             StudyRecords[studyIndex].ScripInfo[0].Close = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.Close).ToArray();
-                            StudyRecords[studyIndex].ScripInfo[0].Qty = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.Volume).ToArray();
+                            StudyRecords[studyIndex].ScripInfo[0].Qty = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.Qty).ToArray();
                         }
                         for(int subIndex = 0; subIndex < StudyRecords[studyIndex].SubStudies.Length; subIndex++){
                             if(StudyRecords[studyIndex].SubStudies[subIndex].SubStudy.UID == 32002){

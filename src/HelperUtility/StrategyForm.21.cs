@@ -38,7 +38,7 @@ namespace HelperUtility
             float[] LOW = StudyRecords[BIdx].ScripInfo[0].DataArray.AsEnumerable().Select(relRecord => relRecord.Low).ToArray();
             float[] OP = StudyRecords[BIdx].ScripInfo[0].DataArray.AsEnumerable().Select(relRecord => relRecord.Open).ToArray();
 
-            int[] DopTime_ext = StudyRecords[BIdx].ScripInfo[0].DataArray.AsEnumerable().Select(relRecord => relRecord.Date).ToArray();
+            int[] DopTime_ext = StudyRecords[BIdx].ScripInfo[0].DataArray.AsEnumerable().Select(relRecord => relRecord.TradeDate).ToArray();
             long[] Vol = StudyRecords[BIdx].ScripInfo[0].DataArray.AsEnumerable().Select(relRecord => relRecord.Qty).ToArray();
 
             List<string> csv = new List<string>();

@@ -83,11 +83,11 @@ namespace HelperUtility
 
                     // Each Select/ToArray call makes a new array from DataArray, one per bar. All
                     // of these series line up bar for bar with DataArray.
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateAvgTradedPriceIDay(highs, lows, closes, quantities, dates);
                     // This step writes the shared value buffers. The outputs of any study cached
@@ -122,9 +122,9 @@ namespace HelperUtility
                 case 12001:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateATRBand(sub.Stoch.DType, sub.Stoch.DPeriod, sub.Stoch.KPeriod,
                         sub.Stoch.OB2, highs, lows, closes, line, 2);
@@ -160,8 +160,8 @@ namespace HelperUtility
                     // when the input is another study, it runs that study, which can refresh the
                     // cache, and it replaces tmp.
                     ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateHighLowBand(sub.Gen.Value3, highs, lows);
                     break;
@@ -186,8 +186,8 @@ namespace HelperUtility
                 case 12009:
                 {
                     ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateMelnonexPeakTroughBand(highs, lows);
                     break;
@@ -296,7 +296,7 @@ namespace HelperUtility
                 case 13013:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateDaysHigh(sub.Gen.Value1, line, dates,
                         study.ScripInfo[c].DistinctTradeDate);
@@ -305,7 +305,7 @@ namespace HelperUtility
                 case 13014:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateDaysLow(sub.Gen.Value1, line, dates,
                         study.ScripInfo[c].DistinctTradeDate);
@@ -314,7 +314,7 @@ namespace HelperUtility
                 case 13015:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.IsValidTimeRange(sub.Gen.Value1, sub.Gen.Value2, line, dates,
                         study.ScripInfo[c].DistinctTradeDate);
@@ -323,7 +323,7 @@ namespace HelperUtility
                 case 13016:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.IgnoreValueBetween(sub.Gen.Value1, sub.Gen.Value2, line, dates,
                         study.ScripInfo[c].DistinctTradeDate);
@@ -331,8 +331,8 @@ namespace HelperUtility
                 }
                 case 13017:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.IsValidTimeRange(sub.Gen.Value1, sub.Gen.Value2, quantities, dates,
                         study.ScripInfo[c].DistinctTradeDate);
@@ -340,8 +340,8 @@ namespace HelperUtility
                 }
                 case 13018:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.IgnoreValueBetween(sub.Gen.Value1, sub.Gen.Value2, quantities, dates,
                         study.ScripInfo[c].DistinctTradeDate);
@@ -349,7 +349,7 @@ namespace HelperUtility
                 }
                 case 13019:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     // Slot 2 supplies the price line here. Slot 1 is unused because volume comes
                     // directly from the bar quantities.
                     float[] line = ResolveInput(study, srcIndex, c, 2, ref tmp, ref outLen);
@@ -361,7 +361,7 @@ namespace HelperUtility
                 }
                 case 13020:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     float[] line = ResolveInput(study, srcIndex, c, 2, ref tmp, ref outLen);
                     float[] output = BuildValueSeriesAlt(study, srcIndex, c, sub.OutputType);
                     outLen = 1;
@@ -371,8 +371,8 @@ namespace HelperUtility
                 }
                 case 13021:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateDaysHighVolume(sub.Gen.Value1, quantities, dates,
                         study.ScripInfo[c].DistinctTradeDate);
@@ -380,8 +380,8 @@ namespace HelperUtility
                 }
                 case 13022:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateDaysLowVolume(sub.Gen.Value1, quantities, dates,
                         study.ScripInfo[c].DistinctTradeDate);
@@ -411,15 +411,15 @@ namespace HelperUtility
                             eodDates[i] = eodRecords[i].TradeDate;
                         }
 
-                        float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                        float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                         outLen = 1;
                         tmp[0] = Studies.CalculateAllTimeHigh(eodHighs, eodDates, highs, dates);
                     }
                     else
                     {
-                        float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                        float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                         outLen = 1;
                         // With no EOD history, the same bar series serves as both the history and
                         // the target.
@@ -451,15 +451,15 @@ namespace HelperUtility
                             eodDates[i] = eodRecords[i].TradeDate;
                         }
 
-                        float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                        float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                         outLen = 1;
                         tmp[0] = Studies.CalculateAllTimeLow(eodLows, eodDates, lows, dates);
                     }
                     else
                     {
-                        float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                        float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                         outLen = 1;
                         tmp[0] = Studies.CalculateAllTimeLow(lows, dates, lows, dates);
                     }
@@ -632,7 +632,7 @@ namespace HelperUtility
                 }
                 case 14024:
                 {
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     // There are always six level slots. Gen.Value1 decides how many of them are
                     // used.
                     float[] levels = new float[]
@@ -674,7 +674,7 @@ namespace HelperUtility
                 }
                 case 14028:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateLineMultipleQty(sub.SMA.AvgPeriod, quantities);
                     break;
@@ -682,7 +682,7 @@ namespace HelperUtility
                 case 14029:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateMulOfLinesWithQty(line, quantities);
                     break;
@@ -738,14 +738,14 @@ namespace HelperUtility
                 }
                 case 15011:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateRangeHighestQty(sub.SMA.AvgPeriod, sub.SMA.InputLine, quantities);
                     break;
                 }
                 case 15012:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateRangeLowestQty(sub.SMA.AvgPeriod, sub.SMA.InputLine, quantities);
                     break;
@@ -849,9 +849,9 @@ namespace HelperUtility
                 case 21003:
                 {
                     float[][] prices = new float[3][];
-                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 2;
                     tmp[0] = Studies.CalculateStoch(sub.Stoch.KPeriod, sub.Stoch.KSlow, prices);
                     tmp[1] = Studies.CalculateAvg(sub.Stoch.DPeriod, sub.Stoch.DType, 0, tmp[0], 2);
@@ -901,9 +901,9 @@ namespace HelperUtility
                 case 21009:
                 {
                     float[][] prices = new float[3][];
-                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateDTI(sub.Stoch.KPeriod, sub.Stoch.KSlow, sub.Stoch.DPeriod, prices);
                     break;
@@ -960,9 +960,9 @@ namespace HelperUtility
                         return tmp;
                     }
 
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateSuperTrendForMO(sub.BBand.AvgPeriod, sub.BBand.StdDev,
                         sub.BBand.InputLine, highs, lows, closes, 2);
@@ -972,10 +972,10 @@ namespace HelperUtility
                 case 24002:
                 {
                     float[][] prices = new float[4][];
-                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.FOpen).ToArray();
-                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    prices[3] = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.Open).ToArray();
+                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    prices[3] = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 4;
                     tmp = Studies.CalculateHeikinAshi(prices);
                     break;
@@ -989,11 +989,11 @@ namespace HelperUtility
                         return tmp;
                     }
 
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateVWAPForIntraDay(highs, lows, closes, quantities, dates);
                     CacheOutputs(study, srcIndex, tmp, 1, uid);
@@ -1020,9 +1020,9 @@ namespace HelperUtility
                         return tmp;
                     }
 
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateSuperTrendBuySell(sub.Gen.Single1, sub.Gen.Single2, sub.Gen.Value2,
                         sub.Gen.Value1, highs, lows, closes, 2);
@@ -1075,8 +1075,8 @@ namespace HelperUtility
                             eodDates[i] = eodRecords[i].TradeDate;
                         }
 
-                        float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
-                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                        float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
+                        int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                         outLen = 1;
                         tmp[0] = Studies.CalculateAnotherPeriodEMA(eodValues, eodDates, closes, dates,
                             sub.Gen.Price);
@@ -1085,8 +1085,8 @@ namespace HelperUtility
 
                     // Outside period '7', Gen.Value2 is ignored and the high series is always
                     // used.
-                    float[] values = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    int[] valueDates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    float[] values = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    int[] valueDates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateAnotherPeriodEMA(values, valueDates, values, valueDates,
                         sub.Gen.Price);
@@ -1094,7 +1094,7 @@ namespace HelperUtility
                 }
                 case 24008:
                 {
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
                     outLen = 1;
                     tmp[0] = Studies.CalculateVolumeAdjustedMovingAverage(sub.SMA.AvgPeriod, quantities, line);
@@ -1103,9 +1103,9 @@ namespace HelperUtility
                 case 25001:
                 {
                     float[][] prices = new float[3][];
-                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 5;
                     tmp = Studies.CalculateIchimokuCloud(prices, sub.Gen.Value1, sub.Gen.Value2, sub.Gen.Value3,
                         sub.Gen.Value4);
@@ -1123,7 +1123,7 @@ namespace HelperUtility
                 {
                     float[] line1 = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
                     float[] line2 = ResolveInput(study, srcIndex, c, 2, ref tmp, ref outLen);
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateGannSwing(sub.Gen.Single1, line1, line2, highs);
                     break;
@@ -1140,8 +1140,8 @@ namespace HelperUtility
                 {
                     float[] line1 = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
                     float[] line2 = ResolveInput(study, srcIndex, c, 2, ref tmp, ref outLen);
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculatePSAR(sub.Gen.Single1, sub.Gen.Single2, line1, line2, highs, lows);
                     break;
@@ -1213,7 +1213,7 @@ namespace HelperUtility
                 case 28008:
                 {
                     ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     // The resolved input and tmp are discarded. Only quantities feed the result,
                     // but resolving can still run and cache a referenced study.
@@ -1222,9 +1222,9 @@ namespace HelperUtility
                 }
                 case 28009:
                 {
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.Tradedate).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    int[] dates = study.ScripInfo[c].DataArray.Select(r => r.TradeDate).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateMelnonexHLV(highs, lows, dates, study.ChartPeriod);
                     break;
@@ -1251,8 +1251,8 @@ namespace HelperUtility
                 }
                 case 29003:
                 {
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateIslandReversal(highs, lows);
                     break;
@@ -1292,18 +1292,18 @@ namespace HelperUtility
                 }
                 case 29008:
                 {
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateSignalKeyReversal(closes, highs, lows);
                     break;
                 }
                 case 29009:
                 {
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateSignalKeyReversalMajor(sub.SMA.AvgPeriod, closes, highs, lows);
                     break;
@@ -1313,10 +1313,10 @@ namespace HelperUtility
                     float[][] prices = new float[4][];
                     float[] line1 = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
                     float[] line2 = ResolveInput(study, srcIndex, c, 2, ref tmp, ref outLen);
-                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.FOpen).ToArray();
-                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
-                    prices[3] = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
+                    prices[0] = study.ScripInfo[c].DataArray.Select(r => r.Open).ToArray();
+                    prices[1] = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    prices[2] = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
+                    prices[3] = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateSignalPSARCrossover(sub.Gen.Single1, sub.Gen.Single2, line1, line2,
                         prices);
@@ -1385,8 +1385,8 @@ namespace HelperUtility
                 case 29021:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.FHigh).ToArray();
-                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.FLow).ToArray();
+                    float[] highs = study.ScripInfo[c].DataArray.Select(r => r.High).ToArray();
+                    float[] lows = study.ScripInfo[c].DataArray.Select(r => r.Low).ToArray();
                     outLen = 2;
                     tmp = Studies.CalculateSignalSwingReversal(line, highs, lows);
                     break;
@@ -1538,15 +1538,15 @@ namespace HelperUtility
                 case 34002:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateValueTraded(quantities, line);
                     break;
                 }
                 case 34003:
                 {
-                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.FClose).ToArray();
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    float[] closes = study.ScripInfo[c].DataArray.Select(r => r.Close).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateOnBalVol(quantities, closes);
                     break;
@@ -1554,7 +1554,7 @@ namespace HelperUtility
                 case 34004:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculateNegativeVolumeIndex(quantities, line);
                     break;
@@ -1562,7 +1562,7 @@ namespace HelperUtility
                 case 34005:
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
-                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Quantity).ToArray();
+                    long[] quantities = study.ScripInfo[c].DataArray.Select(r => r.Qty).ToArray();
                     outLen = 1;
                     tmp[0] = Studies.CalculatePositiveVolumeIndex(quantities, line);
                     break;

@@ -58,7 +58,7 @@ namespace HelperUtility
             toolTip.SetToolTip(legendBox, legendTip);
             // The hint tooltip is set only for users with the SB certificate; other users see no
             // tooltip on hintLabel.
-            if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+            if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
             {
                 toolTip.SetToolTip(hintLabel, hintTip);
             }
@@ -195,7 +195,7 @@ namespace HelperUtility
                             Invoke((MethodInvoker)delegate
                             {
                                 DataGridViewRow dataGridViewRow = new DataGridViewRow();
-                                addEditClientStockSelection.BindRowCreatedToAddEditClientStockSelection(dataGridViewRow, getClientCode, item.Exch, item.StockName, item.ScripCode, IntellectExtensions.GetStrategyName(item.StrategyType), ExchangeDataManager.LoggedinUser, getOrderWindow, getExecutionType, getCashType, getCashAmt, getExpiry, getFutureLots, getExitMethod, getExitMethodValue, getTargetString, getTarget, sL, string.Concat(signalHelper.GetHighConvictionForSignal(item.Exch, item.ScripCode, item.StrategyType, signal), " - ", signal));
+                                addEditClientStockSelection.BindRowCreatedToAddEditClientStockSelection(dataGridViewRow, getClientCode, item.Exch, item.StockName, item.ScripCode, IntellectExtensions.GetStrategyName(item.StrategyType), broadCastConverter.LoggedinUser, getOrderWindow, getExecutionType, getCashType, getCashAmt, getExpiry, getFutureLots, getExitMethod, getExitMethodValue, getTargetString, getTarget, sL, string.Concat(signalHelper.GetHighConvictionForSignal(item.Exch, item.ScripCode, item.StrategyType, signal), " - ", signal));
                             });
                         }
                         else if (!showHiddenCheck.Checked)
@@ -203,7 +203,7 @@ namespace HelperUtility
                             Invoke((MethodInvoker)delegate
                             {
                                 DataGridViewRow dataGridViewRow = new DataGridViewRow();
-                                addEditClientStockSelection.BindRowCreatedToAddEditClientStockSelection(dataGridViewRow, getClientCode, item.Exch, item.StockName, item.ScripCode, IntellectExtensions.GetStrategyName(item.StrategyType), ExchangeDataManager.LoggedinUser, getOrderWindow, getExecutionType, getCashType, getCashAmt, getExpiry, getFutureLots, getExitMethod, getExitMethodValue, getTargetString, getTarget, sL, string.Concat(signalHelper.GetHighConvictionForSignal(item.Exch, item.ScripCode, item.StrategyType, signal), " - ", signal));
+                                addEditClientStockSelection.BindRowCreatedToAddEditClientStockSelection(dataGridViewRow, getClientCode, item.Exch, item.StockName, item.ScripCode, IntellectExtensions.GetStrategyName(item.StrategyType), broadCastConverter.LoggedinUser, getOrderWindow, getExecutionType, getCashType, getCashAmt, getExpiry, getFutureLots, getExitMethod, getExitMethodValue, getTargetString, getTarget, sL, string.Concat(signalHelper.GetHighConvictionForSignal(item.Exch, item.ScripCode, item.StrategyType, signal), " - ", signal));
                             });
                         }
                     }
@@ -270,7 +270,7 @@ namespace HelperUtility
         private void OnStrategyChanged(object sender, EventArgs e)
         {
             // Nothing loads until a user has logged in.
-            if (ExchangeDataManager.LoggedinUser == "")
+            if (broadCastConverter.LoggedinUser == "")
             {
                 return;
             }
@@ -304,7 +304,7 @@ namespace HelperUtility
                 return;
             }
 
-            if (ExchangeDataManager.SaveSelectionReqInProcess)
+            if (broadCastConverter.SaveSelectionReqInProcess)
             {
                 MessageBox.Show("Request ongoing to save strategies. Please try again once the request is complete . ", StringResources.Strings.Get(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
@@ -402,7 +402,7 @@ namespace HelperUtility
         {
             signalGrid.Rows.Clear();
             // For client type 0 the grid is cleared and the search fields are kept.
-            if (ExchangeDataManager.TWSClientType == 0)
+            if (broadCastConverter.TWSClientType == 0)
             {
                 return;
             }

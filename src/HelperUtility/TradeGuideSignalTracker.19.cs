@@ -196,7 +196,7 @@ namespace HelperUtility
         private float GetSignalRate(TGSSignalBase TGSSignalData)
         {
             int strategyPositionInGlobalArray = TGSSignalData.ProductType.GetStrategyPosOnType();
-            if (ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal == null)
+            if (broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal == null)
             {
                 return 0f;
             }
@@ -204,22 +204,22 @@ namespace HelperUtility
             // Closed signals match on entry time and return that record's rate. Open signals match
             // on exit time and return the rate of the record before it.
             bool getSignalEntryRate = closedStatuses.Contains(signalStatus);
-            for (int idxScripIndex = 0; idxScripIndex < ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal.Length; idxScripIndex = idxScripIndex + 1)
+            for (int idxScripIndex = 0; idxScripIndex < broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal.Length; idxScripIndex = idxScripIndex + 1)
             {
-                if ((((ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].CurExch == TGSSignalData.Exch) && (ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].CurCode == TGSSignalData.ScripCode)) && (ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData != null)))
+                if ((((broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].CurExch == TGSSignalData.Exch) && (broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].CurCode == TGSSignalData.ScripCode)) && (broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData != null)))
                 {
-                    for (int idxIndex = 0; idxIndex < ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData.Length; idxIndex = idxIndex + 1)
+                    for (int idxIndex = 0; idxIndex < broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData.Length; idxIndex = idxIndex + 1)
                     {
                         if (getSignalEntryRate)
                         {
-                            if (ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData[idxIndex].SignalEntryTime == TGSSignalData.EntryTime)
+                            if (broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData[idxIndex].SignalEntryTime == TGSSignalData.EntryTime)
                             {
-                                return ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData[idxIndex].SignalRate;
+                                return broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData[idxIndex].SignalRate;
                             }
                         }
-                        else if (ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData[idxIndex].SignalExitTime == TGSSignalData.ExitTime && idxIndex > 0 && ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData.Length >= (idxIndex - 1))
+                        else if (broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData[idxIndex].SignalExitTime == TGSSignalData.ExitTime && idxIndex > 0 && broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData.Length >= (idxIndex - 1))
                         {
-                            return ExchangeDataManager.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData[idxIndex - 1].SignalRate;
+                            return broadCastConverter.SignalsData[strategyPositionInGlobalArray].ScripsSignal[idxScripIndex].SignalsData[idxIndex - 1].SignalRate;
 
                         }
                     }
@@ -368,22 +368,22 @@ namespace HelperUtility
             // types reset CalledFrmTradeGuide so stale trade-guide state is not reused.
             if (chartType == 'C')
             {
-                ExchangeDataManager.CalledFrmTradeGuide = true;
-                ExchangeDataManager.TradeGuideStratName = strategyType;
-                ExchangeDataManager.SignalsData[strategyType.GetStrategyPosOnType()].ClearSLArray(exch, code);
+                broadCastConverter.CalledFrmTradeGuide = true;
+                broadCastConverter.TradeGuideStratName = strategyType;
+                broadCastConverter.SignalsData[strategyType.GetStrategyPosOnType()].ClearSLArray(exch, code);
                 ColorfulChartsCompleteRecord csearch;
                 csearch = default(ColorfulChartsCompleteRecord);
                 csearch.Exch = Convert.ToChar(exch);
                 csearch.Code = Convert.ToInt32(code);
                 csearch.StrategyType = strategyType;
                 // Request 69 carries the exchange, code and strategy serialized from the record.
-                ExchangeDataManager.SendRequestToEODServer(69, csearch.ToByteArray(), StringResources.Strings.Get(2556), 0);
-                ExchangeDataManager.ShowChartFor(exch, code, scripName, '7', -1, DockState.Document);
+                broadCastConverter.SendRequestToEODServer(69, csearch.ToByteArray(), StringResources.Strings.Get(2556), 0);
+                broadCastConverter.ShowChartFor(exch, code, scripName, '7', -1, DockState.Document);
             }
             else
             {
-                ExchangeDataManager.CalledFrmTradeGuide = false;
-                ExchangeDataManager.ShowChartFor(exch, code, scripName, '7', -1, DockState.Document);
+                broadCastConverter.CalledFrmTradeGuide = false;
+                broadCastConverter.ShowChartFor(exch, code, scripName, '7', -1, DockState.Document);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -445,7 +445,7 @@ namespace HelperUtility
             // The certificate decides between fourthSignals and queuedSignals. This matches the
             // list RebindGridsAndRemoveColumns binds to alertGrid, so the flags land on the shown
             // rows.
-            if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate == true)
+            if (broadCastConverter.SubscriptionStatus.HasSBCertificate == true)
             {
                 foreach (TGSSignalBase AllSignals in fourthSignals)
                 {
@@ -481,7 +481,7 @@ namespace HelperUtility
             orderGrid.DataSource = alertSignals;
 
             // alertGrid shows fourthSignals with the certificate and queuedSignals without it.
-            if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate == true)
+            if (broadCastConverter.SubscriptionStatus.HasSBCertificate == true)
             {
                 alertGrid.DataSource = fourthSignals;
             }

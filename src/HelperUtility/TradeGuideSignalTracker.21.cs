@@ -260,7 +260,7 @@ namespace HelperUtility
             if (!hasAlertSent)
             {
                 saveposition();
-                if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+                if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
                 {
                     chartHost.Visible = true;
                     // Example: a left panel of 700, a header of 20 and offsetY of 3 give 700 - 38
@@ -269,7 +269,7 @@ namespace HelperUtility
                 }
                 bottomPanel.Height = 18;
                 panelTwo.Height = 18;
-                if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+                if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
                     fourthPanel.Height = 18;
                 else
                     fourthPanel.Height = 18;
@@ -296,10 +296,10 @@ namespace HelperUtility
                 saveposition();
                 bottomPanel.Visible = true;
                 bottomPanel.Height = leftPanel.Height - (headerBar.Height + 18) * (offsetY - 1);
-                if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+                if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
                     chartHost.Height = 18;
                 panelTwo.Height = 18;
-                if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+                if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
                     fourthPanel.Height = 18;
                 else
                     fourthPanel.Height = 18;
@@ -327,10 +327,10 @@ namespace HelperUtility
                 saveposition();
                 panelTwo.Visible = true;
                 panelTwo.Height = leftPanel.Height - (headerBar.Height + 18) * (offsetY - 1);
-                if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+                if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
                     chartHost.Height = 18;
                 bottomPanel.Height = 18;
-                if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+                if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
                     fourthPanel.Height = 18;
                 else
                     fourthPanel.Height = 18;
@@ -356,7 +356,7 @@ namespace HelperUtility
             if (!isDirty)
             {
                 saveposition();
-                if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+                if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
                     chartHost.Height = 18;
                 bottomPanel.Height = 18;
                 panelTwo.Height = 18;
@@ -382,7 +382,7 @@ namespace HelperUtility
             if (!isAlertShown)
             {
                 saveposition();
-                if (ExchangeDataManager.SubscriptionStatus.HasSBCertificate)
+                if (broadCastConverter.SubscriptionStatus.HasSBCertificate)
                     chartHost.Height = 18;
                 bottomPanel.Height = 18;
                 panelTwo.Height = 18;
@@ -606,9 +606,9 @@ namespace HelperUtility
         {
             // When intraday calls are limited, access depends on the client type being non-zero.
             // Otherwise access is always granted.
-            if (ExchangeDataManager.CallLimitedIntraProperty)
+            if (broadCastConverter.CallLimitedIntraProperty)
             {
-                return ExchangeDataManager.TWSClientType != 0;
+                return broadCastConverter.TWSClientType != 0;
             }
             else
             {

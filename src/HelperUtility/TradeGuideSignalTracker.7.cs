@@ -43,7 +43,7 @@ namespace HelperUtility
             char cSpBS = lSp.Action;
             // Any status other than the entry status is an exit, so the side is flipped (B becomes
             // S, anything else becomes B). The order then closes the position the signal opened.
-            if (!strStatus.Equals(BroadCastObj.AddSP_SB_ST_BE_SS_SE))
+            if (!strStatus.Equals(broadCastConverter.AddSP_SB_ST_BE_SS_SE))
             {
                 cSpBS = cSpBS.Equals('B') ? 'S' : 'B';
             }
@@ -56,7 +56,7 @@ namespace HelperUtility
             // also need a positive cash amount; exits skip that check so an open cash position can
             // still be closed.
             if (((lSp.Action == 'B') || (cm1.StrategyType == 65)
-                || (cm1.StrategyType == 67)) && (cm1.CashAmt > 0 || !strStatus.Equals(BroadCastObj.AddSP_SB_ST_BE_SS_SE)))
+                || (cm1.StrategyType == 67)) && (cm1.CashAmt > 0 || !strStatus.Equals(broadCastConverter.AddSP_SB_ST_BE_SS_SE)))
             {
                 nEP = chExch.GetExchPosOnCode(Scripcode);
                 int sPos = exchangeData[nEP].LocateScripByCode(Scripcode);
@@ -74,7 +74,7 @@ namespace HelperUtility
                 {
                     Rate = r.Today.Close;
                 }
-                else if (!strStatus.Equals(BroadCastObj.AddSP_SB_ST_BE_SS_SE))
+                else if (!strStatus.Equals(broadCastConverter.AddSP_SB_ST_BE_SS_SE))
                 {
                     // On exit the order is priced at today's close, but the quantity is sized from
                     // the original entry rate. That keeps the exit quantity equal to what the
@@ -274,7 +274,7 @@ namespace HelperUtility
                 {
                     for (int nDt = 0; nDt < broadCastConverter.SignalsData[Pos].ScripsSignal[n].SignalsData.Length; nDt++)
                     {
-                        if (status == BroadCastObj.AddSP_SB_ST_BE_SS_SE)
+                        if (status == broadCastConverter.AddSP_SB_ST_BE_SS_SE)
                         {
                             if (broadCastConverter.SignalsData[Pos]
                                         .ScripsSignal[n].SignalsData[nDt].SignalEntryTime != r.SignalTime)
@@ -302,7 +302,7 @@ namespace HelperUtility
         {
             // Entry signals already carry their entry time. Exits look up the entry time of the
             // record closed at this signal time, and 0 means not found.
-            if (new String(r.Status, 0, r.StatusLength).Trim().ToUpper() == BroadCastObj.AddSP_SB_ST_BE_SS_SE)
+            if (new String(r.Status, 0, r.StatusLength).Trim().ToUpper() == broadCastConverter.AddSP_SB_ST_BE_SS_SE)
             {
                 return r.SignalTime;
             }
@@ -415,12 +415,12 @@ namespace HelperUtility
                     string status, _action;
                     _action = this.GetHitStatusText(r, out status);
 
-                    if (_action.Equals(BroadCastObj.AddSP_SB)
-                        || _action.Equals(BroadCastObj.SP_SB))
+                    if (_action.Equals(broadCastConverter.AddSP_SB)
+                        || _action.Equals(broadCastConverter.SP_SB))
                         broadCastConverter.RaiseOutMsgEventForTWS(TNewMsgTypeOut.BUY, BuildSignalMessage(r));
 
-                    else if (_action.Equals(BroadCastObj.AddSE_SS)
-                        || _action.Equals(BroadCastObj.SE_SS))
+                    else if (_action.Equals(broadCastConverter.AddSE_SS)
+                        || _action.Equals(broadCastConverter.SE_SS))
                         broadCastConverter.RaiseOutMsgEventForTWS(TNewMsgTypeOut.SELL, BuildSignalMessage(r));
 
                 }
