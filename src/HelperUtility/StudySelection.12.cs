@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using TestColorPicker;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices ;
 using System.Security.Permissions ;

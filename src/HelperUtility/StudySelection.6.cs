@@ -6,6 +6,7 @@ namespace HelperUtility
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
+    using static TestColorPicker.ColorPicker;
 
     internal partial class StudySelection : Form
     {

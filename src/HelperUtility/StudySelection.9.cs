@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System.Data.OleDb;
+using TestColorPicker;
 using System.Xml.Serialization;
 using System.IO.Compression;
 using System.Runtime.CompilerServices;
