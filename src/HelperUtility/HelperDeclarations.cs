@@ -139,21 +139,22 @@ namespace HelperUtility
     public struct StopLossRevisedRec
     {
         public int Bar;
-        public int Date;
-        public float StopLoss;
+        public int Dtm;
+        public float SLValue;
 
-        public StopLossRevisedRec(int bar, int date, float stopLoss)
+        public StopLossRevisedRec(int bar, int dtm, float slValue)
         {
             Bar = bar;
-            Date = date;
-            StopLoss = stopLoss;
+            Dtm = dtm;
+            SLValue = slValue;
         }
     }
 
     /// <summary>
     /// One trade of a strategy back-test. TradeType 0 is long, 1 short; Reason holds
-    /// ReasonLength characters. Setting StopLoss records the revision and makes its stop the
-    /// current one (CurrStopLoss).
+    /// ReasonLength characters. Setting StopLoss adds the revision to SLRevisedHistory (a second
+    /// revision on the same bar replaces the first) and makes its stop the current one
+    /// (CurrStopLoss).
     /// </summary>
     public struct StrategySignalRecords
     {
@@ -172,15 +173,20 @@ namespace HelperUtility
         public char[] Reason;
         public int StartBarofTrade;
         public int EndBarofTrade;
-        private StopLossRevisedRec stopLoss;
+        public StopLossRevisedRec[] SLRevisedHistory;
 
         public StopLossRevisedRec StopLoss
         {
-            get { return stopLoss; }
+            get { return SLRevisedHistory == null ? default(StopLossRevisedRec) : SLRevisedHistory[SLRevisedHistory.Length - 1]; }
             set
             {
-                stopLoss = value;
-                CurrStopLoss = value.StopLoss;
+                if (SLRevisedHistory == null)
+                    SLRevisedHistory = new StopLossRevisedRec[0];
+                int count = SLRevisedHistory.Length;
+                if (count == 0 || SLRevisedHistory[count - 1].Bar != value.Bar)
+                    Array.Resize(ref SLRevisedHistory, count + 1);
+                SLRevisedHistory[SLRevisedHistory.Length - 1] = value;
+                CurrStopLoss = value.SLValue;
             }
         }
     }
