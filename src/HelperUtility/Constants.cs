@@ -7,8 +7,6 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.IO;
 
-using JalreRel.DataBase;
-using JalreRel.SupportClasses;	//For using SupportClasses.TimeFramePeriod
 
 namespace HelperUtility
 {
@@ -474,6 +472,234 @@ namespace HelperUtility
 
 			return WeekNumber;
 		}
+		#endregion
+
+		#region "Names the windows read"
+		// Counting and rounding.
+		internal const int ZERO = 0;
+		internal const int ONE = 1;
+		internal const int TWO = 2;
+		internal const int THREE = 3;
+		internal const int DECIMAL_PLACE_TWO = 2;
+		// Price inputs, in the order of StudySelection.PriceFields (C, O, H, L), then volume.
+		internal const int CLOSE = 0;
+		internal const int OPEN = 1;
+		internal const int HIGH = 2;
+		internal const int LOW = 3;
+		internal const int VOLUME = 4;
+		// The first average type.
+		internal const int SIMPLE = 0;
+
+		/// <summary>
+		/// Exchange slots, numbered as the exchange positions of IntellectExtensions.GetExchPosOnCode.
+		/// </summary>
+		internal enum EXCH { NSE, NSEFO, BSE, NSECUR, NCDX, MCX, MCD, MCE, DGCX, BSECUR, NCX, INDICES_EXCHCODE }
+		internal static readonly string[] EXCH_NAMES = Enum.GetNames(typeof(EXCH));
+
+		internal static readonly string DEFAULT_NOTES_FONT = System.Windows.Forms.Control.DefaultFont.FontFamily.Name;
+		internal static readonly string TEXT_NEW_LINE = Environment.NewLine;
+
+		// Labels, captions, file names, settings keys and grid column names whose values are not in
+		// the sources: each holds its own name, so keys stay distinct and a label shows which it is.
+		internal const string Above = "Above";
+		internal const string ArrowSeperator = "ArrowSeperator";
+		internal const string CONTRACT_FORMAT = "CONTRACT_FORMAT";
+		internal const string CalCul = "CalCul";
+		internal const string Cln_PrevColor = "Cln_PrevColor";
+		internal const string Cln_Vr_Ds052 = "Cln_Vr_Ds052";
+		internal const string Cln_Vr_Ds053 = "Cln_Vr_Ds053";
+		internal const string DAYTYPE_EXPIRY = "DAYTYPE_EXPIRY";
+		internal const string DAYTYPE_NONEXPIRY = "DAYTYPE_NONEXPIRY";
+		internal const string DAYTYPE_POSTEXPIRY = "DAYTYPE_POSTEXPIRY";
+		internal const string DAYTYPE_PREEXPIRY = "DAYTYPE_PREEXPIRY";
+		internal const string DEMO = "DEMO";
+		internal const string Data = "Data";
+		internal const string Data1 = "Data1";
+		internal const string Data2 = "Data2";
+		internal const string Data3 = "Data3";
+		internal const string Data4 = "Data4";
+		internal const string Data5 = "Data5";
+		internal const string Data6 = "Data6";
+		internal const string Data7 = "Data7";
+		internal const string Data8 = "Data8";
+		internal const string Date1 = "Date1";
+		internal const string Day = "Day";
+		internal const string EQUITY = "EQUITY";
+		internal const string EnLine = "EnLine";
+		internal const string EnRef = "EnRef";
+		internal const string Erules = "Erules";
+		internal const string ExLine = "ExLine";
+		internal const string ExRef = "ExRef";
+		internal const string FILE_CHART_SHADING_IDATE = "FILE_CHART_SHADING_IDATE";
+		internal const string FavgP = "FavgP";
+		internal const string Format102 = "Format102";
+		internal const string FwLINK = "FwLINK";
+		internal const string GRID_ACTIVITY_COL_ACTION = "GRID_ACTIVITY_COL_ACTION";
+		internal const string GRID_ACTIVITY_COL_EXPIRY_TIME = "GRID_ACTIVITY_COL_EXPIRY_TIME";
+		internal const string GRID_ACTIVITY_NEW_VERSION_AVAILABLE = "GRID_ACTIVITY_NEW_VERSION_AVAILABLE";
+		internal const string IHigh = "IHigh";
+		internal const string INDEX_Delivery_cA_NSE = "INDEX_Delivery_cA_NSE";
+		internal const string KEY_COMBO_BOX_TEXT = "KEY_COMBO_BOX_TEXT";
+		internal const string KEY_COMBO_BOX_VALUE = "KEY_COMBO_BOX_VALUE";
+		internal const string KEY_TAB = "KEY_TAB";
+		internal const string LOG_COL_EXPIRY_TIME_MICRO = "LOG_COL_EXPIRY_TIME_MICRO";
+		internal const string LOG_COL_EXPIRY_TIME_PNGNT = "LOG_COL_EXPIRY_TIME_PNGNT";
+		internal const string LOG_COL_EXPIRY_TIME_SB = "LOG_COL_EXPIRY_TIME_SB";
+		internal const string LOG_COL_EXPIRY_TIME_SB_MANUAL = "LOG_COL_EXPIRY_TIME_SB_MANUAL";
+		internal const string Ls_Val = "Ls_Val";
+		internal const string Maximum = "Maximum";
+		internal const string ModStudy = "ModStudy";
+		internal const string MulFf = "MulFf";
+		internal const string NAME_EXCLUSIVE_GRID_SETTING = "NAME_EXCLUSIVE_GRID_SETTING";
+		internal const string NAME_GENERAL_EXCLUSIVE_GRID_SETTING = "NAME_GENERAL_EXCLUSIVE_GRID_SETTING";
+		internal const string NAME_GENERAL_LOGS_GRID_SETTING = "NAME_GENERAL_LOGS_GRID_SETTING";
+		internal const string NAME_GENERAL_MICRO_GRID_SETTING = "NAME_GENERAL_MICRO_GRID_SETTING";
+		internal const string NAME_GENERAL_PORTFOLIO_GRID_SETTING = "NAME_GENERAL_PORTFOLIO_GRID_SETTING";
+		internal const string NAME_GENERAL_PUNGENT_GRID_SETTING = "NAME_GENERAL_PUNGENT_GRID_SETTING";
+		internal const string NAME_LOGS_GRID_SETTING = "NAME_LOGS_GRID_SETTING";
+		internal const string NAME_MICRO_GRID_SETTING = "NAME_MICRO_GRID_SETTING";
+		internal const string NAME_PORTFOLIO_GRID_SETTING = "NAME_PORTFOLIO_GRID_SETTING";
+		internal const string NAME_PUNGENT_GRID_SETTING = "NAME_PUNGENT_GRID_SETTING";
+		internal const string NAME_TGS_SETTING_BAK = "NAME_TGS_SETTING_BAK";
+		internal const string NAME_TGS_SETTING_SERVER_BAK = "NAME_TGS_SETTING_SERVER_BAK";
+		internal const string NEW_STUDY = "NEW_STUDY";
+		internal const string NO_STUDY_SELECTED = "NO_STUDY_SELECTED";
+		internal const string NotChart = "NotChart";
+		internal const string OHLC4 = "OHLC4";
+		internal const string Over = "Over";
+		internal const string Par1 = "Par1";
+		internal const string Par2 = "Par2";
+		internal const string Par3 = "Par3";
+		internal const string Period = "Period";
+		internal const string ProblemCaption = "ProblemCaption";
+		internal const string SECTIONNAME_GRIDLOC = "SECTIONNAME_GRIDLOC";
+		internal const string SETTINGS_ACCESSKEY = "SETTINGS_ACCESSKEY";
+		internal const string SETTINGS_ACCOUNT = "SETTINGS_ACCOUNT";
+		internal const string SETTINGS_CODE = "SETTINGS_CODE";
+		internal const string SETTINGS_FONTS = "SETTINGS_FONTS";
+		internal const string SETTINGS_FONTS_GRID = "SETTINGS_FONTS_GRID";
+		internal const string SETTINGS_FORM_GENERAL = "SETTINGS_FORM_GENERAL";
+		internal const string SETTINGS_FORM_TRADEGUIDESIGNALTRACKER = "SETTINGS_FORM_TRADEGUIDESIGNALTRACKER";
+		internal const string SETTINGS_GLOBALSIGNALBEEP = "SETTINGS_GLOBALSIGNALBEEP";
+		internal const string SETTINGS_GRIDDATAVIEW_COLUMN_SORT = "SETTINGS_GRIDDATAVIEW_COLUMN_SORT";
+		internal const string SETTINGS_ISALGOAC = "SETTINGS_ISALGOAC";
+		internal const string SETTINGS_LOGIN = "SETTINGS_LOGIN";
+		internal const string SETTINGS_NODE_GRID_FUTURESPRDS_HEIGHT = "SETTINGS_NODE_GRID_FUTURESPRDS_HEIGHT";
+		internal const string SETTINGS_NODE_GRID_FUTURESPRDS_LOC = "SETTINGS_NODE_GRID_FUTURESPRDS_LOC";
+		internal const string SETTINGS_NODE_GRID_FUTURESPREADS_DISPLAY = "SETTINGS_NODE_GRID_FUTURESPREADS_DISPLAY";
+		internal const string SETTINGS_NODE_GRID_GRIDFRSTPARAM_DISPLAY = "SETTINGS_NODE_GRID_GRIDFRSTPARAM_DISPLAY";
+		internal const string SETTINGS_NODE_GRID_GRIDFRSTPARAM_HEIGHT = "SETTINGS_NODE_GRID_GRIDFRSTPARAM_HEIGHT";
+		internal const string SETTINGS_NODE_GRID_GRIDFRSTPARAM_LOC = "SETTINGS_NODE_GRID_GRIDFRSTPARAM_LOC";
+		internal const string SETTINGS_NODE_GRID_GRIDSCNDPARAM_DISPLAY = "SETTINGS_NODE_GRID_GRIDSCNDPARAM_DISPLAY";
+		internal const string SETTINGS_NODE_GRID_GRIDSCNDPARAM_HEIGHT = "SETTINGS_NODE_GRID_GRIDSCNDPARAM_HEIGHT";
+		internal const string SETTINGS_NODE_GRID_GRIDSCNDPARAM_LOC = "SETTINGS_NODE_GRID_GRIDSCNDPARAM_LOC";
+		internal const string SETTINGS_NODE_GRID_LBLCLIENTINFO_DISPLAY = "SETTINGS_NODE_GRID_LBLCLIENTINFO_DISPLAY";
+		internal const string SETTINGS_NODE_GRID_LBLCLIENTINFO_HEIGHT = "SETTINGS_NODE_GRID_LBLCLIENTINFO_HEIGHT";
+		internal const string SETTINGS_NODE_GRID_LBLCLIENTINFO_LOC = "SETTINGS_NODE_GRID_LBLCLIENTINFO_LOC";
+		internal const string SETTINGS_NODE_GRID_OPENPOSITION_DISPLAY = "SETTINGS_NODE_GRID_OPENPOSITION_DISPLAY";
+		internal const string SETTINGS_NODE_GRID_OPENPOSITION_HEIGHT = "SETTINGS_NODE_GRID_OPENPOSITION_HEIGHT";
+		internal const string SETTINGS_NODE_GRID_OPENPOSITION_LOC = "SETTINGS_NODE_GRID_OPENPOSITION_LOC";
+		internal const string SETTINGS_NODE_LOADPOSITIONS = "SETTINGS_NODE_LOADPOSITIONS";
+		internal const string SETTINGS_PUTABS = "SETTINGS_PUTABS";
+		internal const string SavgP = "SavgP";
+		internal const string SearchKey = "SearchKey";
+		internal const string SignalLine = "SignalLine";
+		internal const string SlowAvg = "SlowAvg";
+		internal const string StrAnoPeriod = "StrAnoPeriod";
+		internal const string StrAvg = "StrAvg";
+		internal const string StrAvgKDPdPeriod = "StrAvgKDPdPeriod";
+		internal const string StrAvgType = "StrAvgType";
+		internal const string StrCalCul = "StrCalCul";
+		internal const string StrCalPrice = "StrCalPrice";
+		internal const string StrCalculation = "StrCalculation";
+		internal const string StrClose = "StrClose";
+		internal const string StrClose1 = "StrClose1";
+		internal const string StrClose4 = "StrClose4";
+		internal const string StrClosePic = "StrClosePic";
+		internal const string StrDPeriod = "StrDPeriod";
+		internal const string StrDiff = "StrDiff";
+		internal const string StrDrwFwLine = "StrDrwFwLine";
+		internal const string StrDt1 = "StrDt1";
+		internal const string StrDt2 = "StrDt2";
+		internal const string StrFastAvgType = "StrFastAvgType";
+		internal const string StrFastPeriod = "StrFastPeriod";
+		internal const string StrFavg = "StrFavg";
+		internal const string StrFdLine = "StrFdLine";
+		internal const string StrHigh = "StrHigh";
+		internal const string StrInc1 = "StrInc1";
+		internal const string StrKPeriod = "StrKPeriod";
+		internal const string StrLim1 = "StrLim1";
+		internal const string StrLine = "StrLine";
+		internal const string StrLine1 = "StrLine1";
+		internal const string StrLine2 = "StrLine2";
+		internal const string StrLine3 = "StrLine3";
+		internal const string StrLine4 = "StrLine4";
+		internal const string StrLine5 = "StrLine5";
+		internal const string StrLow = "StrLow";
+		internal const string StrMPeriod = "StrMPeriod";
+		internal const string StrMul = "StrMul";
+		internal const string StrMul2 = "StrMul2";
+		internal const string StrMultiple = "StrMultiple";
+		internal const string StrNPeriod = "StrNPeriod";
+		internal const string StrOpen = "StrOpen";
+		internal const string StrOpen1 = "StrOpen1";
+		internal const string StrOpen2 = "StrOpen2";
+		internal const string StrOpen3 = "StrOpen3";
+		internal const string StrOpenInt = "StrOpenInt";
+		internal const string StrOperators = "StrOperators";
+		internal const string StrPar1 = "StrPar1";
+		internal const string StrPcnt = "StrPcnt";
+		internal const string StrPcntLabel1 = "StrPcntLabel1";
+		internal const string StrPcntLabel2 = "StrPcntLabel2";
+		internal const string StrPeriod = "StrPeriod";
+		internal const string StrPlot = "StrPlot";
+		internal const string StrPrice = "StrPrice";
+		internal const string StrQStickLine2 = "StrQStickLine2";
+		internal const string StrSPeriod = "StrSPeriod";
+		internal const string StrSaly = "StrSaly";
+		internal const string StrSeries = "StrSeries";
+		internal const string StrSmoothing = "StrSmoothing";
+		internal const string StrSnPeriod = "StrSnPeriod";
+		internal const string StrStLine = "StrStLine";
+		internal const string StrTpic = "StrTpic";
+		internal const string StrType = "StrType";
+		internal const string StrWPcnt5 = "StrWPcnt5";
+		internal const string StudyNameSeparator = "StudyNameSeparator";
+		internal const string TAB_EXCLUSIVE = "TAB_EXCLUSIVE";
+		internal const string TEXT_AFTER_SB = "TEXT_AFTER_SB";
+		internal const string TEXT_AUTO_SQUARE_OFF_MICRO = "TEXT_AUTO_SQUARE_OFF_MICRO";
+		internal const string TEXT_COPY_TRADE_SPERATOR = "TEXT_COPY_TRADE_SPERATOR";
+		internal const string TEXT_EXCLUSIVE_SIGNAL = "TEXT_EXCLUSIVE_SIGNAL";
+		internal const string TEXT_EXPIRY_TIME_MICRO = "TEXT_EXPIRY_TIME_MICRO";
+		internal const string TEXT_EXPIRY_TIME_PNGNT = "TEXT_EXPIRY_TIME_PNGNT";
+		internal const string TEXT_GENERAL_SIGNAL = "TEXT_GENERAL_SIGNAL";
+		internal const string TEXT_LOADED_SILVER_BULLET = "TEXT_LOADED_SILVER_BULLET";
+		internal const string TEXT_MANUAL_SB = "TEXT_MANUAL_SB";
+		internal const string TEXT_MICRO_SIGNAL = "TEXT_MICRO_SIGNAL";
+		internal const string TEXT_NEW_VERSION_AVAILABLE = "TEXT_NEW_VERSION_AVAILABLE";
+		internal const string TEXT_NOT_LOADED_SILVER_BULLET = "TEXT_NOT_LOADED_SILVER_BULLET";
+		internal const string TEXT_PUNGENT_SIGNAL = "TEXT_PUNGENT_SIGNAL";
+		internal const string TEXT_TIME_EXIT = "TEXT_TIME_EXIT";
+		internal const string TEXT_ZONE_SIGNAL = "TEXT_ZONE_SIGNAL";
+		internal const string TGS_ADNL_INDEX_IND = "TGS_ADNL_INDEX_IND";
+		internal const string TGS_COL_EXPIRY_TIME_MICRO = "TGS_COL_EXPIRY_TIME_MICRO";
+		internal const string TGS_COL_EXPIRY_TIME_PNGNT = "TGS_COL_EXPIRY_TIME_PNGNT";
+		internal const string TGS_COL_EXPIRY_TIME_SB = "TGS_COL_EXPIRY_TIME_SB";
+		internal const string TGS_COL_EXPIRY_TIME_SB_MANUAL = "TGS_COL_EXPIRY_TIME_SB_MANUAL";
+		internal const string TGS_TP_COL_TP_TYPE = "TGS_TP_COL_TP_TYPE";
+		internal const string Time = "Time";
+		internal const string Under = "Under";
+		internal const string VPARAM_SIG1S005_SBUY = "VPARAM_SIG1S005_SBUY";
+		internal const string VPARAM_SIG1S005_SBUY_IND = "VPARAM_SIG1S005_SBUY_IND";
+		internal const string VPARAM_SIG1S005_SSELL = "VPARAM_SIG1S005_SSELL";
+		internal const string VPARAM_SIG1S005_SSELL_IND = "VPARAM_SIG1S005_SSELL_IND";
+		internal const string Xrules = "Xrules";
+		internal const string clr_OBBorderColor = "clr_OBBorderColor";
+		internal const string clr_OSBorderColor = "clr_OSBorderColor";
+		internal const string plotHistogram = "plotHistogram";
+		internal const string plotLine = "plotLine";
+		internal const string volumeIndicaterError = "volumeIndicaterError";
+		internal const string volumeIndicaterHeader = "volumeIndicaterHeader";
 		#endregion
 	}
 }

@@ -14,8 +14,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.Customization;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using HelperFunctions.WindowsSetting;
-using IBCastUtility;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;

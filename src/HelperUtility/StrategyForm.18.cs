@@ -8,14 +8,7 @@ namespace HelperUtility
 {
     public partial class StrategyForm : WeifenLuo.WinFormsUI.Docking.DockContent
     {
-        private StudyLoadDefRec[] StudyRecords;
-        private List<string> SymbolQueue;
-        private bool barsTrimmed;
-        private int lastSortIndex;
-        private SafeDataGridView strategyGrid;
-        private TabControl mainTabs;
-        private Button MoveUpButton;
-        private DataGridView ResultsGrid;
+        // These fields are declared once, in StrategyForm.cs.
         /// <summary>
         /// Runs only when the strategy grid has rows; otherwise nothing is prepared and no date
         /// range is shown.
@@ -55,7 +48,7 @@ namespace HelperUtility
                             StudyRecords[studyIndex].ScripInfo[0].Low = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.Low).ToArray();
                             StudyRecords[studyIndex].ScripInfo[0].High = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.High).ToArray();
                             StudyRecords[studyIndex].ScripInfo[0].Close = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.Close).ToArray();
-                            StudyRecords[studyIndex].ScripInfo[0].Qty = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.Volume).ToArray();
+                            StudyRecords[studyIndex].ScripInfo[0].Qty = StudyRecords[studyIndex].ScripInfo[0].DataArray.Select(x => x.Qty).ToArray();
                         }
                         for(int subIndex = 0; subIndex < StudyRecords[studyIndex].SubStudies.Length; subIndex++){
                             if(StudyRecords[studyIndex].SubStudies[subIndex].SubStudy.UID == 32002){

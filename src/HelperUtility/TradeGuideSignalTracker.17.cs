@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using HelperUtility;
 using Newtonsoft.Json;
-using Oracle.DataAccess.Client;
 using RestSharp;
 using WeifenLuo.WinFormsUI.Docking;
 
