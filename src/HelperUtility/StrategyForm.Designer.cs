@@ -390,7 +390,7 @@ namespace HelperUtility
             this.toolbarPanel.Controls.Add(this.ftXPIP53Bsj);
             this.toolbarPanel.Controls.Add(this.cb_strtgytype);
             this.toolbarPanel.Dock = System.Windows.Forms.DockStyle.Top;
-            this.toolbarPanel.Size = new System.Drawing.Size(1000, 62);
+            this.toolbarPanel.Size = new System.Drawing.Size(1000, 90);
             this.toolbarPanel.Name = "toolbarPanel";
             // 
             // cb_strtgytype
@@ -840,10 +840,12 @@ namespace HelperUtility
             // 
             // colDevNote
             // 
+            this.colDevNote.HeaderText = "";
             this.colDevNote.Name = "colDevNote";
             // 
             // colDevCount
             // 
+            this.colDevCount.HeaderText = "";
             this.colDevCount.Name = "colDevCount";
             // 
             // colDevTotal
@@ -870,10 +872,12 @@ namespace HelperUtility
             // 
             // colDevView
             // 
+            this.colDevView.HeaderText = "";
             this.colDevView.Name = "colDevView";
             // 
             // colDevOpen
             // 
+            this.colDevOpen.HeaderText = "";
             this.colDevOpen.Name = "colDevOpen";
             // 
             // colDevEnabled
@@ -1200,14 +1204,17 @@ namespace HelperUtility
             // 
             // colChartCumPnl
             // 
+            this.colChartCumPnl.HeaderText = "";
             this.colChartCumPnl.Name = "colChartCumPnl";
             // 
             // colChartExposure
             // 
+            this.colChartExposure.HeaderText = "";
             this.colChartExposure.Name = "colChartExposure";
             // 
             // colChartMargin
             // 
+            this.colChartMargin.HeaderText = "";
             this.colChartMargin.Name = "colChartMargin";
             // 
             // colChartFees
@@ -1217,6 +1224,7 @@ namespace HelperUtility
             // 
             // colChartTax
             // 
+            this.colChartTax.HeaderText = "";
             this.colChartTax.Name = "colChartTax";
             // 
             // colChartNet
@@ -1226,6 +1234,7 @@ namespace HelperUtility
             // 
             // colChartGross
             // 
+            this.colChartGross.HeaderText = "";
             this.colChartGross.Name = "colChartGross";
             // 
             // colChartBenchmark
@@ -1255,26 +1264,32 @@ namespace HelperUtility
             // 
             // colChartTag
             // 
+            this.colChartTag.HeaderText = "";
             this.colChartTag.Name = "colChartTag";
             // 
             // colChartNote
             // 
+            this.colChartNote.HeaderText = "";
             this.colChartNote.Name = "colChartNote";
             // 
             // colSelected
             // 
+            this.colSelected.HeaderText = "";
             this.colSelected.Name = "colSelected";
             // 
             // colOrderId
             // 
+            this.colOrderId.HeaderText = "";
             this.colOrderId.Name = "colOrderId";
             // 
             // colOrderType
             // 
+            this.colOrderType.HeaderText = "";
             this.colOrderType.Name = "colOrderType";
             // 
             // colOrderPrice
             // 
+            this.colOrderPrice.HeaderText = "";
             this.colOrderPrice.Name = "colOrderPrice";
             // 
             // chartPanel
@@ -2326,8 +2341,6 @@ namespace HelperUtility
             // 
             // StrategyForm
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1000, 640);
             this.Text = "Strategy";
             this.Controls.Add(this.mainTabs);

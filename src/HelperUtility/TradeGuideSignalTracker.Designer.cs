@@ -912,31 +912,34 @@ namespace HelperUtility
             // btnMiddle
             // 
             this.btnMiddle.Text = "Clear filter";
+            this.btnMiddle.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnMiddle.Location = new System.Drawing.Point(380, 1);
-            this.btnMiddle.Size = new System.Drawing.Size(80, 16);
+            this.btnMiddle.Size = new System.Drawing.Size(80, 17);
             this.btnMiddle.Name = "btnMiddle";
             this.btnMiddle.Click += new System.EventHandler(this.ClearFilterOnButtonClick);
             // 
             // chartHostHide
             // 
             this.chartHostHide.Text = "Hide";
+            this.chartHostHide.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.chartHostHide.Location = new System.Drawing.Point(466, 1);
-            this.chartHostHide.Size = new System.Drawing.Size(50, 16);
+            this.chartHostHide.Size = new System.Drawing.Size(50, 17);
             this.chartHostHide.Name = "chartHostHide";
             this.chartHostHide.Click += new System.EventHandler(this.OnShowAllClicked);
             // 
             // btnDetail
             // 
             this.btnDetail.Text = "_";
+            this.btnDetail.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnDetail.Location = new System.Drawing.Point(522, 1);
-            this.btnDetail.Size = new System.Drawing.Size(24, 16);
+            this.btnDetail.Size = new System.Drawing.Size(24, 17);
             this.btnDetail.Name = "btnDetail";
             this.btnDetail.Click += new System.EventHandler(this.OnPanelButtonClick);
             // 
             // chartControls
             // 
             this.chartControls.Dock = System.Windows.Forms.DockStyle.Top;
-            this.chartControls.Size = new System.Drawing.Size(4, 100);
+            this.chartControls.Size = new System.Drawing.Size(980, 3);
             this.chartControls.Name = "chartControls";
             // 
             // bottomPanel
@@ -1003,31 +1006,34 @@ namespace HelperUtility
             // btnQuit
             // 
             this.btnQuit.Text = "Clear filter";
+            this.btnQuit.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnQuit.Location = new System.Drawing.Point(380, 1);
-            this.btnQuit.Size = new System.Drawing.Size(80, 16);
+            this.btnQuit.Size = new System.Drawing.Size(80, 17);
             this.btnQuit.Name = "btnQuit";
             this.btnQuit.Click += new System.EventHandler(this.ClearFilterOnButtonClick);
             // 
             // bottomPanelHide
             // 
             this.bottomPanelHide.Text = "Hide";
+            this.bottomPanelHide.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.bottomPanelHide.Location = new System.Drawing.Point(466, 1);
-            this.bottomPanelHide.Size = new System.Drawing.Size(50, 16);
+            this.bottomPanelHide.Size = new System.Drawing.Size(50, 17);
             this.bottomPanelHide.Name = "bottomPanelHide";
             this.bottomPanelHide.Click += new System.EventHandler(this.OnShowAllClicked);
             // 
             // btnLogin
             // 
             this.btnLogin.Text = "_";
+            this.btnLogin.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnLogin.Location = new System.Drawing.Point(522, 1);
-            this.btnLogin.Size = new System.Drawing.Size(24, 16);
+            this.btnLogin.Size = new System.Drawing.Size(24, 17);
             this.btnLogin.Name = "btnLogin";
             this.btnLogin.Click += new System.EventHandler(this.OnPanelButtonClick);
             // 
             // sideSplitter
             // 
             this.sideSplitter.Dock = System.Windows.Forms.DockStyle.Top;
-            this.sideSplitter.Size = new System.Drawing.Size(4, 100);
+            this.sideSplitter.Size = new System.Drawing.Size(980, 3);
             this.sideSplitter.Name = "sideSplitter";
             // 
             // panelTwo
@@ -1094,31 +1100,34 @@ namespace HelperUtility
             // btnResume
             // 
             this.btnResume.Text = "Clear filter";
+            this.btnResume.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnResume.Location = new System.Drawing.Point(380, 1);
-            this.btnResume.Size = new System.Drawing.Size(80, 16);
+            this.btnResume.Size = new System.Drawing.Size(80, 17);
             this.btnResume.Name = "btnResume";
             this.btnResume.Click += new System.EventHandler(this.ClearFilterOnButtonClick);
             // 
             // panelTwoHide
             // 
             this.panelTwoHide.Text = "Hide";
+            this.panelTwoHide.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.panelTwoHide.Location = new System.Drawing.Point(466, 1);
-            this.panelTwoHide.Size = new System.Drawing.Size(50, 16);
+            this.panelTwoHide.Size = new System.Drawing.Size(50, 17);
             this.panelTwoHide.Name = "panelTwoHide";
             this.panelTwoHide.Click += new System.EventHandler(this.OnShowAllClicked);
             // 
             // btnStop
             // 
             this.btnStop.Text = "_";
+            this.btnStop.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnStop.Location = new System.Drawing.Point(522, 1);
-            this.btnStop.Size = new System.Drawing.Size(24, 16);
+            this.btnStop.Size = new System.Drawing.Size(24, 17);
             this.btnStop.Name = "btnStop";
             this.btnStop.Click += new System.EventHandler(this.OnPanelButtonClick);
             // 
             // panelTwoControls
             // 
             this.panelTwoControls.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panelTwoControls.Size = new System.Drawing.Size(4, 100);
+            this.panelTwoControls.Size = new System.Drawing.Size(980, 3);
             this.panelTwoControls.Name = "panelTwoControls";
             // 
             // fourthPanel
@@ -1185,31 +1194,34 @@ namespace HelperUtility
             // btnSkip
             // 
             this.btnSkip.Text = "Clear filter";
+            this.btnSkip.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnSkip.Location = new System.Drawing.Point(380, 1);
-            this.btnSkip.Size = new System.Drawing.Size(80, 16);
+            this.btnSkip.Size = new System.Drawing.Size(80, 17);
             this.btnSkip.Name = "btnSkip";
             this.btnSkip.Click += new System.EventHandler(this.ClearFilterOnButtonClick);
             // 
             // fourthPanelHide
             // 
             this.fourthPanelHide.Text = "Hide";
+            this.fourthPanelHide.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.fourthPanelHide.Location = new System.Drawing.Point(466, 1);
-            this.fourthPanelHide.Size = new System.Drawing.Size(50, 16);
+            this.fourthPanelHide.Size = new System.Drawing.Size(50, 17);
             this.fourthPanelHide.Name = "fourthPanelHide";
             this.fourthPanelHide.Click += new System.EventHandler(this.OnShowAllClicked);
             // 
             // btnClose
             // 
             this.btnClose.Text = "_";
+            this.btnClose.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnClose.Location = new System.Drawing.Point(522, 1);
-            this.btnClose.Size = new System.Drawing.Size(24, 16);
+            this.btnClose.Size = new System.Drawing.Size(24, 17);
             this.btnClose.Name = "btnClose";
             this.btnClose.Click += new System.EventHandler(this.OnPanelButtonClick);
             // 
             // headerBar
             // 
             this.headerBar.Dock = System.Windows.Forms.DockStyle.Top;
-            this.headerBar.Size = new System.Drawing.Size(4, 100);
+            this.headerBar.Size = new System.Drawing.Size(980, 3);
             this.headerBar.Name = "headerBar";
             // 
             // alertPanel
@@ -1276,24 +1288,27 @@ namespace HelperUtility
             // btnGroup
             // 
             this.btnGroup.Text = "Clear filter";
+            this.btnGroup.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnGroup.Location = new System.Drawing.Point(380, 1);
-            this.btnGroup.Size = new System.Drawing.Size(80, 16);
+            this.btnGroup.Size = new System.Drawing.Size(80, 17);
             this.btnGroup.Name = "btnGroup";
             this.btnGroup.Click += new System.EventHandler(this.ClearFilterOnButtonClick);
             // 
             // alertPanelHide
             // 
             this.alertPanelHide.Text = "Hide";
+            this.alertPanelHide.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.alertPanelHide.Location = new System.Drawing.Point(466, 1);
-            this.alertPanelHide.Size = new System.Drawing.Size(50, 16);
+            this.alertPanelHide.Size = new System.Drawing.Size(50, 17);
             this.alertPanelHide.Name = "alertPanelHide";
             this.alertPanelHide.Click += new System.EventHandler(this.OnShowAllClicked);
             // 
             // btnFilter
             // 
             this.btnFilter.Text = "_";
+            this.btnFilter.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnFilter.Location = new System.Drawing.Point(522, 1);
-            this.btnFilter.Size = new System.Drawing.Size(24, 16);
+            this.btnFilter.Size = new System.Drawing.Size(24, 17);
             this.btnFilter.Name = "btnFilter";
             this.btnFilter.Click += new System.EventHandler(this.OnPanelButtonClick);
             // 
@@ -1628,18 +1643,22 @@ namespace HelperUtility
             // signalTimeMicroColumn
             // 
             this.signalTimeMicroColumn.Name = Constants.LOG_COL_EXPIRY_TIME_MICRO;
+            this.signalTimeMicroColumn.HeaderText = "";
             // 
             // signalTimePngntColumn
             // 
             this.signalTimePngntColumn.Name = Constants.LOG_COL_EXPIRY_TIME_PNGNT;
+            this.signalTimePngntColumn.HeaderText = "";
             // 
             // signalTimeSbColumn
             // 
             this.signalTimeSbColumn.Name = Constants.LOG_COL_EXPIRY_TIME_SB;
+            this.signalTimeSbColumn.HeaderText = "";
             // 
             // signalTimeSbManualColumn
             // 
             this.signalTimeSbManualColumn.Name = Constants.LOG_COL_EXPIRY_TIME_SB_MANUAL;
+            this.signalTimeSbManualColumn.HeaderText = "";
             // 
             // typeColumn
             // 
@@ -1674,6 +1693,7 @@ namespace HelperUtility
             // detailActionColumn
             // 
             this.detailActionColumn.Name = Constants.GRID_ACTIVITY_COL_ACTION;
+            this.detailActionColumn.HeaderText = "";
             // 
             // modeColumn
             // 
@@ -1698,22 +1718,27 @@ namespace HelperUtility
             // detailExpiryTimeColumn
             // 
             this.detailExpiryTimeColumn.Name = Constants.GRID_ACTIVITY_COL_EXPIRY_TIME;
+            this.detailExpiryTimeColumn.HeaderText = "";
             // 
             // detailTimeMicroColumn
             // 
             this.detailTimeMicroColumn.Name = Constants.TGS_COL_EXPIRY_TIME_MICRO;
+            this.detailTimeMicroColumn.HeaderText = "";
             // 
             // detailTimePngntColumn
             // 
             this.detailTimePngntColumn.Name = Constants.TGS_COL_EXPIRY_TIME_PNGNT;
+            this.detailTimePngntColumn.HeaderText = "";
             // 
             // detailTimeSbColumn
             // 
             this.detailTimeSbColumn.Name = Constants.TGS_COL_EXPIRY_TIME_SB;
+            this.detailTimeSbColumn.HeaderText = "";
             // 
             // detailTimeSbManualColumn
             // 
             this.detailTimeSbManualColumn.Name = Constants.TGS_COL_EXPIRY_TIME_SB_MANUAL;
+            this.detailTimeSbManualColumn.HeaderText = "";
             // 
             // rowClientColumn
             // 
@@ -1767,8 +1792,6 @@ namespace HelperUtility
             // 
             // TradeGuideSignalTracker
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1000, 650);
             this.Text = "Trade guide";
             this.Controls.Add(this.mainTabs);
