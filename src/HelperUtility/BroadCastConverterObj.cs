@@ -661,5 +661,14 @@ namespace HelperUtility
                 this.TradeGuideSignalTracker_Instance.CleanupThreads();
             }
         }
+
+        // The signal status texts the trade-guide tracker compares with: the entry status is the
+        // one GetHitStatusText leaves off, the buy and sell actions are the words it builds; the
+        // other two are not in the sources and hold their own names.
+        internal string AddSP_SB_ST_BE_SS_SE => StringTable.StringTable.Get(164550);
+        internal string AddSP_SB => "BUY";
+        internal string SP_SB => "SP_SB";
+        internal string AddSE_SS => "SELL";
+        internal string SE_SS => "SE_SS";
     }
 }

@@ -75,7 +75,8 @@ namespace HelperUtility
         NewsAndImpact,
         TGSHelp,
         TGSViewFundamentals,
-        TGSOBDetailedReport
+        TGSOBDetailedReport,
+        TWSGoOnProductNShareMktWatch
     }
 
     /// <summary>

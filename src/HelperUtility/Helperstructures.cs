@@ -911,5 +911,16 @@ namespace HelperUtility
 
         public Int32 SPScripCode1;
         public Int32 SPScripCode2;
+
+        // The same fields under the names the signal windows read them by.
+        public string Symbol => Name == null ? "" : new string(Name, 0, NameLength);
+        public string ScripName => Symbol;
+        public string Inst => Symbol;
+        public byte CpType => CPType;
+        public Int32 Exp => ExpiryDate;
+        public Int32 LastExpiry => ExpiryDate;
+        public DateTime Expiry => IntellectExtensions.ToDateTime(ExpiryDate);
+        public float strikerate => StrikePrice;
+        public byte InstrumentType => OFISType;
     }
 }

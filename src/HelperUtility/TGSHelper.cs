@@ -2683,5 +2683,29 @@ namespace HelperUtility
 		{
 			return string.Format("{0}-{1}-{2}", exch, scripCode, strategyType);
 		}
+
+		// The action texts a signal shows; BUY and SELL are the words GetHitStatusText builds.
+		internal static class SignalStatus
+		{
+			internal const string BUY = "BUY";
+			internal const string SELL = "SELL";
+			internal const string EXIT = "EXIT";
+		}
+
+		// The status texts of a signal; their values are not in the sources: each holds its own name.
+		internal static class Status
+		{
+			internal const string OPEN = "OPEN";
+			internal const string OPEN_HIGHCMP = "OPEN_HIGHCMP";
+			internal const string OPEN_LOWCMP = "OPEN_LOWCMP";
+			internal const string OPEN_TARGETCOMPLETE = "OPEN_TARGETCOMPLETE";
+			internal const string OPEN_TARGETCOMPLETE_HIGHCMP = "OPEN_TARGETCOMPLETE_HIGHCMP";
+			internal const string OPEN_TARGETCOMPLETE_REVERSE = "OPEN_TARGETCOMPLETE_REVERSE";
+			internal const string OPEN_TARGETCOMPLETE_REVERSE_HIGHCMP = "OPEN_TARGETCOMPLETE_REVERSE_HIGHCMP";
+			internal const string EXIT_STOPLOSS_HIT = "EXIT_STOPLOSS_HIT";
+			internal const string EXIT_STOPLOSS_HIT_HIGHCMP = "EXIT_STOPLOSS_HIT_HIGHCMP";
+			internal const string EXIT_LIVE_FEED_DISCONNECTED = "EXIT_LIVE_FEED_DISCONNECTED";
+			internal const string CLOSED = "CLOSED";
+		}
 	}
 }

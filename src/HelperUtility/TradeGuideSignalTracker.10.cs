@@ -92,6 +92,7 @@ namespace HelperUtility
                 // apart from the first entry added above.
                 if (!(getClientCode == ""))
                 {
+                    GridRowData rowData = new GridRowData { Tracker = this, GetClientCode = getClientCode, Count = count };
                     byte b = (byte)periodCombo.SelectedValue;
                     foreach (TGSHelper.StockSelection item in stockSelections.Values)
                     {
@@ -192,19 +193,11 @@ namespace HelperUtility
                         {
                             // Invoke marshals the row creation to the UI thread, so this method
                             // can be called from a worker thread.
-                            Invoke((MethodInvoker)delegate
-                            {
-                                DataGridViewRow dataGridViewRow = new DataGridViewRow();
-                                addEditClientStockSelection.BindRowCreatedToAddEditClientStockSelection(dataGridViewRow, getClientCode, item.Exch, item.StockName, item.ScripCode, IntellectExtensions.GetStrategyName(item.StrategyType), broadCastConverter.LoggedinUser, getOrderWindow, getExecutionType, getCashType, getCashAmt, getExpiry, getFutureLots, getExitMethod, getExitMethodValue, getTargetString, getTarget, sL, string.Concat(signalHelper.GetHighConvictionForSignal(item.Exch, item.ScripCode, item.StrategyType, signal), " - ", signal));
-                            });
+                            Invoke((MethodInvoker)NewRowWriter(rowData, item, signal, getOrderWindow, getCashType, getCashAmt, getExpiry, getFutureLots, getExitMethod, getExitMethodValue, displayFormat, getTarget, sL, getExecutionType, getTargetString).WriteRow);
                         }
                         else if (!showHiddenCheck.Checked)
                         {
-                            Invoke((MethodInvoker)delegate
-                            {
-                                DataGridViewRow dataGridViewRow = new DataGridViewRow();
-                                addEditClientStockSelection.BindRowCreatedToAddEditClientStockSelection(dataGridViewRow, getClientCode, item.Exch, item.StockName, item.ScripCode, IntellectExtensions.GetStrategyName(item.StrategyType), broadCastConverter.LoggedinUser, getOrderWindow, getExecutionType, getCashType, getCashAmt, getExpiry, getFutureLots, getExitMethod, getExitMethodValue, getTargetString, getTarget, sL, string.Concat(signalHelper.GetHighConvictionForSignal(item.Exch, item.ScripCode, item.StrategyType, signal), " - ", signal));
-                            });
+                            Invoke((MethodInvoker)NewRowWriter(rowData, item, signal, getOrderWindow, getCashType, getCashAmt, getExpiry, getFutureLots, getExitMethod, getExitMethodValue, displayFormat, getTarget, sL, getExecutionType, getTargetString).WriteRow);
                         }
                     }
 

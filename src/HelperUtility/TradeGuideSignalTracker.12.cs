@@ -200,7 +200,7 @@ namespace HelperUtility
                     // removals while it is set, so a second save cannot start while this one is
                     // pending.
                     broadCastConverter.SaveSelectionReqInProcess = true; 
-                    broadCastConverter.SendRequestToEODServer((ushort)RequestResponseType.TradePlannerSaveReq, bts.ToArray(), "0", RequestType);
+                    broadCastConverter.SendRequestToEODServer((byte)RequestResponseType.TradePlannerSaveReq, bts.ToArray(), "0", RequestType);
                 }
 
             }

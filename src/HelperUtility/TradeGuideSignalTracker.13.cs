@@ -247,7 +247,7 @@ namespace HelperUtility
                 double firstPercent, secondPercent;
                 CalculatePercentages(firstCount, secondCount, out firstPercent, out secondPercent, out totalCount);
                 System.Windows.Forms.Label lblFirst, lblSecond, lblTotal;
-                fPlPRgelQ6c(viewId, out lblFirst, out lblSecond, out lblTotal);
+                SetPANLToPanel(viewId, out lblFirst, out lblSecond, out lblTotal);
                 lblFirst.Text = firstPercent.ToString() + StringResources.Strings.KX0HrYNeb(77466);
                 lblSecond.Text = secondPercent.ToString() + StringResources.Strings.KX0HrYNeb(77466);
                 lblTotal.Text = totalCount.ToString();

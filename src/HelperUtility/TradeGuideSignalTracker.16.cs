@@ -11,6 +11,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.Customization;
+using DevExpress.XtraEditors.Customization;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace HelperUtility

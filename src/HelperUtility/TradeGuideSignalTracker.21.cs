@@ -183,7 +183,7 @@ namespace HelperUtility
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void gridView_CustomRowCellEdit(object sender, CustomRowCellEditEventArgs e)
+        void OnCustomRowCellEdit(object sender, CustomRowCellEditEventArgs e)
         {
             // Negative handles are not data rows, so they keep the default editor.
             if (e.RowHandle < 0) return;

@@ -75,7 +75,7 @@ namespace HelperUtility
 							// The local file is saved before the server call, so the file reflects
 							// the cleared selections even if the server call fails.
 							SaveTGSFile();
-							SaveTPToServer(lstTPs, TraderPlannerCount: 1);
+							SaveTPToServer(lstTPs, RequestType: 1);
 						}
 					}
 					i3++;

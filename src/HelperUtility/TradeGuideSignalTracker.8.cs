@@ -213,7 +213,7 @@ namespace HelperUtility
 				else
 					iExchPos = IntellectExtensions.GetExchPosOnCode(Exch, ScripCode);
 
-				CommonTypes.EOD.ScripData_Record dataAct = exchangeData[iExchPos].GetFutureContracts(ScripCode, rec.Expiry);
+				ScripData_Record dataAct = exchangeData[iExchPos].GetFutureContracts(ScripCode, rec.Expiry);
 
 				// If no future contract exists for the expiry, the method returns. Any cash order
 				// added above stays in the lists.

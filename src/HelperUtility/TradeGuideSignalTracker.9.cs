@@ -330,7 +330,7 @@ namespace HelperUtility
         /// </summary>
         private void OnConfirmClick(object sender, EventArgs e)
         {
-            if (!broadCastConverter.Soc.isStrategyServerConnected)
+            if (!broadCastConverter.Connection.isStrategyServerConnected)
             {
                 MessageBox.Show(".                      .       ", "Order Request Server", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;

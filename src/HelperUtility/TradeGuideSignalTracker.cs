@@ -159,7 +159,7 @@ namespace HelperUtility
     };
     private BroadCastConverterObj broadCastConverter;
     private Dictionary<string, TGSHelper.StockSelection> stockSelections;
-    private DataTable exchangeData;
+    private ExchDataForIQS[] exchangeData;
     private SaveTGSClientStockSelection[] clientSelections;
     private Threading threadManager;
     private string filePath;

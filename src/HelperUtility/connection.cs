@@ -93,6 +93,12 @@ namespace HelperUtility
         public int TargetSignalTime;
         public double CustSLPcnt;
         public int CustSLHitTime;
+
+        // Read-only views the trade-guide tracker reads; properties take no room in the record.
+        public string ClientKey => ClientCode == null ? "" : new string(ClientCode, 0, ClientCodeLen);
+        public DateTime DateTime => IntellectExtensions.ToDateTime(TargetSignalTime);
+        // The record carries no remark text.
+        public string Remark => "";
     }
     /// <summary>
     /// Byte-for-byte this matches the first 86 bytes of SaveTGSClientStockSelection. It simply
