@@ -66,7 +66,7 @@ namespace FileTransfer
 		/// <summary>
 		/// The error that produced an abortion when receiving info.
 		/// </summary>
-		protected YP PendingError;
+		protected ProtocolException PendingError;
 
 		/// <summary>
 		/// Flag that establishes whether or not the channel is closed only after all the buffered data have been delivered.
@@ -484,14 +484,14 @@ namespace FileTransfer
 						{
 							if (this.ActiveSocket == null)
 							{
-								throw new YP(1120, "Socket is null.");
+								throw new ProtocolException(1120, "Socket is null.");
 							}
 
 							this.Owner.WaitRemaining();
 						}
 					}
 				}
-				catch (YP ex)
+				catch (ProtocolException ex)
 				{
 					// On failure the open state is cleared before the error is rethrown, so the
 					// channel is not left half-closed.
@@ -531,7 +531,7 @@ namespace FileTransfer
 			{
 				if (this.ActiveSocket == null)
 				{
-					throw new YP(1117, "You have to connect to a remote host before sending data to it.");
+					throw new ProtocolException(1117, "You have to connect to a remote host before sending data to it.");
 				}
 			}
 
@@ -572,7 +572,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					throw new YP(135, "Another operation is being performed on the object instance.");
+					throw new ProtocolException(135, "Another operation is being performed on the object instance.");
 				}
 			}
 
@@ -865,7 +865,7 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected void FailWith(YP error)
+		protected void FailWith(ProtocolException error)
 		{
 			if (this.waitMode == 0)
 			{
@@ -1149,12 +1149,12 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void NotifyError(YP error)
+		public virtual void NotifyError(ProtocolException error)
 		{
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void NotifyFailure(YP error)
+		public virtual void NotifyFailure(ProtocolException error)
 		{
 		}
 
@@ -1164,7 +1164,7 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public virtual void OnAbort(YP error)
+		public virtual void OnAbort(ProtocolException error)
 		{
 		}
 

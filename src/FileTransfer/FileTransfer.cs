@@ -49,6 +49,15 @@ namespace FileTransfer
             return obj2;
         }
 
+        // The About editors call the same action under these names.
+        public object ShowAbout(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
+        public object ShowAboutBox(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
+        public object ShowAboutDialog(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
+        public object EditAbout(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
+        public object EditAboutValue(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
+        public object AboutEditor(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
+        public object azr(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override UITypeEditorEditStyle GetEditStyle(System.ComponentModel.ITypeDescriptorContext context)
         {

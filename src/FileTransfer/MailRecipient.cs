@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
 using System.Net.Security;
 using System.Text;
-using Oracle.DataAccess.Client;
 namespace FileTransfer
 {
 	/// <summary>

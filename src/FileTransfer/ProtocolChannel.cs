@@ -42,6 +42,17 @@ namespace FileTransfer
 			((TraceRecorder)this).SetSuspended(true);
 		}
 
+		/// <summary>Hook for a change of mode (0 clears it); the mail sessions reset their codec.</summary>
+		public virtual void g(int mode)
+		{
+		}
+
+		/// <summary>The count a subclass reserves before a reply; none by default.</summary>
+		protected internal virtual int GetZero()
+		{
+			return 0;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void SetMode(int mode)
 		{

@@ -615,6 +615,12 @@ namespace FileTransfer
 			}
 		}
 		
+		/// <summary>Reports a failure of the accept loop; the data channel hands it to its session.</summary>
+		public virtual void OnError(System.Exception error)
+		{
+			this.x(error);
+		}
+
 		protected internal virtual void  OpenFile()
 		{
 			this.isListening = true;
@@ -693,7 +699,7 @@ namespace FileTransfer
 							
 							error = "Socket accept error; " + ProtocolException.MessageOf(ex);
 							FireError(0, error);
-							this.x(ex);
+							this.OnError(ex);
 						}
 					}
 				}

@@ -1,4 +1,4 @@
-using nsoftware.BribeNex.FileTransfer;
+using FileTransfer;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using Oracle.DataAccess.Client;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -11,7 +10,6 @@ using System.Runtime.InteropServices;
 using System.Management;
 using System.Text;
 using System.Windows.Forms.DataVisualization;
-using DevExpress.XtraGrid.Views.Layout;
 using System.Windows.Forms;
 using nsoftware.BribeNex;
 using FileTransfer;
@@ -43,7 +41,7 @@ namespace nsoftware.BribeNex
 				if (key != null) {
 					// The saved key is combined with a fixed table string before its bytes are
 					// taken with the system default encoding.
-					lic = new Native.LicenseKey(System.Text.Encoding.Default.GetBytes(key + StringTable.StringTable.GetString(6876)));
+					lic = new FileTransfer.LicenseKey(System.Text.Encoding.Default.GetBytes(key + StringTable.StringTable.GetString(6876)));
 					// The cast expects the licensed instance to be a Mime and throws
 					// InvalidCastException for any other type. The raw key is then kept on the
 					// component.
@@ -61,7 +59,7 @@ namespace nsoftware.BribeNex
 				try {
 					// Any failure in the store lookup is swallowed and leaves the key null. The
 					// value 28 is the same identifier passed to the about box.
-					key = Native.LicenseStore.GetSavedKey(28, type, ref licenseState);
+					key = FileTransfer.LicenseStore.GetSavedKey(28, type, ref licenseState);
 				} catch (Exception) {}
 				if (key != null) {
 					// Saving the found key in the context lets a later runtime call read it back
@@ -70,14 +68,14 @@ namespace nsoftware.BribeNex
 				}
 				// On this path the licence is built without key bytes, whether or not a key was
 				// found.
-				lic = new Native.LicenseKey(null);
+				lic = new FileTransfer.LicenseKey(null);
 			}
 	        return lic;
 	    }
 	}
 	
 	[ComVisibleAttribute(false)]
-	public class AboutMimeTypeEditor : Native.TypeEditorBase 
+	public class AboutMimeTypeEditor : FileTransfer.TypeEditorBase 
 	{
 		public override Object EditValue(ITypeDescriptorContext context, IServiceProvider provider, Object value)
 		{
@@ -108,7 +106,7 @@ namespace nsoftware.BribeNex
 		/// <summary>
 		/// Wraps a native protocol failure so callers see the Mx-specific exception type.
 		/// </summary>
-		internal BribeNexMxException(Native.ProtocolException e) : base(e) {}
+		internal BribeNexMxException(FileTransfer.ProtocolException e) : base(e) {}
 	}
 	
 	/// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
-using nsoftware.BribeNex.FileTransfer;
+using FileTransfer;
 using System.Security;
 using System.Security.Permissions;
 using System.Runtime.Serialization;

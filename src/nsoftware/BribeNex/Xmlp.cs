@@ -127,13 +127,12 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
   }
 
   [EditorBrowsable(EditorBrowsableState.Never)]
-  [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
   [Browsable(false)]
   class AboutXmlpTypeEditor : System.Drawing.Design.UITypeEditor {
     /// <summary>
     /// With an edit style of None, the About property shows in the designer with no editor button.
     /// </summary>
-    public override System.Drawing.Design.UITypeEditorEditStyle GetEditStyle() {
+    public override System.Drawing.Design.UITypeEditorEditStyle GetEditStyle(System.ComponentModel.ITypeDescriptorContext context) {
         return System.Drawing.Design.UITypeEditorEditStyle.None;
       }
   }

@@ -56,11 +56,9 @@ namespace nsoftware.BribeNex{
 		internal int _StatusCode;
 		internal String _Description;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int StatusCode { get { int _tmp192 = _StatusCode; return _tmp192; } }
+        public int StatusCode { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp192 = _StatusCode; return _tmp192; } }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String Description { get { String _tmp193 = _Description; return _tmp193; } }
+        public String Description { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp193 = _Description; return _tmp193; } }
 
 		/// <summary>Creates a new SmppConnectedEventArgs.</summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -83,12 +81,9 @@ namespace nsoftware.BribeNex{
 		internal int _StatusCode;
 		internal String _Description;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String ConnectionEvent { get { String _tmp194 = _ConnectionEvent; return _tmp194; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int StatusCode { get { int _tmp195 = _StatusCode; return _tmp195; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String Description { get { String _tmp196 = _Description; return _tmp196; } }
+        public String ConnectionEvent { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp194 = _ConnectionEvent; return _tmp194; } }
+        public int StatusCode { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp195 = _StatusCode; return _tmp195; } }
+        public String Description { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp196 = _Description; return _tmp196; } }
 
 		/// <summary>Creates a new SmppConnectionStatusEventArgs.</summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -111,11 +106,9 @@ namespace nsoftware.BribeNex{
 		internal int _StatusCode;
 		internal String _Description;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int StatusCode { get { int _tmp197 = _StatusCode; return _tmp197; } }
+        public int StatusCode { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp197 = _StatusCode; return _tmp197; } }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String Description { get { String _tmp198 = _Description; return _tmp198; } }
+        public String Description { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp198 = _Description; return _tmp198; } }
 
 		/// <summary>Creates a new SmppDisconnectedEventArgs.</summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -136,11 +129,9 @@ namespace nsoftware.BribeNex{
 		internal int _ErrorCode;
 		internal String _Description;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int ErrorCode { get { int _tmp199 = _ErrorCode; return _tmp199; } }
+        public int ErrorCode { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp199 = _ErrorCode; return _tmp199; } }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String Description { get { String _tmp200 = _Description; return _tmp200; } }
+        public String Description { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp200 = _Description; return _tmp200; } }
 
 		/// <summary>Creates a new SmppErrorEventArgs.</summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -177,27 +168,18 @@ namespace nsoftware.BribeNex{
 		/// </summary>
 		internal int _ResponseErrorCode;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String SourceAddress { get { String _tmp201 = _SourceAddress; return _tmp201; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String ScheduleDeliveryTime { get { String _tmp202 = _ScheduleDeliveryTime; return _tmp202; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String ValidityPeriod { get { String _tmp203 = _ValidityPeriod; return _tmp203; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String Message { get { String _tmp204 = _Message; return _tmp204; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int MessagePart { get { int _tmp205 = _MessagePart; return _tmp205; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int MessagePartCount { get { int _tmp206 = _MessagePartCount; return _tmp206; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int MessagePartReference { get { int _tmp207 = _MessagePartReference; return _tmp207; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String DestinationAddress { get { String _tmp208 = _DestinationAddress; return _tmp208; } }
+        public String SourceAddress { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp201 = _SourceAddress; return _tmp201; } }
+        public String ScheduleDeliveryTime { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp202 = _ScheduleDeliveryTime; return _tmp202; } }
+        public String ValidityPeriod { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp203 = _ValidityPeriod; return _tmp203; } }
+        public String Message { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp204 = _Message; return _tmp204; } }
+        public int MessagePart { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp205 = _MessagePart; return _tmp205; } }
+        public int MessagePartCount { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp206 = _MessagePartCount; return _tmp206; } }
+        public int MessagePartReference { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp207 = _MessagePartReference; return _tmp207; } }
+        public String DestinationAddress { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp208 = _DestinationAddress; return _tmp208; } }
         /// <summary>
         /// The setter lets a handler override the default of zero, which is set in the constructor.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int ResponseErrorCode { get { int _tmp209 = _ResponseErrorCode; return _tmp209; } [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]set { _ResponseErrorCode = value; } }
+        public int ResponseErrorCode { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp209 = _ResponseErrorCode; return _tmp209; } [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]set { _ResponseErrorCode = value; } }
 
 		/// <summary>Creates a new SmppMessageInEventArgs.</summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -232,14 +214,10 @@ namespace nsoftware.BribeNex{
 		/// </summary>
 		internal String _FinalDate;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String MessageId { get { String _tmp212 = _MessageId; return _tmp212; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int MessageState { get { int _tmp213 = _MessageState; return _tmp213; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int MessageError { get { int _tmp214 = _MessageError; return _tmp214; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String FinalDate { get { String _tmp215 = _FinalDate; return _tmp215; } }
+        public String MessageId { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp212 = _MessageId; return _tmp212; } }
+        public int MessageState { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp213 = _MessageState; return _tmp213; } }
+        public int MessageError { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp214 = _MessageError; return _tmp214; } }
+        public String FinalDate { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp215 = _FinalDate; return _tmp215; } }
 
 		/// <summary>Creates a new SmppMessageStatusEventArgs.</summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -267,29 +245,21 @@ namespace nsoftware.BribeNex{
 		internal String _CommandStatus;
 		internal int _SequenceNumber;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int Direction { get { int _tmp216 = _Direction; return _tmp216; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public byte[] PDUB { get { byte[] _tmp217 = _PDUB; return _tmp217; } }
+        public int Direction { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp216 = _Direction; return _tmp216; } }
+        public byte[] PDUB { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { byte[] _tmp217 = _PDUB; return _tmp217; } }
         /// <summary>
         /// The decoding uses the Charset of this instance, so the same bytes can read differently
         /// under another charset. A null PDUB is passed straight to the decoder.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public string PDU { get { String _tmp218 = FileTransfer.TextCodec.DecodeText(PDUB, Charset); return _tmp218; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int CommandLength { get { int _tmp219 = _CommandLength; return _tmp219; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int CommandId { get { int _tmp220 = _CommandId; return _tmp220; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String CommandDescription { get { String _tmp221 = _CommandDescription; return _tmp221; } }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public String CommandStatus { get { String _tmp222 = _CommandStatus; return _tmp222; } }
+        public string PDU { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp218 = FileTransfer.TextCodec.DecodeText(PDUB, Charset); return _tmp218; } }
+        public int CommandLength { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp219 = _CommandLength; return _tmp219; } }
+        public int CommandId { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp220 = _CommandId; return _tmp220; } }
+        public String CommandDescription { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp221 = _CommandDescription; return _tmp221; } }
+        public String CommandStatus { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { String _tmp222 = _CommandStatus; return _tmp222; } }
         /// <summary>
         /// SequenceNumber matches a request with its response in the trace.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public int SequenceNumber { get { int _tmp223 = _SequenceNumber; return _tmp223; } }
+        public int SequenceNumber { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)] get { int _tmp223 = _SequenceNumber; return _tmp223; } }
 
 		/// <summary>Creates a new SmppPITrailEventArgs.</summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,0 +1,220 @@
+namespace FileTransfer
+{
+    using System;
+    using System.IO;
+    using System.Threading;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Root of every engine (TraceRecorder, BufferedSocketChannel, KeyFactory). It holds the lock
+    /// the engine shares with its component, the error an engine thread left for the caller, the
+    /// charset and the configuration entry point, the shared text and byte constants, and the
+    /// licence state the components ask before their own licence check.
+    /// </summary>
+    internal abstract class IEngineAccess
+    {
+        #region Constants
+
+        internal static readonly string bbe = "";
+        internal static readonly byte[] bbc = new byte[0];
+        internal static readonly string bbf = "\r\n";
+        internal static readonly char bbg = '\r';
+        internal static readonly char bbh = '\n';
+        internal static readonly string bbi = "\r\n";
+        internal static readonly string Empty = "";
+        internal static readonly string EmptyText = "";
+        internal static readonly string EmptyString = "";
+        internal static readonly string EmptyValue = "";
+        internal static readonly string EmptyResult = "";
+        internal static readonly string DefaultResult = "";
+        internal static readonly string ConfigResult = "";
+        internal static readonly byte[] EmptyBytes = new byte[0];
+        internal static readonly byte[] EmptyBuffer = new byte[0];
+        internal static readonly string LineBreak = "\r\n";
+        internal static readonly string CrLf = "\r\n";
+        internal static readonly string NewLine = "\r\n";
+        internal static readonly byte[] CrLfBytes = new byte[] { 13, 10 };
+        internal static readonly byte[] NewLineBytes = new byte[] { 13, 10 };
+        internal static readonly byte[] DefaultPayload = new byte[] { 13, 10 };
+        internal static readonly byte[] LineDelimiter = new byte[] { 10 };
+        internal static readonly byte[] HeaderTerminator = new byte[] { 13, 10 };
+        internal static readonly byte[] DefaultDelimiter = new byte[0];
+        /// <summary>The end of a name that stands for a folder.</summary>
+        internal static readonly string Y = Path.DirectorySeparatorChar.ToString();
+        internal static readonly string NormalizeSource = "\0";
+        internal static readonly string NormalizeTarget = "";
+        // Texts of the DNS reply codes 1 to 5, of an empty answer and of any other code.
+        internal static readonly string FormatErrorText = "Format error";
+        internal static readonly string ServerFailureText = "Server failure";
+        internal static readonly string NameErrorText = "Name error";
+        internal static readonly string NotImplementedText = "Not implemented";
+        internal static readonly string RefusedText = "Refused";
+        internal static readonly string NoAnswerText = "No answer";
+        internal static readonly string UnknownErrorText = "Unknown error";
+
+        #endregion
+
+        #region Licence state
+
+        /// <summary>
+        /// True only where no key is needed. Nothing in the program, its settings or its stand-ins
+        /// sets it; a test that must run past the licence check sets it itself.
+        /// </summary>
+        internal static bool licensed;
+
+        internal static bool IsLicensed() { return licensed; }
+        internal static bool I() { return licensed; }
+        internal static bool IsUnlocked() { return licensed; }
+        internal static bool IsLicenseBypassed() { return licensed; }
+        internal static bool IsLicenseCheckSkipped() { return licensed; }
+        internal static bool IsLicenseCheckDisabled() { return licensed; }
+        internal static bool IsLicenseCheckRequired() { return !licensed; }
+        internal static bool IsUnrestricted() { return licensed; }
+        internal static bool IsRestricted() { return licensed; }
+        internal static bool IsPreLicensed() { return licensed; }
+        internal static bool IsPreAuthorized() { return licensed; }
+        internal static bool IsPreActivated() { return licensed; }
+        internal static bool IsRegistered() { return licensed; }
+        internal static bool IsRuntimeLicensed() { return licensed; }
+        internal static bool IsRuntimeInstance() { return licensed; }
+        internal static bool IsEmbeddedLicense() { return licensed; }
+        internal static bool IsOutsideClr() { return licensed; }
+        internal static bool IsDesignMode() { return licensed; }
+        internal static bool UsingCore() { return licensed; }
+
+        #endregion
+
+        /// <summary>The lock the engine shares with its component.</summary>
+        protected internal object bbs;
+
+        /// <summary>An error an engine thread raised, thrown at the caller's next check.</summary>
+        protected internal ProtocolException Pending;
+
+        /// <summary>Set while the engine can take work; a state change while not ready fails.</summary>
+        protected internal bool Ready;
+
+        private string charset;
+
+        protected IEngineAccess(object syncRoot)
+        {
+            this.bbs = syncRoot ?? new object();
+            this.Pending = null;
+            this.Ready = true;
+            this.charset = EmptyText;
+        }
+
+        public object SyncRoot
+        {
+            get { return this.bbs; }
+            set { this.bbs = value; }
+        }
+
+        public object GetSyncRoot() { return this.bbs; }
+        public void SetSyncRoot(object value) { this.bbs = value; }
+        public object getSyncRoot() { return this.bbs; }
+        public object GetSyncObject() { return this.bbs; }
+        public void SetSyncObject(object value) { this.bbs = value; }
+        public object getSyncObject() { return this.bbs; }
+        public void setSyncObject(object value) { this.bbs = value; }
+        public object C() { return this.bbs; }
+        public void ok(object value) { this.bbs = value; }
+
+        /// <summary>The charset of the engine's texts; empty means the system default.</summary>
+        public string GetCharset() { return this.charset; }
+        public void SetCharset(string value) { this.charset = value ?? EmptyText; }
+        public string getCharset() { return this.charset; }
+        public string get_charset() { return this.charset; }
+        public string GetCodePage() { return this.charset; }
+        public string L() { return this.charset; }
+
+        /// <summary>
+        /// Applies one "name=value" setting, or reads one when only a name is given, through
+        /// ProcessCommand.
+        /// </summary>
+        public string Config(string configurationString)
+        {
+            lock (this.bbs)
+            {
+                return this.ProcessCommand(new OptionSpec(configurationString, true));
+            }
+        }
+
+        public string ApplyConfig(string configurationString) { return this.Config(configurationString); }
+        public string QueryConfig(string configurationString) { return this.Config(configurationString); }
+        public string oY(string configurationString) { return this.Config(configurationString); }
+
+        /// <summary>Settings no engine layer knows are left alone.</summary>
+        protected internal virtual string ProcessCommand(OptionSpec option)
+        {
+            return EmptyText;
+        }
+
+        /// <summary>Keeps the first error raised until a caller checks for it.</summary>
+        internal void RaiseError(ProtocolException error)
+        {
+            lock (this.bbs)
+            {
+                if (this.Pending == null)
+                {
+                    this.Pending = error;
+                }
+                NetworkHelpers.PulseAll(this.bbs);
+            }
+        }
+
+        /// <summary>Takes the pending error, if any, leaving none.</summary>
+        internal ProtocolException H()
+        {
+            lock (this.bbs)
+            {
+                ProtocolException error = this.Pending;
+                this.Pending = null;
+                return error;
+            }
+        }
+
+        /// <summary>Throws the pending error, if any.</summary>
+        internal void CheckEvents()
+        {
+            ProtocolException error = this.H();
+            if (error != null)
+            {
+                throw error;
+            }
+        }
+
+        internal void oU() { this.CheckEvents(); }
+
+        internal void CompleteOperation() { this.CheckEvents(); }
+
+        /// <summary>Lets queued window messages run, then throws the pending error, if any.</summary>
+        internal void DoEvents()
+        {
+            if (Application.MessageLoop)
+            {
+                Application.DoEvents();
+            }
+            this.CheckEvents();
+        }
+
+        public virtual void FireError(int errorCode, string description)
+        {
+        }
+
+        public virtual void HandleStateChange(bool value)
+        {
+        }
+
+        public virtual void ConfigureMessagePump(bool value)
+        {
+        }
+    }
+
+    /// <summary>The same constants, under the name some engines read them by.</summary>
+    internal abstract class Defaults2 : IEngineAccess
+    {
+        private Defaults2() : base(null)
+        {
+        }
+    }
+}
