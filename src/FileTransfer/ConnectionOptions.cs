@@ -195,6 +195,29 @@ internal sealed class ConnectionOptions : ConfigBase
         locked = value;
     }
 
+    // The same settings under the names the client and the Firewall wrapper use: the options
+    // are locked while connected, the proxy type is the firewall type, the server is the host and
+    // the option flag is auto-detection.
+    public void SetConnected(bool value) { SetLocked(value); }
+    public int GetFirewallType() { return GetProxyType(); }
+    public void SetFirewallType(int value) { SetProxyType(value); }
+    public TResult GetHost() { return GetServer(); }
+    public void SetHost(TResult value) { SetServer(value); }
+    public bool AutoDetect() { return GetOptionFlag(); }
+    public void SetAutoDetect(bool value) { SetOptionFlag(value); }
+    public bool oD() { return GetOptionFlag(); }
+    public void oI(bool value) { SetOptionFlag(value); }
+    public int ob() { return GetProxyType(); }
+    public void oP(int value) { SetProxyType(value); }
+    public TResult os() { return GetServer(); }
+    public void or(TResult value) { SetServer(value); }
+    public TResult oI() { return GetPassword(); }
+    public void oF(TResult value) { SetPassword(value); }
+    public int oC() { return GetPort(); }
+    public void ov(int value) { SetPort(value); }
+    public TResult oL() { return GetUser(); }
+    public void os(TResult value) { SetUser(value); }
+
     private bool locked;
     private TResult authorization;
     private TResult server;

@@ -11,7 +11,7 @@ namespace FileTransfer
     /// charset and the configuration entry point, the shared text and byte constants, and the
     /// licence state the components ask before their own licence check.
     /// </summary>
-    internal abstract class IEngineAccess
+    internal abstract class IEngineAccess : IDisposable
     {
         #region Constants
 
@@ -90,17 +90,27 @@ namespace FileTransfer
         /// <summary>An error an engine thread raised, thrown at the caller's next check.</summary>
         protected internal ProtocolException Pending;
 
+        // The same pending error under the names the engines read it by.
+        protected internal ProtocolException bbp { get { return this.Pending; } set { this.Pending = value; } }
+        protected internal ProtocolException LastError { get { return this.Pending; } set { this.Pending = value; } }
+        protected internal ProtocolException PendingError { get { return this.Pending; } set { this.Pending = value; } }
+
+        /// <summary>The engine's text codec; its charset is the engine's charset.</summary>
+        protected internal MimeHeaderEncoder Codec;
+
+        /// <summary>Set once Dispose has run.</summary>
+        protected internal bool Disposed;
+
         /// <summary>Set while the engine can take work; a state change while not ready fails.</summary>
         protected internal bool Ready;
-
-        private string charset;
 
         protected IEngineAccess(object syncRoot)
         {
             this.bbs = syncRoot ?? new object();
             this.Pending = null;
             this.Ready = true;
-            this.charset = EmptyText;
+            this.Codec = new MimeHeaderEncoder();
+            this.Disposed = false;
         }
 
         public object SyncRoot
@@ -120,12 +130,16 @@ namespace FileTransfer
         public void ok(object value) { this.bbs = value; }
 
         /// <summary>The charset of the engine's texts; empty means the system default.</summary>
-        public string GetCharset() { return this.charset; }
-        public void SetCharset(string value) { this.charset = value ?? EmptyText; }
-        public string getCharset() { return this.charset; }
-        public string get_charset() { return this.charset; }
-        public string GetCodePage() { return this.charset; }
-        public string L() { return this.charset; }
+        public string GetCharset() { return this.Codec.GetCharset(); }
+        public void SetCharset(string value)
+        {
+            this.Codec.SetCharset(value);
+            this.Codec.DefaultBytesOrEmpty(value);
+        }
+        public string getCharset() { return this.GetCharset(); }
+        public string get_charset() { return this.GetCharset(); }
+        public string GetCodePage() { return this.GetCharset(); }
+        public string L() { return this.GetCharset(); }
 
         /// <summary>
         /// Applies one "name=value" setting, or reads one when only a name is given, through
@@ -162,6 +176,26 @@ namespace FileTransfer
             }
         }
 
+        /// <summary>Sets the pending error (null clears it).</summary>
+        internal void SetLastError(Exception error)
+        {
+            lock (this.bbs)
+            {
+                this.Pending = (error == null || error is ProtocolException) ? (ProtocolException) error : new ProtocolException(error);
+            }
+        }
+
+        internal void x(Exception error) { this.SetLastError(error); }
+
+        /// <summary>Reports an error that ends nothing through the engine's error event.</summary>
+        internal void HandleError(ProtocolException error)
+        {
+            if (error != null)
+            {
+                this.FireError(error.GetErrorCode(), error.GetMessageText());
+            }
+        }
+
         /// <summary>Takes the pending error, if any, leaving none.</summary>
         internal ProtocolException H()
         {
@@ -195,6 +229,21 @@ namespace FileTransfer
                 Application.DoEvents();
             }
             this.CheckEvents();
+        }
+
+        public virtual string GetOutputPath()
+        {
+            return EmptyText;
+        }
+
+        /// <summary>Releases the engine once: HandleStateChange(true) runs before Disposed is set.</summary>
+        public void Dispose()
+        {
+            if (!this.Disposed)
+            {
+                this.HandleStateChange(true);
+                this.Disposed = true;
+            }
         }
 
         public virtual void FireError(int errorCode, string description)

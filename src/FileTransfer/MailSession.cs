@@ -1231,7 +1231,7 @@ namespace FileTransfer
 							// Only the bytes still owed are requested. Any data past the literal
 							// stays in ReceiveBuffer for the next line read.
 							int num3 = num - num2;
-							Protocol.ww(num3);
+							Protocol.SetMaxReadSize(num3);
 							SetAutoReceive(true);
 							((TraceRecorder)this).WaitRemaining();
 							if (ReceiveBuffer.Length() > 0)
@@ -1249,7 +1249,7 @@ namespace FileTransfer
 						SetAutoReceive(false);
 					}
 					OnFinished(1);
-					Protocol.ww(0);
+					Protocol.SetMaxReadSize(0);
 					SetInitialPayload(IEngineAccess.bbi);
 				}
 				// The joined text, with literals inlined, replaces CurrentLine for the caller.

@@ -7,7 +7,7 @@ namespace FileTransfer
 	/// <summary>
 	/// Encodes and decodes header text in a character set.
 	/// </summary>
-	internal sealed class MimeHeaderEncoder: Converter2
+	internal sealed partial class MimeHeaderEncoder: Converter2
 	{
 
 		/// <summary>

@@ -228,7 +228,7 @@ namespace FileTransfer
 				
 				
 				RemoteHost = U;
-				Protocol.wT(Converter2.StringOrEmpty(U));
+				Protocol.RemoteHost(Converter2.StringOrEmpty(U));
 			}
 			finally
 			{

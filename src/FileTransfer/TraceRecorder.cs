@@ -178,7 +178,7 @@ namespace FileTransfer
             this.outputPath = path;
         }
 
-        public string GetOutputPath()
+        public override string GetOutputPath()
         {
             return this.outputPath;
         }

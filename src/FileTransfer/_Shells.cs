@@ -1,30 +1,6 @@
 // TEMPORARY SHELLS - to be replaced
 namespace FileTransfer {
-  internal interface ClientEvents {}
-  internal interface ClientEvents2 {}
-  internal interface ContentHandler {}
-  internal interface DialEventSink {}
-  internal interface ErrorListener {}
-  internal interface IComponentEngine {}
-  internal interface IComponentHost {}
   internal interface IDescriptiveProps {}
-  internal interface IEngineHost {}
-  internal interface IIpmonitorHost {}
-  internal interface IIpportEngine {}
-  internal interface ILdapComponent {}
-  internal interface IMailComponent2 {}
-  internal interface IMulticastComponent {}
-  internal interface INetComponent {}
-  internal interface INetcodeHost {}
-  internal interface INetworkComponent {}
-  internal interface INntpHost {}
-  internal interface ISmtpEngine {}
-  internal interface ISnppComponent {}
-  internal interface ISocketConnection {}
-  internal interface ITftpComponent {}
-  internal interface ITracerouteEngine {}
-  internal interface ITransferListener {}
-  internal interface IXmlwComponent {}
   internal class ArticleData {}
   internal class BitWriter {}
   internal class ByteValueSource {}
@@ -37,9 +13,6 @@ namespace FileTransfer {
   internal class ConfigItem {}
   internal class ConfigReader {}
   internal class ConnectionInfo {}
-  internal class ConnectionSettings {}
-  internal class Constants2 {}
-  internal class CryptoSession {}
   internal abstract class CursorBase { public abstract bool MoveNext(); public abstract object Current(); }
   internal class DataSink {}
   internal abstract class DeflateEngineBase { public virtual void Reset() {} public virtual int Write(byte[] b, int o, int c) { return 0; } }
@@ -93,6 +66,5 @@ namespace nsoftware.Sys.Internal.Public {
   public delegate void RasDialFunc();
   public class WinSSL { public delegate bool StoreEnumCallbackDelegate(); }
   public class NetworkParameters {} public class AdapterInfo {} public class SecurityBase {} public class SspiBase { public virtual void Dispose() {} }
-  public class CSystemException : System.Exception {}
-  public class NSSystem {} public class SystemIPHlpAPI {} public class Ws2_32 {}
+  public class SystemIPHlpAPI {} public class Ws2_32 {}
 }

@@ -16,6 +16,8 @@ namespace nsoftware.BribeNex {
 		private bool licenseChecked = false;
 		private System.ComponentModel.License license = null;
 		private static readonly object licenseContextKey;
+		/// <summary>The suffix the licence provider adds to a saved key, as the other providers do.</summary>
+		internal static readonly string rtk = global::StringTable.StringTable.Decode(6876);
 
 		private static object GetLicenseProbe() {
 			return null;
