@@ -6,8 +6,6 @@ namespace FileTransfer {
   internal class ByteValueSource {}
   internal class ChecksumBase {}
   internal class ChunkInfo {}
-  internal abstract class CipherDecryptTransformBase { protected CipherDecryptTransformBase(byte[] iv, int a, int b, System.Security.Cryptography.CipherMode m, System.Security.Cryptography.PaddingMode p) {} protected abstract void DecryptBlock(); }
-  internal abstract class CipherTransformBase { protected CipherTransformBase(byte[] iv, int a, int b, System.Security.Cryptography.CipherMode m, System.Security.Cryptography.PaddingMode p) {} protected abstract void EncryptBlock(); }
   internal class ClientChannel {}
   internal class ConfigBase : System.ICloneable { public virtual object Clone() { return MemberwiseClone(); } }
   internal class ConfigItem {}
@@ -35,7 +33,6 @@ namespace FileTransfer {
   internal class StoredItem {}
   internal class StreamWriterBase {}
   internal class StringPair {}
-  internal abstract class SymmetricCipherBase : System.Security.Cryptography.SymmetricAlgorithm { public virtual void SetKey(byte[] k) { KeyValue = k; } }
   internal class TextEntry {}
   internal class TextNode {}
   internal class TextRecord {}
