@@ -176,7 +176,7 @@ namespace FileTransfer
 						if (previousLength < MatchLength)
 						{
 							InsertString(Window[StringStart], Window[StringStart + 1], Window[StringStart + 2], StringStart);
-							if (Emitter.TallyLiteral(Window[StringStart++] & 255))
+							if (Emitter.AddLiteral(Window[StringStart++] & 255))
 							{
 								return true;
 							}
@@ -186,7 +186,7 @@ namespace FileTransfer
 					InsertString(Window[StringStart], Window[StringStart + 1], Window[StringStart + 2], StringStart);
 					// The distance is the gap between the current position and the match start,
 					// always at least 1.
-					result = Emitter.TallyMatch(MatchLength, StringStart - MatchPosition);
+					result = Emitter.AddMatch(MatchLength, StringStart - MatchPosition);
 					matchEnd = StringStart + MatchLength;
 					StringStart++;
 					// A true result means the block buffer is full; StringStart jumps past the
@@ -220,7 +220,7 @@ namespace FileTransfer
 				HashHead[slot2] = (short)StringStart;
 				HashPrev[StringStart] = (short)previous2;
 
-				if (Emitter.TallyLiteral(Window[StringStart++] & 255))
+				if (Emitter.AddLiteral(Window[StringStart++] & 255))
 				{
 					return true;
 				}
@@ -258,7 +258,7 @@ namespace FileTransfer
 				InsertString(Window[StringStart], Window[StringStart + 1], Window[StringStart + 2], StringStart);
 				if (MatchLength >= 3)
 				{
-					flag = Emitter.TallyMatch(MatchLength, StringStart - MatchPosition);
+					flag = Emitter.AddMatch(MatchLength, StringStart - MatchPosition);
 					int matchEnd = StringStart + MatchLength;
 					StringStart++;
 					for (; StringStart < matchEnd; StringStart++)
@@ -273,7 +273,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					flag = Emitter.TallyLiteral(Window[StringStart++] & 255);
+					flag = Emitter.AddLiteral(Window[StringStart++] & 255);
 				}
 				// A full block buffer ends flushing here; the remaining bytes wait for the next
 				// Write call.
@@ -284,7 +284,7 @@ namespace FileTransfer
 			}
 			while (StringStart < base.WindowFill)
 			{
-				flag = Emitter.TallyLiteral(Window[StringStart++] & 255);
+				flag = Emitter.AddLiteral(Window[StringStart++] & 255);
 				if (flag)
 				{
 					return;
@@ -309,7 +309,7 @@ namespace FileTransfer
 					bool flag = CompressLazy(true);
 					if (flag)
 					{
-						this.Emitter.FlushBlock(Pending, false);
+						this.Emitter.WriteCompressedBlock(Pending, false);
 						this.Emitter.Reset();
 						return ReadPending(output, offset, length);
 					}
@@ -323,11 +323,11 @@ namespace FileTransfer
 					// the final one.
 					if (StringStart != base.WindowFill)
 					{
-						this.Emitter.FlushBlock(Pending, false);
+						this.Emitter.WriteCompressedBlock(Pending, false);
 						this.Emitter.Reset();
 						return ReadPending(output, offset, length);
 					}
-					this.Emitter.FlushBlock(Pending, base.State == 1);
+					this.Emitter.WriteCompressedBlock(Pending, base.State == 1);
 					this.Emitter.Reset();
 					if (base.State == 1)
 					{

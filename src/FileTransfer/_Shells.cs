@@ -2,9 +2,7 @@
 namespace FileTransfer {
   internal interface IDescriptiveProps {}
   internal class ArticleData {}
-  internal class BitWriter {}
   internal class ByteValueSource {}
-  internal class ChecksumBase {}
   internal class ChunkInfo {}
   internal class ClientChannel {}
   internal class ConfigBase : System.ICloneable { public virtual object Clone() { return MemberwiseClone(); } }
@@ -12,26 +10,20 @@ namespace FileTransfer {
   internal class ConfigReader {}
   internal class ConnectionInfo {}
   internal abstract class CursorBase { public abstract bool MoveNext(); public abstract object Current(); }
-  internal class DataSink {}
-  internal abstract class DeflateEngineBase { public virtual void Reset() {} public virtual int Write(byte[] b, int o, int c) { return 0; } }
   internal class Endpoint {}
   internal class Envelope {}
-  internal abstract class FilterReader { protected FilterReader(StreamWrapper s, bool b) {} public virtual int Read(byte[] b, int o, int c) { return 0; } protected internal virtual void VerifyChecksum() {} }
-  internal abstract class FilterWriter { protected FilterWriter(StreamWrapper s) {} public virtual void Write(byte[] b, int o, int c) {} protected internal virtual void WriteHeader() {} protected internal virtual void WriteTrailer() {} }
   internal class Label2 {}
   internal class MemoryByteSource {}
   internal class MetaRecord {}
   internal class NameFilter {}
   internal class ObjectStack {}
   internal class PatternMatcher {}
-  internal class ResponseBuffer {}
   internal class RouteNode {}
   internal class RouteSettings {}
   internal class ScopedKey {}
   internal class SettingsProxy {}
   internal class SettingsStore {}
   internal class StoredItem {}
-  internal class StreamWriterBase {}
   internal class StringPair {}
   internal class TextEntry {}
   internal class TextNode {}
