@@ -29,7 +29,6 @@ namespace FileTransfer {
   internal class TextNode {}
   internal class TextRecord {}
   internal class TextTriple {}
-  internal class TlvBuilder {}
   internal class TokenReader2 {}
   internal class TransferProgress {}
   internal class TriplePart {}
