@@ -71,6 +71,11 @@ namespace FileTransfer
 			UpdateMaxDelimiter();
 		}
 
+		/// <summary>Splits on white space.</summary>
+		internal TokenReader(string text) : this(text, " \t\n\r\f")
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal TokenReader(string text, string delimiters)
 			: this(text, delimiters, false)

@@ -12,14 +12,10 @@ namespace FileTransfer {
   internal abstract class CursorBase { public abstract bool MoveNext(); public abstract object Current(); }
   internal class Endpoint {}
   internal class Envelope {}
-  internal class Label2 {}
   internal class MemoryByteSource {}
   internal class MetaRecord {}
   internal class NameFilter {}
-  internal class ObjectStack {}
   internal class PatternMatcher {}
-  internal class RouteNode {}
-  internal class RouteSettings {}
   internal class ScopedKey {}
   internal class SettingsProxy {}
   internal class SettingsStore {}
