@@ -25,7 +25,6 @@ namespace FileTransfer {
   internal class TextNode {}
   internal class TextRecord {}
   internal class TextTriple {}
-  internal class TokenReader2 {}
   internal class TransferProgress {}
   internal class TriplePart {}
   internal class UserProfile {}
