@@ -1,7 +1,7 @@
 namespace FileTransfer
 {
 	// Connection details.
-	internal sealed class ConnectionInfo2: ConfigBase
+	internal class ConnectionInfo2: ConfigBase
 	{
 		// Private members.
 		private string			address		= "";

@@ -9,7 +9,7 @@ System.String;
 /// Proxy settings. Every setter throws error 211 once the options are locked, and a null string is
 /// stored as Constants2.bak.
 /// </summary>
-internal sealed class ConnectionOptions : ConfigBase
+internal class ConnectionOptions : ConfigBase
 {
     public ConnectionOptions()
     {

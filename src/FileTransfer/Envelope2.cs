@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace FileTransfer
 {
-    internal sealed partial class Envelope2 : ConfigNode
+    internal partial class Envelope2 : ConfigNode
     {
         /// <summary>
         /// These keys are filled once by the static constructor, and every Read and Write method

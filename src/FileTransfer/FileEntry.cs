@@ -4,7 +4,7 @@ namespace FileTransfer
 	/// A file or directory entry whose fields are open to the assembly and to subclasses, so they
 	/// may change without any setter.
 	/// </summary>
-	internal sealed class FileEntry : ConfigBase
+	internal class FileEntry : ConfigBase
 	{
 		protected internal string Name;
 

@@ -7,7 +7,7 @@ namespace FileTransfer
 	/// Record built from one parsed markup element. Only three fields are read from the element;
 	/// the rest stay empty or zero until a setter fills them.
 	/// </summary>
-	internal sealed class SessionRecord : SectionBase
+	internal class SessionRecord : SectionBase
   {
     private string firstValue;
     private string name;
@@ -189,7 +189,7 @@ namespace FileTransfer
 	/// Group record. It keeps every attribute as one concatenated text, plus a label and an enabled
 	/// flag pulled from two specific attributes.
 	/// </summary>
-	internal sealed class LineGroup : SectionBase
+	internal class LineGroup : SectionBase
   {
     private string attributes;
     private bool isEnabled;

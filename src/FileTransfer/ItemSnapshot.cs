@@ -4,7 +4,7 @@ namespace FileTransfer
 	/// A read-only snapshot of an item; it has no setters, so its values only change by building a
 	/// new snapshot.
 	/// </summary>
-	internal sealed class ItemSnapshot : ConfigBase
+	internal class ItemSnapshot : ConfigBase
 	{
 		private string owner;
 

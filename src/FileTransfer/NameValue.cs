@@ -1,7 +1,7 @@
 namespace FileTransfer
 {
 	// Name and value pair.
-	internal sealed class NameValue: ConfigBase
+	internal class NameValue: ConfigBase
 	{
 		#region Private Members
 

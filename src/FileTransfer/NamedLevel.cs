@@ -2,7 +2,7 @@ namespace FileTransfer {
 	/// <summary>
 	/// A name with an integer level. Cloning copies both fields.
 	/// </summary>
-	internal sealed class NamedLevel : ConfigBase {
+	internal class NamedLevel : ConfigBase {
 		private string name;
 
 		private int level;

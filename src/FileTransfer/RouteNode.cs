@@ -9,7 +9,7 @@ namespace FileTransfer
     /// in the source text (Index: start of the start tag, Weight: start of the content, Priority:
     /// start of the end tag, Ordinal: end of the element).
     /// </summary>
-    internal sealed class RouteNode : ICloneable
+    internal class RouteNode : ICloneable
     {
         private RouteNode parent;
         private string prefix;

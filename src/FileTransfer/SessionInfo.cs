@@ -5,7 +5,7 @@ namespace FileTransfer {
   /// Holds host, resource, port, timeout and token for a session. Strings start empty and numbers
   /// start at zero.
   /// </summary>
-  internal sealed class SessionInfo : ICloneable {
+  internal class SessionInfo : ICloneable {
 
     /* Private Instance Fields */
 

@@ -8,7 +8,7 @@ namespace FileTransfer
     /// 原因单<br />
     ///基本的实体定义。
     /// </summary>
-    internal sealed partial class StringList : ConfigNode
+    internal partial class StringList : ConfigNode
     {
         #region 构造方法
         /// <summary>

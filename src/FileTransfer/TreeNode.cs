@@ -6,7 +6,7 @@ namespace FileTransfer
     /// JSON tree node kept as a doubly linked list of children under a parent, with a child count
     /// and the index used in its path.
     /// </summary>
-    internal sealed class TreeNode : ConfigBase
+    internal class TreeNode : ConfigBase
     {
         private TreeNode parent;
         private TreeNode previous;

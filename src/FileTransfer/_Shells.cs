@@ -1,11 +1,9 @@
 // TEMPORARY SHELLS - to be replaced
 namespace FileTransfer {
-  internal interface IDescriptiveProps {}
   internal class ArticleData {}
   internal class ByteValueSource {}
   internal class ChunkInfo {}
   internal class ClientChannel {}
-  internal class ConfigBase : System.ICloneable { public virtual object Clone() { return MemberwiseClone(); } }
   internal class ConfigItem {}
   internal class ConfigReader {}
   internal class ConnectionInfo {}
@@ -28,13 +26,9 @@ namespace FileTransfer {
   internal class TransferProgress {}
   internal class TriplePart {}
   internal class UserProfile {}
-  internal class WrappingEnumerator {}
-  internal delegate object ItemWrapper(object o);
 }
 namespace nsoftware.BribeNex {
-  public class ODataEntryLink {}
   public class MIMEPart {}
-  public class LDAPReferenceList {}
 }
 namespace nsoftware.BribeNex.Bootstrap {
   internal static class RuntimeInitializer { internal static void Initialize() {} }

@@ -428,7 +428,7 @@ namespace FileTransfer
 			this.InnerStream.Flush();
 		}
 	}
-	internal sealed class AuthToken
+	internal class AuthToken
 	{
 		private string username;
 		private string secret;
