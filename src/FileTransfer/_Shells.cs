@@ -1,31 +1,12 @@
 // TEMPORARY SHELLS - to be replaced
 namespace FileTransfer {
-  internal class ArticleData {}
   internal class ByteValueSource {}
   internal class ChunkInfo {}
-  internal class ClientChannel {}
-  internal class ConfigItem {}
-  internal class ConfigReader {}
-  internal class ConnectionInfo {}
   internal abstract class CursorBase { public abstract bool MoveNext(); public abstract object Current(); }
-  internal class Endpoint {}
-  internal class Envelope {}
   internal class MemoryByteSource {}
-  internal class MetaRecord {}
   internal class NameFilter {}
   internal class PatternMatcher {}
-  internal class ScopedKey {}
-  internal class SettingsProxy {}
-  internal class SettingsStore {}
-  internal class StoredItem {}
-  internal class StringPair {}
-  internal class TextEntry {}
-  internal class TextNode {}
-  internal class TextRecord {}
-  internal class TextTriple {}
   internal class TransferProgress {}
-  internal class TriplePart {}
-  internal class UserProfile {}
 }
 namespace nsoftware.BribeNex {
   public class MIMEPart {}
