@@ -94,9 +94,11 @@ namespace FileTransfer
         protected internal ProtocolException bbp { get { return this.Pending; } set { this.Pending = value; } }
         protected internal ProtocolException LastError { get { return this.Pending; } set { this.Pending = value; } }
         protected internal ProtocolException PendingError { get { return this.Pending; } set { this.Pending = value; } }
+        protected internal ProtocolException ControlChannel { get { return this.Pending; } set { this.Pending = value; } }
 
         /// <summary>The engine's text codec; its charset is the engine's charset.</summary>
         protected internal MimeHeaderEncoder Codec;
+        protected internal MimeHeaderEncoder TextEncoder { get { return this.Codec; } }
 
         /// <summary>Set once Dispose has run.</summary>
         protected internal bool Disposed;
@@ -186,6 +188,13 @@ namespace FileTransfer
         }
 
         internal void x(Exception error) { this.SetLastError(error); }
+        internal void _resulterror(Exception error) { this.SetLastError(error); }
+        internal void SetEventException(Exception error) { this.SetLastError(error); }
+
+        // An error raised where it cannot be thrown, under the names the engines use.
+        internal void oJ(ProtocolException error) { this.RaiseError(error); }
+        internal void SetPendingError(ProtocolException error) { this.RaiseError(error); }
+        internal void ReportException(ProtocolException error) { this.RaiseError(error); }
 
         /// <summary>Reports an error that ends nothing through the engine's error event.</summary>
         internal void HandleError(ProtocolException error)
@@ -195,6 +204,9 @@ namespace FileTransfer
                 this.FireError(error.GetErrorCode(), error.GetMessageText());
             }
         }
+
+        internal void LogError(ProtocolException error) { this.HandleError(error); }
+        internal void StoreError(ProtocolException error) { this.HandleError(error); }
 
         /// <summary>Takes the pending error, if any, leaving none.</summary>
         internal ProtocolException H()

@@ -2,7 +2,7 @@ namespace FileTransfer
 {
    using System;
 
-   internal sealed class MailEngine : ProtocolChannel
+   internal sealed partial class MailEngine : ProtocolChannel
    {
       protected internal static byte[] DataLineEnding;
       protected internal static byte[] DataBlockEnding;

@@ -254,6 +254,11 @@ namespace FileTransfer
             this.ReportFailure();
         }
 
+        internal void r()
+        {
+            this.ReportFailure();
+        }
+
         internal virtual void ReportFailure()
         {
             object syncRoot = base.SyncRoot;
