@@ -6,7 +6,6 @@ namespace FileTransfer {
   internal class MemoryByteSource {}
   internal class NameFilter {}
   internal class PatternMatcher {}
-  internal class TransferProgress {}
 }
 namespace nsoftware.BribeNex {
   public class MIMEPart {}
