@@ -141,7 +141,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	}
 
 	public string GetAdapterMacAddress() {
-		return GetSelectedAdapter().bit;
+		return GetSelectedAdapter().PhysicalAddress;
 	}
 
 	public string GetAdapterDescription() {
@@ -262,10 +262,10 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// looked up again, because its index may change. If none matches, index 0 stays selected.
 	/// </summary>
 	internal void ReselectAdapterByMac() {
-		string bit = selectedAdapter.bit;
+		string bit = selectedAdapter.PhysicalAddress;
 		RefreshAdapters();
 		for (int i = 0; (i < adapters.Count); i++) {
-			if ((((NetworkAdapterInfo) adapters[i]).bit.Equals(bit))) {
+			if ((((NetworkAdapterInfo) adapters[i]).PhysicalAddress.Equals(bit))) {
 				SelectAdapter(i);
 				break;
 			}

@@ -43,15 +43,6 @@ namespace FileTransfer
         void FireStartPrefixMapping(string prefix, string URI);
     }
 
-    /// <summary>Events the engine raises on the dial-up component.</summary>
-    internal interface DialEventSink
-    {
-        void FireConnectedEntry(object handle, string name, string deviceName, string deviceType, string status);
-        void FireDevice(string deviceName, string deviceType);
-        void FireError(int errorCode, string description);
-        void FirePhonebookEntry(string name);
-        void FireStatus(int state, int code, string description, string stateDescription);
-    }
 
     /// <summary>Events the engine raises on Netclock.</summary>
     internal interface ErrorListener

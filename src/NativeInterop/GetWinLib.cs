@@ -183,7 +183,7 @@ namespace NativeInterop
 			// The count comes from the native buffer, and each wrapper points into that buffer, so
 			// the wrappers are valid only while this collection is alive.
 			entries = new IpAddrString[this.ReadInt32(CountOffset)];
-			long ptrBuf = Handle.ToInt64() + EntriesOffset;
+			long ptrBuf = (long) Handle + EntriesOffset;
 			for (int i = 0; i < entries.Length; i++)
 			{
 				IntPtr iaBuf = new IntPtr(ptrBuf + i * IpAddrString.StructSize);
@@ -435,13 +435,13 @@ namespace NativeInterop
 			string result;
 			if (parameters.CurrentDnsServer() != null)
 			{
-				result = parameters.CurrentDnsServer().NameOne().IpAddress();
+				result = parameters.CurrentDnsServer().NameOne().Name();
 			}
 			else
 			{
 				if (parameters.DnsServer() != null)
 				{
-					result = parameters.DnsServer().NameOne().IpAddress();
+					result = parameters.DnsServer().NameOne().Name();
 				}
 				else
 				{
@@ -464,7 +464,7 @@ namespace NativeInterop
 			LinkedEntry server = parameters.CurrentDnsServer();
 			if (server != null)
 			{
-				result.dnsServer = server.NameOne().IpAddress();
+				result.dnsServer = server.NameOne().Name();
 				server = parameters.DnsServer();
 			}
 			else
@@ -472,7 +472,7 @@ namespace NativeInterop
 				server = parameters.DnsServer();
 				if (server != null)
 				{
-					result.dnsServer = server.NameOne().IpAddress();
+					result.dnsServer = server.NameOne().Name();
 				}
 				server = server.Next();
 			}
@@ -536,7 +536,7 @@ namespace NativeInterop
 				StringBuilder addresses = new StringBuilder();
 				if (includeFirst == true && (entry.NameOne() != null))
 				{
-					addresses.Append(entry.NameOne().IpAddress());
+					addresses.Append(entry.NameOne().Name());
 				}
 				while (entry.Next() != null && entry.Next().Handle != entry.Handle)
 				{
@@ -547,7 +547,7 @@ namespace NativeInterop
 						{
 							addresses.Append(StringTable.StringTable.GetString(6374));
 						}
-						addresses.Append(entry.NameOne().IpAddress());
+						addresses.Append(entry.NameOne().Name());
 					}
 				}
 				result = addresses.ToString();

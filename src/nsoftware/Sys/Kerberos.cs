@@ -106,7 +106,7 @@ namespace nsoftware.Sys
 
 			// The retry runs only when the key container is missing; it adds CRYPT_NEWKEYSET to
 			// create it, and any other failure goes straight to the exception.
-			if (RtlLib.GetLastError() == unchecked((int)0x80090016))
+			if (Win32Native.ReadLastError() == unchecked((int)0x80090016))
 			{
 				// NT_KEYSET_DOESNT_EXISTS
 				if(WinSSL.CryptAcquireContext(ref _hProv, lpContainer, lpProvider, dwProvType, WinSSL.CRYPT_NEWKEYSET | dwFlags))
