@@ -51,11 +51,11 @@ namespace FileTransfer
 			// Mode maps to 1 or 2 on a case-insensitive match of the two known words; anything
 			// else, including a missing value, gives 0.
 			string text2 = scanner.FindItemValue(StringTable.StringLookup.KX0HrYNeb(334502));
-			if (SessionClient.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(12690)))
+			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(12690)))
 			{
 				this.kind = 1;
 			}
-			else if (SessionClient.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(8606)))
+			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(8606)))
 			{
 				this.kind = 2;
 			}
@@ -68,7 +68,7 @@ namespace FileTransfer
 			if (scanner.TryEnterFrame(scanner.GetLocation() + StringTable.StringLookup.KX0HrYNeb(334530)))
 			{
 				string text3 = scanner.FindItemValue(StringTable.StringLookup.KX0HrYNeb(21450));
-				if (SessionClient.EqualsIgnoreCase(text3, StringTable.StringLookup.KX0HrYNeb(334552)))
+				if (Converter2.EqualsIgnoreCase(text3, StringTable.StringLookup.KX0HrYNeb(334552)))
 				{
 					this.flag = 1;
 				}

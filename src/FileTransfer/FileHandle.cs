@@ -282,7 +282,7 @@ namespace FileTransfer
 					// reaches the filter, whatever separator the path uses.
 					text = text.Substring(text.LastIndexOf('/') + 1);
 					text = text.Substring(text.LastIndexOf('\\') + 1);
-					bool A = !filter.C(this, text);
+					bool A = !filter.MatchesSuffix(this, text);
 					if (!A)
 					{
 						arrayList.Add(text);

@@ -245,15 +245,15 @@ namespace FileTransfer
         }
         // Names are compared without regard to case. If an attribute repeats, the last occurrence
         // wins.
-        if (SessionClient.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(61616)))
+        if (Converter2.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(61616)))
         {
           label = itemValue;
         }
-        else if (SessionClient.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(335000)))
+        else if (Converter2.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(335000)))
         {
           // Only an exact case-insensitive match enables the group; any other value, including
           // empty, disables it.
-          isEnabled = SessionClient.EqualsIgnoreCase(itemValue, StringTable.StringLookup.Get(324856));
+          isEnabled = Converter2.EqualsIgnoreCase(itemValue, StringTable.StringLookup.Get(324856));
         }
       }
     }

@@ -132,7 +132,7 @@ internal sealed class FtpSession2: ProtocolChannel
 		dataSession.SetProtocolBuffer(262144);
 		dataSession.SetProtocolLength(262144);
 		SetProxyPort(21);
-		SetLastResponse(IEngineAccess.bbi);
+		SetLastResponse(IEngineAccess.bbe);
 		((ProxySocketClient)this).SetConnecting(true);
 		currentOperation = 0;
 		ConnectionMode = 0;
@@ -1318,7 +1318,7 @@ internal sealed class FtpSession2: ProtocolChannel
 									throw new ProtocolException(145,
 											"REST not allowed if TBUFF used");
 								}
-								output = new FileWriteStream(localFile, offset > 0);
+								output = new FileWriteStream(localFile.GetFullName(), offset > 0);
 								ownsStreams = true;
 							} else {
 								output = OutputStream;
@@ -1368,7 +1368,7 @@ internal sealed class FtpSession2: ProtocolChannel
 							input = InputStream;
 							Segments[1].U = 0;
 							if (input == null) {
-								input = new FileReadStream(localFile);
+								input = new FileReadStream(localFile.GetFullName());
 								ownsStreams = true;
 								if (resumeAllowed) {
 									Segments[0].U = localFile.Size();

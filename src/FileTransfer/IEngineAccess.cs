@@ -20,7 +20,7 @@ namespace FileTransfer
         internal static readonly string bbf = "\r\n";
         internal static readonly char bbg = '\r';
         internal static readonly char bbh = '\n';
-        internal static readonly string bbi = "\r\n";
+        internal static readonly byte[] bbi = new byte[] { 13, 10 };
         internal static readonly string Empty = "";
         internal static readonly string EmptyText = "";
         internal static readonly string EmptyString = "";
@@ -128,6 +128,7 @@ namespace FileTransfer
         public void SetSyncObject(object value) { this.bbs = value; }
         public object getSyncObject() { return this.bbs; }
         public void setSyncObject(object value) { this.bbs = value; }
+        public void setSyncRoot(object value) { this.bbs = value; }
         public object C() { return this.bbs; }
         public void ok(object value) { this.bbs = value; }
 
@@ -158,6 +159,9 @@ namespace FileTransfer
         public string ApplyConfig(string configurationString) { return this.Config(configurationString); }
         public string QueryConfig(string configurationString) { return this.Config(configurationString); }
         public string oY(string configurationString) { return this.Config(configurationString); }
+        public string Configure(string configurationString) { return this.Config(configurationString); }
+        public string GetConfig(string configurationString) { return this.Config(configurationString); }
+        public string config(string configurationString) { return this.Config(configurationString); }
 
         /// <summary>Settings no engine layer knows are left alone.</summary>
         protected internal virtual string ProcessCommand(OptionSpec option)
@@ -190,6 +194,14 @@ namespace FileTransfer
         internal void x(Exception error) { this.SetLastError(error); }
         internal void _resulterror(Exception error) { this.SetLastError(error); }
         internal void SetEventException(Exception error) { this.SetLastError(error); }
+        // A component's event handler failed: its error becomes the engine's pending one.
+        public void ReportError(Exception error) { this.SetLastError(error); }
+        public void Log(Exception error) { this.SetLastError(error); }
+        public void Terminate(Exception error) { this.SetLastError(error); }
+        public void FireError(Exception error) { this.SetLastError(error); }
+
+        /// <summary>A failure on a channel the engine owns (its data connection).</summary>
+        public void OnError(Exception error) { this.RaiseError((error is ProtocolException) ? (ProtocolException) error : new ProtocolException(error)); }
 
         // An error raised where it cannot be thrown, under the names the engines use.
         internal void oJ(ProtocolException error) { this.RaiseError(error); }

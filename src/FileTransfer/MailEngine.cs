@@ -449,7 +449,7 @@ namespace FileTransfer
                         SendExpectingOk(request.Replace(StringTable.StringLookup.Get(42034),""));
                         break;
                      case 6:
-                        clientName = GetAttempts();
+                        clientName = ((ProxySocketClient)this).GetAttempts();
                         // Falls back to a name built from the host when none is set.
                         if (clientName == null || clientName.Length == 0) {
                            clientName = StringTable.StringLookup.Get(336320) + GetProxyHost();

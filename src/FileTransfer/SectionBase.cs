@@ -97,7 +97,7 @@ namespace FileTransfer
 			// Removes the section name plus one following separator character, e.g. name "abc" and
 			// value "abc.x" gives "x". Values without that prefix, or null or empty ones, are
 			// returned unchanged.
-			if (!SessionClient.IsNullOrEmpty(value) && value.StartsWith(this.name))
+			if (!Converter2.IsNullOrEmpty(value) && value.StartsWith(this.name))
 			{
 				value = Converter2.SubstringFrom(value, this.name.Length + 1);
 			}

@@ -1,11 +1,6 @@
 // TEMPORARY SHELLS - to be replaced
 namespace FileTransfer {
-  internal class ByteValueSource {}
-  internal class ChunkInfo {}
   internal abstract class CursorBase { public abstract bool MoveNext(); public abstract object Current(); }
-  internal class MemoryByteSource {}
-  internal class NameFilter {}
-  internal class PatternMatcher {}
 }
 namespace nsoftware.BribeNex {
   public class MIMEPart {}

@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
 using nsoftware.Sys.Internal.Public;
+using nsoftware.Sys;
 
 namespace NativeInterop {
 internal sealed class NativeCertificate

@@ -882,7 +882,7 @@ namespace nsoftware.BribeNex {
             // One fixed configuration string is answered from ConfigDefaults without reaching the
             // engine. Every other string is passed through unchanged. The comparison is exact and
             // case-sensitive.
-            if (configurationString == StringTable.Get(411942)) return FileTransfer.ConfigDefaults.GetInfo();
+            if (configurationString == StringTable.StringTable.Get(411942)) return FileTransfer.ConfigDefaults.GetInfo();
             try {
             // The engine both reads and writes settings through this one call. What comes back
             // depends on the string passed.
@@ -1602,7 +1602,7 @@ namespace nsoftware.BribeNex {
             if ((value != null) && (value.Length > 0)) _RuntimeLicense = value; 
             // One fixed value clears the stored key to null. The next read then repeats the
             // lookup.
-            if (value == StringTable.Get(19368)) _RuntimeLicense = null; 
+            if (value == StringTable.StringTable.Get(19368)) _RuntimeLicense = null; 
           }
         }
 
@@ -1641,7 +1641,7 @@ namespace nsoftware.BribeNex {
         public string About {
             // The text comes from the string table. The setter discards any value, so the designer
             // can assign without effect.
-            get {return StringTable.Get(112638);}
+            get {return StringTable.StringTable.Get(112638);}
             set {}
         }
 
