@@ -84,6 +84,14 @@ namespace FileTransfer
                 this.cachedText = text;
             }
 
+            public ConfigFile(string title) : this(title, "", "")
+            {
+            }
+
+            public ConfigFile(string title, string name) : this(title, name, "")
+            {
+            }
+
             public ConfigFile(string title, string name, string extension)
                 : this()
             {

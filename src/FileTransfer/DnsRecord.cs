@@ -157,6 +157,12 @@ namespace FileTransfer
             return !IsKnownType() ? "" : recordTypes[recordType].Name;
         }
 
+        /// <summary>The charset of the record's text: the system default, as its field buffer uses.</summary>
+        public string GetEncoding()
+        {
+            return "";
+        }
+
         public byte[] GetCurrentRdata()
         {
             return this.FormatRdata(index);

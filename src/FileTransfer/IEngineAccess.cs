@@ -139,6 +139,7 @@ namespace FileTransfer
             this.Codec.SetCharset(value);
             this.Codec.DefaultBytesOrEmpty(value);
         }
+        public void oA(string value) { this.SetCharset(value); }
         public string getCharset() { return this.GetCharset(); }
         public string get_charset() { return this.GetCharset(); }
         public string GetCodePage() { return this.GetCharset(); }
@@ -219,6 +220,7 @@ namespace FileTransfer
 
         internal void LogError(ProtocolException error) { this.HandleError(error); }
         internal void StoreError(ProtocolException error) { this.HandleError(error); }
+        internal void ReportWarning(ProtocolException error) { this.HandleError(error); }
 
         /// <summary>Takes the pending error, if any, leaving none.</summary>
         internal ProtocolException H()

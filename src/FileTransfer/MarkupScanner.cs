@@ -413,6 +413,14 @@ namespace FileTransfer
             }
         }
 
+		/// <summary>The source of the document being read; Reset clears it.</summary>
+		private object source;
+
+		internal void SetSource(object value)
+		{
+			this.source = value;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
         public void ResetParser()
         {

@@ -27,6 +27,11 @@ namespace FileTransfer
             return this.code;
         }
 
+        public int wD()
+        {
+            return this.code;
+        }
+
         public string GetMessageText()
         {
             return this.Message;

@@ -303,6 +303,10 @@ namespace FileTransfer
         private string prefix;
         private bool optional;
 
+        public Label2() : this("", "")
+        {
+        }
+
         public Label2(string uri, string prefix)
         {
             this.uri = uri ?? "";
@@ -367,6 +371,12 @@ namespace FileTransfer
             this.prefix = prefix ?? "";
             this.localName = localName ?? "";
             this.namespaceUri = namespaceUri ?? "";
+        }
+
+        /// <summary>The element's qualified name.</summary>
+        public string GetFullName()
+        {
+            return (this.prefix.Length > 0) ? this.prefix + ":" + this.localName : this.localName;
         }
 
         /// <summary>Declares a prefix for a namespace on this element.</summary>

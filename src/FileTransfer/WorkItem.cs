@@ -27,6 +27,15 @@ namespace FileTransfer
 		/// <summary>
 		/// The parameter order differs from the field order; the identifier comes first.
 		/// </summary>
+		public WorkItem() : this("", "", 0, "", "", "")
+		{
+		}
+
+		/// <summary>An item with the given name (title) and nothing else set.</summary>
+		public WorkItem(string title) : this("", title, 0, "", "", "")
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public WorkItem(string identifier, string title, int priority, string description, string location, string owner)
 		{

@@ -12,6 +12,12 @@ namespace nsoftware.BribeNex
             this.code = -1;
         }
 
+        /// <summary>The text a read-only item list refuses a change with.</summary>
+        internal static string _notWritable()
+        {
+            return Messages.NotSupported_ReadOnly;
+        }
+
         /// <summary>
         /// Carries an engine error's code and text; the cause is the first failure below the
         /// engine's own layers.

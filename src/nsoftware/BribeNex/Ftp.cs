@@ -576,7 +576,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
         get {
             // Each read builds a new DirEntryList over the session's entries. Errors surface as
             // BribeNexException, not the BribeNexFtpException that the other members throw.
-            try { return new DirEntryList(session.GetDirEntries(), true); }
+            try { return new DirEntryList(session.GetDirectoryEntries(), true); }
             catch (ProtocolException e) { throw new BribeNexException(e); }
         }
     }
