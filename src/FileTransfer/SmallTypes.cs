@@ -76,4 +76,26 @@ namespace FileTransfer
     {
         bool MatchesSuffix(FileHandle folder, string name);
     }
+
+    /// <summary>Walks a sequence: MoveNext tells whether another item is there, Current takes it.</summary>
+    internal abstract class CursorBase
+    {
+        public abstract bool MoveNext();
+
+        public abstract object Current();
+    }
+}
+
+namespace nsoftware.BribeNex.Bootstrap
+{
+    /// <summary>
+    /// Start-up work of the library before a component is built. The numbered texts need none,
+    /// so there is nothing to do.
+    /// </summary>
+    internal static class RuntimeInitializer
+    {
+        internal static void Initialize()
+        {
+        }
+    }
 }

@@ -1,5 +1,8 @@
 namespace nsoftware.BribeNex
 {
+    // The members the components name. Values are those the engines use: the record type and
+    // the search scope carry their protocol numbers (DNS type A is 1, a whole-subtree search 2).
+
     public enum Actions { aNoAlarm }
     public enum AssociationDeleteActions { daNone }
     public enum AssociationMultiplicities { nmZeroOne }
@@ -11,7 +14,7 @@ namespace nsoftware.BribeNex
     public enum EntrySummaryTextTypes { ttText }
     public enum EntryTitleTextTypes { ttText }
     public enum DAVPropertyOperations { opNone }
-    public enum DNSRecordTypes { rtAddress }
+    public enum DNSRecordTypes { rtAddress = 1 }
     public enum EmailRecipientTypes { rtTo }
     public enum FirewallTypes { fwNone }
     public enum FtpTransferModes { tmDefault }
@@ -19,7 +22,7 @@ namespace nsoftware.BribeNex
     public enum LDAPAttributeModOps { amoAdd }
     public enum LdapAuthMechanisms { amSimple }
     public enum LdapSearchDerefAliases { sdaNever }
-    public enum LdapSearchScopes { ssWholeSubtree }
+    public enum LdapSearchScopes { ssWholeSubtree = 2 }
     public enum NetclockProtocols { tpTime }
     public enum NetcodeFormats { fmtUUEncode }
     public enum ProxyAuthSchemes { authBasic }
