@@ -677,6 +677,14 @@ namespace FileTransfer
 				return name;
 			}
 
+			// A charset given only as a numbered text that the settings do not supply (its bare
+			// token) stands for the system default.
+			int id;
+			if (name.StartsWith("s") && int.TryParse(name.Substring(1), out id) && name == StringTable.StringTable.Token(id))
+			{
+				return DefaultEncoding().WebName;
+			}
+
 			if (name.ToLower().Equals(StringTable.StringLookup.GetString(335520)))
 			{
 				return StringTable.StringLookup.GetString(212234);
