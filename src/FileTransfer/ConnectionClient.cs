@@ -58,7 +58,7 @@ namespace FileTransfer
         /// Each named option is read when given as a flag, otherwise set; a set returns an empty
         /// string and unknown names go to the base.
         /// </summary>
-        protected internal override String ResolveCommand(OptionSpec option)
+        protected internal override String ResolveValue(OptionSpec option)
         {
             String result;
             if (option.MatchesName(StringTable.StringLookup.Get(324388)))
@@ -96,7 +96,7 @@ namespace FileTransfer
                     }
                     else
                     {
-                        result = base.ResolveCommand(option);
+                        result = base.ResolveValue(option);
                         return result;
                     }
                 }
@@ -263,7 +263,7 @@ namespace FileTransfer
             pendingPath = path;
         }
 
-        public override void NotifyConnected(int statusCode, String description)
+        public override void OnConnected(int statusCode, String description)
         {
             if (eventSink != null)
             {
@@ -271,7 +271,7 @@ namespace FileTransfer
             }
         }
 
-        public override void NotifyConnectionStatus(String connectionEvent, int statusCode, String description, String detail)
+        public override void OnConnectionStatus(String connectionEvent, int statusCode, String description, String detail)
         {
             if (eventSink != null)
             {
@@ -279,7 +279,7 @@ namespace FileTransfer
             }
         }
 
-        public override void NotifyDisconnected(int statusCode, String description)
+        public override void OnDisconnected(int statusCode, String description)
         {
             if (eventSink != null)
             {
@@ -295,7 +295,7 @@ namespace FileTransfer
             }
         }
 
-        public override void NotifyHeader(String field, String value)
+        public override void OnHeader(String field, String value)
         {
             // Header and cookie events also need a Listener; the other events need only the sink.
             if (eventSink != null && Listener != null)
@@ -304,7 +304,7 @@ namespace FileTransfer
             }
         }
 
-        public override void NotifyRedirect(String location, bool[] accept)
+        public override void OnRedirect(String location, bool[] accept)
         {
             if (eventSink != null)
             {
@@ -312,7 +312,7 @@ namespace FileTransfer
             }
         }
 
-        public override void NotifySetCookie(String name, String value, String expires, String domain, String path, bool secure)
+        public override void OnSetCookie(String name, String value, String expires, String domain, String path, bool secure)
         {
             if (eventSink != null && Listener != null)
             {
@@ -320,7 +320,7 @@ namespace FileTransfer
             }
         }
 
-        public override void NotifyStatus(String httpVersion, int statusCode, String description)
+        public override void OnStatus(String httpVersion, int statusCode, String description)
         {
             if (eventSink != null)
             {

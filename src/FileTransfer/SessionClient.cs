@@ -1554,7 +1554,7 @@ namespace FileTransfer
 		/// <summary>
 		/// Options this class does not know are passed on to the base.
 		/// </summary>
-		protected internal override string ReadResponse(OptionSpec option)
+		protected internal override string ResolveValue(OptionSpec option)
 		{
 			string result;
 			ByteBuffer2 buffer;
@@ -1635,7 +1635,7 @@ namespace FileTransfer
 			}
 			else
 			{
-				result = base.ReadResponse(option);
+				result = base.ResolveValue(option);
 			}
 			return result;
 		}
@@ -1669,7 +1669,7 @@ namespace FileTransfer
 			}
 		}
 
-		public override void RaiseConnected(int code, string description)
+		public override void OnConnected(int code, string description)
 		{
 			if (listener != null)
 			{
@@ -1680,16 +1680,16 @@ namespace FileTransfer
 		/// <summary>
 		/// The base handler runs before the listener is told.
 		/// </summary>
-		public override void RaiseDisconnected(int code, string description)
+		public override void OnDisconnected(int code, string description)
 		{
-			base.RaiseDisconnected(code, description);
+			base.OnDisconnected(code, description);
 			if (listener != null)
 			{
 				listener.FireDisconnected(code, description);
 			}
 		}
 
-		public override void RaiseHeaderReceived(string field, string value)
+		public override void OnHeader(string field, string value)
 		{
 			if (listener != null)
 			{
@@ -1697,7 +1697,7 @@ namespace FileTransfer
 			}
 		}
 
-		public override void RaiseCookieSet(string name, string value, string expires, string domain, string path, bool secure)
+		public override void OnSetCookie(string name, string value, string expires, string domain, string path, bool secure)
 		{
 			if (listener != null)
 			{
@@ -1709,7 +1709,7 @@ namespace FileTransfer
 		/// Only direction 1 is forwarded. Start, progress and end for the other direction never
 		/// reach the listener.
 		/// </summary>
-		public override void RaiseStartTransfer(int direction)
+		public override void OnStartTransfer(int direction)
 		{
 			if ((direction == 1) && (listener != null))
 			{
@@ -1717,15 +1717,15 @@ namespace FileTransfer
 			}
 		}
 
-		public override void RaiseTransfer(int direction, long bytesTransferred, int percentDone, byte[] data)
+		public override void OnTransfer(int direction, long bytesTransferred, byte[] data)
 		{
 			if ((direction == 1) && (listener != null))
 			{
-				listener.FireTransfer(direction, bytesTransferred, percentDone, data);
+				listener.FireTransfer(direction, bytesTransferred, bcu[direction].oL(bytesTransferred), data);
 			}
 		}
 
-		public override void RaiseEndTransfer(int direction)
+		public override void OnEndTransfer(int direction)
 		{
 			if ((direction == 1) && (listener != null))
 			{
@@ -1741,7 +1741,7 @@ namespace FileTransfer
 			}
 		}
 
-		public override void RaiseStatus(string http, int code, string description)
+		public override void OnStatus(string http, int code, string description)
 		{
 			if (listener != null)
 			{

@@ -311,7 +311,7 @@ namespace FileTransfer {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected internal override string ParseStatusLine(OptionSpec option) {
+		protected internal override string ResolveValue(OptionSpec option) {
 			string result;
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(300470))) {
 				if (!option.IsFlag()) {
@@ -323,7 +323,7 @@ namespace FileTransfer {
 				}
 			}
 			else {
-				result = base.ParseStatusLine(option);
+				result = base.ResolveValue(option);
 			}
 			return result;
 		}
@@ -828,7 +828,7 @@ namespace FileTransfer {
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public override void OnTransferData(int direction, long bytesTransferred, byte[] data) {
+		public override void OnTransfer(int direction, long bytesTransferred, byte[] data) {
 			if (component != null) {
 				component.FireTransfer(direction, bytesTransferred, bcu[direction].oL(bytesTransferred), data);
 				try {

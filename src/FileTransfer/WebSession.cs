@@ -220,7 +220,7 @@ namespace FileTransfer
             currentUrl = url;
         }
 
-        protected internal override string ReadHeader(OptionSpec option)
+        protected internal override string ResolveValue(OptionSpec option)
         {
             if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(296194)))
             {
@@ -234,7 +234,7 @@ namespace FileTransfer
             }
             else
             {
-                return base.ReadHeader(option);
+                return base.ResolveValue(option);
             }
             return IEngineAccess.bbe;
         }

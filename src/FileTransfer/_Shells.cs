@@ -30,7 +30,6 @@ namespace FileTransfer {
   internal class ScopedKey {}
   internal class SettingsProxy {}
   internal class SettingsStore {}
-  internal class StoredItem {}
   internal class StreamWriterBase {}
   internal class StringPair {}
   internal class TextEntry {}

@@ -1,0 +1,6 @@
+namespace FileTransfer
+{
+    internal sealed class ConfigSection : ConfigBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace FileTransfer
+{
+    internal sealed class OutlineClient : TransferBase
+    {
+        public OutlineClient(object owner, object context) : base(owner, context) { }
+    }
+}
