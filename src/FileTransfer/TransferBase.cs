@@ -344,9 +344,9 @@ namespace FileTransfer
                 }
             }
             StoredItem cookie = new StoredItem(name, value);
-            cookie.SetGroup(expires);
+            cookie.SetPath(expires);
             cookie.SetDomain(domain);
-            cookie.SetPath(path);
+            cookie.SetGroup(path);
             cookie.SetSecure(secure);
             this.cookies.Add(cookie);
         }
