@@ -208,6 +208,11 @@ namespace FileTransfer
             parser.SetBuildingTree(value);
         }
 
+        public void Qm(bool value)
+        {
+            this.SetFlag(value);
+        }
+
         public ExtendedArrayList GetResults()
         {
             ExtendedArrayList result = parser.GetSelectedChildren();
@@ -336,7 +341,7 @@ namespace FileTransfer
             }
         }
 
-        public void NotifyEndElement(String element)
+        public void EndElement(String element)
         {
             if (eventSink != null)
             {
@@ -352,7 +357,7 @@ namespace FileTransfer
             }
         }
 
-        public void NotifyStartElement(String element)
+        public void StartElement(String element)
         {
             if (eventSink != null)
             {

@@ -398,6 +398,7 @@ namespace FileTransfer
         /// <summary>True while no request is running.</summary>
         public bool GetIdle() { return !this.busy; }
         public bool GetIdleState() { return this.GetIdle(); }
+        public bool oN() { return this.GetIdle(); }
         public new bool ResetProtocol() { return this.GetIdle(); }
 
         #endregion

@@ -26,6 +26,8 @@ namespace nsoftware.BribeNex
 		private bool selected;
 		private License license;
 		private static readonly object licenseKey = new object();
+		// The configuration string answered with the component information, as the other components read it.
+		private static readonly string optionsConfigString = StringTable.StringTable.Get(411942);
 
 		private Control invokeControl;
 
