@@ -256,6 +256,14 @@ namespace FileTransfer
         private string first = "";
         private string second = "";
 
+        public StringPair() { }
+
+        public StringPair(string type, string range)
+        {
+            this.first = type ?? "";
+            this.second = range ?? "";
+        }
+
         public string GetFirst() { return this.first; }
         public string GetSecond() { return this.second; }
     }
@@ -273,6 +281,11 @@ namespace FileTransfer
         {
             this.name = name ?? "";
             this.value = value ?? "";
+        }
+
+        public ConnectionInfo(string name, string value, string attributes) : this(name, value)
+        {
+            this.attributes = attributes ?? "";
         }
 
         public string GetAddress() { return this.name; }

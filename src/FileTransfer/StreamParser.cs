@@ -42,6 +42,26 @@ namespace FileTransfer
 			SetParsingDocument(false);
 			SetValidateStructure(true);
 		}
+		/// <summary>Starts a new response: the scanner and the listing state are cleared.</summary>
+		internal void Qo()
+		{
+			ResetParser();
+			level = 0;
+			nestedDepth = 0;
+			firstItemIndex = -1;
+		}
+
+		/// <summary>Takes the next part of the response text.</summary>
+		internal void kk(string text)
+		{
+			FeedString(text);
+		}
+
+		private void ReportError(ProtocolException error)
+		{
+			HandleError(error);
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void AppendChar(char ch)
 		{

@@ -34,5 +34,7 @@ namespace FileTransfer
         public int GetProgress(long bytes) { return this.ComputePercent(bytes); }
 
         public int oL(long bytes) { return this.ComputePercent(bytes); }
+
+        public int ReadBytes(long bytes) { return this.ComputePercent(bytes); }
     }
 }

@@ -27,6 +27,11 @@ namespace FileTransfer
 		/// <summary>
 		/// The parameter order differs from the field order; the identifier comes first.
 		/// </summary>
+		/// <summary>An empty item, as a list grows to a given count.</summary>
+		public WorkItem() : this("", "", 0, "", "", "")
+		{
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public WorkItem(string identifier, string title, int priority, string description, string location, string owner)
 		{
