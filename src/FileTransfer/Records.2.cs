@@ -1,7 +1,7 @@
 namespace FileTransfer
 {
     /// <summary>A feed channel: author, category, contributor, generator, icon, id, link, logo, rights, subtitle, title and updated values.</summary>
-    internal class SettingsStore : ConfigBase
+    internal partial class SettingsStore : ConfigBase
     {
         private string fAuthorEmail = "";
         private string fAuthorName = "";
