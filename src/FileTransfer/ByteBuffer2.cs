@@ -173,6 +173,12 @@ namespace FileTransfer
                 }
             }
         }
+        /// <summary>Whether the data begins with the bytes given (a byte-order mark, say).</summary>
+        internal static bool BytesEqual(byte[] data, byte[] prefix)
+        {
+            return StartsWith(data, prefix);
+        }
+
         internal static bool StartsWith(byte[] data, byte[] prefix)
         {
             if (data.Length < prefix.Length)

@@ -250,6 +250,13 @@ namespace FileTransfer
 			}
 		}
 
+		/// <summary>Header text made ready to join other headers: its line ends as CR LF, ending in one.</summary>
+		internal static string EscapeText(string text)
+		{
+			string lines = Converter2.RemoveTrailingLineBreaks(Converter2.StringOrEmpty(text)).Replace("\r\n", "\n").Replace("\n", "\r\n");
+			return (lines.Length > 0) ? lines + "\r\n" : lines;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal static string ExtractHost(string url)
 		{

@@ -374,6 +374,7 @@ namespace FileTransfer
         public string GetDetails() { return this.attributes; }
         public void SetDetails(string value) { this.attributes = value ?? ""; }
         public string GetSource() { return this.xpath; }
+        public void SetSource(string value) { this.xpath = value ?? ""; }
         public bool IsRequired() { return this.isNull; }
         public void SetRequired(bool value) { this.isNull = value; }
     }

@@ -254,6 +254,20 @@ namespace FileTransfer
 
         #endregion
 
+        /// <summary>Whether the element has the attribute given with the value given.</summary>
+        public bool HasRule(string name, string value)
+        {
+            for (int i = 0; i < this.Rules.GetCount(); i++)
+            {
+                EntryRecord rule = (EntryRecord) this.Rules.GetAt(i);
+                if (rule.GetName() == name && rule.GetDetail() == value)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>A deep copy without a parent.</summary>
         public object Clone()
         {
