@@ -27,8 +27,12 @@ namespace FileTransfer
 		/// <summary>
 		/// The parameter order differs from the field order; the identifier comes first.
 		/// </summary>
-		/// <summary>An empty item, as a list grows to a given count.</summary>
 		public WorkItem() : this("", "", 0, "", "", "")
+		{
+		}
+
+		/// <summary>An item with the given name (title) and nothing else set.</summary>
+		public WorkItem(string title) : this("", title, 0, "", "", "")
 		{
 		}
 
