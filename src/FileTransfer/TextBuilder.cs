@@ -24,5 +24,11 @@ namespace FileTransfer
 
         /// <summary>The text as ASCII bytes.</summary>
         public byte[] T() { return Encoding.ASCII.GetBytes(this.text.ToString()); }
+
+        /// <summary>Appends a text (an iCalendar line of an alarm).</summary>
+        public void Append(string value) { this.text.Append(value); }
+
+        /// <summary>The text so far.</summary>
+        public string GetText() { return this.text.ToString(); }
     }
 }
