@@ -28,8 +28,8 @@ namespace FileTransfer
         internal static readonly string EmptyResult = "";
         internal static readonly string DefaultResult = "";
         internal static readonly string ConfigResult = "";
-        /// <summary>The charset the web engines start with, and the local address meaning any interface.</summary>
-        internal static readonly string DefaultCharset = Converter2.DefaultCharset;
+        /// <summary>The charset the web engines start with (empty: the system default), and the local address meaning any interface.</summary>
+        internal static readonly string DefaultCharset = "";
         internal static readonly string DefaultAddress = "";
         internal static readonly byte[] EmptyBytes = new byte[0];
         internal static readonly byte[] EmptyBuffer = new byte[0];

@@ -1045,37 +1045,40 @@ namespace FileTransfer
 
         private void SetCookieFrom(string header)
         {
-            ExtendedArrayList parameters = Cookie.ParseCookies(header);
-            if (parameters.GetCount() == 0)
+            string[] parts = header.Split(';');
+            int equals = parts[0].IndexOf('=');
+            if (equals <= 0)
             {
                 return;
             }
-            NameValue first = (NameValue)parameters.GetAt(0);
             string expires = "", domain = "", path = "";
             bool secure = false;
-            for (int i = 1; i < parameters.GetCount(); i++)
+            for (int i = 1; i < parts.Length; i++)
             {
-                NameValue attribute = (NameValue)parameters.GetAt(i);
-                string name = attribute.GetName().ToLowerInvariant();
+                int at = parts[i].IndexOf('=');
+                string name = ((at < 0) ? parts[i] : parts[i].Substring(0, at)).Trim().ToLowerInvariant();
+                string value = (at < 0) ? "" : parts[i].Substring(at + 1).Trim();
                 if (name == "expires")
                 {
-                    expires = attribute.GetValue();
+                    expires = value;
                 }
                 else if (name == "domain")
                 {
-                    domain = attribute.GetValue();
+                    domain = value;
                 }
                 else if (name == "path")
                 {
-                    path = attribute.GetValue();
+                    path = value;
                 }
                 else if (name == "secure")
                 {
                     secure = true;
                 }
             }
-            this.OnSetCookie(first.GetName(), first.GetValue(), expires, domain, path, secure);
-            this.KeepCookie(first.GetName(), first.GetValue(), expires, domain, path, secure);
+            string cookieName = parts[0].Substring(0, equals).Trim();
+            string cookieValue = parts[0].Substring(equals + 1).Trim().Trim('"');
+            this.OnSetCookie(cookieName, cookieValue, expires, domain, path, secure);
+            this.KeepCookie(cookieName, cookieValue, expires, domain, path, secure);
         }
 
         private static void AppendHeader(TextBuffer request, string name, string value)
