@@ -156,6 +156,8 @@ namespace FileTransfer
 
         public string oE() { return this.GetUrl(); }
         public void wJ(string value) { this.SetUrl(value); }
+        public string GetURL() { return this.GetUrl(); }
+        public void SetURL(string value) { this.SetUrl(value); }
 
         public string GetUrlScheme() { return SplitUrl(this.url)[0]; }
         public void SetUrlScheme(string value) { this.SetUrlPart(0, value); }
@@ -297,6 +299,16 @@ namespace FileTransfer
 
         /// <summary>The local interface connections start from.</summary>
         public void SetAddress(string value) { this.SetRemoteHost(value); }
+        public string GetLocalHost() { return this.GetRemoteHost(); }
+        public void SetLocalHost(string value) { this.SetRemoteHost(value); }
+
+        /// <summary>Opens (true) or closes (false) the connection to the URL's server.</summary>
+        public void SetConnected(bool value) { this.SetActive3(value); }
+
+        /// <summary>Opens or closes the connection, waiting or not, as the socket layer does.</summary>
+        internal void E(bool connect, bool wait) { this.StartProtocol(connect, wait); }
+
+        public void SetFirewall(ConnectionOptions options) { this.SetSettings(options); }
 
         public string GetOption() { return this.option; }
         public void SetOption(string value) { this.option = Converter2.StringOrEmpty(value); }
@@ -309,6 +321,7 @@ namespace FileTransfer
 
         /// <summary>The file the response body is written to.</summary>
         public void ok(string path) { this.SetOutputPath2(path); }
+        public void SetLocalFile(string path) { this.SetOutputPath2(path); }
 
         public void SetDownloadStream(StreamWrapper stream) { this.SetOutputStream(stream); }
         public void oE(StreamWrapper stream) { this.SetDownloadStream(stream); }
@@ -377,6 +390,7 @@ namespace FileTransfer
 
         public ExtendedArrayList GetParsedHeaders() { return this.parsedHeaders; }
         public ExtendedArrayList bde() { return this.GetParsedHeaders(); }
+        public ExtendedArrayList GetHeaders() { return this.GetParsedHeaders(); }
 
         /// <summary>The body of the last response, unless it went to a file or stream.</summary>
         public byte[] GetTransferredData() { return this.transferredData.ToArray(); }
@@ -551,6 +565,9 @@ namespace FileTransfer
                 }
             }
         }
+
+        /// <summary>Starts the timeout of an operation a subclass runs itself.</summary>
+        public void om() { this.ResetTimer(); }
 
         private void ResetTimer()
         {

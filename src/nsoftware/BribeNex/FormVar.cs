@@ -101,7 +101,7 @@ namespace nsoftware.BribeNex
         /// </summary>
         public void Dispose()
         {
-            IDisposable disposable = part as IDisposable;
+            IDisposable disposable = (object)part as IDisposable;
             if (disposable != null)
             {
                 disposable.Dispose();
