@@ -675,6 +675,7 @@ namespace FileTransfer
         private void SendBody(long length)
         {
             long sent = 0L;
+            this.Segments[0].TotalLength = length;
             this.OnStartTransfer(0);
             if (this.postData.Length > 0)
             {
