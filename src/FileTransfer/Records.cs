@@ -256,6 +256,14 @@ namespace FileTransfer
         private string first = "";
         private string second = "";
 
+        public StringPair() { }
+
+        public StringPair(string type, string range)
+        {
+            this.first = type ?? "";
+            this.second = range ?? "";
+        }
+
         public string GetFirst() { return this.first; }
         public string GetSecond() { return this.second; }
     }
@@ -273,6 +281,11 @@ namespace FileTransfer
         {
             this.name = name ?? "";
             this.value = value ?? "";
+        }
+
+        public ConnectionInfo(string name, string value, string attributes) : this(name, value)
+        {
+            this.attributes = attributes ?? "";
         }
 
         public string GetAddress() { return this.name; }
@@ -325,9 +338,13 @@ namespace FileTransfer
         public string GetValue() { return this.value; }
         public void SetValue(string value) { this.value = value ?? ""; }
         public string GetDomain() { return this.domain; }
+        public void SetDomain(string value) { this.domain = value ?? ""; }
         public string GetGroup() { return this.path; }
+        public void SetGroup(string value) { this.path = value ?? ""; }
         public string GetPath() { return this.expiration; }
+        public void SetPath(string value) { this.expiration = value ?? ""; }
         public bool IsSecure() { return this.secure; }
+        public void SetSecure(bool value) { this.secure = value; }
     }
 
     /// <summary>A property of a data-service entry: name, value, type (tag), attributes (details), XPath (source), null flag (required).</summary>
@@ -357,6 +374,7 @@ namespace FileTransfer
         public string GetDetails() { return this.attributes; }
         public void SetDetails(string value) { this.attributes = value ?? ""; }
         public string GetSource() { return this.xpath; }
+        public void SetSource(string value) { this.xpath = value ?? ""; }
         public bool IsRequired() { return this.isNull; }
         public void SetRequired(bool value) { this.isNull = value; }
     }
