@@ -264,9 +264,9 @@ namespace HelperUtility
             var res = section1.Join(section2, nc => nc.ISIN, bc => bc.ISIN, (nc, bc) => new
             {
                 NCode = nc.Code,
-                NSymbol = nc.Symbol,
+                NSymbol = new string(nc.Name, 0, nc.NameLength),
                 BCode = bc.Code,
-                BSymbol = bc.Symbol
+                BSymbol = new string(bc.Name, 0, bc.NameLength)
             }).Where(c => c.NSymbol != c.BSymbol).Select(a => new
             {
                a.NCode,
@@ -351,12 +351,12 @@ namespace HelperUtility
                             // Error in Writing UserID To Service.
                             string subres = Connection.ConnectToIQSCache(IP, Intellect.SubsIp, LoginReq);
                             if (subres != "SUCCESS#")
-                                errorCallback(subres);
+                                errorCallback(0, subres);
                             return;
                         }
                         else
                         {
-                            errorCallback("ERROR#DNX#0!");
+                            errorCallback(0, "ERROR#DNX#0!");
                             return;
                         }
                     }
@@ -367,12 +367,12 @@ namespace HelperUtility
                             // Login Into service Failed.
                             string subres = Connection.ConnectToIQSCache(IP, Intellect.SubsIp, LoginReq);
                             if (subres != "SUCCESS#")
-                                errorCallback(subres);
+                                errorCallback(0, subres);
                             return;
                         }
                         else
                         {
-                            errorCallback("ERROR#DNX#1004!");
+                            errorCallback(0, "ERROR#DNX#1004!");
                             return;
                         }
                     }
@@ -383,12 +383,12 @@ namespace HelperUtility
                             // Login Into service Failed.
                             string subres = Connection.ConnectToIQSCache(IP, Intellect.SubsIp, LoginReq);
                             if (subres != "SUCCESS#")
-                                errorCallback(subres);
+                                errorCallback(0, subres);
                             return;
                         }
                         else
                         {
-                            errorCallback(res);
+                            errorCallback(0, res);
                             return;
                         }
                     }
@@ -410,8 +410,8 @@ namespace HelperUtility
                 // joined to the new reply.
                 loginBuffer.Clear();
                 IQSIP = IP;
-                fris3h4dxp = Port;
-                IntellectExtensions.Log("IQS:" + IQSIP + " " + fris3h4dxp.ToString());
+                m_HeartbeatPort = Port;
+                IntellectExtensions.Log("IQS:" + IQSIP + " " + m_HeartbeatPort.ToString());
                 Connection.ConnectToIQS(IQSIP, Port, LoginReq, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
                 // A plain TCP session turns auto-reconnect off. The multicast and UDP entry points
                 // turn it back on after calling this, so the order of those two lines matters.

@@ -596,7 +596,7 @@ namespace HelperUtility
         /// <param name="Tag"></param>
         /// <param name="DockingState"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ShowChartFor(char Exch, int Code, string Name, char ChartPeriod, int Tag, DockState DockingState
+        public void ShowChartFor(char Exch, int Code, string Name, char ChartPeriod, int Tag = -1, DockState DockingState = DockState.Document
             )
         {
             int exchpos, scrippos;
@@ -802,7 +802,7 @@ namespace HelperUtility
 
                     ScripCode.Exch = Exch;
                     ScripCode.Code = Code;
-                    bshsaDHi4Z[bidOfferIndex - 1] = ScripCode;
+                    MyCustomScripArr[bidOfferIndex - 1] = ScripCode;
 
                     Connection.SendToIqs(IntellectExtensions.ToByteArray(ScripCode));
                 }

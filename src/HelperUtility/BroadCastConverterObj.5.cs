@@ -240,8 +240,8 @@ namespace HelperUtility
             #endregion
 
             #region Market Movement BidOffer
-            TReqScripRecord[] TempScripRecords = MMReqScrips;
-            MMReqScrips = new TReqScripRecord[2];
+            TReqScripRecord[] TempScripRecords = MyCustomScripArr;
+            MyCustomScripArr = new TReqScripRecord[2];
             bidOfferIndex = 0;
             for (int i = 0; i < 2; i++)
             {
@@ -532,7 +532,7 @@ namespace HelperUtility
                             continue;
 
                         case 156:
-                            HandleExtendedReply(pHdr, data);
+                            ProcessTGSSectorMsterSecondry(pHdr, data);
                             continue;
 
                         default:

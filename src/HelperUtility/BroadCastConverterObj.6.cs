@@ -352,7 +352,7 @@ namespace HelperUtility
                 eodReply[index].EODCorpActRecords = buffer.ToStructure<TEODCorpActReplyRecord>();
             }
 
-            UpdateVariantReply(replyHdr, eodReply);
+            processEodCorpActReplyRecord(replyHdr, eodReply);
             LoadCorpAct();
         }
 
@@ -398,7 +398,7 @@ namespace HelperUtility
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HRPS_OD_INTRADAY_DATA_REP(TEODReplyHeaderRecord replyHdr, byte[] payLoad)
+        private void HandleIntradayReply(TEODReplyHeaderRecord replyHdr, byte[] payLoad)
         {
             int recCount = replyHdr.ReplyLen / replyHdr.ReplyRecSize;
             string ScripName = "";
@@ -426,7 +426,7 @@ namespace HelperUtility
 
             if (!AwaitingChartsConnection)
             {
-                FillIntradayGridCash(replyHdr.EODRplyHdr.Exch, replyHdr.EODRplyHdr.ScripCode, ScripName);
+                Show7DIntraday_1(replyHdr.EODRplyHdr.Exch, replyHdr.EODRplyHdr.ScripCode, ScripName);
             }
             else
             {

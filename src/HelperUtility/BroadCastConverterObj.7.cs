@@ -163,10 +163,10 @@ namespace HelperUtility
 			else
 			{
 				ExchData[wExchPosOnCode].ScripData[ExchData[wExchPosOnCode].LocateScripByCode(TrdGdSp.ScripCode)].
-					TGSStrikeRate[TrdGdSp.StrategyType.GetStrategyPosOnType()][(int)TGS_CT_Types.CT_BUY] = (Single)TrdGdSp.BuyStrikeRate;
+					TGSStrikeRate[TrdGdSp.StrategyType.GetStrategyPosOnType()][(int)TGS_CT_Types.CT_BUY] = TrdGdSp.BuyStrikeRate;
 
 				ExchData[wExchPosOnCode].ScripData[ExchData[wExchPosOnCode].LocateScripByCode(TrdGdSp.ScripCode)].
-					TGSStrikeRate[TrdGdSp.StrategyType.GetStrategyPosOnType()][(int)TGS_CT_Types.CT_SELL] = (Single)TrdGdSp.SellStrikeRate;
+					TGSStrikeRate[TrdGdSp.StrategyType.GetStrategyPosOnType()][(int)TGS_CT_Types.CT_SELL] = TrdGdSp.SellStrikeRate;
 			}
 		}
 
@@ -181,19 +181,19 @@ namespace HelperUtility
                     // that share the underlying token keep their values.
                     if (ExchData[Excnpos].ScripData[scr].CPType == (byte)Intellect.Classes.TOptionTypes.CallType)
                     {
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_BUY] = (Single)TrdGdSp.BuyStrikeRate;
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_SELL] = (Single)TrdGdSp.SellStrikeRate;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_BUY] = TrdGdSp.BuyStrikeRate;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_SELL] = TrdGdSp.SellStrikeRate;
 
                     }
                     else if (ExchData[Excnpos].ScripData[scr].CPType == (byte)Intellect.Classes.TOptionTypes.FuturesType)
                     {
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_BUY] = (Single)TrdGdSp.BuyStrikeRate;
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_SELL] = (Single)TrdGdSp.SellStrikeRate;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_BUY] = TrdGdSp.BuyStrikeRate;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_SELL] = TrdGdSp.SellStrikeRate;
                     }
                     else if (ExchData[Excnpos].ScripData[scr].CPType == (byte)Intellect.Classes.TOptionTypes.PutType)
                     {
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_BUY] = (Single)TrdGdSp.BuyStrikeRate;
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_SELL] = (Single)TrdGdSp.SellStrikeRate;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_BUY] = TrdGdSp.BuyStrikeRate;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeRate[strat][(int)TGS_CT_Types.CT_SELL] = TrdGdSp.SellStrikeRate;
                     }
                 }
 
@@ -217,10 +217,10 @@ namespace HelperUtility
 			else
 			{
 				ExchData[wExchPosOnCode].ScripData[ExchData[wExchPosOnCode].LocateScripByCode(TrdGdSp.ScripCode)].
-					TGSStrikeTarget[TrdGdSp.StrategyType.GetStrategyPosOnType()][(int)TGS_CT_Types.CT_BUY] = (Single)TrdGdSp.BuyStrikeTarget;
+					TGSStrikeTarget[TrdGdSp.StrategyType.GetStrategyPosOnType()][(int)TGS_CT_Types.CT_BUY] = TrdGdSp.BuyStrikeTarget;
 
 				ExchData[wExchPosOnCode].ScripData[ExchData[wExchPosOnCode].LocateScripByCode(TrdGdSp.ScripCode)].
-					TGSStrikeTarget[TrdGdSp.StrategyType.GetStrategyPosOnType()][(int)TGS_CT_Types.CT_SELL] = (Single)TrdGdSp.SellStrikeTarget;
+					TGSStrikeTarget[TrdGdSp.StrategyType.GetStrategyPosOnType()][(int)TGS_CT_Types.CT_SELL] = TrdGdSp.SellStrikeTarget;
 			}
 		}
 
@@ -233,19 +233,19 @@ namespace HelperUtility
                 {
                     if (ExchData[Excnpos].ScripData[scr].CPType == (byte)Intellect.Classes.TOptionTypes.CallType)
                     {
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_BUY] = (Single)TrdGdSp.BuyStrikeTarget;
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_SELL] = (Single)TrdGdSp.SellStrikeTarget;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_BUY] = TrdGdSp.BuyStrikeTarget;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_SELL] = TrdGdSp.SellStrikeTarget;
 
                     }
                     else if (ExchData[Excnpos].ScripData[scr].CPType == (byte)Intellect.Classes.TOptionTypes.FuturesType)
                     {
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_BUY] = (Single)TrdGdSp.BuyStrikeTarget;
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_SELL] = (Single)TrdGdSp.SellStrikeTarget;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_BUY] = TrdGdSp.BuyStrikeTarget;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_SELL] = TrdGdSp.SellStrikeTarget;
                     }
                     else if (ExchData[Excnpos].ScripData[scr].CPType == (byte)Intellect.Classes.TOptionTypes.PutType)
                     {
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_BUY] = (Single)TrdGdSp.BuyStrikeTarget;
-                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_SELL] = (Single)TrdGdSp.SellStrikeTarget;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_BUY] = TrdGdSp.BuyStrikeTarget;
+                        ExchData[Excnpos].ScripData[scr].TGSStrikeTarget[strat][(int)TGS_CT_Types.CT_SELL] = TrdGdSp.SellStrikeTarget;
                     }
                 }
             }
@@ -400,13 +400,13 @@ namespace HelperUtility
             // the previous corporate actions in place.
             if (dataHdr.ReplyCnt > 0)
             {
-                if (File.Exists(BroadCastConverterObj.MastersPath + "CorporateActions.DAT"))
-                    File.Delete(BroadCastConverterObj.MastersPath + "CorporateActions.DAT");
+                if (File.Exists(BroadCastConverterObj.MastersPath + "CorpAct.dat"))
+                    File.Delete(BroadCastConverterObj.MastersPath + "CorpAct.dat");
             }
 
             // OpenOrCreate does not truncate. After an empty reply the old file stays whole. If
             // old records remain, the new ones overwrite them from the start of the file.
-            FileStream oFStream = new FileStream(BroadCastConverterObj.MastersPath + "CorporateActions.DAT", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            FileStream oFStream = new FileStream(BroadCastConverterObj.MastersPath + "CorpAct.dat", FileMode.OpenOrCreate, FileAccess.ReadWrite);
 
             for (int i = 0; i < dataHdr.ReplyCnt; i++)
             {
@@ -461,7 +461,7 @@ namespace HelperUtility
             {
                 // Sorting by FMonth ascending puts the nearest month first. When nothing matches,
                 // a default record is returned instead of null.
-                sZ = sZ.OrderBy(t => t.FMonth).ToList();
+                sZ = sZ.OrderBy(t => t.ExpiryDate).ToList();
 
                 return sZ.ElementAt(0);
             }
@@ -489,7 +489,7 @@ namespace HelperUtility
 
             if (sZ.Count > 0)
             {
-                sZ = sZ.OrderBy(t => t.FMonth).ToList();
+                sZ = sZ.OrderBy(t => t.ExpiryDate).ToList();
 
                 return sZ;
             }
@@ -641,7 +641,7 @@ namespace HelperUtility
                     // this log line is written only once.
                     if (exchOpened == true && lastReconnectAttempt >= 0)
                     {
-                        IntellectExtensions.Log("Connect Called Timer :: " + IQSIP + "," + fris3h4dxp.ToString());
+                        IntellectExtensions.Log("Connect Called Timer :: " + IQSIP + "," + m_HeartbeatPort.ToString());
 
                         connectPending = true;
 
@@ -653,7 +653,7 @@ namespace HelperUtility
                             handler = MarketData.GetInstance();
                             handler.setEventHandler(this);
                             handler.SetAddress(IQSIP.Trim());
-                            handler.SetPort(fris3h4dxp);
+                            handler.SetPort(m_HeartbeatPort);
                             handler.SetFlushOldMarketDepthFlag(true);
                             handler.SetUserCredentials(LoginRequest.FEUserName.SanitizeString(),
                             "intellect");
@@ -668,13 +668,13 @@ namespace HelperUtility
                         }
                         else
                         {
-                            Connection.ConnectToIQS(IQSIP, fris3h4dxp, LoginRequest, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
+                            Connection.ConnectToIQS(IQSIP, m_HeartbeatPort, LoginRequest, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
                         }
                     }
                     else if (lastReconnectAttempt <= 0 && lastReconnectAttempt > -2)
                     {
                         lastReconnectAttempt = -2;
-                        IntellectExtensions.Log("Exch gone to Closed " + IQSIP + "," + fris3h4dxp.ToString());
+                        IntellectExtensions.Log("Exch gone to Closed " + IQSIP + "," + m_HeartbeatPort.ToString());
                     }
                     else if (exchOpened == true)
                     {
@@ -691,7 +691,7 @@ namespace HelperUtility
 
                     LoginRequest.Header.MsgType = 'q';
                     loginBuffer.Clear();
-                    Connection.ConnectToIQS(IQSIP, fris3h4dxp, LoginRequest, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
+                    Connection.ConnectToIQS(IQSIP, m_HeartbeatPort, LoginRequest, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
                 }
             }
         }
@@ -714,8 +714,8 @@ namespace HelperUtility
                     {
                         InteractiveIpAndPort info = IpAndPort.Instance.GetNextIpPortForBCFensatix(-1);
                         IQSIP = info.Ip;
-                        fris3h4dxp = info.PortNo;
-                        IntellectExtensions.Log("InteractivityAttempConnection trying - " + IQSIP + "," + fris3h4dxp.ToString());
+                        m_HeartbeatPort = info.PortNo;
+                        IntellectExtensions.Log("InteractivityAttempConnection trying - " + IQSIP + "," + m_HeartbeatPort.ToString());
                         // 'Q' is set on the login header for cycled endpoints. The timer's own
                         // reconnects use 'q'.
                         LoginRequest.Header.MsgType = 'Q';
@@ -726,7 +726,7 @@ namespace HelperUtility
                         handler = MarketData.GetInstance();
                         handler.setEventHandler(this);
                         handler.SetAddress(IQSIP.Trim());
-                        handler.SetPort(fris3h4dxp);
+                        handler.SetPort(m_HeartbeatPort);
                         handler.SetFlushOldMarketDepthFlag(true);
                         handler.SetUserCredentials(LoginRequest.FEUserName.SanitizeString(),
                         "intellect");
@@ -746,14 +746,14 @@ namespace HelperUtility
                     {
                         InteractiveIpAndPort info = IpAndPort.Instance.GetNextIpPortForBC(-1);
                         IQSIP = info.Ip;
-                        fris3h4dxp = info.PortNo;
-                        IntellectExtensions.Log("InteractivityAttempConnection trying - " + IQSIP + "," + fris3h4dxp.ToString());
+                        m_HeartbeatPort = info.PortNo;
+                        IntellectExtensions.Log("InteractivityAttempConnection trying - " + IQSIP + "," + m_HeartbeatPort.ToString());
                         LoginRequest.Header.MsgType = 'Q';
                         loginBuffer.Clear();
 
                         connectPending = true;
 
-                        Connection.ConnectToIQS(IQSIP, fris3h4dxp, LoginRequest, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
+                        Connection.ConnectToIQS(IQSIP, m_HeartbeatPort, LoginRequest, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
                     }
                     else if (IpAndPort.Instance.InteractiveconnectionAttempNo == IpAndPort.Instance.BCIpPortList.Count + 1)
                     {

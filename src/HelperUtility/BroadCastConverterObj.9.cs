@@ -106,7 +106,7 @@ namespace HelperUtility
                 {
                     return;
                 }
-                ConvertTD(FileName);
+                LoadStudiesOnLoading_New(FileName);
 
             }
 
@@ -210,15 +210,15 @@ namespace HelperUtility
         /// </summary>
         private void CountSignalsByAction(List<SignalDataRec> SignalList, char Action, int DtToday, out int ActionCount, out int IntradayDrawup, out int Intradaydrawdwn, out int CumulativePnL)
         {
-            ActionCount = SignalList.AsEnumerable().Where(x => x.Action == Action).Count();
+            ActionCount = SignalList.AsEnumerable().Where(x => x.SignalAction == Action).Count();
             // The extremes start equal to the running total, so they are only ever compared
             // against it. One step can change at most one of them, which is why else-if is enough.
             CumulativePnL = Intradaydrawdwn = IntradayDrawup = ActionCount;
 
-            var SignalListIn = SignalList.AsEnumerable().Where(x => x.Action == Action).OrderBy(x => x.SignalEntryTime).ToArray();
+            var SignalListIn = SignalList.AsEnumerable().Where(x => x.SignalAction == Action).OrderBy(x => x.SignalEntryTime).ToArray();
             // Opposite-action signals are ordered by exit time, while this action's signals are
             // ordered by entry time. The merge interleaves the two on those different clocks.
-            var SignalListOut = SignalList.AsEnumerable().Where(x => x.Action != Action).OrderBy(x => x.SignalExitTime).ToArray();
+            var SignalListOut = SignalList.AsEnumerable().Where(x => x.SignalAction != Action).OrderBy(x => x.SignalExitTime).ToArray();
 
             var MergedList = InterwineSignalList(SignalListIn, SignalListOut);
             for (int i = 0; i < MergedList.Count; i++)

@@ -353,6 +353,7 @@ namespace HelperUtility
         private bool AwaitingChartsConnection;
         private TReqScripRecord[] MyCustomScripArr;
         private int bidOfferIndex;
+        private bool IsFirstTimeConnection;
         public string StockSelectionURL;
         private int lastReconnectAttempt;
         private Dictionary<string, int> scripReferenceCounts;

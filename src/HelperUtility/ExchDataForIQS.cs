@@ -739,7 +739,7 @@ namespace HelperUtility
 				case 'W':
 					ScripData[index].LowerCktLimit = SH1Rec.LowerCktLimit;
 					ScripData[index].UpperCktLimit = SH1Rec.UpperCktLimit;
-					ScripData[index].FreezeQty = (long)SH1Rec.FreezQty;
+					ScripData[index].FreezeQty = SH1Rec.FreezQty;
 					break;
 				case 'X':
 					ScripData[index].MDTime = SH1Rec.RecTime;
@@ -1469,7 +1469,7 @@ namespace HelperUtility
 			}
 			if (summary.Length == 0)
 				return null;
-			if (ReportType == TNewMSReportType.Active)//Active Report
+			if (ReportType == TNewMSReportType.Top)//Active Report
 			{
 				SortByTurnover(summary, 0, summary.Length - 1);
 			}

@@ -225,6 +225,11 @@ namespace HelperUtility
         public byte PasswordLength;
         [System.Runtime.InteropServices.FieldOffset(222)]
         public fixed byte Password[20];
+        /// <summary>
+        /// CodeName and Password as chars, one per byte, full length.
+        /// </summary>
+        public char[] Codename { get { fixed (byte* p = CodeName) return FixedText.Get(p, 50); } set { fixed (byte* p = CodeName) FixedText.Set(p, 50, value); } }
+        public char[] PassWord { get { fixed (byte* p = Password) return FixedText.Get(p, 20); } set { fixed (byte* p = Password) FixedText.Set(p, 20, value); } }
         [System.Runtime.InteropServices.FieldOffset(242)]
         public byte IsLocked;
         /// <summary>
@@ -347,6 +352,11 @@ namespace HelperUtility
         public byte PasswordLength;
         [System.Runtime.InteropServices.FieldOffset(222)]
         public fixed byte Password[20];
+        /// <summary>
+        /// CodeName and Password as chars, one per byte, full length.
+        /// </summary>
+        public char[] Codename { get { fixed (byte* p = CodeName) return FixedText.Get(p, 50); } set { fixed (byte* p = CodeName) FixedText.Set(p, 50, value); } }
+        public char[] PassWord { get { fixed (byte* p = Password) return FixedText.Get(p, 20); } set { fixed (byte* p = Password) FixedText.Set(p, 20, value); } }
         [System.Runtime.InteropServices.FieldOffset(242)]
         public byte IsLocked;
         /// <summary>
@@ -468,6 +478,11 @@ namespace HelperUtility
         public byte PasswordLength;
         [System.Runtime.InteropServices.FieldOffset(222)]
         public fixed byte Password[20];
+        /// <summary>
+        /// CodeName and Password as chars, one per byte, full length.
+        /// </summary>
+        public char[] Codename { get { fixed (byte* p = CodeName) return FixedText.Get(p, 50); } set { fixed (byte* p = CodeName) FixedText.Set(p, 50, value); } }
+        public char[] PassWord { get { fixed (byte* p = Password) return FixedText.Get(p, 20); } set { fixed (byte* p = Password) FixedText.Set(p, 20, value); } }
         [System.Runtime.InteropServices.FieldOffset(242)]
         public byte IsLocked;
         /// <summary>
@@ -589,6 +604,11 @@ namespace HelperUtility
         public byte PasswordLength;
         [System.Runtime.InteropServices.FieldOffset(222)]
         public fixed byte Password[20];
+        /// <summary>
+        /// CodeName and Password as chars, one per byte, full length.
+        /// </summary>
+        public char[] Codename { get { fixed (byte* p = CodeName) return FixedText.Get(p, 50); } set { fixed (byte* p = CodeName) FixedText.Set(p, 50, value); } }
+        public char[] PassWord { get { fixed (byte* p = Password) return FixedText.Get(p, 20); } set { fixed (byte* p = Password) FixedText.Set(p, 20, value); } }
         [System.Runtime.InteropServices.FieldOffset(242)]
         public byte IsLocked;
         /// <summary>

@@ -430,6 +430,18 @@ namespace HelperUtility
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 43)]
         public byte[] Junk;
 
+        /// <summary>
+        /// The user's id and name as text (the used part of FEUserID and FEUserName); the feed
+        /// cache service knows the user by these.
+        /// </summary>
+        public string UserId { get { return new string(FEUserID, 0, FEUserIDLength); } }
+        public string ClientId { get { return new string(FEUserName, 0, FEUserNameLength); } }
+        /// <summary>
+        /// The connection id of the EOD request header; the record carries none of its own, so it
+        /// is the "0" that the hub's other EOD requests send (SendRequestToEODServer).
+        /// </summary>
+        public string ConnectionID { get { return "0"; } }
+
     };
 
     /// <summary>

@@ -231,7 +231,7 @@ namespace HelperUtility
         /// </summary>
         /// <param name="Chars">Char[] Needs to Sanitize</param>
         /// <returns>Sanitized string</returns>
-        public static string SanitizeString(char[] Chars)
+        public static string SanitizeString(this char[] Chars)
         {
             string Input = new string(Chars);
             // The text is cut at the first NUL and then trimmed: "ABC  \0\0x" gives "ABC".
@@ -1925,7 +1925,7 @@ namespace HelperUtility
         #endregion
 
         #region Conversions
-        internal static SH1Record ToGeneralStructure<T>(T anything) where T : struct
+        internal static SH1Record ToGeneralStructure<T>(this T anything) where T : struct
         {
             // The struct's raw bytes are reinterpreted as an SH1Record; the layout of T decides
             // which fields line up.
@@ -2020,6 +2020,27 @@ namespace HelperUtility
             }
         }
 
+        #endregion
+
+        #region Stream and text helpers
+        /// <summary>
+        /// Reads the next record of type T from the stream, as many bytes as T marshals to.
+        /// </summary>
+        internal static T ReadStruct<T>(this FileStream stream)
+        {
+            byte[] buffer = new byte[Marshal.SizeOf(typeof(T))];
+            stream.Read(buffer, 0, buffer.Length);
+            return buffer.ToStructure<T>();
+        }
+
+        /// <summary>
+        /// Appends the lines to the day's log file named LogName in the application's log folder.
+        /// </summary>
+        public static void Log(this string LogName, params string[] Lines)
+        {
+            string path = CoreFrameworkLibrary.FrameworkUtils.ApplicationLogPath + LogName + DateTime.Now.ToString("_yyyyMMdd") + ".txt";
+            File.AppendAllLines(path, Lines);
+        }
         #endregion
     }
 }

@@ -1043,7 +1043,7 @@ namespace HelperUtility
                         // history.
                         if (isActive)
                         {
-                            eodRecords = FetchEodRecords(study.ScripInfo[c].CurExch, study.ScripInfo[c].CurCode);
+                            eodRecords = ReadEODRecords(study.ScripInfo[c].CurExch, study.ScripInfo[c].CurCode);
                             isActive = false;
                         }
 
@@ -1341,7 +1341,7 @@ namespace HelperUtility
                 {
                     float[] line = ResolveInput(study, srcIndex, c, 1, ref tmp, ref outLen);
                     outLen = 2;
-                    tmp = Studies.CalculateSignalRSIOverBoughtSell(sub.ROC.ROCPeriod, sub.OB, sub.OS, line);
+                    tmp = Studies.CalculateSignalRSIOverBoughtSell(sub.ROC.ROCPeriod, sub.OverboughtLevel, sub.OversoldLevel, line);
                     break;
                 }
                 case 29014:
@@ -1805,7 +1805,7 @@ namespace HelperUtility
             CommonTypes.EOD.TEODDataReplyRecord[] records = new CommonTypes.EOD.TEODDataReplyRecord[0];
             if (acceptingItems)
             {
-                records = FetchEodRecords(study.ScripInfo[c].CurExch, study.ScripInfo[c].CurCode);
+                records = ReadEODRecords(study.ScripInfo[c].CurExch, study.ScripInfo[c].CurCode);
                 acceptingItems = false;
             }
 

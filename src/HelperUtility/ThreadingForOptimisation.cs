@@ -708,12 +708,12 @@ namespace HelperUtility
                         }
                         else if (paramNo == 2)
                         {
-                            studyLoad.SubStudies[subStudyIndex].SubStudy.OB = Convert.ToSingle(values[valueIndex]);
+                            studyLoad.SubStudies[subStudyIndex].SubStudy.OverboughtLevel = Convert.ToSingle(values[valueIndex]);
                             valueIndex = (valueIndex + 1);
                         }
                         else if (paramNo == 3)
                         {
-                            studyLoad.SubStudies[subStudyIndex].SubStudy.OS = Convert.ToSingle(values[valueIndex]);
+                            studyLoad.SubStudies[subStudyIndex].SubStudy.OversoldLevel = Convert.ToSingle(values[valueIndex]);
                             valueIndex = (valueIndex + 1);
                         }
                         break;
