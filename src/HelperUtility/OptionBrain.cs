@@ -955,6 +955,26 @@ namespace HelperUtility
             }
         }
 
+        /// <summary>
+        /// A right click on a row focuses that row, so its colours and the row menu follow it.
+        /// </summary>
+        private void GridView_MouseDown(object sender, MouseEventArgs e)
+        {
+            GridView view = sender as GridView;
+            if (view == null || e.Button != MouseButtons.Right) return;
+            var hit = view.CalcHitInfo(e.Location);
+            if (hit.InRow) view.FocusedRowHandle = hit.RowHandle;
+        }
+
+        /// <summary>
+        /// The filter editor picks its value editors through FilterControl_ShowValueEditor.
+        /// </summary>
+        private void GridView_FilterEditorCreated(object sender, FilterControlEventArgs e)
+        {
+            e.FilterControl.ShowValueEditor -= FilterControl_ShowValueEditor;
+            e.FilterControl.ShowValueEditor += FilterControl_ShowValueEditor;
+        }
+
         private void GridView_EndSorting(object sender, EventArgs e)
         {
             try
