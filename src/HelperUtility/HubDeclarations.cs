@@ -102,12 +102,14 @@ namespace HelperUtility
 
     /// <summary>
     /// The feed cache service of the quick-feed path: the host where the user is registered
-    /// (IP) and the subscription host tried after a failure (SubsIp). The host sets both.
+    /// (IP), the subscription host tried after a failure (SubsIp) and the service's port. The
+    /// host program sets them.
     /// </summary>
     internal static class Intellect
     {
         internal static string IP;
         internal static string SubsIp;
+        internal static int Port;
 
         internal static class Classes
         {

@@ -108,6 +108,23 @@ namespace HelperUtility
             }
             SockCharts.Connect(IP, Port);
         }
+        /// <summary>
+        /// Registers the user for the feed at IP with the cache service on ServiceIp (port
+        /// Intellect.Port): sends the line "CIIPIPD|client|user|IP" and returns the service's reply
+        /// line, "SUCCESS#" or the request prefix followed by "ERROR#DNX#code".
+        /// </summary>
+        public string ConnectToIQSCache(string IP, string ServiceIp, IClientInfoToIQSRecord LogReq)
+        {
+            using (TcpClient client = new TcpClient(ServiceIp, Intellect.Port))
+            using (var stream = client.GetStream())
+            using (var writer = new System.IO.StreamWriter(stream))
+            using (var reader = new System.IO.StreamReader(stream))
+            {
+                writer.WriteLine(string.Concat("CIIPIPD|", LogReq.ClientId, "|", LogReq.UserId, "|", IP));
+                writer.Flush();
+                return (reader.ReadLine() ?? "").Trim();
+            }
+        }
         public void ConnectToIQSMcast(string IP, int Port, BytesOutDelegate dOut)
         {
             _UdpDataOut = dOut;
@@ -367,7 +384,7 @@ namespace HelperUtility
         {
             string localIP = null;
             IPHostEntry host;
-            host = Dns.GetHostEntry(Dns.GetHostName());
+            host = System.Net.Dns.GetHostEntry(System.Net.Dns.GetHostName());
             foreach (IPAddress ip in host.AddressList)
             {
                 if (ip.AddressFamily.ToString() == "InterNetwork")
