@@ -447,5 +447,59 @@ namespace HelperUtility
             Connection.ConnectToIQSUdp(Port, ProcessCompressedBroadcast);
             autoReconnectEnabled = true;
         }
+
+        /// <summary>
+        /// Reads the masters' lines (ExchangeData.txt, '|'-separated, header first) of one exchange
+        /// into MoMasterRecords for ExchDataForIQS.Create. A line belongs to the exchange when its
+        /// Exchange column holds the exchange's name or number. The other arguments are the
+        /// columns of the fields; a column of -1 is not read.
+        /// </summary>
+        private List<object> BfrvcNpx66(string[] Lines, TNewExchangesMO Exch, int F_SCrip, int F_CompCode, int F_ScripFullName, int F_DispName, int F_LowDpr, int F_HighDpr, int F_ScripType, int F_ScripSector, int F_OpenInt, int F_ExpiryDate, int F_ClosePrice, int F_ISIN, int F_Instrument, int F_Extra1, int F_TickSize, int F_StrikePrice, int F_PattNum, int F_Multiplier)
+        {
+            List<object> records = new List<object>();
+            int F_Exchange = Array.FindIndex(Lines[0].Split('|'), h => string.Compare(h, "Exchange", true) == 0);
+            for (int i = 1; i < Lines.Length; i++)
+            {
+                string[] f = Lines[i].Split('|');
+                TNewExchangesMO lineExch;
+                if (f.Length <= F_Exchange || !Enum.TryParse(f[F_Exchange].Trim(), true, out lineExch) || lineExch != Exch)
+                    continue;
+                Func<int, string> text = col => col >= 0 && col < f.Length ? f[col].Trim() : "";
+                Func<int, float> number = col => { float v; return float.TryParse(text(col), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : 0; };
+                int code;
+                if (!int.TryParse(text(F_SCrip), out code))
+                    continue;
+                string name = text(F_DispName);
+                string fullName = text(F_ScripFullName);
+                string sector = text(F_ScripSector);
+                string scripType = text(F_ScripType).ToUpperInvariant();
+                // The expiry is kept as seconds from the base date, the form the charts and
+                // expiry lists compare; the column may hold that number or a date.
+                int expiry = 0;
+                DateTime expiryDate;
+                if (!int.TryParse(text(F_ExpiryDate), out expiry) && DateTime.TryParse(text(F_ExpiryDate), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out expiryDate))
+                    expiry = (int)expiryDate.ToTotalSeconds();
+                MoMasterRecord rec = new MoMasterRecord();
+                rec.FoRec.exch = Exch.GetDescription();
+                rec.FoRec.code = code;
+                rec.FoRec.name = name.Length > 12 ? name.Substring(0, 12) : name;
+                rec.FoRec.Length = (byte)rec.FoRec.name.Length;
+                rec.FoRec.Desc = fullName.Length > 50 ? fullName.Substring(0, 50) : fullName;
+                rec.FoRec.DescLength = (byte)rec.FoRec.Desc.Length;
+                rec.FoRec.Sector = sector.Length > 50 ? sector.Substring(0, 50) : sector;
+                rec.FoRec.SectorLength = (byte)rec.FoRec.Sector.Length;
+                rec.FoRec.ULToken = (int)number(F_CompCode);
+                rec.FoRec.OFISType = (byte)number(F_Instrument);
+                rec.FoRec.CPType = (byte)(scripType == "CE" || scripType == "CA" ? Intellect.Classes.TOptionTypes.CallType
+                    : scripType == "PE" || scripType == "PA" ? Intellect.Classes.TOptionTypes.PutType : Intellect.Classes.TOptionTypes.FuturesType);
+                rec.FoRec.ExpiryDate = expiry;
+                rec.FoRec.StrikePrice = number(F_StrikePrice);
+                rec.FoRec.PrevDayClose = number(F_ClosePrice);
+                rec.FoRec.TickSize = number(F_TickSize);
+                rec.FoRec.Multiplier = (int)number(F_Multiplier);
+                records.Add(rec);
+            }
+            return records;
+        }
     }
 }
