@@ -117,6 +117,17 @@ namespace HelperUtility
             this.ApplyYourSettings();
         }
 
+        /// <summary>
+        /// Keeps the edited ranges: the grid is where the optimisation reads them, so the pending
+        /// edit is committed (which also recounts its row) and the window is closed, that is
+        /// hidden by its FormClosing.
+        /// </summary>
+        private void ApplyYourSettings()
+        {
+            dataGridView2.EndEdit();
+            this.Close();
+        }
+
         private void button2_Click(object sender, EventArgs e)
         {
             this.ExportMenuOnCSV();

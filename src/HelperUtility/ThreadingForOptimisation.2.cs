@@ -4,6 +4,46 @@ namespace HelperUtility
 {
     internal partial class ThreadingForOptimisation
     {
+        /// <summary>
+        /// Back-tests one trial of the study load on scrip c: the Strategy_Pro sub-study (the first
+        /// from index 2, else 0) runs on the outputs of the sub-studies its inputs name, as the
+        /// strategy window's report does, and its trades are summarised.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private ProSummaryRec SummariseStudyLoad(StudyLoadDefRec studyLoad, int c)
+        {
+            int subIndex = 0;
+            for (int i = 2; i < studyLoad.SubStudies.Length; i++)
+            {
+                if (studyLoad.SubStudies[i].SubStudy.UID == (int)TNewStudies.Strategy_Pro)
+                {
+                    subIndex = i;
+                    break;
+                }
+            }
+            TStudyDefinitionRecord sub = studyLoad.SubStudies[subIndex].SubStudy;
+            ScripInfoRec scrip = studyLoad.ScripInfo[c];
+            int len;
+            // An input above batchLimit names a sub-study (input - retryLimit); a smaller one is a
+            // price series.
+            Func<int, float[][]> outputs = input => EvaluateStudy(studyLoad, input > batchLimit ? input - retryLimit : input, c, out len);
+            Func<int, float[]> series = input => input > batchLimit ? outputs(input)[0] : BuildValueSeries(studyLoad, subIndex, c, input);
+            Func<int, float[]> priceSide = setting => setting == 0 ? scrip.High : setting == 1 ? scrip.Low : scrip.Close;
+
+            float[][] entryExit = new float[][] { series(sub.InputRec.Input15), series(sub.InputRec.Input16) };
+            float[][] longConfirm = outputs(sub.InputRec.Input4);
+            float[][] stop = new float[][] { outputs(sub.InputRec.Input7)[0], outputs(sub.InputRec.Input14)[sub.InputRec.Input7 == sub.InputRec.Input14 ? 1 : 0] };
+            // Currency exchanges price to four decimals, the others to two.
+            int decimals = scrip.CurExch == 'C' || scrip.CurExch == 'E' ? 4 : 2;
+            StrategySignalRecords[] trades;
+            Studies.CalculateStrategyProUltimate(outputs(sub.InputRec.Input2), longConfirm, outputs(sub.InputRec.Input6), outputs(sub.InputRec.Input17),
+                outputs(sub.InputRec.Input9), outputs(sub.InputRec.Input11), outputs(sub.InputRec.Input13), outputs(sub.InputRec.Input18), stop, entryExit,
+                priceSide(sub.SRecord.SettingsHigh_Combo), priceSide(sub.SRecord.SettingsLow_Combo), scrip.Close, scrip.High, scrip.Low, scrip.TradeDate,
+                sub.SRecord, studyLoad.ChartPeriod, sub.InputRec.Input1, sub.InputRec.Input3, sub.InputRec.Input5, sub.InputRec.Input19, sub.InputRec.Input8,
+                sub.InputRec.Input10, sub.InputRec.Input12, sub.InputRec.Input20, scrip.StartLength, scrip.LotSize, decimals, out trades);
+            return ComputeTradeSummary(studyLoad, subIndex, trades ?? new StrategySignalRecords[0]);
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private ProSummaryRec ComputeTradeSummary(StudyLoadDefRec StudyRecords, int iCnt, StrategySignalRecords[] Signals)
         {
