@@ -1,3 +1,4 @@
+global using IBuffer = WebSocketWrapper.IBuffer;
 using System;
 
 namespace HelperUtility
