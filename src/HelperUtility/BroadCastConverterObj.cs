@@ -354,6 +354,23 @@ namespace HelperUtility
         private TReqScripRecord[] MyCustomScripArr;
         private int bidOfferIndex;
         private bool IsFirstTimeConnection;
+        /// <summary>
+        /// The network links under the name the signal tracker reads them by.
+        /// </summary>
+        internal Socks Soc { get { return Connection; } }
+        /// <summary>
+        /// Price format of currency ('C') scrips: four decimals, as ExchDataForIQS gives them.
+        /// </summary>
+        internal static string ComPriceFormat = "0.0000";
+        /// <summary>
+        /// Signal status texts the signal tracker compares with (entry; buy side; sell side). The
+        /// texts are not in the sources: each holds its own name.
+        /// </summary>
+        internal string AddSP_SB_ST_BE_SS_SE = "AddSP_SB_ST_BE_SS_SE";
+        internal string AddSP_SB = "AddSP_SB";
+        internal string SP_SB = "SP_SB";
+        internal string AddSE_SS = "AddSE_SS";
+        internal string SE_SS = "SE_SS";
         public string StockSelectionURL;
         private int lastReconnectAttempt;
         private Dictionary<string, int> scripReferenceCounts;

@@ -230,6 +230,12 @@ namespace HelperUtility
         /// </summary>
         public char[] Codename { get { fixed (byte* p = CodeName) return FixedText.Get(p, 50); } set { fixed (byte* p = CodeName) FixedText.Set(p, 50, value); } }
         public char[] PassWord { get { fixed (byte* p = Password) return FixedText.Get(p, 20); } set { fixed (byte* p = Password) FixedText.Set(p, 20, value); } }
+        /// <summary>
+        /// The overbought and oversold levels under the short names the chart and strategy windows
+        /// use (the names the TWS 190 layout stores them under).
+        /// </summary>
+        public float OB { get { return OverboughtLevel; } set { OverboughtLevel = value; } }
+        public float OS { get { return OversoldLevel; } set { OversoldLevel = value; } }
         [System.Runtime.InteropServices.FieldOffset(242)]
         public byte IsLocked;
         /// <summary>

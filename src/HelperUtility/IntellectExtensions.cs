@@ -1354,6 +1354,14 @@ namespace HelperUtility
             return (BaseDate.AddSeconds(Dtm));
         }
 
+        /// <summary>
+        /// Whole seconds from the base date, the form expiry dates are kept in.
+        /// </summary>
+        internal static long ToInt64(this DateTime Dtm)
+        {
+            return (long)Dtm.ToTotalSeconds();
+        }
+
         //--->
         internal static double ToTotalSeconds(this DateTime Dtm)
         {
