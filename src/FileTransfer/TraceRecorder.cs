@@ -178,7 +178,7 @@ namespace FileTransfer
             this.outputPath = path;
         }
 
-        public string GetOutputPath()
+        public override string GetOutputPath()
         {
             return this.outputPath;
         }
@@ -250,6 +250,11 @@ namespace FileTransfer
         }
 
         public virtual void Terminate()
+        {
+            this.ReportFailure();
+        }
+
+        internal void r()
         {
             this.ReportFailure();
         }
