@@ -364,12 +364,14 @@ namespace HelperUtility
         internal static string ComPriceFormat = "0.0000";
         /// <summary>
         /// Signal status texts the signal tracker compares with (entry; buy side; sell side). The
-        /// texts are not in the sources: each holds its own name.
+        /// entry status is the one GetHitStatusText leaves off its action (string 164550), the buy
+        /// and sell actions are the words it builds; the others are not in the sources: each holds
+        /// its own name.
         /// </summary>
-        internal string AddSP_SB_ST_BE_SS_SE = "AddSP_SB_ST_BE_SS_SE";
-        internal string AddSP_SB = "AddSP_SB";
+        internal string AddSP_SB_ST_BE_SS_SE = StringTable.StringTable.Get(164550);
+        internal string AddSP_SB = "BUY";
         internal string SP_SB = "SP_SB";
-        internal string AddSE_SS = "AddSE_SS";
+        internal string AddSE_SS = "SELL";
         internal string SE_SS = "SE_SS";
         public string StockSelectionURL;
         private int lastReconnectAttempt;
@@ -679,14 +681,5 @@ namespace HelperUtility
                 this.TradeGuideSignalTracker_Instance.CleanupThreads();
             }
         }
-
-        // The signal status texts the trade-guide tracker compares with: the entry status is the
-        // one GetHitStatusText leaves off, the buy and sell actions are the words it builds; the
-        // other two are not in the sources and hold their own names.
-        internal string AddSP_SB_ST_BE_SS_SE => StringTable.StringTable.Get(164550);
-        internal string AddSP_SB => "BUY";
-        internal string SP_SB => "SP_SB";
-        internal string AddSE_SS => "SELL";
-        internal string SE_SS => "SE_SS";
     }
 }
