@@ -44,6 +44,8 @@ namespace HelperUtility
         public string LastParam;
         public string[] Parts;
         public DateTime StartTime;
+        // The operation the report runs its rows through (6: PerformCleaning).
+        public int OpTypeIndex;
     }
     /// <summary>
     /// Fixed-layout feed request. Pack = 1 leaves no padding between fields, and the header must

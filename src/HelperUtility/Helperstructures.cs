@@ -490,6 +490,10 @@ namespace HelperUtility
         public byte Section;
         public ScripInfoRec[] ScripInfo;
         public TOptimisationRecord OptiRec;
+
+        // The first scrip's code and the strategy, as the optimisation file's rows name them.
+        public string CurCode => ScripInfo[0].CurCode.ToString();
+        public byte StrategyId => StrategyType;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]

@@ -26,7 +26,7 @@ namespace HelperUtility
             oSignal.Exch = Convert.ToByte(StudyRecords[Strategy].ScripInfo[j].CurExch);
             oSignal.Code = StudyRecords[Strategy].ScripInfo[j].CurCode;
 
-            int DateInMiliSeconds = DateTime.Today.ToTotalSeconds();
+            int DateInMiliSeconds = Convert.ToInt32(DateTime.Today.ToTotalSeconds());
 
             for (int i = 0; i < sRecords.Length; i++)
             {
@@ -63,7 +63,7 @@ namespace HelperUtility
 
                     // Each signal is sent first and logged afterwards, so a log line exists only
                     // for a send call that returned.
-                    broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), (short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL, 0);
+                    broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), ((short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL).ToString(), 0);
                     File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToDateTime().ToString());
 
 
@@ -88,7 +88,7 @@ namespace HelperUtility
                     oSignal.Status = new String(sRecords[i].Reason).PadRight(20).ToCharArray();
                     oSignal.StopLoss = sRecords[i].CurrStopLoss;
                     oSignal.EntryStopLoss = sRecords[i].EntryStop;
-                    broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), (short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL, 0);
+                    broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), ((short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL).ToString(), 0);
 
                     File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToDateTime().ToString());
                 }
@@ -115,7 +115,7 @@ namespace HelperUtility
                     oSignal.EntryStopLoss = sRecords[i].EntryStop;
 
 
-                    broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), (short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL, 0);
+                    broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), ((short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL).ToString(), 0);
 
                     File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToDateTime().ToString());
 

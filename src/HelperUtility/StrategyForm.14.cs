@@ -69,7 +69,7 @@ namespace HelperUtility
             }
             else if (GridControlRadio.Checked)
             {
-                rIMBjbVFCc();
+                LoadGridControlData();
             }
         }
         private void OnSourceRadioChanged(object sender, EventArgs e)
@@ -98,7 +98,7 @@ namespace HelperUtility
                 CompletedRequests.Clear();
                 GridTable.Rows.Clear();
                 ExportGrid.RefreshDataSource();
-                XkwBEHPRyE();
+                ProcessSignals();
             }
         }
         #endregion
@@ -109,7 +109,7 @@ namespace HelperUtility
             // Nothing starts unless the user answers Yes.
             if (MessageBox.Show(HelperUtility.Properties.Resources._31237ab4113d4c8aa7480d188ddde0f1 + Environment.NewLine + HelperUtility.Properties.Resources._6ce516ff3045448a881e024dab3f9aaf, HelperUtility.Properties.Resources._5e2c03ee738b4612810633548b3850e1, MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                Onxbh4PINR(ResetButton);
+                HighlightButton(ResetButton);
                 // RunWorkerAsync throws if the worker is already busy.
                 LoadWorker.RunWorkerAsync();
                 AppendLog(HelperUtility.Properties.Resources.be26e7e007a848499a47f06c0dcea467);

@@ -205,7 +205,7 @@ namespace HelperUtility
                     // The switch is on the study type stored in the copied SubStudies, not on the
                     // header name. Each case maps parameter indices 1 to 3 onto that study's own
                     // fields.
-                    switch (lclStudiesLoaded.SubStudies[UID].SubStudy.UID)
+                    switch ((TNewStudies)lclStudiesLoaded.SubStudies[UID].SubStudy.UID)
                     {
                         #region bb stc
                         case (TNewStudies.Bollinger_Bands):
@@ -860,7 +860,7 @@ namespace HelperUtility
                 // uses PerformCleaning_Strategy. Both receive the same arguments.
                 if (Rec1.OpTypeIndex == 6)
                     {
-                        cls cl = new cls();
+                        cls cl = new cls { Owner = this };
                         cl.PerformCleaning(pQueueCount_Output, lclStudiesLoaded, Params, Rec1.Iterations, Fname, MonthlyCount);
                         // This counter is a captured local that the queued items increment. Its
                         // value at each call depends on the order in which the worker runs the
@@ -869,7 +869,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        cls cl = new cls();
+                        cls cl = new cls { Owner = this };
                         cl.PerformCleaning_Strategy(pQueueCount_Output, lclStudiesLoaded, Params, Rec1.Iterations, Fname, MonthlyCount);
                         pQueueCount_Output++;
                     }

@@ -109,7 +109,7 @@ namespace HelperUtility
                 {
                     // A thread counts as idle when it is in any state other than Running,
                     // including WaitSleepJoin.
-                    if (TaskOptiRec.ParamThreads[i].ThreadState != ThreadState.Running)
+                    if (TaskOptiRec.ParamThreads[i].ThreadState != TThreadStates.Running)
                     {
                         singlethreadid = i;
                         break;

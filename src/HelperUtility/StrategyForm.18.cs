@@ -15,7 +15,7 @@ namespace HelperUtility
         /// </summary>
         private void OnRunClick(object Sender, EventArgs Args){
             if(strategyGrid.Rows.Count > 0){
-                Onxbh4PINR(MoveUpButton);
+                HighlightButton(MoveUpButton);
                 int studyIndex = -1;
                 DateTime startDate = DateTime.Now;
                 DateTime endDate = DateTime.Now;

@@ -298,7 +298,7 @@ namespace HelperUtility
             if (MainWorker != null)
             {
                 // Returns without waiting for queued work to finish.
-                MainWorker.Shutdown(waitForTasks: false, verbose: false);
+                MainWorker.Shutdown(false, false);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -392,7 +392,7 @@ namespace HelperUtility
                             // Exchange and scrip code from the reply header must both match.
                             if (exch == replyHeader.EODRplyHdr.Exch && code == replyHeader.EODRplyHdr.ScripCode)
                             {
-                                TEODIntraDayReply[] d = GetPostTodayHist(exch, code);
+                                TEODIntraDayReply[] d = ReadIntradayFile(exch, code);
                                 // Periodicity is changed before ReadDailyData so the daily read
                                 // sees the updated intraday data.
                                 ChangeDailyPeriodicityForIntradayNew(k, 0, '7', d);
@@ -424,7 +424,7 @@ namespace HelperUtility
                                 }
                                 if (exch == replyHeader.EODRplyHdr.Exch && code == replyHeader.EODRplyHdr.ScripCode)
                                 {
-                                    TEODIntraDayReply[] d = GetPostTodayHist(exch, code);
+                                    TEODIntraDayReply[] d = ReadIntradayFile(exch, code);
                                     ChangeDailyPeriodicityForIntradayNew(k, i, '7', d);
                                     ReadDailyData(k, i);
                                     SetIntradayRowCount(k, d);

@@ -116,7 +116,7 @@ namespace HelperUtility
                 return;
             }
 
-            EnableButton(ExecuteButton);
+            HighlightButton(ExecuteButton);
 
             int gDataCount = 0;
 
@@ -259,7 +259,7 @@ namespace HelperUtility
                 return;
             }
 
-            EnableButton(ExecuteButton);
+            HighlightButton(ExecuteButton);
             
             int gDataCount = 0;
 

@@ -17,7 +17,7 @@ namespace HelperUtility
             if (MessageBox.Show("Do you want to Export loaded data?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 return;
 
-            SetButtonStats(exportStudiesButton);
+            HighlightButton(exportStudiesButton);
 
             // Runs over every loaded study, whether or not it is ticked in the grid.
             for (int BIdx = 0; BIdx < this.StudyRecords.Length; BIdx++ )
@@ -76,7 +76,7 @@ namespace HelperUtility
             if (MessageBox.Show("Please ensure file time is only for all the script, Do you want to Export loaded data?", "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 return;
 
-            SetButtonStats(exportTradesButton);
+            HighlightButton(exportTradesButton);
             string path = Application.StartupPath + @"\" + "Timefile.txt";
             Dictionary<int, List<TimeSpan>> TimeFilter = new Dictionary<int, List<TimeSpan>>();
             if (File.Exists(path) == false)
@@ -116,7 +116,7 @@ namespace HelperUtility
 
                 // Only rows ticked in the "Chk" column that also have scrip info are exported.
                 // Grid row BIdx is taken to match StudyRecords[BIdx].
-                if (Convert.ToBoolean(strategyGrid.Rows[BIdx].Cells["Chk"].Value) == true && StudyRecords[BIdx].ScripInfo != null)
+                if (Convert.ToBoolean(strategyGrid.Rows[BIdx].Cells["Run"].Value) == true && StudyRecords[BIdx].ScripInfo != null)
                 {
                     // Reset for each scrip. ToOHLCIdx is then carried from the history loop into
                     // the live loop, so a minute that spans both sources continues the same bar
@@ -292,7 +292,7 @@ namespace HelperUtility
             if (fileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
 
-                SetButtonStats(flushCacheButton);
+                HighlightButton(flushCacheButton);
 
                 foreach (string s in fileDialog.FileNames)
                 {

@@ -34,7 +34,7 @@ namespace HelperUtility
             // record 0's sub-studies is written, so the header columns describe the first
             // instrument's studies only; later rows are not checked against it and may carry a
             // different number of values.
-            Onxbh4PINR(clearCacheButton);
+            HighlightButton(clearCacheButton);
             for (int index = 0; index < StudyRecords.Length; ++index)
             {
                 // The row is reset per instrument, while str keeps growing across all instruments.

@@ -34,7 +34,7 @@ namespace HelperUtility
             }
             // Runs only after the file is known to exist, so a missing file leaves applyButton as
             // it was.
-            PrepareButton(applyButton);
+            HighlightButton(applyButton);
             string[] lines = File.ReadAllLines(path);
             // The header is taken from the first line without a check. An empty file throws on
             // lines[0] before any row is processed.

@@ -716,7 +716,7 @@ namespace HelperUtility
             connectionSettings.FlagCheckDataConnection = useCompoundCheck.Checked;
 
             connectionSettings.CashConnectionInterval = (int)multiplierNumeric.Value;
-            connectionSettings.CommodityConnectionInterval = (int)CommodityInterval.Value;
+            connectionSettings.CommodityConnectionInterval = (int)thresholdNumeric.Value;
             connectionSettings.CurrencyConnectionInterval = (int)lookbackNumeric.Value;
         }
 
@@ -729,7 +729,7 @@ namespace HelperUtility
             useCompoundCheck.Checked = connectionSettings.FlagCheckDataConnection;
 
             multiplierNumeric.Value = connectionSettings.CashConnectionInterval;
-            CommodityInterval.Value = connectionSettings.CommodityConnectionInterval;
+            thresholdNumeric.Value = connectionSettings.CommodityConnectionInterval;
             lookbackNumeric.Value = connectionSettings.CurrencyConnectionInterval;
         }
 

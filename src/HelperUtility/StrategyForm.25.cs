@@ -91,7 +91,7 @@ namespace HelperUtility
         {
             try
             {
-                DisableButtonControl(resetNumericButton);
+                HighlightButton(resetNumericButton);
 
                 // The values are pulled from the controls before writing, so the file reflects
                 // what is on screen.
@@ -149,7 +149,7 @@ namespace HelperUtility
 
             #region Gernerate Batch files
 
-            DisableButtonControl(gridRefreshButton);
+            HighlightButton(gridRefreshButton);
 
             // The completed count starts at the number of result rows, which is the total the
             // progress handling works toward.
@@ -292,7 +292,7 @@ namespace HelperUtility
             fileDialog.Multiselect = false;
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                DisableButtonControl(gridSearchButton);
+                HighlightButton(gridSearchButton);
                 string strFileName = fileDialog.FileName;
                 // Returning here leaves gridSearchButton disabled and Multiselect false.
                 if (!File.Exists(strFileName)) return;
@@ -308,7 +308,7 @@ namespace HelperUtility
         private void AddSelectedStudies(object sender, EventArgs e)
         {
             if (strategyGrid.Rows.Count <= 0) return;
-            DisableButtonControl(addSelectedButton);
+            HighlightButton(addSelectedButton);
             mainTabs.SelectedIndex = 7;
             int studyPos = 0;
             SymbolQueue.Clear();

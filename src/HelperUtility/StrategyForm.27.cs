@@ -16,7 +16,7 @@ namespace HelperUtility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void StartOptimisationWorkers(object sender, EventArgs e)
         {
-            DisableButton(DisconnectButton);
+            HighlightButton(DisconnectButton);
             List<TOptimisationRecord> lstJobs = new List<TOptimisationRecord>();
             for (int i = 0; i < fileNames.Count; i++)
             {

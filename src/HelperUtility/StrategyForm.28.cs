@@ -50,7 +50,7 @@ public partial class StrategyForm : DockContent
             {
                 try
                 {
-                    this.BindOnce(this.ImportButton);
+                    this.HighlightButton(this.ImportButton);
                     // The list is cleared on each accepted selection, so the label count reflects
                     // only the latest pick.
                     this.fileNames.Clear();
@@ -179,7 +179,7 @@ public partial class StrategyForm : DockContent
                     int num2 = 0;
                     if (this.fileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        this.BindOnce(this.DeleteButton);
+                        this.HighlightButton(this.DeleteButton);
                         string[] fileNames = this.fileDialog.FileNames;
                         for (int j = 0; j < fileNames.Length; j++)
                         {
@@ -256,7 +256,7 @@ public partial class StrategyForm : DockContent
             this.G6Izix52qP.Visible = true;
             this.progressTimer.Interval = 500;
             this.progressTimer.Enabled = true;
-            this.BindOnce(this.CloseButton);
+            this.HighlightButton(this.CloseButton);
             for (int i = 0; i < this.StudyRecords.Length; i++)
             {
                 // For section 0 only the first ScripInfo entry is reset. Every other section

@@ -366,7 +366,7 @@ namespace HelperUtility
 					SecondSectionKeys.Add(tuple);
 					// This follows the same one-in-flight rule as the download queue, keyed on
 					// SecondSectionKeys.
-					if (SecondSectionKeys.Count <= 1 && RequestSignalData(exch, code))
+					if (SecondSectionKeys.Count <= 1 && ShowEODChartForSignalScanner(exch, code))
 					{
 						SecondSectionKeys.Remove(tuple);
 					}

@@ -134,7 +134,7 @@ namespace HelperUtility
                 {
                     var mExpDataBSEList = from m in broadcastConverter.CurrMonthExpDataList.AsEnumerable()
                                           orderby m.Expiry
-                                          where m.Symbol == scriptcodeDetailsbsefut.Symbol
+                                          where new string(m.Symbol, 0, m.symbolLen) == scriptcodeDetailsbsefut.Symbol
                                           select m;
                     // Position is 1-based, so 3 needs at least three listed expiries.
                     if (SelectPosition > mExpDataBSEList.Count())
@@ -382,7 +382,7 @@ namespace HelperUtility
 
                     var ExpMonthBSEList = from m in broadcastConverter.CurrMonthExpDataList.AsEnumerable()
                                           orderby m.Expiry
-                                          where m.Symbol == valid.Symbol
+                                          where new string(m.Symbol, 0, m.symbolLen) == valid.Symbol
                                           select m;
 
 

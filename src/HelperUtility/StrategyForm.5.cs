@@ -497,7 +497,7 @@ namespace HelperUtility
             progressTimer.Interval = 500;
             progressTimer.Enabled = true;
 
-            EnableDisableControls(LoadButton2);
+            HighlightButton(LoadButton2);
 
             for (int i = 0; i < StudyRecords.Length; i++)
             {
@@ -546,7 +546,7 @@ namespace HelperUtility
 
             if (StudyRecords == null) return;
 
-            EnableDisableControls(jeePIvycrPM);
+            HighlightButton(jeePIvycrPM);
 
             ColorfulChartsCompleteRecord data;
 

@@ -275,7 +275,7 @@ namespace HelperUtility
                             }
                             else
                             {
-                                CommonTypes.EOD.TEODIntraDayReply[] currentBarData = GetIntradayExportData(exch, code);
+                                CommonTypes.EOD.TEODIntraDayReply[] currentBarData = ReadIntradayFile(exch, code);
                                 AppendLog(" Processing ChangeDailyPeriodicityForIntradayNew: " + StudyRecords[check_completed_index].ScripInfo[0].CurScName);
                                 // The intraday bars are rebuilt before the daily data is read and
                                 // row counts are set. The flag set after this keeps the scrip from
@@ -336,7 +336,7 @@ namespace HelperUtility
                                     loop_breaker = true;
                                     break;
                                 }
-                                CommonTypes.EOD.TEODIntraDayReply[] currentBarData = GetIntradayExportData(exch, code);
+                                CommonTypes.EOD.TEODIntraDayReply[] currentBarData = ReadIntradayFile(exch, code);
 
                                 AppendLog(" Processing ChangeDailyPeriodicityForIntradayNew: " + StudyRecords[check_completed_index].ScripInfo[i].CurScName);
                                 ChangeDailyPeriodicityForIntradayNew(check_completed_index, i, '7', currentBarData);

@@ -380,7 +380,7 @@ namespace HelperUtility
                                 }
                                 else if (this.GridControlRadio.Checked)
                                 {
-                                    this.ExportGrid.Invoke(new MethodInvoker(this.ReloadGridControlOnCorrection));
+                                    this.ExportGrid.Invoke(new MethodInvoker(this.ReloadSectionThree));
                                 }
                             }
                         }
@@ -392,11 +392,11 @@ namespace HelperUtility
                         lastIndex = this.StudyRecords[studyIndex].ScripInfo[scripIndex].SignalsData.Length - 1;
                         if (this.DisplayRadio.Checked)
                         {
-                            this.DailyGrid.Invoke(new MethodInvoker(this.ReloadGridOnNewSignal));
+                            this.DailyGrid.Invoke(new MethodInvoker(this.ReloadSectionTwo));
                         }
                         else if (this.GridControlRadio.Checked)
                         {
-                            this.ExportGrid.Invoke(new MethodInvoker(this.ReloadGridControlOnNewSignal));
+                            this.ExportGrid.Invoke(new MethodInvoker(this.ReloadSectionThree));
                         }
                     }
                     // A change of stop loss on the current trade is stored and published with code
@@ -407,11 +407,11 @@ namespace HelperUtility
                         this.PublishSignal(studyIndex, scripIndex, 2, signals[lastIndex]);
                         if (this.DisplayRadio.Checked)
                         {
-                            this.DailyGrid.Invoke(new MethodInvoker(this.ReloadGridOnStopLoss));
+                            this.DailyGrid.Invoke(new MethodInvoker(this.ReloadSectionTwo));
                         }
                         else if (this.GridControlRadio.Checked)
                         {
-                            this.ExportGrid.Invoke(new MethodInvoker(this.ReloadGridControlOnStopLoss));
+                            this.ExportGrid.Invoke(new MethodInvoker(this.ReloadSectionThree));
                         }
                     }
                     // A changed reason means the trade's exit changed. The reason, exit date and
@@ -425,11 +425,11 @@ namespace HelperUtility
                         this.PublishSignal(studyIndex, scripIndex, 1, signals[lastIndex]);
                         if (this.DisplayRadio.Checked)
                         {
-                            this.DailyGrid.Invoke(new MethodInvoker(this.ReloadGridOnReason));
+                            this.DailyGrid.Invoke(new MethodInvoker(this.ReloadSectionTwo));
                         }
                         else if (this.GridControlRadio.Checked)
                         {
-                            this.ExportGrid.Invoke(new MethodInvoker(this.ReloadGridControlOnReason));
+                            this.ExportGrid.Invoke(new MethodInvoker(this.ReloadSectionThree));
                         }
                     }
                     // Long trade
@@ -441,11 +441,11 @@ namespace HelperUtility
                             this.PublishSignal(studyIndex, scripIndex, 3, signals[lastIndex]);
                             if (this.DisplayRadio.Checked)
                             {
-                                this.DailyGrid.Invoke(new MethodInvoker(this.ReloadGridOnHigh));
+                                this.DailyGrid.Invoke(new MethodInvoker(this.ReloadSectionTwo));
                             }
                             else if (this.GridControlRadio.Checked)
                             {
-                                this.ExportGrid.Invoke(new MethodInvoker(this.ReloadGridControlOnHigh));
+                                this.ExportGrid.Invoke(new MethodInvoker(this.ReloadSectionThree));
                             }
                         }
                         if (signals[lastIndex].LowOfTrade < this.StudyRecords[studyIndex].ScripInfo[scripIndex].SignalsData[lastIndex].LowOfTrade)
@@ -463,11 +463,11 @@ namespace HelperUtility
                             this.PublishSignal(studyIndex, scripIndex, 4, signals[lastIndex]);
                             if (this.DisplayRadio.Checked)
                             {
-                                this.DailyGrid.Invoke(new MethodInvoker(this.ReloadGridOnLow));
+                                this.DailyGrid.Invoke(new MethodInvoker(this.ReloadSectionTwo));
                             }
                             else if (this.GridControlRadio.Checked)
                             {
-                                this.ExportGrid.Invoke(new MethodInvoker(this.ReloadGridControlOnLow));
+                                this.ExportGrid.Invoke(new MethodInvoker(this.ReloadSectionThree));
                             }
                         }
                         if (signals[lastIndex].HighOfTrade > this.StudyRecords[studyIndex].ScripInfo[scripIndex].SignalsData[lastIndex].HighOfTrade)
@@ -507,7 +507,7 @@ namespace HelperUtility
                     if (this.ProfitabilityCheck.Checked == true)
                     {
                         ProSummaryRec summary = new ProSummaryRec();
-                        summary = this.BuildProSummary(studyIndex, index, signals, new string(this.broadcastConverter.ExchData[exchangePos].ScripData[scripPos].Name, 0, (int)this.broadcastConverter.ExchData[exchangePos].ScripData[scripPos].NameLength).Trim(), this.broadcastConverter.ExchData[exchangePos].ScripData[scripPos].Code);
+                        summary = this.BuildTradeSummary(studyIndex, index, signals, new string(this.broadcastConverter.ExchData[exchangePos].ScripData[scripPos].Name, 0, (int)this.broadcastConverter.ExchData[exchangePos].ScripData[scripPos].NameLength).Trim(), this.broadcastConverter.ExchData[exchangePos].ScripData[scripPos].Code);
                         string separator = "|";
                         System.Text.StringBuilder summaryPath = new System.Text.StringBuilder();
                         summaryPath.Append(BroadCastConverterObj.BulkProfitabilityPath).Append("Scrips/");

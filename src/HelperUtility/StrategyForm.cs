@@ -91,7 +91,7 @@ namespace HelperUtility
         /// </summary>
         private List<Tuple<char, int>> FirstSectionKeys;
         private List<Tuple<char, int>> SecondSectionKeys;
-        private ShiftStrategyRecord _ssProbss = new ShiftStrategyRecord();
+        private ShiftStrategyRecord mShiftStrategyRec = new ShiftStrategyRecord();
 
         private int LastNTime;
         private int LastCTime;
@@ -151,7 +151,7 @@ namespace HelperUtility
         /// Stays null until a queue is attached; the generic argument fixes the queue's payload to
         /// StrategySignalRecords.
         /// </summary>
-        private MSMQ<StrategySignalRecords> MSMQObj = null;
+        private MSMQ<StrategySignalRecords> _MessageQueue = null;
 
         /// <summary>
         /// Static, so a lock on it serialises work across every open StrategyForm, not just this

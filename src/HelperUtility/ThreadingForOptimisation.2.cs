@@ -10,7 +10,7 @@ namespace HelperUtility
         /// strategy window's report does, and its trades are summarised.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private ProSummaryRec SummariseStudyLoad(StudyLoadDefRec studyLoad, int c)
+        internal ProSummaryRec SummariseStudyLoad(StudyLoadDefRec studyLoad, int c)
         {
             int subIndex = 0;
             for (int i = 2; i < studyLoad.SubStudies.Length; i++)
@@ -140,7 +140,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private ProSignalWiseRec[] BuildSignalWiseRecords(StudyLoadDefRec StudyRecords, int iCnt, StrategySignalRecords[] Signals)
+        internal ProSignalWiseRec[] BuildSignalWiseRecords(StudyLoadDefRec StudyRecords, int iCnt, StrategySignalRecords[] Signals)
         {
             if (Signals == null)
             {

@@ -17,7 +17,7 @@ namespace HelperUtility
         /// recursively to evaluate studies used as inputs.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private float[][] EvaluateStudy(StudyLoadDefRec study, int srcIndex, int c, out int outLen)
+        internal float[][] EvaluateStudy(StudyLoadDefRec study, int srcIndex, int c, out int outLen)
         {
             var sub = study.SubStudies[srcIndex].SubStudy;
             TNewStudies studyType = (TNewStudies)sub.UID;
