@@ -495,7 +495,7 @@ namespace HelperUtility
             if (ScripFilterCheck.Checked && !isLoaded)
             {
                 selectedIndexes.Clear();
-                groupSelectForm.ShowDialog(this);
+                fGrpSel.ShowDialog(this);
                 // An empty code or name means the picker was cancelled, so the checkbox is
                 // unticked again.
                 if (frmGroupSelect.FGrCode != "" && frmGroupSelect.FGrName != "")

@@ -63,13 +63,13 @@ namespace HelperUtility
             {
                 LoadScripFile(importFileDialog.FileName, importFileDialog.SafeFileName.ToString(), false);
             }            
-            // When the last tracker instance closes, the aghipNR1Ej content is shown again on the
+            // When the last tracker instance closes, the subscription panel is shown again on the
             // same dock panel.
             if (converter.ETDBInstances == 0)
             {
-                if (aghipNR1Ej.Visible)
-                    aghipNR1Ej.Focus();
-                aghipNR1Ej.Show(this.DockPanel);
+                if (s.Visible)
+                    s.Focus();
+                s.Show(this.DockPanel);
             }
         }
         
@@ -354,7 +354,7 @@ namespace HelperUtility
 
         private void FocusFilterPanel(object sender, EventArgs e)
         {
-            ypCiE7Tycs.Focus();  
+            collapsiblePanel.Focus();  
         }
 
         private void SaveAndHideFilterPopup(object sender, EventArgs e)

@@ -431,7 +431,7 @@ namespace HelperUtility
             TurnoverBox.TabIndex = 39;
             TurnoverBox.Text = "0";
             TurnoverBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            TurnoverBox.Leave += new System.EventHandler(this.ValidateTurnoverInput);
+            TurnoverBox.Leave += new System.EventHandler(this.txtGenericGroup_Leave);
             // defenceButton
             defenceButton.Location = new System.Drawing.Point(286, 49);
             defenceButton.Name = "defenceButton";
@@ -465,7 +465,7 @@ namespace HelperUtility
             browseButton.TabIndex = 37;
             browseButton.Text = "HF";
             browseButton.UseVisualStyleBackColor = true;
-            browseButton.Click += new System.EventHandler(this.OnBrowseClick);
+            browseButton.Click += new System.EventHandler(this.btnConfig_Click);
             // exportButton
             exportButton.Location = new System.Drawing.Point(176, 49);
             exportButton.Name = "exportButton";
@@ -592,7 +592,7 @@ namespace HelperUtility
             resetButton.TabIndex = 34;
             resetButton.Text = "Export";
             resetButton.UseVisualStyleBackColor = true;
-            resetButton.Click += new System.EventHandler(this.OnResetClick);
+            resetButton.Click += new System.EventHandler(this.SaveSettingsClick);
             // optionsGroup
             optionsGroup.Controls.Add(FilterOptionCheckBox8);
             optionsGroup.Controls.Add(FilterOptionCheckBox7);

@@ -10,8 +10,8 @@ namespace HelperUtility
         BroadCastConverterObj converter;
         frmGroupSelect fGrpSel;
         ExchDataForIQS[] ED;
-        float sw;
-        double firstLevel, secondLevel, resistance2, fourthLevel, fifthLevel, sixthLevel;
+        float atLowOfDay;
+        double firstLevel, secondLevel, resistance2, s2alert, fifthLevel, s3alert;
         float minRange, maxRange, exitValue, stepSize;
         bool isExpanded =true;
         bool isLoaded;

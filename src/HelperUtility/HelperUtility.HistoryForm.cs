@@ -22,7 +22,7 @@ namespace HelperUtility
                 argument.ResultLines = new List<string>();
                 for (int i = 0; i < this.IntradayPeriod; i++)
                 {
-                    argument.ParamThreads[i] = new HelperUtility.ThreadingForOptimisation(1, this, new HelperUtility.ThreadTerminationReplyDelegate(this.ThreadForOptimisationFinish), i + 1);
+                    argument.ParamThreads[i] = new HelperUtility.ThreadingForOptimisation(1, this, new HelperUtility.ThreadTerminationReplyDelegate(this.OnParameterRunCompleted), i + 1);
                 }
                 // CompletionRecords grows by one slot per run; the new slot is the last index,
                 // keyed by StudyPos, and must be filled before dispatch so finishing threads find
@@ -31,7 +31,7 @@ namespace HelperUtility
                 Array.Resize<HelperUtility.TOptimisationCompletionRecord>(ref this.CompletionRecords, index + 1);
                 this.CompletionRecords[index].StudyPos = argument.StudyPos;
                 this.CompletionRecords[index].ResultLines = new List<string>();
-                this.DispatchThreadOptimisationSelect(argument);
+                this.LoadOptimisationParameters(argument);
                 // Thread.Sleep(-1) is an infinite wait, so this DoWork handler never returns on
                 // its own and the worker never raises RunWorkerCompleted for this branch.
                 System.Threading.Thread.Sleep(-1);
