@@ -6,6 +6,12 @@ namespace APILibrary
 {
     public static class APIUtils
     {
+        /// <summary>
+        /// ConnectionType of the login settings that connects through the configured list of TCP
+        /// servers (ConfigPriTCPPortIPaddr).
+        /// </summary>
+        public const string CONNECT_VIA_TCP_SERVERS = "I";
+
         public static TOrderMessage GetOrderMessage(byte[] Buffer)
         {
             return Utils.ByteToStructure<TOrderMessage>(Buffer, Buffer.Length);

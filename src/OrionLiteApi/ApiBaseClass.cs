@@ -1,6 +1,5 @@
 using APILibrary;
 using CoreFrameworkLibrary;
-using CoreFrameworkLibrary.CoreFramework.DefaultLogger;
 using CoreFrameworkLibrary.Interfaces;
 using OrionLiteApi.OrderManagement;
 using System;
@@ -54,6 +53,8 @@ namespace OrionLiteApi
         /// pings are roughly 5 seconds apart, or longer when the timer runs late.
         /// </summary>
         private int keepAliveCounter;
+
+        private static ILogger Logger { get { return CoreFramework.DefaultLogger; } }
         #endregion
 
         #region Event & Delegates

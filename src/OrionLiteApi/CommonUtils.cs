@@ -28,6 +28,7 @@ using System.Diagnostics;
 using RestSharp;
 
 using DevExpress.XtraEditors;
+using MarketSummaryType = HelperUtility.TNewMSReportType;
 
 #endregion
 
@@ -38,6 +39,8 @@ namespace OrionLiteApi
         #region method Section
         #region Internal Method For Common Use
         internal static string MyIPAddress;
+
+        internal const string DefaultOrderNo = "0";
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         static CommonUtils()

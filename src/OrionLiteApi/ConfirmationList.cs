@@ -1,5 +1,4 @@
 using System;
-using DevExpress.XtraSplashScreen;
 using System.Windows.Forms;
 using System.IO;
 using System.Timers;

@@ -91,16 +91,14 @@ namespace OrionLiteApi
             {
                 switch (ExchangeCode)
                 {
-                    case APILibrary.tyeExchange.NSE_FO:
-                    case APILibrary.tyeExchange.BSE_FO:
-                    case APILibrary.tyeExchange.NCDEX_FO:
-                    case APILibrary.tyeExchange.MCX_FO:
-                    case APILibrary.tyeExchange.MCX_FO_DEMO:
-                    case APILibrary.tyeExchange.NSE_FO_DEMO:
+                    case APILibrary.tyeExchange.NSEFO:
+                    case APILibrary.tyeExchange.BSEFO:
+                    case APILibrary.tyeExchange.NCDEX:
+                    case APILibrary.tyeExchange.MCX:
                         IsFoSegment = true;
                         OrderUnit = APILibrary.tyeOrderUnit.Lot;
                         break;
-                    case APILibrary.tyeExchange.NSE_CD:
+                    case APILibrary.tyeExchange.NSECD:
                     case APILibrary.tyeExchange.NSE:
                     case APILibrary.tyeExchange.BSE:
                     // Any exchange not listed as F&O counts as non-F&O and is ordered in quantity

@@ -8,13 +8,9 @@ using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using APILibrary;
-using CommonInitializer;
 using Ionic.Zip;
 using OrionLiteApi.Interactive;
-using OrionLiteApi.MasterPage;
 using OrionLiteApi.OrderManagement;
-using OrionLiteApiCore.Core.ApiHelper;
-using OrionLiteApiCore.Core.Classes.Configuration;
 using CoreFrameworkLibrary;
 
 namespace OrionLiteApi
@@ -243,6 +239,14 @@ namespace OrionLiteApi
         internal UserInformation LoggedInUserInformation
         {
             get { return UserInformation.Instance; }
+        }
+
+        /// <summary>
+        /// The logged-in user's role; its name is the password of the broadcast masters file.
+        /// </summary>
+        internal tyeRoleType UserRoleMO
+        {
+            get { return UserInformation.Instance.UserRole; }
         }
 
         internal ExtraInformation ExtraInfo

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using APILibrary;
-using OrionLiteApi.Commons;
 using System.ComponentModel;
 
 namespace OrionLiteApi

@@ -5,9 +5,8 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using System.Runtime.CompilerServices;
 using Oracle.DataAccess.Client;
-using OrionLiteApi.PublicStructutes;
-using OrionEiLib;
-using OrionLiteApi.TseguridLogin;
+using APILibrary;
+using HelperUtility;
 
 namespace OrionLiteApi
 {

@@ -182,9 +182,9 @@ namespace OrionLiteApi
             set { userId = value; }
         }
  
-        private OrionLiteApi.APILibrary.tyeRoleType userRole;
+        private APILibrary.tyeRoleType userRole;
 
-        public OrionLiteApi.APILibrary.tyeRoleType UserRole
+        public APILibrary.tyeRoleType UserRole
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get { return userRole; }

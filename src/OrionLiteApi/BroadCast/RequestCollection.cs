@@ -9,6 +9,8 @@ using System.Runtime.InteropServices;
 using APILibrary;
 using System.Collections.Concurrent;
 using LZ4;
+// The server lists shared with the broadcast client are CoreFrameworkLibrary's, not HelperUtility's.
+using IpAndPort = CoreFrameworkLibrary.IpAndPort;
 
 namespace OrionLiteApi.BroadCast
 {

@@ -144,9 +144,10 @@ namespace OrionLiteApi.OrderManagement
             this.orderPrice = this.realOrderBook.Price;
             this.triggerPrice = this.realOrderBook.TriggerPrice;
             this.clientCode = this.realOrderBook.ClientCode;
-            // The value "0" means the order has no good-till date, so the field keeps its default
-            // of null. Any other value is read as seconds and converted to a date.
-            this.goodTillDate = this.realOrderBook.GoodTillDate == "0" ? this.goodTillDate : APILibrary.Utils.SecsToDateTime(Convert.ToUInt32(this.realOrderBook.GoodTillDate));
+            // The book holds the good-till date as text ("-" when there is none, as
+            // SecondsToDateTimeString writes it); no date keeps the field's default of null.
+            int goodTillSeconds = CommonUtils.DateTimeStringToInt(this.realOrderBook.GoodTillDate);
+            this.goodTillDate = goodTillSeconds == 0 ? this.goodTillDate : APILibrary.Utils.SecsToDateTime(Convert.ToUInt32(goodTillSeconds));
             this.isAmoOrder = this.realOrderBook.AMOOrder;
             this.ParticipantCode = this.realOrderBook.ParticipantCode;
             this.remarks = this.realOrderBook.Remarks;

@@ -1,5 +1,4 @@
 using APILibrary;
-using CoreFrameworkLibrary.CoreFramework.DefaultLogger;
 using OrionLiteApi.Properties;
 using System;
 using System.Windows.Forms;
@@ -261,7 +260,7 @@ namespace OrionLiteApi.OrderManagement
                 }
             }
 
-            if (this.OrderLifeProperty != (char)tyeOrderType.D && (Byte)ExchCodeProperty != (Byte)tyeExchange.MCD
+            if (this.OrderLifeProperty != (char)tyeOrderType.D && (Byte)ExchCodeProperty != (Byte)tyeExchange.MCXSXCD
                 && (Byte)ExchCodeProperty != (Byte)tyeExchange.MCX && this.OrderLifeProperty == (char)tyeOrderType.I)
             {
                 ErrorMessage = "Invalid Order Duration.";
