@@ -151,11 +151,13 @@ namespace OrionLiteApi
     }
 
     /// <summary>
-    /// Option type of the scrip master rows that are traded as spreads.
+    /// Option type of the scrip master rows that are traded as spreads: the modify and cancel of
+    /// such an order go to SpreadOrderExecution, which takes only spread scrips of option type CE
+    /// (SetScripItemByExchScripCode).
     /// </summary>
     internal static class tyeOptionTypeString
     {
-        internal const string OPTION_TYPE_OPT = "OPT";
+        internal const string OPTION_TYPE_OPT = "CE";
     }
 
     internal static class APIDataTypes
