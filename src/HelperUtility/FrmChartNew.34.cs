@@ -2135,7 +2135,7 @@ namespace HelperUtility
                     {
 
                         Selection.tabControlStudySel.TabPages[1].Controls.Add(Selection.InputPanel);
-                        Selection.SettingForMelnonex_HLV(2, 1, this.Studies[___IntVal].SGNo,
+                        Selection.SettingForMelnonexVolume(2, 1, this.Studies[___IntVal].SGNo,
                                                     _upColor, downColor);
                         Selection.tag = TNewStudies.Melnonex_HLV;
                         break;

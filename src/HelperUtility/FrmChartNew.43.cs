@@ -1033,7 +1033,7 @@ namespace HelperUtility
                     Selection.LblStudyName.Text = StringResources.Strings.GetString(81514);
                     Selection.tag = StudyVal;
                     subGraphIndex = IntellectExtensions.GetSelectedRadioButtonTabIndex(Selection.InputPanel.groupBoxSubGraph);
-                    Selection.SettingForMelnonex_HLV(2, 1, subGraphIndex, Constants.StudyUpColor, Constants.StudyDownColor);
+                    Selection.SettingForMelnonexVolume(2, 1, subGraphIndex, Constants.StudyUpColor, Constants.StudyDownColor);
                     Catagory = PriceCatagories.Signals;
                     break;
                 case TNewStudies.Signal_Bollinger_Fast:

@@ -275,6 +275,18 @@ namespace HelperUtility
         internal bool DeleteMode = false;
         internal FormIDBarSelect IDBarSelect;
         internal BroadCastConverterObj bcObj;
+        /// <summary>
+        /// Each exchange slot's session start and end, in seconds of the day (set from
+        /// Constants.ExchStartEndTime by ValidateSessionTimes).
+        /// </summary>
+        MarketStartEndTime[] chartCalculations = new MarketStartEndTime[Constants.MaxExch];
+        /// <summary>Whether LoadIntraDay's loader found bars.</summary>
+        bool TAEmfe5c03;
+        /// <summary>
+        /// The study dialog reads its numbered texts through its chart: chartForm.f.GetLocalisedStringByID.
+        /// </summary>
+        internal FrmChartNew f { get { return this; } }
+        internal string GetLocalisedStringByID(int id) { return StringResources.Strings.Get(id); }
         ExchDataForIQS[] exchangeData;
         string SelectedFileName;
         bool IsHoverActive = false;

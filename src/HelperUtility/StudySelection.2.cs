@@ -72,7 +72,9 @@ namespace HelperUtility
                     // settings call as that study's location.
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForAvgAdaptive(Constants.NOVALUE, Constants.HIGH, "close", "", "", loc, "", "", "", 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForAvgAdaptive(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20402), StringResources.Strings.GetString(10366),
+                        StringResources.Strings.GetString(20410), loc, StringResources.Strings.GetString(20418), StringResources.Strings.GetString(20444),
+                        StringResources.Strings.GetString(20470), 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -85,7 +87,8 @@ namespace HelperUtility
 
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForBasic(Constants.LOW, Constants.LOW, Constants.HIGH, Constants.HIGH, Constants.CLOSE, 0, 0, 0, 0, Constants.SIMPLE, 14f, Constants.STD_DEV, 10, Constants.STD_DEV, 0f, 10f, 0, Constants.AVERAGE_5, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForBasic(6, 6, 1, 1, 1, 0, 0, 0, 0f, 1, 14f, 5f, 3f, 6f, 0f, 10f, 0, 5, 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -121,7 +124,8 @@ namespace HelperUtility
                     tag = TNewStudies.Tri_Avg;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingforAvgTri(Constants.NOVALUE, Constants.HIGH, "", "", "", 0, 0, Constants.HIGH, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingforAvgTri(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -132,7 +136,8 @@ namespace HelperUtility
                     tag = TNewStudies.Average_Line_W_Smoothing;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingforAvgWilderSmo(Constants.NOVALUE, Constants.HIGH, "", "", "", 0, 0, Constants.HIGH, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingforAvgWilderSmo(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -145,7 +150,8 @@ namespace HelperUtility
                     tag = TNewStudies.Dual_Avg_Diff;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForTwoAverages(Constants.NOVALUE, Constants.HIGH, 0, "bs", 0, "close", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForTwoAverages(StringResources.Strings.GetString(20378), 1, 0, StringResources.Strings.GetString(20532), 0,
+                        StringResources.Strings.GetString(20402), loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -156,8 +162,8 @@ namespace HelperUtility
                     tag = TNewStudies.Average_Of_Two_Averages;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForThreeAverages(Constants.NOVALUE, Constants.HIGH, 0, "bs", 0, "close", 0, Constants.HIGH, loc
-                    , Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForThreeAverages(StringResources.Strings.GetString(20378), 1, 0, StringResources.Strings.GetString(20532), 0,
+                        StringResources.Strings.GetString(20402), 0, StringResources.Strings.GetString(20410), loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -168,8 +174,8 @@ namespace HelperUtility
                     tag = TNewStudies.Double_Exp_Mov_Avg;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingforDoubleExpMovAvg(Constants.NOVALUE, Constants.HIGH, "close", "", "", 0, 0, Constants.HIGH, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingforDoubleExpMovAvg(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20402),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -182,8 +188,9 @@ namespace HelperUtility
                     tag = TNewStudies.ATR_Band;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForATRBand(Constants.NOVALUE, Constants.HIGH, 0, "bs", Constants.NOVALUE, Constants.HIGH, Constants.HIGH, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForATRBand(StringResources.Strings.GetString(20378), 1, 0, StringResources.Strings.GetString(20402), StringResources.Strings.GetString(20784),
+                        StringResources.Strings.GetString(10366), StringResources.Strings.GetString(20806), StringResources.Strings.GetString(12690),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -194,8 +201,9 @@ namespace HelperUtility
                     tag = TNewStudies.Average_Band;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForAverageBand("close", Constants.HIGH, 0, "bs", "1.75", Constants.HIGH, "5", "0", loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForAverageBand(StringResources.Strings.GetString(20852), 1, 0, StringResources.Strings.GetString(20402), StringResources.Strings.GetString(20874),
+                        StringResources.Strings.GetString(10366), StringResources.Strings.GetString(20904), StringResources.Strings.GetString(2556),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -206,8 +214,8 @@ namespace HelperUtility
                     tag = TNewStudies.Band_Boll;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForBandBoll(Constants.NOVALUE, Constants.HIGH, 0, "bs", "2", 0, 0, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForBandBoll(StringResources.Strings.GetString(20852), 1, 0, StringResources.Strings.GetString(20402), StringResources.Strings.GetString(20980),
+                        0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -230,8 +238,7 @@ namespace HelperUtility
                     tag = TNewStudies.Distance_HL_Bands;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForHLBand(Constants.HIGH, Constants.LOW, 0, "bs", 0, 0, loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForHLBand(3, 4, StringResources.Strings.GetString(20532), 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -242,9 +249,10 @@ namespace HelperUtility
                     tag = TNewStudies.Keltner_Chnl;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForKeltnerChnl(Constants.ATR, Constants.HIGH, "10", Constants.HIGH, "1"
-                        , Constants.LOW, "10", "close", 0, "bs", "bs", "bs", Constants.HIGH, Constants.SIMPLE, Constants.ATR
-                        , Constants.HIGH, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForKeltnerChnl(StringResources.Strings.GetString(21060), 1, StringResources.Strings.GetString(21086), 3, StringResources.Strings.GetString(21110), 4,
+                        StringResources.Strings.GetString(21132), 0, StringResources.Strings.GetString(20418), StringResources.Strings.GetString(20402),
+                        StringResources.Strings.GetString(20784), StringResources.Strings.GetString(20532), StringResources.Strings.GetString(21154),
+                        StringResources.Strings.GetString(10366), loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     // The label is set a second time with the same text that was set at the start
                     // of this case.
@@ -259,8 +267,8 @@ namespace HelperUtility
                     tag = TNewStudies.Linear_Regression;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForLinearRegression(Constants.NOVALUE, Constants.HIGH, "5", "slope", "1.00", Constants.HIGH, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForLinearRegression(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(21206), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(21228), StringResources.Strings.GetString(10366), loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -271,7 +279,8 @@ namespace HelperUtility
                     tag = TNewStudies.Pct_Bands_Monotone_Lines;
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForPcntBand(Constants.NOVALUE, Constants.HIGH, 0, "close", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForPcntBand(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20532), loc,
+                        StringResources.Strings.GetString(20418), Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -384,9 +393,8 @@ namespace HelperUtility
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
                     // The same up colour is passed for both colour arguments.
-                    SettingForCutLevelUp("bs", "Pricesymbol", "close", "/", "0", 0, 0, 0,
-                        loc, Constants.StudyUpColor, Constants.StudyUpColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForCutLevelUp(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(21424), StringResources.Strings.GetString(21440),
+                        StringResources.Strings.GetString(20638), 0, 1, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -399,9 +407,8 @@ namespace HelperUtility
 
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForCutLevelDown("bs", "Pricesymbol", "close", "/", "0", 0, 0, 0
-                        , loc, Constants.StudyUpColor, Constants.StudyUpColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForCutLevelDown(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(21424), StringResources.Strings.GetString(21440),
+                        StringResources.Strings.GetString(20638), 0, 1, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -414,9 +421,8 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.CutLineDown.ToString().Replace('_', ' ');
 
-                    SettingForCutLineDown(1, 2, "bs", 0, 0, 0, 0, loc, Constants.StudyUpColor
-                        , Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForCutLineDown(2, 1, StringResources.Strings.GetString(12690), 0, 1, 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
                     Catagory = PriceCatagories.Price;
 
                     break;
@@ -443,9 +449,8 @@ namespace HelperUtility
 
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingforMoveUp("Pricesymbol", 0, "close", "bs", "/", 0, 0, 0, 0, loc, Constants.StudyUpColor,
-                        Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforMoveUp(StringResources.Strings.GetString(20378), 0, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(12690),
+                        StringResources.Strings.GetString(20638), 0, 1, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -458,9 +463,8 @@ namespace HelperUtility
 
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingforMoveDwn("Pricesymbol", 0, "close", "bs", "/", 0, 0, 0, 0, loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForMoveDwn(StringResources.Strings.GetString(20378), 0, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(12690),
+                        StringResources.Strings.GetString(20638), 0, 1, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -475,9 +479,13 @@ namespace HelperUtility
 
                     // The defaults here are time format strings and a time of day, followed by
                     // three level values and empty companion fields.
-                    SettingForLevelLines("h:m a", "", "h:mm:ss:fff a", "", "2:30:00 pm", "", "0.5000", "", "1.0000", "", "1.500", "", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForLevelLines(StringResources.Strings.GetString(22436), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22454), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22472), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22490), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22508), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22526), StringResources.Strings.GetString(2556),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -597,8 +605,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Signal_Is_Valid_Time_Range_Qty;
 
-                    SettingForIsValidTimeRangeQty(1, "ms", "12:54:00 p", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1
-                        , new TStudyDefinitionRecord());
+                    SettingForIsValidTimeRangeQty(StringResources.Strings.GetString(21678), StringResources.Strings.GetString(81474), loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Signals;
 
@@ -610,8 +618,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Ignore_Value_Between_Qty;
 
-                    SettingForIgnoreValueBetweenQty(1, "ms", "1:54:00 p", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1
-                        , new TStudyDefinitionRecord());
+                    SettingForIgnoreValueBetweenQty(StringResources.Strings.GetString(21678), StringResources.Strings.GetString(81494), loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Signals;
 
@@ -859,9 +867,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Raise_to_Power_Of;
 
-                    SettingForLineRaiseTo("StudyBasic.SO", "Pricesymbol", "Pricesymbol", loc, Constants.StudyUpColor,
-                        Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForLineRaiseTo(1, StringResources.Strings.GetString(12690), StringResources.Strings.GetString(12690), loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -887,8 +894,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Line_Mult_Qty;
 
-                    SettingForLineMultQty("Pricesymbol", loc, "close",
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForLineMultQty(StringResources.Strings.GetString(20402), loc, StringResources.Strings.GetString(21154),
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -900,8 +907,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Line_Division;
 
-                    SettingForLineDiv("StudyBasic.SO", 1, "Pricesymbol", loc, "close", Constants.StudyUpColor,
-                        Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForLineDiv(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20402), loc,
+                        StringResources.Strings.GetString(21154), Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -913,8 +920,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Line_Addition;
 
-                    SettingForLineAdd("StudyBasic.SO", 1, "Pricesymbol", loc, "close",
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForLineAdd(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20402), loc,
+                        StringResources.Strings.GetString(21154), Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -926,9 +933,9 @@ namespace HelperUtility
 
                     tag = TNewStudies.Computed_Line;
 
-                    SettingForCompLine("ClosingPrice", 1, "ExchangeVolume", "/", "+", 1,
-                        "RI_OpenInterestQty", "Selected", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForCompLine(StringResources.Strings.GetString(22246), 1, StringResources.Strings.GetString(22274), StringResources.Strings.GetString(12690),
+                        StringResources.Strings.GetString(22292), 1, StringResources.Strings.GetString(22320), StringResources.Strings.GetString(7308),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -940,9 +947,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Line_Percent;
 
-                    SettingForPcntLine("StudyBasic.SO", 1, "Pricesymbol", "close", "/", 0, 0, 1, loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForPcntLine(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -954,9 +960,7 @@ namespace HelperUtility
 
                     tag = TNewStudies.Sum_Lines_10;
 
-                    SettingForSumLine10(1, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForSumLine10(1, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -971,9 +975,13 @@ namespace HelperUtility
 
                     // Level_Lines and All_Levels share one settings routine; only the text
                     // defaults differ.
-                    SettingForLevelLines("", "", "", "", "t18p", "", "", "", "s18p", "", "r18p", "t18p", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForLevelLines(StringResources.Strings.GetString(22436), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22454), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22472), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22490), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22508), StringResources.Strings.GetString(2556),
+                        StringResources.Strings.GetString(22526), StringResources.Strings.GetString(2556),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
                     Catagory = PriceCatagories.Price;
 
                     break;
@@ -984,9 +992,7 @@ namespace HelperUtility
 
                     tag = TNewStudies.Max_Lines_10;
 
-                    SettingForMaxLines10(1, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1
-                        , new TStudyDefinitionRecord()
-                    );
+                    SettingForMaxLines10(1, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -998,9 +1004,7 @@ namespace HelperUtility
 
                     tag = TNewStudies.Min_Lines_10;
 
-                    SettingForMinLines10(1, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1
-                        , new TStudyDefinitionRecord()
-                    );
+                    SettingForMinLines10(1, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1012,9 +1016,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Line_Performance;
 
-                    SettingForLinePerformance("StudyBasic.SO", 1, "Pricesymbol", 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1
-                        , new TStudyDefinitionRecord()
-                    );
+                    SettingForLinePerformance(StringResources.Strings.GetString(22644), 1, StringResources.Strings.GetString(22670), 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1027,8 +1030,7 @@ namespace HelperUtility
 
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForShiftofLine(1, "Pricesymbol", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, 0, new TStudyDefinitionRecord()
-                    );
+                    SettingForShiftofLine(1, 0, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, 0);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1040,9 +1042,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Range;
 
-                    SettingforRange("StudyBasic.SO", 1, "Pricesymbol", "close", "3.0000", 0, 0, 1
-                        , loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforRange(StringResources.Strings.GetString(22728), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -1054,9 +1055,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Range_of_Lowest_X_Values;
 
-                    SettingforRangeLowest("StudyBasic.SO", 1, "Pricesymbol", "close", "2", 0, 0, 1
-                        , loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforRangeLowest(StringResources.Strings.GetString(22728), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -1068,9 +1068,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Range_of_Highest_X_Values_Qty;
 
-                    SettingforRangeHighestQty("StudyBasic.SO", "Pricesymbol", "2", 0, 1, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforRangeHighestQty(StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -1082,9 +1081,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Range_of_Lowest_X_Values_Qty;
 
-                    SettingforRangeLowestQty("StudyBasic.SO", "Pricesymbol", "2", 0, 1, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforRangeLowestQty(StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     Catagory = PriceCatagories.Price;
 
@@ -1096,9 +1094,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Range_of_Up_Count_Qty;
 
-                    SettingforRangeUpCount("ms", 1, "StudyBasic.SO", "Pricesymbol", "close", 0, 0, 1
-                        , loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforRangeUpCount(StringResources.Strings.GetString(22728), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1110,9 +1107,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Range_of_Dwn_Count_Qty;
 
-                    SettingforRangeDwnCount("ms", 1, "StudyBasic.SO", "Pricesymbol", "close", 0, 0, 1
-                        , loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforRangeDwnCount(StringResources.Strings.GetString(22728), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1124,9 +1120,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Up_Range_Percent_of_Up_Low;
 
-                    SettingforRangePcntUpL("ms", 1, "StudyBasic.SO", "Pricesymbol", "close", 0, 0, 1
-                        , loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforRangePcntUpL(StringResources.Strings.GetString(22728), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1138,9 +1133,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Down_Range_Percent_of_Down_High;
 
-                    SettingforRangePcntDwnH("ms", 1, "StudyBasic.SO", "Pricesymbol", "close", 0, 0, 1
-                        , loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforRangePcntDwnH(StringResources.Strings.GetString(22728), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1152,9 +1146,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Period_Percent_Range;
 
-                    SettingforPeriodPcntRange("ms", 1, "StudyBasic.SO", "Pricesymbol", "close", 0, 0, 1
-                        , loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingforPeriodPcntRange(StringResources.Strings.GetString(22728), 1, StringResources.Strings.GetString(20624), StringResources.Strings.GetString(20532),
+                        StringResources.Strings.GetString(20638), 0, 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1169,9 +1162,8 @@ namespace HelperUtility
 
                     // The date range is computed when the row is clicked: it runs from exactly one
                     // year before now up to now.
-                    SettingForSummBetDates("bs", 1, "close", DateTime.Now.AddYears(-1), "4:51:25 p", DateTime.Now, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForSummBetDates(StringResources.Strings.GetString(22644), 1, StringResources.Strings.GetString(22752), DateTime.Now.AddYears(-1),
+                        StringResources.Strings.GetString(22776), DateTime.Now, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1186,9 +1178,8 @@ namespace HelperUtility
                     // slot 4 after the switch never applies to this study.
                     loc = 0;
 
-                    SettingForHighestBetDates("bs", 1, "close", DateTime.Now.AddYears(-1), "5:18:46 p", DateTime.Now, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForHighestBetDates(StringResources.Strings.GetString(22644), 1, StringResources.Strings.GetString(22752), DateTime.Now.AddYears(-1),
+                        StringResources.Strings.GetString(22776), DateTime.Now, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1201,9 +1192,8 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForLowestBetDates("bs", 1, "close", DateTime.Now.AddYears(-1), "5:19:14 p", DateTime.Now, loc
-                        , Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForLowestBetDates(StringResources.Strings.GetString(22644), 1, StringResources.Strings.GetString(22752), DateTime.Now.AddYears(-1),
+                        StringResources.Strings.GetString(22776), DateTime.Now, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1231,8 +1221,8 @@ namespace HelperUtility
                 case TNewStudies.Average_Directional_Mov_Index:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForAvgDirMov(3, 4, 1, "pos", loc, Constants.StudyUpColor,
-                        Constants.StudyDownColor, "1", Constants.NOVALUE, -1);
+                    SettingForAvgDirMov(3, 4, 1, StringResources.Strings.GetString(22796), loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(22804), StringResources.Strings.GetString(20402), -1);
 
                     LblStudyName.Text = TNewStudies.Average_Directional_Mov_Index.ToString().Replace('_', ' ');
 
@@ -1249,7 +1239,8 @@ namespace HelperUtility
                 case TNewStudies.Cmma_RAVI:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForCRAV("close", Constants.HIGH, 0, "bs", 0, Constants.NOVALUE, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForCRAV(StringResources.Strings.GetString(20378), 1, 0, StringResources.Strings.GetString(20532), 0, StringResources.Strings.GetString(20402),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
                     LblStudyName.Text = TNewStudies.Cmma_RAVI.ToString().Replace('_', ' ');
 
                     tag = TNewStudies.Cmma_RAVI;
@@ -1261,8 +1252,9 @@ namespace HelperUtility
                 case TNewStudies.Chande_Momentum_Osc:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForCMO("close", Constants.HIGH, "pos", "bs", 0, "High", "neg", "bs", loc, Constants.StudyUpColor,
-                        Constants.StudyDownColor, "bs", "bs", -1);
+                    SettingForCMO(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(22892), StringResources.Strings.GetString(22918),
+                        StringResources.Strings.GetString(21132), 0, StringResources.Strings.GetString(20418), StringResources.Strings.GetString(20532),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, StringResources.Strings.GetString(21440), StringResources.Strings.GetString(22926), -1);
                     LblStudyName.Text = TNewStudies.Chande_Momentum_Osc.ToString().Replace('_', ' ');
 
                     tag = TNewStudies.Chande_Momentum_Osc;
@@ -1287,8 +1279,9 @@ namespace HelperUtility
                 case TNewStudies.QStick:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForQStick("close", Constants.OPEN, "bs", Constants.HIGH, "1", "", "", "bs", "10", "0", "", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForQStick(StringResources.Strings.GetString(23044), 1, StringResources.Strings.GetString(23070), 2, StringResources.Strings.GetString(23094), 0,
+                        StringResources.Strings.GetString(23122), StringResources.Strings.GetString(20532), StringResources.Strings.GetString(21132), 0,
+                        StringResources.Strings.GetString(20418), StringResources.Strings.GetString(20532), loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.QStick.ToString().Replace('_', ' ');
 
@@ -1301,8 +1294,8 @@ namespace HelperUtility
                 case TNewStudies.Rate_of_Change_A:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForROCA("close", Constants.HIGH, "10", "0", "ms", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForROCA(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20532), 0, StringResources.Strings.GetString(21222),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.Rate_of_Change_A.ToString().Replace('_', ' ');
 
@@ -1315,7 +1308,8 @@ namespace HelperUtility
                 case TNewStudies.Rate_of_Change_P:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForROCP("close", Constants.HIGH, "10", "0", "ms", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForROCP(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(20532), 0, StringResources.Strings.GetString(21222),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.Rate_of_Change_P.ToString().Replace('_', ' ');
 
@@ -1328,8 +1322,8 @@ namespace HelperUtility
                 case TNewStudies.Ovrbght_Of_Price_Action:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForCCI("close", Constants.HIGH, "14", "ms", "30", loc, Constants.StudyUpColor,
-                        Constants.StudyDownColor, -1);
+                    SettingForCCI(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(23172), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(23196), StringResources.Strings.GetString(23222), loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.Ovrbght_Of_Price_Action.ToString().Replace('_', ' ');
 
@@ -1346,8 +1340,8 @@ namespace HelperUtility
 
                     tag = TNewStudies.Williams_Pcnt_R;
 
-                    SettingForWilliamPcntR(3, 4, 1, "pos",
-                        loc, Constants.StudyUpColor, Constants.StudyDownColor, "14", Constants.NOVALUE, -1);
+                    SettingForWilliamPcntR(3, 4, 1, StringResources.Strings.GetString(22796), loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23266), StringResources.Strings.GetString(20402), -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1356,8 +1350,10 @@ namespace HelperUtility
                 case TNewStudies.Rel_Mom_Index:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForRelMomIndex("close", Constants.HIGH, "10", "14", "pos", Constants.NOVALUE, "low", Constants.LOW, "low"
-                        , "14", "9", "ctu", loc, Constants.StudyUpColor, Constants.StudyDownColor, "start", Constants.AVERAGE_5, -1);
+                    SettingForRelMomIndex(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(23274), StringResources.Strings.GetString(23296),
+                        StringResources.Strings.GetString(23302), StringResources.Strings.GetString(22796), StringResources.Strings.GetString(21132), 0,
+                        StringResources.Strings.GetString(23324), StringResources.Strings.GetString(21222), 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23346), StringResources.Strings.GetString(20410), -1);
 
                     LblStudyName.Text = TNewStudies.Rel_Mom_Index.ToString().Replace('_', ' ');
 
@@ -1370,8 +1366,8 @@ namespace HelperUtility
                 case TNewStudies.Relative_Strength_Index:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForRSI("close", Constants.HIGH, "pos", Constants.NOVALUE, "low", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, "start", Constants.AVERAGE_5, -1);
+                    SettingForRSI(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(22796), 0, StringResources.Strings.GetString(21222),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, StringResources.Strings.GetString(23346), StringResources.Strings.GetString(20410), -1);
 
                     tag = TNewStudies.Relative_Strength_Index;
 
@@ -1384,8 +1380,8 @@ namespace HelperUtility
                 case TNewStudies.Relative_Strength_Cutler:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForRSICutler("close", Constants.HIGH, "pos", Constants.NOVALUE, "low", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, "start", Constants.AVERAGE_5, -1);
+                    SettingForRSICutler(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(22796), 0, StringResources.Strings.GetString(21222),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, StringResources.Strings.GetString(23346), StringResources.Strings.GetString(20410), -1);
 
                     tag = TNewStudies.Relative_Strength_Cutler;
 
@@ -1398,8 +1394,8 @@ namespace HelperUtility
                 case TNewStudies.RSI_AVG_UpDown:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForRSIUpDwnAvg("StudyBasic.SO", 1, "pos", loc, Constants.AVERAGE_5, Constants.StudyUpColor,
-                        Constants.StudyDownColor, -1);
+                    SettingForRSIUpDwnAvg(StringResources.Strings.GetString(22644), 1, StringResources.Strings.GetString(20532), loc,
+                        StringResources.Strings.GetString(23364), Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     tag = TNewStudies.RSI_AVG_UpDown;
 
@@ -1412,8 +1408,8 @@ namespace HelperUtility
                 case TNewStudies.Stochastic:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForStoch(Constants.LOW, "0", Constants.LOW, "0", loc, Constants.StudyUpColor, Constants.StudyDownColor,
-                        Constants.HIGH, "pos", -1);
+                    SettingForStoch(StringResources.Strings.GetString(23424), StringResources.Strings.GetString(10372), 0, StringResources.Strings.GetString(10372),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, StringResources.Strings.GetString(23266), StringResources.Strings.GetString(20402), -1);
 
                     LblStudyName.Text = TNewStudies.Stochastic.ToString().Replace('_', ' ');
 
@@ -1466,8 +1462,8 @@ namespace HelperUtility
                 case TNewStudies.MACD:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForMACD("close", Constants.NOVALUE, 0, Constants.STD_DEV, 0, "12", "2.6", Constants.STD_DEV,
-                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForMACD(StringResources.Strings.GetString(20378), 1, 0, StringResources.Strings.GetString(21222), 0, StringResources.Strings.GetString(23608),
+                        1, StringResources.Strings.GetString(21222), loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.MACD.ToString().Replace('_', ' ');
 
@@ -1480,8 +1476,8 @@ namespace HelperUtility
                 case TNewStudies.MACD_Histogram:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForMACDHistogram("close", Constants.NOVALUE, 0, Constants.STD_DEV, 0, "12", "2.6", Constants.STD_DEV,
-                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForMACDHistogram(StringResources.Strings.GetString(20378), 1, 0, StringResources.Strings.GetString(21222), 0, StringResources.Strings.GetString(23608),
+                        1, StringResources.Strings.GetString(21222), loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.MACD_Histogram.ToString().Replace('_', ' ');
 
@@ -1494,7 +1490,8 @@ namespace HelperUtility
                 case TNewStudies.Aroon_Oscillator:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForAroonOsc(3, 4, Constants.NOVALUE, loc, Constants.StudyUpColor, Constants.StudyDownColor, "ms", "ms", -1);
+                    SettingForAroonOsc(3, 4, StringResources.Strings.GetString(20402), loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23616), StringResources.Strings.GetString(23624), -1);
 
                     LblStudyName.Text = TNewStudies.Aroon_Oscillator.ToString().Replace('_', ' ');
 
@@ -1541,14 +1538,15 @@ namespace HelperUtility
                     // slot argument, and the later calls come last. It sets no category.
                     SettingForAvg("close", Constants.HIGH, 1000, "", "", "", 0, 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
 
-                    SettingForBasic(Constants.LOW, Constants.LOW, Constants.HIGH, Constants.HIGH, Constants.CLOSE, 0, 0, 0, 0, Constants.SIMPLE, 14f,
-                        Constants.STD_DEV, 10, Constants.STD_DEV, 0f, 10f, 0, Constants.AVERAGE_5, 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForBasic(6, 6, 1, 1, 1, 0, 0, 0, 0f, 1, 14f, 5f, 3f, 6f, 0f, 10f, 0, 5, 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
-                    SettingForBasic(Constants.LOW, Constants.LOW, Constants.HIGH, Constants.HIGH, Constants.CLOSE, 0, 0, 0, 0, Constants.SIMPLE, 14f,
-                        Constants.STD_DEV, 10, Constants.STD_DEV, 0f, 10f, 0, Constants.AVERAGE_5, 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForBasic(6, 6, 1, 1, 1, 0, 0, 0, 0f, 1, 14f, 5f, 3f, 6f, 0f, 10f, 0, 5, 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     // Slot 4 is passed directly here, not the loc found above.
-                    SettingForWilliamPcntR(3, 4, 1, "pos", 4, Constants.StudyUpColor, Constants.StudyDownColor, "14", Constants.NOVALUE, -1);
+                    SettingForWilliamPcntR(3, 4, 1, StringResources.Strings.GetString(22796), loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23266), StringResources.Strings.GetString(20402), -1);
 
                     // Empties checkedListNoUsed after all the setup calls above have run.
                     checkedListNoUsed.Clear();
@@ -1565,8 +1563,10 @@ namespace HelperUtility
                     // SuperTrend, SuperTrend1 and SuperTrend2 share one settings routine. The
                     // first passes 0, 0 in the two arguments before loc, and the other two pass 1,
                     // 1. None of them sets a category.
-                    SettingForSuperTrend(Constants.LOW, Constants.LOW, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.HIGH, "14", Constants.CLOSE,
-                        0, 0, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSuperTrend(StringResources.Strings.GetString(21086), 3, StringResources.Strings.GetString(21110), 4, StringResources.Strings.GetString(21060), 1,
+                        StringResources.Strings.GetString(21206), StringResources.Strings.GetString(21222), StringResources.Strings.GetString(21228),
+                        StringResources.Strings.GetString(10366), StringResources.Strings.GetString(2556), 0, 0, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     break;
 
@@ -1577,8 +1577,10 @@ namespace HelperUtility
 
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForSuperTrend(Constants.LOW, Constants.LOW, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.HIGH, "14", Constants.CLOSE,
-                        1, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSuperTrend(StringResources.Strings.GetString(21086), 3, StringResources.Strings.GetString(21110), 4, StringResources.Strings.GetString(21060), 1,
+                        StringResources.Strings.GetString(21206), StringResources.Strings.GetString(21222), StringResources.Strings.GetString(21228),
+                        StringResources.Strings.GetString(10366), StringResources.Strings.GetString(2556), 0, 0, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     break;
 
@@ -1589,8 +1591,10 @@ namespace HelperUtility
 
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForSuperTrend(Constants.LOW, Constants.LOW, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.HIGH, "14", Constants.CLOSE,
-                        1, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSuperTrend(StringResources.Strings.GetString(21086), 3, StringResources.Strings.GetString(21110), 4, StringResources.Strings.GetString(21060), 1,
+                        StringResources.Strings.GetString(21206), StringResources.Strings.GetString(21222), StringResources.Strings.GetString(21228),
+                        StringResources.Strings.GetString(10366), StringResources.Strings.GetString(2556), 0, 0, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     break;
 
@@ -1614,9 +1618,7 @@ namespace HelperUtility
 
                     tag = TNewStudies.Heikin_Ashi;
 
-                    SettingForHelkinAshi(loc, 0, 0, Constants.StudyUpColor,
-                        Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForHelkinAshi(loc, 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     break;
 
@@ -1657,8 +1659,11 @@ namespace HelperUtility
                     // The three SuperTrend line cases share one routine and differ in the fifth
                     // argument ("1000", "1004", "1006"). The BB line also passes LOW where the
                     // others pass CLOSE.
-                    SettingForSuperTrendBSLine("bs", 3, "bs", 4, "1000", Constants.LOW, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.CLOSE,
-                        Constants.HIGH, "14", "pos", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForSuperTrendBSLine(StringResources.Strings.GetString(23898), 3, StringResources.Strings.GetString(23920), 4,
+                        StringResources.Strings.GetString(23940), 1, StringResources.Strings.GetString(21206), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(23964), StringResources.Strings.GetString(10366), StringResources.Strings.GetString(23986),
+                        StringResources.Strings.GetString(12690), StringResources.Strings.GetString(24010), StringResources.Strings.GetString(2556),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     break;
 
@@ -1669,8 +1674,11 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForSuperTrendBSLine("bs", 3, "bs", 4, "1004", Constants.LOW, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.CLOSE,
-                        Constants.HIGH, "14", "pos", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForSuperTrendBSLine(StringResources.Strings.GetString(23898), 3, StringResources.Strings.GetString(23920), 4,
+                        StringResources.Strings.GetString(23940), 1, StringResources.Strings.GetString(21206), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(23964), StringResources.Strings.GetString(10366), StringResources.Strings.GetString(23986),
+                        StringResources.Strings.GetString(12690), StringResources.Strings.GetString(24010), StringResources.Strings.GetString(2556),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     break;
 
@@ -1681,8 +1689,11 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForSuperTrendBSLine("bs", 3, "bs", 4, "1006", Constants.LOW, "10", "3.0", Constants.HIGH, "start", 0, "3.0",
-                        Constants.LOW, Constants.HIGH, "14", "pos", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForSuperTrendBSLine(StringResources.Strings.GetString(23898), 3, StringResources.Strings.GetString(23920), 4,
+                        StringResources.Strings.GetString(23940), 1, StringResources.Strings.GetString(21206), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(23964), StringResources.Strings.GetString(10366), StringResources.Strings.GetString(23986),
+                        StringResources.Strings.GetString(12690), StringResources.Strings.GetString(24010), StringResources.Strings.GetString(2556),
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     break;
 
@@ -1693,7 +1704,7 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.Swing.ToString().Replace('_', ' ');
 
-                    SettingForSwing(3, 4, "", 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForSwing(3, 4, StringResources.Strings.GetString(10372), 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     break;
 
@@ -1704,7 +1715,7 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.Gann_Swing.ToString().Replace('_', ' ');
 
-                    SettingForGannSwing(3, 4, "", 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForGannSwing(3, 4, StringResources.Strings.GetString(10372), 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     break;
 
@@ -1715,7 +1726,7 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.Swing_Gan.ToString().Replace('_', ' ');
 
-                    SettingForSwingGan(3, 4, "", 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForSwingGan(3, 4, StringResources.Strings.GetString(10372), 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     break;
 
@@ -1726,7 +1737,7 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.Prev_Swing_Top.ToString().Replace('_', ' ');
 
-                    SettingForPrevSwingTop(3, 4, "", 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForPrevSwingTop(3, 4, StringResources.Strings.GetString(10372), 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     break;
 
@@ -1737,7 +1748,7 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.Prev_Swing_Bottom.ToString().Replace('_', ' ');
 
-                    SettingForPrevSwingBottom(3, 4, "", 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForPrevSwingBottom(3, 4, StringResources.Strings.GetString(10372), 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     break;
 
@@ -1748,7 +1759,9 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.PSar.ToString().Replace('_', ' ');
 
-                    SettingForPSar("0.02", 3, "0.02", 4, "0.2", "close", "high", "close", "low", 0, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForPSar(StringResources.Strings.GetString(22246), 3, StringResources.Strings.GetString(22292), 4, StringResources.Strings.GetString(24222),
+                        StringResources.Strings.GetString(24238), StringResources.Strings.GetString(24250), StringResources.Strings.GetString(24274), 0, 1,
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     break;
 
@@ -1834,10 +1847,12 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForLastTwoSignalRate("bs", 0, "pos", 1, "Pricesymbol", "close", "pos", 1, "high", "ms", "price sig state", 1,
-                        "ms", "price sig state", 1, "Pricesymbol", "middle price", 3, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1
-                        , new TStudyDefinitionRecord()
-                    );
+                    SettingForLastTwoSignalRate(StringResources.Strings.GetString(26496), 0, StringResources.Strings.GetString(22246), 1,
+                        StringResources.Strings.GetString(26526), 1, StringResources.Strings.GetString(22292), 1,
+                        StringResources.Strings.GetString(26388), StringResources.Strings.GetString(2556), StringResources.Strings.GetString(26402), 1,
+                        StringResources.Strings.GetString(26428), StringResources.Strings.GetString(2556), StringResources.Strings.GetString(21450), 1,
+                        StringResources.Strings.GetString(26556), StringResources.Strings.GetString(12690), 3, 1,
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     break;
 
@@ -1874,9 +1889,9 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForVolatilitySL("bs", 0, 1, "pos", 0, 0, "pos", 1, "pos", "1.1", "2.5", 0, 0, 0, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1
-                        , new TStudyDefinitionRecord()
-                    );
+                    SettingForVolatilitySL(StringResources.Strings.GetString(26570), 0, 1, StringResources.Strings.GetString(26600), 0, 0,
+                        StringResources.Strings.GetString(26630), 1, StringResources.Strings.GetString(26666), 1, StringResources.Strings.GetString(21154),
+                        StringResources.Strings.GetString(10366), 4, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
                     break;
 
                 case TNewStudies.Volatility_SL_Pcnt:
@@ -1886,9 +1901,10 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForVolatilitySLPcnt("bs", 0, 1, "pos", 0, 0, "pos", 1, "pos", 1, 1, 3, "start", 4, "0.0025", "1.02", 0, 0, 0, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1
-                        , new TStudyDefinitionRecord()
-                    );
+                    SettingForVolatilitySLPcnt(StringResources.Strings.GetString(26570), 1, 0, StringResources.Strings.GetString(26600), 1, 1,
+                        StringResources.Strings.GetString(26630), 1, StringResources.Strings.GetString(26402), 1, StringResources.Strings.GetString(26692), 3,
+                        StringResources.Strings.GetString(26718), 4, StringResources.Strings.GetString(21154), StringResources.Strings.GetString(10366), 4, 1,
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     break;
 
@@ -1908,7 +1924,8 @@ namespace HelperUtility
                 case TNewStudies.ATR_PCnt:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForATRPcnt(3, 4, 1, "pos", loc, Constants.StudyUpColor, Constants.StudyDownColor, 4, -1);
+                    SettingForATRPcnt(3, 4, 1, StringResources.Strings.GetString(22796), loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1, default(TStudyDefinitionRecord));
 
                     LblStudyName.Text = TNewStudies.ATR_PCnt.ToString().Replace('_', ' ');
 
@@ -1938,7 +1955,7 @@ namespace HelperUtility
 
                     tag = TNewStudies.Negative_Volume_Index;
 
-                    SettingForOnBalVol(loc, 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord());
+                    SettingForOnBalVol(loc, 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1999,8 +2016,9 @@ namespace HelperUtility
                 case TNewStudies.Ichimoku_Cloud:
                     loc = 0;
 
-                    SettingForIchimoko("9", Constants.HIGH, Constants.LOW, "26", "26", "51", "52", "26", loc, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForIchimoko(StringResources.Strings.GetString(24054), StringResources.Strings.GetString(21222), StringResources.Strings.GetString(24088),
+                        StringResources.Strings.GetString(24118), StringResources.Strings.GetString(24126), StringResources.Strings.GetString(24154),
+                        StringResources.Strings.GetString(24162), StringResources.Strings.GetString(24118), loc, -1);
 
                     LblStudyName.Text = TNewStudies.Ichimoku_Cloud.ToString().Replace('_', ' ');
 
@@ -2028,8 +2046,11 @@ namespace HelperUtility
                 case TNewStudies.DS:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForDS(Constants.HIGH, "9", "5", "3", "HH", "20", "21", Constants.LOW, Constants.NOVALUE, "pos", "0", "0", "9", "Start", "C_EMA", "Simple", "C_Close", "C_RSI",
-                        "pos", "10", Constants.HIGH, "10", "EMA", "t", "", "9", "CS_C_EMA", "Simple", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForDS(StringResources.Strings.GetString(23044), 3, StringResources.Strings.GetString(25662), 4, StringResources.Strings.GetString(25688),
+                        StringResources.Strings.GetString(10366), StringResources.Strings.GetString(25718), 1, StringResources.Strings.GetString(25346),
+                        StringResources.Strings.GetString(20532), StringResources.Strings.GetString(25744), StringResources.Strings.GetString(25770),
+                        StringResources.Strings.GetString(25782), 3, StringResources.Strings.GetString(25808), 4, StringResources.Strings.GetString(25834),
+                        StringResources.Strings.GetString(12690), 5, 0, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.DS.ToString().Replace('_', ' ');
 
@@ -2055,8 +2076,12 @@ namespace HelperUtility
                 case TNewStudies.Signal_Stoch_Crosavg:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForSignalStochCrosAvg("close", Constants.HIGH, "10", "14", "3", "0.9", Constants.LOW, "LB", "pos", "10", "LB", "pos", "2", "Simple", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, Constants.AVERAGE_5, "start", -1);
+                    SettingForSignalStochCrosAvg(StringResources.Strings.GetString(21060), 1, StringResources.Strings.GetString(21086), 3,
+                        StringResources.Strings.GetString(21110), 4, StringResources.Strings.GetString(25968), 0, StringResources.Strings.GetString(25988),
+                        StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26012), StringResources.Strings.GetString(23424),
+                        StringResources.Strings.GetString(26036), StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26068),
+                        StringResources.Strings.GetString(2556), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23266), StringResources.Strings.GetString(20402), -1);
 
                     LblStudyName.Text = TNewStudies.Signal_Stoch_Crosavg.ToString().Replace('_', ' ');
 
@@ -2069,8 +2094,12 @@ namespace HelperUtility
                 case TNewStudies.Signal_Stoch_OBS:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForSignalStochOBS("close", Constants.HIGH, "10", "14", "3", "0.9", Constants.LOW, "LB", "pos", "10", "LB", "pos","2", "Simple", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, Constants.AVERAGE_5, "start", -1);
+                    SettingForSignalStochOBS(StringResources.Strings.GetString(21060), 1, StringResources.Strings.GetString(21086), 3,
+                        StringResources.Strings.GetString(21110), 4, StringResources.Strings.GetString(25968), 0, StringResources.Strings.GetString(25988),
+                        StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26012), StringResources.Strings.GetString(23424),
+                        StringResources.Strings.GetString(26036), StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26068),
+                        StringResources.Strings.GetString(2556), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23266), StringResources.Strings.GetString(20402), -1);
 
                     LblStudyName.Text = TNewStudies.Signal_Stoch_OBS.ToString().Replace('_', ' ');
 
@@ -2087,8 +2116,7 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForSignalSwingRev("StudyBasic.SO", 0, 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1, new TStudyDefinitionRecord()
-                    );
+                    SettingForSignalSwingRev(StringResources.Strings.GetString(26192), 0, 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2119,8 +2147,10 @@ namespace HelperUtility
                 case TNewStudies.Signal_Rsi_Cuttngavg:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForSignalRSICutngAvg("6", 1, "pos", "pos", "low", 0, "low", "0", "0", "2", 1, loc, Constants.StudyUpColor,
-                        Constants.StudyDownColor, -1);
+                    SettingForSignalRSICutngAvg(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(23364), StringResources.Strings.GetString(22796),
+                        StringResources.Strings.GetString(20418), 0, StringResources.Strings.GetString(23324), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(25060), StringResources.Strings.GetString(2556), 2, 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.Signal_Rsi_Cuttngavg.ToString().Replace('_', ' ');
 
@@ -2133,8 +2163,9 @@ namespace HelperUtility
                 case TNewStudies.Signal_RSI_OBS:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForSignalRSIOBS("6", 1, "pos", "pos", "low", 0, "low", "0", "0", "2", "1", loc, Constants.StudyUpColor,
-                        Constants.StudyDownColor, -1);
+                    SettingForSignalRSIOBS(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(22796), StringResources.Strings.GetString(20410),
+                        StringResources.Strings.GetString(23346), loc, StringResources.Strings.GetString(23302), StringResources.Strings.GetString(24522),
+                        StringResources.Strings.GetString(24564), 2, 1, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.Signal_RSI_OBS.ToString().Replace('_', ' ');
 
@@ -2146,8 +2177,10 @@ namespace HelperUtility
 
                 case TNewStudies.Signal_SuperTrend:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
-                    SettingForSignalSuperTrend("bs", 3, "bs", 4, "1000", 1, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.HIGH, "14", "High", Constants.HIGH, "bs",
-                        "bs", "bs", "bs", "2", 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSignalSuperTrend(StringResources.Strings.GetString(23684), 3, StringResources.Strings.GetString(23706), 4,
+                        StringResources.Strings.GetString(25524), 1, StringResources.Strings.GetString(25548), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(25574), StringResources.Strings.GetString(10366), StringResources.Strings.GetString(25060),
+                        StringResources.Strings.GetString(2556), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.Signal_SuperTrend.ToString().Replace('_', ' ');
 
@@ -2159,8 +2192,10 @@ namespace HelperUtility
 
                 case TNewStudies.Signal_SuperTrendBear:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
-                    SettingForSuperTrendBearish("bs", 3, "bs", 4, "1000", 1, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.HIGH, "14", "High", Constants.HIGH, "bs",
-                        "bs", "bs", "bs", 1, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSuperTrendBearish(StringResources.Strings.GetString(23684), 3, StringResources.Strings.GetString(23706), 4,
+                        StringResources.Strings.GetString(25524), 1, StringResources.Strings.GetString(25548), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(25574), StringResources.Strings.GetString(10366), 1, 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
                     LblStudyName.Text = TNewStudies.Signal_SuperTrendBear.ToString().Replace('_', ' ');
 
                     tag = TNewStudies.Signal_SuperTrendBear;
@@ -2171,8 +2206,10 @@ namespace HelperUtility
 
                 case TNewStudies.Signal_SuperTrend_BB:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
-                    SettingForSuperTrendBB("bs", 3, "bs", 4, "1000", 1, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.HIGH, "14", "High", Constants.HIGH, "bs",
-                        "bs", "bs", "bs", 1, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSuperTrendBB(StringResources.Strings.GetString(23684), 3, StringResources.Strings.GetString(23706), 4,
+                        StringResources.Strings.GetString(25524), 1, StringResources.Strings.GetString(25548), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(25574), StringResources.Strings.GetString(10366), 1, 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
                     LblStudyName.Text = TNewStudies.Signal_SuperTrend_BB.ToString().Replace('_', ' ');
 
                     tag = TNewStudies.Signal_SuperTrend_BB;
@@ -2190,8 +2227,11 @@ namespace HelperUtility
 
                     // This call shares a name with the DS case above but passes a different
                     // argument list.
-                    SettingForDS("bs", 3, "High", 4, "9", "5", "3", "HH", "20", "21", "Low", "pos", "0", "0", "9", "start", "C_EMA", "Simple", "C_Close", "C_RSI",
-                        "pos", "10", "High", "10", "EMA", "0", "0", "9", "CS_C_EMA", "Simple", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForDS(StringResources.Strings.GetString(23044), 3, StringResources.Strings.GetString(25662), 4, StringResources.Strings.GetString(25688),
+                        StringResources.Strings.GetString(10366), StringResources.Strings.GetString(25718), 1, StringResources.Strings.GetString(25346),
+                        StringResources.Strings.GetString(20532), StringResources.Strings.GetString(25744), StringResources.Strings.GetString(25770),
+                        StringResources.Strings.GetString(25782), 3, StringResources.Strings.GetString(25808), 4, StringResources.Strings.GetString(25834),
+                        StringResources.Strings.GetString(12690), 5, 0, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
                     break;
@@ -2218,9 +2258,12 @@ namespace HelperUtility
 
                     // Shares a routine with Signal_Stoch_Crosavg but passes a different set of
                     // defaults.
-                    SettingForSignalStochCrosAvg("static_txt", Constants.OPEN, Constants.OPEN, Constants.HIGH, Constants.HIGH, "1", Constants.CLOSE,
-                        Constants.CLOSE, Constants.LOW, Constants.LOW, Constants.HIGH, Constants.HIGH, Constants.HIGH, Constants.HIGH, loc, Constants.StudyUpColor, Constants.StudyDownColor,
-                        "20", "ms", -1);
+                    SettingForSignalStochCrosAvg(StringResources.Strings.GetString(21060), 1, StringResources.Strings.GetString(21086), 3,
+                        StringResources.Strings.GetString(21110), 4, StringResources.Strings.GetString(25968), 0, StringResources.Strings.GetString(25988),
+                        StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26012), StringResources.Strings.GetString(23424),
+                        StringResources.Strings.GetString(26036), StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26068),
+                        StringResources.Strings.GetString(2556), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23266), StringResources.Strings.GetString(20402), -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2233,9 +2276,12 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForSignalStochOBS("close", Constants.OPEN, Constants.OPEN, Constants.HIGH, Constants.HIGH, "1", Constants.CLOSE, Constants.CLOSE,
-                        Constants.LOW, Constants.LOW, Constants.HIGH, Constants.HIGH, Constants.HIGH, Constants.HIGH, loc, Constants.StudyUpColor, Constants.StudyDownColor, "20", "ms",
-                        -1);
+                    SettingForSignalStochOBS(StringResources.Strings.GetString(21060), 1, StringResources.Strings.GetString(21086), 3,
+                        StringResources.Strings.GetString(21110), 4, StringResources.Strings.GetString(25968), 0, StringResources.Strings.GetString(25988),
+                        StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26012), StringResources.Strings.GetString(23424),
+                        StringResources.Strings.GetString(26036), StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26068),
+                        StringResources.Strings.GetString(2556), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23266), StringResources.Strings.GetString(20402), -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2261,7 +2307,7 @@ namespace HelperUtility
 
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForMelnonex_HLV(2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor);
+                    SettingForMelnonexVolume(2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2274,7 +2320,8 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForSignalBollFast(Constants.HIGH, 1, 0, "pos", "2", 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSignalBollFast(StringResources.Strings.GetString(20852), 1, 0, StringResources.Strings.GetString(20402),
+                        StringResources.Strings.GetString(20980), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2287,7 +2334,8 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForBoll(Constants.HIGH, 1, 0, "pos", "2", 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForBoll(StringResources.Strings.GetString(20852), 1, 0, StringResources.Strings.GetString(20402),
+                        StringResources.Strings.GetString(20980), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2313,7 +2361,8 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForSMA("close", Constants.HIGH, 0, Constants.OPEN, "bs", "close", 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSMA(StringResources.Strings.GetString(20378), 1, 0, StringResources.Strings.GetString(20532), StringResources.Strings.GetString(24798),
+                        StringResources.Strings.GetString(12690), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2326,8 +2375,11 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForMACDCA(Constants.HIGH, "l", 0, "bs", Constants.STD_DEV, "0", Constants.NOVALUE, 0, "bs", "20", "2.6", Constants.STD_DEV, "9", "Simple",
-                        "bs", Constants.STD_DEV, 0, Constants.NOVALUE, "close", Constants.STD_DEV, "2", "1", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForMACDCA(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(24888), 0, StringResources.Strings.GetString(24914),
+                        StringResources.Strings.GetString(21222), StringResources.Strings.GetString(24944), 0, StringResources.Strings.GetString(24968),
+                        StringResources.Strings.GetString(23608), StringResources.Strings.GetString(24996), 0, StringResources.Strings.GetString(25026),
+                        StringResources.Strings.GetString(21222), StringResources.Strings.GetString(25060), StringResources.Strings.GetString(12690), 2, 1,
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2340,8 +2392,9 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForMACDCZ(Constants.HIGH, "l", 0, "bs", Constants.STD_DEV, "0", Constants.NOVALUE, 0, "bs", "20", "2.6", Constants.STD_DEV, "bs", "2",
-                        "1", loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForMACDCZ(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(24888), 0, StringResources.Strings.GetString(24914),
+                        StringResources.Strings.GetString(21222), StringResources.Strings.GetString(24944), 0, StringResources.Strings.GetString(24968),
+                        StringResources.Strings.GetString(23608), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2354,7 +2407,10 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForSignalTwoAvgCO(Constants.HIGH, 1, "close", 0, "ms", "9", "bs", "20", "ms", "0", "2", 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSignalTwoAvgCO(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(25134), 0,
+                        StringResources.Strings.GetString(25162), StringResources.Strings.GetString(21222), StringResources.Strings.GetString(25194),
+                        StringResources.Strings.GetString(23608), StringResources.Strings.GetString(25226), StringResources.Strings.GetString(2556), 2, 1,
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2392,7 +2448,9 @@ namespace HelperUtility
 
                     loc = 0;
 
-                    SettingForSignalPSar("0.02", 3, "0.02", 4, "0.2", "close", "high", "close", "low", 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSignalPSar(StringResources.Strings.GetString(22246), 3, StringResources.Strings.GetString(22292), 4, StringResources.Strings.GetString(24222),
+                        StringResources.Strings.GetString(24238), StringResources.Strings.GetString(24250), StringResources.Strings.GetString(24274), 2, 1,
+                        loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2418,7 +2476,10 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.Signal_RsiCuttingAvg.ToString().Replace('_', ' ');
 
-                    SettingForSignalRSICutngAvg("close", 1, "pos", "pos", "low", 0, "0", "0", "0", "2", 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSignalRSICutngAvg(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(23364), StringResources.Strings.GetString(22796),
+                        StringResources.Strings.GetString(20418), 0, StringResources.Strings.GetString(23324), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(25060), StringResources.Strings.GetString(2556), 2, 1, loc,
+                        Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2431,7 +2492,9 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.Signal_Rsi_OBS.ToString().Replace('_', ' ');
 
-                    SettingForSignalRSIOBS("low", 1, "pos", "pos", "low", 0, "0", "0", "0", 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSignalRSIOBS(StringResources.Strings.GetString(20378), 1, StringResources.Strings.GetString(22796), StringResources.Strings.GetString(20410),
+                        StringResources.Strings.GetString(23346), loc, StringResources.Strings.GetString(23302), StringResources.Strings.GetString(24522),
+                        StringResources.Strings.GetString(24564), 2, 1, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2444,8 +2507,10 @@ namespace HelperUtility
 
                     LblStudyName.Text = TNewStudies.Signal_SuperTrend1.ToString().Replace('_', ' ');
 
-                    SettingForSignalSuperTrend("bs", 3, "bs", 4, "1000", 1, "10", "3.0", Constants.HIGH, "start", 0, "3.0", Constants.HIGH, "14",
-                        Constants.CLOSE, Constants.HIGH, "bs", "bs", "bs", "bs", 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForSignalSuperTrend(StringResources.Strings.GetString(23684), 3, StringResources.Strings.GetString(23706), 4,
+                        StringResources.Strings.GetString(25524), 1, StringResources.Strings.GetString(25548), StringResources.Strings.GetString(21222),
+                        StringResources.Strings.GetString(25574), StringResources.Strings.GetString(10366), StringResources.Strings.GetString(25060),
+                        StringResources.Strings.GetString(2556), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Signals;
 
@@ -2459,8 +2524,12 @@ namespace HelperUtility
                     tag = TNewStudies.Signal_Stoch_Cros_Avg_OBOS;
 
                     // The label is fixed text rather than derived from the enum name.
-                    SettingForSignalStochCrosAvg("close", Constants.HIGH, "10", "14", "3", Constants.NOVALUE, Constants.LOW, "LB", "pos", "10", "LB", "pos", "2", "Simple", loc,
-                        Constants.StudyUpColor, Constants.StudyDownColor, Constants.AVERAGE_5, "start", -1);
+                    SettingForSignalStochCrosAvg(StringResources.Strings.GetString(21060), 1, StringResources.Strings.GetString(21086), 3,
+                        StringResources.Strings.GetString(21110), 4, StringResources.Strings.GetString(25968), 0, StringResources.Strings.GetString(25988),
+                        StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26012), StringResources.Strings.GetString(23424),
+                        StringResources.Strings.GetString(26036), StringResources.Strings.GetString(10372), StringResources.Strings.GetString(26068),
+                        StringResources.Strings.GetString(2556), 2, 1, loc, Constants.StudyUpColor, Constants.StudyDownColor,
+                        StringResources.Strings.GetString(23266), StringResources.Strings.GetString(20402), -1);
 
                     break;
 

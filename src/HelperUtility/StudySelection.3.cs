@@ -75,7 +75,7 @@ namespace HelperUtility
             // OType and OSelect are passed straight to the output type grid.
             this.AddOutPutToInputTypeGrid(OType, OSelect);
             // SGNo chooses the sub-graph radio button inside groupBoxSubGraph.
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace HelperUtility
             // The low variants always use output settings (1, 2), whatever the caller holds. The
             // high variants use (1, 0).
             this.AddOutPutToInputTypeGrid(1, 2);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             // Same fixed output settings (1, 2) as SettingForDaysLow.
             this.AddOutPutToInputTypeGrid(1, 2);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             // The high variants always use output settings (1, 0). The low variants use (1, 2).
             this.AddOutPutToInputTypeGrid(1, 0);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(1, 0);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorPicker.ColorInfo("Up Color", UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorPicker.ColorInfo("Up Color", UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -326,7 +326,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorPicker.ColorInfo("Up Color", UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -426,7 +426,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -455,7 +455,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -484,7 +484,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
     }
 }

@@ -58,7 +58,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             // The subgraph radio button is chosen last, after every input control for this study
             // is set.
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGno);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGno);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorInfo("Up Color", UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace HelperUtility
             // The output type and output selection go to the output grid. This happens before the
             // subgraph choice is made.
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -196,7 +196,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             // The output type and selection are applied after the inputs and colours.
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -328,7 +328,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -368,7 +368,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorInfo("Up Color", UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -433,7 +433,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -464,7 +464,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             // The output type and selection are applied before the subgraph choice.
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -497,7 +497,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorInfo("Up Color", UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
 
         /// <summary>
@@ -521,7 +521,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorInfo("Up Color", UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo("Down Color", DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForSignalBollFast(string InputText, int Input1, int AvgPeriodType, string AvgPeriod, string StdDeviation, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i)
@@ -44,7 +44,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForAndingSignals(int Ip1, int Ip2, int Ip3, int Ip4, int Ip5, int Ip6, int Ip7, int Ip8, int Ip9, int Ip10, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i, [Optional] TStudyDefinitionRecord StudySettings)
@@ -103,7 +103,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForPSar(string l1, int l1v, string l2, int l2v, string l3, string l3v, string l4, string l4v, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i)
@@ -131,7 +131,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForSwing(int Input1, int Input2, string Pricechange, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i)
@@ -155,7 +155,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForSwingGan(int Input1, int Input2, string Pricechange, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i)
@@ -179,7 +179,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForHelkinAshi(int SGNo, byte OType, byte OSelect, Color UpColor, Color DownColor, int i)
@@ -189,7 +189,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
             this.AddOutPutToInputTypeGrid(OType, OSelect);
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForSuperTrend(string l1, int l1v, string l2, int l2v, string l3, int l3v, string l4, string l4v, string l5, string l5v, string l6v, byte OType, byte OSelect, int SGNo, Color UpColor, Color DownColor, int i, [Optional] TStudyDefinitionRecord StudySettings)
@@ -226,7 +226,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorInfo(Strings.GetString(0x75c0), UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForAroonOsc(int l1v, int l2v, string Bars, int SGNo, Color UpColor, Color DownColor, string OB, string OS, int i)
@@ -253,7 +253,7 @@ namespace HelperUtility
             this.InputPanel.groupBox3.Visible = true;
             this.InputPanel.textBoxOB.Text = OB;
             this.InputPanel.textBoxOS.Text = OS;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForRSIUpDwnAvg(string InputText, int Inpu1, string R, int SGNo, string Text, Color UpColor, Color DownColor, int i)
@@ -271,7 +271,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorInfo(Strings.GetString(0x75c0), UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForWilliamPcntR(int lv, int l2v, int l3v, string Bars, int SGNo, Color UpColor, Color DownColor, string OB, string OS, int i)
@@ -303,7 +303,7 @@ namespace HelperUtility
             this.InputPanel.groupBox3.Visible = true;
             this.InputPanel.textBoxOB.Text = OB;
             this.InputPanel.textBoxOS.Text = OS;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForROCP(string Label1, int Input1, string ROCPeriod, int AvgPeriodType, string AvgPeriod, int SGNo, Color UpColor, Color DownColor, int i)
@@ -330,7 +330,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorInfo(Strings.GetString(0x75c0), UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForQStick(string l1, int l1v, string l2, int l2v, string l3, int l3v, string l4, string l4v, string l5, int l5v, string l6, string l6v, int SGNo, Color UpColor, Color DownColor, int i)
@@ -367,7 +367,7 @@ namespace HelperUtility
             this.InputPanel.colorPicker1.Items.Insert(0, new ColorInfo(Strings.GetString(0x75c0), UpColor));
             this.InputPanel.colorPicker1.Items.Insert(1, new ColorInfo(Strings.GetString(0x75d4), DownColor));
             this.InputPanel.colorPicker1.SelectedIndex = 0;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
         
         internal void SettingForCommChnlInd(int lv, int l2v, int l3v, string Bars, int SGNo, Color UpColor, Color DownColor, string OB, string OS, int i)
@@ -399,7 +399,7 @@ namespace HelperUtility
             this.InputPanel.groupBox3.Visible = true;
             this.InputPanel.textBoxOB.Text = OB;
             this.InputPanel.textBoxOS.Text = OS;
-            this.SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
+            SetRadioButtonByIndex(this.InputPanel.groupBoxSubGraph, SGNo);
         }
     }
 }
