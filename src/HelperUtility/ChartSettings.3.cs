@@ -823,39 +823,39 @@ namespace HelperUtility
 		{
 			// The dialog opens on the current swatch colour. Cancel leaves the setting and the
 			// swatch unchanged.
-			this.Colordlg.Color = this.labelSupportTitle.BackColor;
-			if (this.Colordlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			this.colorDialog1.Color = this.labelSupportTitle.BackColor;
+			if (this.colorDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 			{
 				return;
 			}
 			// The shared colour is set before the swatch, so any handler the label runs sees the
 			// new value.
-			Constants.Bckgrnd = this.Colordlg.Color;
+			Constants.Bckgrnd = this.colorDialog1.Color;
 			this.labelSupportTitle.BackColor = Constants.Bckgrnd;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void PickForegroundColor(object sender, System.EventArgs e)
 		{
-			this.Colordlg.Color = this.labelPivotTitle.BackColor;
-			if (this.Colordlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			this.colorDialog1.Color = this.labelPivotTitle.BackColor;
+			if (this.colorDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 			{
 				return;
 			}
-			Constants.Frgrnd = this.Colordlg.Color;
+			Constants.Frgrnd = this.colorDialog1.Color;
 			this.labelPivotTitle.BackColor = Constants.Frgrnd;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void PickUpColor(object sender, System.EventArgs e)
 		{
-			this.Colordlg.Color = this.labelSettingsTitle.BackColor;
-			if (this.Colordlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			this.colorDialog1.Color = this.labelSettingsTitle.BackColor;
+			if (this.colorDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 			{
 				return;
 			}
 			// Up and down colours redraw all charts at once after the pick.
-			Constants.UpColor = this.Colordlg.Color;
+			Constants.UpColor = this.colorDialog1.Color;
 			this.labelSettingsTitle.BackColor = Constants.UpColor;
 			this.RefreshAllCharts();
 		}
@@ -863,12 +863,12 @@ namespace HelperUtility
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void PickDownColor(object sender, System.EventArgs e)
 		{
-			this.Colordlg.Color = this.labelStudiesTitle.BackColor;
-			if (this.Colordlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			this.colorDialog1.Color = this.labelStudiesTitle.BackColor;
+			if (this.colorDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 			{
 				return;
 			}
-			Constants.DownColor = this.Colordlg.Color;
+			Constants.DownColor = this.colorDialog1.Color;
 			this.labelStudiesTitle.BackColor = Constants.DownColor;
 			this.RefreshAllCharts();
 		}
@@ -876,12 +876,12 @@ namespace HelperUtility
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void PickVolumeColor(object sender, System.EventArgs e)
 		{
-			this.Colordlg.Color = this.labelFontPreviewTitle.BackColor;
-			if (this.Colordlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			this.colorDialog1.Color = this.labelFontPreviewTitle.BackColor;
+			if (this.colorDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 			{
 				return;
 			}
-			Constants.VolumeBarsColor = this.Colordlg.Color;
+			Constants.VolumeBarsColor = this.colorDialog1.Color;
 			this.labelFontPreviewTitle.BackColor = Constants.VolumeBarsColor;
 			this.RefreshAllCharts();
 		}
@@ -889,14 +889,14 @@ namespace HelperUtility
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void PickToolColor(object sender, System.EventArgs e)
 		{
-			this.Colordlg.Color = this.labelResistanceTitle.BackColor;
-			if (this.Colordlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			this.colorDialog1.Color = this.labelResistanceTitle.BackColor;
+			if (this.colorDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
 			{
 				return;
 			}
 			// Only the swatch is updated here. The tool's own colour is written from the swatch by
 			// OnToolColorChanged.
-			this.labelResistanceTitle.BackColor = this.Colordlg.Color;
+			this.labelResistanceTitle.BackColor = this.colorDialog1.Color;
 		}
 	}
 }

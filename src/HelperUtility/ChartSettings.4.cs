@@ -14,23 +14,23 @@ namespace HelperUtility
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnUpColorLabelClick(object sender, EventArgs e)
 		{
-			this.colorDialog.Color = this.labelLineWidthTitle.BackColor;
-			if (this.colorDialog.ShowDialog() != DialogResult.OK)
+			this.colorDialog1.Color = this.labelLineWidthTitle.BackColor;
+			if (this.colorDialog1.ShowDialog() != DialogResult.OK)
 			{
 				return;
 			}
-			this.labelLineWidthTitle.BackColor = this.colorDialog.Color;
+			this.labelLineWidthTitle.BackColor = this.colorDialog1.Color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnDownColorLabelClick(object sender, EventArgs e)
 		{
-			this.colorDialog.Color = this.downColorLabel.BackColor;
-			if (this.colorDialog.ShowDialog() != DialogResult.OK)
+			this.colorDialog1.Color = this.downColorLabel.BackColor;
+			if (this.colorDialog1.ShowDialog() != DialogResult.OK)
 			{
 				return;
 			}
-			this.downColorLabel.BackColor = this.colorDialog.Color;
+			this.downColorLabel.BackColor = this.colorDialog1.Color;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -455,9 +455,9 @@ namespace HelperUtility
 			}
 			int selectedIndex = this.colorPicker.SelectedIndex;
 			string text = this.colorPicker.SelectedText.ToString();
-			if (this.colorDialog.ShowDialog() == DialogResult.OK)
+			if (this.colorDialog1.ShowDialog() == DialogResult.OK)
 			{
-				Color color = this.colorDialog.Color;
+				Color color = this.colorDialog1.Color;
 				// Replacing the item, rather than editing it, makes the list redraw it with the
 				// new colour; the same position keeps pivot index and list index aligned.
 				this.colorPicker.Items.RemoveAt(selectedIndex);

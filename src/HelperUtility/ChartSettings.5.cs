@@ -1881,7 +1881,7 @@ namespace HelperUtility
         private Label labelFontNameTitle;
         private Label labelFontSizeTitle;
         private Label labelFontTitle;
-        private ComboBox comboBox_FontStyle;
+        internal ComboBox comboBox_FontStyle;
         private Button buttonForeColor;
         private Button buttonIndex4Color;
         private TextBox textBoxForeColor;
@@ -1936,7 +1936,7 @@ namespace HelperUtility
         private CheckBox checkBoxShowHigh;
         private CheckBox checkBoxShowLow;
         private CheckBox checkBoxShowClose;
-        private ComboBox comboBox_FontSize;
+        internal ComboBox comboBox_FontSize;
         /// <summary>
         /// Ranges 0 to 255 with a default of 100 and is captioned "Background". It reacts only to
         /// Scroll, which fires on user movement and not when Value is set in code.

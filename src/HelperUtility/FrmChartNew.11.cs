@@ -76,7 +76,7 @@ namespace HelperUtility
                                 // A study counts as a custom strategy when its UID equals the
                                 // StdId of its own definition. Its tooltip then also names the
                                 // output line from OutDesc at the same slot index.
-                                if ((Studies[i].UID == FStudy.StdId))
+                                if ((Studies[i].UID == (int)FStudy.StdId))
                                 {
                                     CustomStrategy = true;
                                 }

@@ -79,7 +79,7 @@ namespace HelperUtility
                 // time % 86400 gives seconds since midnight for a time counted in seconds. For
                 // example, 120000 gives 33600. Times are compared against the exchange's
                 // configured start.
-                return time % 86400 < this.chartCalculations[this.FExchPos].StartTime;
+                return time % 86400 < this.MarketTimings[this.FExchPos].StartTime;
             }
             return false;
         }
@@ -89,7 +89,7 @@ namespace HelperUtility
         {
             if (FrmChartNew.ApplyMarketTimings)
             {
-                return time % 86400 > this.chartCalculations[this.FExchPos].EndTime;
+                return time % 86400 > this.MarketTimings[this.FExchPos].EndTime;
             }
             return false;
         }
@@ -495,7 +495,7 @@ namespace HelperUtility
                 else if (this.FChartPeriod == 'I' || this.FChartPeriod == '7')
                 {
                     // A pre-open tick of type 72 takes IndexValue as its rate.
-                    if (SH1.RecTime % 86400 < this.chartCalculations[this.FExchPos].StartTime && SH1.RecType == 72)
+                    if (SH1.RecTime % 86400 < this.MarketTimings[this.FExchPos].StartTime && SH1.RecType == 72)
                     {
                         SH1.Rate = SH1.IndexValue;
                     }
@@ -619,7 +619,7 @@ namespace HelperUtility
                 // read below.
                 this.FExchPos = IntellectExtensions.GetExchPosOnCode(tick.ExchChar, tick.ScripCode);
                 // A pre-open type 72 tick for that exchange type is charted at its index value.
-                if (tick.Time % 86400 < this.chartCalculations[this.FExchPos].StartTime && this.exchangeData[this.FExchPos].ExchType == Constants.INDEX_Delivery_cA_NSE && tick.ZJunk3 == 72)
+                if (tick.Time % 86400 < this.MarketTimings[this.FExchPos].StartTime && this.exchangeData[this.FExchPos].ExchType == Constants.INDEX_Delivery_cA_NSE && tick.ZJunk3 == 72)
                 {
                     tick.LTP = tick.IndexValue;
                 }

@@ -206,11 +206,11 @@ namespace HelperUtility
                             {
                                 // The right margin becomes wide enough to hold the data window.
                                 // When the window is hidden again, it goes back to 50.
-                                this.RightSpace = DataWindowWidth;
+                                RightSpace = DataWindowWidth;
                             }
                             else
                             {
-                                this.RightSpace = 50;
+                                RightSpace = 50;
                             }
 
                             isDataWindow = !isDataWindow;
@@ -225,7 +225,7 @@ namespace HelperUtility
                                 return;
                             }
 
-                            this.ChartType = chartTypes.OHLC;
+                            ChartType = chartTypes.OHLC;
                             updatefromKeyEvent = SaveChartSetting(SaveonKeys.B);
                         }
 
@@ -272,11 +272,11 @@ namespace HelperUtility
                         {
                             if (!isDataWindow)
                             {
-                                this.RightSpace = DataWindowWidth;
+                                RightSpace = DataWindowWidth;
                             }
                             else
                             {
-                                this.RightSpace = 50;
+                                RightSpace = 50;
                             }
 
                             isDataWindow = !isDataWindow;
@@ -410,7 +410,7 @@ namespace HelperUtility
                             return;
                         }
 
-                        this.ChartType = chartTypes.CandleStick;
+                        ChartType = chartTypes.CandleStick;
                         updatefromKeyEvent = SaveChartSetting(SaveonKeys.J);
                         break;
                     case Keys.L:
@@ -456,7 +456,7 @@ namespace HelperUtility
                             }
                             else if (!e.Control && !e.Shift && !e.Alt)
                             {
-                                this.ChartType = chartTypes.LineChart;
+                                ChartType = chartTypes.LineChart;
                                 updatefromKeyEvent = SaveChartSetting(SaveonKeys.L);
                             }
                         }
@@ -509,7 +509,7 @@ namespace HelperUtility
                             break;
                         }
 
-                        this.ShowVerticalGridlines = !ShowVerticalGridlines;
+                        ShowVerticalGridlines = !ShowVerticalGridlines;
                         updatefromKeyEvent = SaveChartSetting(SaveonKeys.V);
 
                         break;

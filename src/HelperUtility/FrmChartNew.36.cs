@@ -580,7 +580,7 @@ namespace HelperUtility
             // bar size of 0, the raw time is the slot, so each distinct second is its own bar.
             if (IDayBarSize > 0)
             {
-                int StartTime = this.chartCalculations[this.FExchPos].StartTime;
+                int StartTime = this.MarketTimings[this.FExchPos].StartTime;
                 TickValue = (TickValue % 86400);
                 TickValue = TickValue - StartTime;
                 TickValue = TickValue / IDayBarSize;

@@ -141,7 +141,7 @@ namespace HelperUtility
                 {
                     currentTool = TnewToolsValues.None;
                     IsMouseDown = false;
-                    v4smag4OEf = false;
+                    snapToHigh = false;
                     IsPriceScaleAuto = false;
                     ToolsArray[CurrToolIndex].isVisible = false;
                     ToolsArray[CurrToolIndex] = new DrawingTools();

@@ -135,7 +135,7 @@ namespace HelperUtility
                     subgraph[0].LabelLength += Sz.Height;
                     g.DrawString(StringResources.Strings.KX0HrYNeb(80008), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
-                    g.DrawString(GOifeNyXkS[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
+                    g.DrawString(ReturnPercents[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
                 }
                 // Slots 0 and 1 are skipped. Only assigned, visible studies with output arrays get
                 // rows.
@@ -148,7 +148,7 @@ namespace HelperUtility
                     // A heading row is drawn only for studies whose UID matches their fixed
                     // definition and that are not strategies. Spl then routes their outputs to the
                     // indented "name, value" form further down.
-                    if (Studies[tt].UID == StdFD.StdId && !Strategy.Contains(Studies[tt].UID))
+                    if (Studies[tt].UID == (int)StdFD.StdId && !Strategy.Contains(Studies[tt].UID))
                     {
                         Spl = true;
                         if (Studies[tt].SGNo == 0)
@@ -375,7 +375,7 @@ namespace HelperUtility
             if (bvd <= 15) return;
             FirstVisibleRecord = Math.Max(0, LastVisibleRecord - bvd);
             // The visible count includes both ends, hence the +1.
-            F7Q7fyLoav = LastVisibleRecord - FirstVisibleRecord + 1;
+            OldBarCount = LastVisibleRecord - FirstVisibleRecord + 1;
         }
         void ScrollViewBack()
         {
@@ -384,14 +384,14 @@ namespace HelperUtility
             if (FirstVisibleRecord == 0) return;
             int bvd = Convert.ToInt32(Math.Truncate((LastVisibleRecord - FirstVisibleRecord) * 0.45));
             FirstVisibleRecord = Math.Max(0, FirstVisibleRecord - bvd);
-            F7Q7fyLoav = LastVisibleRecord - FirstVisibleRecord + 1;
+            OldBarCount = LastVisibleRecord - FirstVisibleRecord + 1;
         }
         void ResetVisibleRange()
         {
             // Pins the view to the newest bar and keeps the stored visible count, trimmed at bar
             // 0. The price range is then recomputed for the new window.
             LastVisibleRecord = DataBarCnt;
-            FirstVisibleRecord = Math.Max(0, DataBarCnt - F7Q7fyLoav);
+            FirstVisibleRecord = Math.Max(0, DataBarCnt - OldBarCount);
 
             BasicsMinMax();
         }

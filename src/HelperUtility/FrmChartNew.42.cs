@@ -110,7 +110,7 @@ namespace HelperUtility
                                 // This shows every bar and clears PyMax and PyMin.
                                 FirstVisibleRecord = 0;
                                 LastVisibleRecord = DataBarCnt;
-                                F7Q7fyLoav = LastVisibleRecord - FirstVisibleRecord;
+                                OldBarCount = LastVisibleRecord - FirstVisibleRecord;
                                 IsHoverActive = true;
                                 PyMax = 0F;
                                 PyMin = 0F;

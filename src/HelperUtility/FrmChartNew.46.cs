@@ -86,54 +86,54 @@ namespace HelperUtility
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void ValidateSessionTimes()
         {
-            // Copies every exchange session except MCD and MCE into chartCalculations as seconds,
+            // Copies every exchange session except MCD and MCE into MarketTimings as seconds,
             // because the chart maths works in seconds. The slot index is the EXCH enum value, the
             // same index used for ExchStartEndTime.
-            chartCalculations[(int)(Constants.EXCH.NSE)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSE)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.NSE)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSE)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.NSECUR)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSECUR)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.NSECUR)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSECUR)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.BSE)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.BSE)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.BSE)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.BSE)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.BSECUR)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.BSECUR)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.BSECUR)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.BSECUR)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.MCX)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.MCX)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.MCX)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.MCX)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.DGCX)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.DGCX)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.DGCX)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.DGCX)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.NCX)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NCX)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.NCX)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NCX)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.NCDX)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NCDX)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.NCDX)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NCDX)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.INDICES_EXCHCODE)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.INDICES_EXCHCODE)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.INDICES_EXCHCODE)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.INDICES_EXCHCODE)].EndTime);
-            chartCalculations[(int)(Constants.EXCH.NSEFO)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSEFO)].StartTime);
-            chartCalculations[(int)(Constants.EXCH.NSEFO)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSEFO)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.NSE)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSE)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.NSE)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSE)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.NSECUR)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSECUR)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.NSECUR)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSECUR)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.BSE)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.BSE)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.BSE)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.BSE)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.BSECUR)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.BSECUR)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.BSECUR)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.BSECUR)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.MCX)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.MCX)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.MCX)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.MCX)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.DGCX)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.DGCX)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.DGCX)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.DGCX)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.NCX)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NCX)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.NCX)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NCX)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.NCDX)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NCDX)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.NCDX)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NCDX)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.INDICES_EXCHCODE)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.INDICES_EXCHCODE)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.INDICES_EXCHCODE)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.INDICES_EXCHCODE)].EndTime);
+            MarketTimings[(int)(Constants.EXCH.NSEFO)].StartTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSEFO)].StartTime);
+            MarketTimings[(int)(Constants.EXCH.NSEFO)].EndTime = IntellectExtensions.ToExchTimeInSeconds(Constants.ExchStartEndTime[(int)(Constants.EXCH.NSEFO)].EndTime);
             // ValidateSessionTimes calls InitExchangeSessions when any checked start or end time
             // converts to 0, and InitExchangeSessions ends by calling ValidateSessionTimes. If
             // ToExchTimeInSeconds keeps returning 0 for the fixed defaults, the two methods
             // recurse until the stack overflows. MCD and MCE are neither converted nor checked
             // here, so a zero for them never triggers a reset.
-            if (chartCalculations[(int)(Constants.EXCH.NSE)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NSE)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NSECUR)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NSECUR)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.MCX)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.MCX)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.DGCX)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.DGCX)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.INDICES_EXCHCODE)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.INDICES_EXCHCODE)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NSEFO)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NSEFO)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.BSE)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.BSE)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.BSECUR)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.BSECUR)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NCX)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NCX)].EndTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NCDX)].StartTime == 0 ||
-                chartCalculations[(int)(Constants.EXCH.NCDX)].EndTime == 0)
+            if (MarketTimings[(int)(Constants.EXCH.NSE)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NSE)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NSECUR)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NSECUR)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.MCX)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.MCX)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.DGCX)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.DGCX)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.INDICES_EXCHCODE)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.INDICES_EXCHCODE)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NSEFO)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NSEFO)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.BSE)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.BSE)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.BSECUR)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.BSECUR)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NCX)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NCX)].EndTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NCDX)].StartTime == 0 ||
+                MarketTimings[(int)(Constants.EXCH.NCDX)].EndTime == 0)
             {
                 InitExchangeSessions();
             }
@@ -293,7 +293,7 @@ namespace HelperUtility
                 frmchartSettings.initDefaultTool();
                 Constants.ChartSyncSettings.SyncPeriod = false;
                 // Resets the exchange sessions as part of the defaults. This also rewrites the
-                // chartCalculations seconds through ValidateSessionTimes.
+                // MarketTimings seconds through ValidateSessionTimes.
                 InitExchangeSessions();
                 ShowPrevLowLine = false;
                 ShowPrevHighLine = false;

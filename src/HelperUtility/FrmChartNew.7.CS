@@ -1086,9 +1086,9 @@ namespace HelperUtility
                                         x1 = GetBarXPosition(FindBarIndexByDate2(ToOADateKey(ToolsArray[index].PointsT.Points2.XCo)));
 
                                         Lines[intLop].StartPoint = new PointF(x, ValueToPixelY(ToolsArray[index].PointsT.Points1.YCo, ToolsArray[index].SGNo));
-                                        ComputeLineClipPoints(x, y, x1, y1, out PanOffset, out iYLT, out RowHeight, out ColumnWidth, ToolsArray[index].SGNo);
+                                        ComputeLineClipPoints(x, y, x1, y1, out PanOffset, out BarSpacing, out RowHeight, out ColumnWidth, ToolsArray[index].SGNo);
 
-                                        Lines[intLop].TrendPoint = new PointF(PanOffset, iYLT);
+                                        Lines[intLop].TrendPoint = new PointF(PanOffset, BarSpacing);
                                         Lines[intLop].EndPoint = new PointF(RowHeight, ColumnWidth);
                                         break;
 
@@ -1133,9 +1133,9 @@ namespace HelperUtility
                                         PanOffset = (PanOffset + RowHeight) / 2f;
                                         ScaleFactorY = ValueToPixelY(ToolsArray[index].PointsAndPitch.Points2.YCo, ToolsArray[index].SGNo);
                                         ZoomLevel = ValueToPixelY(ToolsArray[index].PointsAndPitch.Points3.YCo, ToolsArray[index].SGNo);
-                                        iYLT = (ScaleFactorY + ZoomLevel) / 2f;
+                                        BarSpacing = (ScaleFactorY + ZoomLevel) / 2f;
 
-                                        ComputeRightEdgeIntercept(x, ValueToPixelY(ToolsArray[index].PointsAndPitch.Points1.YCo, ToolsArray[index].SGNo), PanOffset, iYLT, out ScaleFactorX, out ZoomLevel, ToolsArray[index].SGNo);
+                                        ComputeRightEdgeIntercept(x, ValueToPixelY(ToolsArray[index].PointsAndPitch.Points1.YCo, ToolsArray[index].SGNo), PanOffset, BarSpacing, out ScaleFactorX, out ZoomLevel, ToolsArray[index].SGNo);
                                         Lines[intLop].EndPoint = new PointF(ScaleFactorX, ZoomLevel);
                                         break;
 

@@ -199,7 +199,7 @@ namespace HelperUtility
 
             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Study_Down);
             newgraphics.DrawString(StringResources.Strings.KX0HrYNeb(77624), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10, Ypos + add);
-            newgraphics.DrawString(GOifeNyXkS[dataIndex].ToString(exchangeData[FExchPos].Precision) + StringResources.Strings.KX0HrYNeb(77466), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10 + ChartSize.Width, Ypos + add);
+            newgraphics.DrawString(ReturnPercents[dataIndex].ToString(exchangeData[FExchPos].Precision) + StringResources.Strings.KX0HrYNeb(77466), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10 + ChartSize.Width, Ypos + add);
             add += 15;
         }
     }

@@ -251,7 +251,7 @@ namespace HelperUtility
 
             }
 
-            // Support lines S1 and S2 come from OpenPrices and SecondPrices at index i. Both
+            // Support lines S1 and S2 come from OpenPrices and ReturnPercents at index i. Both
             // arrays must be at least as long as DataArray whenever CalledFrmTradeGuide is set.
             if (CalledFrmTradeGuide)
             {
@@ -267,20 +267,20 @@ namespace HelperUtility
                 BlnkMargin = Math.Max(GOrgtX, (float)size.Width);
 
                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Down);
-                g.DrawString(StrRes.S2 + SecondPrices[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
+                g.DrawString(StrRes.S2 + ReturnPercents[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
                 float HOrgtY = LineMargin;
-                size = g.MeasureString(StrRes.S2 + SecondPrices[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
+                size = g.MeasureString(StrRes.S2 + ReturnPercents[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
                 LineMargin = HOrgtY + size.Height;
 
 
                 float HOrgtX = BlnkMargin ;
-                size = g.MeasureString(StrRes.S2 + SecondPrices[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
+                size = g.MeasureString(StrRes.S2 + ReturnPercents[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
                 BlnkMargin = Math.Max(HOrgtX, (float)size.Width);
             }
 
             // This interim width is overwritten at the end of the method. Only the last assignment
             // sizes the box.
-            this.RectofWindow.Width = ((int)BlnkMargin) + 10;
+            RectofWindow.Width = ((int)BlnkMargin) + 10;
             // Adds 10 px padding under the price block. h then becomes the starting Y offset for
             // the study block, and LineMargin keeps this value for the separator check.
             LineMargin = LineMargin + 10;
@@ -523,14 +523,14 @@ namespace HelperUtility
             }
             // The final width is the widest line plus 20 px. It covers both the price block and
             // the study block.
-            this.RectofWindow.Width = ((int)BlnkMargin) + 20;
+            RectofWindow.Width = ((int)BlnkMargin) + 20;
             // The separator is drawn only if at least one study line was added below the price
             // block. It sits 5 px above the study block, in the middle of the 10 px padding.
             if (h > Convert.ToInt32(LineMargin))
                 g.DrawLine(new Pen(Color.GhostWhite, 1), new Point(RectofWindow.Location.X, RectofWindow.Location.Y + (int)(LineMargin - 5)), new Point(RectofWindow.X + RectofWindow.Width, RectofWindow.Y + (int)(LineMargin - 5)));
             // The height ends exactly at the last study line, with no bottom padding beyond the
             // last text height.
-            this.RectofWindow.Height = h;
+            RectofWindow.Height = h;
 
             // The "z" glyph is measured so its small framed box fits flush against the top-right
             // corner of the resized window.

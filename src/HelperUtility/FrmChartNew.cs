@@ -275,13 +275,18 @@ namespace HelperUtility
         internal bool DeleteMode = false;
         internal FormIDBarSelect IDBarSelect;
         internal BroadCastConverterObj bcObj;
-        /// <summary>
-        /// Each exchange slot's session start and end, in seconds of the day (set from
-        /// Constants.ExchStartEndTime by ValidateSessionTimes).
-        /// </summary>
-        MarketStartEndTime[] chartCalculations = new MarketStartEndTime[Constants.MaxExch];
         /// <summary>Whether LoadIntraDay's loader found bars.</summary>
         bool TAEmfe5c03;
+        /// <summary>Record count of the last loaded daily or intraday file (a date cutoff may lower it).</summary>
+        int OjQ7R31ref;
+        /// <summary>The stored count of visible bars, kept when the view is reset to the newest bar.</summary>
+        int OldBarCount;
+        /// <summary>Whether a stepped cursor lands on the bar's high (true) or its low.</summary>
+        bool snapToHigh;
+        /// <summary>Set once the selected line is deleted, so Delete does not remove it twice.</summary>
+        bool isLineDeleted;
+        /// <summary>The trade guide signal's return in percent, per bar (beside OpenPrices, its stop rate).</summary>
+        float[] ReturnPercents;
         /// <summary>
         /// The study dialog reads its numbered texts through its chart: chartForm.f.GetLocalisedStringByID.
         /// </summary>

@@ -1393,12 +1393,12 @@ namespace HelperUtility
         /// <param name="input">Input String to Convert</param>
         /// <param name="def">Default Bool Value</param>
         /// <returns>True Value of Success Else Default Value</returns>
-        public static bool ConvertToBoolDef(string input, bool def)
+        public static bool ConvertToBoolDef(string input, bool defaultValue)
         {
             bool number;
             if (!bool.TryParse(input, out number))
             {
-                return def;
+                return defaultValue;
             }
 
             return (number);
