@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 namespace HelperUtility
 {
@@ -93,7 +94,7 @@ namespace HelperUtility
 
     /// <summary>
     /// The price inputs of a study, numbered as the first entries of the study dialog's input
-    /// list (a study's own output is numbered from its study number plus four).
+    /// list (from 5 on, an input is the output of study input - 4).
     /// </summary>
     internal enum TOrionDataSources
     {
@@ -102,8 +103,9 @@ namespace HelperUtility
         odsOpenPrice,
         odsHighPrice,
         odsLowPrice,
-        odsMedianPrice,
-        odsOHLC
+        // Not in the dialog's list: numbered below it, so never taken for a study's output.
+        odsMedianPrice = -1,
+        odsOHLC = -2
     }
 
     /// <summary>
@@ -126,4 +128,73 @@ namespace HelperUtility
             Months = months % 12;
         }
     }
+
+    /// <summary>
+    /// The language texts of the chart tool box; as with the other resources, each reads as its
+    /// own name.
+    /// </summary>
+    internal static class Recover_Orion_RecoverPro_Language
+    {
+        internal const string Mark__WSS_ = "Mark__WSS_";
+    }
+
+    /// <summary>
+    /// The session's named texts (labels of the study dialog). Their table is not in the sources:
+    /// a key reads as itself.
+    /// </summary>
+    internal static class Session
+    {
+        internal static string Value(string key)
+        {
+            return key;
+        }
+    }
+
+    /// <summary>
+    /// A description read through the numbered texts (StringResources.Strings), so that an enum
+    /// member can carry the same name the code compares it with.
+    /// </summary>
+    internal sealed class TextIdDescriptionAttribute : DescriptionAttribute
+    {
+        internal TextIdDescriptionAttribute(int id) : base(StringResources.Strings.Get(id))
+        {
+        }
+    }
+
+    /// <summary>
+    /// The drawing tools of the chart settings, by their slot in Constants.ToolDefaults; each
+    /// carries the tool name that ChartSettings.GivePosofTool(string) gives that slot.
+    /// </summary>
+    internal enum TnewTools
+    {
+        [TextIdDescription(31648)] Tool31648 = 0,
+        [TextIdDescription(31670)] Tool31670 = 1,
+        [TextIdDescription(31696)] Tool31696 = 2,
+        [TextIdDescription(31738)] Tool31738 = 3,
+        [TextIdDescription(31772)] Tool31772 = 4,
+        [TextIdDescription(31810)] Tool31810 = 5,
+        [TextIdDescription(31852)] Tool31852 = 6,
+        [TextIdDescription(31890)] Tool31890 = 7,
+        [TextIdDescription(31908)] Tool31908 = 8,
+        [TextIdDescription(31928)] Tool31928 = 9,
+        [TextIdDescription(31614)] Tool31614 = 10,
+        [TextIdDescription(31954)] Tool31954 = 11,
+        [TextIdDescription(31976)] Tool31976 = 12,
+        [TextIdDescription(32000)] Tool32000 = 13,
+        [TextIdDescription(32030)] Tool32030 = 14,
+        [TextIdDescription(32046)] Tool32046 = 15,
+        [TextIdDescription(32068)] Tool32068 = 16,
+        [TextIdDescription(32130)] Tool32130 = 17,
+        [TextIdDescription(32160)] Tool32160 = 18,
+        [TextIdDescription(32096)] Tool32096 = 19
+    }
+
+    // The output types the study dialog offers for each kind of study output
+    // (AddOutPutToInputTypeGrid: 1 conditions, 2 signals, 3 signal rates, 4 highest and lowest
+    // rates, 5 strategies). Members carry chartTypes1 names, numbered from 1 in the dialog's order.
+    internal enum ConditionsType { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
+    internal enum Signals { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
+    internal enum SignalRate { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
+    internal enum Highest { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
+    internal enum Strategy { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
 }

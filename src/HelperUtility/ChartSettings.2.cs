@@ -396,7 +396,7 @@ namespace HelperUtility
 
                             // Unlike the thickness read, this conversion is not guarded. A missing
                             // or non-numeric style throws and ends the whole load.
-                            Constants.ToolDefaults[i].TStyle = ChartTools2.GetDashStyle(Convert.ToInt32(iniFile.IniReadValue("ChartToolProperty", i.ToString() + "_Style")));
+                            Constants.ToolDefaults[i].TStyle = chartForm.GetDashStyle(Convert.ToInt32(iniFile.IniReadValue("ChartToolProperty", i.ToString() + "_Style")));
                             // Only the exact text "Pixels" selects 0. Any other value, including
                             // one that is absent, selects 1.
                             if (iniFile.IniReadValue("ChartToolProperty", i.ToString() + "_DirectionPoints") == "Pixels")

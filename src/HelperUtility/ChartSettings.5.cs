@@ -504,7 +504,7 @@ namespace HelperUtility
             this.comboBox_ChrtSty.Name = "comboBox_ChrtSty";
             this.comboBox_ChrtSty.Size = new System.Drawing.Size(116, 21);
             this.comboBox_ChrtSty.TabIndex = 1;
-            this.comboBox_ChrtSty.SelectedIndexChanged += new System.EventHandler(this.comboBox_ChrtSty_SelectedIndexChanged);
+            this.comboBox_ChrtSty.SelectedIndexChanged += new System.EventHandler(this.cbo_ChrtSty_SelChange);
             // 
             // labelChartTypeTitle
             // 
@@ -758,8 +758,8 @@ namespace HelperUtility
             this.labelPivotTitle.Name = "lblDownTime_ClrPicker";
             this.labelPivotTitle.Size = new System.Drawing.Size(77, 20);
             this.labelPivotTitle.TabIndex = 3;
-            this.labelPivotTitle.BackColorChanged += new System.EventHandler(this.lblDownTime_ClrPicker_BackColorChanged);
-            this.labelPivotTitle.Click += new System.EventHandler(this.lblDownTime_ClrPicker_Click);
+            this.labelPivotTitle.BackColorChanged += new System.EventHandler(this.OnForegroundColorChanged);
+            this.labelPivotTitle.Click += new System.EventHandler(this.PickForegroundColor);
             // 
             // labelSupportTitle
             // 
@@ -1829,8 +1829,8 @@ namespace HelperUtility
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "ChartSettings";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnProfileParameters_FormClosing);
-            this.Load += new System.EventHandler(this.OnChartSettings_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ChartSettings_FormClosing);
+            this.Load += new System.EventHandler(this.fnTabCtrl1_SelectedIndexChanged);
             this.groupBoxChartOptions.ResumeLayout(false);
             this.groupBoxChartOptions.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericPeriodCount)).EndInit();

@@ -47,7 +47,7 @@ namespace HelperUtility
             lineThickness = 10;
             fontFaceName = "STKCODE";
             fontFamilyName = "STKCODE";
-            setFont();
+            MakeFont();
             broadCastConverter = bc;
             chartForm = FN;
             this.BackColor = Constants.MODULE_BACK_COLOR;

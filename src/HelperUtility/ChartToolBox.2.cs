@@ -45,7 +45,7 @@ namespace HelperUtility
             // This must run before the inputs are read. It fills in DefaultCategory, which becomes
             // the last argument to AddStudy, and it sets up the panel whose controls are copied
             // below.
-            SetSettingforStudies(StudyToAdd, tempDefaultCategory, out DefaultCategory);
+            broadcastConverter.ChartInstance.SetSettingforStudies(StudyToAdd, tempDefaultCategory, out DefaultCategory);
             broadcastConverter.StudyTag = (int)StudyToAdd;
             string[] temp;
             // This offset is added to the first segment of every piped input entry. The same value

@@ -34,7 +34,7 @@ namespace HelperUtility
             {
                 // The tooltip is hidden only when the crosshair has moved on both axes. A move
                 // along one axis keeps it up.
-                if ((CrosshairStartPoint.X != CrosshairPoint.X) && (CrosshairStartPoint.Y != CrosshairPoint.Y))
+                if ((AnchorPoint.X != CrosshairPoint.X) && (AnchorPoint.Y != CrosshairPoint.Y))
                 {
                     HoverToolTip.Hide(this);
                 }
@@ -59,7 +59,7 @@ namespace HelperUtility
                     TooltipText.Y = CrosshairPoint.Y;
                     // The current point is stored so that the next call can tell whether the
                     // crosshair has moved.
-                    CrosshairStartPoint = CrosshairPoint;
+                    AnchorPoint = CrosshairPoint;
                 }
 
                 for (i = 2; (i <= Studies.Length - 1); i += 1)

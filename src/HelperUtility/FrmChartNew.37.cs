@@ -263,7 +263,7 @@ namespace HelperUtility
                             this.DataArray[Ps].Low = exchangeData[this.FExchPos].ScripData[this.FScripPos].HistoryTrades[i].Rate;
                             this.DataArray[Ps].Close = exchangeData[this.FExchPos].ScripData[this.FScripPos].HistoryTrades[i].Rate;
                             this.DataArray[Ps].Qty = exchangeData[this.FExchPos].ScripData[this.FScripPos].HistoryTrades[i].Qty;
-                            lvol = this.DataArray[Ps].Qty;
+                            lvol = (uint)this.DataArray[Ps].Qty;
                         }
                         else
                         {

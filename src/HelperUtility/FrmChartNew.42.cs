@@ -19,94 +19,63 @@ namespace HelperUtility
                     if (((MouseEventArgs)e).Button == MouseButtons.Left)
                     {
                         string tag = ((Button)sender).Tag.ToString();
-                        // The hash only narrows the choice of branch. The string comparison inside
-                        // each branch decides the action, so a tag whose hash matches but whose
-                        // text differs does nothing.
-                        uint num = HashHelper.ComputeStringHash(tag);
-                        if (num <= 280545358U)
+                        switch (tag)
                         {
-                            if (num != 43009405U)
-                            {
-                                if (num != 272375920U)
+                            case "LeftShiftBtn":
+                                // This loop runs until the window reaches bar 0, so one click pans
+                                // all the way to the start rather than a single step.
+                                while (FirstVisibleRecord != 0)
                                 {
-                                    if (num == 280545358U)
-                                    {
-                                        if (tag == "LeftShiftBtn")
-                                        {
-                                            // This loop runs until the window reaches bar 0, so
-                                            // one click pans all the way to the start rather than
-                                            // a single step.
-                                            while (FirstVisibleRecord != 0)
-                                            {
-                                                // Each step is 5% of the visible span, rounded up. A
-                                                // span of 100 gives 5, and a span of 10 gives 1.
-                                                int num2 = (int)Math.Ceiling((double)((float)(
+                                    // Each step is 5% of the visible span, rounded up. A span of
+                                    // 100 gives 5, and a span of 10 gives 1.
+                                    int num2 = (int)Math.Ceiling((double)((float)(
                                   LastVisibleRecord - FirstVisibleRecord) * 5.0F / 100f));
-                                                if (FirstVisibleRecord - num2 > 0)
-                                                {
-                                                    FirstVisibleRecord -= num2;
-                                                    LastVisibleRecord -= num2;
-                                                }
-                                                else
-                                                {
-                                                    // On the last step only the first bar moves, so the
-                                                    // window widens instead of keeping its span.
-                                                    FirstVisibleRecord = 0;
-                                                }
-                                                BasicsMinMax();
-                                            }
-                                        }
+                                    if (FirstVisibleRecord - num2 > 0)
+                                    {
+                                        FirstVisibleRecord -= num2;
+                                        LastVisibleRecord -= num2;
                                     }
+                                    else
+                                    {
+                                        // On the last step only the first bar moves, so the window
+                                        // widens instead of keeping its span.
+                                        FirstVisibleRecord = 0;
+                                    }
+                                    BasicsMinMax();
                                 }
-                            }
-                            else if (tag == "LeftResetBtn")
-                            {
+                                break;
+                            case "LeftResetBtn":
                                 DecreaseBars();
                                 BasicsMinMax();
-                            }
-                        }
-                        else if (num != 462935941U)
-                        {
-                            if (num != 701237652U)
-                            {
-                                if (num != 2940441098U)
+                                break;
+                            case "RightResetBtn":
+                                ScrollViewBack();
+                                BasicsMinMax();
+                                break;
+                            case "ZoomOut":
+                                // This loop runs until the last visible bar reaches DataBarCnt, so
+                                // one click pans fully to the end.
+                                while (LastVisibleRecord != DataBarCnt)
                                 {
-                                    if (num == 3206599910U)
-                                    {
-                                        if (tag == "RightResetBtn")
-                                        {
-                                            ScrollViewBack();
-                                            BasicsMinMax();
-                                        }
-                                    }
-                                }
-                                else if (tag == "ZoomOut")
-                                {
-                                    // This loop runs until the last visible bar reaches
-                                    // DataBarCnt, so one click pans fully to the end.
-                                    while (LastVisibleRecord != DataBarCnt)
-                                    {
-                                        int num3 = (int)Math.Ceiling((double)((float)(
+                                    int num3 = (int)Math.Ceiling((double)((float)(
                                   LastVisibleRecord - FirstVisibleRecord) * 5.0F / 100f));
-                                        // A strict less-than means a step that would land exactly
-                                        // on DataBarCnt takes the else branch.
-                                        if (LastVisibleRecord + num3 < DataBarCnt)
-                                        {
-                                            FirstVisibleRecord += num3;
-                                            LastVisibleRecord += num3;
-                                        }
-                                        else
-                                        {
-                                            // Only the last bar is clamped here, so the first bar
-                                            // stays put and the span grows.
-                                            LastVisibleRecord = DataBarCnt;
-                                        }
-                                        BasicsMinMax();
+                                    // A strict less-than means a step that would land exactly on
+                                    // DataBarCnt takes the else branch.
+                                    if (LastVisibleRecord + num3 < DataBarCnt)
+                                    {
+                                        FirstVisibleRecord += num3;
+                                        LastVisibleRecord += num3;
                                     }
+                                    else
+                                    {
+                                        // Only the last bar is clamped here, so the first bar stays
+                                        // put and the span grows.
+                                        LastVisibleRecord = DataBarCnt;
+                                    }
+                                    BasicsMinMax();
                                 }
-                            }
-                            else if (tag == "FullResetBtn")
-                            {
+                                break;
+                            case "FullResetBtn":
                                 // This shows every bar and clears PyMax and PyMin.
                                 FirstVisibleRecord = 0;
                                 LastVisibleRecord = DataBarCnt;
@@ -114,13 +83,12 @@ namespace HelperUtility
                                 IsHoverActive = true;
                                 PyMax = 0F;
                                 PyMin = 0F;
-                            }
-                        }
-                        else if (tag == "ResetImgBtn")
-                        {
-                            // This reuses the timer step with the current ContinuousClickBtn. It
-                            // does nothing unless a pan button is being held.
-                            OnRepeatTimerTick(sender, e);
+                                break;
+                            case "ResetImgBtn":
+                                // This reuses the timer step with the current ContinuousClickBtn.
+                                // It does nothing unless a pan button is being held.
+                                OnRepeatTimerTick(sender, e);
+                                break;
                         }
                         // Every handled left click ends with ClearPanel, including tags that match
                         // no branch.

@@ -150,10 +150,10 @@ namespace HelperUtility
                     {
                         ShowVolumeBars = false;
                     }
-                    // Only the options read above this point are set when RefreshChartOptions
+                    // Only the options read above this point are set when UpdateVolumeSubgraph
                     // runs. The data window, price point and later flags are assigned after it,
                     // and LoadingStarted is cleared only once that call returns.
-                    RefreshChartOptions();
+                    UpdateVolumeSubgraph();
                     LoadingStarted = false;
                     if (bool.TryParse(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(28874)), out boolValue))
                     {
@@ -538,7 +538,7 @@ namespace HelperUtility
                             Constants.IndicesSetiings[j].ExpiryDate = intValue;
                             // Each slot is applied as soon as its six values are loaded, using the
                             // code and exchange position just read.
-                            SetIndexByUserSettings(Constants.IndicesSetiings[j].IndexCode, j, Constants.IndicesSetiings[j].ExchPos, 0);
+                            frmchartSettings.SetIndexScrip(Constants.IndicesSetiings[j].IndexCode, j, Constants.IndicesSetiings[j].ExchPos, 0);
                         }
                         // Saveini runs here, partway through loading. It runs before the exchange
                         // sessions and pivot flags below have been read.

@@ -247,7 +247,7 @@ namespace HelperUtility
         /// swallowed, so settings applied before the failing line stay in place.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        private void ApplyDefaultChartSettings()
+        internal void ApplyDefaultChartSettings()
         {
             try
             {

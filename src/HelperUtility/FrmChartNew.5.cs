@@ -362,7 +362,7 @@ namespace HelperUtility
 
                         if (isDataWindow)
                         {
-                            DrawDataWindow(g, mouseLocation.X, mouseLocation.Y);
+                            WriteDataWindow(g, mouseLocation.X, mouseLocation.Y);
                         }
 
                         labelChartType.Visible = true;

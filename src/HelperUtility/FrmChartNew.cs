@@ -602,7 +602,7 @@ namespace HelperUtility
                     this.FMaxRHSBarTick = 10;
                 }
 
-                this.MouseWheel += new MouseEventHandler(FrmChartNew_MouseWheel);
+                this.MouseWheel += new MouseEventHandler(OnChartMouseWheel);
 
                 panelMainForm.MouseDown += new MouseEventHandler(HandleChartMouseDown);
                 panelMainForm.MouseMove += new MouseEventHandler(OnChartMouseMove);

@@ -70,12 +70,14 @@ namespace HelperUtility
 
     #region Studies and charts
     /// <summary>
-    /// How a study's output is drawn (TStudyDefinitionRecord.OutputType). Line is the default,
-    /// None marks "no type chosen".
+    /// How a study's output is drawn (TStudyDefinitionRecord.OutputType). None (0) marks "no type
+    /// chosen", as the study dialog reads a stored 0; Line (1) is the dialog's default choice, and
+    /// HighLow is 10, the type Parabolic SAR is given.
     /// </summary>
     internal enum chartTypes1
     {
-        Line = 0,
+        None = 0,
+        Line,
         StepLine,
         Bar,
         CandleStick,
@@ -87,8 +89,7 @@ namespace HelperUtility
         HighLow,
         Tick,
         ColoredVolumeChart,
-        VolumeIndicator,
-        None
+        VolumeIndicator
     }
 
     /// <summary>

@@ -12,6 +12,7 @@ namespace HelperUtility
 
         public StrategyBmUC(StudySelection SFrm)
         {
+            InitializeComponent();
             selection = SFrm;
         }
     }
@@ -25,6 +26,7 @@ namespace HelperUtility
 
         public StrategyProUC(StudySelection SFrm)
         {
+            InitializeComponent();
             selection = SFrm;
         }
     }

@@ -777,7 +777,7 @@ namespace HelperUtility
             else if (Period == 'W')
             {
                 DateTime Dtm = Dt.ToDateTime();
-                IDate = Dtm.Year * 100 + Dtm.GetWeekNumber();
+                IDate = Dtm.Year * 100 + Constants.GetWeekNumber(Dtm);
             }
             else if (Period == 'M')
             {

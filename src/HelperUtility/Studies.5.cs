@@ -607,8 +607,8 @@ namespace HelperUtility
 							}
 							StrategyTradeRec[tradeIndex].ExitDate = TradeDate[bar];
 							StrategyTradeRec[tradeIndex].ExitRate = Close[bar];
-							StrategyTradeRec[tradeIndex].Reason = ShortExitLabel.ToCharArray();
-							StrategyTradeRec[tradeIndex].ReasonLength = (byte)ShortExitLabel.Length;
+							StrategyTradeRec[tradeIndex].Reason = FirstLabel.ToCharArray();
+							StrategyTradeRec[tradeIndex].ReasonLength = (byte)FirstLabel.Length;
 							StrategyTradeRec[tradeIndex].EndBarofTrade = bar;
 							StrategyTradeRec[tradeIndex].StopLoss = new StopLossRevisedRec(bar, TradeDate[bar], result[stopLossLine][bar]);
 							// When the record's current stop is zero, the stop loss is taken from
@@ -674,8 +674,8 @@ namespace HelperUtility
 										}
 										StrategyTradeRec[tradeIndex].ExitDate = TradeDate[bar];
 										StrategyTradeRec[tradeIndex].ExitRate = Close[bar];
-										StrategyTradeRec[tradeIndex].Reason = ShortExitLabel.ToCharArray();
-										StrategyTradeRec[tradeIndex].ReasonLength = (byte)ShortExitLabel.Length;
+										StrategyTradeRec[tradeIndex].Reason = FirstLabel.ToCharArray();
+										StrategyTradeRec[tradeIndex].ReasonLength = (byte)FirstLabel.Length;
 										StrategyTradeRec[tradeIndex].EndBarofTrade = bar;
 										StrategyTradeRec[tradeIndex].StopLoss = new StopLossRevisedRec(bar, TradeDate[bar], result[stopLossLine][bar]);
 										if (StrategyTradeRec[tradeIndex].CurrStopLoss == 0.0)
@@ -728,8 +728,8 @@ namespace HelperUtility
 									}
 									StrategyTradeRec[tradeIndex].ExitDate = TradeDate[bar];
 									StrategyTradeRec[tradeIndex].ExitRate = Close[bar];
-									StrategyTradeRec[tradeIndex].Reason = ShortExitLabel.ToCharArray();
-									StrategyTradeRec[tradeIndex].ReasonLength = (byte)ShortExitLabel.Length;
+									StrategyTradeRec[tradeIndex].Reason = FirstLabel.ToCharArray();
+									StrategyTradeRec[tradeIndex].ReasonLength = (byte)FirstLabel.Length;
 									StrategyTradeRec[tradeIndex].EndBarofTrade = bar;
 									StrategyTradeRec[tradeIndex].StopLoss = new StopLossRevisedRec(bar, TradeDate[bar], result[stopLossLine][bar]);
 									if (StrategyTradeRec[tradeIndex].CurrStopLoss == 0.0)
@@ -782,8 +782,8 @@ namespace HelperUtility
 								}
 								StrategyTradeRec[tradeIndex].ExitDate = TradeDate[bar];
 								StrategyTradeRec[tradeIndex].ExitRate = Close[bar];
-								StrategyTradeRec[tradeIndex].Reason = ShortExitLabel.ToCharArray();
-								StrategyTradeRec[tradeIndex].ReasonLength = (byte)ShortExitLabel.Length;
+								StrategyTradeRec[tradeIndex].Reason = FirstLabel.ToCharArray();
+								StrategyTradeRec[tradeIndex].ReasonLength = (byte)FirstLabel.Length;
 								StrategyTradeRec[tradeIndex].EndBarofTrade = bar;
 								StrategyTradeRec[tradeIndex].StopLoss = new StopLossRevisedRec(bar, TradeDate[bar], result[stopLossLine][bar]);
 								if (StrategyTradeRec[tradeIndex].CurrStopLoss == 0.0)
@@ -1616,8 +1616,8 @@ namespace HelperUtility
 								{
 									StrategyTradeRec[tradeIndex].ExitDate = TradeDate[bar];
 									StrategyTradeRec[tradeIndex].ExitRate = HighArr[bar];
-									StrategyTradeRec[tradeIndex].Reason = TrailStopLabel.ToCharArray();
-									StrategyTradeRec[tradeIndex].ReasonLength = (byte)TrailStopLabel.Length;
+									StrategyTradeRec[tradeIndex].Reason = FourthLabel.ToCharArray();
+									StrategyTradeRec[tradeIndex].ReasonLength = (byte)FourthLabel.Length;
 									StrategyTradeRec[tradeIndex].EndBarofTrade = bar;
 									StrategyTradeRec[tradeIndex].StopLoss = new StopLossRevisedRec(bar, TradeDate[bar], result[stopLossLine][bar]);
 								}
@@ -2822,8 +2822,8 @@ namespace HelperUtility
 								{
 									StrategyTradeRec[tradeIndex].ExitDate = TradeDate[bar];
 									StrategyTradeRec[tradeIndex].ExitRate = LowArr[bar];
-									StrategyTradeRec[tradeIndex].Reason = TrailStopLabel.ToCharArray();
-									StrategyTradeRec[tradeIndex].ReasonLength = (byte)TrailStopLabel.Length;
+									StrategyTradeRec[tradeIndex].Reason = FourthLabel.ToCharArray();
+									StrategyTradeRec[tradeIndex].ReasonLength = (byte)FourthLabel.Length;
 								}
 								else
 								{
@@ -2969,8 +2969,8 @@ namespace HelperUtility
 								}
 								StrategyTradeRec[tradeIndex].ExitDate = TradeDate[bar];
 								StrategyTradeRec[tradeIndex].ExitRate = Close[bar];
-								StrategyTradeRec[tradeIndex].Reason = ShortExitLabel.ToCharArray();
-								StrategyTradeRec[tradeIndex].ReasonLength = (byte)ShortExitLabel.Length;
+								StrategyTradeRec[tradeIndex].Reason = FirstLabel.ToCharArray();
+								StrategyTradeRec[tradeIndex].ReasonLength = (byte)FirstLabel.Length;
 								StrategyTradeRec[tradeIndex].EndBarofTrade = bar;
 								StrategyTradeRec[tradeIndex].StopLoss = new StopLossRevisedRec(bar, TradeDate[bar], result[stopLossLine][bar]);
 							}

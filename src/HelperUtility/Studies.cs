@@ -23,6 +23,24 @@ namespace HelperUtility
         static float DefaultOffset = 0;
         static bool IntraDayResetPending = false;
 
+        /// <summary>
+        /// The reasons a back-test trade records (SettingKeyTen marks a trade still open). Their
+        /// texts are not in the sources: each reads as its own name, so they stay distinct.
+        /// </summary>
+        static Studies()
+        {
+            FirstLabel = nameof(FirstLabel);
+            SecondLabel = nameof(SecondLabel);
+            SettingKeyThree = nameof(SettingKeyThree);
+            FourthLabel = nameof(FourthLabel);
+            FifthLabel = nameof(FifthLabel);
+            SettingKeySix = nameof(SettingKeySix);
+            SettingKeySeven = nameof(SettingKeySeven);
+            EighthLabel = nameof(EighthLabel);
+            NinthLabel = nameof(NinthLabel);
+            SettingKeyTen = nameof(SettingKeyTen);
+        }
+
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static float[][] CalculatePrisaraATT(float[] High, float[] Low, float[] Close)

@@ -66,7 +66,7 @@ namespace HelperUtility
             definition.ShortName = Text(shortName);
             // OutCnt always equals the length of OutDesc, since both come from the same outputs
             // array.
-            definition.OutCnt = outputs.Length;
+            definition.OutCnt = (byte)outputs.Length;
             // One text is fetched per output id, in call order. A repeated id, as in case 16001,
             // therefore produces the same output name twice, and both count toward OutCnt.
             definition.OutDesc = outputs.Select(id => Text(id)).ToArray();

@@ -315,7 +315,7 @@ namespace HelperUtility
                     }
                 }
                 SearchTextBox.Text = "";
-                RefreshDataGridViewSort(ListSortDirection.Ascending);
+                SortStudyNames(ListSortDirection.Ascending);
             }
             else
             {
@@ -339,7 +339,7 @@ namespace HelperUtility
                     // j holds only the rows actually written, so this removes the unused spare
                     // rows.
                     StudyNames.RowCount = j;
-                    RefreshDataGridViewSort(ListSortDirection.Ascending);
+                    SortStudyNames(ListSortDirection.Ascending);
                 }
             }
         }

@@ -2540,7 +2540,7 @@ namespace HelperUtility
 
                     tag = TNewStudies.Value_at_Price;
 
-                    SettingForVolValueAt("close", Constants.HIGH, "35.12", Constants.NOVALUE, Constants.NOVALUE, 0, loc, Constants.StudyUpColor, Constants.StudyDownColor);
+                    SettingForVolValueAt("close", Constants.HIGH, "35.12", "", "", 0, loc, Constants.StudyUpColor, Constants.StudyDownColor);
 
                     Catagory = PriceCatagories.Price;
                     break;

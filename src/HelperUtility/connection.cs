@@ -303,7 +303,8 @@ namespace HelperUtility
     internal enum PriceCatagories
     {
         Price,
-        Signals
+        Signals,
+        None
     }
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct NotesText
