@@ -7,7 +7,7 @@ namespace FileTransfer
 	/// Record built from one parsed markup element. Only three fields are read from the element;
 	/// the rest stay empty or zero until a setter fills them.
 	/// </summary>
-	internal sealed class SessionRecord : SectionBase
+	internal class SessionRecord : SectionBase
   {
     private string firstValue;
     private string name;
@@ -189,7 +189,7 @@ namespace FileTransfer
 	/// Group record. It keeps every attribute as one concatenated text, plus a label and an enabled
 	/// flag pulled from two specific attributes.
 	/// </summary>
-	internal sealed class LineGroup : SectionBase
+	internal class LineGroup : SectionBase
   {
     private string attributes;
     private bool isEnabled;
@@ -245,15 +245,15 @@ namespace FileTransfer
         }
         // Names are compared without regard to case. If an attribute repeats, the last occurrence
         // wins.
-        if (SessionClient.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(61616)))
+        if (Converter2.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(61616)))
         {
           label = itemValue;
         }
-        else if (SessionClient.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(335000)))
+        else if (Converter2.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(335000)))
         {
           // Only an exact case-insensitive match enables the group; any other value, including
           // empty, disables it.
-          isEnabled = SessionClient.EqualsIgnoreCase(itemValue, StringTable.StringLookup.Get(324856));
+          isEnabled = Converter2.EqualsIgnoreCase(itemValue, StringTable.StringLookup.Get(324856));
         }
       }
     }

@@ -42,6 +42,17 @@ namespace FileTransfer
 			((TraceRecorder)this).SetSuspended(true);
 		}
 
+		/// <summary>Hook for a change of mode (0 clears it); the mail sessions reset their codec.</summary>
+		public virtual void g(int mode)
+		{
+		}
+
+		/// <summary>The count a subclass reserves before a reply; none by default.</summary>
+		protected internal virtual int GetZero()
+		{
+			return 0;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void SetMode(int mode)
 		{
@@ -237,6 +248,13 @@ namespace FileTransfer
 				}
 				while (this.ResetState());
 			}
+		}
+
+		/// <summary>Header text made ready to join other headers: its line ends as CR LF, ending in one.</summary>
+		internal static string EscapeText(string text)
+		{
+			string lines = Converter2.RemoveTrailingLineBreaks(Converter2.StringOrEmpty(text)).Replace("\r\n", "\n").Replace("\n", "\r\n");
+			return (lines.Length > 0) ? lines + "\r\n" : lines;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
