@@ -1059,8 +1059,8 @@ namespace HelperUtility
                                 Studies[frmNum].Stoch.DPeriod = System.Convert.ToInt32(Selection.Text5);
                                 Studies[frmNum].Stoch.KPeriod = System.Convert.ToInt32(Selection.Text6);
                                 Studies[frmNum].Stoch.KSlow = System.Convert.ToInt32(Selection.Text7);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 break;
                             }
                         case 28004:
@@ -1122,8 +1122,8 @@ namespace HelperUtility
                                 Studies[frmNum].InputRec.Input1 = (ushort)Selection.Input1;
                                 Studies[frmNum].SubInputRec.Input1 = (ushort)Selection.InputSub1;
                                 Studies[frmNum].ROC.ROCPeriod = System.Convert.ToInt32(Selection.Text2);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToInt32(Selection.Text3);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToInt32(Selection.Text4);
+                                Studies[frmNum].OB = System.Convert.ToInt32(Selection.Text3);
+                                Studies[frmNum].OS = System.Convert.ToInt32(Selection.Text4);
                                 break;
                             }
                         case 29012:
@@ -1138,8 +1138,8 @@ namespace HelperUtility
                                 Studies[frmNum].ROC.AvgPeriodType = System.Convert.ToByte(Selection.Input3);
                                 Studies[frmNum].ROC.AvgPeriod = System.Convert.ToInt32(Selection.Text4);
                                 Studies[frmNum].ROC.Percent = System.Convert.ToInt32(Selection.Text5);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 break;
                             }
                         case 12006:
@@ -1348,8 +1348,8 @@ namespace HelperUtility
                                 ValidateStudyInputs(Tag);
                                 Studies[frmNum].Per.Value4 = System.Convert.ToInt32(Selection.Text4);
                                 Studies[frmNum].ShowOBOS = System.Convert.ToBoolean(Selection.UC1.checkBoxShowOBOS.Checked);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 Studies[frmNum].Per.OB2 = System.Convert.ToSingle(Selection.UC1.textBoxOB2.Text);
                                 Studies[frmNum].Per.OS2 = System.Convert.ToSingle(Selection.UC1.textBoxOS2.Text);
                                 ExchangeCodes = Selection.UC1.Input1.Text.Split('|');
@@ -1370,8 +1370,8 @@ namespace HelperUtility
                                 if ((int)Tag == 20002)
                                 {
                                     Studies[frmNum].ShowOBOS = System.Convert.ToBoolean(Selection.UC1.checkBoxShowOBOS.Checked);
-                                    Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                    Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                    Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                    Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 }
                                 break;
                             }
@@ -1430,8 +1430,8 @@ namespace HelperUtility
                                 Studies[frmNum].InputRec.Input3 = (ushort)Selection.Input3;
                                 Studies[frmNum].SubInputRec.Input3 = (ushort)Selection.InputSub3;
                                 Studies[frmNum].ShowOBOS = System.Convert.ToBoolean(Selection.UC1.checkBoxShowOBOS.Checked);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 Studies[frmNum].Stoch.ExtraLevels = System.Convert.ToBoolean(Selection.UC1.checkBoxMoreLevels.Checked);
                                 Studies[frmNum].Stoch.OB2 = System.Convert.ToSingle(Selection.UC1.textBoxOB2.Text);
                                 Studies[frmNum].Stoch.OS2 = System.Convert.ToSingle(Selection.UC1.textBoxOS2.Text);
@@ -1566,8 +1566,8 @@ namespace HelperUtility
                                 Studies[frmNum].SubInputRec.Input2 = (ushort)Selection.InputSub2;
                                 Studies[frmNum].Gen.Value3 = System.Convert.ToInt32(Selection.Text3);
                                 Studies[frmNum].ShowOBOS = System.Convert.ToBoolean(Selection.UC1.checkBoxShowOBOS.Checked);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 break;
                             }
                         case 20001:
@@ -1582,8 +1582,8 @@ namespace HelperUtility
                                 Studies[frmNum].ROC.ROCPeriod = System.Convert.ToInt32(Selection.Text2);
                                 Studies[frmNum].ROC.AvgPeriodType = System.Convert.ToByte(Selection.Input3);
                                 Studies[frmNum].ROC.AvgPeriod = System.Convert.ToInt32(Selection.Text4);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 break;
                             }
                         case 12003:
@@ -1860,8 +1860,8 @@ namespace HelperUtility
                                 Studies[frmNum].ROC.AvgPeriodType = System.Convert.ToByte(Selection.Input4);
                                 Studies[frmNum].ROC.AvgPeriod = System.Convert.ToInt32(Selection.Text5);
                                 Studies[frmNum].ShowOBOS = System.Convert.ToBoolean(Selection.UC1.checkBoxShowOBOS.Checked);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 Studies[frmNum].ROC.ExtraLevels = System.Convert.ToBoolean(Selection.UC1.checkBoxMoreLevels.Checked);
                                 Studies[frmNum].ROC.OB2 = System.Convert.ToSingle(Selection.UC1.textBoxOB2.Text);
                                 Studies[frmNum].ROC.OS2 = System.Convert.ToSingle(Selection.UC1.textBoxOS2.Text);
@@ -1878,8 +1878,8 @@ namespace HelperUtility
                                 Studies[frmNum].ROC.AvgPeriodType = System.Convert.ToByte(Selection.Input3);
                                 Studies[frmNum].ROC.AvgPeriod = System.Convert.ToInt32(Selection.Text4);
                                 Studies[frmNum].ShowOBOS = System.Convert.ToBoolean(Selection.UC1.checkBoxShowOBOS.Checked);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 Studies[frmNum].ROC.ExtraLevels = System.Convert.ToBoolean(Selection.UC1.checkBoxMoreLevels.Checked);
                                 Studies[frmNum].ROC.OB2 = System.Convert.ToSingle(Selection.UC1.textBoxOB2.Text);
                                 Studies[frmNum].ROC.OS2 = System.Convert.ToSingle(Selection.UC1.textBoxOS2.Text);
@@ -1903,8 +1903,8 @@ namespace HelperUtility
                                 ValidateStudyInputs(Tag);
                                 Studies[frmNum].Stoch.KPeriod = System.Convert.ToInt32(Selection.Text1);
                                 Studies[frmNum].Stoch.KSlow = System.Convert.ToInt32(Selection.Text2);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 Studies[frmNum].Stoch.ExtraLevels = System.Convert.ToBoolean(Selection.UC1.checkBoxMoreLevels.Checked);
                                 Studies[frmNum].Stoch.OB2 = System.Convert.ToSingle(Selection.UC1.textBoxOB2.Text);
                                 Studies[frmNum].Stoch.OS2 = System.Convert.ToSingle(Selection.UC1.textBoxOS2.Text);
@@ -1918,8 +1918,8 @@ namespace HelperUtility
                                 Studies[frmNum].ShowOBOS = System.Convert.ToBoolean(Selection.UC1.checkBoxShowOBOS.Checked);
                                 Studies[frmNum].Stoch.KPeriod = System.Convert.ToInt32(Selection.Text1);
                                 Studies[frmNum].Stoch.KSlow = System.Convert.ToInt32(Selection.Text2);
-                                Studies[frmNum].OverboughtLevel = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
-                                Studies[frmNum].OversoldLevel = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
+                                Studies[frmNum].OB = System.Convert.ToSingle(Selection.UC1.textBoxOB.Text);
+                                Studies[frmNum].OS = System.Convert.ToSingle(Selection.UC1.textBoxOS.Text);
                                 Studies[frmNum].Stoch.ExtraLevels = System.Convert.ToBoolean(Selection.UC1.checkBoxMoreLevels.Checked);
                                 Studies[frmNum].Stoch.OB2 = System.Convert.ToSingle(Selection.UC1.textBoxOB2.Text);
                                 Studies[frmNum].Stoch.OS2 = System.Convert.ToSingle(Selection.UC1.textBoxOS2.Text);

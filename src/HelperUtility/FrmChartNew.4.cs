@@ -1445,7 +1445,7 @@ namespace HelperUtility
                         break;
                     }
                     // The study's OB and OS levels are shown after the ROC period.
-                    makeStudyDesc = StringResources.Strings.GetString(75850) + GetSubgraphLabel(Studies[StudyNo].InputRec.Input1) + "," + Studies[StudyNo].ROC.ROCPeriod.ToString() + "," + Studies[StudyNo].OverboughtLevel.ToString() + "," + Studies[StudyNo].OversoldLevel.ToString() + ">";
+                    makeStudyDesc = StringResources.Strings.GetString(75850) + GetSubgraphLabel(Studies[StudyNo].InputRec.Input1) + "," + Studies[StudyNo].ROC.ROCPeriod.ToString() + "," + Studies[StudyNo].OB.ToString() + "," + Studies[StudyNo].OS.ToString() + ">";
                     break;
 
                 case 29014:
@@ -1501,7 +1501,7 @@ namespace HelperUtility
                         makeStudyDesc = StringResources.Strings.GetString(76030);
                         break;
                     }
-                    makeStudyDesc = StringResources.Strings.GetString(76050) + Studies[StudyNo].Gen.Value2.ToString() + Studies[StudyNo].Gen.Value3.ToString() + Studies[StudyNo].OverboughtLevel.ToString() + Studies[StudyNo].OversoldLevel.ToString() + ">";
+                    makeStudyDesc = StringResources.Strings.GetString(76050) + Studies[StudyNo].Gen.Value2.ToString() + Studies[StudyNo].Gen.Value3.ToString() + Studies[StudyNo].OB.ToString() + Studies[StudyNo].OS.ToString() + ">";
                     break;
 
                 case 29021:

@@ -602,7 +602,7 @@ namespace HelperUtility
                 case TNewStudies.RSI_Bands:
                     // The overbought and oversold levels are read from the study itself, OB before
                     // OS.
-                    if (ShowStudyParam) { Result = StringResources.Strings.Get(75850) + GetSubgraphLabel(Studies[StudyNo].InputRec.Input1) + "," + Convert.ToString(Studies[StudyNo].ROC.ROCPeriod) + "," + Convert.ToString(Studies[StudyNo].OverboughtLevel) + "," + Convert.ToString(Studies[StudyNo].OversoldLevel) + ")"; } else { Result = StringResources.Strings.Get(75828); }
+                    if (ShowStudyParam) { Result = StringResources.Strings.Get(75850) + GetSubgraphLabel(Studies[StudyNo].InputRec.Input1) + "," + Convert.ToString(Studies[StudyNo].ROC.ROCPeriod) + "," + Convert.ToString(Studies[StudyNo].OB) + "," + Convert.ToString(Studies[StudyNo].OS) + ")"; } else { Result = StringResources.Strings.Get(75828); }
                     break;
                 case TNewStudies.Regression_Forecast:
                     if (ShowStudyParam) { Result = StringResources.Strings.Get(75882) + GetSubgraphLabel(Studies[StudyNo].InputRec.Input1) + "," + GetSubgraphLabel(Studies[StudyNo].InputRec.Input2) + "," + GetSubgraphLabel(Studies[StudyNo].InputRec.Input3) + "," + Convert.ToString(Studies[StudyNo].Gen.Value1) + "," + Convert.ToString(Studies[StudyNo].Gen.Single1) + "," + Convert.ToString(Studies[StudyNo].Gen.Value2) + ")"; } else { Result = StringResources.Strings.Get(75874); }
@@ -625,7 +625,7 @@ namespace HelperUtility
                     if (ShowStudyParam) { Result = StringResources.Strings.Get(76000) + GetScaleLabel(Studies[StudyNo].Gen.Period) + "," + Convert.ToString(Studies[StudyNo].Gen.Value1) + "," + Convert.ToString(Studies[StudyNo].Gen.Value2) + "," + Convert.ToString(Studies[StudyNo].Gen.Value3) + "," + Convert.ToString(Studies[StudyNo].Gen.Value4) + ")"; } else { Result = StringResources.Strings.Get(75972); }
                     break;
                 case TNewStudies.Overbought_Oversold:
-                    if (ShowStudyParam) { Result = StringResources.Strings.Get(76050) + Convert.ToString(Studies[StudyNo].Gen.Value2) + "," + Convert.ToString(Studies[StudyNo].Gen.Value3) + "," + Convert.ToString(Studies[StudyNo].OverboughtLevel) + "," + Convert.ToString(Studies[StudyNo].OversoldLevel) + ")"; } else { Result = StringResources.Strings.Get(76030); }
+                    if (ShowStudyParam) { Result = StringResources.Strings.Get(76050) + Convert.ToString(Studies[StudyNo].Gen.Value2) + "," + Convert.ToString(Studies[StudyNo].Gen.Value3) + "," + Convert.ToString(Studies[StudyNo].OB) + "," + Convert.ToString(Studies[StudyNo].OS) + ")"; } else { Result = StringResources.Strings.Get(76030); }
                     break;
                 case TNewStudies.Negative_Volume_Index:
                     if (ShowStudyParam) { Result = "Negative Volume Index" + "(" + GetSubgraphLabel(Studies[StudyNo].InputRec.Input1) + ")"; } else { Result = "Negative Volume Index"; }

@@ -266,20 +266,6 @@ namespace HelperUtility
         public StrategiesRecord SRecord;	
         
         
-        /// <summary>
-        /// CodeName and Password as characters, as the study windows and the study files read and
-        /// write them (the files keep them once more after the record).
-        /// </summary>
-        public char[] Codename
-        {
-            get { char[] c = new char[50]; for (int n = 0; n < c.Length; n++) c[n] = (char)CodeName[n]; return c; }
-            set { for (int n = 0; n < 50; n++) CodeName[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
-        public char[] PassWord
-        {
-            get { char[] c = new char[20]; for (int n = 0; n < c.Length; n++) c[n] = (char)Password[n]; return c; }
-            set { for (int n = 0; n < 20; n++) Password[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
     }	
     /// <summary>
     /// Same layout as TStudyDefinitionRecord up to offset 242. Only the SRecord overlay type
@@ -406,20 +392,6 @@ namespace HelperUtility
         public StrategiesRecord_180_Indigo SRecord;	
         
         
-        /// <summary>
-        /// CodeName and Password as characters, as the study windows and the study files read and
-        /// write them (the files keep them once more after the record).
-        /// </summary>
-        public char[] Codename
-        {
-            get { char[] c = new char[50]; for (int n = 0; n < c.Length; n++) c[n] = (char)CodeName[n]; return c; }
-            set { for (int n = 0; n < 50; n++) CodeName[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
-        public char[] PassWord
-        {
-            get { char[] c = new char[20]; for (int n = 0; n < c.Length; n++) c[n] = (char)Password[n]; return c; }
-            set { for (int n = 0; n < 20; n++) Password[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
     }	
     /// <summary>
     /// Same layout as TStudyDefinitionRecord up to offset 242. Only the SRecord overlay type
@@ -546,20 +518,6 @@ namespace HelperUtility
         public StrategiesRecord_180_TWS SRecord;	
         
         
-        /// <summary>
-        /// CodeName and Password as characters, as the study windows and the study files read and
-        /// write them (the files keep them once more after the record).
-        /// </summary>
-        public char[] Codename
-        {
-            get { char[] c = new char[50]; for (int n = 0; n < c.Length; n++) c[n] = (char)CodeName[n]; return c; }
-            set { for (int n = 0; n < 50; n++) CodeName[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
-        public char[] PassWord
-        {
-            get { char[] c = new char[20]; for (int n = 0; n < c.Length; n++) c[n] = (char)Password[n]; return c; }
-            set { for (int n = 0; n < 20; n++) Password[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
     }	
     /// <summary>
     /// Same layout as TStudyDefinitionRecord up to offset 242. Only the SRecord overlay type
@@ -686,155 +644,6 @@ namespace HelperUtility
         public StrategiesRecord_190_Indigo SRecord;	
         
         
-        /// <summary>
-        /// CodeName and Password as characters, as the study windows and the study files read and
-        /// write them (the files keep them once more after the record).
-        /// </summary>
-        public char[] Codename
-        {
-            get { char[] c = new char[50]; for (int n = 0; n < c.Length; n++) c[n] = (char)CodeName[n]; return c; }
-            set { for (int n = 0; n < 50; n++) CodeName[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
-        public char[] PassWord
-        {
-            get { char[] c = new char[20]; for (int n = 0; n < c.Length; n++) c[n] = (char)Password[n]; return c; }
-            set { for (int n = 0; n < 20; n++) Password[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
-    }
-    /// <summary>
-    /// The 190 layout of the TWS variant: the 180 TWS layout with the overbought and oversold levels
-    /// named OB and OS, and the 190 TWS strategy record as SRecord.
-    /// </summary>
-    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Explicit, Pack = 1)]
-    internal unsafe struct TStudyDefinitionRecord_190_TWS
-    {
-        [System.Runtime.InteropServices.FieldOffset(0)]
-        public byte SName;
-        [System.Runtime.InteropServices.FieldOffset(1)]
-        public byte ChartType;
-        [System.Runtime.InteropServices.FieldOffset(2)]
-        public byte UpColorR;
-        [System.Runtime.InteropServices.FieldOffset(3)]
-        public byte UpColorG;
-        [System.Runtime.InteropServices.FieldOffset(4)]
-        public byte UpColorB;
-        [System.Runtime.InteropServices.FieldOffset(5)]
-        public byte DownColorR;
-        [System.Runtime.InteropServices.FieldOffset(6)]
-        public byte DownColorG;
-        [System.Runtime.InteropServices.FieldOffset(7)]
-        public byte DownColorB;
-        [System.Runtime.InteropServices.FieldOffset(8)]
-        public byte SGNo;
-        [System.Runtime.InteropServices.FieldOffset(9)]
-        public byte Reserved3;
-        
-        
-        /// <summary>
-        /// Four-byte bool, the same as in the main record.
-        /// </summary>
-        [System.Runtime.InteropServices.FieldOffset(10)]
-        public bool isVisible;
-        [System.Runtime.InteropServices.FieldOffset(14)]
-        public bool isAssigned;
-
-         
-        [System.Runtime.InteropServices.FieldOffset(18)]
-        public int Top;
-        [System.Runtime.InteropServices.FieldOffset(22)]
-        public int Left;
-        [System.Runtime.InteropServices.FieldOffset(26)]
-        public int Right;
-        [System.Runtime.InteropServices.FieldOffset(30)]
-        public int Bottom;
-
-        
-        [System.Runtime.InteropServices.FieldOffset(34)]
-        public bool ShowOBOS;
-        [System.Runtime.InteropServices.FieldOffset(38)]
-        public float OB;
-        [System.Runtime.InteropServices.FieldOffset(42)]
-        public float OS;
-
-        
-        
-        [System.Runtime.InteropServices.FieldOffset(46)]
-        public byte InputCount;
-        [System.Runtime.InteropServices.FieldOffset(47)]
-        public Input InputRec;
-        [System.Runtime.InteropServices.FieldOffset(87)]
-        public byte CName;
-        [System.Runtime.InteropServices.FieldOffset(88)]
-        public int ShiftBy;
-        [System.Runtime.InteropServices.FieldOffset(92)]
-        public int UID;              
-        [System.Runtime.InteropServices.FieldOffset(96)]
-        public byte isInput;
-        [System.Runtime.InteropServices.FieldOffset(97)]
-        public byte OutputType;
-        [System.Runtime.InteropServices.FieldOffset(98)]
-        public byte MainCatagory;
-        [System.Runtime.InteropServices.FieldOffset(99)]
-        public byte Reserved2;        
-        [System.Runtime.InteropServices.FieldOffset(100)]
-        public int isInputCnt;
-        [System.Runtime.InteropServices.FieldOffset(104)]
-        public int Reserved5;              
-        [System.Runtime.InteropServices.FieldOffset(108)]
-        public Input SubInputRec;
-        [System.Runtime.InteropServices.FieldOffset(149)]
-        public InputType InputTypeRec;
-        [System.Runtime.InteropServices.FieldOffset(170)]
-        public byte CodeNameLength;
-        [System.Runtime.InteropServices.FieldOffset(171)]
-        public fixed byte CodeName[50];
-        [System.Runtime.InteropServices.FieldOffset(221)] 
-        public byte PasswordLength;
-        [System.Runtime.InteropServices.FieldOffset(222)]
-        public fixed byte Password[20];
-        [System.Runtime.InteropServices.FieldOffset(242)]
-        public byte IsLocked;
-        /// <summary>
-        /// Union start, with the same offset as in the main record. All members below overlay one
-        /// another.
-        /// </summary>
-        [System.Runtime.InteropServices.FieldOffset(243)] 
-        
-        public MACDRecord MACD;
-        [System.Runtime.InteropServices.FieldOffset(243)]
-        public SMARecord SMA;
-        [System.Runtime.InteropServices.FieldOffset(243)]
-        public ROCRecord ROC;
-        [System.Runtime.InteropServices.FieldOffset(243)]
-        public StochRecord Stoch;
-        [System.Runtime.InteropServices.FieldOffset(243)]
-        public Bollinger BBand;
-        [System.Runtime.InteropServices.FieldOffset(243)]
-        public Percentage Per;
-        [System.Runtime.InteropServices.FieldOffset(243)]
-        public General Gen;
-        /// <summary>
-        /// This variant's strategy record sets the length of the stored record whenever it is the
-        /// largest overlay.
-        /// </summary>
-        [System.Runtime.InteropServices.FieldOffset(243)] 
-        public StrategiesRecord_190_TWS SRecord;	
-        
-        
-        /// <summary>
-        /// CodeName and Password as characters, as the study windows and the study files read and
-        /// write them (the files keep them once more after the record).
-        /// </summary>
-        public char[] Codename
-        {
-            get { char[] c = new char[50]; for (int n = 0; n < c.Length; n++) c[n] = (char)CodeName[n]; return c; }
-            set { for (int n = 0; n < 50; n++) CodeName[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
-        public char[] PassWord
-        {
-            get { char[] c = new char[20]; for (int n = 0; n < c.Length; n++) c[n] = (char)Password[n]; return c; }
-            set { for (int n = 0; n < 20; n++) Password[n] = n < value.Length ? (byte)value[n] : (byte)0; }
-        }
     }
     #endregion
     #region "readStrucRelatedEnums"
