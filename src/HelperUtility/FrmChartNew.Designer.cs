@@ -389,7 +389,6 @@ namespace HelperUtility
             this.Name = "FrmChartNew";
             this.Text = "FrmChartNew";
             this.ClientSize = new Size(900, 550);
-            this.Controls.Add(this.ZoomNumericUpDown);
             this.Controls.Add(this.ToolPanel);
             this.Controls.Add(this.lbl_No_Data_Informer);
             this.Controls.Add(this.labelChartType);

@@ -560,6 +560,10 @@ namespace HelperUtility
                 if (this.FChartPeriod == '7')
                     this.IDayBarSize = 60;
                 panelMainForm = new DoubleBufferPanel();
+                // The chart fills the window beside LeftPanel; the line price editor sits on it,
+                // as ShowToolValueEditor places it at the clicked point of the chart.
+                panelMainForm.Dock = DockStyle.Fill;
+                panelMainForm.Controls.Add(ZoomNumericUpDown);
                 // The order of Controls.Add sets the z-order of panelMainForm and LeftPanel
                 // relative to each other.
                 this.Controls.Add(panelMainForm);
