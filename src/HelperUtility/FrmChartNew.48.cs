@@ -53,9 +53,10 @@ namespace HelperUtility
         }
 
         /// <summary>
-        /// Computes the output lines of study i from its record, by its UID. A study whose inputs
-        /// are other studies has those computed first. UIDs without a calculation here keep no
-        /// lines.
+        /// Computes the output lines of study i from its record, by its UID, with the chart's own
+        /// calculations (moving averages by type, Bollinger bands, RSI, stochastics, Williams %R,
+        /// CCI, VWAP, on-balance volume, MACD and its signal line). A study whose input is another
+        /// study has that one computed first. Other UIDs keep no lines.
         /// </summary>
         private void ComputeStudy(int i)
         {
@@ -81,6 +82,26 @@ namespace HelperUtility
                         break;
                     case (int)TNewStudies.Relative_Strength_Index:
                         CalculateRsi(i, 0, StudyInput(Studies[i].InputRec.Input1));
+                        ApplyStudyStyle(i, 0, "Line", up, down, true);
+                        break;
+                    case (int)TNewStudies.Stochastics:
+                        CalculateStochasticOscillator(i, 0);
+                        ApplyStudyStyle(i, 0, "Line", up, down, true);
+                        break;
+                    case (int)TNewStudies.William_PercentR:
+                        CalculateWilliamsR(i, 0, SmoothedValues, IndicatorValues, StudyInput((int)TOrionDataSources.odsClosePrice));
+                        ApplyStudyStyle(i, 0, "Line", up, down, true);
+                        break;
+                    case (int)TNewStudies.Commodity_Channel_Index:
+                        CalculateCommodityChannelIndex(i, 0, SmoothedValues, IndicatorValues, StudyInput((int)TOrionDataSources.odsClosePrice));
+                        ApplyStudyStyle(i, 0, "Line", up, down, true);
+                        break;
+                    case (int)TNewStudies.Volume_Weighted_Average_Price:
+                        CalculateVwap(i, 0);
+                        ApplyStudyStyle(i, 0, "Line", up, down, true);
+                        break;
+                    case (int)TNewStudies.On_Balance_Volume:
+                        CalculateOnBalanceVolume(i, 0);
                         ApplyStudyStyle(i, 0, "Line", up, down, true);
                         break;
                     case (int)TNewStudies.MACD:
