@@ -275,6 +275,23 @@ namespace HelperUtility
         internal bool DeleteMode = false;
         internal FormIDBarSelect IDBarSelect;
         internal BroadCastConverterObj bcObj;
+        /// <summary>Whether LoadIntraDay's loader found bars.</summary>
+        bool TAEmfe5c03;
+        /// <summary>Record count of the last loaded daily or intraday file (a date cutoff may lower it).</summary>
+        int OjQ7R31ref;
+        /// <summary>The stored count of visible bars, kept when the view is reset to the newest bar.</summary>
+        int OldBarCount;
+        /// <summary>Whether a stepped cursor lands on the bar's high (true) or its low.</summary>
+        bool snapToHigh;
+        /// <summary>Set once the selected line is deleted, so Delete does not remove it twice.</summary>
+        bool isLineDeleted;
+        /// <summary>The trade guide signal's return in percent, per bar (beside OpenPrices, its stop rate).</summary>
+        float[] ReturnPercents;
+        /// <summary>
+        /// The study dialog reads its numbered texts through its chart: chartForm.f.GetLocalisedStringByID.
+        /// </summary>
+        internal FrmChartNew f { get { return this; } }
+        internal string GetLocalisedStringByID(int id) { return StringResources.Strings.Get(id); }
         ExchDataForIQS[] exchangeData;
         string SelectedFileName;
         bool IsHoverActive = false;
@@ -543,6 +560,10 @@ namespace HelperUtility
                 if (this.FChartPeriod == '7')
                     this.IDayBarSize = 60;
                 panelMainForm = new DoubleBufferPanel();
+                // The chart fills the window beside LeftPanel; the line price editor sits on it,
+                // as ShowToolValueEditor places it at the clicked point of the chart.
+                panelMainForm.Dock = DockStyle.Fill;
+                panelMainForm.Controls.Add(ZoomNumericUpDown);
                 // The order of Controls.Add sets the z-order of panelMainForm and LeftPanel
                 // relative to each other.
                 this.Controls.Add(panelMainForm);
@@ -585,7 +606,7 @@ namespace HelperUtility
                     this.FMaxRHSBarTick = 10;
                 }
 
-                this.MouseWheel += new MouseEventHandler(FrmChartNew_MouseWheel);
+                this.MouseWheel += new MouseEventHandler(OnChartMouseWheel);
 
                 panelMainForm.MouseDown += new MouseEventHandler(HandleChartMouseDown);
                 panelMainForm.MouseMove += new MouseEventHandler(OnChartMouseMove);
