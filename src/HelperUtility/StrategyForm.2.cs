@@ -56,8 +56,14 @@ namespace HelperUtility
             ExportedKeys = new List<string>();
             CompletedRequests = new List<string>();
             InitializeComponent();
-            // Passes int.MaxValue as both working-set bounds for this process.
-            SetProcessWorkingSetSize32(Process.GetCurrentProcess().Handle, int.MaxValue, int.MaxValue);
+            // Passes int.MaxValue as both working-set bounds for this process. Off Windows the
+            // kernel32 export does not exist and the process keeps the system's bounds.
+            try
+            {
+                SetProcessWorkingSetSize32(Process.GetCurrentProcess().Handle, int.MaxValue, int.MaxValue);
+            }
+            catch (EntryPointNotFoundException) { }
+            catch (DllNotFoundException) { }
             StudyRecords = new StudyLoadDefRec[0];
             // Starts at 1024 bytes; WriteAndExtend grows it as data is appended.
             ReceiveBuffer = new IBuffer(1024);
