@@ -1,4 +1,5 @@
 using System;
+using CoreFrameworkLibrary;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System;
+using CoreFrameworkLibrary;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;

@@ -356,11 +356,6 @@ namespace HelperUtility
         internal float Height;
     }
 
-    public struct InteractiveIpAndPort
-    {
-        public string Ip;
-        public int PortNo;
-    }
     /// <summary>
     /// Twenty byte slots take 20 bytes in total, and each input is limited to 0 to 255.
     /// </summary>
