@@ -8,8 +8,7 @@ namespace FileTransfer {
   internal class ChunkInfo {}
   internal abstract class CipherDecryptTransformBase { protected CipherDecryptTransformBase(byte[] iv, int a, int b, System.Security.Cryptography.CipherMode m, System.Security.Cryptography.PaddingMode p) {} protected abstract void DecryptBlock(); }
   internal abstract class CipherTransformBase { protected CipherTransformBase(byte[] iv, int a, int b, System.Security.Cryptography.CipherMode m, System.Security.Cryptography.PaddingMode p) {} protected abstract void EncryptBlock(); }
-  internal class ClientChannel {}
-  internal class ConfigBase : System.ICloneable { public virtual object Clone() { return MemberwiseClone(); } }
+  internal class ConfigBase : System.ICloneable { public virtual object Clone() { return MemberwiseClone(); } public virtual string Charset2() { return IEngineAccess.EmptyText; } }
   internal class ConfigItem {}
   internal class ConfigReader {}
   internal class ConnectionInfo {}

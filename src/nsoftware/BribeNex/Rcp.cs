@@ -13,7 +13,7 @@ namespace nsoftware.BribeNex {
 [LicenseProvider(typeof(RcpExtraValues))]
 [DefaultEvent("OnProgress")]
 public class Rcp : Component, EvtaTiaComponent {
-  protected TransferSession2 _rcp;
+  private protected TransferSession2 _rcp;
 
   internal object _lockObj;
 
