@@ -70,10 +70,16 @@ namespace FileTransfer
         /// <summary>True once the command's connection has closed.</summary>
         public bool IsClosed() { return started && !ResetState(); }
 
+        /// <summary>Bytes sent (the BytesSent property).</summary>
+        public int GetBytesSent() { return IsPumpDisabled(); }
+
         public byte[] GetInputBuffer() { lock (SyncRoot) { return stdout.ToArray(); } }
         public byte[] GetOutputBuffer() { lock (SyncRoot) { return stderr.ToArray(); } }
 
         #endregion
+
+        /// <summary>An error thrown by an event handler is kept until the caller's next check.</summary>
+        public void FireException(ProtocolException error) { this.x(error); }
 
         /// <summary>Runs a command (the Command property).</summary>
         public void Open(string command) { SetTarget(command); }

@@ -79,7 +79,7 @@ namespace FileTransfer
             channel.SetConnecting(defaultSingleLineMode);
             channel.SetAttempts(defaultTimeout);
             channel.SetProtocolSecure(GetProtocolSecure());
-            channel.SetProtocolOption(OpenFile());
+            channel.SetProtocolOption(((ProxySocketClient)this).OpenFile());
             connections[id] = channel;
             channel.StartProtocol(true, false);
             return true;

@@ -49,7 +49,6 @@ namespace FileTransfer {
 }
 namespace nsoftware.BribeNex {
   public class ODataEntryLink {}
-  public class MIMEPart {}
   public class LDAPReferenceList {}
 }
 namespace nsoftware.BribeNex.Bootstrap {
