@@ -82,7 +82,7 @@ namespace FileTransfer
 		private String lastQuery;
 		protected internal int messageId;
 
-		private int pendingId;
+		protected internal int pendingId;
 
 		private String errorText;
 
@@ -359,7 +359,7 @@ namespace FileTransfer
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private int ReadName(byte[] data, int offset, TextBuffer name) 
+		protected internal int ReadName(byte[] data, int offset, TextBuffer name) 
 		{
 			if (offset >= data.Length) 
 			{

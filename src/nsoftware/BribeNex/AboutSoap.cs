@@ -35,6 +35,9 @@ using FileTransfer;
 /// </summary>
 [Serializable()]
 public class BribeNexSyslogException : BribeNexException {
+  /// <summary>The prefix of the message of an error thrown by an event handler.</summary>
+  internal static readonly string _DefaultMessage = StringTable.StringTable.Get(411882);
+
   #region Type-Safe Constructors
 
   /// <summary>Initializes a new instance of the BribeNexSyslogException class.</summary>
