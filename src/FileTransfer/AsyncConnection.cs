@@ -91,15 +91,6 @@ namespace FileTransfer
         {
             lock (SyncRoot)
             {
-                if (ResetState())
-                {
-                    throw new ProtocolException(104, "Already connected.");
-                }
-                RequestTarget = Converter2.StringOrEmpty(command);
-                errorText = IEngineAccess.EmptyText;
-                stdout.Reset();
-                stderr.Reset();
-                started = false;
                 bool resetNeeded = Attempts > 0 && StartTicks == 0;
                 if (resetNeeded)
                 {
@@ -107,24 +98,7 @@ namespace FileTransfer
                 }
                 try
                 {
-                    SetActive3(true);
-                    while (IsHandshaking())
-                    {
-                        base.WaitRemaining();
-                    }
-                    if (!ResetState())
-                    {
-                        throw PendingError ?? new ProtocolException(32000, "Connection failed.");
-                    }
-                    int stderrPort = OpenStderrChannel();
-                    ByteBuffer2 request = new ByteBuffer2();
-                    request.AppendText(stderrPort.ToString()).AppendByte(0);
-                    request.Append(TextCodec.EncodeText(firstUser, GetCharset())).AppendByte(0);
-                    request.Append(TextCodec.EncodeText(secondUser, GetCharset())).AppendByte(0);
-                    request.Append(TextCodec.EncodeText(RequestTarget, GetCharset())).AppendByte(0);
-                    awaitingStatus = true;
-                    started = true;
-                    SendData(request.ToArray());
+                    StartCommand(command);
                     if (Attempts > 0)
                     {
                         while (ResetState())
@@ -146,6 +120,38 @@ namespace FileTransfer
                     }
                 }
             }
+        }
+
+        /// <summary>Connects and sends the back channel's port, the user fields and the command.</summary>
+        protected internal void StartCommand(string command)
+        {
+            if (ResetState())
+            {
+                throw new ProtocolException(104, "Already connected.");
+            }
+            RequestTarget = Converter2.StringOrEmpty(command);
+            errorText = IEngineAccess.EmptyText;
+            stdout.Reset();
+            stderr.Reset();
+            started = false;
+            SetActive3(true);
+            while (IsHandshaking())
+            {
+                base.WaitRemaining();
+            }
+            if (!ResetState())
+            {
+                throw PendingError ?? new ProtocolException(32000, "Connection failed.");
+            }
+            int stderrPort = OpenStderrChannel();
+            ByteBuffer2 request = new ByteBuffer2();
+            request.AppendText(stderrPort.ToString()).AppendByte(0);
+            request.Append(TextCodec.EncodeText(firstUser, GetCharset())).AppendByte(0);
+            request.Append(TextCodec.EncodeText(secondUser, GetCharset())).AppendByte(0);
+            request.Append(TextCodec.EncodeText(RequestTarget, GetCharset())).AppendByte(0);
+            awaitingStatus = true;
+            started = true;
+            SendData(request.ToArray());
         }
 
         /// <summary>Disconnects (the Disconnect method).</summary>
