@@ -1,5 +1,10 @@
+using System;
+using System.Collections;
+using System.Text;
+
 namespace FileTransfer
 {
+    /// <summary>The callbacks the SMPP engine makes on its component (Smpp).</summary>
     internal interface IRuntimeComponent
     {
         void FireConnected(int statusCode, string description);
@@ -12,13 +17,535 @@ namespace FileTransfer
         void FireReadyToSend();
     }
 
+    /// <summary>
+    /// The SMPP client engine (ESME): binds as a transceiver to the SMSC, sends submit_sm (or
+    /// submit_multi for several recipients), data_sm, query_sm, cancel_sm, replace_sm,
+    /// enquire_link and any other command, each waiting for its response; answers the SMSC's
+    /// deliver_sm, enquire_link and unbind. Every PDU in or out is shown to the component.
+    /// </summary>
     internal sealed class SmppEngine : ProxySocketClient
     {
+        private const uint BindTransceiver = 0x09, Unbind = 0x06, SubmitSm = 0x04, DeliverSm = 0x05, QuerySm = 0x03,
+            CancelSm = 0x08, ReplaceSm = 0x07, EnquireLink = 0x15, SubmitMulti = 0x21, DataSm = 0x103, Response = 0x80000000;
+
+        private static readonly byte[] Versions = new byte[] { 0x50, 0x34, 0x33 };
+        private static readonly string[] ServiceTypes = new string[] { "", "CMT", "CPT", "VMN", "VMA", "WAP", "USSD" };
+
         private IRuntimeComponent events;
+        private ExtendedArrayList recipients;
+        private string expiration, scheduled, messageId, password, sender, server, systemType, userId;
+        private int priority, serviceType, port, version, protocol;
+        private bool bound;
+        private int sequence;
+        private Hashtable responses;
+        private ByteBuffer2 incoming;
 
         public SmppEngine(object owner, object syncRoot) : base(null, syncRoot)
         {
             events = owner as IRuntimeComponent;
+            recipients = new ExtendedArrayList();
+            expiration = scheduled = messageId = password = sender = server = systemType = userId = IEngineAccess.EmptyText;
+            priority = 1;
+            port = 2775;
+            responses = new Hashtable();
+            incoming = new ByteBuffer2();
+        }
+
+        #region Settings
+
+        public ConnectionOptions oA() { return GetSettings(); }
+        public void ob(ConnectionOptions value) { SetSettings(value); }
+        public IList Qs() { return recipients; }
+        public bool ox() { return bound && ResetState(); }
+        public bool Qo() { return !waiting; }
+        public string F() { return GetRemoteHost(); }
+        public void I(string value) { SetRemoteHost(value); }
+        public void F(int value) { SetAttempts(value); }
+        public string Qg() { return expiration; }
+        public void Qr(string value) { expiration = Converter2.StringOrEmpty(value); }
+        public string QF() { return messageId; }
+        public void QF(string value) { scheduled = Converter2.StringOrEmpty(value); }
+        public string Qx() { return scheduled; }
+        public int Qr() { return priority; }
+        public void Qv(int value) { priority = value; }
+        public int Qv() { return serviceType; }
+        public void QP(int value) { serviceType = value; }
+        public string QP() { return systemType; }
+        public void Qs(string value) { systemType = Converter2.StringOrEmpty(value); }
+        public string QQ() { return password; }
+        public void QA(string value) { password = Converter2.StringOrEmpty(value); }
+        public int QA() { return port; }
+        public void QJ(int value) { port = value; }
+        public int kA() { return protocol; }
+        public void kJ(int value) { protocol = value; }
+        public string QH() { return sender; }
+        public void Qz(string value) { sender = Converter2.StringOrEmpty(value); }
+        public string Qk() { return server; }
+        public void QY(string value) { server = Converter2.StringOrEmpty(value); }
+        public string Qw() { return userId; }
+        public void Qk(string value) { userId = Converter2.StringOrEmpty(value); }
+        public int Qm() { return version; }
+        public void QE(int value) { version = value; }
+
+        /// <summary>Adds a recipient (type 0 an address, 1 a distribution list).</summary>
+        public void C(int recipientType, string address) { recipients.Append(new NamedLevel(address, recipientType)); }
+
+        #endregion
+
+        #region Operations
+
+        /// <summary>Connects to the SMSC and binds as a transceiver.</summary>
+        public void b(string user, string secret)
+        {
+            userId = Converter2.StringOrEmpty(user);
+            password = Converter2.StringOrEmpty(secret);
+            lock (SyncRoot)
+            {
+                SetProxyHost(server);
+                SetProxyPort(port);
+                SetActive3(true);
+                while (IsHandshaking())
+                {
+                    base.WaitRemaining();
+                }
+                if (!ResetState())
+                {
+                    throw PendingError ?? new ProtocolException(32000, "Connection failed.");
+                }
+                ByteBuffer2 body = new ByteBuffer2();
+                CString(body, userId);
+                CString(body, password);
+                CString(body, systemType);
+                body.AppendByte(version >= 0 && version < Versions.Length ? Versions[version] : (byte)version);
+                body.AppendByte(0).AppendByte(0);
+                CString(body, "");
+                try
+                {
+                    Request(BindTransceiver, body.ToArray());
+                }
+                catch (ProtocolException)
+                {
+                    CloseQuietly();
+                    throw;
+                }
+                bound = true;
+            }
+        }
+
+        /// <summary>Unbinds and disconnects.</summary>
+        public void km()
+        {
+            lock (SyncRoot)
+            {
+                try
+                {
+                    if (bound && ResetState())
+                    {
+                        Request(Unbind, IEngineAccess.EmptyBytes);
+                    }
+                }
+                finally
+                {
+                    bound = false;
+                    SetActive3(false);
+                }
+            }
+        }
+
+        /// <summary>Sends a message to the recipients; returns its id.</summary>
+        public string km(string message)
+        {
+            if (recipients.GetCount() == 0)
+            {
+                throw new ProtocolException(2, "No recipients.");
+            }
+            byte[] text = TextCodec.EncodeText(message, GetCharset());
+            ByteBuffer2 body = new ByteBuffer2();
+            CString(body, ServiceType());
+            body.AppendByte(0).AppendByte(0);
+            CString(body, sender);
+            uint command = SubmitSm;
+            if (recipients.GetCount() == 1)
+            {
+                body.AppendByte(0).AppendByte(0);
+                CString(body, ((NamedLevel)recipients.GetAt(0)).GetName());
+            }
+            else
+            {
+                command = SubmitMulti;
+                body.AppendByte((byte)recipients.GetCount());
+                for (int i = 0; i < recipients.GetCount(); i++)
+                {
+                    NamedLevel recipient = (NamedLevel)recipients.GetAt(i);
+                    if (recipient.GetLevel() == 0)
+                    {
+                        body.AppendByte(1).AppendByte(0).AppendByte(0);
+                    }
+                    else
+                    {
+                        body.AppendByte(2);
+                    }
+                    CString(body, recipient.GetName());
+                }
+            }
+            body.AppendByte(0).AppendByte(0).AppendByte((byte)priority);
+            CString(body, scheduled);
+            CString(body, expiration);
+            body.AppendByte(0).AppendByte(0).AppendByte(0).AppendByte(0);
+            AppendShortMessage(body, text);
+            return SetMessageId(Request(command, body.ToArray()));
+        }
+
+        /// <summary>Sends data to the first recipient with data_sm; returns the message id.</summary>
+        public string kE(byte[] data)
+        {
+            if (recipients.GetCount() == 0)
+            {
+                throw new ProtocolException(2, "No recipients.");
+            }
+            ByteBuffer2 body = new ByteBuffer2();
+            CString(body, ServiceType());
+            body.AppendByte(0).AppendByte(0);
+            CString(body, sender);
+            body.AppendByte(0).AppendByte(0);
+            CString(body, ((NamedLevel)recipients.GetAt(0)).GetName());
+            body.AppendByte(0).AppendByte(0).AppendByte(0);
+            AppendPayload(body, Converter2.CopyOrEmpty(data));
+            return SetMessageId(Request(DataSm, body.ToArray()));
+        }
+
+        /// <summary>Asks the state of a message; the answer comes as a message status.</summary>
+        public void kg(string id)
+        {
+            ByteBuffer2 body = new ByteBuffer2();
+            CString(body, id);
+            body.AppendByte(0).AppendByte(0);
+            CString(body, sender);
+            byte[] reply = Request(QuerySm, body.ToArray());
+            int offset = 0;
+            string replyId = ReadCString(reply, ref offset);
+            string finalDate = ReadCString(reply, ref offset);
+            int state = offset < reply.Length ? reply[offset] : 0;
+            int error = offset + 1 < reply.Length ? reply[offset + 1] : 0;
+            if (events != null)
+            {
+                events.FireMessageStatus(replyId, state, error, finalDate);
+            }
+        }
+
+        /// <summary>Cancels a message sent to the first recipient.</summary>
+        public void kx(string id)
+        {
+            ByteBuffer2 body = new ByteBuffer2();
+            CString(body, ServiceType());
+            CString(body, id);
+            body.AppendByte(0).AppendByte(0);
+            CString(body, sender);
+            body.AppendByte(0).AppendByte(0);
+            CString(body, recipients.GetCount() > 0 ? ((NamedLevel)recipients.GetAt(0)).GetName() : "");
+            Request(CancelSm, body.ToArray());
+        }
+
+        /// <summary>Replaces the text of a message not yet delivered.</summary>
+        public void oo(string id, string message)
+        {
+            ByteBuffer2 body = new ByteBuffer2();
+            CString(body, id);
+            body.AppendByte(0).AppendByte(0);
+            CString(body, sender);
+            CString(body, scheduled);
+            CString(body, expiration);
+            body.AppendByte(0).AppendByte(0);
+            byte[] text = TextCodec.EncodeText(message, GetCharset());
+            if (text.Length > 254)
+            {
+                throw new ProtocolException(2, "The message is too long to replace.");
+            }
+            body.AppendByte((byte)text.Length).Append(text);
+            Request(ReplaceSm, body.ToArray());
+        }
+
+        /// <summary>Checks that the link is alive.</summary>
+        public void kN() { Request(EnquireLink, IEngineAccess.EmptyBytes); }
+
+        /// <summary>Sends any command; returns the body of its response.</summary>
+        public byte[] L(int commandId, byte[] payload) { return Request((uint)commandId, Converter2.CopyOrEmpty(payload)); }
+
+        #endregion
+
+        #region PDUs
+
+        private bool waiting;
+
+        private byte[] Request(uint commandId, byte[] body)
+        {
+            lock (SyncRoot)
+            {
+                if (!ResetState())
+                {
+                    throw new ProtocolException(1117, "Not connected.");
+                }
+                int seq = sequence = (sequence % 0x7fffffff) + 1;
+                bool resetNeeded = Attempts > 0 && StartTicks == 0;
+                if (resetNeeded)
+                {
+                    ResetProtocol();
+                }
+                waiting = true;
+                try
+                {
+                    Send(commandId, 0, seq, body);
+                    while (!responses.ContainsKey(seq))
+                    {
+                        if (!ResetState())
+                        {
+                            throw PendingError ?? new ProtocolException(32000, "The connection closed.");
+                        }
+                        base.WaitRemaining();
+                    }
+                }
+                finally
+                {
+                    waiting = false;
+                    if (resetNeeded)
+                    {
+                        StartTicks = 0;
+                    }
+                }
+                byte[] pdu = (byte[])responses[seq];
+                responses.Remove(seq);
+                int status = ReadInt(pdu, 8);
+                if (status != 0)
+                {
+                    throw new ProtocolException(status, "SMPP command " + Describe((uint)ReadInt(pdu, 4)) + " failed with status 0x" + status.ToString("X8") + ".");
+                }
+                return Converter2.SafeSubarray(pdu, 16, pdu.Length - 16);
+            }
+        }
+
+        private void Send(uint commandId, int status, int seq, byte[] body)
+        {
+            ByteBuffer2 pdu = new ByteBuffer2();
+            AppendInt(pdu, 16 + body.Length);
+            AppendInt(pdu, (int)commandId);
+            AppendInt(pdu, status);
+            AppendInt(pdu, seq);
+            pdu.Append(body);
+            byte[] bytes = pdu.ToArray();
+            Trail(0, bytes);
+            SendData(bytes);
+        }
+
+        public override void NotifyDataIn(byte[] text, bool endOfLine)
+        {
+            incoming.Append(text);
+            while (incoming.Length() >= 16)
+            {
+                byte[] head = incoming.Slice(0, 4);
+                int length = ReadInt(head, 0);
+                if (incoming.Length() < length)
+                {
+                    break;
+                }
+                byte[] pdu = incoming.Slice(0, Math.Max(length, 16));
+                incoming.RemoveRange(0, Math.Max(length, 16));
+                Trail(1, pdu);
+                Handle(pdu);
+            }
+        }
+
+        private void Handle(byte[] pdu)
+        {
+            uint commandId = (uint)ReadInt(pdu, 4);
+            int seq = ReadInt(pdu, 12);
+            if ((commandId & Response) != 0)
+            {
+                lock (SyncRoot)
+                {
+                    responses[seq] = pdu;
+                    NetworkHelpers.PulseAll(SyncRoot);
+                }
+                return;
+            }
+            switch (commandId)
+            {
+                case DeliverSm:
+                case DataSm:
+                    int[] status = new int[] { 0 };
+                    try
+                    {
+                        Deliver(commandId, pdu, status);
+                    }
+                    catch (Exception)
+                    {
+                        status[0] = 0x08;
+                    }
+                    Send(commandId | Response, status[0], seq, new byte[] { 0 });
+                    break;
+                case EnquireLink:
+                    Send(EnquireLink | Response, 0, seq, IEngineAccess.EmptyBytes);
+                    break;
+                case Unbind:
+                    Send(Unbind | Response, 0, seq, IEngineAccess.EmptyBytes);
+                    bound = false;
+                    CloseQuietly();
+                    break;
+                default:
+                    Send(Response, 0x03, seq, IEngineAccess.EmptyBytes);
+                    break;
+            }
+        }
+
+        /// <summary>Raises a message the SMSC delivers.</summary>
+        private void Deliver(uint commandId, byte[] pdu, int[] status)
+        {
+            int offset = 16;
+            ReadCString(pdu, ref offset);
+            offset += 2;
+            string source = ReadCString(pdu, ref offset);
+            offset += 2;
+            string destination = ReadCString(pdu, ref offset);
+            string schedule = IEngineAccess.EmptyText, validity = IEngineAccess.EmptyText;
+            byte[] text = IEngineAccess.EmptyBytes;
+            if (commandId == DeliverSm)
+            {
+                offset += 3;
+                schedule = ReadCString(pdu, ref offset);
+                validity = ReadCString(pdu, ref offset);
+                offset += 4;
+                int length = pdu[offset++];
+                text = Converter2.SafeSubarray(pdu, offset, length);
+                offset += length;
+            }
+            else
+            {
+                offset += 3;
+            }
+            int reference = 0, count = 0, part = 0;
+            while (offset + 4 <= pdu.Length)
+            {
+                int tag = (pdu[offset] << 8) | pdu[offset + 1];
+                int length = (pdu[offset + 2] << 8) | pdu[offset + 3];
+                byte[] value = Converter2.SafeSubarray(pdu, offset + 4, length);
+                offset += 4 + length;
+                switch (tag)
+                {
+                    case 0x0424: text = value; break;
+                    case 0x020C: reference = value.Length >= 2 ? (value[0] << 8) | value[1] : 0; break;
+                    case 0x020E: count = value.Length > 0 ? value[0] : 0; break;
+                    case 0x020F: part = value.Length > 0 ? value[0] : 0; break;
+                }
+            }
+            if (events != null)
+            {
+                events.FireMessageIn(source, schedule, validity, TextCodec.DecodeText(text, GetCharset()), part, count, reference, destination, status);
+            }
+        }
+
+        private void Trail(int direction, byte[] pdu)
+        {
+            if (events != null)
+            {
+                int status = ReadInt(pdu, 8);
+                events.FirePITrail(direction, pdu, ReadInt(pdu, 0), ReadInt(pdu, 4), Describe((uint)ReadInt(pdu, 4)), "0x" + status.ToString("X8"), ReadInt(pdu, 12));
+            }
+        }
+
+        private static string Describe(uint commandId)
+        {
+            string name;
+            switch (commandId & ~Response)
+            {
+                case BindTransceiver: name = "bind_transceiver"; break;
+                case Unbind: name = "unbind"; break;
+                case SubmitSm: name = "submit_sm"; break;
+                case DeliverSm: name = "deliver_sm"; break;
+                case QuerySm: name = "query_sm"; break;
+                case CancelSm: name = "cancel_sm"; break;
+                case ReplaceSm: name = "replace_sm"; break;
+                case EnquireLink: name = "enquire_link"; break;
+                case SubmitMulti: name = "submit_multi"; break;
+                case DataSm: name = "data_sm"; break;
+                case 0: name = "generic_nack"; break;
+                default: name = "0x" + commandId.ToString("X8"); break;
+            }
+            return (commandId & Response) != 0 && commandId != Response ? name + "_resp" : name;
+        }
+
+        #endregion
+
+        #region Helpers
+
+        private string ServiceType()
+        {
+            return serviceType >= 0 && serviceType < ServiceTypes.Length ? ServiceTypes[serviceType] : "";
+        }
+
+        private string SetMessageId(byte[] reply)
+        {
+            int offset = 0;
+            messageId = ReadCString(reply, ref offset);
+            return messageId;
+        }
+
+        /// <summary>Up to 254 bytes go in short_message; more go in the message_payload parameter.</summary>
+        private static void AppendShortMessage(ByteBuffer2 body, byte[] text)
+        {
+            if (text.Length <= 254)
+            {
+                body.AppendByte((byte)text.Length).Append(text);
+            }
+            else
+            {
+                body.AppendByte(0);
+                AppendPayload(body, text);
+            }
+        }
+
+        private static void AppendPayload(ByteBuffer2 body, byte[] data)
+        {
+            body.AppendByte(0x04).AppendByte(0x24).AppendByte((byte)(data.Length >> 8)).AppendByte((byte)data.Length).Append(data);
+        }
+
+        private static void CString(ByteBuffer2 body, string value)
+        {
+            body.Append(Encoding.ASCII.GetBytes(value ?? "")).AppendByte(0);
+        }
+
+        private static string ReadCString(byte[] data, ref int offset)
+        {
+            int start = Math.Min(offset, data.Length);
+            int end = Array.IndexOf(data, (byte)0, start);
+            if (end < 0)
+            {
+                end = data.Length;
+            }
+            offset = end + 1;
+            return Encoding.ASCII.GetString(data, start, end - start);
+        }
+
+        private static void AppendInt(ByteBuffer2 buffer, int value)
+        {
+            buffer.AppendByte((byte)(value >> 24)).AppendByte((byte)(value >> 16)).AppendByte((byte)(value >> 8)).AppendByte((byte)value);
+        }
+
+        private static int ReadInt(byte[] data, int offset)
+        {
+            return (data[offset] << 24) | (data[offset + 1] << 16) | (data[offset + 2] << 8) | data[offset + 3];
+        }
+
+        #endregion
+
+        public override void NotifyConnected(int statusCode, string description) { if (events != null) { events.FireConnected(statusCode, description); } }
+        public override void NotifyConnectionStatus(string connectionEvent, int statusCode, string description, string extra) { if (events != null) { events.FireConnectionStatus(connectionEvent, statusCode, description); } }
+        public override void NotifyReadyToSendEvent() { if (events != null) { events.FireReadyToSend(); } }
+        public override void FireError(int errorCode, string description) { if (events != null) { events.FireError(errorCode, description); } }
+
+        public override void NotifyDisconnected(int statusCode, string description)
+        {
+            bound = false;
+            incoming.Reset();
+            if (events != null) { events.FireDisconnected(statusCode, description); }
         }
     }
 }
