@@ -102,6 +102,28 @@ namespace FileTransfer
 			this.SetInput(input);
 		}
 
+		/// <summary>The name the content type is found from (the mailers' auto-detection).</summary>
+		public string oH()
+		{
+			return this.Path2();
+		}
+
+		public void ob(string name)
+		{
+			this.ApplyKindName(name);
+		}
+
+		/// <summary>The attachment's content type.</summary>
+		public string os()
+		{
+			return this.Scheme2();
+		}
+
+		public void oP(string contentType)
+		{
+			this.ParseScheme(contentType);
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override object Clone()
 		{
