@@ -11,7 +11,7 @@ namespace FileTransfer
 	/// Recipient entry whose settings go through the virtual setters, so subclass overrides of
 	/// SetPath also run during construction.
 	/// </summary>
-	internal sealed class MailRecipient : LinkDescriptor
+	internal class MailRecipient : LinkDescriptor
 	{
 		public MailRecipient() : this("", "", null, "")
 		{
