@@ -212,6 +212,11 @@ namespace FileTransfer
             {
                 top.SetFragment(Guid.NewGuid().ToString("N"));
             }
+            if (top.Scheme2().Length == 0)
+            {
+                // A message without a content type of its own is a mixed multipart.
+                top.Scheme = StringTable.StringLookup.KX0HrYNeb(320232);
+            }
             byte[] boundary = Converter2.EncodeDefault(top.Fragment2());
             byte[] crlf = IEngineAccess.CrLfBytes;
             int count = parts.GetCount();
@@ -328,6 +333,18 @@ namespace FileTransfer
             FireHeaders(-1, headers);
 
             string boundaryText = top.Fragment2();
+            if (boundaryText.Length == 0)
+            {
+                // The boundary attribute is read through the header texts; when it does not come
+                // out of them, the body's first delimiter line gives it.
+                int dashes = IndexOf(source, Dashes, bodyStart);
+                int lineEnd = dashes < 0 ? -1 : IndexOf(source, IEngineAccess.CrLfBytes, dashes);
+                if (dashes >= 0 && lineEnd > dashes + 2 && (dashes == bodyStart || (source[dashes - 1] == '\n' && source[dashes - 2] == '\r')))
+                {
+                    boundaryText = Converter2.DecodeDefault(Converter2.SafeSubarray(source, dashes + 2, lineEnd - dashes - 2));
+                    top.SetFragment(boundaryText);
+                }
+            }
             if (boundaryText.Length == 0)
             {
                 AddPart(headerText, bodyStart, source.Length);
