@@ -5,7 +5,7 @@ namespace FileTransfer
 	/// <summary>
 	/// Describes one transfer item. Equality is decided by Group alone.
 	/// </summary>
-	internal sealed class DownloadItem : ConfigBase
+	internal class DownloadItem : ConfigBase
 	{
 		internal QualifiedName Group;
 

@@ -26,7 +26,7 @@ namespace FileTransfer
 
 		private byte[] delimiter;
 
-		private int bufferSize;
+		protected internal int bufferSize;
 
 		private bool connectingFlag;
 
