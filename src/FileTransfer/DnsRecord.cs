@@ -99,6 +99,14 @@ namespace FileTransfer
             recordType = Type;
         }
 
+        /// <summary>The charset of the record's texts, that of the engine that read it.</summary>
+        internal string Charset = string.Empty;
+
+        public string GetEncoding()
+        {
+            return Charset;
+        }
+
         public byte[] GetMessage()
         {
             return message;

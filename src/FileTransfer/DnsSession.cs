@@ -199,7 +199,9 @@ namespace FileTransfer
                     }
                     if (section == recordSource)
                     {
-                        found.Append(new DnsRecord(b, offset, length, name.ToText(), recordClass, type));
+                        DnsRecord record = new DnsRecord(b, offset, length, name.ToText(), recordClass, type);
+                        record.Charset = GetCharset();
+                        found.Append(record);
                     }
                     offset += length;
                 }

@@ -57,6 +57,7 @@ namespace FileTransfer
         public object EditAboutValue(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
         public object AboutEditor(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
         public object azr(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
+        public object EditValue(int id, ITypeDescriptorContext context, IServiceProvider provider, object value) { return this.OpenHelpLink(id, context, provider, value); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override UITypeEditorEditStyle GetEditStyle(System.ComponentModel.ITypeDescriptorContext context)

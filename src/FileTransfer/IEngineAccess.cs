@@ -143,6 +143,8 @@ namespace FileTransfer
         public string get_charset() { return this.GetCharset(); }
         public string GetCodePage() { return this.GetCharset(); }
         public string L() { return this.GetCharset(); }
+        public string b() { return this.GetCharset(); }
+        public void oA(string value) { this.SetCharset(value); }
 
         /// <summary>
         /// Applies one "name=value" setting, or reads one when only a name is given, through

@@ -21,6 +21,8 @@ namespace FileTransfer
 
         internal String DecodeText(Byte[] buffer) { return this.DecodeToString(buffer); }
 
+        internal String GetString(Byte[] buffer) { return this.DecodeToString(buffer); }
+
         internal String E(Byte[] buffer, Int32 index, Int32 count) { return this.DecodeBytes(buffer, index, count); }
 
         /// <summary>Sets the charset used to encode text; null clears it.</summary>

@@ -296,6 +296,8 @@ namespace FileTransfer
 
         public TextEntry(string file) { this.file = file ?? ""; }
 
+        public TextEntry(string file, string id, string imageType) : base("", id, "") { this.file = file ?? ""; this.imageType = imageType ?? ""; }
+
         public new string GetLabel() { return this.file; }
         public new void SetLabel(string value) { this.file = value ?? ""; }
         public new string GetSource() { return this.imageType; }

@@ -139,7 +139,7 @@ using System.Runtime.CompilerServices;
 				OutputFile = FileHandle.CreateTempFileIn(outputPath);
 				try
 				{
-					stream = new FileWriteStream(OutputFile);
+					stream = new FileWriteStream(OutputFile.GetPathOrOriginal());
 				}
 				catch (IOException)
 				{
@@ -714,7 +714,7 @@ using System.Runtime.CompilerServices;
 		{
 			if (!Path.IsPathRooted(path))
 			{
-				return new FileHandle(baseDirectory, path).GetPathOrOriginal();
+				return new FileHandle(Path.Combine(baseDirectory, path)).GetPathOrOriginal();
 			}
 			return path;
 		}

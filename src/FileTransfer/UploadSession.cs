@@ -33,7 +33,6 @@ namespace FileTransfer
         private StreamWrapper inputStream;
         private int maxItems;
         private bool reportProgress;
-        private bool unquotedBoundary;
 
         public UploadSession(object owner, object syncRoot) : base(syncRoot)
         {
@@ -73,9 +72,11 @@ namespace FileTransfer
         public void SetMaxItems(int value) { maxItems = value; }
         public void SetReportProgress(bool value) { reportProgress = value; }
 
-        /// <summary>Writes the boundary attribute without quotes.</summary>
-        public bool GetSuspended() { return unquotedBoundary; }
-        public void g(bool value) { unquotedBoundary = value; }
+        /// <summary>Boundary attributes are written quoted.</summary>
+        public bool GetSuspended() { return false; }
+
+        /// <summary>The charset of the texts, as the mail engine that builds the message has it.</summary>
+        public void g(string charset) { SetCharset(charset); }
 
         #endregion
 
