@@ -99,14 +99,6 @@ namespace FileTransfer
             recordType = Type;
         }
 
-        /// <summary>The charset of the record's texts, that of the engine that read it.</summary>
-        internal string Charset = string.Empty;
-
-        public string GetEncoding()
-        {
-            return Charset;
-        }
-
         public byte[] GetMessage()
         {
             return message;
@@ -163,6 +155,12 @@ namespace FileTransfer
         public string GetTypeName()
         {
             return !IsKnownType() ? "" : recordTypes[recordType].Name;
+        }
+
+        /// <summary>The charset of the record's text: the system default, as its field buffer uses.</summary>
+        public string GetEncoding()
+        {
+            return "";
         }
 
         public byte[] GetCurrentRdata()

@@ -199,9 +199,7 @@ namespace FileTransfer
                     }
                     if (section == recordSource)
                     {
-                        DnsRecord record = new DnsRecord(b, offset, length, name.ToText(), recordClass, type);
-                        record.Charset = GetCharset();
-                        found.Append(record);
+                        found.Append(new DnsRecord(b, offset, length, name.ToText(), recordClass, type));
                     }
                     offset += length;
                 }
