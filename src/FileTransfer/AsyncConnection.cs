@@ -103,7 +103,7 @@ namespace FileTransfer
                     {
                         while (ResetState())
                         {
-                            base.WaitRemaining();
+                            ((TraceRecorder)this).WaitRemaining();
                         }
                         CheckEvents();
                         if (errorText.Length > 0)
@@ -137,7 +137,7 @@ namespace FileTransfer
             SetActive3(true);
             while (IsHandshaking())
             {
-                base.WaitRemaining();
+                ((TraceRecorder)this).WaitRemaining();
             }
             if (!ResetState())
             {

@@ -106,7 +106,7 @@ namespace FileTransfer
                 SetActive3(true);
                 while (IsHandshaking())
                 {
-                    base.WaitRemaining();
+                    ((TraceRecorder)this).WaitRemaining();
                 }
                 if (!ResetState())
                 {
@@ -301,7 +301,7 @@ namespace FileTransfer
                         {
                             throw PendingError ?? new ProtocolException(32000, "The connection closed.");
                         }
-                        base.WaitRemaining();
+                        ((TraceRecorder)this).WaitRemaining();
                     }
                 }
                 finally

@@ -130,7 +130,7 @@ namespace FileTransfer
                     }
                     while (!finished && ResetState())
                     {
-                        base.WaitRemaining();
+                        ((TraceRecorder)this).WaitRemaining();
                     }
                     CheckEvents();
                     if (GetErrorText().Length > 0)
