@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -6,15 +7,42 @@ namespace Tests
     public class TerminalTests
     {
         [Fact]
-        public void MainWindowOpensAsMdiContainer()
+        public void WithoutALicenceKeyTheHubRefusesAndTheWindowsStayClosed()
         {
             using (var form = new Terminal.MainForm())
             {
                 form.Show();
                 Application.DoEvents();
                 Assert.True(form.IsMdiContainer);
-                Assert.True(form.Visible);
+                Assert.Null(form.Hub);
+                Assert.False(form.WindowsMenu.Enabled);
+                Assert.Contains("license", form.StatusText.Text);
                 form.Close();
+            }
+        }
+
+        [Fact]
+        public void TheHubOpensTheClientsWindowsAsChildren()
+        {
+            FileTransfer.IEngineAccess.licensed = true;
+            CoreTestSetup.Ensure();
+            try
+            {
+                using (var form = new Terminal.MainForm())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.NotNull(form.Hub);
+                    Assert.Same(form, form.Hub.MdiParent);
+                    form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Market Movement").PerformClick();
+                    Assert.Single(form.MdiChildren);
+                    Assert.IsType<HelperUtility.MarketMovement>(form.MdiChildren[0]);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
             }
         }
     }

@@ -1,14 +1,28 @@
 using System;
+using System.ComponentModel;
 using System.Configuration;
+using System.IO;
 using System.Windows.Forms;
+using HelperUtility;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace Terminal
 {
-    /// <summary>The client's main window: an MDI container whose menu opens the client's windows.</summary>
+    /// <summary>
+    /// The client's main window: an MDI container. It creates the hub (BroadCastConverterObj), which
+    /// opens the client's windows as MDI children, loads the masters, connects to the feed (IQS) and to
+    /// the EOD/chart servers named in the settings, and opens each window from the Windows menu.
+    /// </summary>
     public class MainForm : Form
     {
         internal readonly MenuStrip Menu = new MenuStrip();
         internal readonly ToolStripMenuItem FileMenu = new ToolStripMenuItem("&File");
+        internal readonly ToolStripMenuItem WindowsMenu = new ToolStripMenuItem("&Windows");
+        internal readonly StatusStrip Status = new StatusStrip();
+        internal readonly ToolStripStatusLabel StatusText = new ToolStripStatusLabel();
+
+        /// <summary>The hub, or null when it refused to start.</summary>
+        internal BroadCastConverterObj Hub;
 
         public MainForm()
         {
@@ -17,9 +31,84 @@ namespace Terminal
             Size = new System.Drawing.Size(1024, 700);
             WindowState = FormWindowState.Maximized;
             FileMenu.DropDownItems.Add("E&xit", null, (s, e) => Close());
+            // The hub asks for the scrip and shows the chart itself.
+            WindowsMenu.DropDownItems.Add("&Chart", null, (s, e) => Hub.ShowChartFor(DockState.Document));
+            AddWindow("&Option Brain", () => new OptionBrain(Hub));
+            AddWindow("&Strategy", () => new StrategyForm(Hub));
+            AddWindow("&Trade Guide Signal Tracker", () => new TradeGuideSignalTracker(Hub));
+            AddWindow("&Events Tracker", () => new EventsTracker(Hub));
+            AddWindow("Con&dition Tracker", () => new Condition_Tracker(Hub));
+            AddWindow("S&hifting Tracker", () => new FormShiftingTracker(Hub));
+            AddWindow("&Market Movement", () => new MarketMovement(Hub));
+            AddWindow("O&I Market Movement", () => new OIMarketMovement(Hub));
+            AddWindow("Spread &Watch", () => new SpreadWatch(Hub));
+            AddWindow("&Price Alerts", () => new frmPriceAlerts(Hub));
+            AddWindow("Ch&at", () => new FrmChatBox(Hub));
+            AddWindow("&Find Scrip", () => new FindScripCodeByScripName(Hub));
             Menu.Items.Add(FileMenu);
+            Menu.Items.Add(WindowsMenu);
             MainMenuStrip = Menu;
+            Status.Items.Add(StatusText);
+            Controls.Add(Status);
             Controls.Add(Menu);
+            Load += (s, e) => StartHub();
+        }
+
+        /// <summary>A menu item that opens one of the client's windows as a child of this one.</summary>
+        private void AddWindow(string text, Func<object> open)
+        {
+            WindowsMenu.DropDownItems.Add(text, null, (s, e) => ShowWindow(open()));
+        }
+
+        internal void ShowWindow(object window)
+        {
+            Form form = window as Form;
+            if (form == null)
+                return;
+            form.MdiParent = this;
+            form.Show();
+        }
+
+        /// <summary>
+        /// Creates the hub and sets it going. Without a runtime licence key for the network
+        /// components the hub refuses (its links check the licence at once): the refusal is shown and
+        /// the client's windows stay closed.
+        /// </summary>
+        internal void StartHub()
+        {
+            try
+            {
+                Hub = new BroadCastConverterObj();
+            }
+            catch (LicenseException ex)
+            {
+                Hub = null;
+                WindowsMenu.Enabled = false;
+                StatusText.Text = ex.Message;
+                return;
+            }
+            Hub.ChartIsMdi = true;
+            Hub.MdiParent = this;
+            Hub.StratServerIP = Setting("ServerHost", "127.0.0.1");
+            Hub.StratServerPort1 = int.Parse(Setting("StrategyServerPort", "20001"));
+            Hub.StratServerPort2 = int.Parse(Setting("ChartServerPort", "20002"));
+
+            TNewErrors error;
+            Hub.UpdateMasters(Path.Combine(Application.StartupPath, Setting("MastersFile", "Masters.zip")), Setting("MastersPassword", ""), out error);
+            StatusText.Text = "Masters: " + error;
+
+            IClientInfoToIQSRecord login = new IClientInfoToIQSRecord();
+            // 'Q' is the hub's login header for a fresh connection (its own timer reconnects send 'q').
+            login.Header.MsgType = 'Q';
+            string user = Setting("UserId", "");
+            login.FEUserID = user.PadRight(15).ToCharArray(0, 15);
+            login.FEUserIDLength = (byte) Math.Min(user.Length, 15);
+            login.FEUserName = login.FEUserID.Clone() as char[];
+            Array.Resize(ref login.FEUserName, 30);
+            login.FEUserNameLength = login.FEUserIDLength;
+            login.Version = new char[10];
+            login.Junk = new byte[43];
+            Hub.TcpConnectToIQS(Setting("IqsHost", "127.0.0.1"), int.Parse(Setting("IqsPort", "7100")), login, (records, error) => { });
         }
 
         /// <summary>A setting of the exe's .config, or the default when it holds none.</summary>
