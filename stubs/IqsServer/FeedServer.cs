@@ -1,0 +1,350 @@
+// Stand-in for the IQS feed server, which can't be had: the TCP feed that the client's hub logs in
+// to (BroadCastConverterObj.TcpConnectToIQS through the IQS link of Socks). It replays the trades of
+// a CSV file as SH1Record 'A' ticks, to every scrip of a segment when the login asks for all of
+// them and otherwise to the scrips subscribed ('D'), sends '1' heartbeats and hears the client's
+// replies, and answers the intraday tick-history request ('r') from the same trades. The records
+// are the client's own (HelperUtility).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Threading;
+using HelperUtility;
+
+namespace IqsServer
+{
+    /// <summary>
+    /// One row of the data file, with the scrip's day volume and average price up to it.
+    /// </summary>
+    public class Trade
+    {
+        public char Exch;
+        public int Code, Segment, Time, Qty, CumQty, Oi;
+        public float Rate, AvgPrice;
+    }
+
+    public class FeedServer : IDisposable
+    {
+        private static readonly DateTime BaseDate = new DateTime(1980, 1, 1);
+        private static readonly int HeaderSize = Marshal.SizeOf(typeof(THeaderRecord));
+
+        private class Client
+        {
+            public TcpClient Tcp;
+            public NetworkStream Stream;
+            public bool[] AllScrips = new bool[12];
+            public HashSet<string> Subscribed = new HashSet<string>();
+            public bool[] SentLive;
+            public DateTime LastHeard = DateTime.Now;
+        }
+
+        private readonly List<Trade> _trades;
+        private readonly int _intervalMs, _heartbeatMs;
+        private readonly object _sync = new object();
+        private readonly List<Client> _clients = new List<Client>();
+        private readonly ManualResetEvent _firstLogin = new ManualResetEvent(false);
+        private TcpListener _listener;
+        private int _released;
+        private volatile bool _running;
+
+        public int Port { get; private set; }
+
+        /// <summary>
+        /// The trades released so far; the rest are still to come.
+        /// </summary>
+        public int Released { get { lock (_sync) return _released; } }
+
+        /// <summary>
+        /// csvPath: rows of exch,code,time (yyyy-MM-dd HH:mm:ss),rate,qty[,oi] after a header line.
+        /// intervalMs: the time between two trades of the replay, which starts with the first login.
+        /// heartbeatMs: the time between two heartbeats; a client silent for three of them is dropped.
+        /// </summary>
+        public FeedServer(string csvPath, int intervalMs, int heartbeatMs)
+        {
+            _intervalMs = intervalMs;
+            _heartbeatMs = heartbeatMs;
+            _trades = new List<Trade>();
+            foreach (string line in File.ReadAllLines(csvPath).Skip(1).Where(l => l.Trim().Length > 0))
+            {
+                string[] f = line.Split(',');
+                Trade t = new Trade
+                {
+                    Exch = f[0].Trim()[0],
+                    Code = int.Parse(f[1]),
+                    Time = (int)(DateTime.ParseExact(f[2].Trim(), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) - BaseDate).TotalSeconds,
+                    Rate = float.Parse(f[3], CultureInfo.InvariantCulture),
+                    Qty = int.Parse(f[4]),
+                    Oi = f.Length > 5 ? int.Parse(f[5]) : 0
+                };
+                t.Segment = IntellectExtensions.GetExchPosOnCode(t.Exch, t.Code);
+                _trades.Add(t);
+            }
+            _trades = _trades.OrderBy(t => t.Time).ToList();
+            // The day's volume and volume-weighted price of each scrip, trade by trade.
+            Dictionary<string, double[]> totals = new Dictionary<string, double[]>();
+            foreach (Trade t in _trades)
+            {
+                double[] sum;
+                if (!totals.TryGetValue(Key(t.Exch, t.Code), out sum))
+                    totals[Key(t.Exch, t.Code)] = sum = new double[2];
+                sum[0] += t.Qty;
+                sum[1] += (double)t.Qty * t.Rate;
+                t.CumQty = (int)sum[0];
+                t.AvgPrice = (float)(sum[1] / sum[0]);
+            }
+        }
+
+        public void Start(int port)
+        {
+            _listener = new TcpListener(IPAddress.Loopback, port);
+            _listener.Start();
+            Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
+            _running = true;
+            new Thread(AcceptLoop) { IsBackground = true }.Start();
+            new Thread(ReplayLoop) { IsBackground = true }.Start();
+            new Thread(HeartbeatLoop) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            _running = false;
+            _firstLogin.Set();
+            try { _listener.Stop(); } catch { }
+            lock (_sync)
+            {
+                foreach (Client c in _clients.ToArray())
+                    Drop(c);
+            }
+        }
+
+        private static string Key(char exch, int code)
+        {
+            return exch + "," + code;
+        }
+
+        private void AcceptLoop()
+        {
+            while (_running)
+            {
+                TcpClient tcp;
+                try { tcp = _listener.AcceptTcpClient(); }
+                catch { return; }
+                new Thread(() => Serve(tcp)) { IsBackground = true }.Start();
+            }
+        }
+
+        /// <summary>
+        /// The client opens with its login record (IClientInfoToIQSRecord), then sends records that
+        /// start with a THeaderRecord.
+        /// </summary>
+        private void Serve(TcpClient tcp)
+        {
+            tcp.SendTimeout = 5000;
+            Client c = new Client { Tcp = tcp, Stream = tcp.GetStream(), SentLive = new bool[_trades.Count] };
+            try
+            {
+                IClientInfoToIQSRecord login = ReadExact(c.Stream, Marshal.SizeOf(typeof(IClientInfoToIQSRecord))).ToStructure<IClientInfoToIQSRecord>();
+                // The "all scrips" flags name the NSE cash, NSE derivative and BSE cash segments,
+                // the hub's exchange slots 0, 1 and 2; every other segment is selective.
+                c.AllScrips[0] = login.AllScripsNseCash != 0;
+                c.AllScrips[1] = login.AllScripsNseDeriv != 0;
+                c.AllScrips[2] = login.AllScripsBseCash != 0;
+                Console.WriteLine("IQS login " + login.UserId + " all scrips: NSE " + c.AllScrips[0] + ", NSEFO " + c.AllScrips[1] + ", BSE " + c.AllScrips[2]);
+                lock (_sync)
+                {
+                    _clients.Add(c);
+                    SendStatus(c);
+                }
+                _firstLogin.Set();
+                while (_running)
+                {
+                    byte[] header = ReadExact(c.Stream, HeaderSize);
+                    THeaderRecord h = header.ToStructure<THeaderRecord>();
+                    // The history requests carry in MsgLen the size of TScripIDayHistoryRecord but
+                    // are sent as the shorter TReqScripIntraDayHistoryVolRecord, which frames them.
+                    int bodyLen = h.MsgType == 'r' || h.MsgType == 'o' ? Marshal.SizeOf(typeof(TReqScripIntraDayHistoryVolRecord)) - HeaderSize : h.MsgLen;
+                    byte[] message = header.Concat(ReadExact(c.Stream, bodyLen)).ToArray();
+                    lock (_sync)
+                    {
+                        c.LastHeard = DateTime.Now;
+                        if (h.MsgType == 'D')
+                        {
+                            TReqDataForScripRecord req = message.ToStructure<TReqDataForScripRecord>();
+                            if (req.AddToList != 0)
+                                c.Subscribed.Add(Key(req.Exch, req.Code));
+                            else
+                                c.Subscribed.Remove(Key(req.Exch, req.Code));
+                        }
+                        else if (h.MsgType == 'r')
+                        {
+                            SendHistory(c, message.ToStructure<TReqScripIntraDayHistoryVolRecord>());
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                lock (_sync)
+                    Drop(c);
+            }
+        }
+
+        private static byte[] ReadExact(Stream s, int count)
+        {
+            byte[] buf = new byte[count];
+            int got = 0;
+            while (got < count)
+            {
+                int n = s.Read(buf, got, count - got);
+                if (n <= 0)
+                    throw new EndOfStreamException();
+                got += n;
+            }
+            return buf;
+        }
+
+        /// <summary>
+        /// Releases the trades one by one, the first when a client has logged in, and sends each to
+        /// the clients that want it; at the end every segment is reported closed.
+        /// </summary>
+        private void ReplayLoop()
+        {
+            _firstLogin.WaitOne();
+            for (int i = 0; i < _trades.Count && _running; i++)
+            {
+                Thread.Sleep(_intervalMs);
+                lock (_sync)
+                {
+                    _released = i + 1;
+                    Trade t = _trades[i];
+                    foreach (Client c in _clients.ToArray())
+                    {
+                        if (c.AllScrips[t.Segment] || c.Subscribed.Contains(Key(t.Exch, t.Code)))
+                        {
+                            SH1Record r = Record(t.Exch, t.Code, t.Time, 'A');
+                            r.Rate = t.Rate;
+                            r.Qty = t.Qty;
+                            r.CumQty = t.CumQty;
+                            r.AvgTradePrize = t.AvgPrice;
+                            r.OpenInt = t.Oi;
+                            c.SentLive[i] = true;
+                            Send(c, r);
+                        }
+                    }
+                }
+            }
+            lock (_sync)
+            {
+                foreach (Client c in _clients.ToArray())
+                    SendStatus(c);
+            }
+        }
+
+        /// <summary>
+        /// Every heartbeat a client gets a '1' record and answers with a '1' header; one that has
+        /// sent nothing for three heartbeats is dropped.
+        /// </summary>
+        private void HeartbeatLoop()
+        {
+            while (_running)
+            {
+                Thread.Sleep(_heartbeatMs);
+                lock (_sync)
+                {
+                    foreach (Client c in _clients.ToArray())
+                    {
+                        if ((DateTime.Now - c.LastHeard).TotalMilliseconds > 3 * _heartbeatMs)
+                        {
+                            Console.WriteLine("IQS client silent, dropped");
+                            Drop(c);
+                        }
+                        else
+                            Send(c, Record('\0', 0, _released > 0 ? _trades[_released - 1].Time : 0, '1'));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 'Y' for each segment of the data: open while trades are still to come, closed after.
+        /// </summary>
+        private void SendStatus(Client c)
+        {
+            TNewExchangeStatus status = _released < _trades.Count ? TNewExchangeStatus.nesOpen : TNewExchangeStatus.nesClosed;
+            foreach (Trade t in _trades.GroupBy(t => t.Segment).Select(g => g.First()))
+            {
+                SH1Record r = Record(t.Exch, t.Code, _released > 0 ? _trades[_released - 1].Time : t.Time, 'Y');
+                r.Exchstatus = (byte)status;
+                Send(c, r);
+            }
+        }
+
+        /// <summary>
+        /// The scrip's trades released so far up to UptoTime that the client has not had live: an
+        /// 's' record with their count, 't' records of two trades each (quantities per trade), and
+        /// a closing 'u'.
+        /// </summary>
+        private void SendHistory(Client c, TReqScripIntraDayHistoryVolRecord req)
+        {
+            List<Trade> history = new List<Trade>();
+            for (int i = 0; i < _released; i++)
+            {
+                Trade t = _trades[i];
+                if (t.Exch == req.Exch && t.Code == req.Code && !c.SentLive[i] && (req.UptoTime <= 0 || t.Time <= req.UptoTime))
+                    history.Add(t);
+            }
+            SH1Record start = Record(req.Exch, req.Code, history.Count > 0 ? history[0].Time : req.UptoTime, 's');
+            start.HistoryRecCntB = history.Count;
+            Send(c, start);
+            for (int i = 0; i < history.Count; i += 2)
+            {
+                SH1Record r = Record(req.Exch, req.Code, history[i].Time, 't');
+                r.RateA = history[i].Rate;
+                r.QtyA = history[i].Qty;
+                if (i + 1 < history.Count)
+                {
+                    r.TimeB = history[i + 1].Time;
+                    r.RateB = history[i + 1].Rate;
+                    r.QtyB = history[i + 1].Qty;
+                }
+                Send(c, r);
+            }
+            if (history.Count > 0)
+                Send(c, Record(req.Exch, req.Code, history[history.Count - 1].Time, 'u'));
+            Console.WriteLine("IQS history " + req.Exch + " " + req.Code + ": " + history.Count + " trades");
+        }
+
+        private static SH1Record Record(char exch, int code, int time, char type)
+        {
+            SH1Record r = new SH1Record();
+            r.Exch = (byte)exch;
+            r.ExchCode = code;
+            r.RecTime = time;
+            r.RecType = (byte)type;
+            return r;
+        }
+
+        private void Send(Client c, SH1Record r)
+        {
+            try
+            {
+                byte[] bytes = r.ToByteArray();
+                c.Stream.Write(bytes, 0, bytes.Length);
+            }
+            catch (Exception)
+            {
+                Drop(c);
+            }
+        }
+
+        private void Drop(Client c)
+        {
+            _clients.Remove(c);
+            try { c.Tcp.Close(); } catch { }
+        }
+    }
+}
