@@ -303,7 +303,8 @@ namespace HelperUtility
     internal enum PriceCatagories
     {
         Price,
-        Signals
+        Signals,
+        None
     }
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     internal struct NotesText
@@ -355,11 +356,6 @@ namespace HelperUtility
         internal float Height;
     }
 
-    public struct InteractiveIpAndPort
-    {
-        public string Ip;
-        public int PortNo;
-    }
     /// <summary>
     /// Twenty byte slots take 20 bytes in total, and each input is limited to 0 to 255.
     /// </summary>
