@@ -13,6 +13,12 @@ namespace FileTransfer
             return this.MemberwiseClone();
         }
 
+        /// <summary>The charset of the record's text; records without one have none.</summary>
+        public virtual string Charset2()
+        {
+            return IEngineAccess.EmptyText;
+        }
+
         public virtual string[] GetDescriptiveProps()
         {
             return new string[0];

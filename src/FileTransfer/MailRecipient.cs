@@ -11,7 +11,7 @@ namespace FileTransfer
 	/// Recipient entry whose settings go through the virtual setters, so subclass overrides of
 	/// SetPath also run during construction.
 	/// </summary>
-	internal sealed class MailRecipient : LinkDescriptor
+	internal class MailRecipient : LinkDescriptor
 	{
 		public MailRecipient() : this("", "", null, "")
 		{
@@ -100,6 +100,28 @@ namespace FileTransfer
 				this.ApplyKindName(this.Path2());
 			}
 			this.SetInput(input);
+		}
+
+		/// <summary>The name the content type is found from (the mailers' auto-detection).</summary>
+		public string oH()
+		{
+			return this.Path2();
+		}
+
+		public void ob(string name)
+		{
+			this.ApplyKindName(name);
+		}
+
+		/// <summary>The attachment's content type.</summary>
+		public string os()
+		{
+			return this.Scheme2();
+		}
+
+		public void oP(string contentType)
+		{
+			this.ParseScheme(contentType);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -490,6 +490,10 @@ namespace HelperUtility
         public byte Section;
         public ScripInfoRec[] ScripInfo;
         public TOptimisationRecord OptiRec;
+
+        // The first scrip's code and the strategy, as the optimisation file's rows name them.
+        public string CurCode => ScripInfo[0].CurCode.ToString();
+        public byte StrategyId => StrategyType;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -911,5 +915,16 @@ namespace HelperUtility
 
         public Int32 SPScripCode1;
         public Int32 SPScripCode2;
+
+        // The same fields under the names the signal windows read them by.
+        public string Symbol => Name == null ? "" : new string(Name, 0, NameLength);
+        public string ScripName => Symbol;
+        public string Inst => Symbol;
+        public byte CpType => CPType;
+        public Int32 Exp => ExpiryDate;
+        public Int32 LastExpiry => ExpiryDate;
+        public DateTime Expiry => IntellectExtensions.ToDateTime(ExpiryDate);
+        public float strikerate => StrikePrice;
+        public byte InstrumentType => OFISType;
     }
 }

@@ -56,8 +56,14 @@ namespace HelperUtility
             ExportedKeys = new List<string>();
             CompletedRequests = new List<string>();
             InitializeComponent();
-            // Passes int.MaxValue as both working-set bounds for this process.
-            SetProcessWorkingSetSize32(Process.GetCurrentProcess().Handle, int.MaxValue, int.MaxValue);
+            // Passes int.MaxValue as both working-set bounds for this process. Off Windows the
+            // kernel32 export does not exist and the process keeps the system's bounds.
+            try
+            {
+                SetProcessWorkingSetSize32(Process.GetCurrentProcess().Handle, int.MaxValue, int.MaxValue);
+            }
+            catch (EntryPointNotFoundException) { }
+            catch (DllNotFoundException) { }
             StudyRecords = new StudyLoadDefRec[0];
             // Starts at 1024 bytes; WriteAndExtend grows it as data is appended.
             ReceiveBuffer = new IBuffer(1024);
@@ -298,7 +304,7 @@ namespace HelperUtility
             if (MainWorker != null)
             {
                 // Returns without waiting for queued work to finish.
-                MainWorker.Shutdown(waitForTasks: false, verbose: false);
+                MainWorker.Shutdown(false, false);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -392,7 +398,7 @@ namespace HelperUtility
                             // Exchange and scrip code from the reply header must both match.
                             if (exch == replyHeader.EODRplyHdr.Exch && code == replyHeader.EODRplyHdr.ScripCode)
                             {
-                                TEODIntraDayReply[] d = GetPostTodayHist(exch, code);
+                                TEODIntraDayReply[] d = ReadIntradayFile(exch, code);
                                 // Periodicity is changed before ReadDailyData so the daily read
                                 // sees the updated intraday data.
                                 ChangeDailyPeriodicityForIntradayNew(k, 0, '7', d);
@@ -424,7 +430,7 @@ namespace HelperUtility
                                 }
                                 if (exch == replyHeader.EODRplyHdr.Exch && code == replyHeader.EODRplyHdr.ScripCode)
                                 {
-                                    TEODIntraDayReply[] d = GetPostTodayHist(exch, code);
+                                    TEODIntraDayReply[] d = ReadIntradayFile(exch, code);
                                     ChangeDailyPeriodicityForIntradayNew(k, i, '7', d);
                                     ReadDailyData(k, i);
                                     SetIntradayRowCount(k, d);
