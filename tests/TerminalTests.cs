@@ -24,25 +24,17 @@ namespace Tests
         [Fact]
         public void TheHubOpensTheClientsWindowsAsChildren()
         {
-            FileTransfer.IEngineAccess.licensed = true;
-            CoreTestSetup.Ensure();
-            try
+            using (new Licensed())
+            using (var form = new Terminal.MainForm())
             {
-                using (var form = new Terminal.MainForm())
-                {
-                    form.Show();
-                    Application.DoEvents();
-                    Assert.NotNull(form.Hub);
-                    Assert.Same(form, form.Hub.MdiParent);
-                    form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Market Movement").PerformClick();
-                    Assert.Single(form.MdiChildren);
-                    Assert.IsType<HelperUtility.MarketMovement>(form.MdiChildren[0]);
-                    form.Close();
-                }
-            }
-            finally
-            {
-                FileTransfer.IEngineAccess.licensed = false;
+                form.Show();
+                Application.DoEvents();
+                Assert.NotNull(form.Hub);
+                Assert.Same(form, form.Hub.MdiParent);
+                form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Market Movement").PerformClick();
+                Assert.Single(form.MdiChildren);
+                Assert.IsType<HelperUtility.MarketMovement>(form.MdiChildren[0]);
+                form.Close();
             }
         }
     }

@@ -94,7 +94,7 @@ namespace Terminal
             Hub.StratServerPort2 = int.Parse(Setting("ChartServerPort", "20002"));
 
             TNewErrors error;
-            Hub.UpdateMasters(Path.Combine(Application.StartupPath, Setting("MastersFile", "Masters.zip")), Setting("MastersPassword", ""), out error);
+            Hub.UpdateMasters(Path.Combine(Application.StartupPath, Setting("MastersFile", "MASTER_FILE.txt")), Setting("MastersPassword", ""), out error);
             StatusText.Text = "Masters: " + error;
 
             IClientInfoToIQSRecord login = new IClientInfoToIQSRecord();
