@@ -900,10 +900,8 @@ namespace HelperUtility
             }
 
             string FileName = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr + @"\Bhav.xls";
-            DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString();
+            DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr;
 
-            // Only the two bucket levels are created here. The per-code folder in FileName is left
-            // for the writer.
             if (!Directory.Exists(DirPath))
             {
                 Directory.CreateDirectory(DirPath);
@@ -941,8 +939,7 @@ namespace HelperUtility
             }
 
             string FileName = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr + @"\eBhav.xls";
-            // Only the two bucket levels are created here, not the per-code folder.
-            DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString();
+            DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr;
 
             if (!Directory.Exists(DirPath))
             {
