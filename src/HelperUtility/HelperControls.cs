@@ -36,6 +36,9 @@ namespace HelperUtility
             Size = new Size(320, 80);
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
             timer.Tick += OnTimerTick;
+            // The windows that own a pop-up hand it their messages from worker threads with
+            // Invoke, so its handle exists from the start, on the thread that creates it.
+            CreateHandle();
         }
 
         /// <summary>

@@ -4,7 +4,8 @@
 // TEODRequestHeaderRecord and its body in, a TEODReplyHeaderRecord and its records out (the
 // records of CommonTypes.EOD). It answers the login (101), the handshake (20), the last data date
 // (3), corporate actions (2), daily bars (1) and intraday bars (5), each computed from the request
-// and a CSV file; other requests are logged and get no reply.
+// and a CSV file; a chat line (74) from a user logged in on the strategy port goes on to the user
+// it names, if logged in there; other requests are logged and get no reply.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -40,6 +41,8 @@ namespace EodServer
         private readonly byte _handshakeSeconds;
         private readonly List<TcpListener> _listeners = new List<TcpListener>();
         private readonly List<TcpClient> _clients = new List<TcpClient>();
+        // The users logged in on the strategy port, by id, and their links.
+        private readonly Dictionary<string, NetworkStream> _users = new Dictionary<string, NetworkStream>();
         private volatile bool _running;
 
         public int StrategyPort { get; private set; }
@@ -90,8 +93,8 @@ namespace EodServer
         public void Start(int strategyPort, int chartsPort)
         {
             _running = true;
-            StrategyPort = Listen(strategyPort);
-            ChartsPort = Listen(chartsPort);
+            StrategyPort = Listen(strategyPort, true);
+            ChartsPort = Listen(chartsPort, false);
         }
 
         public void Dispose()
@@ -104,7 +107,7 @@ namespace EodServer
                     try { c.Close(); } catch { }
         }
 
-        private int Listen(int port)
+        private int Listen(int port, bool strategy)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
@@ -118,13 +121,13 @@ namespace EodServer
                     catch { return; }
                     lock (_clients)
                         _clients.Add(tcp);
-                    new Thread(() => Serve(tcp)) { IsBackground = true }.Start();
+                    new Thread(() => Serve(tcp, strategy)) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
-        private void Serve(TcpClient tcp)
+        private void Serve(TcpClient tcp, bool strategy)
         {
             try
             {
@@ -133,9 +136,18 @@ namespace EodServer
                 {
                     TEODRequestHeaderRecord hdr = FromBytes<TEODRequestHeaderRecord>(ReadExact(stream, Marshal.SizeOf(typeof(TEODRequestHeaderRecord))));
                     byte[] body = ReadExact(stream, hdr.RequestLen);
+                    if (strategy && hdr.RequestType == 101)
+                        lock (_users)
+                            _users[new string(hdr.FEUserID, 0, hdr.FELength)] = stream;
+                    if (strategy && hdr.RequestType == 74)
+                    {
+                        Relay(hdr, body);
+                        continue;
+                    }
                     byte[] reply = Answer(hdr, body);
                     if (reply != null)
-                        stream.Write(reply, 0, reply.Length);
+                        lock (stream)
+                            stream.Write(reply, 0, reply.Length);
                 }
             }
             catch (Exception)
@@ -217,6 +229,39 @@ namespace EodServer
                 default:
                     Console.WriteLine("EOD request " + hdr.RequestType + " (" + hdr.RequestLen + " bytes) not answered");
                     return null;
+            }
+        }
+
+        /// <summary>
+        /// A chat line: the request names the receiver in its connection id and carries the
+        /// ChatMessage record and the text; the receiver gets them as they came, from the sender.
+        /// </summary>
+        private void Relay(TEODRequestHeaderRecord req, byte[] body)
+        {
+            string sender = new string(req.FEUserID, 0, req.FELength);
+            string receiver = new string(req.ConnectionId).Trim().TrimEnd('\0');
+            NetworkStream to;
+            lock (_users)
+                _users.TryGetValue(receiver, out to);
+            Console.WriteLine("EOD chat " + sender + " to " + receiver + (to == null ? ": not logged in" : ""));
+            if (to == null)
+                return;
+            TEODReplyHeaderRecord hdr = new TEODReplyHeaderRecord();
+            hdr.ReplyType = 74;
+            hdr.ReplyRecSize = (ushort)Marshal.SizeOf(typeof(ChatMessage));
+            hdr.ReplyCnt = 1;
+            hdr.ReplyLen = body.Length;
+            hdr.ConnectionId = req.ConnectionId;
+            hdr.FEUserIDLength = req.FELength;
+            hdr.FEUserID = req.FEUserID;
+            byte[] reply = ToBytes(hdr).Concat(body).ToArray();
+            try
+            {
+                lock (to)
+                    to.Write(reply, 0, reply.Length);
+            }
+            catch (Exception)
+            {
             }
         }
 

@@ -2,8 +2,8 @@
 // to (BroadCastConverterObj.TcpConnectToIQS through the IQS link of Socks). It replays the trades of
 // a CSV file as SH1Record 'A' ticks, to every scrip of a segment when the login asks for all of
 // them and otherwise to the scrips subscribed ('D'), sends '1' heartbeats and hears the client's
-// replies, and answers the intraday tick-history request ('r') from the same trades. The records
-// are the client's own (HelperUtility).
+// replies, and answers the intraday tick-history request ('r') and the open-interest history
+// request ('o') from the same trades. The records are the client's own (HelperUtility).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -183,6 +183,10 @@ namespace IqsServer
                         {
                             SendHistory(c, message.ToStructure<TReqScripIntraDayHistoryVolRecord>());
                         }
+                        else if (h.MsgType == 'o')
+                        {
+                            SendOiHistory(c, message.ToStructure<TReqScripIntraDayHistoryVolRecord>());
+                        }
                     }
                 }
             }
@@ -316,6 +320,44 @@ namespace IqsServer
             if (history.Count > 0)
                 Send(c, Record(req.Exch, req.Code, history[history.Count - 1].Time, 'u'));
             Console.WriteLine("IQS history " + req.Exch + " " + req.Code + ": " + history.Count + " trades");
+        }
+
+        /// <summary>
+        /// The scrip's open interest after each of its trades released so far up to UptoTime that
+        /// the client has not had live: an 'S' record with their count, 'T' records of three
+        /// values each, and a closing 'U'.
+        /// </summary>
+        private void SendOiHistory(Client c, TReqScripIntraDayHistoryVolRecord req)
+        {
+            List<Trade> history = new List<Trade>();
+            for (int i = 0; i < _released; i++)
+            {
+                Trade t = _trades[i];
+                if (t.Exch == req.Exch && t.Code == req.Code && t.Oi > 0 && !c.SentLive[i] && (req.UptoTime <= 0 || t.Time <= req.UptoTime))
+                    history.Add(t);
+            }
+            SH1Record start = Record(req.Exch, req.Code, history.Count > 0 ? history[0].Time : req.UptoTime, 'S');
+            start.OI_HistoryRecCntC = history.Count;
+            Send(c, start);
+            for (int i = 0; i < history.Count; i += 3)
+            {
+                SH1Record r = Record(req.Exch, req.Code, history[i].Time, 'T');
+                r.OI_QtyA = history[i].Oi;
+                if (i + 1 < history.Count)
+                {
+                    r.OI_TimeB = history[i + 1].Time;
+                    r.OI_QtyB = history[i + 1].Oi;
+                }
+                if (i + 2 < history.Count)
+                {
+                    r.OI_TimeC = history[i + 2].Time;
+                    r.OI_QtyC = history[i + 2].Oi;
+                }
+                Send(c, r);
+            }
+            if (history.Count > 0)
+                Send(c, Record(req.Exch, req.Code, history[history.Count - 1].Time, 'U'));
+            Console.WriteLine("IQS open interest " + req.Exch + " " + req.Code + ": " + history.Count + " values");
         }
 
         private static SH1Record Record(char exch, int code, int time, char type)

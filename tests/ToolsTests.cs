@@ -1,0 +1,395 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using HelperUtility;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The client's tools windows, opened on the hub as the start's Windows menu opens them, with
+    /// the sample masters and the IQS and EOD stand-ins on this machine. The hub's links need the
+    /// network components' licence, which each test passes in its own scope.
+    /// </summary>
+    [Collection("nsoftware licence state")]
+    public class ToolsTests
+    {
+        [Fact]
+        public void MarketMovementShowsBarsOfTheTickHistoryFromTheFeed()
+        {
+            using (new Licensed())
+            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 5, 1000))
+            using (var host = new Host())
+            {
+                iqs.Start(0);
+                BroadCastConverterObj hub = host.Connect(iqs, "USER1", false);
+                // The replay is over (the segments report closed), so every trade of the day is history.
+                Assert.True(Pump(() => hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed));
+
+                var window = host.Open(new MarketMovement(hub));
+                Control<ComboBox>(window, "Combo_Exchange").SelectedItem = TNewExchangesIntellect.NSE;
+                Control<TextBox>(window, "txtName").Text = "RELIANCE | 2885";
+                Control<TextBox>(window, "txtInterval").Text = "1";
+                Control<Button>(window, "Btn_Show").PerformClick();
+
+                // The history request goes to the feed; its reply rebuilds the bars, one a minute, newest first.
+                var grid = Control<DataGridView>(window, "dgPndngorders");
+                Assert.True(Pump(() => grid.RowCount == 13));
+                Assert.Equal(new[] { "14/Jun/24 09:27", "2564.60", "2564.60", "2563.87", "2563.87", "890", "22.82", "2564.26" },
+                    grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+                Assert.Equal(new[] { "14/Jun/24 09:15", "2554.35", "120" }, new[] { grid[0, 12], grid[1, 12], grid[5, 12] }.Select(c => Convert.ToString(c.Value)));
+
+                // Numbers sort as numbers: the smallest turnover (3.07) comes before 11.76.
+                grid.Sort(grid.Columns[6], System.ComponentModel.ListSortDirection.Ascending);
+                Assert.Equal("3.07", grid[6, 0].Value);
+                Assert.Equal("27.09", grid[6, 12].Value);
+
+                // Export as CSV through the save dialog.
+                string csv = Path.Combine(host.Folder, "movement.csv");
+                host.AnswerFileDialog(csv);
+                Control<ContextMenuStrip>(window, "contextMenuStrip1").Items[1].PerformClick();
+                string[] lines = File.ReadAllLines(csv);
+                Assert.Equal("Time,Open,High,Low,Close,Volume,Turn Over in Lakhs,ATP", lines[0]);
+                Assert.Equal(14, lines.Length);
+                Assert.StartsWith("14/Jun/24 09:15,2554.35,", lines[1]);
+            }
+        }
+
+        [Fact]
+        public void OIMarketMovementShowsBarsOfTheOpenInterestHistoryFromTheFeed()
+        {
+            using (new Licensed())
+            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 5, 1000))
+            using (var host = new Host())
+            {
+                iqs.Start(0);
+                BroadCastConverterObj hub = host.Connect(iqs, "USER1", false);
+                Assert.True(Pump(() => hub.ExchData[1].ExchangeStatus == TNewExchangeStatus.nesClosed));
+
+                var window = host.Open(new OIMarketMovement(hub));
+                Control<ComboBox>(window, "cmbExchange").SelectedItem = TNewExchangesIntellect.NSEFO;
+                Control<TextBox>(window, "txtScrip").Text = "RELIANCE 27 Jun 2024 Future | 35001";
+                Control<Button>(window, "btnShow").PerformClick();
+
+                var grid = Control<DataGridView>(window, "chartSOpenInt");
+                Assert.True(Pump(() => grid.RowCount == 11));
+                Assert.Equal(new[] { "20240614-09:25:58", "1257260", "1257340", "1255840", "1257340" },
+                    grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+                Assert.Equal(new[] { "20240614-09:15:56", "1250000", "1251380", "1250000", "1251380" },
+                    grid.Rows[10].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+            }
+        }
+
+        [Fact]
+        public void PriceAlertFiresWhenATickCrossesItsRate()
+        {
+            using (new Licensed())
+            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 25, 1000))
+            using (var host = new Host())
+            {
+                iqs.Start(0);
+                BroadCastConverterObj hub = host.Connect(iqs, "USER1", false);
+                var alerts = host.Open(new frmPriceAlerts(hub));
+
+                // The scrip is chosen in the scrip selection dialog.
+                host.AnswerModal(dialog =>
+                {
+                    Control<TextBox>(dialog, "txtScrip").Text = "Reliance Industries Ltd|2885";
+                    Control<Button>(dialog, "btnOk").PerformClick();
+                    return true;
+                });
+                Control<Button>(alerts, "buttonShow").PerformClick();
+                Assert.Equal("Reliance Industries Ltd", Control<Label>(alerts, "LabelScrip").Text);
+
+                // Above 2564 and below 2550; the alerts subscribe the scrip to the feed.
+                Control<TextBox>(alerts, "AdvEditRate").Text = "2564";
+                Control<Button>(alerts, "AddAlert").PerformClick();
+                Control<RadioButton>(alerts, "radioButtonBelow").Checked = true;
+                Control<TextBox>(alerts, "AdvEditRate").Text = "2550";
+                Control<Button>(alerts, "AddAlert").PerformClick();
+
+                var grid = Control<DataGridView>(alerts, "dataGridViewAlerts");
+                Assert.Equal(2, grid.RowCount);
+                Assert.Equal(new[] { "N", "2885", "Reliance Industries Ltd", "Target", "Above", "2564", "" },
+                    grid.Rows[0].Cells.Cast<DataGridViewCell>().Take(7).Select(c => Convert.ToString(c.Value)));
+
+                // The first tick at or above the rate (2564.69 at 09:26:54) stamps the alert; the
+                // price never goes below 2550 (the day's low is 2553.78).
+                Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 15000));
+                Assert.Equal("9:26:54", grid[6, 0].Value);
+                Assert.Equal("", grid[6, 1].Value);
+
+                // Saving keeps the alerts still to fire.
+                Control<Button>(alerts, "buttonSave").PerformClick();
+                string[] saved = File.ReadAllLines(Path.Combine(host.Folder, "IntellectAlerts.csv"));
+                Assert.Equal(2, saved.Length);
+                Assert.StartsWith("N,2885,Reliance Industries Ltd,Target,Below,2550,,", saved[1]);
+            }
+        }
+
+        [Fact]
+        public void FindScripCodeResolvesTheNamesOfAFileAndExportsThem()
+        {
+            using (new Licensed())
+            using (var host = new Host())
+            {
+                BroadCastConverterObj hub = host.NewHub();
+                FindScripCodeByScripName.BasePath = FindScripCodeByScripName.ExportFilePath = host.Folder;
+                var window = host.Open(new FindScripCodeByScripName(hub));
+                string names = Path.Combine(host.Folder, "names.csv");
+                File.WriteAllText(names, "Name\r\nRELIANCE,TCS\r\nINFY\r\n");
+
+                host.AnswerFileDialog(names);
+                Control<Button>(window, "btnGetFile").PerformClick();
+                var grid = Control<DataGridView>(window, "dgvScripCodes");
+                Assert.Equal(new[] { "RELIANCE=2885", "TCS=11536", "INFY=-1" },
+                    grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value));
+
+                host.AnswerModal(box => { box.Close(); return true; });
+                Control<Button>(window, "btnExport").PerformClick();
+                Assert.Equal(new[] { "Scrip Name,Scrip Code", "RELIANCE,2885", "TCS,11536", "INFY,-1" }, File.ReadAllLines(Path.Combine(host.Folder, "Data.csv")));
+            }
+        }
+
+        [Fact]
+        public void ScripSelectionOffersTheSegmentsTypesAndGivesTheChosenScrip()
+        {
+            using (new Licensed())
+            using (var host = new Host())
+            {
+                BroadCastConverterObj hub = host.NewHub();
+                var dialog = host.Open(new FormScripSelection(hub));
+                // The cash segment (first in the list) has no instrument types.
+                Assert.Equal(0, Control<ComboBox>(dialog, "cmbType").Items.Count);
+                Control<ComboBox>(dialog, "cmbExch").SelectedItem = "NSEFO";
+                Assert.Equal(new[] { "CE", "CAL", "EQ", "FUT", "PE" }, Control<ComboBox>(dialog, "cmbType").Items.Cast<string>());
+
+                // A code the segment doesn't hold gives nothing.
+                Control<TextBox>(dialog, "txtScrip").Text = "RELIANCE|2885";
+                Control<Button>(dialog, "btnOk").PerformClick();
+                Assert.Equal(-1, dialog.FScripPos);
+
+                Control<TextBox>(dialog, "txtScrip").Text = "RELIANCE 27 Jun 2024 Future|35001";
+                Control<Button>(dialog, "btnOk").PerformClick();
+                Assert.Equal(DialogResult.Yes, dialog.DialogResult);
+                Assert.Equal(new object[] { 'N', 35001, 1, "RELIANCE", "RELIANCE 27 Jun 2024 Future" },
+                    new object[] { dialog.FExch, dialog.FCode, dialog.FExchPos, dialog.FName, dialog.FDesc });
+            }
+        }
+
+        [Fact]
+        public void ChatLineGoesThroughTheServerToTheReceiversWindow()
+        {
+            using (new Licensed())
+            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 1000, 1000))
+            using (var eod = new EodServer.EodServer(Data("EodData.csv"), 10))
+            using (var host = new Host())
+            {
+                iqs.Start(0);
+                eod.Start(0, 0);
+                BroadCastConverterObj sender = host.Connect(iqs, "USER1", false, eod);
+                BroadCastConverterObj receiver = host.Connect(iqs, "USER2", false, eod);
+                // Both users are logged in to the strategy server (its login reply grants the instances).
+                Assert.True(Pump(() => sender.SWDBInstances == 1 && receiver.SWDBInstances == 1));
+                var outBox = host.Open(new FrmChatBox(sender));
+                var inBox = host.Open(new FrmChatBox(receiver));
+
+                Control<TextBox>(outBox, "Txt_Receiver").Text = "USER2";
+                Control<TextBox>(outBox, "Txt_Message").Text = "hello there";
+                Control<Button>(outBox, "Button_Send").PerformClick();
+
+                var sent = Control<DataGridView>(outBox, "Dg_Chat_Msg");
+                Assert.EndsWith(" | USER2 | hello there", Convert.ToString(sent[0, 0].Value));
+                Assert.Equal("", Control<TextBox>(outBox, "Txt_Message").Text);
+                var received = Control<DataGridView>(inBox, "Dg_Chat_Msg");
+                Assert.True(Pump(() => received.Rows.Cast<DataGridViewRow>().Any(r => !r.IsNewRow)));
+                Assert.EndsWith(" | USER1 | hello there", Convert.ToString(received[0, 0].Value));
+            }
+        }
+
+        #region the hub and its windows
+
+        private static string Data(string file)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
+        }
+
+        private static T Control<T>(Control window, string field) where T : class
+        {
+            return (T)window.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(window);
+        }
+
+        /// <summary>
+        /// The hub's links raise their events through its hidden form, so the test thread pumps.
+        /// </summary>
+        private static bool Pump(Func<bool> done, int ms = 8000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                if (done())
+                    return true;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// The start's main window as the hub sees it: an MDI container whose children the windows
+        /// become, with the hub's folders in a folder of the test's own.
+        /// </summary>
+        private sealed class Host : IDisposable
+        {
+            public readonly string Folder = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
+            public readonly Form Main = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(1024, 700) };
+            private System.Windows.Forms.Timer _dialogTimer;
+
+            public Host()
+            {
+                string dir = Folder + Path.DirectorySeparatorChar;
+                BroadCastConverterObj.MastersPath = dir;
+                BroadCastConverterObj.SettingPath = dir;
+                BroadCastConverterObj.AlertsPath = dir;
+                BroadCastConverterObj.BinPath = dir;
+                BroadCastConverterObj.ExportFilePath = dir;
+                Directory.CreateDirectory(Folder);
+                Main.Show();
+            }
+
+            /// <summary>
+            /// A hub with the masters loaded, as the start makes it.
+            /// </summary>
+            public BroadCastConverterObj NewHub()
+            {
+                var hub = new BroadCastConverterObj();
+                hub.ChartIsMdi = true;
+                hub.MdiParent = Main;
+                string cwd = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = Application.StartupPath;
+                try
+                {
+                    TNewErrors error;
+                    Assert.NotNull(hub.UpdateMasters(Data("MASTER_FILE.txt"), "Delear", out error));
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cwd;
+                }
+                return hub;
+            }
+
+            /// <summary>
+            /// A hub logged in to the feed as the user; allScrips asks for every scrip of the
+            /// cash and derivative segments, otherwise the feed sends the scrips subscribed.
+            /// </summary>
+            public BroadCastConverterObj Connect(IqsServer.FeedServer iqs, string user, bool allScrips, EodServer.EodServer eod = null)
+            {
+                BroadCastConverterObj hub = NewHub();
+                if (eod != null)
+                {
+                    hub.StratServerIP = "127.0.0.1";
+                    hub.StratServerPort1 = eod.StrategyPort;
+                    hub.StratServerPort2 = eod.ChartsPort;
+                }
+                var login = new IClientInfoToIQSRecord();
+                login.Header.MsgType = 'Q';
+                login.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(IClientInfoToIQSRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
+                login.FEUserID = user.PadRight(15).ToCharArray();
+                login.FEUserIDLength = (byte)user.Length;
+                login.FEUserName = user.PadRight(30).ToCharArray();
+                login.FEUserNameLength = (byte)user.Length;
+                login.Version = "1".PadRight(10).ToCharArray();
+                login.VersionLength = 1;
+                login.Junk = new byte[43];
+                byte all = (byte)(allScrips ? 1 : 0);
+                login.AllScripsNseCash = all;
+                login.AllScripsNseDeriv = all;
+                login.AllScripsBseCash = all;
+                hub.TcpConnectToIQS("127.0.0.1", iqs.Port, login, (recs, err) => { });
+                Assert.True(Pump(() => hub.Connection.isIQSConnected));
+                return hub;
+            }
+
+            /// <summary>
+            /// Shows a window the way the start's menu does: as a child of the main window.
+            /// </summary>
+            public T Open<T>(T window) where T : Form
+            {
+                window.MdiParent = Main;
+                window.Show();
+                Application.DoEvents();
+                return window;
+            }
+
+            /// <summary>
+            /// The next file dialog gets the path typed in and its OK button pressed; a message
+            /// box it raises on its way (a start folder missing) is closed.
+            /// </summary>
+            public void AnswerFileDialog(string path)
+            {
+                AnswerModal(dialog =>
+                {
+                    // The file name box is the plain combo box after the file type's.
+                    ComboBox name = All(dialog).LastOrDefault(c => c.GetType() == typeof(ComboBox)) as ComboBox;
+                    if (name == null)
+                    {
+                        dialog.Close();
+                        return false;
+                    }
+                    name.Text = path;
+                    dialog.AcceptButton.PerformClick();
+                    return true;
+                });
+            }
+
+            /// <summary>
+            /// Once a modal window (a dialog, a message box) is up, the action answers it; it
+            /// says whether that was the one it waited for.
+            /// </summary>
+            public void AnswerModal(Func<Form, bool> answer)
+            {
+                if (_dialogTimer != null)
+                    _dialogTimer.Dispose();
+                _dialogTimer = new System.Windows.Forms.Timer { Interval = 50 };
+                _dialogTimer.Tick += (s, e) =>
+                {
+                    Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (modal == null)
+                        return;
+                    _dialogTimer.Stop();
+                    if (!answer(modal))
+                        _dialogTimer.Start();
+                };
+                _dialogTimer.Start();
+            }
+
+            private static IEnumerable<Control> All(Control parent)
+            {
+                foreach (Control c in parent.Controls)
+                {
+                    yield return c;
+                    foreach (Control d in All(c))
+                        yield return d;
+                }
+            }
+
+            public void Dispose()
+            {
+                if (_dialogTimer != null)
+                    _dialogTimer.Dispose();
+                foreach (Form child in Main.MdiChildren)
+                    child.Dispose();
+                Main.Dispose();
+                try { Directory.Delete(Folder, true); } catch { }
+            }
+        }
+
+        #endregion
+    }
+}
