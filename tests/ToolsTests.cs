@@ -20,6 +20,52 @@ namespace Tests
     public class ToolsTests
     {
         [Fact]
+        public void OptionBrainCallsFollowTheFeed()
+        {
+            using (new Licensed())
+            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 25, 1000))
+            using (var host = new Host())
+            {
+                iqs.Start(0);
+                BroadCastConverterObj hub = host.Connect(iqs, "USER1", false);
+                var brain = host.Open(new OptionBrain(hub));
+                var intraday = Control<DevExpress.XtraGrid.Views.Grid.GridView>(brain, "gridView");
+                var positional = Control<DevExpress.XtraGrid.Views.Grid.GridView>(brain, "gridViewPositionalGrid");
+
+                // The calls come from the advice server, whose address is a fixed https literal
+                // that no setting points elsewhere: the window asks and gets nothing.
+                Assert.Equal(0, intraday.RowCount + positional.RowCount);
+
+                // The calls as the server's reply reaches the window's parser (one intraday, one
+                // positional), each added to its grid by the window's call list as the reply loop does.
+                var parse = typeof(OptionBrain).GetMethod("ConvertJsonToDatatablecode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                var calls = (System.Data.DataTable)parse.Invoke(brain, new object[] {
+                    "[{\"CallId\":\"7\",\"Exch\":\"N\",\"ScripCode\":\"35001\",\"ScripName\":\"RELIANCE FUT\",\"Action\":\"BUY\",\"Duration\":\"1\",\"StrPrice\":\"0\",\"SL\":\"3000\",\"Target\":\"3016\",\"Status\":\"Open\"}," +
+                    "{\"CallId\":\"8\",\"Exch\":\"N\",\"ScripCode\":\"2885\",\"ScripName\":\"RELIANCE\",\"Action\":\"SELL\",\"Duration\":\"0\",\"StrPrice\":\"0\",\"SL\":\"2570\",\"Target\":\"2540\",\"Status\":\"Open\"}]" });
+                object helper = Control<object>(brain, "ObjOptionBrainTrdGuide");
+                var add = helper.GetType().GetMethod("AddOrUpdateSignalToOptionBrain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                for (int i = 0; i < calls.Rows.Count; i++)
+                {
+                    string list = Convert.ToDecimal(calls.Rows[i]["Duration"]) > 0 ? "IntraDaySource" : "PositionalSource";
+                    add.Invoke(helper, new object[] { calls, i, Control<object>(brain, list), null });
+                }
+                Application.DoEvents();
+                Assert.Equal(new object[] { "7", 'B', 3016f }, new[] { "CallId", "Action", "Target" }.Select(f => intraday.GetRowCellValue(0, f)));
+                Assert.Equal("8", positional.GetRowCellValue(0, "CallId"));
+
+                // Their scrips are subscribed to the feed; each tick moves the call's LTP, and the
+                // future's last trades (up to 3018.90) reach the buy call's target.
+                Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 15000));
+                Application.DoEvents();
+                Assert.Equal(3015.64f, intraday.GetRowCellValue(0, "LTP"));
+                Assert.Equal(true, intraday.GetRowCellValue(0, "FlagTargetHit"));
+                Assert.Equal(false, intraday.GetRowCellValue(0, "FlagCustomSLHit"));
+                Assert.Equal(2563.87f, positional.GetRowCellValue(0, "LTP"));
+                Assert.Equal(false, positional.GetRowCellValue(0, "FlagTargetHit"));
+            }
+        }
+
+        [Fact]
         public void MarketMovementShowsBarsOfTheTickHistoryFromTheFeed()
         {
             using (new Licensed())
@@ -212,6 +258,105 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void SpreadWatchGivesTheSpreadOfTheGroupsScripsAndTheirFutures()
+        {
+            using (new Licensed())
+            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 25, 1000))
+            using (var eod = new EodServer.EodServer(Data("EodData.csv"), 10))
+            using (var host = new Host())
+            {
+                iqs.Start(0);
+                eod.Start(0, 0);
+                BroadCastConverterObj hub = host.Connect(iqs, "USER1", false, eod);
+                // The strategy server's login grants the spread watch its instance.
+                Assert.True(Pump(() => hub.SWDBInstances == 1));
+                // The sample masters carry no index groups: one is given to the cash segment.
+                hub.ExchData[0].GroupWiseMS = new[] { new TMarketSummaryForGroupsRec { GroupID = 1, GroupIndexCode = 26000, GroupName = "NIFTY", ExPos = 0, ScPos = new[] { hub.ExchData[0].LocateScripByCode(2885) } } };
+                // The user's exchange rights (the broker login gives them): NSE.
+                BroadCastConverterObj.BCExchangeRule = 1 << (int)TNewExchangesMO.NSE;
+                var watch = host.Open(new SpreadWatch(hub));
+
+                // The group is picked in the group window; the group's scrip and its future are subscribed.
+                host.AnswerModal(picker =>
+                {
+                    var groups = Control<DataGridView>(picker, "gvGroupSelGrid");
+                    int row = groups.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[0].Value) == "NIFTY").Index;
+                    picker.GetType().GetMethod("gvGroupSelGrid_CellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(picker, new object[] { groups, new DataGridViewCellEventArgs(0, row) });
+                    return true;
+                });
+                Control<Button>(watch, "btnGroupSelect").PerformClick();
+                var grid = Control<DataGridView>(watch, "gvSelectedScripsInfo");
+                Assert.Equal("NIFTY", Control<TextBox>(watch, "txtGrMem").Text);
+                Assert.Equal(new[] { "N", "2885", "RELIANCE" }, new[] { "Exch", "Scrip", "Name" }.Select(c => Convert.ToString(grid[c, 0].Value)));
+
+                // Apply takes the legs' last prices: the cash price, the future's and their difference.
+                Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 15000));
+                Control<Button>(watch, "btnSelect").PerformClick();
+                Assert.Equal(new object[] { 2563.87f, 3015.64f, 2563.87f - 3015.64f }, new[] { "Fut-LTP", "Opt-LTP", "Opt-PL" }.Select(c => grid[c, 0].Value));
+                Assert.Equal("27-Jun-2024", grid["Expiry1Date", 0].Value);
+            }
+        }
+
+        [Fact]
+        public void UserGroupsAreSavedReadBackAndPicked()
+        {
+            using (new Licensed())
+            using (var host = new Host())
+            {
+                BroadCastConverterObj hub = host.NewHub();
+                string cwd = Environment.CurrentDirectory;
+                // The group files lie in the working folder.
+                Environment.CurrentDirectory = host.Folder;
+                try
+                {
+                    var groups = new GroupsMember();
+                    groups.LoadGroup();
+                    groups.LoadMember();
+                    string banks = groups.GetNextGroup('U');
+                    groups.UpdateGroup('U', banks, "Energy");
+                    // The next code skips the one taken.
+                    string tech = groups.GetNextGroup('U');
+                    Assert.Equal(new[] { "U1", "U2" }, new[] { banks, tech });
+                    groups.UpdateGroup('U', tech, "Tech");
+                    foreach (var m in new[] { Tuple.Create(banks, 2885, "RELIANCE"), Tuple.Create(tech, 11536, "TCS"), Tuple.Create(banks, 500325, "RELIANCE") })
+                    {
+                        groups.UpdateMember(new GroupsMember.TMemberRecord
+                        {
+                            Exch = m.Item2 == 500325 ? 'B' : 'N', ExchType = 'C', Code = m.Item2, Name = m.Item3.ToCharArray(), NameLength = (byte)m.Item3.Length,
+                            GrType = 'U', GrCode = m.Item1.ToCharArray(), GrCodeLength = (byte)m.Item1.Length
+                        });
+                    }
+                    groups.SaveGroup();
+                    groups.SaveMember();
+
+                    // Read back from the files by a fresh list.
+                    GroupsMember.Group = new GroupsMember.TGroupRecord[0];
+                    GroupsMember.Member = new GroupsMember.TMemberRecord[0];
+                    var read = new GroupsMember();
+                    read.LoadGroup();
+                    read.LoadMember();
+                    read.ShortlistMemberOnTypeCode('U', banks);
+                    Assert.Equal(new[] { 2885, 500325 }, read.MemberSel.Select(m => m.Code));
+
+                    // The group window lists the user groups; a click picks one.
+                    var picker = new frmGroupSelect(hub);
+                    host.Open(picker);
+                    picker.FillSGWithGroup('U');
+                    var grid = Control<DataGridView>(picker, "gvGroupSelGrid");
+                    Assert.Equal(new[] { "Energy|U|U1", "Tech|U|U2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value + "|" + r.Cells[2].Value));
+                    picker.GetType().GetMethod("gvGroupSelGrid_CellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(picker, new object[] { grid, new DataGridViewCellEventArgs(0, 1) });
+                    Assert.Equal(new object[] { (byte)'U', "U2", "Tech" }, new object[] { frmGroupSelect.FType, frmGroupSelect.FGrCode, frmGroupSelect.FGrName });
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cwd;
+                }
+            }
+        }
+
         #region the hub and its windows
 
         private static string Data(string file)
@@ -386,6 +531,7 @@ namespace Tests
                 foreach (Form child in Main.MdiChildren)
                     child.Dispose();
                 Main.Dispose();
+                BroadCastConverterObj.BCExchangeRule = 0;
                 try { Directory.Delete(Folder, true); } catch { }
             }
         }

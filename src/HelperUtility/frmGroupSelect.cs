@@ -59,8 +59,10 @@ namespace HelperUtility
             comboBoxGroupCate.Items.Clear();
             gvGroupSelGrid.Rows.Clear();
             gvGroupSelGrid.Columns[0].Width = 200;
-            gvGroupSelGrid.Columns[1].Width = 0;
-            gvGroupSelGrid.Columns[2].Width = 0;
+            // The key columns are made as narrow as a column may be (Windows Forms narrows a
+            // smaller width to the minimum; Mono refuses it).
+            gvGroupSelGrid.Columns[1].Width = gvGroupSelGrid.Columns[1].MinimumWidth;
+            gvGroupSelGrid.Columns[2].Width = gvGroupSelGrid.Columns[2].MinimumWidth;
             var mydocpath = "";
             // Exactly twelve exchange slots are scanned. A failure in one slot is logged and
             // skipped, so the other exchanges still add their rows.
@@ -253,8 +255,9 @@ namespace HelperUtility
             {
                 // Only closing by the owner really closes the form. Any other close is cancelled
                 // and the form is hidden, so the static selection and the rows survive for the
-                // next Show.
-                if ((e.CloseReason == CloseReason.FormOwnerClosing))
+                // next Show. A modal run ends by closing, which only hides the form (ending it by
+                // hiding leaves its owners disabled under Mono).
+                if ((e.CloseReason == CloseReason.FormOwnerClosing) || Modal)
                 {
                     return;
                 }
@@ -292,8 +295,9 @@ namespace HelperUtility
                 IsTwstemplate = true;
             else
                 IsTwstemplate = false;
-            // Hiding returns control to the caller, who then reads FType, FGrCode and FGrName.
-            Hide();
+            // Closing (a modal run only hides the form) returns control to the caller, who then
+            // reads FType, FGrCode and FGrName.
+            Close();
         }
 
         private void gvGroupSelGrid_KeyPress(object sender, KeyPressEventArgs e)
@@ -334,7 +338,7 @@ namespace HelperUtility
                 FGrCode = Convert.ToString(gvGroupSelGrid[2, grdview.CurrentRow.Index - 1].Value);
                 FGrName = Convert.ToString(gvGroupSelGrid[0, grdview.CurrentRow.Index - 1].Value);
                 FindGr.ShortlistMemberOnTypeCode((char)FType, FGrCode);
-                Hide();
+                Close();
             }
             catch (Exception ex)
             {
