@@ -422,7 +422,8 @@ namespace HelperUtility
                         }
                         else
                         {
-                            bool flag10 = this.MdiParent != null;
+                            // An MDI child has no owner: it shows inside MdiParent.
+                            bool flag10 = this.MdiParent != null && !this.ChartIsMdi;
                             if (flag10)
                             {
                                 frmChartNew.Show(this.MdiParent);

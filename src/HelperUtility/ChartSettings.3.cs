@@ -459,7 +459,7 @@ namespace HelperUtility
 			float num = System.Convert.ToSingle(this.comboBoxPrimaryStyle.SelectedItem);
 			// With no drawn tool chosen, the change goes to the default for the tool type selected
 			// in the list box. With neither chosen, nothing changes.
-			if (this.comboBoxTools.SelectedItem == null || this.comboBoxTools.SelectedItem.ToString() == "")
+			if (this.comboBoxTools.SelectedItem == null || this.comboBoxTools.SelectedItem.ToString() == StringResources.Strings.Get(28228))
 			{
 				if (this.listBoxTools.SelectedItem == null)
 				{
@@ -498,7 +498,7 @@ namespace HelperUtility
 		{
 			// The selected index doubles as the dash style number. The list holds no Custom entry.
 			int num = System.Convert.ToInt32(this.comboBoxChartTypeTwo.SelectedIndex);
-			if (this.comboBoxTools.SelectedItem == null || this.comboBoxTools.SelectedItem.ToString() == "")
+			if (this.comboBoxTools.SelectedItem == null || this.comboBoxTools.SelectedItem.ToString() == StringResources.Strings.Get(28228))
 			{
 				if (this.listBoxTools.SelectedItem == null)
 				{
@@ -540,10 +540,15 @@ namespace HelperUtility
 			{
 				return;
 			}
-			if (this.comboBoxTools.SelectedItem == null || this.comboBoxTools.SelectedItem.ToString() == "")
+			if (this.comboBoxTools.SelectedItem == null || this.comboBoxTools.SelectedItem.ToString() == StringResources.Strings.Get(28228))
 			{
 				// The default's colour, thickness, dash style and point mode fill the editing
-				// controls.
+				// controls. A name of the list that is none of the tools of the settings
+				// (GivePosofTool gives -1) has no defaults.
+				if (this.GivePosofTool(this.listBoxTools.SelectedItem.ToString()) < 0)
+				{
+					return;
+				}
 				this.labelResistanceTitle.BackColor = Constants.ToolDefaults[this.GivePosofTool(this.listBoxTools.SelectedItem.ToString())].TCOLOR;
 				this.comboBoxPrimaryStyle.SelectedItem = Constants.ToolDefaults[this.GivePosofTool(this.listBoxTools.SelectedItem.ToString())].TThickness;
 				this.comboBoxChartTypeTwo.SelectedIndex = this.chartForm.GetPosFromDashStyle(Constants.ToolDefaults[this.GivePosofTool(this.listBoxTools.SelectedItem.ToString())].TStyle);
@@ -744,7 +749,7 @@ namespace HelperUtility
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnToolColorChanged(object sender, System.EventArgs e)
 		{
-			if (this.comboBoxTools.SelectedItem == null || this.comboBoxTools.SelectedItem.ToString() == "")
+			if (this.comboBoxTools.SelectedItem == null || this.comboBoxTools.SelectedItem.ToString() == StringResources.Strings.Get(28228))
 			{
 				if (this.listBoxTools.SelectedItem == null)
 				{
@@ -780,7 +785,7 @@ namespace HelperUtility
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnStudyUpColorChanged(object sender, System.EventArgs e)
 		{
-			if (this.comboBoxStudies.SelectedItem == null || this.comboBoxStudies.SelectedItem.ToString() == "")
+			if (this.comboBoxStudies.SelectedItem == null || this.comboBoxStudies.SelectedItem.ToString() == StringResources.Strings.Get(28228))
 			{
 				// With no study chosen, the colour becomes the default for studies rather than
 				// changing an existing one.
@@ -802,7 +807,7 @@ namespace HelperUtility
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnStudyDownColorChanged(object sender, System.EventArgs e)
 		{
-			if (this.comboBoxStudies.SelectedItem == null || this.comboBoxStudies.SelectedItem.ToString() == "")
+			if (this.comboBoxStudies.SelectedItem == null || this.comboBoxStudies.SelectedItem.ToString() == StringResources.Strings.Get(28228))
 			{
 				// With no study chosen, the down colour becomes the default for studies.
 				Constants.StudyDownColor = this.downColorLabel.BackColor;

@@ -154,7 +154,7 @@ namespace HelperUtility
         private void boardcast()
         {
             comboBoxTools.Items.Clear();
-            comboBoxTools.Items.Add("NONE");
+            comboBoxTools.Items.Add(StringResources.Strings.Get(28228));
 
 
 
@@ -197,7 +197,7 @@ namespace HelperUtility
 
 
             comboBoxStudies.Items.Clear();
-            comboBoxStudies.Items.Add("NONE");
+            comboBoxStudies.Items.Add(StringResources.Strings.Get(28228));
             comboBoxStudies.SelectedIndex = 0;
             // Study slots 0 and 1 are never listed. A slot appears when it is assigned or
             // Reserved5 is nonzero, and also visible. The entry text is the slot number, a dot,

@@ -492,8 +492,9 @@ namespace HelperUtility
 
 		/// <summary>
 		/// Exchange slots, numbered as the exchange positions of IntellectExtensions.GetExchPosOnCode.
+		/// MCD and MCE are slots 6 and 9, the two sessions the chart settings loader skips.
 		/// </summary>
-		internal enum EXCH { NSE, NSEFO, BSE, NSECUR, NCDX, MCX, MCD, MCE, DGCX, BSECUR, NCX, INDICES_EXCHCODE }
+		internal enum EXCH { NSE, NSEFO, BSE, NSECUR, NCDX, MCX, MCD, BSECUR, DGCX, MCE, NCX, INDICES_EXCHCODE }
 		internal static readonly string[] EXCH_NAMES = Enum.GetNames(typeof(EXCH));
 
 		internal static readonly string DEFAULT_NOTES_FONT = System.Windows.Forms.Control.DefaultFont.FontFamily.Name;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
@@ -46,25 +47,59 @@ namespace HelperUtility
     }
 
     /// <summary>
-    /// The drawing tools. A tool's value is the one-character id saved as DrawingTools.ToolId.
+    /// The drawing tools. A tool's value is its one-character id, saved as DrawingTools.ToolId
+    /// (a byte) and carried by the tool buttons and menu items as their AccessibleDescription; the
+    /// ids of the twenty tools of the chart settings are the characters GiveCharfromTool gives
+    /// them, and the names the windows' files give one tool share its id. The other tools take
+    /// ids from 128 on. GetDescription shows a tool by its description, the member's own name.
     /// </summary>
     internal enum TnewToolsValues
     {
-        None = 0,
-        AndrewPitchFork, Andrew_Pitch, Andrew_Pitchfork, Arrow, ArrowHeadingTool, ArrowLine, Arrow_Down, Arrow_Line,
-        Arrow_Line2, Arrow_Line_Down, Arrow_Up, Box, BoxRetracement, Buy_Zone, Channel, ChannelLine, ChannelType, Circle,
-        Cycle_Lines, DateRange, Date_Range, Delete, Diff_Lines, DifferenceTool, Difference_Line, Difference_Tool, DrawText,
-        Ellipse, EqudisChannel, ExtendedLine, Extended_Ray, Extension, Fair_Band, FibExpansion, FibRetracement,
-        Fib_Expansion, Fib_Retracement, Fibo_Arc, Fibo_Fan, Fibo_Retracement, Fibonacci_Channel, Fibonacci_Time_Cycle,
-        Fibonacci_Timezone, FibonnaciFan, FreeHandDrawCurve, FreeHandDrawLine, GannAngle, GannLine, Gann_Box, Gann_Fan, HLS,
-        HorizontalLine, Horizontal_Line, HorzLineType, IntelAndPitchforkTool, Line, LongPriority_Arrow, Normal_Line,
-        OpenHighLow, PExt, Parallel_Line, Path, PriceLabel, Price_Extension, Price_Retracement, Profit, PtoPExt, Quad_Lines,
-        RaffRegression, Raff_First, Raff_Regression, Ray, Rectangle, Regression_Line, Resistance_Band, Resistance_Line,
-        Ret_Line, Retracement, Retracement_Line, Retracements, Risk_Rew_Long, Risk_Rew_Short, Risk_Reward_Long, Segment_Line,
-        Sell_Zone, ShortPriority_arrow, SimpleLineType, SimpleLine_Type, Speed_Lines, Speed_LinesP, Super_Bands,
-        Support_Band, Support_Line, Text_Box, TimeCycles, TimePeriodsRatio, TimeSquare, Tline, TrendLine, TrendLines,
-        Trend_Line, Trendline, Triangle, UserDefChannel, VertLineType, Vert_Line, Vertical, Vertical_Line, Vertical_line,
-        andrewspitchfork, fan, fibpitchfork, fibretracement, off, pitchfork
+        [Description("None")] None = 0,
+        [Description("TrendLines")] TrendLines = 'T', [Description("Trendline")] Trendline = 'T', [Description("Trend_Line")] Trend_Line = 'T', [Description("TrendLine")] TrendLine = 'T', [Description("Tline")] Tline = 'T',
+        [Description("Normal_Line")] Normal_Line = 'N',
+        [Description("HorizontalLine")] HorizontalLine = 'S', [Description("Horizontal_Line")] Horizontal_Line = 'S',
+        [Description("FibExpansion")] FibExpansion = 'E', [Description("Fib_Expansion")] Fib_Expansion = 'E', [Description("Price_Extension")] Price_Extension = 'E', [Description("Extension")] Extension = 'E',
+        [Description("Retracements")] Retracements = 'R', [Description("Price_Retracement")] Price_Retracement = 'R', [Description("Fib_Retracement")] Fib_Retracement = 'R', [Description("FibRetracement")] FibRetracement = 'R', [Description("fibretracement")] fibretracement = 'R',
+        [Description("TimeCycles")] TimeCycles = 'F', [Description("Fibonacci_Time_Cycle")] Fibonacci_Time_Cycle = 'F',
+        [Description("Andrew_Pitchfork")] Andrew_Pitchfork = 'A', [Description("Andrew_Pitch")] Andrew_Pitch = 'A', [Description("AndrewPitchFork")] AndrewPitchFork = 'A', [Description("andrewspitchfork")] andrewspitchfork = 'A',
+        [Description("ChannelLine")] ChannelLine = 'C', [Description("Channel")] Channel = 'C',
+        [Description("Gann_Fan")] Gann_Fan = 'G',
+        [Description("Speed_Lines")] Speed_Lines = 's',
+        [Description("Diff_Lines")] Diff_Lines = 'd', [Description("Difference_Line")] Difference_Line = 'd',
+        [Description("Fair_Band")] Fair_Band = 'B',
+        [Description("Arrow_Line")] Arrow_Line = 'a',
+        [Description("Vertical_Line")] Vertical_Line = 'V', [Description("Vertical_line")] Vertical_line = 'V', [Description("Vert_Line")] Vert_Line = 'V', [Description("Vertical")] Vertical = 'V',
+        [Description("Ellipse")] Ellipse = 'c', [Description("Circle")] Circle = 'c',
+        [Description("Rectangle")] Rectangle = 'r',
+        [Description("Support_Band")] Support_Band = '$',
+        [Description("Resistance_Band")] Resistance_Band = '#',
+        [Description("Risk_Rew_Long")] Risk_Rew_Long = 'L', [Description("Risk_Reward_Long")] Risk_Reward_Long = 'L',
+        [Description("Risk_Rew_Short")] Risk_Rew_Short = 'l',
+        [Description("Arrow")] Arrow = 128, [Description("ArrowHeadingTool")] ArrowHeadingTool = 129, [Description("ArrowLine")] ArrowLine = 130,
+        [Description("Arrow_Down")] Arrow_Down = 131, [Description("Arrow_Line2")] Arrow_Line2 = 132, [Description("Arrow_Line_Down")] Arrow_Line_Down = 133,
+        [Description("Arrow_Up")] Arrow_Up = 134, [Description("Box")] Box = 135, [Description("BoxRetracement")] BoxRetracement = 136,
+        [Description("Buy_Zone")] Buy_Zone = 137, [Description("ChannelType")] ChannelType = 138, [Description("Cycle_Lines")] Cycle_Lines = 139,
+        [Description("DateRange")] DateRange = 140, [Description("Date_Range")] Date_Range = 141, [Description("Delete")] Delete = 142,
+        [Description("DifferenceTool")] DifferenceTool = 143, [Description("Difference_Tool")] Difference_Tool = 144, [Description("DrawText")] DrawText = 145,
+        [Description("EqudisChannel")] EqudisChannel = 146, [Description("ExtendedLine")] ExtendedLine = 147, [Description("Extended_Ray")] Extended_Ray = 148,
+        [Description("Fibo_Arc")] Fibo_Arc = 149, [Description("Fibo_Fan")] Fibo_Fan = 150, [Description("Fibo_Retracement")] Fibo_Retracement = 151,
+        [Description("Fibonacci_Channel")] Fibonacci_Channel = 152, [Description("Fibonacci_Timezone")] Fibonacci_Timezone = 153, [Description("FibonnaciFan")] FibonnaciFan = 154,
+        [Description("FreeHandDrawCurve")] FreeHandDrawCurve = 155, [Description("FreeHandDrawLine")] FreeHandDrawLine = 156, [Description("GannAngle")] GannAngle = 157,
+        [Description("GannLine")] GannLine = 158, [Description("Gann_Box")] Gann_Box = 159, [Description("HLS")] HLS = 160,
+        [Description("HorzLineType")] HorzLineType = 161, [Description("IntelAndPitchforkTool")] IntelAndPitchforkTool = 162, [Description("Line")] Line = 163,
+        [Description("LongPriority_Arrow")] LongPriority_Arrow = 164, [Description("OpenHighLow")] OpenHighLow = 165, [Description("PExt")] PExt = 166,
+        [Description("Parallel_Line")] Parallel_Line = 167, [Description("Path")] Path = 168, [Description("PriceLabel")] PriceLabel = 169,
+        [Description("Profit")] Profit = 170, [Description("PtoPExt")] PtoPExt = 171, [Description("Quad_Lines")] Quad_Lines = 172,
+        [Description("RaffRegression")] RaffRegression = 173, [Description("Raff_First")] Raff_First = 174, [Description("Raff_Regression")] Raff_Regression = 175,
+        [Description("Ray")] Ray = 176, [Description("Regression_Line")] Regression_Line = 177, [Description("Resistance_Line")] Resistance_Line = 178,
+        [Description("Ret_Line")] Ret_Line = 179, [Description("Retracement")] Retracement = 180, [Description("Retracement_Line")] Retracement_Line = 181,
+        [Description("Segment_Line")] Segment_Line = 182, [Description("Sell_Zone")] Sell_Zone = 183, [Description("ShortPriority_arrow")] ShortPriority_arrow = 184,
+        [Description("SimpleLineType")] SimpleLineType = 185, [Description("SimpleLine_Type")] SimpleLine_Type = 186, [Description("Speed_LinesP")] Speed_LinesP = 187,
+        [Description("Super_Bands")] Super_Bands = 188, [Description("Support_Line")] Support_Line = 189, [Description("Text_Box")] Text_Box = 190,
+        [Description("TimePeriodsRatio")] TimePeriodsRatio = 191, [Description("TimeSquare")] TimeSquare = 192, [Description("Triangle")] Triangle = 193,
+        [Description("UserDefChannel")] UserDefChannel = 194, [Description("VertLineType")] VertLineType = 195, [Description("fan")] fan = 196,
+        [Description("fibpitchfork")] fibpitchfork = 197, [Description("off")] off = 198, [Description("pitchfork")] pitchfork = 199
     }
     #endregion
 

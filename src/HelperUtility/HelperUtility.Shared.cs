@@ -647,9 +647,10 @@ namespace HelperUtility
             dataTable.Columns.Add("Exchange", typeof( System.String ));
             // The time columns are TimeSpan so that they accept TimeOfDay values and the TimeSpan
             // the validator produces.
-            dataTable.Columns.Add("Start_Time", typeof( System.TimeSpan ));
-            dataTable.Columns.Add("End_Time", typeof( System.TimeSpan ));
-            dataTable.Columns.Add("ExchEndTimeArrayPos", typeof( System.Int32 ));
+            // Saveini reads the times and the slot back by these names.
+            dataTable.Columns.Add(StringResources.Strings.KX0HrYNeb(30466), typeof( System.TimeSpan ));
+            dataTable.Columns.Add(StringResources.Strings.KX0HrYNeb(30488), typeof( System.TimeSpan ));
+            dataTable.Columns.Add(StringResources.Strings.KX0HrYNeb(30450), typeof( System.Int32 ));
             gridControlTimings.DataSource = dataTable;
         }
     }

@@ -900,10 +900,10 @@ namespace HelperUtility
             }
 
             string FileName = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr + @"\Bhav.xls";
-            DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString();
+            DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr;
 
-            // Only the two bucket levels are created here. The per-code folder in FileName is left
-            // for the writer.
+            // The folders down to the per-code one are created here; every reader and writer opens
+            // the file directly.
             if (!Directory.Exists(DirPath))
             {
                 Directory.CreateDirectory(DirPath);
@@ -941,8 +941,7 @@ namespace HelperUtility
             }
 
             string FileName = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr + @"\eBhav.xls";
-            // Only the two bucket levels are created here, not the per-code folder.
-            DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString();
+            DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr;
 
             if (!Directory.Exists(DirPath))
             {

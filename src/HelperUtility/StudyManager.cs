@@ -67,7 +67,8 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnAdd_Click(object a, EventArgs b)
         {
-                mSS.buttonAddStudy.Text = "Add Study";
+                // The caption AddStudy reads as "add" (any other caption modifies the selected study).
+                mSS.buttonAddStudy.Text = "&Add";
                 mSS.LblStudyName.Text = "Add Study";
                 
                 mSS.StudyNames.Visible = true;

@@ -867,17 +867,19 @@ namespace HelperUtility
             // 
             this.cmbSeriesWidth.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbSeriesWidth.FormattingEnabled = true;
+            // The line widths, 1 to 10: the code reads the item as a byte and selects width w at
+            // index w - 1.
             this.cmbSeriesWidth.Items.AddRange(new object[] {
-            "Solid",
-            "Dot",
-            "Dash",
-            "DashDot",
-            "DashDotDot",
-            "DashDotDotDash",
-            "DashDotDotDashDash",
-            "DashDotDotDashDashDash",
-            "DashDotDotDashDashDashDot",
-            "DashDotDotDashDashDashDotDot"});
+            "1",
+            "2",
+            "3",
+            "4",
+            "5",
+            "6",
+            "7",
+            "8",
+            "9",
+            "10"});
             this.cmbSeriesWidth.Location = new System.Drawing.Point(281, 393);
             this.cmbSeriesWidth.Name = "cmbSeriesWidth";
             this.cmbSeriesWidth.Size = new System.Drawing.Size(49, 21);
