@@ -293,6 +293,7 @@ namespace HelperUtility
                             {
                                 args[arg] = opStack.Pop();
                             }
+                            operand = CallFunction(func, args);
                         }
                         else
                         {
@@ -560,6 +561,9 @@ namespace HelperUtility
                 case RpnParser.OperatorType.Times:
                     r = left.NumValue * right.NumValue;
                     break;
+                case RpnParser.OperatorType.Exponent:
+                    r = Math.Pow(left.NumValue, right.NumValue);
+                    break;
             }   // end switch
             RpnParser.RpnOperand ret;
             if (isNaN)
@@ -687,6 +691,12 @@ namespace HelperUtility
                     break;
                 case RpnParser.OperatorType.LogicalOr:
                     if (lhs || rhs)
+                    {
+                        ret = 1.0;
+                    }
+                    break;
+                case RpnParser.OperatorType.Negation:
+                    if (!rhs)
                     {
                         ret = 1.0;
                     }

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using HelperUtility;
+
+namespace Tests
+{
+    /// <summary>
+    /// The client as the Terminal starts it (the hub behind the network components' licence, the
+    /// masters loaded), in a program folder of its own, linked to the EOD server stand-in on free
+    /// ports the way the hub links once the feed is up. Message boxes are answered as they open.
+    /// </summary>
+    internal sealed class StrategyClient : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "client-" + Guid.NewGuid().ToString("N")) + "/";
+        public readonly Terminal.MainForm Main;
+        public readonly EodServer.EodServer Eod;
+        /// <summary>The captions of the message boxes answered so far.</summary>
+        public readonly List<string> Boxes = new List<string>();
+        public DialogResult Answer = DialogResult.OK;
+        private readonly Licensed licensed = new Licensed();
+        private readonly Dictionary<FieldInfo, object> paths = new Dictionary<FieldInfo, object>();
+        private readonly System.Windows.Forms.Timer boxCloser = new System.Windows.Forms.Timer { Interval = 50 };
+
+        public BroadCastConverterObj Hub { get { return Main.Hub; } }
+
+        public StrategyClient(bool eod = true)
+        {
+            // The program's folders hang off its base path; here they hang off a folder of the test's.
+            string basePath = BroadCastConverterObj.BasePath;
+            foreach (FieldInfo f in typeof(BroadCastConverterObj).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+            {
+                string value = f.FieldType == typeof(string) && f.Name.EndsWith("Path") ? (string)f.GetValue(null) : null;
+                if (value != null && value.StartsWith(basePath))
+                {
+                    paths[f] = value;
+                    f.SetValue(null, Folder + value.Substring(basePath.Length));
+                    Directory.CreateDirectory(Folder + value.Substring(basePath.Length).Replace('\\', '/'));
+                }
+            }
+            Directory.CreateDirectory(Folder + "Setting/stg");
+            Directory.CreateDirectory(Folder + "Bin/Current_Screen");
+            boxCloser.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    Boxes.Add(box.Text);
+                    box.DialogResult = Answer;
+                }
+            };
+            boxCloser.Start();
+            Main = new Terminal.MainForm();
+            Main.Show();
+            Application.DoEvents();
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Application.StartupPath);
+            try
+            {
+                TNewErrors error;
+                Hub.UpdateMasters(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MASTER_FILE.txt"), "Delear", out error);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+            }
+            if (eod)
+            {
+                Eod = new EodServer.EodServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EodData.csv"), 10);
+                Eod.Start(0, 0);
+                Hub.StratServerPort1 = Eod.StrategyPort;
+                Hub.StratServerPort2 = Eod.ChartsPort;
+                // What the hub does once the feed reports connected: it links to both EOD ports.
+                Call(Hub, "OnConnectionStateChanged", true, false);
+                Assert(WaitFor(() => Hub.CTDBInstances > 0), "no login reply from the EOD server");
+            }
+        }
+
+        /// <summary>Opens a window from the Terminal's Windows menu.</summary>
+        public T Open<T>(string item) where T : Form
+        {
+            Main.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == item).PerformClick();
+            Application.DoEvents();
+            return Main.MdiChildren.OfType<T>().Last();
+        }
+
+        /// <summary>
+        /// One feed record as the IQS socket hands it to the hub, from the socket's own kind of
+        /// thread; the hub posts it on to the windows.
+        /// </summary>
+        public void Feed(SH1Record record)
+        {
+            Thread t = new Thread(() => Call(Hub, "ProcessBroadcastBytes", record.ToByteArray()));
+            t.Start();
+            t.Join();
+            Pump(100);
+        }
+
+        /// <summary>A trade tick: 'A' at rate, with the day's cumulative quantity.</summary>
+        public void Trade(char exch, int code, DateTime time, float rate, int qty, int cumQty)
+        {
+            SH1Record r = new SH1Record { Exch = (byte)exch, ExchCode = code, RecTime = (int)(time - new DateTime(1980, 1, 1)).TotalSeconds, RecType = (byte)'A' };
+            r.Rate = rate;
+            r.Qty = qty;
+            r.CumQty = cumQty;
+            r.AvgTradePrize = rate;
+            Feed(r);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(x => x.Name == method && x.GetParameters().Length == args.Length);
+            try
+            {
+                return m.Invoke(target is Type ? null : target, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        public static object Get(object target, string field)
+        {
+            return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+        }
+
+        public static bool WaitFor(Func<bool> condition, int ms = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        private static void Assert(bool ok, string message)
+        {
+            if (!ok)
+                throw new InvalidOperationException(message);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form child in Main.MdiChildren)
+                child.Dispose();
+            Main.Dispose();
+            boxCloser.Dispose();
+            if (Eod != null)
+                Eod.Dispose();
+            licensed.Dispose();
+            foreach (var p in paths)
+                p.Key.SetValue(null, p.Value);
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}
