@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using HelperUtility;
@@ -60,8 +61,21 @@ namespace Tests
             Directory.SetCurrentDirectory(Application.StartupPath);
             try
             {
-                TNewErrors error;
-                Hub.UpdateMasters(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MASTER_FILE.txt"), "Delear", out error);
+                // The masters unzip into the test host's folder, which other test runs on the same
+                // machine share: one may take the file away between the unzip and the read.
+                for (int attempt = 0; ; attempt++)
+                {
+                    try
+                    {
+                        TNewErrors error;
+                        Hub.UpdateMasters(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MASTER_FILE.txt"), "Delear", out error);
+                        break;
+                    }
+                    catch (FileNotFoundException) when (attempt < 5)
+                    {
+                        Thread.Sleep(100);
+                    }
+                }
             }
             finally
             {
@@ -99,6 +113,31 @@ namespace Tests
             Pump(100);
         }
 
+        /// <summary>
+        /// One reply of the EOD server (header and records) as the strategy socket hands it to
+        /// the hub, from the socket's own kind of thread.
+        /// </summary>
+        public void Reply<T>(byte type, params T[] records)
+        {
+            CommonTypes.EOD.TEODReplyHeaderRecord header = new CommonTypes.EOD.TEODReplyHeaderRecord
+            {
+                ReplyType = type,
+                ReplyRecSize = (ushort)Marshal.SizeOf(typeof(T)),
+                ReplyCnt = (ushort)records.Length,
+                ReplyLen = records.Length * Marshal.SizeOf(typeof(T)),
+                ConnectionId = new char[20],
+                FEUserID = new char[15],
+                ErrorString = ""
+            };
+            List<byte> bytes = new List<byte>(header.ToByteArray());
+            foreach (T record in records)
+                bytes.AddRange(record.ToByteArray());
+            Thread t = new Thread(() => Call(Hub, "HandleStratPort1Data", bytes.ToArray()));
+            t.Start();
+            t.Join();
+            Pump(100);
+        }
+
         /// <summary>A trade tick: 'A' at rate, with the day's cumulative quantity.</summary>
         public void Trade(char exch, int code, DateTime time, float rate, int qty, int cumQty)
         {
@@ -127,7 +166,9 @@ namespace Tests
 
         public static object Get(object target, string field)
         {
-            return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            FieldInfo f = target.GetType().GetField(field, all);
+            return f != null ? f.GetValue(target) : target.GetType().GetProperty(field, all).GetValue(target);
         }
 
         public static void Pump(int ms)

@@ -545,7 +545,7 @@ namespace HelperUtility
                 case StudyCheckMode.Shifting:
                     var drShifting = _myBroadCast.StrategyForm_Instance.StudiesLoadedTable.Rows.Find(new object[] { exch, token, reserved2 });
                     if (drShifting != null)
-                        return !drShifting.Field<bool>("IsGraphStudyCompleted"); //IsGraphStudyCompleted - False, LOAD NOT COMPLETE
+                        return !drShifting.Field<bool>("IsDataLoaded"); //IsDataLoaded - False, LOAD NOT COMPLETE
 
                     return false;
 
