@@ -36,6 +36,9 @@ namespace FileTransfer {
       WaitCallback _writableCallback = null;
       int _resolveId = 0;
       protected Socket BaseSocket = null;
+      // The UDP engines raise their events (data in, ready to send, hops) only while their
+      // socket is open; here this, not the pending error, is what they read as ControlChannel.
+      protected internal new Socket ControlChannel { get { return BaseSocket; } }
       protected IPAddress BindAddress = null;
       protected EndPoint LocalEndPoint = null;
       protected IPAddress RemoteAddress = null;

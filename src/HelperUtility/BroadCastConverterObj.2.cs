@@ -323,11 +323,24 @@ namespace HelperUtility
         }
         public void TcpConnectToIQS(string IP, int Port, IClientInfoToIQSRecord LoginReq, DataOutDelegate DOut, ErrorOutDelegate Err = null, ReConOutDelegate ReCon = null)
         {
+            // The time stamp is reset and any pending flag cleared before connecting, so stale
+            // state from a dropped link is not read as a fresh attempt.
+            lastiqstime = System.DateTime.Now;
+            connectPending = false;
+            LoginRequest = LoginReq;
+            dataOutHandler = DOut;
+            errorCallback = Err;
+            reconnectCallback = ReCon;
+            // Leftover login bytes from an earlier session are cleared so that they are not
+            // joined to the new reply.
+            loginBuffer.Clear();
+            IQSIP = IP;
+            m_HeartbeatPort = Port;
+            IntellectExtensions.Log("IQS:" + IQSIP + " " + m_HeartbeatPort.ToString());
             if (IsBcastFensatix)
             {
-                // In this branch the connect runs on a worker task and returns at once. The
-                // connection fields (errorCallback, dataOutHandler and the rest) are not assigned
-                // here, so errorCallback holds whatever an earlier call left and may be null.
+                // In this branch the connect runs on a worker task and returns at once: the user
+                // is registered with the feed cache service, then the quick feed is connected.
                 _ = Task.Factory.StartNew(() =>
                 {
                     UDTClient.UDT.GlobalConstant.UDT_MSS = 1208;
@@ -340,7 +353,15 @@ namespace HelperUtility
 
                     if (res == "SUCCESS#")
                     {
-
+                        handler = MarketData.GetInstance();
+                        handler.setEventHandler(this);
+                        handler.SetAddress(IQSIP.Trim());
+                        handler.SetPort(m_HeartbeatPort);
+                        handler.SetFlushOldMarketDepthFlag(true);
+                        handler.SetUserCredentials(LoginRequest.FEUserName.SanitizeString(), "intellect");
+                        handler.SetEnableLogging(CoreFrameworkLibrary.FrameworkUtils.ApplicationLogPath);
+                        Disconnect_FensatixBcast();
+                        handler.Connect();
                     }
                     else if (res == resSub + "ERROR#DNX#0")
                     {
@@ -399,20 +420,6 @@ namespace HelperUtility
 
             else
             {
-                // The time stamp is reset and any pending flag cleared before connecting, so stale
-                // state from a dropped link is not read as a fresh attempt.
-                lastiqstime = System.DateTime.Now;
-                connectPending = false;
-                LoginRequest = LoginReq;
-                dataOutHandler = DOut;
-                errorCallback = Err;
-                reconnectCallback = ReCon;
-                // Leftover login bytes from an earlier session are cleared so that they are not
-                // joined to the new reply.
-                loginBuffer.Clear();
-                IQSIP = IP;
-                m_HeartbeatPort = Port;
-                IntellectExtensions.Log("IQS:" + IQSIP + " " + m_HeartbeatPort.ToString());
                 Connection.ConnectToIQS(IQSIP, Port, LoginReq, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
                 // A plain TCP session turns auto-reconnect off. The multicast and UDP entry points
                 // turn it back on after calling this, so the order of those two lines matters.

@@ -563,6 +563,11 @@ namespace HelperUtility
             LoadPlacedOrders();
             addScripQueue = new ConcurrentQueue<string>();
             removeScripQueue = new ConcurrentQueue<string>();
+            // The quick feed's workers drain the two queues into the feed's one handler, which
+            // OnConnect starts once the feed is up.
+            handler = MarketData.GetInstance();
+            AddScripProcessor = new FensatixAddScripProcessor(ref addScripQueue, ref handler);
+            DeleteScripProcessor = new FensatixDeleteScripProcessor(ref removeScripQueue, ref addScripQueue, ref handler);
             TGSSectorMaster = new DataTable();
             // The columns are typed, so the values put into a row must convert to these types,
             // such as a char for Exchange and a long for OI.

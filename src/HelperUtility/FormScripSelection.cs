@@ -173,9 +173,9 @@ namespace HelperUtility
                 cmbType.Text = "FU";
             }
             // Setting this raises cmbType_SelectedIndexChanged, which rebuilds autocomplete for
-            // the selected type. For an exchange matching no branch the list is empty, and index 0
-            // is then out of range.
-            cmbType.SelectedIndex = 0;
+            // the selected type. An exchange matching no branch (the cash segments) has no types.
+            if (cmbType.Items.Count > 0)
+                cmbType.SelectedIndex = 0;
         }
 
         private void FillAutoCompleteByName()

@@ -103,14 +103,15 @@ namespace HelperUtility
 
     /// <summary>
     /// The feed cache service of the quick-feed path: the host where the user is registered
-    /// (IP), the subscription host tried after a failure (SubsIp) and the service's port. The
-    /// host program sets them.
+    /// (IP), the subscription host tried after a failure (SubsIp) and the service's port, from
+    /// the program's settings IqsCacheHost, IqsCacheSubsHost (IqsCacheHost when not set) and
+    /// IqsCachePort.
     /// </summary>
     internal static class Intellect
     {
-        internal static string IP;
-        internal static string SubsIp;
-        internal static int Port;
+        internal static string IP = System.Configuration.ConfigurationManager.AppSettings["IqsCacheHost"];
+        internal static string SubsIp = System.Configuration.ConfigurationManager.AppSettings["IqsCacheSubsHost"] ?? IP;
+        internal static int Port = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["IqsCachePort"]);
 
         internal static class Classes
         {

@@ -26,11 +26,16 @@ namespace HelperUtility
             mcast.OnDataIn += OnDataIn;
         }
 
+        /// <summary>
+        /// Binds the port on every address (a socket bound to one unicast address gets no group
+        /// datagrams), then joins the group, which the component does only on an open socket.
+        /// </summary>
         public void Connect(string Group, int Port)
         {
+            mcast.LocalHost = "0.0.0.0";
             mcast.LocalPort = Port;
-            mcast.MulticastGroup = Group;
             mcast.Active = true;
+            mcast.MulticastGroup = Group;
         }
 
         public void Disconnect()
