@@ -17,8 +17,9 @@ namespace Tests
 {
     /// <summary>
     /// The hub's other feed paths through its own code: the quick feed (Fensatix MarketData against
-    /// the feed stand-in and its cache service), the QuickLZ-compressed UDP feed, and the IQS link's
-    /// heartbeat and reconnect. The feed servers' side of the UDP and IQS links is played here.
+    /// the feed stand-in and its cache service), the QuickLZ-compressed UDP and multicast feed, and
+    /// the IQS link's heartbeat and reconnect. The servers' side of the UDP and IQS links is played
+    /// here.
     /// </summary>
     [Collection("nsoftware licence state")]
     public class HubTests
@@ -35,17 +36,17 @@ namespace Tests
                 Intellect.IP = Intellect.SubsIp = "127.0.0.1";
                 Intellect.Port = cache.Port;
                 BroadCastConverterObj.IsBcastFensatix = true;
-                BroadCastConverterObj hub = NewHub(true);
+                BroadCastConverterObj hub = ServersTests.NewHub();
                 try
                 {
                     var trades = new List<IBcastCompleteRec>();
                     hub.BMDataOut += rec => { lock (trades) if (rec.ZJunk3 == 'A') trades.Add(rec); };
                     hub.TcpConnectToIQS("127.0.0.1", feed.FeedPort, Login("tester"), (recs, err) => { });
-                    Assert.True(Pump(() => BroadCastConverterObj.IsFensatixConnected));
+                    Assert.True(ServersTests.Pump(() => BroadCastConverterObj.IsFensatixConnected));
                     Assert.Equal("127.0.0.1", cache.Registered["tester|tester"]);
 
                     hub.SendScripCodeToIQSIfSelective(TNewExchangesMO.NSE, 2885, true);
-                    Assert.True(Pump(() => Count(trades) >= 2));
+                    Assert.True(ServersTests.Pump(() => Count(trades) >= 2));
                     // FensatixTicks.csv: 2885's first two trades, prices in paise.
                     Assert.Equal(new[] { 'N', 'N' }, trades.Take(2).Select(t => t.ExchChar));
                     Assert.Equal(new[] { 2885, 2885 }, trades.Take(2).Select(t => t.ScripCode));
@@ -76,13 +77,13 @@ namespace Tests
                 Intellect.IP = Intellect.SubsIp = "127.0.0.1";
                 Intellect.Port = cache.Port;
                 BroadCastConverterObj.IsBcastFensatix = true;
-                BroadCastConverterObj hub = NewHub(true);
+                BroadCastConverterObj hub = ServersTests.NewHub();
                 try
                 {
                     string error = null;
                     // No user: the service can't register it.
                     hub.TcpConnectToIQS("127.0.0.1", 1, Login(""), (recs, err) => { }, (code, message) => error = message);
-                    Assert.True(Pump(() => error != null));
+                    Assert.True(ServersTests.Pump(() => error != null));
                     Assert.Equal("ERROR#DNX#0!", error);
                     Assert.False(BroadCastConverterObj.IsFensatixConnected);
                     Assert.Empty(cache.Registered);
@@ -102,7 +103,7 @@ namespace Tests
             {
                 var iqs = new TcpListener(IPAddress.Loopback, 0);
                 iqs.Start();
-                BroadCastConverterObj hub = NewHub(true);
+                BroadCastConverterObj hub = ServersTests.NewHub();
                 try
                 {
                     var trades = new List<IBcastCompleteRec>();
@@ -121,7 +122,7 @@ namespace Tests
                             Assert.True(compressed.Length < data.Length);
                             udp.Send(compressed, compressed.Length, "127.0.0.1", port);
                         }
-                        Assert.True(Pump(() => Count(trades) >= 16));
+                        Assert.True(ServersTests.Pump(() => Count(trades) >= 16));
                     }
                     Assert.Equal(first.Concat(second).Select(r => r.ExchCode), trades.Select(t => t.ScripCode));
                     Assert.Equal(first.Concat(second).Select(r => r.Rate), trades.Select(t => t.LTP));
@@ -143,7 +144,7 @@ namespace Tests
             {
                 var iqs = new TcpListener(IPAddress.Loopback, 0);
                 iqs.Start();
-                BroadCastConverterObj hub = NewHub(true);
+                BroadCastConverterObj hub = ServersTests.NewHub();
                 try
                 {
                     var trades = new List<IBcastCompleteRec>();
@@ -151,7 +152,7 @@ namespace Tests
                     int port = FreeUdpPort();
                     Task<TcpClient> accept = iqs.AcceptTcpClientAsync();
                     hub.McastConnectToIQS(group, port, (recs, err) => { }, "127.0.0.1", ((IPEndPoint)iqs.LocalEndpoint).Port, Login("tester"));
-                    Assert.True(Pump(() => accept.IsCompleted));
+                    Assert.True(ServersTests.Pump(() => accept.IsCompleted));
                     ReadLogin(accept.Result.GetStream());
                     Application.DoEvents();
                     SH1Record[] block = Enumerable.Range(0, 3).Select(i => Trade('N', 2885, 2554.35f + i, 10, 10 * (i + 1))).ToArray();
@@ -159,7 +160,7 @@ namespace Tests
                     using (var udp = new UdpClient())
                     {
                         udp.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastLoopback, true);
-                        Assert.True(Pump(() =>
+                        Assert.True(ServersTests.Pump(() =>
                         {
                             udp.Send(compressed, compressed.Length, group, port);
                             return Count(trades) >= 3;
@@ -183,7 +184,7 @@ namespace Tests
             {
                 var iqs = new TcpListener(IPAddress.Loopback, 0);
                 iqs.Start();
-                BroadCastConverterObj hub = NewHub(false);
+                BroadCastConverterObj hub = ServersTests.NewHub(false);
                 try
                 {
                     var trades = new List<IBcastCompleteRec>();
@@ -199,16 +200,16 @@ namespace Tests
                             udp.Send(compressed, compressed.Length, "127.0.0.1", port);
                         };
                         send(new[] { Trade('N', 2885, 2554.35f, 100, 100) });
-                        Assert.True(Pump(() => Has(errors, TNewErrors.Masters_Not_Updated)));
+                        Assert.True(ServersTests.Pump(() => Has(errors, TNewErrors.Masters_Not_Updated)));
 
-                        LoadMasters(hub);
+                        ServersTests.LoadMasters(hub);
                         SH1Record bad = Trade('N', 2885, 2555f, 10, 110);
                         bad.RecType = (byte)'~';
                         // The good trade before the bad record goes with it.
                         send(new[] { Trade('N', 2885, 2556f, 10, 120), bad, Trade('N', 2885, 2557f, 10, 130) });
-                        Assert.True(Pump(() => Has(errors, TNewErrors.Bad_Data)));
+                        Assert.True(ServersTests.Pump(() => Has(errors, TNewErrors.Bad_Data)));
                         send(new[] { Trade('N', 2885, 2558f, 10, 140) });
-                        Assert.True(Pump(() => Count(trades) >= 1));
+                        Assert.True(ServersTests.Pump(() => Count(trades) >= 1));
                     }
                     Thread.Sleep(100);
                     Application.DoEvents();
@@ -229,7 +230,7 @@ namespace Tests
             {
                 var iqs = new TcpListener(IPAddress.Loopback, 0);
                 iqs.Start();
-                BroadCastConverterObj hub = NewHub(true);
+                BroadCastConverterObj hub = ServersTests.NewHub();
                 // The timer's checks, every 15 ticks, come every 0.75 s instead of 15 s.
                 Timer(hub).Interval = 50;
                 try
@@ -238,7 +239,7 @@ namespace Tests
                     Task<TcpClient> accept = iqs.AcceptTcpClientAsync();
                     hub.TcpConnectToIQS("127.0.0.1", ((IPEndPoint)iqs.LocalEndpoint).Port, Login("tester"), (recs, err) => { }, null,
                         (connected, attempts, reconnected) => { lock (reports) reports.Add(new[] { connected, reconnected }); });
-                    Assert.True(Pump(() => accept.IsCompleted));
+                    Assert.True(ServersTests.Pump(() => accept.IsCompleted));
                     using (TcpClient link = accept.Result)
                     {
                         NetworkStream stream = link.GetStream();
@@ -251,14 +252,14 @@ namespace Tests
                         byte[] bytes = open.ToByteArray().Concat(heartbeat.ToByteArray()).ToArray();
                         stream.Write(bytes, 0, bytes.Length);
                         Task<byte[]> answer = ReadAsync(stream, Marshal.SizeOf(typeof(THeaderRecord)));
-                        Assert.True(Pump(() => answer.IsCompleted));
+                        Assert.True(ServersTests.Pump(() => answer.IsCompleted));
                         THeaderRecord reply = answer.Result.ToStructure<THeaderRecord>();
                         Assert.Equal('1', reply.MsgType);
                         Assert.Equal(0, reply.MsgLen);
                     }
                     // The server has dropped the link: the hub reports it, and its timer logs in again.
                     accept = iqs.AcceptTcpClientAsync();
-                    Assert.True(Pump(() => accept.IsCompleted));
+                    Assert.True(ServersTests.Pump(() => accept.IsCompleted));
                     using (TcpClient link = accept.Result)
                         Assert.Equal('q', ReadLogin(link.GetStream()).Header.MsgType);
                     lock (reports)
@@ -269,42 +270,6 @@ namespace Tests
                     Stop(hub);
                     iqs.Stop();
                 }
-            }
-        }
-
-        /// <summary>
-        /// A hub whose paths are a fresh folder, with or without the sample masters.
-        /// </summary>
-        private static BroadCastConverterObj NewHub(bool masters)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "hub-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(dir);
-            BroadCastConverterObj.BasePath = dir;
-            BroadCastConverterObj.DataNewPath = dir;
-            BroadCastConverterObj.MastersPath = dir;
-            BroadCastConverterObj.SettingPath = dir;
-            BroadCastConverterObj.BinPath = dir;
-            var hub = new BroadCastConverterObj();
-            if (masters)
-                LoadMasters(hub);
-            return hub;
-        }
-
-        /// <summary>
-        /// UpdateMasters unzips beside the exe and reads relative to the working folder.
-        /// </summary>
-        private static void LoadMasters(BroadCastConverterObj hub)
-        {
-            string current = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = Application.StartupPath;
-            try
-            {
-                TNewErrors error;
-                Assert.NotNull(hub.UpdateMasters(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MASTER_FILE.txt"), "Delear", out error));
-            }
-            finally
-            {
-                Environment.CurrentDirectory = current;
             }
         }
 
@@ -342,7 +307,7 @@ namespace Tests
         private static IClientInfoToIQSRecord ReadLogin(NetworkStream stream)
         {
             Task<byte[]> read = ReadAsync(stream, Marshal.SizeOf(typeof(IClientInfoToIQSRecord)));
-            Assert.True(Pump(() => read.IsCompleted));
+            Assert.True(ServersTests.Pump(() => read.IsCompleted));
             return read.Result.ToStructure<IClientInfoToIQSRecord>();
         }
 
@@ -389,21 +354,6 @@ namespace Tests
         {
             lock (errors)
                 return errors.Contains(error);
-        }
-
-        /// <summary>
-        /// The hub's links raise their events through its hidden form, so the test thread pumps.
-        /// </summary>
-        private static bool Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 400; i++)
-            {
-                if (done())
-                    return true;
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
-            return done();
         }
 
         /// <summary>

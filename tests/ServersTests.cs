@@ -71,7 +71,7 @@ namespace Tests
         /// A hub whose paths are a fresh folder, with the sample masters loaded (UpdateMasters
         /// unzips beside the exe, here the test host, and reads from the working directory).
         /// </summary>
-        private static BroadCastConverterObj NewHub()
+        internal static BroadCastConverterObj NewHub(bool masters = true)
         {
             string dir = Path.Combine(Path.GetTempPath(), "servers-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(dir);
@@ -81,6 +81,13 @@ namespace Tests
             BroadCastConverterObj.SettingPath = dir;
             BroadCastConverterObj.BinPath = dir;
             var bc = new BroadCastConverterObj();
+            if (masters)
+                LoadMasters(bc);
+            return bc;
+        }
+
+        internal static void LoadMasters(BroadCastConverterObj bc)
+        {
             string cwd = Environment.CurrentDirectory;
             Environment.CurrentDirectory = Application.StartupPath;
             try
@@ -92,7 +99,6 @@ namespace Tests
             {
                 Environment.CurrentDirectory = cwd;
             }
-            return bc;
         }
 
         private static IClientInfoToIQSRecord Login(bool allScrips)
@@ -117,7 +123,7 @@ namespace Tests
         /// <summary>
         /// The hub's links raise their events through its hidden form, so the test thread pumps.
         /// </summary>
-        private static bool Pump(Func<bool> done)
+        internal static bool Pump(Func<bool> done)
         {
             for (int i = 0; i < 400; i++)
             {
