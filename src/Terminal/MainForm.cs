@@ -108,6 +108,8 @@ namespace Terminal
             login.FEUserNameLength = login.FEUserIDLength;
             login.Version = new char[10];
             login.Junk = new byte[43];
+            // "Y": the feed is the quick feed (Fensatix) behind its cache service, as a broker login sets it.
+            BroadCastConverterObj.IsBcastFensatix = Setting("BcastFensatix", "N") == "Y";
             Hub.TcpConnectToIQS(Setting("IqsHost", "127.0.0.1"), int.Parse(Setting("IqsPort", "7100")), login, (records, error) => { });
         }
 
