@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using APILibrary;
 using CoreFrameworkLibrary;
 using OrionLiteApi;
@@ -172,6 +174,93 @@ namespace Tests
             Tuple<ushort, int, object> failed = _f.Wait(mark, 16);
             Assert.Equal(100087, failed.Item2);
             Assert.Equal("Invalid Qty!", failed.Item3);
+        }
+    }
+
+    /// <summary>
+    /// The broadcast side of the broker API (touchline through HelperUtility's hub to the IQS
+    /// stand-in, stubs/IqsServer). The API is one per process and the tests above build it without
+    /// a licence key, so that its broadcast side is refused; this test logs in past the check in an
+    /// application domain of its own.
+    /// </summary>
+    [Collection("Core")]
+    public class OrionLiteApiBroadcastTests
+    {
+        [Fact]
+        public void TouchlineTicksOfTheFeedComeAsBroadcastEvents()
+        {
+            AppDomain domain = AppDomain.CreateDomain("broadcast", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(LogInAndAskForATouchline);
+            object tick = domain.GetData("tick"), rate = domain.GetData("rate");
+            AppDomain.Unload(domain);
+            Assert.Equal("NSE,2885", tick);
+            Assert.Contains((float)rate, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IqsTicks.csv"))
+                .Where(l => l.StartsWith("N,2885,")).Select(l => float.Parse(l.Split(',')[3], System.Globalization.CultureInfo.InvariantCulture)));
+        }
+
+        private static void LogInAndAskForATouchline()
+        {
+            // The hub unzips its masters into the exe's folder (here the test host's) and reads and
+            // deletes them relative to the working directory; Mono's File.Delete misses the
+            // backslash path it deletes by, and an extraction over a file left there fails.
+            string masters = Path.Combine(Application.StartupPath, "MASTER_FILE", "ExchangeData.txt");
+            string workingDirectory = Environment.CurrentDirectory;
+            File.Delete(masters);
+            Environment.CurrentDirectory = Application.StartupPath;
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(folder, "InteractiveServer.exe"));
+            try
+            {
+                using (new Licensed())
+                using (var server = new InteractiveServer.InteractiveServer(Path.Combine(folder, "InteractiveServer.txt"), Path.Combine(folder, "ScripMaster.zip")))
+                using (var feed = new IqsServer.FeedServer(Path.Combine(folder, "IqsTicks.csv"), 20, 5000))
+                {
+                    server.Start(0);
+                    feed.Start(0);
+                    string config = Path.Combine(FrameworkUtils.ApplicationPath, "Config", "OrionLiteApi");
+                    Directory.CreateDirectory(config);
+                    File.Copy(Path.Combine(folder, "ScripMaster.zip"), Path.Combine(config, "ScripMaster.zip"), true);
+                    File.Copy(Path.Combine(folder, "MASTER_FILE.txt"), Path.Combine(config, "MASTER_FILE.txt"), true);
+                    File.WriteAllText(Path.Combine(config, "LoginForm.Config.XML"), "<configuration><IP_x0026_Ports><ConnectionType>I</ConnectionType>"
+                        + "<ConfigPriTCPPortIPaddr>127.0.0.1," + server.Port + "</ConfigPriTCPPortIPaddr>"
+                        + "<ConfigBcastTCPPortIPaddr>127.0.0.1," + feed.Port + "</ConfigBcastTCPPortIPaddr></IP_x0026_Ports></configuration>");
+
+                    var links = new BlockingCollection<bool>();
+                    var ticks = new BlockingCollection<BcastRecord>();
+                    ApiBaseClass api = ApiBaseClass.Instance;
+                    api.BroadcastMessages += (code, error, payload) =>
+                    {
+                        if (code == 116 && error == -1)
+                            links.Add((bool)payload);
+                        else if (code == 116 && error == 0)
+                            ticks.Add((BcastRecord)payload);
+                    };
+                    api.RequestLogin("DEALER1", "Dealer#1", "ABCDE1234F");
+                    // The API connects to the feed twice (the second a reconnect): the touchline is
+                    // asked for once the link has been up for a second.
+                    bool up = false, link;
+                    while (links.TryTake(out link, up ? 1000 : 20000))
+                        up = link;
+                    BcastRecord tick;
+                    if (up)
+                    {
+                        api.RequestTouchline((byte)tyeExchange.NSE, 2885, true);
+                        // The feed's exchange status records (other scrips) come the same way.
+                        while (ticks.TryTake(out tick, 20000))
+                            if (tick.ScripCode == 2885)
+                            {
+                                AppDomain.CurrentDomain.SetData("tick", (tyeExchange)tick.ExchChar + "," + tick.ScripCode);
+                                AppDomain.CurrentDomain.SetData("rate", tick.LTP);
+                                break;
+                            }
+                    }
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingDirectory;
+                File.Delete(masters);
+            }
         }
     }
 }
