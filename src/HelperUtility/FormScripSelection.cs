@@ -173,7 +173,7 @@ namespace HelperUtility
                 cmbType.Text = "FU";
             }
             // Setting this raises cmbType_SelectedIndexChanged, which rebuilds autocomplete for
-            // the selected type. An exchange matching no branch (the cash segments) has no types.
+            // the selected type. An exchange matching no branch (NSE and BSE cash) has no types.
             if (cmbType.Items.Count > 0)
                 cmbType.SelectedIndex = 0;
         }
