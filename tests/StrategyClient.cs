@@ -57,30 +57,7 @@ namespace Tests
             Main = new Terminal.MainForm();
             Main.Show();
             Application.DoEvents();
-            string cwd = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(Application.StartupPath);
-            try
-            {
-                // The masters unzip into the test host's folder, which other test runs on the same
-                // machine share: one may take the file away between the unzip and the read.
-                for (int attempt = 0; ; attempt++)
-                {
-                    try
-                    {
-                        TNewErrors error;
-                        Hub.UpdateMasters(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MASTER_FILE.txt"), "Delear", out error);
-                        break;
-                    }
-                    catch (FileNotFoundException) when (attempt < 5)
-                    {
-                        Thread.Sleep(100);
-                    }
-                }
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(cwd);
-            }
+            ServersTests.LoadMasters(Hub);
             if (eod)
             {
                 Eod = new EodServer.EodServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EodData.csv"), 10);
