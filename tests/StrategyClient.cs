@@ -31,20 +31,20 @@ namespace Tests
 
         public StrategyClient(bool eod = true)
         {
-            // The program's folders hang off its base path; here they hang off a folder of the test's.
-            string basePath = BroadCastConverterObj.BasePath;
+            // The program's folders (base path, Bin, Setting, ...) hang off a folder of the test's,
+            // each under the name of its field.
             foreach (FieldInfo f in typeof(BroadCastConverterObj).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
             {
                 string value = f.FieldType == typeof(string) && f.Name.EndsWith("Path") ? (string)f.GetValue(null) : null;
-                if (value != null && value.StartsWith(basePath))
-                {
-                    paths[f] = value;
-                    f.SetValue(null, Folder + value.Substring(basePath.Length));
-                    Directory.CreateDirectory(Folder + value.Substring(basePath.Length).Replace('\\', '/'));
-                }
+                if (value == null)
+                    continue;
+                string name = f.Name == "BasePath" ? "" : f.Name;
+                paths[f] = value;
+                f.SetValue(null, Folder + (name == "" ? "" : name + "\\"));
+                Directory.CreateDirectory(Folder + name);
             }
-            Directory.CreateDirectory(Folder + "Setting/stg");
-            Directory.CreateDirectory(Folder + "Bin/Current_Screen");
+            Directory.CreateDirectory(Folder + "SettingPath/stg");
+            Directory.CreateDirectory(Folder + "BinPath/Current_Screen");
             boxCloser.Tick += (s, e) =>
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())

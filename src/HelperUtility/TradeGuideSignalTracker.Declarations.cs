@@ -83,10 +83,13 @@ namespace HelperUtility
             AllClients = 0
         }
 
-        /// <summary>The same client type, compared with the int field as it stands.</summary>
+        /// <summary>
+        /// The same client type, compared with the int field as it stands: None is the hub's value
+        /// until the broker API gives it a role (BroadCastConverterObj sets -1).
+        /// </summary>
         internal static class ClientTypeConnectedTo
         {
-            internal const int None = (int)TWSClientType.AllClients;
+            internal const int None = -1;
         }
 
         /// <summary>
