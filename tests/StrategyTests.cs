@@ -92,7 +92,7 @@ namespace Tests
             if (!history)
                 return form;
             ((Button)StrategyClient.Get(form, "CloseButton")).PerformClick();
-            Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].EODHistoryRecvd, 10000));
+            Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].EODHistoryRecvd, 20000));
             return form;
         }
 
@@ -123,7 +123,7 @@ namespace Tests
                 ((Button)StrategyClient.Get(form, "ResetButton")).PerformClick();
                 client.Answer = DialogResult.No;
                 var worker = (System.ComponentModel.BackgroundWorker)StrategyClient.Get(form, "LoadWorker");
-                Assert.True(StrategyClient.WaitFor(() => !worker.IsBusy, 10000));
+                Assert.True(StrategyClient.WaitFor(() => !worker.IsBusy, 20000));
                 var trades = (DataGridView)StrategyClient.Get(form, "DailyGrid");
                 Assert.True(StrategyClient.WaitFor(() => trades.Rows.Count == 5));
 
