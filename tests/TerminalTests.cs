@@ -37,5 +37,22 @@ namespace Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void ClosingATrackerWithoutAnEodLoginShowsItsSubscriptionAsAChild()
+        {
+            using (new Licensed())
+            using (var form = new Terminal.MainForm())
+            {
+                form.Show();
+                Application.DoEvents();
+                form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Con&dition Tracker").PerformClick();
+                form.MdiChildren.OfType<HelperUtility.Condition_Tracker>().Single().Close();
+                Application.DoEvents();
+                Assert.False(form.IsDisposed);
+                Assert.IsType<HelperUtility.Subscription>(form.MdiChildren.Single());
+                form.Close();
+            }
+        }
     }
 }

@@ -1202,7 +1202,9 @@ namespace HelperUtility
             {
                 if (l.Visible)
                 { l.Focus(); }
-                l.Show(this.DockPanel);
+                // A host without a dock panel shows its windows as MDI children.
+                if (this.DockPanel == null) { l.MdiParent = this.MdiParent; l.Show(); }
+                else l.Show(this.DockPanel);
             }
         }
 

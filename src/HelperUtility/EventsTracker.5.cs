@@ -69,7 +69,9 @@ namespace HelperUtility
             {
                 if (s.Visible)
                     s.Focus();
-                s.Show(this.DockPanel);
+                // A host without a dock panel shows its windows as MDI children.
+                if (this.DockPanel == null) { s.MdiParent = this.MdiParent; s.Show(); }
+                else s.Show(this.DockPanel);
             }
         }
         

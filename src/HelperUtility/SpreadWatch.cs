@@ -263,7 +263,11 @@ namespace HelperUtility
                     FormSubscription.Focus();
                 }
 
-                FormSubscription.Show(this.DockPanel);
+                // A host without a dock panel shows its windows as MDI children.
+
+                if (this.DockPanel == null) { FormSubscription.MdiParent = this.MdiParent; FormSubscription.Show(); }
+
+                else FormSubscription.Show(this.DockPanel);
             }
         }
 
