@@ -902,8 +902,6 @@ namespace HelperUtility
             string FileName = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr + @"\Bhav.xls";
             DirPath = BroadCastConverterObj.DataNewPath + Secondlvl.ToString() + @"\" + Firstlvl.ToString() + @"\" + Exch.ToString() + ScCodeStr;
 
-            // The folders down to the per-code one are created here; every reader and writer opens
-            // the file directly.
             if (!Directory.Exists(DirPath))
             {
                 Directory.CreateDirectory(DirPath);
