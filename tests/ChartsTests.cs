@@ -22,7 +22,6 @@ namespace Tests
         private readonly EodServer.EodServer _eod;
         private readonly IqsServer.FeedServer _iqs;
         private readonly Licensed _licensed = new Licensed();
-        private readonly string _cwd = Directory.GetCurrentDirectory();
 
         public ChartSession(string ticksFile = "NoTicks.csv")
         {
@@ -32,19 +31,14 @@ namespace Tests
             _iqs = new IqsServer.FeedServer(Path.Combine(dir, "data", "Charts", ticksFile), 2000, 5000);
             _iqs.Start(0);
             Host.Show();
-            Directory.SetCurrentDirectory(Application.StartupPath);
-            // The folders of the install that the hub reads and writes but does not create.
-            Directory.CreateDirectory(BroadCastConverterObj.MastersPath);
-            Directory.CreateDirectory(BroadCastConverterObj.SettingPath);
-            Directory.CreateDirectory(BroadCastConverterObj.StudyPath);
-            Hub = new BroadCastConverterObj();
+            // The servers tests' hub: its paths a fresh folder, the sample masters loaded.
+            Hub = ServersTests.NewHub();
+            BroadCastConverterObj.StudyPath = BroadCastConverterObj.BasePath;
             Hub.ChartIsMdi = true;
             Hub.MdiParent = Host;
             Hub.StratServerIP = "127.0.0.1";
             Hub.StratServerPort1 = _eod.StrategyPort;
             Hub.StratServerPort2 = _eod.ChartsPort;
-            TNewErrors error;
-            Hub.UpdateMasters(Path.Combine(dir, "MASTER_FILE.txt"), "Delear", out error);
             IClientInfoToIQSRecord login = new IClientInfoToIQSRecord();
             login.Header.MsgType = 'Q';
             login.FEUserID = "CHARTS".PadRight(15).ToCharArray();
@@ -128,9 +122,6 @@ namespace Tests
 
         public FrmChartNew ShowChart(int code, char period)
         {
-            // The chart's history comes from the server, not from an earlier run's files.
-            File.Delete('N'.MakeEODFileName(code));
-            File.Delete(IntellectExtensions.MakeIntradayFileName('N', code));
             Hub.ShowChartFor('N', code, "", period, -2, DockState.Document);
             return Hub.ChartList.Last();
         }
@@ -142,8 +133,8 @@ namespace Tests
             Host.Close();
             _iqs.Dispose();
             _eod.Dispose();
-            Directory.SetCurrentDirectory(_cwd);
             _licensed.Dispose();
+            Assert.Empty(Application.OpenForms.OfType<FrmChartNew>());
         }
     }
 
@@ -209,7 +200,7 @@ namespace Tests
                         dialog.buttonAddStudy.PerformClick();
                     });
                     ChartSession.Find<Button>(manager, "btnAdd").PerformClick();
-                    manager.Hide();
+                    manager.Close();
                 });
                 ChartSession.MenuItem(chart, "ChartMenuItem05").PerformClick();
 
@@ -274,14 +265,16 @@ namespace Tests
             using (var s = new ChartSession())
             {
                 FrmChartNew chart = s.ShowDailyChart(Code);
+                // The chart's menu opens the settings; the style OHLC is picked and applied, which
+                // saves the settings and loads them again into the charts.
                 ChartSession.WhenShown<ChartSettings>(settings =>
                 {
                     ChartSession.Find<ComboBox>(settings, "comboBox_ChrtSty").SelectedIndex = 1;
-                    settings.Hide();
+                    ChartSession.Find<Button>(settings, "applyBtn").PerformClick();
                 });
                 ChartSession.MenuItem(chart, "ChartMenuItem04").PerformClick();
                 Assert.Equal(FrmChartNew.chartTypes.OHLC, FrmChartNew.ChartType);
-                chart.Refresh();
+                Assert.True(chart.Enabled);
             }
         }
 

@@ -48,6 +48,7 @@ namespace HelperUtility
         private System.Windows.Forms.ComboBox comboBox_ChrtSty;
         private System.Windows.Forms.Label labelChartTypeTitle;
         private System.Windows.Forms.Button buttonGapSettings;
+        private System.Windows.Forms.Button applyBtn;
         /// <summary>
         /// The minimum is left at the default 0 and the maximum is 100000.
         /// </summary>
@@ -1818,6 +1819,14 @@ namespace HelperUtility
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.DarkGray;
             this.ClientSize = new System.Drawing.Size(404, 597);
+            // applyBtn: saves the settings and applies them to the open charts (applyBtn_Click).
+            this.applyBtn = new System.Windows.Forms.Button();
+            this.applyBtn.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.applyBtn.Name = "applyBtn";
+            this.applyBtn.Size = new System.Drawing.Size(404, 24);
+            this.applyBtn.Text = "applyBtn";
+            this.applyBtn.Click += new System.EventHandler(this.applyBtn_Click);
+            this.Controls.Add(this.applyBtn);
             this.Controls.Add(this.panelbottomChartSettingTab);
             this.Controls.Add(this.panelGridColor);
             this.Controls.Add(this.panelBackColor);

@@ -236,8 +236,9 @@ namespace HelperUtility
             LoadChartSetting();
             RefreshAllCharts();
             // Only an owner-driven close may really dispose the form; every other reason, the
-            // close button included, becomes a hide.
-            if (e.CloseReason == CloseReason.FormOwnerClosing)
+            // close button included, becomes a hide. Shown as a dialog, the form is hidden and
+            // kept when it closes, and the close ends the dialog (a hide does not, under Mono).
+            if (e.CloseReason == CloseReason.FormOwnerClosing || this.Modal)
             {
                 e.Cancel = false;
             }
@@ -262,7 +263,6 @@ namespace HelperUtility
             // The numeric value is a decimal; Convert.ToInt32 rounds it to the nearest whole day
             // count.
             Constants.USER_CHART_DAY_COUNT = Convert.ToInt32(numericIntraDaysCnt.Value);
-            this.Hide();
             Saveini();
 
             // This copy runs after Saveini, so the mirrors hold exactly what was written out.
@@ -277,6 +277,9 @@ namespace HelperUtility
             chartForm.LoadChartSettingforAll();
             chartForm.LoadingStarted = false;
             RefreshAllCharts();
+            // Apply ends the dialog once the settings are saved and applied; the result hides it
+            // and, unlike a bare Hide, enables the owner windows again under Mono.
+            this.DialogResult = DialogResult.OK;
         }
 
         /// <summary>

@@ -245,13 +245,14 @@ namespace HelperUtility
                     // resets every setting and deletes the file.
                     string[] colorParts;
                     //For loading colour settings from users ini file
+                    // Colours are R, G and B joined by the separator Saveini writes them with (1280).
                     if (Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29334))) == "")
                     {
                         Constants.UpColor = Color.Lime;
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29334))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29334))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Constants.UpColor = Color.FromArgb(255, Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                     }
                     if (Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29352))) == "")
@@ -260,7 +261,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29352))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29352))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Constants.DownColor = Color.FromArgb(255, Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                     }
                     if (Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29262))) == "")
@@ -272,7 +273,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29262))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29262))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Constants.Bckgrnd = Color.FromArgb(255, Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                         BackColor = Constants.Bckgrnd;
                     }
@@ -282,7 +283,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29298))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29298))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Constants.Frgrnd = Color.FromArgb(255, Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                     }
                     // A missing or non-numeric transparency falls back to 26. A parsed value is
@@ -411,7 +412,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29620))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29620))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Color pivotColor = Color.FromArgb(Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                         PivotColor[0] = pivotColor;
                     }
@@ -421,7 +422,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29628))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29628))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Color pivotColor2 = Color.FromArgb(Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                         PivotColor[1] = pivotColor2;
                     }
@@ -431,7 +432,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29636))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29636))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Color pivotColor3 = Color.FromArgb(Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                         PivotColor[2] = pivotColor3;
                     }
@@ -441,7 +442,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29644))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29644))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Color pivotColor4 = Color.FromArgb(Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                         PivotColor[3] = pivotColor4;
                     }
@@ -451,7 +452,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29652))).Split(',');
+                        colorParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(28352), StringResources.Strings.Get(29652))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                         Color pivotColor5 = Color.FromArgb(Convert.ToInt32(colorParts[0]), Convert.ToInt32(colorParts[1]), Convert.ToInt32(colorParts[2]));
                         PivotColor[4] = pivotColor5;
                     }
@@ -467,7 +468,7 @@ namespace HelperUtility
                         }
                         else
                         {
-                            toolParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(29706), j + StringResources.Strings.Get(29736))).Split(',');
+                            toolParts = Convert.ToString(iFile.IniReadValue(StringResources.Strings.Get(29706), j + StringResources.Strings.Get(29736))).Split(new[] { StringResources.Strings.Get(1280) }, StringSplitOptions.None);
                             // A colour with fewer than three parts skips the rest of this tool.
                             // Its thickness and dash style then keep their previous values rather
                             // than the defaults below.

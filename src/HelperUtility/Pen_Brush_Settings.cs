@@ -28,9 +28,10 @@ namespace HelperUtility
 
         /// <summary>
         /// Restyles a caller-owned pen in place by setting its colour, brush, dash style and width.
-        /// A type with no case here leaves the pen untouched. Each case sets Brush after Color, and
-        /// a solid brush then decides the stroke colour. So where a case gives Color and Brush
-        /// different colours, the brush colour is what gets drawn.
+        /// A type with no case here leaves the pen untouched. A case that gives a pen a solid fill
+        /// of its own colour sets that colour last (the same solid fill a new SolidBrush gives):
+        /// libgdiplus keeps a pen's brush by reference, so a brush made here and dropped would be
+        /// freed under the pen. So where a case gives two colours, the last is what gets drawn.
         /// </summary>
         internal void SetPenStyle(Pen MyPen, PenTypes Type)
         {
@@ -53,10 +54,8 @@ namespace HelperUtility
                         else
                             MyPen.Color = Constants.UpColor;
 
-                        // The brush is built from MyPen.Color so it picks up whichever branch
-                        // above ran. A new SolidBrush is made on every call and is never disposed
-                        // here.
-                        MyPen.Brush = new SolidBrush(MyPen.Color);
+                        // The fill follows MyPen.Color, whichever branch above ran.
+                        MyPen.Color = MyPen.Color;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
 
@@ -72,7 +71,7 @@ namespace HelperUtility
                         else
                             MyPen.Color = Constants.DownColor;
 
-                        MyPen.Brush = new SolidBrush(MyPen.Color);
+                        MyPen.Color = MyPen.Color;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
 
@@ -81,7 +80,7 @@ namespace HelperUtility
                     case PenTypes.Scale:
 
                         MyPen.Color = Constants.Frgrnd;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Solid;
                         // The scale is 1.5 wide, slightly thinner than Scale_Fore, which uses the
                         // default width.
@@ -91,7 +90,7 @@ namespace HelperUtility
                     case PenTypes.Scale_Fore:
 
                         MyPen.Color = Constants.Frgrnd;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -99,7 +98,7 @@ namespace HelperUtility
                     case PenTypes.ZeroLine:
 
                         MyPen.Color = Constants.Frgrnd;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Dash;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -107,7 +106,7 @@ namespace HelperUtility
                     case PenTypes.CrossHair:
 
                         MyPen.Color = Constants.Frgrnd;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Dot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -115,7 +114,7 @@ namespace HelperUtility
                     case PenTypes.IntraDay_Saperator:
 
                         MyPen.Color = Constants.Frgrnd;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -126,7 +125,7 @@ namespace HelperUtility
                     case PenTypes.R2:
 
                         MyPen.Color = FrmChartNew.PivotColor[0];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[0]);
+                        MyPen.Color = FrmChartNew.PivotColor[0];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -134,7 +133,7 @@ namespace HelperUtility
                     case PenTypes.R1:
 
                         MyPen.Color = FrmChartNew.PivotColor[1];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[1]);
+                        MyPen.Color = FrmChartNew.PivotColor[1];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -142,7 +141,7 @@ namespace HelperUtility
                     case PenTypes.Pivot:
 
                         MyPen.Color = FrmChartNew.PivotColor[2];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[2]);
+                        MyPen.Color = FrmChartNew.PivotColor[2];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -150,7 +149,7 @@ namespace HelperUtility
                     case PenTypes.S1:
 
                         MyPen.Color = FrmChartNew.PivotColor[3];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[3]);
+                        MyPen.Color = FrmChartNew.PivotColor[3];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -158,7 +157,7 @@ namespace HelperUtility
                     case PenTypes.S2:
 
                         MyPen.Color = FrmChartNew.PivotColor[4];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[4]);
+                        MyPen.Color = FrmChartNew.PivotColor[4];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -166,7 +165,7 @@ namespace HelperUtility
                     case PenTypes.VolumeBars:
 
                         MyPen.Color = Constants.VolumeBarsColor;
-                        MyPen.Brush = new SolidBrush(Constants.VolumeBarsColor);
+                        MyPen.Color = Constants.VolumeBarsColor;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -190,7 +189,7 @@ namespace HelperUtility
                     case PenTypes.Study_Header:
 
                         MyPen.Color = Color.Gray;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -198,7 +197,7 @@ namespace HelperUtility
                     case PenTypes.Study_Up:
 
                         MyPen.Color = Constants.UpColor;
-                        MyPen.Brush = new SolidBrush(Constants.DownColor);
+                        MyPen.Color = Constants.DownColor;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -206,7 +205,7 @@ namespace HelperUtility
                     case PenTypes.Study_Down:
 
                         MyPen.Color = Constants.DownColor;
-                        MyPen.Brush = new SolidBrush(Constants.DownColor);
+                        MyPen.Color = Constants.DownColor;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -230,7 +229,7 @@ namespace HelperUtility
                     case PenTypes.PricePoint:
 
                         MyPen.Color = Color.Black;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -241,7 +240,7 @@ namespace HelperUtility
                         // bars under it. Its edge is drawn with the separate SelectionBox_Border
                         // pen.
                         MyPen.Color = Color.FromArgb(Constants.Transparency, Color.White);
-                        MyPen.Brush = new SolidBrush(Color.FromArgb(Constants.Transparency, Color.White));
+                        MyPen.Color = Color.FromArgb(Constants.Transparency, Color.White);
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = 2F;
                         break;
@@ -249,7 +248,7 @@ namespace HelperUtility
                     case PenTypes.SelectionBox_Border:
 
                         MyPen.Color = Color.Brown;
-                        MyPen.Brush = new SolidBrush(Color.Brown);
+                        MyPen.Color = Color.Brown;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = 2F;
                         break;
@@ -304,7 +303,7 @@ namespace HelperUtility
                     case PenTypes.CorpAct:
 
                         MyPen.Color = Constants.Frgrnd;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Dot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -317,7 +316,7 @@ namespace HelperUtility
                         // Alpha 100 of 255 is about 39% opacity, so the dotted grid and day lines
                         // sit behind the price data.
                         MyPen.Color = Color.FromArgb(100, Constants.Frgrnd);
-                        MyPen.Brush = new SolidBrush(Color.FromArgb(100, Constants.Frgrnd));
+                        MyPen.Color = Color.FromArgb(100, Constants.Frgrnd);
                         MyPen.DashStyle = DashStyle.Dot;
                         MyPen.Width = 2F;
                         break;
@@ -325,7 +324,7 @@ namespace HelperUtility
                     case PenTypes.Regular:
 
                         MyPen.Color = Constants.Frgrnd;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = 1F;
                         break;
@@ -335,7 +334,7 @@ namespace HelperUtility
                     case PenTypes.Main_HeaderUp:
 
                         MyPen.Color = Color.Black;
-                        MyPen.Brush = new SolidBrush(Color.LimeGreen);
+                        MyPen.Color = Color.LimeGreen;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = 1F;
                         break;
@@ -343,7 +342,7 @@ namespace HelperUtility
                     case PenTypes.Main_HeaderDown:
 
                         MyPen.Color = Color.Black;
-                        MyPen.Brush = new SolidBrush(Color.Red);
+                        MyPen.Color = Color.Red;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = 1F;
                         break;
@@ -351,7 +350,7 @@ namespace HelperUtility
                     case PenTypes.DaySeparation_Fore:
 
                         MyPen.Color = Constants.Frgrnd;
-                        MyPen.Brush = new SolidBrush(Constants.Frgrnd);
+                        MyPen.Color = Constants.Frgrnd;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -361,7 +360,7 @@ namespace HelperUtility
                         // OB and OS use the same configured alpha as the selection box, on the up
                         // and down colours respectively.
                         MyPen.Color = Color.FromArgb(Constants.Transparency, Constants.UpColor);
-                        MyPen.Brush = new SolidBrush(Color.FromArgb(Constants.Transparency, Constants.UpColor));
+                        MyPen.Color = Color.FromArgb(Constants.Transparency, Constants.UpColor);
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -369,7 +368,7 @@ namespace HelperUtility
                     case PenTypes.OS:
 
                         MyPen.Color = Color.FromArgb(Constants.Transparency, Constants.DownColor);
-                        MyPen.Brush = new SolidBrush(Color.FromArgb(Constants.Transparency, Constants.DownColor));
+                        MyPen.Color = Color.FromArgb(Constants.Transparency, Constants.DownColor);
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -377,7 +376,7 @@ namespace HelperUtility
                     case PenTypes.TOOLS:
 
                         MyPen.Color = Constants.DownColor;
-                        MyPen.Brush = new SolidBrush(Constants.DownColor);
+                        MyPen.Color = Constants.DownColor;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -415,7 +414,7 @@ namespace HelperUtility
                         else
                             MyPen.Color = Constants.UpColor;
 
-                        MyPen.Brush = new SolidBrush(MyPen.Color);
+                        MyPen.Color = MyPen.Color;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
 
@@ -429,7 +428,7 @@ namespace HelperUtility
                         else
                             MyPen.Color = Constants.DownColor;
 
-                        MyPen.Brush = new SolidBrush(MyPen.Color);
+                        MyPen.Color = MyPen.Color;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
 
@@ -446,7 +445,7 @@ namespace HelperUtility
                     case PenTypes.Gaps:
 
                         MyPen.Color = Color.White;
-                        MyPen.Brush = new SolidBrush(Color.White);
+                        MyPen.Color = Color.White;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = 1F;
                         break;
@@ -458,7 +457,7 @@ namespace HelperUtility
                     case PenTypes.LINE_UP:
 
                         MyPen.Color = Constants.UpColor;
-                        MyPen.Brush = new SolidBrush(Constants.UpColor);
+                        MyPen.Color = Constants.UpColor;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -468,7 +467,7 @@ namespace HelperUtility
                     case PenTypes.LINE_DOWN:
 
                         MyPen.Color = Constants.DownColor;
-                        MyPen.Brush = new SolidBrush(Constants.DownColor);
+                        MyPen.Color = Constants.DownColor;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -477,26 +476,26 @@ namespace HelperUtility
                     // around it.
                     case PenTypes.StopLossIndicator:
                         MyPen.Color = Color.DarkOrange;
-                        MyPen.Brush = new SolidBrush(Color.DarkOrange);
+                        MyPen.Color = Color.DarkOrange;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = 2F;
                         break;
 
                     case PenTypes.BuyTradeLine:
                         MyPen.Color = Color.Yellow;
-                        MyPen.Brush = new SolidBrush(Color.Yellow);
+                        MyPen.Color = Color.Yellow;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
                     case PenTypes.SellTradeLine:
                         MyPen.Color = Color.DeepPink;
-                        MyPen.Brush = new SolidBrush(Color.DeepPink);
+                        MyPen.Color = Color.DeepPink;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
                     case PenTypes.ExitTradeLine:
                         MyPen.Color = Color.White;
-                        MyPen.Brush = new SolidBrush(Color.White);
+                        MyPen.Color = Color.White;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -505,21 +504,21 @@ namespace HelperUtility
                     case PenTypes.Up_ColorfulChart:
 
                         MyPen.Color = Color.Green;
-                        MyPen.Brush = new SolidBrush(Color.Green);
+                        MyPen.Color = Color.Green;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
                     case PenTypes.Down_ColorfulChart:
 
                         MyPen.Color = Color.Red;
-                        MyPen.Brush = new SolidBrush(Color.Red);
+                        MyPen.Color = Color.Red;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
                     case PenTypes.R3:
 
                         MyPen.Color = FrmChartNew.PivotColor[5];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[5]);
+                        MyPen.Color = FrmChartNew.PivotColor[5];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -527,7 +526,7 @@ namespace HelperUtility
                     case PenTypes.S3:
 
                         MyPen.Color = FrmChartNew.PivotColor[6];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[6]);
+                        MyPen.Color = FrmChartNew.PivotColor[6];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -535,7 +534,7 @@ namespace HelperUtility
                     case PenTypes.R4:
 
                         MyPen.Color = FrmChartNew.PivotColor[7];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[7]);
+                        MyPen.Color = FrmChartNew.PivotColor[7];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -543,19 +542,19 @@ namespace HelperUtility
                     case PenTypes.S4:
 
                         MyPen.Color = FrmChartNew.PivotColor[8];
-                        MyPen.Brush = new SolidBrush(FrmChartNew.PivotColor[8]);
+                        MyPen.Color = FrmChartNew.PivotColor[8];
                         MyPen.DashStyle = DashStyle.DashDot;
                         MyPen.Width = R0_5_Width;
                         break;
                     case PenTypes.VolumeBars_Up:
                         MyPen.Color = Constants.VolumeBarsUpColor;
-                        MyPen.Brush = new SolidBrush(Constants.VolumeBarsUpColor);
+                        MyPen.Color = Constants.VolumeBarsUpColor;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
                     case PenTypes.VolumeBars_Down:
                         MyPen.Color = Constants.VolumeBarsDownColor;
-                        MyPen.Brush = new SolidBrush(Constants.VolumeBarsDownColor);
+                        MyPen.Color = Constants.VolumeBarsDownColor;
                         MyPen.DashStyle = DashStyle.Solid;
                         MyPen.Width = R0_5_Width;
                         break;
@@ -585,7 +584,7 @@ namespace HelperUtility
         {
 
             MyPen.Color = PenChangeColor;
-            MyPen.Brush = new SolidBrush(BrushChangeColor);
+            MyPen.Color = BrushChangeColor;
             MyPen.DashStyle = DashStyle.Solid;
             MyPen.Width = 1F;
 

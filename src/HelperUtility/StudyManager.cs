@@ -206,8 +206,10 @@ namespace HelperUtility
         private void StudyManager_FormClosing(object sender, FormClosingEventArgs e)
         {
                 // A real close is allowed only when the owner form is closing. Any other close
-                // just hides the dialog, so the same instance and its grid state are reused.
-                if (e.CloseReason == CloseReason.FormOwnerClosing)
+                // just hides the dialog, so the same instance and its grid state are reused; shown
+                // as a dialog, the form is hidden and kept when it closes, and the close ends the
+                // dialog (a hide does not, under Mono).
+                if (e.CloseReason == CloseReason.FormOwnerClosing || this.Modal)
                 {
                     e.Cancel = false;
                     return;

@@ -337,7 +337,8 @@ namespace HelperUtility
                 // This reset runs after the add and also when the dialog is called from a
                 // strategy. It leaves the form ready for the next study with no type selected.
                 HideAllControls();
-                Hide();
+                // The result ends the dialog and hides it.
+                DialogResult = DialogResult.OK;
                 LocalTag = "";
                 input = ' ';
                 tag = TNewStudies.None;
@@ -466,9 +467,12 @@ namespace HelperUtility
         /// </summary>
         private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
+            // Shown as a dialog, the form is hidden and kept when it closes, and the close ends
+            // the dialog (a hide does not, under Mono).
+            e.Cancel = !Modal;
             tag = TNewStudies.None;
-            Hide();
+            if (e.Cancel)
+                Hide();
         }
 
         private void OnCancelClick(object sender, EventArgs e)

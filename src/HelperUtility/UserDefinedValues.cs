@@ -121,10 +121,11 @@ namespace HelperUtility
                 IntellectExtensions.Log(ex);
                 MessageBox.Show("Entered values are incoorect");
             }
-            // The form is hidden, not closed, so the same instance and its fields stay usable
-            // after the dialog returns. Callers read ReturnOP instead of the form's own
-            // DialogResult.
-            Hide();
+            // The dialog result ends the modal dialog and hides it (a modal form is not disposed),
+            // so the same instance and its fields stay usable after the dialog returns; unlike a
+            // bare Hide, it also enables the owner windows again under Mono. Callers read
+            // ReturnOP.
+            DialogResult = DialogResult.OK;
             ReturnOP = DialogResult.OK;
         }
 
@@ -133,7 +134,7 @@ namespace HelperUtility
         /// </summary>
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            Hide();
+            DialogResult = DialogResult.Cancel;
             ReturnOP = DialogResult.Cancel;
         }
 
