@@ -251,6 +251,13 @@ namespace Tests
                 Assert.Equal((byte)'T', FrmChartNew.ToolsArray[chart.CurrToolIndex].ToolId);
                 Assert.Equal("Normal Line", chart.GetDescription('N'));
                 ChartSession.MenuItem(chart, "SubMenuBItem07").PerformClick();
+                // The chart's tool box (from the chart's menu) arms its tools on the chart too.
+                ChartSession.MenuItem(chart, "ChartMenuItem07").PerformClick();
+                Button rectangle = ChartSession.Find<Button>(s.Hub.ChartTools, "btn_Rectangle");
+                rectangle.PerformClick();
+                Assert.Equal(Cursors.Cross, chart.Cursor);
+                Assert.Equal((byte)'r', FrmChartNew.ToolsArray[chart.CurrToolIndex].ToolId);
+                rectangle.PerformClick();
                 // The price extension asks for its levels first.
                 ChartSession.WhenShown<UserDefinedValues>(values => ChartSession.Find<Button>(values, "btnOkay").PerformClick());
                 buttons.Single(b => b.AccessibleDescription == "E").PerformClick();

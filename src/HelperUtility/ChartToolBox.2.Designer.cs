@@ -79,7 +79,9 @@ namespace HelperUtility
             //
             // btn_Trendline
             //
-            this.btn_Trendline.AccessibleDescription = "Tr0001";
+            // A tool button carries its tool's one-character id (TnewToolsValues), which
+            // btn_ToolBoxTool_Click reads.
+            this.btn_Trendline.AccessibleDescription = "T";
             this.btn_Trendline.BackColor = System.Drawing.Color.Transparent;
             this.btn_Trendline.BackgroundImage = global::HelperUtility.Properties.Resources.Trend_line;
             this.btn_Trendline.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -94,7 +96,7 @@ namespace HelperUtility
             //
             // btn_NormalLine
             //
-            this.btn_NormalLine.AccessibleDescription = "Tr0002";
+            this.btn_NormalLine.AccessibleDescription = "N";
             this.btn_NormalLine.BackColor = System.Drawing.Color.Transparent;
             this.btn_NormalLine.BackgroundImage = global::HelperUtility.Properties.Resources.Normal_line;
             this.btn_NormalLine.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -109,7 +111,7 @@ namespace HelperUtility
             //
             // btn_Support_Resistance
             //
-            this.btn_Support_Resistance.AccessibleDescription = "Tr0004";
+            this.btn_Support_Resistance.AccessibleDescription = "S";
             this.btn_Support_Resistance.BackColor = System.Drawing.Color.Transparent;
             this.btn_Support_Resistance.BackgroundImage = global::HelperUtility.Properties.Resources.sr;
             this.btn_Support_Resistance.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -124,7 +126,7 @@ namespace HelperUtility
             //
             // btn_PriceExtension
             //
-            this.btn_PriceExtension.AccessibleDescription = "Tr0005";
+            this.btn_PriceExtension.AccessibleDescription = "E";
             this.btn_PriceExtension.BackColor = System.Drawing.Color.Transparent;
             this.btn_PriceExtension.BackgroundImage = global::HelperUtility.Properties.Resources.fr;
             this.btn_PriceExtension.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -139,7 +141,7 @@ namespace HelperUtility
             //
             // btn_PriceRetracement
             //
-            this.btn_PriceRetracement.AccessibleDescription = "Tr0006";
+            this.btn_PriceRetracement.AccessibleDescription = "R";
             this.btn_PriceRetracement.BackColor = System.Drawing.Color.Transparent;
             this.btn_PriceRetracement.BackgroundImage = global::HelperUtility.Properties.Resources.fr_07;
             this.btn_PriceRetracement.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -154,7 +156,7 @@ namespace HelperUtility
             //
             // btn_FibonacciTimeCycle
             //
-            this.btn_FibonacciTimeCycle.AccessibleDescription = "Tr0007";
+            this.btn_FibonacciTimeCycle.AccessibleDescription = "F";
             this.btn_FibonacciTimeCycle.BackColor = System.Drawing.Color.Transparent;
             this.btn_FibonacciTimeCycle.BackgroundImage = global::HelperUtility.Properties.Resources.ft;
             this.btn_FibonacciTimeCycle.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -169,7 +171,7 @@ namespace HelperUtility
             //
             // btn_AndrewPitchfork
             //
-            this.btn_AndrewPitchfork.AccessibleDescription = "Tr0008";
+            this.btn_AndrewPitchfork.AccessibleDescription = "A";
             this.btn_AndrewPitchfork.BackColor = System.Drawing.Color.Transparent;
             this.btn_AndrewPitchfork.BackgroundImage = global::HelperUtility.Properties.Resources.Ap;
             this.btn_AndrewPitchfork.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -184,7 +186,7 @@ namespace HelperUtility
             //
             // btn_Channel
             //
-            this.btn_Channel.AccessibleDescription = "Tr0009";
+            this.btn_Channel.AccessibleDescription = "C";
             this.btn_Channel.BackColor = System.Drawing.Color.Transparent;
             this.btn_Channel.BackgroundImage = global::HelperUtility.Properties.Resources.ch;
             this.btn_Channel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -199,7 +201,7 @@ namespace HelperUtility
             //
             // btn_GannFan
             //
-            this.btn_GannFan.AccessibleDescription = "Tr0014";
+            this.btn_GannFan.AccessibleDescription = "G";
             this.btn_GannFan.BackColor = System.Drawing.Color.Transparent;
             this.btn_GannFan.BackgroundImage = global::HelperUtility.Properties.Resources.gf;
             this.btn_GannFan.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -214,7 +216,7 @@ namespace HelperUtility
             //
             // btn_SpeedLines
             //
-            this.btn_SpeedLines.AccessibleDescription = "Tr0015";
+            this.btn_SpeedLines.AccessibleDescription = "s";
             this.btn_SpeedLines.BackColor = System.Drawing.Color.Transparent;
             this.btn_SpeedLines.BackgroundImage = global::HelperUtility.Properties.Resources.sl;
             this.btn_SpeedLines.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -229,7 +231,7 @@ namespace HelperUtility
             //
             // btn_DiffLines
             //
-            this.btn_DiffLines.AccessibleDescription = "Tr0016";
+            this.btn_DiffLines.AccessibleDescription = "d";
             this.btn_DiffLines.BackColor = System.Drawing.Color.Transparent;
             this.btn_DiffLines.BackgroundImage = global::HelperUtility.Properties.Resources.equal;
             this.btn_DiffLines.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -244,7 +246,7 @@ namespace HelperUtility
             //
             // btn_FairBand
             //
-            this.btn_FairBand.AccessibleDescription = "Tr0012";
+            this.btn_FairBand.AccessibleDescription = "B";
             this.btn_FairBand.BackColor = System.Drawing.Color.Transparent;
             this.btn_FairBand.BackgroundImage = global::HelperUtility.Properties.Resources.fb;
             this.btn_FairBand.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -259,7 +261,7 @@ namespace HelperUtility
             //
             // btn_ArrowLine
             //
-            this.btn_ArrowLine.AccessibleDescription = "Tr0017";
+            this.btn_ArrowLine.AccessibleDescription = "a";
             this.btn_ArrowLine.BackColor = System.Drawing.Color.Transparent;
             this.btn_ArrowLine.BackgroundImage = global::HelperUtility.Properties.Resources.Arrow_line;
             this.btn_ArrowLine.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -274,7 +276,7 @@ namespace HelperUtility
             //
             // btn_Vertical_line
             //
-            this.btn_Vertical_line.AccessibleDescription = "Tr0018";
+            this.btn_Vertical_line.AccessibleDescription = "V";
             this.btn_Vertical_line.BackColor = System.Drawing.Color.Transparent;
             this.btn_Vertical_line.BackgroundImage = global::HelperUtility.Properties.Resources.Vertical_Line;
             this.btn_Vertical_line.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -289,7 +291,7 @@ namespace HelperUtility
             //
             // btn_Circle
             //
-            this.btn_Circle.AccessibleDescription = "Tr0019";
+            this.btn_Circle.AccessibleDescription = "c";
             this.btn_Circle.BackColor = System.Drawing.Color.Transparent;
             this.btn_Circle.BackgroundImage = global::HelperUtility.Properties.Resources.Circle;
             this.btn_Circle.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -304,7 +306,7 @@ namespace HelperUtility
             //
             // btn_Rectangle
             //
-            this.btn_Rectangle.AccessibleDescription = "Tr0020";
+            this.btn_Rectangle.AccessibleDescription = "r";
             this.btn_Rectangle.BackColor = System.Drawing.Color.Transparent;
             this.btn_Rectangle.BackgroundImage = global::HelperUtility.Properties.Resources.Rectangle;
             this.btn_Rectangle.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -319,7 +321,7 @@ namespace HelperUtility
             //
             // btn_Support_Band
             //
-            this.btn_Support_Band.AccessibleDescription = "Tr0010";
+            this.btn_Support_Band.AccessibleDescription = "$";
             this.btn_Support_Band.BackColor = System.Drawing.Color.Transparent;
             this.btn_Support_Band.BackgroundImage = global::HelperUtility.Properties.Resources.sb;
             this.btn_Support_Band.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -334,7 +336,7 @@ namespace HelperUtility
             //
             // btn_Resistance_Band
             //
-            this.btn_Resistance_Band.AccessibleDescription = "Tr0011";
+            this.btn_Resistance_Band.AccessibleDescription = "#";
             this.btn_Resistance_Band.BackColor = System.Drawing.Color.Transparent;
             this.btn_Resistance_Band.BackgroundImage = global::HelperUtility.Properties.Resources.rb;
             this.btn_Resistance_Band.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -349,7 +351,7 @@ namespace HelperUtility
             //
             // btn_RiskRewLong
             //
-            this.btn_RiskRewLong.AccessibleDescription = "Tr0024";
+            this.btn_RiskRewLong.AccessibleDescription = "L";
             this.btn_RiskRewLong.BackColor = System.Drawing.Color.Transparent;
             this.btn_RiskRewLong.BackgroundImage = global::HelperUtility.Properties.Resources.Risk_reward_long;
             this.btn_RiskRewLong.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
@@ -364,7 +366,7 @@ namespace HelperUtility
             //
             // btn_RiskRewShort
             //
-            this.btn_RiskRewShort.AccessibleDescription = "Tr0025";
+            this.btn_RiskRewShort.AccessibleDescription = "l";
             this.btn_RiskRewShort.BackColor = System.Drawing.Color.Transparent;
             this.btn_RiskRewShort.BackgroundImage = global::HelperUtility.Properties.Resources.Risk_reward_short;
             this.btn_RiskRewShort.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
