@@ -183,12 +183,6 @@ namespace Tests
             using (var client = new StrategyClient())
             {
                 var tracker = client.Open<TradeGuideSignalTracker>("&Trade Guide Signal Tracker");
-                // Its load names grid columns by numbered texts, which are tokens here, and stops
-                // before it takes the hub's replies and ticks; the test hands them on as its last
-                // lines do.
-                client.Hub.SSDataOut += (SSDataOutDelegate)Delegate.CreateDelegate(typeof(SSDataOutDelegate), tracker, "ProcessReplies");
-                client.Hub.SSDataOut += (SSDataOutDelegate)Delegate.CreateDelegate(typeof(SSDataOutDelegate), tracker, "ProcessTradeGuideReply");
-                client.Hub.BMDataOut += (BMDataOutDelegate)Delegate.CreateDelegate(typeof(BMDataOutDelegate), tracker, "OnBroadcastDataOut");
                 // The client's stock selection (80), its trading planner (79: exit once the
                 // reward reaches 1 x the risk) and the day's signals (68: a pair-strategy buy of
                 // RELIANCE at 2550, stop 2500, target 2601; its status the entry word, id 43914).
@@ -203,6 +197,8 @@ namespace Tests
                 Assert.Equal(1, rows.Count);
                 Assert.Equal("RELIANCE", rows[0].ScripName);
                 Assert.Equal(2550f, rows[0].EntryPrice);
+                // The signals view leaves the load's empty list for the day's signals.
+                Assert.Equal(1, ((DevExpress.XtraGrid.Views.Grid.GridView)StrategyClient.Get(tracker, "allSignalsView")).RowCount);
 
                 // Under the target the row follows the price; at 2610 (risk 50, reward 60) the
                 // target is hit.

@@ -197,6 +197,15 @@ namespace HelperUtility
         private DevExpress.XtraGrid.Views.Grid.GridView strategyWiseView { get { return thirdSignalsView; } }
         private DevExpress.XtraGrid.Views.Grid.GridView dgvExSignals { get { return thirdSignalsView; } }
 
+        // The fields of the five signal views, by the numbered texts that the code looks them up by.
+        private static readonly int[] SignalColumnIds =
+        {
+            40598, 40610, 40632, 40648, 40712, 40738, 40906, 40920, 40936, 40952, 40974, 40992, 41012, 41500,
+            59672, 59696, 59712, 59732, 59742, 59760, 59778, 59794, 59816, 59846, 59868, 59892, 59924, 59950,
+            59984, 60004, 60024, 62728, 99250, 99450, 104288, 104328, 104366, 160348, 160368, 160428, 160454, 160512,
+            160530, 160560, 160590, 160618, 160644, 160666, 160744, 160768, 160794, 160818, 160844, 160870, 160898, 160924
+        };
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -1259,6 +1268,11 @@ namespace HelperUtility
             this.fifthSignalsView.GridControl = this.tradeGrid;
             this.fifthSignalsView.Name = "fifthSignalsView";
             this.fifthSignalsView.DragObjectDrop += new DevExpress.XtraGrid.Views.Base.DragObjectDropEventHandler(this.OnColumnDragDrop);
+            // The five signal views share one column set: the fields that the code looks up by
+            // their numbered texts, named through the same accessor.
+            foreach (DevExpress.XtraGrid.Views.Grid.GridView view in new[] { this.allSignalsView, this.gridSecond, this.thirdSignalsView, this.alertView, this.fifthSignalsView })
+                foreach (int id in SignalColumnIds)
+                    view.Columns.Add(new DevExpress.XtraGrid.Columns.GridColumn { FieldName = StringResources.Strings.Get(id), Visible = true });
             // 
             // alertPanelTitle
             // 
@@ -1458,6 +1472,9 @@ namespace HelperUtility
             // 
             // detailGrid
             // 
+            // The row that the load adds fills the first ten columns; the price and risk-reward
+            // columns come after them: their handler resets a value of 0 or less, and under Mono a
+            // cell reports a change even when set to the value it holds, so that never ends.
             this.detailGrid.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.typeColumn,
             this.marketColumn,
@@ -1468,9 +1485,9 @@ namespace HelperUtility
             this.detailActionColumn,
             this.modeColumn,
             this.strategyColumn,
+            this.detailExpiryTimeColumn,
             this.detailPriceColumn,
             this.detailRiskRewardColumn,
-            this.detailExpiryTimeColumn,
             this.detailTimeMicroColumn,
             this.detailTimePngntColumn,
             this.detailTimeSbColumn,

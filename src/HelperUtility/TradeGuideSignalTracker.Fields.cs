@@ -16,7 +16,8 @@ namespace HelperUtility
         private bool isSignalsLoaded;
         private bool isDragging;
         private bool isSelectionChanged;
-        private bool autoRebindGrids;
+        // The placeholder binding sets the flag under the one name and the replies read it under the other.
+        private bool autoRebindGrids { get { return isSignalsLoaded; } }
         private bool autoRefreshEnabled;
         private bool showFlag;
         private bool showAllClick;
