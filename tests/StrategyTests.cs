@@ -32,7 +32,7 @@ namespace Tests
         /// (line 0), the average itself (sub-studies 4 and 5) as the entry and exit lines, a
         /// 100000 stake a trade, over the last 29 bars. Inputs above 5 name sub-study input - 4.
         /// </summary>
-        private static void WriteStudy(string path, char exch, int code)
+        private static void WriteStudy(string path, char exch, int code, int maxHoldBars = 1000)
         {
             var subs = new TStudyDefinitionRecord[6];
             var pro = new TStudyDefinitionRecord { UID = 32002 };
@@ -47,7 +47,7 @@ namespace Tests
             pro.SRecord.StartBar = -29;
             pro.SRecord.LongAmount = 100000;
             pro.SRecord.NearQty = 1;
-            pro.SRecord.MaxHoldBars = 1000;
+            pro.SRecord.MaxHoldBars = maxHoldBars;
             subs[2] = pro;
             subs[3] = new TStudyDefinitionRecord { UID = 29004 };
             subs[3].InputRec.Input1 = 1;
@@ -80,17 +80,22 @@ namespace Tests
         /// The strategy window with the study of WriteStudy loaded for RELIANCE, the way its load
         /// button hands a picked file on, and (history) its daily history fetched with "EOD data".
         /// </summary>
-        private static StrategyForm OpenStrategyWithStudy(StrategyClient client, bool history = true)
+        private static StrategyForm OpenStrategyWithStudy(StrategyClient client, bool history = true, int maxHoldBars = 1000)
         {
             // The window's history database settings (any connection string).
             File.WriteAllText(client.Folder + "StrategySettingPath/RTDB.TXT", "Server=127.0.0.1" + Environment.NewLine);
             var form = client.Open<StrategyForm>("&Strategy");
             string file = BroadCastConverterObj.ScanPath + "PAIR_RELIANCE_1.stkD";
-            WriteStudy(file, 'N', 2885);
+            WriteStudy(file, 'N', 2885, maxHoldBars);
             StrategyClient.Call(form, "LoadStudyFile", file, 0);
             StrategyClient.Call(form, "LoadStrategyGrid");
             if (!history)
                 return form;
+            // The window reads the history file a fixed 500 ms after its request: the test makes
+            // the hub's same request first and waits until the reply's 30 days are in the file.
+            string eod = IntellectExtensions.MakeEODFileName('N', 2885).Replace('\\', '/');
+            client.Hub.ShowEODChartForSignalScanner('N', 2885);
+            Assert.True(StrategyClient.WaitFor(() => File.Exists(eod) && new FileInfo(eod).Length == 30 * Marshal.SizeOf(typeof(TEODDataReplyRecord)), 20000));
             ((Button)StrategyClient.Get(form, "CloseButton")).PerformClick();
             Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].EODHistoryRecvd, 20000));
             return form;
@@ -99,6 +104,26 @@ namespace Tests
         private static StudyLoadDefRec[] Studies(StrategyForm form)
         {
             return (StudyLoadDefRec[])StrategyClient.Get(form, "StudyRecords");
+        }
+
+        /// <summary>
+        /// Ticks the study's Run box and starts it, then "Load history" (asked first: yes) runs the
+        /// back-test in the background; its report offer is declined. The trades grid.
+        /// </summary>
+        private static DataGridView BackTest(StrategyClient client, StrategyForm form)
+        {
+            var strategies = (DataGridView)StrategyClient.Get(form, "strategyGrid");
+            strategies[8, 0].Value = true;
+            ((Button)StrategyClient.Get(form, "RefreshButton")).PerformClick();
+            Assert.Equal(TNewRunningStatus.RUNNING, Studies(form)[0].Status);
+            ((RadioButton)StrategyClient.Get(form, "DisplayRadio")).Checked = true;
+            ((CheckBox)StrategyClient.Get(form, "ReturnSignalsCheck")).Checked = true;
+            client.Answer = DialogResult.Yes;
+            ((Button)StrategyClient.Get(form, "ResetButton")).PerformClick();
+            client.Answer = DialogResult.No;
+            var worker = (System.ComponentModel.BackgroundWorker)StrategyClient.Get(form, "LoadWorker");
+            Assert.True(StrategyClient.WaitFor(() => !worker.IsBusy, 20000));
+            return (DataGridView)StrategyClient.Get(form, "DailyGrid");
         }
 
         [Fact]
@@ -110,21 +135,7 @@ namespace Tests
                 var strategies = (DataGridView)StrategyClient.Get(form, "strategyGrid");
                 Assert.Equal("RELIANCE", strategies[4, 0].Value);
                 Assert.Equal(30, Studies(form)[0].ScripInfo[0].DataArray.Length);
-                // Tick the row's Run box and start it.
-                strategies[8, 0].Value = true;
-                ((Button)StrategyClient.Get(form, "RefreshButton")).PerformClick();
-                Assert.Equal(TNewRunningStatus.RUNNING, Studies(form)[0].Status);
-
-                // "Load history" asks first (yes), then runs the back-test in the background; its
-                // report offer is declined.
-                ((RadioButton)StrategyClient.Get(form, "DisplayRadio")).Checked = true;
-                ((CheckBox)StrategyClient.Get(form, "ReturnSignalsCheck")).Checked = true;
-                client.Answer = DialogResult.Yes;
-                ((Button)StrategyClient.Get(form, "ResetButton")).PerformClick();
-                client.Answer = DialogResult.No;
-                var worker = (System.ComponentModel.BackgroundWorker)StrategyClient.Get(form, "LoadWorker");
-                Assert.True(StrategyClient.WaitFor(() => !worker.IsBusy, 20000));
-                var trades = (DataGridView)StrategyClient.Get(form, "DailyGrid");
+                DataGridView trades = BackTest(client, form);
                 Assert.True(StrategyClient.WaitFor(() => trades.Rows.Count == 5));
 
                 // By hand from EodData.csv: the close crosses above its 3-day average on 2024-05-14
@@ -133,6 +144,8 @@ namespace Tests
                 // (2604.62 - 2590.69) * 38 = 529.34 (the window works in single precision: 529.35).
                 DataGridViewRow first = trades.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells[3].Value == 1);
                 Assert.Equal(38, first.Cells[5].Value);
+                Assert.Equal(new DateTime(2024, 5, 14), first.Cells[6].Value);
+                Assert.Equal(new DateTime(2024, 5, 17).ToString(), first.Cells[8].Value);
                 Assert.Equal("2590.69", first.Cells[7].Value);
                 Assert.Equal("2604.62", first.Cells[9].Value);
                 Assert.InRange(double.Parse((string)first.Cells[11].Value), 529.33, 529.35);
@@ -144,6 +157,21 @@ namespace Tests
                     Assert.InRange(pl[i], expected[i] - 0.011, expected[i] + 0.011);
                 // Strike rate: two of the five trades gain.
                 Assert.Equal(40f, Studies(form)[0].ScripInfo[0].StrikeRate);
+            }
+        }
+
+        [Fact]
+        public void StrategyClosesATradeAtTheNextCloseWhenItsHoldingLimitIsZero()
+        {
+            using (var client = new StrategyClient())
+            {
+                DataGridView trades = BackTest(client, OpenStrategyWithStudy(client, maxHoldBars: 0));
+                Assert.True(StrategyClient.WaitFor(() => trades.Rows.Count == 5));
+                // The 2024-05-14 buy of 38 at 2590.69 closes at the next close, 2627.48.
+                DataGridViewRow first = trades.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells[3].Value == 1);
+                Assert.Equal(new DateTime(2024, 5, 15).ToString(), first.Cells[8].Value);
+                Assert.Equal("2627.48", first.Cells[9].Value);
+                Assert.InRange(double.Parse((string)first.Cells[11].Value), 1398.01, 1398.03);
             }
         }
 

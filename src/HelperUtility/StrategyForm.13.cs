@@ -246,8 +246,10 @@ namespace HelperUtility
                 {
                     for (int i = 0; i < StudyRecords[j].ScripInfo[0].SignalsData.Length; i++)
                     {
-                        entryDate = StudyRecords[j].ScripInfo[0].SignalsData[i].EntryDate.ToDateTime();
-                        exitDate = StudyRecords[j].ScripInfo[0].SignalsData[i].ExitDate.ToDateTime();
+                        // Daily and longer bars are dated by day numbers, shorter ones by seconds.
+                        bool dayNumbers = "DWQMHY".IndexOf(StudyRecords[j].ChartPeriod) >= 0;
+                        entryDate = dayNumbers ? DateTime.FromOADate(StudyRecords[j].ScripInfo[0].SignalsData[i].EntryDate) : StudyRecords[j].ScripInfo[0].SignalsData[i].EntryDate.ToDateTime();
+                        exitDate = dayNumbers ? DateTime.FromOADate(StudyRecords[j].ScripInfo[0].SignalsData[i].ExitDate) : StudyRecords[j].ScripInfo[0].SignalsData[i].ExitDate.ToDateTime();
                         strcrncy = new String(StudyRecords[j].ScripInfo[0].SignalsData[i].Reason, 0, (int)StudyRecords[j].ScripInfo[0].SignalsData[i].ReasonLength).Trim();
                         if (StudyRecords[j].ScripInfo[0].CurExch == 'C')
                         {
@@ -320,7 +322,7 @@ namespace HelperUtility
                             DailyGrid[3, 0].Value = StudyRecords[j].ScripInfo[0].SignalsData[i].TradeNo;
                             DailyGrid[4, 0].Value = GetTradeTypeText(StudyRecords[j].ScripInfo[0].SignalsData[i].TradeType);
                             DailyGrid[5, 0].Value = StudyRecords[j].ScripInfo[0].SignalsData[i].Qty;
-                            DailyGrid[6, 0].Value = StudyRecords[j].ScripInfo[0].SignalsData[i].EntryDate.ToDateTime();
+                            DailyGrid[6, 0].Value = entryDate;
                             DailyGrid[7, 0].Value = StudyRecords[j].ScripInfo[0].SignalsData[i].EntryRate.ToString(strPriceFormat);
                             DailyGrid[8, 0].Value = exitTime;
                             DailyGrid[9, 0].Value = exitPrice;

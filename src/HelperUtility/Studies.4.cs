@@ -1485,6 +1485,7 @@ namespace HelperUtility
                                 if (numberOfBarsInTrade >= SRecord.MaxHoldBars)
                                 {
                                     MaxHoldBarsHit = true;
+                                    ExitBar = x;
                                 }
 
                                 // The drawn stop is the tighter of the fixed and indicator stops
@@ -2735,6 +2736,7 @@ namespace HelperUtility
                                 if (numberOfBarsInTrade >= SRecord.MaxHoldBars)
                                 {
                                     MaxHoldBarsHit = true;
+                                    ExitBar = x;
                                 }
 
                                 if (NoRevExit == false && SRecord.EntryStop != 0)

@@ -1380,6 +1380,7 @@ namespace HelperUtility
 							if (barsHeld >= SRecord.MaxHoldBars)
 							{
 								maxHoldReached = true;
+								exitBar = bar;
 							}
 							// For a long the effective stop is the higher of the fixed and
 							// indicator stops. An indicator stop of 0 leaves the fixed stop in
@@ -2606,6 +2607,7 @@ namespace HelperUtility
 							if (barsHeld >= SRecord.MaxHoldBars)
 							{
 								maxHoldReached = true;
+								exitBar = bar;
 							}
 							if (!noShortStop && SRecord.EntryStop != 0f)
 							{
