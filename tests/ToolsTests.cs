@@ -102,7 +102,8 @@ namespace Tests
                 string[] lines = File.ReadAllLines(csv);
                 Assert.Equal("Time,Open,High,Low,Close,Volume,Turn Over in Lakhs,ATP", lines[0]);
                 Assert.Equal(14, lines.Length);
-                Assert.StartsWith("14/Jun/24 09:15,2554.35,", lines[1]);
+                // The rows as the grid shows them (the feed may have refreshed them while the dialog was up).
+                Assert.StartsWith(grid[0, 0].Value + "," + grid[1, 0].Value + ",", lines[1]);
             }
         }
 
