@@ -224,6 +224,37 @@ namespace Tests
         }
 
         [Fact]
+        public void AStudyTheChartDoesNotComputeItselfIsComputedByTheStudyEvaluator()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                // The average true range (high, low and close by default) over one bar, added
+                // through the study manager and its dialog.
+                ChartSession.WhenShown<StudyManager>(manager =>
+                {
+                    ChartSession.WhenShown<StudySelection>(dialog =>
+                    {
+                        DataGridView names = ChartSession.Find<DataGridView>(dialog, "StudyNames");
+                        ChartSession.ClickCell(names, 0, names.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "ATR").Index);
+                        dialog.InputPanel.textBox4.Text = "1";
+                        dialog.buttonAddStudy.PerformClick();
+                    });
+                    ChartSession.Find<Button>(manager, "btnAdd").PerformClick();
+                    manager.Close();
+                });
+                ChartSession.MenuItem(chart, "ChartMenuItem05").PerformClick();
+
+                Assert.Equal((int)TNewStudies.ATR, chart.Studies[2].UID);
+                chart.Refresh();
+                Assert.True(ChartSession.Pump(() => chart.StudyArrRec[2].StudyArr2 != null && chart.StudyArrRec[2].StudyArr2[0].Data != null), "the study's values");
+                // By hand, the true range of 2024-06-13 (high 2563.57, low 2551.71, the day
+                // before's close 2541.16): the largest of 11.86, 22.41 and 10.55.
+                Assert.Equal(22.41f, chart.StudyArrRec[2].StudyArr2[0].Data[29], 2);
+            }
+        }
+
+        [Fact]
         public void TheChartsToolButtonsArmAndDisarmTheirTools()
         {
             using (var s = new ChartSession())

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 
@@ -56,7 +57,8 @@ namespace HelperUtility
         /// Computes the output lines of study i from its record, by its UID, with the chart's own
         /// calculations (moving averages by type, Bollinger bands, RSI, stochastics, Williams %R,
         /// CCI, VWAP, on-balance volume, MACD and its signal line). A study whose input is another
-        /// study has that one computed first. Other UIDs keep no lines.
+        /// study has that one computed first. Other UIDs are handed on to the optimiser's study
+        /// evaluator (as the strategy window computes its studies) on the chart's own data.
         /// </summary>
         private void ComputeStudy(int i)
         {
@@ -113,6 +115,15 @@ namespace HelperUtility
                         ApplyStudyStyle(i, 0, "Line", up, down, true);
                         ApplyStudyStyle(i, 1, "Line", down, up, true);
                         break;
+                    default:
+                        int outLen;
+                        float[][] lines = new ThreadingForOptimisation(0, this, null, -1).EvaluateStudy(ChartStudyLoad(), i, 0, out outLen);
+                        for (int k = 0; k < outLen && k < StudyOutputSlots; k++)
+                        {
+                            StudyArrRec[i].StudyArr2[k].Data = lines[k];
+                            ApplyStudyStyle(i, k, "Line", up, down, true);
+                        }
+                        break;
                 }
             }
             catch (Exception ex)
@@ -120,6 +131,24 @@ namespace HelperUtility
                 ex.Log();
             }
             StudyArrRec[i].isComputed = true;
+        }
+
+        /// <summary>
+        /// The chart as the optimiser's study evaluator reads a study load: the chart's studies as
+        /// its sub-studies (same indexes, so an input above 5 names study input - 4), and one scrip,
+        /// slot 0, holding the chart's bars and their day numbers.
+        /// </summary>
+        private StudyLoadDefRec ChartStudyLoad()
+        {
+            ScripInfoRec scrip = new ScripInfoRec { CurExch = FExch, CurCode = FCode, DataArray = DataArray };
+            scrip.DistinctTradeDate = DataArray.Where(r => r.TradeDate > 0).Select(r => r.TradeDate / 86400).Distinct().ToArray();
+            return new StudyLoadDefRec
+            {
+                ChartPeriod = FChartPeriod,
+                IDayBarSize = IDayBarSize,
+                SubStudies = Studies.Select(s => new TSubStudyDefinitionRecord { SubStudy = s }).ToArray(),
+                ScripInfo = new[] { scrip }
+            };
         }
 
         /// <summary>
