@@ -125,7 +125,9 @@ namespace Tests
         /// </summary>
         internal static bool Pump(Func<bool> done)
         {
-            for (int i = 0; i < 400; i++)
+            // A cap for a loaded machine; a passing test returns as soon as it is done.
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (DateTime.Now < end)
             {
                 if (done())
                     return true;

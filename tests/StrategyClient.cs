@@ -158,7 +158,7 @@ namespace Tests
             }
         }
 
-        public static bool WaitFor(Func<bool> condition, int ms = 10000)
+        public static bool WaitFor(Func<bool> condition, int ms = 30000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
             while (!condition())

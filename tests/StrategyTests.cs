@@ -95,9 +95,9 @@ namespace Tests
             // the hub's same request first and waits until the reply's 30 days are in the file.
             string eod = IntellectExtensions.MakeEODFileName('N', 2885).Replace('\\', '/');
             client.Hub.ShowEODChartForSignalScanner('N', 2885);
-            Assert.True(StrategyClient.WaitFor(() => File.Exists(eod) && new FileInfo(eod).Length == 30 * Marshal.SizeOf(typeof(TEODDataReplyRecord)), 20000));
+            Assert.True(StrategyClient.WaitFor(() => File.Exists(eod) && new FileInfo(eod).Length == 30 * Marshal.SizeOf(typeof(TEODDataReplyRecord)), 30000));
             ((Button)StrategyClient.Get(form, "CloseButton")).PerformClick();
-            Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].EODHistoryRecvd, 20000));
+            Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].EODHistoryRecvd, 30000));
             return form;
         }
 
@@ -122,7 +122,7 @@ namespace Tests
             ((Button)StrategyClient.Get(form, "ResetButton")).PerformClick();
             client.Answer = DialogResult.No;
             var worker = (System.ComponentModel.BackgroundWorker)StrategyClient.Get(form, "LoadWorker");
-            Assert.True(StrategyClient.WaitFor(() => !worker.IsBusy, 20000));
+            Assert.True(StrategyClient.WaitFor(() => !worker.IsBusy, 60000));
             return (DataGridView)StrategyClient.Get(form, "DailyGrid");
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
@@ -60,6 +61,8 @@ namespace HelperUtility
         /// study has that one computed first. Other UIDs are handed on to the optimiser's study
         /// evaluator (as the strategy window computes its studies) on the chart's own data.
         /// </summary>
+        private readonly HashSet<int> unknownStudyUids = new HashSet<int>();
+
         private void ComputeStudy(int i)
         {
             StudyArrRec[i].EndPos = 0;
@@ -116,8 +119,14 @@ namespace HelperUtility
                         ApplyStudyStyle(i, 1, "Line", down, up, true);
                         break;
                     default:
+                        // The evaluator names a study it does not know in a message box; the chart
+                        // recomputes on every paint, so such a study is asked for once.
+                        if (unknownStudyUids.Contains(Studies[i].UID))
+                            break;
                         int outLen;
                         float[][] lines = new ThreadingForOptimisation(0, this, null, -1).EvaluateStudy(ChartStudyLoad(), i, 0, out outLen);
+                        if (outLen == 0)
+                            unknownStudyUids.Add(Studies[i].UID);
                         for (int k = 0; k < outLen && k < StudyOutputSlots; k++)
                         {
                             StudyArrRec[i].StudyArr2[k].Data = lines[k];
