@@ -16,7 +16,7 @@ namespace HelperUtility
         private ThreadTerminationReplyDelegate terminationHandler;
         private int retryLimit;
         private int batchLimit;
-        private float[][] valueBuffers;
+        private float[][] valueBuffers = new float[2][];
         private bool acceptingItems;
         private bool isActive;
 
