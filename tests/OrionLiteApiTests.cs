@@ -245,9 +245,10 @@ namespace Tests
                     if (up)
                     {
                         api.RequestTouchline((byte)tyeExchange.NSE, 2885, true);
-                        // The feed's exchange status records (other scrips) come the same way.
+                        // The feed's exchange status records (other scrips) and the scrip's day
+                        // prices ('G') come the same way.
                         while (ticks.TryTake(out tick, 20000))
-                            if (tick.ScripCode == 2885)
+                            if (tick.ScripCode == 2885 && tick.PacketType == 'A')
                             {
                                 AppDomain.CurrentDomain.SetData("tick", (tyeExchange)tick.ExchChar + "," + tick.ScripCode);
                                 AppDomain.CurrentDomain.SetData("rate", tick.LTP);

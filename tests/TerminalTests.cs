@@ -1,5 +1,11 @@
+using System;
+using System.Configuration;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using HelperUtility;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace Tests
@@ -52,6 +58,89 @@ namespace Tests
                 Assert.False(form.IsDisposed);
                 Assert.IsType<HelperUtility.Subscription>(form.MdiChildren.Single());
                 form.Close();
+            }
+        }
+    
+        [Fact]
+        public void ALiveDailyBarHasTheDaysOpenAndLow()
+        {
+            using (var start = new Start())
+            {
+                Assert.Equal("Masters: None", start.Form.StatusText.Text);
+                // The chart opens after the day's first two trades: the feed gives their open and low.
+                Assert.True(ChartSession.Pump(() => start.Iqs.Released >= 2));
+                start.Form.Hub.ShowChartFor('N', 2885, "", 'D', -2, DockState.Document);
+                FrmChartNew chart = start.Form.Hub.ChartList.Last();
+                Assert.True(ChartSession.Pump(() => chart.DataBarCnt > 0 && chart.DataArray[chart.DataBarCnt - 1].Close == 2557.86f, 20000));
+                ChartRecord day = chart.DataArray[chart.DataBarCnt - 1];
+                Assert.Equal((int)new DateTime(2024, 6, 14).ToOADate(), day.TradeDate);
+                Assert.Equal(2554.35f, day.Open);
+                Assert.Equal(2551.20f, day.Low);
+            }
+        }
+
+        /// <summary>
+        /// The start behind the licensed state, its settings pointing at stand-ins on free ports:
+        /// the IQS feed replaying data/Terminal/Ticks.csv and the EOD server.
+        /// </summary>
+        private sealed class Start : IDisposable
+        {
+            public readonly IqsServer.FeedServer Iqs;
+            public readonly EodServer.EodServer Eod;
+            public readonly Terminal.MainForm Form;
+            private readonly Licensed _licensed = new Licensed();
+            private readonly System.Collections.Generic.List<string> _keys = new System.Collections.Generic.List<string>();
+            private readonly string _cwd = Environment.CurrentDirectory;
+
+            public Start(int intervalMs = 1000, params string[] settings)
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                Iqs = new IqsServer.FeedServer(Path.Combine(dir, "data", "Terminal", "Ticks.csv"), intervalMs, 5000);
+                Iqs.Start(0);
+                Eod = new EodServer.EodServer(Path.Combine(dir, "EodData.csv"), 10);
+                Eod.Start(0, 0);
+                settings = new[] { "IqsPort", Iqs.Port.ToString(), "StrategyServerPort", Eod.StrategyPort.ToString(), "ChartServerPort", Eod.ChartsPort.ToString(),
+                    "MastersFile", Path.Combine(dir, "MASTER_FILE.txt"), "MastersPassword", "Delear" }.Concat(settings).ToArray();
+                for (int i = 0; i < settings.Length; i += 2)
+                {
+                    Set(settings[i], settings[i + 1]);
+                    _keys.Add(settings[i]);
+                }
+                // The hub's install folders in a fresh folder, made by the start; it runs in its exe's
+                // folder (Program.Main), where the hub unzips the masters.
+                string home = Path.Combine(Path.GetTempPath(), "terminal-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+                foreach (FieldInfo path in typeof(BroadCastConverterObj).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.Name.EndsWith("Path")))
+                    path.SetValue(null, path.Name == "BasePath" ? home : home + path.Name + Path.DirectorySeparatorChar);
+                Terminal.Program.CreateFolders();
+                Environment.CurrentDirectory = Application.StartupPath;
+                Form = new Terminal.MainForm();
+                Form.Show();
+                Application.DoEvents();
+            }
+
+            /// <summary>
+            /// A setting of the start's .config (here the test host's) as if its file held it: the
+            /// settings Mono has read from the file (its configuration system reads them once).
+            /// </summary>
+            public static void Set(string key, string value)
+            {
+                object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                Configuration config = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system, null);
+                config.AppSettings.Settings.Remove(key);
+                if (value != null)
+                    config.AppSettings.Settings.Add(key, value);
+            }
+
+            public void Dispose()
+            {
+                foreach (string key in _keys)
+                    Set(key, null);
+                Environment.CurrentDirectory = _cwd;
+                Form.Close();
+                Form.Dispose();
+                Iqs.Dispose();
+                Eod.Dispose();
+                _licensed.Dispose();
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using HelperUtility;
 
 namespace Terminal
 {
@@ -10,12 +11,21 @@ namespace Terminal
         {
             // The hub unzips the masters into the exe's folder and reads them from the working folder.
             System.IO.Directory.SetCurrentDirectory(Application.StartupPath);
-            // The install folders the hub's paths name (BroadCastConverterObj's static constructor).
-            foreach (string folder in new[] { "Alerts", "Bin", "DATA", "Error Log", "ExportFiles", "Masters", "Scans", "DailyScans", "Setting", "StrategySettings", "Study", "BulkProfitability" })
-                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, folder));
+            CreateFolders();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());
+        }
+
+        /// <summary>
+        /// The install folders the hub's paths name (BroadCastConverterObj's static constructor).
+        /// </summary>
+        internal static void CreateFolders()
+        {
+            foreach (string folder in new[] { BroadCastConverterObj.AlertsPath, BroadCastConverterObj.BinPath, BroadCastConverterObj.DataNewPath, BroadCastConverterObj.ErrorLogPath,
+                BroadCastConverterObj.ExportFilePath, BroadCastConverterObj.MastersPath, BroadCastConverterObj.ScanPath, BroadCastConverterObj.DailyScanPath,
+                BroadCastConverterObj.SettingPath, BroadCastConverterObj.StrategySettingPath, BroadCastConverterObj.StudyPath, BroadCastConverterObj.BulkProfitabilityPath })
+                System.IO.Directory.CreateDirectory(folder);
         }
     }
 }

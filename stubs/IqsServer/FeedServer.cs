@@ -3,7 +3,9 @@
 // a CSV file as SH1Record 'A' ticks, to every scrip of a segment when the login asks for all of
 // them and otherwise to the scrips subscribed ('D'), sends '1' heartbeats and hears the client's
 // replies, and answers the intraday tick-history request ('r') and the open-interest history
-// request ('o') from the same trades. The records are the client's own (HelperUtility).
+// request ('o') from the same trades. A trade that opens the scrip's day or makes a new day high or
+// low is followed by a 'G' record of the day's open, high and low and the previous close, which a
+// subscription also gets for a scrip that has traded. The records are the client's own (HelperUtility).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,13 +20,15 @@ using HelperUtility;
 namespace IqsServer
 {
     /// <summary>
-    /// One row of the data file, with the scrip's day volume and average price up to it.
+    /// One row of the data file, with the scrip's day volume, average price, open, high and low up
+    /// to it; DayChanged when it opens the day or makes a new high or low.
     /// </summary>
     public class Trade
     {
         public char Exch;
         public int Code, Segment, Time, Qty, CumQty, Oi;
-        public float Rate, AvgPrice;
+        public float Rate, AvgPrice, Close, Open, High, Low;
+        public bool DayChanged;
     }
 
     public class FeedServer : IDisposable
@@ -59,7 +63,8 @@ namespace IqsServer
         public int Released { get { lock (_sync) return _released; } }
 
         /// <summary>
-        /// csvPath: rows of exch,code,time (yyyy-MM-dd HH:mm:ss),rate,qty[,oi] after a header line.
+        /// csvPath: rows of exch,code,time (yyyy-MM-dd HH:mm:ss),rate,qty[,oi[,close]] after a header
+        /// line, close being the scrip's previous close.
         /// intervalMs: the time between two trades of the replay, which starts with the first login.
         /// heartbeatMs: the time between two heartbeats; a client silent for three of them is dropped.
         /// </summary>
@@ -78,23 +83,30 @@ namespace IqsServer
                     Time = (int)(DateTime.ParseExact(f[2].Trim(), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) - BaseDate).TotalSeconds,
                     Rate = float.Parse(f[3], CultureInfo.InvariantCulture),
                     Qty = int.Parse(f[4]),
-                    Oi = f.Length > 5 ? int.Parse(f[5]) : 0
+                    Oi = f.Length > 5 ? int.Parse(f[5]) : 0,
+                    Close = f.Length > 6 ? float.Parse(f[6], CultureInfo.InvariantCulture) : 0
                 };
                 t.Segment = IntellectExtensions.GetExchPosOnCode(t.Exch, t.Code);
                 _trades.Add(t);
             }
             _trades = _trades.OrderBy(t => t.Time).ToList();
-            // The day's volume and volume-weighted price of each scrip, trade by trade.
+            // The day's volume, volume-weighted price, open, high and low of each scrip, trade by trade.
             Dictionary<string, double[]> totals = new Dictionary<string, double[]>();
             foreach (Trade t in _trades)
             {
                 double[] sum;
                 if (!totals.TryGetValue(Key(t.Exch, t.Code), out sum))
-                    totals[Key(t.Exch, t.Code)] = sum = new double[2];
+                    totals[Key(t.Exch, t.Code)] = sum = new double[] { 0, 0, t.Rate, t.Rate, t.Rate };
                 sum[0] += t.Qty;
                 sum[1] += (double)t.Qty * t.Rate;
                 t.CumQty = (int)sum[0];
                 t.AvgPrice = (float)(sum[1] / sum[0]);
+                t.DayChanged = sum[0] == t.Qty || t.Rate > sum[3] || t.Rate < sum[4];
+                sum[3] = Math.Max(sum[3], t.Rate);
+                sum[4] = Math.Min(sum[4], t.Rate);
+                t.Open = (float)sum[2];
+                t.High = (float)sum[3];
+                t.Low = (float)sum[4];
             }
         }
 
@@ -158,6 +170,7 @@ namespace IqsServer
                 {
                     _clients.Add(c);
                     SendStatus(c);
+                    SendDays(c, t => c.AllScrips[t.Segment]);
                 }
                 _firstLogin.Set();
                 while (_running)
@@ -175,7 +188,10 @@ namespace IqsServer
                         {
                             TReqDataForScripRecord req = message.ToStructure<TReqDataForScripRecord>();
                             if (req.AddToList != 0)
+                            {
                                 c.Subscribed.Add(Key(req.Exch, req.Code));
+                                SendDays(c, t => t.Exch == req.Exch && t.Code == req.Code);
+                            }
                             else
                                 c.Subscribed.Remove(Key(req.Exch, req.Code));
                         }
@@ -237,6 +253,8 @@ namespace IqsServer
                             r.OpenInt = t.Oi;
                             c.SentLive[i] = true;
                             Send(c, r);
+                            if (t.DayChanged)
+                                Send(c, Day(t));
                         }
                     }
                 }
@@ -358,6 +376,28 @@ namespace IqsServer
             if (history.Count > 0)
                 Send(c, Record(req.Exch, req.Code, history[history.Count - 1].Time, 'U'));
             Console.WriteLine("IQS open interest " + req.Exch + " " + req.Code + ": " + history.Count + " values");
+        }
+
+        /// <summary>
+        /// The 'G' record of the day so far of each scrip that has traded and that the client wants.
+        /// </summary>
+        private void SendDays(Client c, Func<Trade, bool> wanted)
+        {
+            foreach (Trade t in _trades.Take(_released).Where(wanted).GroupBy(t => Key(t.Exch, t.Code)).Select(g => g.Last()))
+                Send(c, Day(t));
+        }
+
+        /// <summary>
+        /// The 'G' record of the scrip's day up to the trade: open, high, low and previous close.
+        /// </summary>
+        private static SH1Record Day(Trade t)
+        {
+            SH1Record r = Record(t.Exch, t.Code, t.Time, 'G');
+            r.Open = t.Open;
+            r.High = t.High;
+            r.Low = t.Low;
+            r.PrevDayClose = t.Close;
+            return r;
         }
 
         private static SH1Record Record(char exch, int code, int time, char type)
