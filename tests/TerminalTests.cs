@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -79,6 +80,20 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void AnOutMessageShowsInTheStatusBar()
+        {
+            using (var start = new Start())
+            {
+                // The trade-guide tracker's service badge asks the host program to open its link.
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Trade Guide Signal Tracker").PerformClick();
+                var tracker = start.Form.MdiChildren.OfType<TradeGuideSignalTracker>().Single();
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker.Controls.Find("badgeBox", true).Single(), new object[] { EventArgs.Empty });
+                Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text.StartsWith("OpenLink: ")));
+                Assert.Equal("OpenLink: " + start.Form.Hub.ServiceReqHyperLink, start.Form.StatusText.Text);
+            }
+        }
+
         /// <summary>
         /// The start behind the licensed state, its settings pointing at stand-ins on free ports:
         /// the IQS feed replaying data/Terminal/Ticks.csv and the EOD server.
@@ -89,8 +104,10 @@ namespace Tests
             public readonly EodServer.EodServer Eod;
             public readonly Terminal.MainForm Form;
             private readonly Licensed _licensed = new Licensed();
-            private readonly System.Collections.Generic.List<string> _keys = new System.Collections.Generic.List<string>();
+            private readonly List<string> _keys = new List<string>();
             private readonly string _cwd = Environment.CurrentDirectory;
+            private readonly string home = Path.Combine(Path.GetTempPath(), "terminal-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            private readonly Dictionary<FieldInfo, object> _paths = new Dictionary<FieldInfo, object>();
 
             public Start(int intervalMs = 1000, params string[] settings)
             {
@@ -108,9 +125,11 @@ namespace Tests
                 }
                 // The hub's install folders in a fresh folder, made by the start; it runs in its exe's
                 // folder (Program.Main), where the hub unzips the masters.
-                string home = Path.Combine(Path.GetTempPath(), "terminal-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
                 foreach (FieldInfo path in typeof(BroadCastConverterObj).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.Name.EndsWith("Path")))
+                {
+                    _paths[path] = path.GetValue(null);
                     path.SetValue(null, path.Name == "BasePath" ? home : home + path.Name + Path.DirectorySeparatorChar);
+                }
                 Terminal.Program.CreateFolders();
                 Environment.CurrentDirectory = Application.StartupPath;
                 Form = new Terminal.MainForm();
@@ -136,6 +155,9 @@ namespace Tests
                 foreach (string key in _keys)
                     Set(key, null);
                 Environment.CurrentDirectory = _cwd;
+                foreach (var path in _paths)
+                    path.Key.SetValue(null, path.Value);
+                try { Directory.Delete(home, true); } catch (IOException) { }
                 Form.Close();
                 Form.Dispose();
                 Iqs.Dispose();

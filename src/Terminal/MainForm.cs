@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using HelperUtility;
 using WeifenLuo.WinFormsUI.Docking;
@@ -89,6 +91,9 @@ namespace Terminal
             }
             Hub.ChartIsMdi = true;
             Hub.MdiParent = this;
+            // The out-messages for the program that carries the client (orders, links, signals):
+            // this start shows each, its type and its data, in the status bar.
+            Hub.MsgOut = (type, message) => BeginInvoke((Action)(() => StatusText.Text = type + ": " + AsText(message)));
             Hub.StratServerIP = Setting("ServerHost", "127.0.0.1");
             Hub.StratServerPort1 = int.Parse(Setting("StrategyServerPort", "20001"));
             Hub.StratServerPort2 = int.Parse(Setting("ChartServerPort", "20002"));
@@ -111,6 +116,13 @@ namespace Terminal
             // "Y": the feed is the quick feed (Fensatix) behind its cache service, as a broker login sets it.
             BroadCastConverterObj.IsBcastFensatix = Setting("BcastFensatix", "N") == "Y";
             Hub.TcpConnectToIQS(Setting("IqsHost", "127.0.0.1"), int.Parse(Setting("IqsPort", "7100")), login, (records, error) => { });
+        }
+
+        /// <summary>An out-message's data as text: a list's items joined, anything else as it prints.</summary>
+        internal static string AsText(object message)
+        {
+            IEnumerable items = message as IEnumerable;
+            return items == null || message is string ? Convert.ToString(message) : string.Join("; ", items.Cast<object>());
         }
 
         /// <summary>A setting of the exe's .config, or the default when it holds none.</summary>
