@@ -94,6 +94,107 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void SpreadWatchsGroupPickerListsTheMastersGroupsAndTheExchangesOfTheUsersRights()
+        {
+            // Rights to NSE and NSEFO (bits 0 and 2): BSE's group is left out; the tracker
+            // categories, numbered apart, are NSE ALL and BSE ALL.
+            using (var start = new Start(1000, "ExchangeRights", "5"))
+            {
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Spread &Watch").PerformClick();
+                var watch = start.Form.MdiChildren.OfType<SpreadWatch>().Single();
+                string[] groups = null;
+                ChartSession.WhenShown<frmGroupSelect>(picker =>
+                {
+                    var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
+                    groups = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
+                    ChartSession.ClickCell(grid, 0, 0);
+                });
+                ChartSession.Find<Button>(watch, "btnGroupSelect").PerformClick();
+                Assert.Equal(new[] { "Nifty 50", "Nifty IT", "NSE ALL", "BSE ALL" }, groups);
+                // Nifty 50's scrips.
+                var scrips = ChartSession.Find<DataGridView>(watch, "gvSelectedScripsInfo");
+                Assert.Equal(new[] { "RELIANCE", "TCS" }, scrips.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Name"].Value)).Where(n => n != "").ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheQuickFeedsIntradayHistoryByNameAndByCodeReachesCharts()
+        {
+            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 60000))
+            using (var cache = new FensatixFeedServer.CacheService())
+            {
+                feed.Start(0, 0);
+                cache.Start(0);
+                Intellect.IP = Intellect.SubsIp = "127.0.0.1";
+                Intellect.Port = cache.Port;
+                using (var start = new Start(1000, "BcastFensatix", "Y", "UserId", "USER1", "IqsPort", feed.FeedPort.ToString(), "FensatixHistoryPort", feed.HttpPort.ToString()))
+                {
+                    Assert.True(ChartSession.Pump(() => BroadCastConverterObj.IsFensatixConnected));
+                    // RELIANCE's NSE history is asked for by its name, the BSE one by code.
+                    start.Form.Hub.ShowChartFor('N', 2885, "", 'I', -2, DockState.Document);
+                    start.Form.Hub.ShowChartFor('B', 500325, "", 'I', -2, DockState.Document);
+                    var charts = start.Form.Hub.ChartList;
+                    Func<FrmChartNew, float[]> closes = chart => chart.DataArray.Take(chart.DataBarCnt).Select(b => b.Close).ToArray();
+                    Assert.True(ChartSession.Pump(() => new[] { 2455f, 2460f, 2458f, 2462f }.All(closes(charts[0]).Contains)
+                        && new[] { 2773f, 2770.5f, 2774f, 2769f }.All(closes(charts[1]).Contains), 20000));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheQuickFeedsRefusalOfAUserWithoutIdShowsInTheStatusBar()
+        {
+            using (var cache = new FensatixFeedServer.CacheService())
+            {
+                cache.Start(0);
+                Intellect.IP = Intellect.SubsIp = "127.0.0.1";
+                Intellect.Port = cache.Port;
+                using (var start = new Start(1000, "BcastFensatix", "Y", "UserId", ""))
+                    Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text == "Feed error 0: ERROR#DNX#0!"));
+            }
+        }
+
+        [Fact]
+        public void TheWindowsSaveIntoTheFoldersTheStartMakes()
+        {
+            using (var start = new Start())
+            {
+                // Find scrip's export, its message box answered as it opens.
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Find Scrip").PerformClick();
+                var find = start.Form.MdiChildren.OfType<FindScripCodeByScripName>().Single();
+                EventHandler idle = null;
+                idle = (o, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (box == null)
+                        return;
+                    Application.Idle -= idle;
+                    box.Close();
+                };
+                Application.Idle += idle;
+                ((Button)StrategyClient.Get(find, "btnExport")).PerformClick();
+                Assert.Equal("Scrip Name,Scrip Code", File.ReadAllLines(Path.Combine(FindScripCodeByScripName.ExportFilePath, "Data.csv")).Single());
+                // The strategy window's grid layout, saved as it closes.
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Strategy").PerformClick();
+                start.Form.MdiChildren.OfType<StrategyForm>().Single().Close();
+                Assert.True(File.Exists(Path.Combine(BroadCastConverterObj.SettingPath, "stg", "STAGridView.xml")));
+            }
+        }
+
+        [Fact]
+        public void ExitClosesTheMainWindowWithEveryWindowOpen()
+        {
+            using (var start = new Start())
+            {
+                foreach (ToolStripItem item in start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().Where(i => i.Text != "&Chart"))
+                    item.PerformClick();
+                Assert.Contains(start.Form.MdiChildren, c => c is FormShiftingTracker);
+                start.Form.FileMenu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "E&xit").PerformClick();
+                Assert.True(start.Form.IsDisposed);
+            }
+        }
+
         /// <summary>
         /// The start behind the licensed state, its settings pointing at stand-ins on free ports:
         /// the IQS feed replaying data/Terminal/Ticks.csv and the EOD server.
@@ -125,7 +226,8 @@ namespace Tests
                 }
                 // The hub's install folders in a fresh folder, made by the start; it runs in its exe's
                 // folder (Program.Main), where the hub unzips the masters.
-                foreach (FieldInfo path in typeof(BroadCastConverterObj).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.Name.EndsWith("Path")))
+                foreach (FieldInfo path in typeof(BroadCastConverterObj).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.Name.EndsWith("Path"))
+                    .Concat(new[] { typeof(FindScripCodeByScripName).GetField("ExportFilePath", BindingFlags.Static | BindingFlags.NonPublic) }))
                 {
                     _paths[path] = path.GetValue(null);
                     path.SetValue(null, path.Name == "BasePath" ? home : home + path.Name + Path.DirectorySeparatorChar);
@@ -157,8 +259,16 @@ namespace Tests
                 Environment.CurrentDirectory = _cwd;
                 foreach (var path in _paths)
                     path.Key.SetValue(null, path.Value);
-                try { Directory.Delete(home, true); } catch (IOException) { }
-                Form.Close();
+                // The hub's reconnect timer and its feed link end with the program.
+                if (Form.Hub != null)
+                {
+                    ((System.Timers.Timer)typeof(BroadCastConverterObj).GetField("reconnectTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form.Hub)).Stop();
+                    Form.Hub.Connection.IQSSoc.Disconnect();
+                    Form.Hub.Disconnect_FensatixBcast();
+                }
+                BroadCastConverterObj.IsBcastFensatix = false;
+                if (!Form.IsDisposed)
+                    Form.Close();
                 Form.Dispose();
                 Iqs.Dispose();
                 Eod.Dispose();

@@ -466,6 +466,10 @@ namespace HelperUtility
         {
             List<object> records = new List<object>();
             int F_Exchange = Array.FindIndex(Lines[0].Split('|'), h => string.Compare(h, "Exchange", true) == 0);
+            // The scrip's own group (an index scrip heads group GroupId) and the groups it belongs
+            // to (bit n for group n), when the file has those columns.
+            int F_GroupId = Array.FindIndex(Lines[0].Split('|'), h => string.Compare(h, "GroupId", true) == 0);
+            int F_GroupMaster = Array.FindIndex(Lines[0].Split('|'), h => string.Compare(h, "GroupMaster", true) == 0);
             for (int i = 1; i < Lines.Length; i++)
             {
                 string[] f = Lines[i].Split('|');
@@ -505,6 +509,8 @@ namespace HelperUtility
                 rec.FoRec.PrevDayClose = number(F_ClosePrice);
                 rec.FoRec.TickSize = number(F_TickSize);
                 rec.FoRec.Multiplier = (int)number(F_Multiplier);
+                rec.GroupId = (int)number(F_GroupId);
+                long.TryParse(text(F_GroupMaster), out rec.GroupMaster);
                 records.Add(rec);
             }
             return records;

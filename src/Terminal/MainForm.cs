@@ -56,6 +56,16 @@ namespace Terminal
             Load += (s, e) => StartHub();
         }
 
+        /// <summary>
+        /// Closing the main window ends the program with any window open: a child that cancels
+        /// its close (the shifting tracker hides itself instead) does not keep the program up.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            e.Cancel = false;
+        }
+
         /// <summary>A menu item that opens one of the client's windows as a child of this one.</summary>
         private void AddWindow(string text, Func<object> open)
         {
@@ -94,6 +104,11 @@ namespace Terminal
             // The out-messages for the program that carries the client (orders, links, signals):
             // this start shows each, its type and its data, in the status bar.
             Hub.MsgOut = (type, message) => BeginInvoke((Action)(() => StatusText.Text = type + ": " + AsText(message)));
+            // The exchanges the user has rights to (a bit per exchange) and the quick feed's history
+            // server, as a broker login sets them.
+            BroadCastConverterObj.BCExchangeRule = int.Parse(Setting("ExchangeRights", "0"));
+            BroadCastConverterObj.Fensatix_IntraHistIp = Setting("FensatixHistoryHost", "127.0.0.1");
+            BroadCastConverterObj.Fensatix_IntraHistPort = int.Parse(Setting("FensatixHistoryPort", "7002"));
             Hub.StratServerIP = Setting("ServerHost", "127.0.0.1");
             Hub.StratServerPort1 = int.Parse(Setting("StrategyServerPort", "20001"));
             Hub.StratServerPort2 = int.Parse(Setting("ChartServerPort", "20002"));
@@ -115,7 +130,9 @@ namespace Terminal
             login.Junk = new byte[43];
             // "Y": the feed is the quick feed (Fensatix) behind its cache service, as a broker login sets it.
             BroadCastConverterObj.IsBcastFensatix = Setting("BcastFensatix", "N") == "Y";
-            Hub.TcpConnectToIQS(Setting("IqsHost", "127.0.0.1"), int.Parse(Setting("IqsPort", "7100")), login, (records, error) => { });
+            // A refusal of the feed or its cache service shows in the status bar.
+            Hub.TcpConnectToIQS(Setting("IqsHost", "127.0.0.1"), int.Parse(Setting("IqsPort", "7100")), login, (records, error) => { },
+                (code, description) => BeginInvoke((Action)(() => StatusText.Text = "Feed error " + code + ": " + description)));
         }
 
         /// <summary>An out-message's data as text: a list's items joined, anything else as it prints.</summary>

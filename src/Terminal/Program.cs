@@ -18,14 +18,20 @@ namespace Terminal
         }
 
         /// <summary>
-        /// The install folders the hub's paths name (BroadCastConverterObj's static constructor).
+        /// The install folders the hub's paths name (BroadCastConverterObj's static constructor) and
+        /// the folders below them that the windows save to: the strategy window's grid layout
+        /// (Setting\stg), screen logs (Bin\Current_Screen) and trade lists (Study\ an exchange's
+        /// letter), and find scrip's export (Files\Master\ExportedData).
         /// </summary>
         internal static void CreateFolders()
         {
             foreach (string folder in new[] { BroadCastConverterObj.AlertsPath, BroadCastConverterObj.BinPath, BroadCastConverterObj.DataNewPath, BroadCastConverterObj.ErrorLogPath,
                 BroadCastConverterObj.ExportFilePath, BroadCastConverterObj.MastersPath, BroadCastConverterObj.ScanPath, BroadCastConverterObj.DailyScanPath,
-                BroadCastConverterObj.SettingPath, BroadCastConverterObj.StrategySettingPath, BroadCastConverterObj.StudyPath, BroadCastConverterObj.BulkProfitabilityPath })
+                BroadCastConverterObj.SettingPath, BroadCastConverterObj.StrategySettingPath, BroadCastConverterObj.StudyPath, BroadCastConverterObj.BulkProfitabilityPath,
+                BroadCastConverterObj.SettingPath + "stg", BroadCastConverterObj.BinPath + "Current_Screen", FindScripCodeByScripName.ExportFilePath })
                 System.IO.Directory.CreateDirectory(folder);
+            foreach (char exch in "NBCDMSXYFE")
+                System.IO.Directory.CreateDirectory(BroadCastConverterObj.StudyPath + exch);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Fensatix feed server, which can't be had: the TCP feed that the Fensatix
 // QuickClient (MarketData) logs in to and subscribes on, and the HTTP server of intraday and
-// open-interest history. Every reply is computed from the requests and the ticks of a CSV file.
+// open-interest history, asked for by scrip code or, for a scrip with a name in the file, by name.
+// Every reply is computed from the requests and the ticks of a CSV file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,12 +15,13 @@ namespace FensatixFeedServer
 {
     /// <summary>
     /// One row of the data file: a trade of a scrip, with the previous close and the best bid and
-    /// ask after it. Prices are integers as on the wire; time is the exchange's own clock.
+    /// ask after it, and the scrip's name if given. Prices are integers as on the wire; time is the
+    /// exchange's own clock.
     /// </summary>
     public class Tick
     {
         public int Exchange, Close, Price, Qty, Oi, Bid, BidQty, Ask, AskQty;
-        public string Scrip;
+        public string Scrip, Name;
         public long Time;
     }
 
@@ -30,6 +32,8 @@ namespace FensatixFeedServer
         private const byte QUOTE_TRANSCODE = 38, DEPTH_TRANSCODE = 4;
 
         private readonly Dictionary<string, List<Tick>> _ticks = new Dictionary<string, List<Tick>>();
+        /// <summary>The key of a scrip's ticks by exchange and name.</summary>
+        private readonly Dictionary<string, string> _names = new Dictionary<string, string>();
         private readonly string _password;
         private readonly int _intervalMs;
         private TcpListener _feedListener, _httpListener;
@@ -54,9 +58,12 @@ namespace FensatixFeedServer
                 {
                     Exchange = int.Parse(f[0]), Scrip = f[1].Trim(), Close = int.Parse(f[2]), Time = long.Parse(f[3]),
                     Price = int.Parse(f[4]), Qty = int.Parse(f[5]), Oi = int.Parse(f[6]),
-                    Bid = int.Parse(f[7]), BidQty = int.Parse(f[8]), Ask = int.Parse(f[9]), AskQty = int.Parse(f[10])
+                    Bid = int.Parse(f[7]), BidQty = int.Parse(f[8]), Ask = int.Parse(f[9]), AskQty = int.Parse(f[10]),
+                    Name = f.Length > 11 ? f[11].Trim() : ""
                 };
                 string key = t.Exchange + "`" + t.Scrip;
+                if (t.Name.Length > 0)
+                    _names[t.Exchange + "`" + t.Name] = key;
                 if (!_ticks.ContainsKey(key))
                     _ticks.Add(key, new List<Tick>());
                 _ticks[key].Add(t);
@@ -344,7 +351,7 @@ namespace FensatixFeedServer
 
         /// <summary>
         /// GET /intraday?exchange=E&amp;scrip=S gives "time,price,qty" lines, GET /oi gives
-        /// "time,oi" lines, one per tick of the scrip, each ended by a new line.
+        /// "time,oi" lines, one per tick of the scrip (S its code or name), each ended by a new line.
         /// </summary>
         private void ServeHttp(TcpClient client)
         {
@@ -361,6 +368,8 @@ namespace FensatixFeedServer
                 .Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(new[] { '=' }, 2))
                 .ToDictionary(p => p[0], p => p.Length > 1 ? Uri.UnescapeDataString(p[1]) : "");
             string key = query.ContainsKey("exchange") && query.ContainsKey("scrip") ? query["exchange"] + "`" + query["scrip"] : null;
+            if (key != null && _names.ContainsKey(key))
+                key = _names[key];
             if (requestLine[0] != "GET" || uri == null || (uri.AbsolutePath != "/intraday" && uri.AbsolutePath != "/oi"))
                 status = "404 Not Found";
             else if (key == null || !_ticks.ContainsKey(key))
