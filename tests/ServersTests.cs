@@ -68,6 +68,102 @@ namespace Tests
         }
 
         /// <summary>
+        /// The broker API's market depth and market summary through the hub to the IQS stand-in.
+        /// The API is one per process and other tests build it without a licence key, so this
+        /// login runs in an application domain of its own (as the API's touchline test does).
+        /// </summary>
+        [Fact]
+        public void TheBrokerApisDepthAndMarketSummaryComeFromTheFeed()
+        {
+            AppDomain domain = AppDomain.CreateDomain("depth", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(AskForDepthAndSummary);
+            string depth = (string)domain.GetData("depth"), summary = (string)domain.GetData("summary");
+            AppDomain.Unload(domain);
+            // RELIANCE's five bids and offers after one of its trades.
+            Assert.Contains(depth, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IqsTicks.csv"))
+                .Where(l => l.StartsWith("N,2885,")).Select(l => l.Split(',')[7] + "," + l.Split(',')[8]));
+            // The two NSE scrips that traded, the greater turnover first.
+            Assert.Matches("^(2885 ([0-9.]+), 11536 [0-9.]+|11536 ([0-9.]+), 2885 [0-9.]+)$", summary);
+            string[] values = summary.Split(',').Select(v => v.Trim().Split(' ')[1]).ToArray();
+            Assert.True(decimal.Parse(values[0]) >= decimal.Parse(values[1]), summary);
+        }
+
+        private static void AskForDepthAndSummary()
+        {
+            string masters = Path.Combine(Application.StartupPath, "MASTER_FILE", "ExchangeData.txt");
+            string workingDirectory = Environment.CurrentDirectory;
+            File.Delete(masters);
+            Environment.CurrentDirectory = Application.StartupPath;
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(folder, "InteractiveServer.exe"));
+            try
+            {
+                using (new Licensed())
+                using (var server = new InteractiveServer.InteractiveServer(Path.Combine(folder, "InteractiveServer.txt"), Path.Combine(folder, "ScripMaster.zip")))
+                using (var feed = new IqsServer.FeedServer(Path.Combine(folder, "IqsTicks.csv"), 100, 5000))
+                {
+                    server.Start(0);
+                    feed.Start(0);
+                    string config = Path.Combine(CoreFrameworkLibrary.FrameworkUtils.ApplicationPath, "Config", "OrionLiteApi");
+                    Directory.CreateDirectory(config);
+                    File.Copy(Path.Combine(folder, "ScripMaster.zip"), Path.Combine(config, "ScripMaster.zip"), true);
+                    File.Copy(Path.Combine(folder, "MASTER_FILE.txt"), Path.Combine(config, "MASTER_FILE.txt"), true);
+                    File.WriteAllText(Path.Combine(config, "LoginForm.Config.XML"), "<configuration><IP_x0026_Ports><ConnectionType>I</ConnectionType>"
+                        + "<ConfigPriTCPPortIPaddr>127.0.0.1," + server.Port + "</ConfigPriTCPPortIPaddr>"
+                        + "<ConfigBcastTCPPortIPaddr>127.0.0.1," + feed.Port + "</ConfigBcastTCPPortIPaddr></IP_x0026_Ports></configuration>");
+
+                    var links = new System.Collections.Concurrent.BlockingCollection<bool>();
+                    var records = new System.Collections.Concurrent.BlockingCollection<OrionLiteApi.BcastRecord>();
+                    OrionLiteApi.ApiBaseClass api = OrionLiteApi.ApiBaseClass.Instance;
+                    api.BroadcastMessages += (code, error, payload) =>
+                    {
+                        if (code == 116 && error == -1)
+                            links.Add((bool)payload);
+                        else if (code == 116 && error == 0)
+                            records.Add((OrionLiteApi.BcastRecord)payload);
+                    };
+                    api.RequestLogin("DEALER1", "Dealer#1", "ABCDE1234F");
+                    // The API connects to the feed twice (the second a reconnect).
+                    bool up = false, link;
+                    while (links.TryTake(out link, up ? 1000 : 20000))
+                        up = link;
+                    OrionLiteApi.BcastRecord record;
+                    api.RequestTouchline(0, 2885, true);
+                    api.RequestTouchline(0, 11536, true);
+                    var traded = new HashSet<int>();
+                    while (traded.Count < 2 && records.TryTake(out record, 20000))
+                        if (record.PacketType == 'A')
+                            traded.Add(record.ScripCode);
+                    // The depth's last level ('F') completes the five.
+                    api.RequestMarketDepth(0, 2885);
+                    while (records.TryTake(out record, 20000))
+                        if (record.ScripCode == 2885 && record.PacketType == 'F')
+                        {
+                            Func<float, int, ushort, string> level = (rate, qty, orders) => rate.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + qty + " " + orders;
+                            AppDomain.CurrentDomain.SetData("depth", string.Join(";", record.BidOffer.Select(b => level(b.BidRate, b.BidQty, b.BidOrder)))
+                                + "," + string.Join(";", record.BidOffer.Select(b => level(b.OfferRate, b.OfferQty, b.OfferOrder))));
+                            break;
+                        }
+                    // The summary of NSE cash: top traded (0) of all groups (0).
+                    api.GetMarketSummary(0, 0, 0);
+                    while (records.TryTake(out record, 20000))
+                        if (record.PacketType == 'y')
+                        {
+                            object controller = typeof(OrionLiteApi.ApiBaseClass).Assembly.GetType("OrionLiteApi.InteractiveController").GetProperty("Instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(null, null);
+                            var list = (System.Collections.IEnumerable)controller.GetType().GetField("MarketSummaryList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(controller);
+                            AppDomain.CurrentDomain.SetData("summary", string.Join(", ", list.Cast<object>().Select(m => StrategyClient.Get(m, "ScripCode") + " " + StrategyClient.Get(m, "Value"))));
+                            break;
+                        }
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingDirectory;
+                File.Delete(masters);
+            }
+        }
+
+        /// <summary>
         /// A hub whose paths are a fresh folder, with the sample masters loaded (UpdateMasters
         /// unzips beside the exe, here the test host, and reads from the working directory).
         /// </summary>

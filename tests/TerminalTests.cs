@@ -195,6 +195,25 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void TicksOfASubscribedScripComeBackAfterTheFeedRestarts()
+        {
+            using (var start = new Start(500))
+            {
+                // A chart subscribes RELIANCE; the feed stops during the day and starts again on its
+                // port with the day's later trades, and the hub's timer logs in again.
+                start.Form.Hub.ShowChartFor('N', 2885, "", 'D', -2, DockState.Document);
+                Assert.True(ChartSession.Pump(() => start.Iqs.Released >= 2));
+                start.Iqs.Dispose();
+                using (var later = new IqsServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Terminal", "Later.csv"), 500, 5000))
+                {
+                    later.Start(start.Iqs.Port);
+                    int reliance = start.Form.Hub.ExchData[0].LocateScripByCode(2885);
+                    Assert.True(ChartSession.Pump(() => start.Form.Hub.ExchData[0].ScripData[reliance].LastTickRate == 2559.10f, 60000));
+                }
+            }
+        }
+
         /// <summary>
         /// The start behind the licensed state, its settings pointing at stand-ins on free ports:
         /// the IQS feed replaying data/Terminal/Ticks.csv and the EOD server.

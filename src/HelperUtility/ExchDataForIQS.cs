@@ -1467,6 +1467,7 @@ namespace HelperUtility
 					}
 				}
 			}
+			Array.Resize(ref summary, cnt);
 			if (summary.Length == 0)
 				return null;
 			if (ReportType == TNewMSReportType.Top)//Active Report

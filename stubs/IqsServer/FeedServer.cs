@@ -5,7 +5,12 @@
 // replies, and answers the intraday tick-history request ('r') and the open-interest history
 // request ('o') from the same trades. A trade that opens the scrip's day or makes a new day high or
 // low is followed by a 'G' record of the day's open, high and low and the previous close, which a
-// subscription also gets for a scrip that has traded. The records are the client's own (HelperUtility).
+// subscription also gets for a scrip that has traded. The bid/offer request ('O') is answered with
+// the scrip's best five bids and offers of the data file ('B' to 'F'), sent again after each of its
+// trades, and the market summary request ('y') with the segment, report and group it names, whose
+// scrips the client ranks. A user's subscriptions are kept in IqsSubscriptions.txt beside the data
+// file: a fresh login ('Q') clears them, a login again ('q') after a restart of either side restores
+// them. The records are the client's own (HelperUtility).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -21,7 +26,8 @@ namespace IqsServer
 {
     /// <summary>
     /// One row of the data file, with the scrip's day volume, average price, open, high and low up
-    /// to it; DayChanged when it opens the day or makes a new high or low.
+    /// to it; DayChanged when it opens the day or makes a new high or low. Bids and Offers: the
+    /// book after the trade, "rate qty orders" a level, best first.
     /// </summary>
     public class Trade
     {
@@ -29,6 +35,7 @@ namespace IqsServer
         public int Code, Segment, Time, Qty, CumQty, Oi;
         public float Rate, AvgPrice, Close, Open, High, Low;
         public bool DayChanged;
+        public string[] Bids, Offers;
     }
 
     public class FeedServer : IDisposable
@@ -42,11 +49,14 @@ namespace IqsServer
             public NetworkStream Stream;
             public bool[] AllScrips = new bool[12];
             public HashSet<string> Subscribed = new HashSet<string>();
+            public List<string> Depth = new List<string>();
+            public string User;
             public bool[] SentLive;
             public DateTime LastHeard = DateTime.Now;
         }
 
         private readonly List<Trade> _trades;
+        private readonly string _subscriptionsPath;
         private readonly int _intervalMs, _heartbeatMs;
         private readonly object _sync = new object();
         private readonly List<Client> _clients = new List<Client>();
@@ -63,8 +73,9 @@ namespace IqsServer
         public int Released { get { lock (_sync) return _released; } }
 
         /// <summary>
-        /// csvPath: rows of exch,code,time (yyyy-MM-dd HH:mm:ss),rate,qty[,oi[,close]] after a header
-        /// line, close being the scrip's previous close.
+        /// csvPath: rows of exch,code,time (yyyy-MM-dd HH:mm:ss),rate,qty[,oi[,close[,bids,offers]]]
+        /// after a header line, close being the scrip's previous close, bids and offers the book after
+        /// the trade (levels "rate qty orders" joined by ';', best first).
         /// intervalMs: the time between two trades of the replay, which starts with the first login.
         /// heartbeatMs: the time between two heartbeats; a client silent for three of them is dropped.
         /// </summary>
@@ -73,6 +84,7 @@ namespace IqsServer
             _intervalMs = intervalMs;
             _heartbeatMs = heartbeatMs;
             _trades = new List<Trade>();
+            _subscriptionsPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(csvPath)), "IqsSubscriptions.txt");
             foreach (string line in File.ReadAllLines(csvPath).Skip(1).Where(l => l.Trim().Length > 0))
             {
                 string[] f = line.Split(',');
@@ -84,7 +96,9 @@ namespace IqsServer
                     Rate = float.Parse(f[3], CultureInfo.InvariantCulture),
                     Qty = int.Parse(f[4]),
                     Oi = f.Length > 5 ? int.Parse(f[5]) : 0,
-                    Close = f.Length > 6 ? float.Parse(f[6], CultureInfo.InvariantCulture) : 0
+                    Close = f.Length > 6 ? float.Parse(f[6], CultureInfo.InvariantCulture) : 0,
+                    Bids = f.Length > 8 ? f[7].Split(';') : null,
+                    Offers = f.Length > 8 ? f[8].Split(';') : null
                 };
                 t.Segment = IntellectExtensions.GetExchPosOnCode(t.Exch, t.Code);
                 _trades.Add(t);
@@ -165,12 +179,18 @@ namespace IqsServer
                 c.AllScrips[0] = login.AllScripsNseCash != 0;
                 c.AllScrips[1] = login.AllScripsNseDeriv != 0;
                 c.AllScrips[2] = login.AllScripsBseCash != 0;
-                Console.WriteLine("IQS login " + login.UserId + " all scrips: NSE " + c.AllScrips[0] + ", NSEFO " + c.AllScrips[1] + ", BSE " + c.AllScrips[2]);
+                c.User = login.UserId;
+                Console.WriteLine("IQS login " + login.Header.MsgType + " " + login.UserId + " all scrips: NSE " + c.AllScrips[0] + ", NSEFO " + c.AllScrips[1] + ", BSE " + c.AllScrips[2]);
                 lock (_sync)
                 {
                     _clients.Add(c);
+                    // A login again ('q') takes up the user's subscriptions; a fresh one starts none.
+                    if (login.Header.MsgType == 'q' && File.Exists(_subscriptionsPath))
+                        foreach (string[] line in File.ReadAllLines(_subscriptionsPath).Select(l => l.Split(new[] { ',' }, 2)).Where(l => l[0] == c.User))
+                            c.Subscribed.Add(line[1]);
+                    SaveSubscriptions(c);
                     SendStatus(c);
-                    SendDays(c, t => c.AllScrips[t.Segment]);
+                    SendDays(c, t => c.AllScrips[t.Segment] || c.Subscribed.Contains(Key(t.Exch, t.Code)));
                 }
                 _firstLogin.Set();
                 while (_running)
@@ -194,6 +214,28 @@ namespace IqsServer
                             }
                             else
                                 c.Subscribed.Remove(Key(req.Exch, req.Code));
+                            SaveSubscriptions(c);
+                        }
+                        else if (h.MsgType == 'O')
+                        {
+                            // The hub keeps the last two depth requests; so does the feed.
+                            TReqScripRecord req = message.ToStructure<TReqScripRecord>();
+                            c.Depth.Remove(Key(req.Exch, req.Code));
+                            c.Depth.Add(Key(req.Exch, req.Code));
+                            if (c.Depth.Count > 2)
+                                c.Depth.RemoveAt(0);
+                            SendDepth(c, req.Exch, req.Code);
+                        }
+                        else if (h.MsgType == 'y')
+                        {
+                            // A code of the segment asked for (cash 'C' or derivatives) names it to the client.
+                            TReqMarketSummaryRecord req = message.ToStructure<TReqMarketSummaryRecord>();
+                            int code = _trades.Where(t => t.Exch == req.Exch && (t.Segment == 0 || t.Segment == 2) == (req.ExchType == 'C')).Select(t => t.Code).FirstOrDefault();
+                            SH1Record r = Record(req.Exch, code, _released > 0 ? _trades[_released - 1].Time : 0, 'y');
+                            r.ExchTypeMS = (byte)req.ExchType;
+                            r.ReportType = req.ReportType;
+                            r.GroupID = req.GroupID;
+                            Send(c, r);
                         }
                         else if (h.MsgType == 'r')
                         {
@@ -256,6 +298,8 @@ namespace IqsServer
                             if (t.DayChanged)
                                 Send(c, Day(t));
                         }
+                        if (c.Depth.Contains(Key(t.Exch, t.Code)))
+                            SendDepth(c, t.Exch, t.Code);
                     }
                 }
             }
@@ -376,6 +420,39 @@ namespace IqsServer
             if (history.Count > 0)
                 Send(c, Record(req.Exch, req.Code, history[history.Count - 1].Time, 'U'));
             Console.WriteLine("IQS open interest " + req.Exch + " " + req.Code + ": " + history.Count + " values");
+        }
+
+        /// <summary>
+        /// The scrip's best five bids and offers after its last trade released, 'B' (best) to 'F';
+        /// empty levels before its first trade.
+        /// </summary>
+        private void SendDepth(Client c, char exch, int code)
+        {
+            Trade last = _trades.Take(_released).LastOrDefault(t => t.Exch == exch && t.Code == code && t.Bids != null);
+            for (int i = 0; i < 5; i++)
+            {
+                SH1Record r = Record(exch, code, last != null ? last.Time : 0, (char)('B' + i));
+                if (last != null && i < last.Bids.Length && i < last.Offers.Length)
+                {
+                    string[] bid = last.Bids[i].Split(' '), offer = last.Offers[i].Split(' ');
+                    r.BidRate = float.Parse(bid[0], CultureInfo.InvariantCulture);
+                    r.BidQty = int.Parse(bid[1]);
+                    r.BidOrder = ushort.Parse(bid[2]);
+                    r.OfferRate = float.Parse(offer[0], CultureInfo.InvariantCulture);
+                    r.OfferQty = int.Parse(offer[1]);
+                    r.OfferOrder = ushort.Parse(offer[2]);
+                }
+                Send(c, r);
+            }
+        }
+
+        /// <summary>
+        /// Writes the user's subscriptions ("user,exch,code" lines) in place of those kept before.
+        /// </summary>
+        private void SaveSubscriptions(Client c)
+        {
+            IEnumerable<string> others = File.Exists(_subscriptionsPath) ? File.ReadAllLines(_subscriptionsPath).Where(l => l.Split(',')[0] != c.User) : new string[0];
+            File.WriteAllLines(_subscriptionsPath, others.Concat(c.Subscribed.Select(k => c.User + "," + k)).ToArray());
         }
 
         /// <summary>
