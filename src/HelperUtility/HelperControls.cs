@@ -14,6 +14,7 @@ namespace HelperUtility
     {
         private readonly Timer timer = new Timer();
         private Image background;
+        private Color keyColor;
         private string title = "";
         private string content = "";
         private int stayTime;
@@ -32,6 +33,8 @@ namespace HelperUtility
             TopMost = true;
             StartPosition = FormStartPosition.Manual;
             NormalContentColor = Color.Black;
+            // The face shown where the skin leaves the pop-up bare (a blank placeholder skin).
+            BackColor = SystemColors.Info;
             ContentRectangle = new Rectangle(5, 5, 300, 60);
             Size = new Size(320, 80);
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
@@ -43,15 +46,14 @@ namespace HelperUtility
 
         /// <summary>
         /// Uses the picture as the pop-up's face and size; transparentColor is left out of the
-        /// pop-up's shape.
+        /// pop-up's shape, unless the text is drawn in it.
         /// </summary>
         public void SetBackgroundBitmap(Image image, Color transparentColor)
         {
             background = image;
             if (image != null)
                 Size = image.Size;
-            TransparencyKey = transparentColor;
-            BackColor = transparentColor;
+            keyColor = transparentColor;
         }
 
         public void Show(string strTitle, string strContent, int nTimeToShow, int nTimeToStay, int nTimeToHide, string tag)
@@ -60,6 +62,10 @@ namespace HelperUtility
             content = strContent ?? "";
             stayTime = Math.Max(1, nTimeToStay);
             hideTime = Math.Max(1, nTimeToHide);
+            // The skin is stretched over the room the text's rectangle needs, with its margins.
+            Rectangle text = ContentRectangle;
+            Size = new Size(Math.Max(Width, text.Right + text.Left), Math.Max(Height, text.Bottom + text.Top));
+            TransparencyKey = keyColor == NormalContentColor ? Color.Empty : keyColor;
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
             Location = new Point(area.Right - Width, area.Bottom - Height);
             Tag = tag;

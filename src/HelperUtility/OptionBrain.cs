@@ -40,6 +40,11 @@ namespace HelperUtility
     {
         #region GLOBAL DECLARATIONS
 
+        /// <summary>
+        /// The advice server's base address, from the program's setting OptionBrainApi.
+        /// </summary>
+        internal static string ApiAddress = System.Configuration.ConfigurationManager.AppSettings["OptionBrainApi"] ?? "https://tradeapi.example/api/";
+
         BroadCastConverterObj ObjBCast;
 
         ExchDataForIQS[] ExchDataIQS;
@@ -1486,7 +1491,7 @@ namespace HelperUtility
         {
             try
             {
-                var client = new RestClient("https://tradeapi.example/api/GetTradeSheetBackProduct");
+                var client = new RestClient(ApiAddress + "GetTradeSheetBackProduct");
                 // A timeout of -1 lets the call wait without limit, which is why callers run it
                 // off the UI thread.
                 client.Timeout = -1;
@@ -1547,7 +1552,7 @@ namespace HelperUtility
         {
             try
             {
-                var client = new RestClient("https://tradeapi.example/api/GetPerformanceSummery");
+                var client = new RestClient(ApiAddress + "GetPerformanceSummery");
                 client.Timeout = -1;
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Authorization", "Authorization");
@@ -1576,7 +1581,7 @@ namespace HelperUtility
         {
             try
             {
-                var client = new RestClient("https://tradeapi.example/api/GetPerformanceSummery");
+                var client = new RestClient(ApiAddress + "GetPerformanceSummery");
                 client.Timeout = -1;
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Authorization", "Authorization");
@@ -1604,7 +1609,7 @@ namespace HelperUtility
         {
             try
             {
-                var client = new RestClient("https://tradeapi.example/api/GetMarketCommentary");
+                var client = new RestClient(ApiAddress + "GetMarketCommentary");
                 client.Timeout = -1;
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Authorization", "Authorization");
@@ -1637,7 +1642,7 @@ namespace HelperUtility
         {
             try
             {
-                var client = new RestClient("https://tradeapi.example/api/GetCallCommentary");
+                var client = new RestClient(ApiAddress + "GetCallCommentary");
                 client.Timeout = -1;
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Authorization", "Authorization");

@@ -440,7 +440,16 @@ internal void poping()
 
 private void Response(IAsyncResult result)
 {
- beepDel.EndInvoke(result);
+ // Where kernel32's Beep is missing (Mono), EndInvoke rethrows its EntryPointNotFoundException
+ // here, on a pool thread, where it would end the program.
+ try
+ {
+  beepDel.EndInvoke(result);
+ }
+ catch (Exception ex)
+ {
+  ex.Log();
+ }
 }
 
 private void textBoxFollowRate_TextChanged(string txt, int col, char exch, int code)
