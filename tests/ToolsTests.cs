@@ -20,48 +20,56 @@ namespace Tests
     public class ToolsTests
     {
         [Fact]
-        public void OptionBrainCallsFollowTheFeed()
+        public void OptionBrainShowsTheAdviceServersCallsFollowingTheFeed()
         {
+            string address = OptionBrain.ApiAddress;
             using (new Licensed())
-            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 25, 1000))
+            using (var advice = new OptionBrainServer.AdviceServer(Data("OptionBrainCalls.csv")))
+            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 100, 1000))
             using (var host = new Host())
             {
+                advice.Start(0);
+                OptionBrain.ApiAddress = advice.Address;
                 iqs.Start(0);
                 BroadCastConverterObj hub = host.Connect(iqs, "USER1", false);
-                var brain = host.Open(new OptionBrain(hub));
-                var intraday = Control<DevExpress.XtraGrid.Views.Grid.GridView>(brain, "gridView");
-                var positional = Control<DevExpress.XtraGrid.Views.Grid.GridView>(brain, "gridViewPositionalGrid");
-
-                // The calls come from the advice server, whose address is a fixed https literal
-                // that no setting points elsewhere: the window asks and gets nothing.
-                Assert.Equal(0, intraday.RowCount + positional.RowCount);
-
-                // The calls as the server's reply reaches the window's parser (one intraday, one
-                // positional), each added to its grid by the window's call list as the reply loop does.
-                var parse = typeof(OptionBrain).GetMethod("ConvertJsonToDatatablecode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                var calls = (System.Data.DataTable)parse.Invoke(brain, new object[] {
-                    "[{\"CallId\":\"7\",\"Exch\":\"N\",\"ScripCode\":\"35001\",\"ScripName\":\"RELIANCE FUT\",\"Action\":\"BUY\",\"Duration\":\"1\",\"StrPrice\":\"0\",\"SL\":\"3000\",\"Target\":\"3016\",\"Status\":\"Open\"}," +
-                    "{\"CallId\":\"8\",\"Exch\":\"N\",\"ScripCode\":\"2885\",\"ScripName\":\"RELIANCE\",\"Action\":\"SELL\",\"Duration\":\"0\",\"StrPrice\":\"0\",\"SL\":\"2570\",\"Target\":\"2540\",\"Status\":\"Open\"}]" });
-                object helper = Control<object>(brain, "ObjOptionBrainTrdGuide");
-                var add = helper.GetType().GetMethod("AddOrUpdateSignalToOptionBrain", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                for (int i = 0; i < calls.Rows.Count; i++)
+                var orders = new List<string>();
+                hub.MsgOut += (type, msg) => orders.Add(type + " " + msg);
+                try
                 {
-                    string list = Convert.ToDecimal(calls.Rows[i]["Duration"]) > 0 ? "IntraDaySource" : "PositionalSource";
-                    add.Invoke(helper, new object[] { calls, i, Control<object>(brain, list), null });
-                }
-                Application.DoEvents();
-                Assert.Equal(new object[] { "7", 'B', 3016f }, new[] { "CallId", "Action", "Target" }.Select(f => intraday.GetRowCellValue(0, f)));
-                Assert.Equal("8", positional.GetRowCellValue(0, "CallId"));
+                    var brain = host.Open(new OptionBrain(hub));
+                    var intraday = Control<DevExpress.XtraGrid.Views.Grid.GridView>(brain, "gridView");
+                    var positional = Control<DevExpress.XtraGrid.Views.Grid.GridView>(brain, "gridViewPositionalGrid");
 
-                // Their scrips are subscribed to the feed; each tick moves the call's LTP, and the
-                // future's last trades (up to 3018.90) reach the buy call's target.
-                Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 15000));
-                Application.DoEvents();
-                Assert.Equal(3015.64f, intraday.GetRowCellValue(0, "LTP"));
-                Assert.Equal(true, intraday.GetRowCellValue(0, "FlagTargetHit"));
-                Assert.Equal(false, intraday.GetRowCellValue(0, "FlagCustomSLHit"));
-                Assert.Equal(2563.87f, positional.GetRowCellValue(0, "LTP"));
-                Assert.Equal(false, positional.GetRowCellValue(0, "FlagTargetHit"));
+                    // The calls of the data file: those with a duration intraday, the others positional.
+                    Assert.True(Pump(() => intraday.RowCount == 3 && positional.RowCount == 2));
+                    Assert.Equal(new object[] { "101", 'B', 3016f, "ACTIVE" }, new[] { "CallId", "Action", "Target", "Status" }.Select(f => intraday.GetRowCellValue(0, f)));
+                    Assert.Equal(new object[] { "102", 'S', 2540f }, new[] { "CallId", "Action", "Target" }.Select(f => positional.GetRowCellValue(0, f)));
+
+                    // The pies show the summary of the three closed calls (two won, one lost), the
+                    // market commentary its time and text.
+                    var pie = Control<System.Windows.Forms.DataVisualization.Charting.Chart>(brain, "chart2").Series["Series1"].Points;
+                    Assert.Equal(new[] { "Profit %=66.67", "Loss %=33.33", "AvgProfit %=1.61", "AvgLoss %=0.36" }, pie.Select(p => p.XValue + "=" + p.YValues[0]));
+                    Assert.StartsWith("2024-06-14 08:55 ~ Markets seen opening flat", Control<RichTextBox>(brain, "richTradeHistory").Text);
+
+                    // The future's last trades (up to 3018.90) reach the buy call's target.
+                    Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 30000));
+                    Application.DoEvents();
+                    Assert.Equal(new object[] { 3015.64f, true, false }, new[] { "LTP", "FlagTargetHit", "FlagCustomSLHit" }.Select(f => intraday.GetRowCellValue(0, f)));
+                    Assert.Equal(2563.87f, positional.GetRowCellValue(0, "LTP"));
+
+                    // A click on the call's Status gives its commentary; on its action, once confirmed, the order.
+                    var cells = Control<DevExpress.XtraGrid.GridControl>(brain, "gridControl").Controls.OfType<DataGridView>().First();
+                    ClickCell(cells, 0, "Status");
+                    Assert.Equal("RELIANCE 27 Jun 2024 Future ~ 2024-06-14 09:16 ~ ACTIVE ~ Buy RELIANCE Jun future above 3009 with stop 3000",
+                        Control<RichTextBox>(brain, "richTeleTradeWinday").Lines[0]);
+                    host.AnswerModal(box => { Host.All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick(); return true; });
+                    ClickCell(cells, 0, "Action");
+                    Assert.Equal(new[] { "BUY 2|RELIANCE|3015.64|35001" }, orders);
+                }
+                finally
+                {
+                    OptionBrain.ApiAddress = address;
+                }
             }
         }
 
@@ -165,10 +173,23 @@ namespace Tests
                 Assert.Equal(new[] { "N", "2885", "Reliance Industries Ltd", "Target", "Above", "2564", "" },
                     grid.Rows[0].Cells.Cast<DataGridViewCell>().Take(7).Select(c => Convert.ToString(c.Value)));
 
-                // The first tick at or above the rate (2564.69 at 09:26:54) stamps the alert; the
-                // price never goes below 2550 (the day's low is 2553.78).
-                Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 15000));
+                // The first tick at or above the rate (2564.69 at 09:26:54) stamps the alert and
+                // pops it up, in the room its text needs, its text (black) on a face of another colour.
+                var popup = Control<FrmTaskbarNotifier>(alerts, "taskBarNotify");
+                Assert.True(Pump(() => popup.Visible, 15000));
                 Assert.Equal("9:26:54", grid[6, 0].Value);
+                Assert.StartsWith("9:26:54,Reliance Industries Ltd,Target,Above,2564,", Control<string>(alerts, "greetings"));
+                Assert.True(popup.Width >= 415 && popup.Height >= 48, popup.Size.ToString());
+                using (var face = new System.Drawing.Bitmap(popup.Width, popup.Height))
+                {
+                    popup.DrawToBitmap(face, new System.Drawing.Rectangle(0, 0, popup.Width, popup.Height));
+                    var pixels = Enumerable.Range(0, face.Width * face.Height).Select(i => face.GetPixel(i % face.Width, i / face.Width).ToArgb()).ToList();
+                    Assert.Contains(System.Drawing.Color.Black.ToArgb(), pixels);
+                    Assert.NotEqual(System.Drawing.Color.Black.ToArgb(), pixels.GroupBy(p => p).OrderByDescending(g => g.Count()).First().Key);
+                }
+
+                // The price never goes below 2550 (the day's low is 2553.78).
+                Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 15000));
                 Assert.Equal("", grid[6, 1].Value);
 
                 // Saving keeps the alerts still to fire.
@@ -371,6 +392,18 @@ namespace Tests
         }
 
         /// <summary>
+        /// A left click on a grid control's cell (by its column's field name), as the mouse gives it.
+        /// </summary>
+        private static void ClickCell(DataGridView cells, int row, string field)
+        {
+            int column = cells.Columns.Cast<DataGridViewColumn>().First(c => ((DevExpress.XtraGrid.Columns.GridColumn)c.Tag).FieldName == field).Index;
+            System.Drawing.Rectangle r = cells.GetCellDisplayRectangle(column, row, false);
+            var at = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            foreach (string name in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(DataGridView).GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(cells, new object[] { at });
+        }
+
+        /// <summary>
         /// The hub's links raise their events through its hidden form, so the test thread pumps.
         /// </summary>
         private static bool Pump(Func<bool> done, int ms = 8000)
@@ -515,7 +548,7 @@ namespace Tests
                 _dialogTimer.Start();
             }
 
-            private static IEnumerable<Control> All(Control parent)
+            internal static IEnumerable<Control> All(Control parent)
             {
                 foreach (Control c in parent.Controls)
                 {
