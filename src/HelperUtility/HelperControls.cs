@@ -65,7 +65,7 @@ namespace HelperUtility
             // The skin is stretched over the room the text's rectangle needs, with its margins.
             Rectangle text = ContentRectangle;
             Size = new Size(Math.Max(Width, text.Right + text.Left), Math.Max(Height, text.Bottom + text.Top));
-            TransparencyKey = keyColor == NormalContentColor ? Color.Empty : keyColor;
+            TransparencyKey = keyColor.ToArgb() == NormalContentColor.ToArgb() ? Color.Empty : keyColor;
             Rectangle area = Screen.PrimaryScreen.WorkingArea;
             Location = new Point(area.Right - Width, area.Bottom - Height);
             Tag = tag;
