@@ -446,7 +446,7 @@ private void Response(IAsyncResult result)
  {
   beepDel.EndInvoke(result);
  }
- catch (Exception ex)
+ catch (EntryPointNotFoundException ex)
  {
   ex.Log();
  }
