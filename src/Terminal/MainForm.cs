@@ -103,7 +103,7 @@ namespace Terminal
             Hub.MdiParent = this;
             // The out-messages for the program that carries the client (orders, links, signals):
             // this start shows each, its type and its data, in the status bar.
-            Hub.MsgOut = (type, message) => BeginInvoke((Action)(() => StatusText.Text = type + ": " + AsText(message)));
+            Hub.MsgOut += (type, message) => BeginInvoke((Action)(() => StatusText.Text = type + ": " + AsText(message)));
             // The exchanges the user has rights to (a bit per exchange) and the quick feed's history
             // server, as a broker login sets them.
             BroadCastConverterObj.BCExchangeRule = int.Parse(Setting("ExchangeRights", "0"));
