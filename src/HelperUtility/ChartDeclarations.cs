@@ -1,8 +1,38 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
 
 namespace HelperUtility
 {
+    /// <summary>
+    /// The studies of TNewStudies, one a number, under the name declared first for that number.
+    /// A study the code also names otherwise (Band_Boll, Bollinger_Bands for Band_Bollinger)
+    /// carries the same number, and Enum.GetValues lists it once a name while ToString picks any.
+    /// </summary>
+    internal static class StudyList
+    {
+        private static readonly Dictionary<TNewStudies, string> names = new Dictionary<TNewStudies, string>();
+        internal static readonly TNewStudies[] Values;
+
+        static StudyList()
+        {
+            foreach (FieldInfo field in typeof(TNewStudies).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (!names.ContainsKey((TNewStudies)field.GetValue(null)))
+                    names.Add((TNewStudies)field.GetValue(null), field.Name);
+            }
+            Values = names.Keys.ToArray();
+        }
+
+        internal static string Name(TNewStudies study)
+        {
+            string name;
+            return names.TryGetValue(study, out name) ? name : study.ToString();
+        }
+    }
+
     /// <summary>
     /// Texts of the chart's data window. The sources ship no resources for them: as with the other
     /// resources, each reads as its own name.

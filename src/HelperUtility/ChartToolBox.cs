@@ -207,12 +207,12 @@ namespace HelperUtility
                 // ignored.
                 if (mTmpSTring == StringResources.Strings.GetString((int)0x4EF0))
                 {
-                    foreach (TNewStudies mTmpStud in Enum.GetValues(typeof(TNewStudies)))
+                    foreach (TNewStudies mTmpStud in StudyList.Values)
                     {
                         // The zero member of TNewStudies is never listed, in either branch.
                         if ((mTmpStud != 0) && (broadcastConverter.ToIgnoreStudy(mTmpStud) == false))
                         {
-                            studyCombo.Items.Add(mTmpStud.ToString().Replace('_', ' ').Replace(StringResources.Strings.GetString((int)0x4EDE), StringResources.Strings.GetString((int)0x4C60)));
+                            studyCombo.Items.Add(StudyList.Name(mTmpStud).Replace('_', ' ').Replace(StringResources.Strings.GetString((int)0x4EDE), StringResources.Strings.GetString((int)0x4C60)));
                         }
                     }
                 }
@@ -224,14 +224,14 @@ namespace HelperUtility
             // inclusive, so a study valued exactly at the next category's base appears under both
             // categories.
             int mTmp1 = Convert.ToInt32(mTmpCatOut);
-            foreach (TNewStudies mTmpStud2 in Enum.GetValues(typeof(TNewStudies)))
+            foreach (TNewStudies mTmpStud2 in StudyList.Values)
             {
                 if ((mTmpStud2 != 0) && (broadcastConverter.ToIgnoreStudy(mTmpStud2) == false))
                 {
                     int Y = Convert.ToInt32(mTmpStud2);
                     if ((Y >= mTmp1) && (Y <= mTmp1 + 1000))
                     {
-                        studyCombo.Items.Add(mTmpStud2.ToString().Replace('_', ' ').Replace(StringResources.Strings.GetString((int)0x4EDE), StringResources.Strings.GetString((int)0x4C60)));
+                        studyCombo.Items.Add(StudyList.Name(mTmpStud2).Replace('_', ' ').Replace(StringResources.Strings.GetString((int)0x4EDE), StringResources.Strings.GetString((int)0x4C60)));
                     }
                 }
             }

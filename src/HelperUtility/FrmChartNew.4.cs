@@ -1686,9 +1686,9 @@ namespace HelperUtility
                     // moved.
                     bcObj.StudyTag = Studies[StudyNo].UID;
                     // An unlocked study with no stored name gets its caption from
-                    // GetLockedstudyDesc. This discards whatever the switch produced, including
-                    // the ShowStudyParam short or long form.
-                    makeStudyDesc = GetLockedstudyDesc(Studies[StudyNo].UID, StudyNo);
+                    // GetLockedstudyDesc where that names it, else keeps the switch's caption (the
+                    // study dialog's input lists take no null caption).
+                    makeStudyDesc = GetLockedstudyDesc(Studies[StudyNo].UID, StudyNo) ?? makeStudyDesc;
                 }
                 else if (Studies[StudyNo].IsLocked == 0)
                 {

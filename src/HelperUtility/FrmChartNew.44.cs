@@ -430,13 +430,13 @@ namespace HelperUtility
                     priority = 0;
                     len = Enum.GetNames(typeof(TNewStudies)).Length;
 
-                    foreach (TNewStudies studyEnum in Enum.GetValues(typeof(TNewStudies)))
+                    foreach (TNewStudies studyEnum in StudyList.Values)
                     {
                         if ((int)studyEnum != 0)
                         {
                             if (!bcObj.ToIgnoreStudy(studyEnum))
                             {
-                                ExchangeComboBox.Items.Add(studyEnum.ToString().Replace('_', ' ').Replace(StringResources.Strings.Get(20190), StringResources.Strings.Get(19552)));
+                                ExchangeComboBox.Items.Add(StudyList.Name(studyEnum).Replace('_', ' ').Replace(StringResources.Strings.Get(20190), StringResources.Strings.Get(19552)));
                                 priority++;
                             }
                         }
@@ -451,7 +451,7 @@ namespace HelperUtility
                 len = 0;
                 // This first pass only counts matches into len; the list is filled by the second
                 // loop.
-                foreach (TNewStudies studyEnum in Enum.GetValues(typeof(TNewStudies)))
+                foreach (TNewStudies studyEnum in StudyList.Values)
                 {
                     if ((int)studyEnum != 0)
                     {
@@ -471,7 +471,7 @@ namespace HelperUtility
                 }
             }
             priority = 0;
-            foreach (TNewStudies studyEnum in Enum.GetValues(typeof(TNewStudies)))
+            foreach (TNewStudies studyEnum in StudyList.Values)
             {
                 if ((int)studyEnum != 0)
                 {
@@ -482,7 +482,7 @@ namespace HelperUtility
                         if (temp >= tag && temp <= tag + 1000)
                         {
 
-                            ExchangeComboBox.Items.Add(studyEnum.ToString().Replace('_', ' ').Replace(StringResources.Strings.Get(20190), StringResources.Strings.Get(19552)));
+                            ExchangeComboBox.Items.Add(StudyList.Name(studyEnum).Replace('_', ' ').Replace(StringResources.Strings.Get(20190), StringResources.Strings.Get(19552)));
                             priority++;
                         }
                     }

@@ -56,10 +56,12 @@ namespace HelperUtility
 
         /// <summary>
         /// Computes the output lines of study i from its record, by its UID, with the chart's own
-        /// calculations (moving averages by type, Bollinger bands, RSI, stochastics, Williams %R,
-        /// CCI, VWAP, on-balance volume, MACD and its signal line). A study whose input is another
+        /// calculations (moving averages by type, Bollinger bands, stochastics, Williams %R, CCI,
+        /// VWAP, on-balance volume, MACD and its signal line). A study whose input is another
         /// study has that one computed first. Other UIDs are handed on to the optimiser's study
-        /// evaluator (as the strategy window computes its studies) on the chart's own data.
+        /// evaluator (as the strategy window computes its studies) on the chart's own data: the
+        /// RSI among them, whose period the study dialog stores as ROC.ROCPeriod (the chart's
+        /// CalculateRsi smooths by ROC.RSIPeriod, which only the relative momentum index sets).
         /// </summary>
         private readonly HashSet<int> unknownStudyUids = new HashSet<int>();
 
@@ -84,10 +86,6 @@ namespace HelperUtility
                         ApplyStudyStyle(i, 0, "Line", up, down, true);
                         ApplyStudyStyle(i, 1, "Line", up, down, true);
                         ApplyStudyStyle(i, 2, "Line", up, down, true);
-                        break;
-                    case (int)TNewStudies.Relative_Strength_Index:
-                        CalculateRsi(i, 0, StudyInput(Studies[i].InputRec.Input1));
-                        ApplyStudyStyle(i, 0, "Line", up, down, true);
                         break;
                     case (int)TNewStudies.Stochastics:
                         CalculateStochasticOscillator(i, 0);

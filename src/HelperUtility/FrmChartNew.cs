@@ -279,8 +279,11 @@ namespace HelperUtility
         bool TAEmfe5c03;
         /// <summary>Record count of the last loaded daily or intraday file (a date cutoff may lower it).</summary>
         int OjQ7R31ref;
-        /// <summary>The stored count of visible bars, kept when the view is reset to the newest bar.</summary>
-        int OldBarCount;
+        /// <summary>
+        /// The stored count of visible bars, kept when the view is reset to the newest bar: every
+        /// bar until the zoom keys or buttons set a span (as Space and the full reset do).
+        /// </summary>
+        int OldBarCount = int.MaxValue;
         /// <summary>Whether a stepped cursor lands on the bar's high (true) or its low.</summary>
         bool snapToHigh;
         /// <summary>Set once the selected line is deleted, so Delete does not remove it twice.</summary>

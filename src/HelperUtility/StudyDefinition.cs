@@ -30,9 +30,9 @@ namespace HelperUtility
 
         void LoadDefinitions ()
         {
-            // Enum.GetValues returns every defined member, aliases included. If two member names
-            // share a number, the second Add would throw ArgumentException for the duplicate key.
-            foreach (TNewStudies study in Enum.GetValues(typeof(TNewStudies)))
+            // StudyList gives each number once, so a number several member names share is added
+            // once.
+            foreach (TNewStudies study in StudyList.Values)
             {
                 StudyDefFixed definition = new StudyDefFixed();
                 definition.OutCnt = 0;

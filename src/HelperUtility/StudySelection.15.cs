@@ -281,7 +281,7 @@ namespace HelperUtility
                 // writes cells; both passes must use the same filter or the indexes will not line
                 // up.
                 this.StudyCount = 0;
-                foreach (TNewStudies s in Enum.GetValues(typeof(TNewStudies)))
+                foreach (TNewStudies s in StudyList.Values)
                 {
                     if (s != TNewStudies.None && !chartForm.bcObj.ToIgnoreStudy(s))
                     {
@@ -298,7 +298,7 @@ namespace HelperUtility
 
                 int i = 0;
                 StudyNames.RowCount = this.StudyCount;
-                foreach (TNewStudies s in Enum.GetValues(typeof(TNewStudies)))
+                foreach (TNewStudies s in StudyList.Values)
                 {
                     if (s != TNewStudies.None && !chartForm.bcObj.ToIgnoreStudy(s))
                     {
@@ -308,8 +308,8 @@ namespace HelperUtility
                             // Display names reverse the enum spelling: underscores become spaces
                             // and the localised swap is undone, so OnCategoryChanged and the
                             // search can map them back.
-                            StudyNames[0, i].Value = s.ToString().Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552));
-                            StudyNameList.Add(s.ToString().Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552)));
+                            StudyNames[0, i].Value = StudyList.Name(s).Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552));
+                            StudyNameList.Add(StudyList.Name(s).Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552)));
                             i++;
                         }
                     }
@@ -328,11 +328,11 @@ namespace HelperUtility
                     // The enum count includes None and ignored studies, so the grid is sized large
                     // first and trimmed to the real count once filled.
                     StudyNames.RowCount = this.StudyCount - 1;
-                    foreach (TNewStudies r in Enum.GetValues(typeof(TNewStudies)))
+                    foreach (TNewStudies r in StudyList.Values)
                     {
                         if (r != TNewStudies.None && !chartForm.bcObj.ToIgnoreStudy(r))
                         {
-                            StudyNames[0, j].Value = r.ToString().Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552));
+                            StudyNames[0, j].Value = StudyList.Name(r).Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552));
                             j++;
                         }
                     }
@@ -379,14 +379,14 @@ namespace HelperUtility
                         categories_comboBox.SelectedIndex = 0;
                         StudyNames.RowCount = 0;
                         int theIndex = 0;
-                        foreach (TNewStudies r in Enum.GetValues(typeof(TNewStudies)))
+                        foreach (TNewStudies r in StudyList.Values)
                         {
                             if (r != TNewStudies.None && !chartForm.bcObj.ToIgnoreStudy(r))
                             {
-                                if (r.ToString().Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552)).ToUpper().Contains(SelectedText))
+                                if (StudyList.Name(r).Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552)).ToUpper().Contains(SelectedText))
                                 {
                                     StudyNames.RowCount += 1;
-                                    StudyNames[0, theIndex].Value = r.ToString().Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552));
+                                    StudyNames[0, theIndex].Value = StudyList.Name(r).Replace('_', ' ').Replace(chartForm.f.GetLocalisedStringByID(20190), chartForm.f.GetLocalisedStringByID(19552));
                                     theIndex++;
                                 }
                             }

@@ -194,14 +194,14 @@ namespace HelperUtility
             StudyCount = (int)(Enum.GetNames(typeof(TNewStudies))).Length;
             // One fewer row than enum names because None is never listed.
             StudyNames.RowCount = StudyCount - 1;
-            foreach (TNewStudies res in Enum.GetValues(typeof(TNewStudies)))
+            foreach (TNewStudies res in StudyList.Values)
             {
                 if (res != TNewStudies.None && !frm.bcObj.ToIgnoreStudy(res))
                 {
                     // Turns an enum name into a display name: each underscore becomes a space,
                     // then a resulting double space becomes " (". For example, "A__B" becomes "A
                     // (B".
-                    StudyNames[0, j].Value = res.ToString().Replace('_', ' ').Replace("  ", " (");
+                    StudyNames[0, j].Value = StudyList.Name(res).Replace('_', ' ').Replace("  ", " (");
                     j++;
                 }
             }
