@@ -222,9 +222,10 @@ namespace HelperUtility
     // The output types the study dialog offers for each kind of study output
     // (AddOutPutToInputTypeGrid: 1 conditions, 2 signals, 3 signal rates, 4 highest and lowest
     // rates, 5 strategies). Members carry chartTypes1 names, numbered from 1 in the dialog's order.
+    // A strategy's lines are drawn as its trades (DrawTradeMarkers, for ColoredVolumeChart).
     internal enum ConditionsType { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
     internal enum Signals { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
     internal enum SignalRate { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
     internal enum Highest { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
-    internal enum Strategy { Line = 1, StepLine, Bar, CandleStick, BarCandles, BarLine, BarStepLine, BarClose, BarTriangle, HighLow, Tick, ColoredVolumeChart, VolumeIndicator }
+    internal enum Strategy { ColoredVolumeChart = 1 }
 }

@@ -116,6 +116,9 @@ namespace HelperUtility
                         ApplyStudyStyle(i, 0, "Line", up, down, true);
                         ApplyStudyStyle(i, 1, "Line", down, up, true);
                         break;
+                    case (int)TNewStudies.Strategy_Pro:
+                        ComputeStrategyPro(i, up, down);
+                        break;
                     default:
                         // The evaluator names a study it does not know in a message box; the chart
                         // recomputes on every paint, so such a study is asked for once.
@@ -138,6 +141,48 @@ namespace HelperUtility
                 ex.Log();
             }
             StudyArrRec[i].isComputed = true;
+        }
+
+        /// <summary>
+        /// Back-tests the pro system study i on the chart's bars (SimulateStrategyTrades, which
+        /// also lists its trades in StrategySignals): its inputs as the study dialog stores them
+        /// (long signal, confirmation and exit lines 2, 4 and 6, stop 7, short side 9, 11, 13 and
+        /// 14, end of re-entry 17 and 18, entry and exit rates 15 and 16). Its seven lines are the
+        /// exits, entries, stop, target, profit, quantity and stop loss; the profit sets the scale
+        /// of the study's subgraph.
+        /// </summary>
+        private void ComputeStrategyPro(int i, Color up, Color down)
+        {
+            Input input = Studies[i].InputRec;
+            float[][] longStop = StudyLines(input.Input7);
+            float[][] shortStop = StudyLines(input.Input14);
+            // A stop study named on both sides gives its first line to the long side and its
+            // second to the short side.
+            float[][] stops = { longStop == null ? null : longStop[0],
+                shortStop == null ? null : shortStop[input.Input7 == input.Input14 && shortStop.Length > 1 ? 1 : 0] };
+            // A stop's revisions carry the date of their bar (as the strategy engine notes them).
+            CandleIndexes = DataArray.Select(bar => bar.TradeDate).ToArray();
+            SimulateStrategyTrades(i, 0, StudyLines(input.Input2), StudyLines(input.Input4), StudyLines(input.Input6),
+                StudyLines(input.Input9), StudyLines(input.Input11), StudyLines(input.Input13), StudyLines(input.Input17), StudyLines(input.Input18),
+                stops, new[] { (float[])StudyInput(input.Input15).Clone(), (float[])StudyInput(input.Input16).Clone() }, SmoothedValues, IndicatorValues);
+            for (int k = 0; k < 7; k++)
+                ApplyStudyStyle(i, k, "Line", up, down, k == 4);
+        }
+
+        /// <summary>
+        /// Copies of the computed lines of the study an input names (from 6 on: study input - 4),
+        /// or null for a price or no input (the back-test rewrites its signal lines).
+        /// </summary>
+        private float[][] StudyLines(int input)
+        {
+            int study = input - 4;
+            if (study < 2 || study >= StudyArrRec.Length || !Studies[study].isAssigned)
+                return null;
+            if (!StudyArrRec[study].isComputed)
+                ComputeStudy(study);
+            if (StudyArrRec[study].StudyArr2 == null || StudyArrRec[study].EndPos == 0)
+                return null;
+            return StudyArrRec[study].StudyArr2.Take(StudyArrRec[study].EndPos).Select(line => line.Data == null ? null : (float[])line.Data.Clone()).ToArray();
         }
 
         /// <summary>

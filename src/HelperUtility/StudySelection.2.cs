@@ -2545,6 +2545,12 @@ namespace HelperUtility
                     Catagory = PriceCatagories.Price;
                     break;
                 #endregion
+
+                // A listed study without a case here (the system studies among them) takes the
+                // settings the chart's own study list gives it.
+                default:
+                    chartForm.SetSettingforStudies(result, loc, out Catagory);
+                    break;
             }
 
 
