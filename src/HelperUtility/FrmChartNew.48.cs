@@ -531,6 +531,24 @@ namespace HelperUtility
 
         #region Statistics of a system study
 
+        private void OnOrderFeedBackClick(object sender, EventArgs e)
+        {
+            try
+            {
+                ShowOrderFeedBack();
+            }
+            catch (Exception ex)
+            {
+                ex.Log();
+            }
+        }
+
+        /// <summary>The strategy manager, holding the pro strategy panel of the study dialog.</summary>
+        private void OnStrategyManagerClick(object sender, EventArgs e)
+        {
+            StrategyManagerForm.show(Selection.StrategyProUC1);
+        }
+
         /// <summary>Empties the statistics window before the trades of study are listed.</summary>
         private void PrepareSignalRecords(int study)
         {

@@ -83,7 +83,9 @@ namespace HelperUtility
             this.SuspendLayout();
 
             // The chart menu (panelMainForm.ContextMenuStrip); UpdatePeriodMenuVisibility hides
-            // ChartMenuItem20 on intraday charts.
+            // ChartMenuItem20 on intraday charts. TradeGuideMenuItem (shown unless the chart is the
+            // trade guide's or the hub limited) lists the studies for the order feedback,
+            // DataGridMenuItem opens the study data grid.
             this.ChartMenuItem01 = Item("ChartMenuItem01", "RefreshChartOnClick", new EventHandler(this.RefreshChartOnClick));
             this.ChartMenuItem02 = Item("ChartMenuItem02", "SubMenuA", null);
             this.ChartMenuItem03 = Item("ChartMenuItem03", "ShowIdBarSelect2", new EventHandler(this.ShowIdBarSelect2));
@@ -107,7 +109,7 @@ namespace HelperUtility
             this.ChartMenuItem21 = Item("ChartMenuItem21", "RunFlaAction", new EventHandler(this.RunFlaAction));
             this.ChartMenuItem22 = Item("ChartMenuItem22", "OnClearToolsClicked", new EventHandler(this.OnClearToolsClicked));
             this.ChartMenuItem23 = Item("ChartMenuItem23", "ShowHotKeys", new EventHandler(this.ShowHotKeys));
-            this.ChartMenuItem24 = Item("ChartMenuItem24", "ChartMenuItem24", null);
+            this.ChartMenuItem24 = Item("ChartMenuItem24", "StrategyManagerForm", new EventHandler(this.OnStrategyManagerClick));
             this.ChartMenuItem25 = Item("ChartMenuItem25", "ChartMenuItem25", null);
             this.ChartMenuItem26 = Item("ChartMenuItem26", "ChartMenuItem26", null);
             this.ChartMenuItem27 = Item("ChartMenuItem27", "ChartMenuItem27", null);
@@ -124,8 +126,8 @@ namespace HelperUtility
             this.ChartMenuItem38 = Item("ChartMenuItem38", "ChartMenuItem38", null);
             this.ChartMenuItem39 = Item("ChartMenuItem39", "ChartMenuItem39", null);
             this.ChartMenuItem40 = Item("ChartMenuItem40", "ChartMenuItem40", null);
-            this.TradeGuideMenuItem = Item("TradeGuideMenuItem", "TradeGuideMenuItem", null);
-            this.DataGridMenuItem = Item("DataGridMenuItem", "DataGridMenuItem", null);
+            this.TradeGuideMenuItem = Item("TradeGuideMenuItem", "ShowOrderFeedBack", new EventHandler(this.OnOrderFeedBackClick));
+            this.DataGridMenuItem = Item("DataGridMenuItem", "OnStudyDataClick", new EventHandler(this.OnStudyDataClick));
             this.ChartContextMenu.Name = "ChartContextMenu";
             this.ChartContextMenu.Items.AddRange(new ToolStripItem[] {
                 this.ChartMenuItem01, this.ChartMenuItem02, this.ChartMenuItem03, this.ChartMenuItem04,
@@ -133,7 +135,8 @@ namespace HelperUtility
                 this.ChartMenuItem09, this.ChartMenuItem10, this.ChartMenuItem11, this.ChartMenuItem12,
                 this.ChartMenuItem13, this.ChartMenuItem14, this.ChartMenuItem15, this.ChartMenuItem16,
                 this.ChartMenuItem17, this.ChartMenuItem18, this.ChartMenuItem19, this.ChartMenuItem20,
-                this.ChartMenuItem21, this.ChartMenuItem22, this.ChartMenuItem23, this.TradeGuideMenuItem });
+                this.ChartMenuItem21, this.ChartMenuItem22, this.ChartMenuItem23, this.TradeGuideMenuItem,
+                this.DataGridMenuItem, this.ChartMenuItem24 });
             this.ChartContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.UpdatePeriodMenuVisibility);
 
             // Periods (SubMenuA under ChartMenuItem02).

@@ -8,7 +8,7 @@ namespace HelperUtility
 {
     /// <summary>
     /// Dialog listing the shared FrmChartNew.NotesListing with a tick box per row; pressing the
-    /// button deletes the ticked notes from that static list and hides the form.
+    /// button deletes the ticked notes from that static list and ends the dialog.
     /// </summary>
     class RemoveNotes : Form
     {
@@ -58,9 +58,9 @@ namespace HelperUtility
                     }
                 }
             }
-            // Hide rather than Close keeps the form alive for reuse; Load then runs only on first
-            // show.
-            this.Hide();
+            // The dialog result ends the modal run and hides the form, kept for reuse (Load then
+            // runs only on first show); unlike a bare Hide, it enables the owners again under Mono.
+            this.DialogResult = DialogResult.OK;
         }
 
         DataGridViewCheckBoxColumn selectColumn;

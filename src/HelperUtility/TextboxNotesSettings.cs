@@ -77,7 +77,9 @@ namespace HelperUtility
 
                 FrmChartNew.NotesListing[SelectedIndex] = tmpLine;
                 SelectedIndex = -1;
-                Hide();
+                // The dialog result ends the modal run and hides the form; unlike a bare Hide, it
+                // enables the owners again under Mono.
+                DialogResult = DialogResult.OK;
                 PrevForm.Activate();
             }
             this.ActiveControl = txtTextLabel;
@@ -91,7 +93,7 @@ namespace HelperUtility
             // that slot. Cancel on an existing note leaves it as it was.
             if (isDefault) { FrmChartNew.NotesListing.RemoveAt(SelectedIndex); }
             SelectedIndex = -1;
-            Hide();
+            DialogResult = DialogResult.Cancel;
             PrevForm.Activate();
             _ResetControls();
         }
@@ -244,7 +246,7 @@ namespace HelperUtility
             // held elsewhere for those notes moves by one.
             FrmChartNew.NotesListing.RemoveAt(SelectedIndex);
             OutResult = DialogResult.Cancel;
-            Hide();
+            DialogResult = DialogResult.Cancel;
         }
 
         private void NudBackSizefNotes_ValueChanged(object sender, EventArgs e)
