@@ -43,7 +43,7 @@ namespace HelperUtility
             FScripPos = -1;
             InitializeComponent();
             // This is set before exchData is loaded. SelectedValueChanged fires here and sets
-            // DefaultChartPeriod to 'I' for index 0.
+            // DefaultChartPeriod to '7' for index 0.
             cmb_Default.SelectedItem = "5d";
             exchData = BCastObj.ExchData;
             foreach (TNewExchangesIntellect exchange in Enum.GetValues(typeof (TNewExchangesIntellect)))
@@ -328,15 +328,16 @@ namespace HelperUtility
 
         private void cmb_Default_SelectedValueChanged(object sender, EventArgs e)
         {
-            // Indices follow the designer item order "5d", "1d", "1m". Reordering those items
-            // changes which period character is produced.
+            // Indices follow the designer item order "5d", "1d", "1m": the days of intraday bars
+            // the server keeps ('7'), today's trades ('I'), the daily bars ('D'). Reordering those
+            // items changes which period character is produced.
             if (cmb_Default.SelectedIndex == 0)
             {
-                DefaultChartPeriod = 'I';
+                DefaultChartPeriod = '7';
             }
             if (cmb_Default.SelectedIndex == 1)
             {
-                DefaultChartPeriod = '7';
+                DefaultChartPeriod = 'I';
             }
             if (cmb_Default.SelectedIndex == 2)
             {
