@@ -23,7 +23,8 @@ namespace Tests
         private readonly IqsServer.FeedServer _iqs;
         private readonly Licensed _licensed = new Licensed();
 
-        public ChartSession(string ticksFile = "NoTicks.csv")
+        /// <summary>limited: the hub's limited variant (its default); a host sets it off for the full one.</summary>
+        public ChartSession(string ticksFile = "NoTicks.csv", bool limited = true)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             _eod = new EodServer.EodServer(Path.Combine(dir, "EodData.csv"), 10);
@@ -36,6 +37,7 @@ namespace Tests
             BroadCastConverterObj.StudyPath = BroadCastConverterObj.BasePath;
             Hub.ChartIsMdi = true;
             Hub.MdiParent = Host;
+            Hub.CallLimitedIntraProperty = limited;
             Hub.StratServerIP = "127.0.0.1";
             Hub.StratServerPort1 = _eod.StrategyPort;
             Hub.StratServerPort2 = _eod.ChartsPort;
@@ -91,6 +93,61 @@ namespace Tests
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
         }
 
+        /// <summary>
+        /// Adds a study through the chart's menu, the study manager's Add and the study dialog:
+        /// the study named is picked, fill sets its inputs, and Add adds it.
+        /// </summary>
+        public static void AddStudy(FrmChartNew chart, string name, Action<StudySelection> fill)
+        {
+            WhenShown<StudyManager>(manager =>
+            {
+                WhenShown<StudySelection>(dialog =>
+                {
+                    DataGridView names = Find<DataGridView>(dialog, "StudyNames");
+                    ClickCell(names, 0, names.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Index);
+                    fill(dialog);
+                    dialog.buttonAddStudy.PerformClick();
+                });
+                Find<Button>(manager, "btnAdd").PerformClick();
+                manager.Close();
+            });
+            MenuItem(chart, "ChartMenuItem05").PerformClick();
+        }
+
+        /// <summary>Answers the next file dialog (Mono's) with path.</summary>
+        public static void WhenFileDialogShown(string path)
+        {
+            EventHandler idle = null;
+            idle = (o, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (form == null)
+                    return;
+                Application.Idle -= idle;
+                All<ComboBox>(form).Last(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                All<Button>(form).First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+            };
+            Application.Idle += idle;
+        }
+
+        /// <summary>The controls of type T inside parent, at any depth.</summary>
+        public static System.Collections.Generic.IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is T)
+                    yield return (T)control;
+                foreach (T child in All<T>(control))
+                    yield return child;
+            }
+        }
+
+        /// <summary>A key or a mouse press as the chart's window or panel raises it.</summary>
+        public static void Raise(Control control, string method, EventArgs args)
+        {
+            typeof(Control).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { args });
+        }
+
         public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
@@ -134,6 +191,7 @@ namespace Tests
             _iqs.Dispose();
             _eod.Dispose();
             _licensed.Dispose();
+            Hub.CallLimitedIntraProperty = true;
             Assert.Empty(Application.OpenForms.OfType<FrmChartNew>());
         }
     }
@@ -161,6 +219,9 @@ namespace Tests
                 Assert.True(ChartSession.Pump(() => chart.DataBarCnt == 31 && chart.DataArray[30].Close == 2556.10f), "bars after the trades " + chart.DataBarCnt);
                 Assert.Equal(new DateTime(2024, 6, 14).ToOADate(), chart.DataArray[30].TradeDate);
                 Assert.Equal(2556.10f, chart.DataArray[30].High);
+                // The feed's day record gives the day's open and low (the first trade's rate).
+                Assert.Equal(2554.35f, chart.DataArray[30].Open);
+                Assert.Equal(2554.35f, chart.DataArray[30].Low);
             }
         }
 
@@ -345,6 +406,299 @@ namespace Tests
                 Assert.Equal(new[] { 2626.88f, 2630.06f, 2538.66f, 2553.46f }, new[] { week.Open, week.High, week.Low, week.Close });
                 Assert.Equal(581272 + 865226 + 711776 + 307151, week.Qty);
             }
+        }
+
+        // The closes of the stand-in's 30 daily bars of N 2885, 2024-05-03 to 2024-06-13.
+        private static readonly float[] Closes = { 2712.78f, 2711.63f, 2675.24f, 2644.24f, 2611.0f, 2578.45f, 2576.63f, 2590.69f, 2627.48f, 2613.78f,
+            2604.62f, 2585.37f, 2600.86f, 2612.57f, 2628.22f, 2648.15f, 2634.92f, 2612.25f, 2599.66f, 2593.23f,
+            2578.6f, 2595.77f, 2585.41f, 2612.53f, 2603.89f, 2638.69f, 2587.5f, 2557.41f, 2541.16f, 2553.46f };
+
+        [Fact]
+        public void TheAverageAndTheBollingerBandTheDialogListsAreAddedAndComputed()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                // A simple average of 5 closes and a band of 20 closes and two deviations.
+                ChartSession.AddStudy(chart, "Average", dialog =>
+                {
+                    dialog.InputPanel.Input1.SelectedIndex = 1;
+                    dialog.InputPanel.Input2.SelectedIndex = 0;
+                    dialog.InputPanel.textBox3.Text = "5";
+                });
+                ChartSession.AddStudy(chart, "Band Bollinger", dialog =>
+                {
+                    dialog.InputPanel.Input1.SelectedIndex = 1;
+                    dialog.InputPanel.Input2.SelectedIndex = 0;
+                    dialog.InputPanel.textBox3.Text = "20";
+                    dialog.InputPanel.textBox4.Text = "2";
+                });
+                Assert.Equal((int)TNewStudies.Average, chart.Studies[2].UID);
+                Assert.Equal((int)TNewStudies.Band_Bollinger, chart.Studies[3].UID);
+                chart.Refresh();
+                Assert.True(ChartSession.Pump(() => chart.StudyArrRec[3].StudyArr2 != null && chart.StudyArrRec[3].StudyArr2[2].Data != null), "the band's lines");
+                // By hand, for 2024-06-13: (2638.69 + 2587.5 + 2557.41 + 2541.16 + 2553.46) / 5.
+                Assert.Equal(2575.644f, chart.StudyArrRec[2].StudyArr2[0].Data[29], 2);
+                // The last 20 closes: mean 2598.7135, deviation 27.2464 (of the 20), so the band
+                // is 2653.2062 above and 2544.2208 below.
+                float[] last = Closes.Skip(10).ToArray();
+                double mean = last.Average(x => (double)x);
+                double deviation = Math.Sqrt(last.Average(x => (x - mean) * (x - mean)));
+                float[] band = Enumerable.Range(0, 3).Select(k => chart.StudyArrRec[3].StudyArr2[k].Data[29]).OrderBy(v => v).ToArray();
+                Assert.Equal(new[] { mean - 2 * deviation, mean, mean + 2 * deviation }, band.Select(v => (double)v), new Near(0.01));
+            }
+        }
+
+        [Fact]
+        public void TheRelativeStrengthIndexIsComputed()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                ChartSession.AddStudy(chart, "Relative Strength Index", dialog =>
+                {
+                    dialog.InputPanel.Input1.SelectedIndex = 1;
+                    dialog.InputPanel.textBox2.Text = "14";
+                    dialog.InputPanel.textBox4.Text = "5";
+                    dialog.InputPanel.textBoxOB.Text = "70";
+                    dialog.InputPanel.textBoxOS.Text = "30";
+                    dialog.InputPanel.textBoxOB2.Text = "80";
+                    dialog.InputPanel.textBoxOS2.Text = "20";
+                });
+                Assert.Equal((int)TNewStudies.Relative_Strength_Index, chart.Studies[2].UID);
+                chart.Refresh();
+                Assert.True(ChartSession.Pump(() => chart.StudyArrRec[2].StudyArr2 != null && chart.StudyArrRec[2].StudyArr2[0].Data != null), "the study's values");
+                // By hand, Wilder's averages of the gains and losses from close to close over 14
+                // bars, started on bar 13 with the changes of bars 1 to 13 over 14: 36.08 on
+                // 2024-06-13.
+                double gain = 0, loss = 0;
+                for (int bar = 1; bar < Closes.Length; bar++)
+                {
+                    double change = Closes[bar] - Closes[bar - 1];
+                    gain = bar < 14 ? gain + Math.Max(change, 0) : (gain * 13 + Math.Max(change, 0)) / 14;
+                    loss = bar < 14 ? loss + Math.Max(-change, 0) : (loss * 13 + Math.Max(-change, 0)) / 14;
+                    if (bar == 13)
+                    {
+                        gain /= 14;
+                        loss /= 14;
+                    }
+                }
+                Assert.InRange(chart.StudyArrRec[2].StudyArr2[0].Data[29], 100 * gain / (gain + loss) - 0.01, 100 * gain / (gain + loss) + 0.01);
+            }
+        }
+
+        [Fact]
+        public void ASystemStudyAddedFromTheDialogListsItsTradesInTheStatisticsWindow()
+        {
+            // The full variant of the hub, which lists the system studies.
+            using (var s = new ChartSession(limited: false))
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                // Its signals: the average of 3 closes crossing that of 8, on the price pane.
+                ChartSession.AddStudy(chart, "Signal Two Avg Crossover", dialog =>
+                {
+                    dialog.InputPanel.Input1.SelectedIndex = 1;
+                    dialog.InputPanel.Input2.SelectedIndex = 0;
+                    dialog.InputPanel.textBox3.Text = "3";
+                    dialog.InputPanel.textBox4.Text = "8";
+                    dialog.InputPanel.textBox5.Text = "0";
+                    dialog.InputPanel.radioButton1.Checked = true;
+                });
+                // Long on its second line (up crossings), short on its first (down), each closing
+                // the other; in and out at the close; no target or stops.
+                ChartSession.AddStudy(chart, "Strategy Pro", dialog =>
+                {
+                    StrategyProUC pro = dialog.StrategyProUC1;
+                    foreach (ComboBox line in new[] { pro.Combo_LongSig, pro.Combo_LongExit, pro.Combo_ShortSig, pro.Combo_ShortExit })
+                        line.SelectedIndex = 6;
+                    pro.Combo_LongSigCtg.SelectedIndex = pro.Combo_ShortExitCtg.SelectedIndex = 1;
+                    pro.Combo_LongExitCtg.SelectedIndex = pro.Combo_ShortSigCtg.SelectedIndex = 0;
+                    foreach (ComboBox none in new[] { pro.Combo_LongConf, pro.Combo_ShortConf, pro.Combo_LongStop, pro.Combo_ShortStop, pro.cmb_EndReentryBuy, pro.cmb_EndReentrySell })
+                        none.SelectedIndex = 0;
+                    pro.Combo_Entryline.SelectedIndex = pro.Combo_ExitLine.SelectedIndex = 1;
+                    pro.ProfitTarget.Value = 0;
+                });
+                Assert.Equal((int)TNewStudies.Strategy_Pro, chart.Studies[3].UID);
+                chart.Refresh();
+                Assert.True(ChartSession.Pump(() => chart.StudyArrRec[3].EndPos == 7), "the back-test's lines");
+                // Drawn as its trades.
+                Assert.Equal((byte)chartTypes1.ColoredVolumeChart, chart.Studies[3].OutputType);
+                ChartSession.MenuItem(chart, "ChartMenuItem17").PerformClick();
+                Statistics statistics = Application.OpenForms.OfType<Statistics>().Single();
+                Assert.True(statistics.Visible);
+                // By hand, the 3-close average crosses the 8-close one up on 2024-05-17, 05-23 and
+                // 06-06 and down on 05-21, 05-30 and 06-11: each crossing closes the trade open
+                // and opens the other side at that day's close; the last bar closes the last.
+                DataGridViewRow[] trades = statistics.GridSignalReport.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToArray();
+                Assert.Equal(6, trades.Length);
+                Assert.Equal(new object[] { 1, (byte)0, new DateTime(2024, 5, 17), 2604.62f, new DateTime(2024, 5, 21), 2600.86f },
+                    trades[0].Cells.Cast<DataGridViewCell>().Take(6).Select(c => c.Value).ToArray());
+                Assert.Equal(new object[] { 6, (byte)1, new DateTime(2024, 6, 11), 2557.41f, new DateTime(2024, 6, 13), 2553.46f },
+                    trades[5].Cells.Cast<DataGridViewCell>().Take(6).Select(c => c.Value).ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheChartsMenuOpensTheStudyDataTheOrderFeedbackAndTheStrategyManager()
+        {
+            using (var s = new ChartSession(limited: false))
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                ChartSession.AddStudy(chart, "Average", dialog => dialog.InputPanel.textBox3.Text = "5");
+                ChartSession.MenuItem(chart, "DataGridMenuItem").PerformClick();
+                Assert.True(Application.OpenForms.OfType<FormShowStudyData>().Single().Visible);
+                ChartSession.MenuItem(chart, "ChartMenuItem24").PerformClick();
+                Assert.True(Application.OpenForms.OfType<FormStrategyManager>().Single().Visible);
+                // The order feedback lists the chart's studies to pick from.
+                string listed = null;
+                ChartSession.WhenShown<Strategy_Listing>(listing =>
+                {
+                    listed = (string)listing.checkedListBox1.Items[0];
+                    ChartSession.Find<Button>(listing, "buttonCancel").PerformClick();
+                });
+                Assert.True(ChartSession.MenuItem(chart, "TradeGuideMenuItem").Available);
+                ChartSession.MenuItem(chart, "TradeGuideMenuItem").PerformClick();
+                Assert.Equal("2:" + chart.MakeStudyDesc(2), listed);
+                Assert.True(chart.Enabled);
+            }
+        }
+
+        [Fact]
+        public void TheNotesDialogsLeaveTheWindowsEnabled()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                int notes = FrmChartNew.NotesListing.Count;
+                // A note placed on the chart and written in its dialog.
+                ChartSession.WhenShown<TextboxNotesSettings>(dialog =>
+                {
+                    ChartSession.Find<TextBox>(dialog, "txtTextLabel").Text = "A note";
+                    ChartSession.Find<Button>(dialog, "btnOK").PerformClick();
+                });
+                chart.Refresh();
+                Rectangle plot = chart.subgraph[0].PlotArea;
+                ChartSession.MenuItem(chart, "TrendMenuItem01").PerformClick();
+                ChartSession.Raise(chart.panelMainForm, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, plot.X + plot.Width / 2, plot.Y + plot.Height / 2, 0));
+                Assert.Equal(notes + 1, FrmChartNew.NotesListing.Count);
+                Assert.Equal("A note", FrmChartNew.NotesListing.Last().Text.Trim());
+                Assert.True(s.Host.Enabled && chart.Enabled);
+                // Removed in the notes list.
+                ChartSession.WhenShown<RemoveNotes>(dialog =>
+                {
+                    DataGridView grid = ChartSession.All<DataGridView>(dialog).Single();
+                    grid[0, grid.RowCount - 1].Value = true;
+                    ChartSession.All<Button>(dialog).Single().PerformClick();
+                });
+                ChartSession.MenuItem(chart, "TrendMenuItem02").PerformClick();
+                Assert.Equal(notes, FrmChartNew.NotesListing.Count);
+                Assert.True(s.Host.Enabled && chart.Enabled);
+            }
+        }
+
+        [Fact]
+        public void TheMonthlyPeriodRegroupsTheDailyBars()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                ChartSession.MenuItem(chart, "SubMenuAItem03").PerformClick();
+                Assert.Equal('M', chart.FChartPeriod);
+                Assert.True(ChartSession.Pump(() => chart.DataBarCnt == 2), "months " + chart.DataBarCnt);
+                // May 2024 by hand: the open of 05-03, the highest high and lowest low of the
+                // month, the close of 05-31 and the sum of its quantities.
+                ChartRecord may = chart.DataArray[0];
+                Assert.Equal(new DateTime(2024, 5, 31).ToOADate(), may.TradeDate);
+                Assert.Equal(new[] { 2740.66f, 2754.93f, 2566.21f, 2578.6f }, new[] { may.Open, may.High, may.Low, may.Close });
+                Assert.Equal(11213099, may.Qty);
+            }
+        }
+
+        [Fact]
+        public void TheZoomKeysNarrowAndWidenTheBarsInViewAndHomeGoesToTheFirst()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                // The chart opens with every bar in view.
+                Assert.Equal(new[] { 0, 30 }, new[] { chart.FirstVisibleRecord, chart.LastVisibleRecord });
+                // Minus keeps 80% of the bars up to the newest, plus takes 45% more back, Home
+                // moves the span back to the first bar.
+                ChartSession.Raise(chart, "OnKeyDown", new KeyEventArgs(Keys.Subtract));
+                Assert.Equal(new[] { 6, 30 }, new[] { chart.FirstVisibleRecord, chart.LastVisibleRecord });
+                ChartSession.Raise(chart, "OnKeyDown", new KeyEventArgs(Keys.Subtract));
+                Assert.Equal(new[] { 11, 30 }, new[] { chart.FirstVisibleRecord, chart.LastVisibleRecord });
+                ChartSession.Raise(chart, "OnKeyDown", new KeyEventArgs(Keys.Add));
+                Assert.Equal(new[] { 3, 30 }, new[] { chart.FirstVisibleRecord, chart.LastVisibleRecord });
+                ChartSession.Raise(chart, "OnKeyDown", new KeyEventArgs(Keys.Home));
+                Assert.Equal(new[] { 0, 28 }, new[] { chart.FirstVisibleRecord, chart.LastVisibleRecord });
+            }
+        }
+
+        [Fact]
+        public void TheChartsToolsAreSavedToAFileAndLoadedBack()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                string file = Path.Combine(Path.GetTempPath(), "charts-" + Guid.NewGuid().ToString("N") + ".gfu");
+                // A trend line drawn on the price pane from a third of its width to two thirds.
+                chart.Refresh();
+                Rectangle plot = chart.subgraph[0].PlotArea;
+                ChartSession.MenuItem(chart, "SubMenuBItem07").PerformClick();
+                ChartSession.Raise(chart.panelMainForm, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, plot.X + plot.Width / 3, plot.Y + plot.Height / 3, 0));
+                ChartSession.Raise(chart.panelMainForm, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, plot.X + 2 * plot.Width / 3, plot.Y + 2 * plot.Height / 3, 0));
+                ChartSession.Raise(chart.panelMainForm, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, plot.X + 2 * plot.Width / 3, plot.Y + 2 * plot.Height / 3, 0));
+                DrawingTools line = FrmChartNew.ToolsArray.Single(t => t.isVisible && t.ScripCode == Code);
+                try
+                {
+                    ChartSession.WhenFileDialogShown(file);
+                    ChartSession.MenuItem(chart, "ChartMenuItem19").PerformClick();
+                    Assert.Equal(System.Runtime.InteropServices.Marshal.SizeOf(line), new FileInfo(file).Length);
+                    ChartSession.MenuItem(chart, "ChartMenuItem22").PerformClick();
+                    Assert.DoesNotContain(FrmChartNew.ToolsArray, t => t.isVisible);
+                    ChartSession.WhenFileDialogShown(file);
+                    ChartSession.MenuItem(chart, "ChartMenuItem21").PerformClick();
+                    DrawingTools loaded = FrmChartNew.ToolsArray.Single(t => t.isVisible);
+                    Assert.Equal((byte)'T', loaded.ToolId);
+                    Assert.Equal(line.PointsT.Points1.XCo, loaded.PointsT.Points1.XCo);
+                    Assert.Equal(line.PointsT.Points2.YCo, loaded.PointsT.Points2.YCo);
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        [Fact]
+        public void FiveDaysFromTheScripSelectionOpensTheServersIntradayBars()
+        {
+            using (var s = new ChartSession())
+            {
+                // Windows > Chart asks for the scrip: N 2885, "5d".
+                ChartSession.WhenShown<FormScripSelection>(dialog =>
+                {
+                    ChartSession.Find<ComboBox>(dialog, "cmb_Default").SelectedItem = "5d";
+                    ChartSession.Find<TextBox>(dialog, "txtScrip").Text = "RELIANCE|2885";
+                    ChartSession.Find<Button>(dialog, "btnOk").PerformClick();
+                });
+                s.Hub.ShowChartFor(DockState.Document);
+                FrmChartNew chart = s.Hub.ChartList.Last();
+                Assert.Equal('7', chart.FChartPeriod);
+                // The stand-in's 50 bars of 15 minutes on 2024-06-12 and 13.
+                Assert.True(ChartSession.Pump(() => chart.DataBarCnt == 50), "bars " + chart.DataBarCnt);
+                Assert.Equal((int)(new DateTime(2024, 6, 12, 9, 15, 0) - new DateTime(1980, 1, 1)).TotalSeconds, chart.DataArray[0].TradeDate);
+            }
+        }
+
+        /// <summary>Equality within a tolerance.</summary>
+        private sealed class Near : System.Collections.Generic.IEqualityComparer<double>
+        {
+            private readonly double _tolerance;
+            public Near(double tolerance) { _tolerance = tolerance; }
+            public bool Equals(double x, double y) { return Math.Abs(x - y) <= _tolerance; }
+            public int GetHashCode(double value) { return 0; }
         }
     }
 }

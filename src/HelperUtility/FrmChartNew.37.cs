@@ -105,7 +105,11 @@ namespace HelperUtility
             {
 
                 // Same period: update close, extend high or low, and add the last traded quantity
-                // to the bar.
+                // to the bar. A bar opened before the day's record came takes its open and low.
+                if (this.DataArray[this.DataBarCnt - 1].Open == 0)
+                    this.DataArray[this.DataBarCnt - 1].Open = (float)exchangeData[this.FExchPos].ScripData[this.FScripPos].Today.Open;
+                if (this.DataArray[this.DataBarCnt - 1].Low == 0)
+                    this.DataArray[this.DataBarCnt - 1].Low = (float)exchangeData[this.FExchPos].ScripData[this.FScripPos].Today.Low;
                 this.DataArray[this.DataBarCnt - 1].TradeDate = (int)IntellectExtensions.ToDateTime(D4.Time).ToOADate();
                 this.DataArray[this.DataBarCnt - 1].Close = D4.LTP;
                 if (D4.LTP < this.DataArray[this.DataBarCnt - 1].Low)
