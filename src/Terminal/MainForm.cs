@@ -109,6 +109,8 @@ namespace Terminal
             BroadCastConverterObj.BCExchangeRule = int.Parse(Setting("ExchangeRights", "0"));
             BroadCastConverterObj.Fensatix_IntraHistIp = Setting("FensatixHistoryHost", "127.0.0.1");
             BroadCastConverterObj.Fensatix_IntraHistPort = int.Parse(Setting("FensatixHistoryPort", "7002"));
+            // "N": the hub's full variant (its system studies and the chart's back-test), as a host sets it.
+            Hub.CallLimitedIntraProperty = Setting("LimitedIntraData", "Y") == "Y";
             Hub.StratServerIP = Setting("ServerHost", "127.0.0.1");
             Hub.StratServerPort1 = int.Parse(Setting("StrategyServerPort", "20001"));
             Hub.StratServerPort2 = int.Parse(Setting("ChartServerPort", "20002"));
