@@ -79,5 +79,39 @@ namespace Tests
                 FileTransfer.IEngineAccess.licensed = false;
             }
         }
+
+        [Fact]
+        public void NetcodeRoundTripsTwoStringsInEachFormat()
+        {
+            FileTransfer.IEngineAccess.licensed = true;
+            try
+            {
+                Netcode netcode = new Netcode();
+                // The engine's format numbers: base64 1, quoted-printable 2, URL 3, hex 8.
+                foreach (int format in new int[] { 1, 2, 3, 8 })
+                {
+                    foreach (string text in new string[] { "price=101.5 & qty", "qty=5\r\nrate 99%" })
+                    {
+                        netcode.Format = (NetcodeFormats) format;
+                        netcode.DecodedData = text;
+                        netcode.Encode();
+                        string encoded = netcode.EncodedData;
+                        Assert.NotEqual(text, encoded);
+                        netcode.ResetData();
+                        netcode.EncodedData = encoded;
+                        netcode.Decode();
+                        Assert.Equal(text, netcode.DecodedData);
+                    }
+                }
+                // Half a hex pair is refused (base64 skips what is not of its alphabet).
+                netcode.Format = (NetcodeFormats) 8;
+                netcode.EncodedData = "707269636";
+                Assert.Throws<BribeNexNetcodeException>(() => netcode.Decode());
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
+            }
+        }
     }
 }

@@ -4,6 +4,13 @@ namespace FileTransfer {
 /// </summary>
 internal sealed class MemoryBufferStream : StreamWrapper
 {
+	/// <summary>
+	/// A holder over its own, empty, memory buffer.
+	/// </summary>
+   public MemoryBufferStream() : base(new System.IO.MemoryStream())
+   {
+   }
+
 	#region Public methods
 
 	/// <summary>
