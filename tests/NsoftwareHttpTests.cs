@@ -79,5 +79,56 @@ namespace Tests
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void EachPostGoesOutWithItsOwnContentTypeNotTheLastReplys()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint) listener.LocalEndpoint).Port;
+            var requests = new System.Collections.Generic.List<string>();
+            var server = new Thread(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        var head = new StringBuilder();
+                        while (!head.ToString().EndsWith("\r\n\r\n") && stream.ReadByte() is int b && b >= 0)
+                        {
+                            head.Append((char) b);
+                        }
+                        requests.Add(head.ToString());
+                        // The body is "qty=5"; the reply is of another type.
+                        stream.Read(new byte[5], 0, 5);
+                        byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: 2\r\nConnection: close\r\n\r\n{}");
+                        stream.Write(reply, 0, reply.Length);
+                    }
+                }
+            });
+            server.Start();
+            FileTransfer.IEngineAccess.licensed = true;
+            try
+            {
+                using (var http = new Http())
+                {
+                    http.Timeout = 10;
+                    http.PostData = "qty=5";
+                    http.ContentType = "text/csv";
+                    http.Post("http://127.0.0.1:" + port + "/orders");
+                    http.Post("http://127.0.0.1:" + port + "/orders");
+                    Assert.Equal("text/csv", http.ContentType);
+                }
+                Assert.True(server.Join(10000));
+                Assert.Equal(2, requests.Count);
+                Assert.All(requests, r => Assert.Contains("Content-Type: text/csv\r\n", r));
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
+                listener.Stop();
+            }
+        }
     }
 }

@@ -165,9 +165,9 @@ namespace FileTransfer
             // rejected with error 10232 before any parsing.
             if (this.IsPaused())
             {
-                if (this.GetContentType().IndexOf(StringTable.StringLookup.Get(324536)) < 0)
+                if (this.GetReplyContentType().IndexOf(StringTable.StringLookup.Get(324536)) < 0)
                 {
-                    String message = (StringTable.StringLookup.Get(324548) + this.GetContentType() + StringTable.StringLookup.Get(285300));
+                    String message = (StringTable.StringLookup.Get(324548) + this.GetReplyContentType() + StringTable.StringLookup.Get(285300));
                     throw new ProtocolException(10232, message);
                 }
             }

@@ -126,9 +126,9 @@ namespace FileTransfer {
         private void SendRequest(string url, int method) {
             this.SetUrl(url);
             this.SetMethod(method);
-            if(this.GetContentType().IndexOf(StringTable.StringLookup.GetString(312496)) >= 0) {
+            if(this.GetReplyContentType().IndexOf(StringTable.StringLookup.GetString(312496)) >= 0) {
                 this.CompleteRemote();
-            } else if(this.GetContentType().IndexOf(StringTable.StringLookup.GetString(324536)) >= 0) {
+            } else if(this.GetReplyContentType().IndexOf(StringTable.StringLookup.GetString(324536)) >= 0) {
                 ParseJsonResponse();
             } else {
                 FireCharacters(this.GetResponseBody());

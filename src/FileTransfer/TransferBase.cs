@@ -32,6 +32,7 @@ namespace FileTransfer
         private string authorization;
         private int authScheme;
         private string contentType;
+        private string replyContentType;
         private string from;
         private string customMethod;
         private string ifModifiedSince;
@@ -87,6 +88,7 @@ namespace FileTransfer
             this.accept = "";
             this.authorization = "";
             this.contentType = "";
+            this.replyContentType = "";
             this.from = "";
             this.customMethod = "";
             this.ifModifiedSince = "";
@@ -205,13 +207,16 @@ namespace FileTransfer
         public int wo() { return this.GetAuthScheme(); }
         public void wb(int value) { this.SetAuthScheme(value); }
 
-        /// <summary>The content type of the body sent; after a response, the one received.</summary>
+        /// <summary>The content type of the body sent.</summary>
         public string GetContentType() { return this.contentType; }
         public void SetContentType(string value) { this.contentType = Converter2.StringOrEmpty(value); }
         public string oP() { return this.GetContentType(); }
         public void wr(string value) { this.SetContentType(value); }
         public void SetRequestLine(string value) { this.SetContentType(value); }
-        public new string CaptureStartTicks() { return this.GetContentType(); }
+        public new string CaptureStartTicks() { return this.GetReplyContentType(); }
+
+        /// <summary>The content type of the last response received.</summary>
+        public string GetReplyContentType() { return this.replyContentType; }
 
         public string GetFrom() { return this.from; }
         public void SetFrom(string value) { this.from = Converter2.StringOrEmpty(value); }
@@ -751,11 +756,7 @@ namespace FileTransfer
             while (status >= 100 && status < 200);
             this.transferredHeaders = raw.ToText();
 
-            string type = this.HeaderValue("Content-Type");
-            if (type.Length > 0)
-            {
-                this.contentType = type;
-            }
+            this.replyContentType = this.HeaderValue("Content-Type");
             this.keepAlive = !EqualsIgnoreCase(this.HeaderValue("Connection"), "close") && !this.statusLine.StartsWith("HTTP/1.0");
             for (int i = 0; i < this.parsedHeaders.GetCount(); i++)
             {
