@@ -147,6 +147,40 @@ namespace Tests
             Assert.Equal(new byte[] { 10, 20, 30 }, wrapper.GetUnWrappedData(masked, out type));
         }
 
+        [Fact]
+        public void TcpServerSwitchedOffAndOnAgainServesAClient()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var read = new System.Collections.Concurrent.BlockingCollection<string>();
+            var server = new ServerTCPEndPoint();
+            server.OnReadFromClient = (data, length, context) => read.Add(System.Text.Encoding.ASCII.GetString(data, 0, (int)length));
+            server.PortNo = port;
+            var unhandled = new System.Collections.Concurrent.ConcurrentQueue<object>();
+            UnhandledExceptionEventHandler watch = (sender, e) => unhandled.Enqueue(e.ExceptionObject);
+            AppDomain.CurrentDomain.UnhandledException += watch;
+            string got;
+            for (int round = 0; round < 10; round++)
+            {
+                server.Active = true;
+                using (var client = new System.Net.Sockets.TcpClient("127.0.0.1", port))
+                {
+                    string text = "round " + round;
+                    client.GetStream().Write(System.Text.Encoding.ASCII.GetBytes(text), 0, text.Length);
+                    Assert.True(read.TryTake(out got, 10000));
+                    Assert.Equal(text, got);
+                    // Switched off with the client still there: a failed accept must not hand that
+                    // closed client to a new reader (whose unhandled exception ended the process).
+                    server.Active = false;
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
+            AppDomain.CurrentDomain.UnhandledException -= watch;
+            Assert.DoesNotContain(unhandled, e => e.ToString().Contains("TcpClientContext"));
+        }
+
         private static DBConnectionParams Oracle(string address)
         {
             // The Oracle connection takes its user from DatabaseName (see OracleConnectionClass).

@@ -308,12 +308,12 @@ namespace CoreFrameworkLibrary.Networking
                     ManualResetEvent resetevent = new ManualResetEvent(false);
 
                     // Accept loop: runs while a listener is assigned; a failed accept is swallowed
-                    // and t keeps its previous value.
+                    // and leaves t null for that pass.
                     FListenerThread = new Thread(obj =>
                     {
-                        TcpClient t = null;
                         while (FListener != null)
                         {
+                            TcpClient t = null;
                             // Signals the setter that the accept thread is running so Active
                             // becomes true only after that.
                             resetevent.Set();
