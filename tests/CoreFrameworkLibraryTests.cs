@@ -202,6 +202,46 @@ namespace Tests
             connection.Active = false;
         }
 
+        [Fact]
+        public void DbTesterSavesTheTypeChosenInItsList()
+        {
+            var manager = new DBConnectionManager(null);
+            // Stored: a refused address, so the check opens the tester, which shows the stored type.
+            manager.Params = Oracle("127.0.0.1:1/coretest");
+            int refusals = 0;
+            object shown = null;
+            var answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    refusals++;
+                    box.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+                FormDBConnectionTester tester = System.Windows.Forms.Application.OpenForms.OfType<FormDBConnectionTester>().FirstOrDefault(f => f.Visible);
+                if (tester == null || refusals == 0)
+                    return;
+                System.Func<string, System.Windows.Forms.Control> field = name => tester.Controls.Find(name, true)[0];
+                var list = (System.Windows.Forms.ComboBox)field("cfServerBarmTypecb");
+                if (shown == null)
+                {
+                    shown = list.SelectedItem;
+                    list.SelectedItem = "Oracle";
+                    field("DBConnectionAliasTB").Text = "127.0.0.1:5432/coretest";
+                    tester.BeginInvoke((System.Action)(() => ((System.Windows.Forms.Button)field("bOKButton")).PerformClick()));
+                }
+                else if (refusals > 1)
+                    tester.BeginInvoke((System.Action)(() => ((System.Windows.Forms.Button)field("bCancelButton")).PerformClick()));
+            };
+            answer.Start();
+            bool connected = manager.CheckConnection();
+            answer.Dispose();
+            Assert.Equal("Oracle", shown);
+            Assert.Equal(RDBMSType.Oracle, manager.Params.DatabaseType);
+            Assert.True(connected);
+            Assert.Equal(1, refusals);
+        }
+
         private class Lines : IObserver<string>
         {
             public readonly System.Collections.Generic.List<string> All = new System.Collections.Generic.List<string>();

@@ -121,8 +121,8 @@ using System.Windows.Forms;
             // 
             this.cfServerBarmTypecb.FormattingEnabled = true;
             this.cfServerBarmTypecb.Items.AddRange(new object[] {
-            "Oracle",
             "Microsoft SQLServer",
+            "Oracle",
             "MySQL"});
             this.cfServerBarmTypecb.Location = new System.Drawing.Point(14, 237);
             this.cfServerBarmTypecb.Name = "cfServerBarmTypecb";
@@ -248,9 +248,9 @@ using System.Windows.Forms;
             ManagerValue.Params.Password = pWDpasswordTB.Text;
             ManagerValue.Params.UserName = DSTserverUserTB.Text;
             ManagerValue.Params.ServerAddress = DBConnectionAliasTB.Text;
-            // The combo index is cast straight to RDBMSType, so the item order in the list must
-            // match the enum's numeric order. With nothing selected the index is -1, which casts
-            // to an undefined enum value.
+            // The combo index is cast straight to RDBMSType: the items are listed in the enum's
+            // numeric order. With nothing selected the index is -1, which casts to an undefined
+            // enum value.
             ManagerValue.Params.DatabaseType = (CoreFrameworkLibrary.DB.RDBMSType)cfServerBarmTypecb.SelectedIndex;
             TestConnectionsStatus();
         }
