@@ -323,6 +323,10 @@ namespace HelperUtility
         }
         public void TcpConnectToIQS(string IP, int Port, IClientInfoToIQSRecord LoginReq, DataOutDelegate DOut, ErrorOutDelegate Err = null, ReConOutDelegate ReCon = null)
         {
+            TcpConnectToIQS(IP, Port, LoginReq, DOut, Err, ReCon, false);
+        }
+        private void TcpConnectToIQS(string IP, int Port, IClientInfoToIQSRecord LoginReq, DataOutDelegate DOut, ErrorOutDelegate Err, ReConOutDelegate ReCon, bool AutoReconnect)
+        {
             // The time stamp is reset and any pending flag cleared before connecting, so stale
             // state from a dropped link is not read as a fresh attempt.
             lastiqstime = System.DateTime.Now;
@@ -420,10 +424,11 @@ namespace HelperUtility
 
             else
             {
+                // A plain TCP session turns auto-reconnect off, the multicast and UDP entry points
+                // on. It is set before connecting: the connect event may come at once on the
+                // engine's thread, and joins the multicast group only when it finds it on.
+                autoReconnectEnabled = AutoReconnect;
                 Connection.ConnectToIQS(IQSIP, Port, LoginReq, ProcessBroadcastBytes, OnConnectionStateChanged, RaiseError);
-                // A plain TCP session turns auto-reconnect off. The multicast and UDP entry points
-                // turn it back on after calling this, so the order of those two lines matters.
-                autoReconnectEnabled = false;
             }
         }
         public void McastConnectToIQS(string IP, int Port, DataOutDelegate DOutMcast, string TcpIP, int TcpPort, IClientInfoToIQSRecord LoginReq)
@@ -433,7 +438,7 @@ namespace HelperUtility
             dataOutHandler = DOutMcast;
             // No error or reconnect callback is passed, so errorCallback and reconnectCallback are
             // reset to null for the multicast session.
-            TcpConnectToIQS(TcpIP, TcpPort, LoginReq, dataOutHandler);
+            TcpConnectToIQS(TcpIP, TcpPort, LoginReq, dataOutHandler, null, null, true);
             autoReconnectEnabled = true;
         }
         internal void McastConnectToIQS()
@@ -451,7 +456,7 @@ namespace HelperUtility
             // The buffer is cleared before the UDP listener starts, so no packet is dropped by a
             // clear that runs afterward.
             compressedReceiveBuffer.Clear();
-            TcpConnectToIQS(TcpIP, TcpPort, LoginReq, dataOutHandler);
+            TcpConnectToIQS(TcpIP, TcpPort, LoginReq, dataOutHandler, null, null, true);
             Connection.ConnectToIQSUdp(Port, ProcessCompressedBroadcast);
             autoReconnectEnabled = true;
         }
