@@ -234,7 +234,11 @@ namespace Tests
                     tester.BeginInvoke((System.Action)(() => ((System.Windows.Forms.Button)field("bCancelButton")).PerformClick()));
             };
             answer.Start();
+            // The dialog's message loop leaves its own synchronization context on this thread:
+            // the next tests' awaits would be posted to a loop that no longer runs.
+            var context = System.Threading.SynchronizationContext.Current;
             bool connected = manager.CheckConnection();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             answer.Dispose();
             Assert.Equal("Oracle", shown);
             Assert.Equal(RDBMSType.Oracle, manager.Params.DatabaseType);

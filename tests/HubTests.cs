@@ -316,7 +316,9 @@ namespace Tests
             byte[] buffer = new byte[count];
             for (int got = 0; got < count;)
             {
-                int n = await stream.ReadAsync(buffer, got, count - got);
+                // Not posted back to a synchronization context: one left by an earlier test's
+                // message loop on another thread would never run it.
+                int n = await stream.ReadAsync(buffer, got, count - got).ConfigureAwait(false);
                 if (n == 0)
                     throw new EndOfStreamException();
                 got += n;
