@@ -1352,6 +1352,16 @@ namespace HelperUtility
         }
 
         /// <summary>
+        /// The date of a bar of the given period: daily and longer bars ('D', 'W', 'Q', 'M', 'H',
+        /// 'Y') carry day numbers (OLE dates, as the EOD server sends them and the chart reads
+        /// them), shorter ones seconds from 1980.
+        /// </summary>
+        internal static DateTime ToBarDate(this int Dtm, char Period)
+        {
+            return "DWQMHY".IndexOf(Period) >= 0 ? DateTime.FromOADate(Dtm) : Dtm.ToDateTime();
+        }
+
+        /// <summary>
         /// Whole seconds from the base date, the form expiry dates are kept in.
         /// </summary>
         internal static long ToInt64(this DateTime Dtm)

@@ -42,14 +42,14 @@ namespace HelperUtility
                 }
                 else
                 {
-                    // Integer division by 86400 turns the TradeDate seconds into a whole day
-                    // number. DataArray must not be empty here.
-                    timestampHoldList = studyParams.ScripInfo[scripIndex].DataArray[studyParams.ScripInfo[scripIndex].DataArray.Length - 1].TradeDate / 86400;
+                    // The bar's calendar day as a whole day number. DataArray must not be empty
+                    // here.
+                    timestampHoldList = (int)studyParams.ScripInfo[scripIndex].DataArray[studyParams.ScripInfo[scripIndex].DataArray.Length - 1].TradeDate.ToBarDate(studyParams.ChartPeriod).Date.ToOADate();
                     currentBarTimestamp = 0;
                     numEODBarsToExclude = 0;
                     for (int loopIndex = studyParams.ScripInfo[scripIndex].DataArray.Length - 1; loopIndex >= 0; loopIndex--)
                     {
-                        currentBarTimestamp = studyParams.ScripInfo[scripIndex].DataArray[loopIndex].TradeDate / 86400;
+                        currentBarTimestamp = (int)studyParams.ScripInfo[scripIndex].DataArray[loopIndex].TradeDate.ToBarDate(studyParams.ChartPeriod).Date.ToOADate();
 
                         // Stops at the first bar of an earlier day, so only the final day's bars
                         // are counted.

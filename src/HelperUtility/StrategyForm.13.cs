@@ -198,7 +198,7 @@ namespace HelperUtility
                                             // so UpdateLtpInGrid keeps treating the row as open.
                                             if (strCrncy != "Live")
                                             {
-                                                DailyGrid[8, i].Value = StudyRecords[j].ScripInfo[k].SignalsData[l].ExitDate.ToDateTime();
+                                                DailyGrid[8, i].Value = StudyRecords[j].ScripInfo[k].SignalsData[l].ExitDate.ToBarDate(StudyRecords[j].ChartPeriod);
                                                 DailyGrid[22, i].Value = StudyRecords[j].ScripInfo[k].SignalsData[l].ExitRate.ToString(strPriceFormat);
                                             }
                                             DailyGrid[10, i].Value = strCrncy;
@@ -246,10 +246,8 @@ namespace HelperUtility
                 {
                     for (int i = 0; i < StudyRecords[j].ScripInfo[0].SignalsData.Length; i++)
                     {
-                        // Daily and longer bars are dated by day numbers, shorter ones by seconds.
-                        bool dayNumbers = "DWQMHY".IndexOf(StudyRecords[j].ChartPeriod) >= 0;
-                        entryDate = dayNumbers ? DateTime.FromOADate(StudyRecords[j].ScripInfo[0].SignalsData[i].EntryDate) : StudyRecords[j].ScripInfo[0].SignalsData[i].EntryDate.ToDateTime();
-                        exitDate = dayNumbers ? DateTime.FromOADate(StudyRecords[j].ScripInfo[0].SignalsData[i].ExitDate) : StudyRecords[j].ScripInfo[0].SignalsData[i].ExitDate.ToDateTime();
+                        entryDate = StudyRecords[j].ScripInfo[0].SignalsData[i].EntryDate.ToBarDate(StudyRecords[j].ChartPeriod);
+                        exitDate = StudyRecords[j].ScripInfo[0].SignalsData[i].ExitDate.ToBarDate(StudyRecords[j].ChartPeriod);
                         strcrncy = new String(StudyRecords[j].ScripInfo[0].SignalsData[i].Reason, 0, (int)StudyRecords[j].ScripInfo[0].SignalsData[i].ReasonLength).Trim();
                         if (StudyRecords[j].ScripInfo[0].CurExch == 'C')
                         {

@@ -49,8 +49,8 @@ namespace HelperUtility
 
             // The report period runs from the first to the last bar of the first scrip only. An
             // empty DataArray throws here.
-            startDate1 = IntellectExtensions.ToDateTime(StudyRecords[Rec1.StudyPos].ScripInfo[0].DataArray[0].TradeDate);
-            EndDate = IntellectExtensions.ToDateTime(StudyRecords[Rec1.StudyPos].ScripInfo[0].DataArray[StudyRecords[Rec1.StudyPos].ScripInfo[0].DataArray.Length - 1].TradeDate);
+            startDate1 = StudyRecords[Rec1.StudyPos].ScripInfo[0].DataArray[0].TradeDate.ToBarDate(StudyRecords[Rec1.StudyPos].ChartPeriod);
+            EndDate = StudyRecords[Rec1.StudyPos].ScripInfo[0].DataArray[StudyRecords[Rec1.StudyPos].ScripInfo[0].DataArray.Length - 1].TradeDate.ToBarDate(StudyRecords[Rec1.StudyPos].ChartPeriod);
             string MonthsList = "";
             List<string> MonthlyResult1 = new List<string>();
             List<int> MonthlyCount = new List<int>();

@@ -477,7 +477,7 @@ namespace HelperUtility
                 }
                 if (this.reportSettings.FlagShowMonthlyStrikeRate)
                 {
-                    DateTime tempExitDate = trade[i].ExitDate.ToDateTime();
+                    DateTime tempExitDate = trade[i].ExitDate.ToBarDate(this.StudyRecords[index].ChartPeriod);
                     tempExitYearMonth = (tempExitDate.Year * 100) + tempExitDate.Month;
                     if (Math.Round((double) TradeUnrealise, 2) > 0.0)
                     {

@@ -67,8 +67,8 @@ namespace HelperUtility
                         }
                         // The range comes from the last checked study only. Reading DataArray[0]
                         // assumes at least one bar remains after trimming.
-                        startDate = StudyRecords[studyIndex].ScripInfo[0].DataArray[0].TradeDate.ToDateTime();
-                        endDate = StudyRecords[studyIndex].ScripInfo[0].DataArray[StudyRecords[studyIndex].ScripInfo[0].DataArray.Length - 1].TradeDate.ToDateTime();
+                        startDate = StudyRecords[studyIndex].ScripInfo[0].DataArray[0].TradeDate.ToBarDate(StudyRecords[studyIndex].ChartPeriod);
+                        endDate = StudyRecords[studyIndex].ScripInfo[0].DataArray[StudyRecords[studyIndex].ScripInfo[0].DataArray.Length - 1].TradeDate.ToBarDate(StudyRecords[studyIndex].ChartPeriod);
                         string strategyName = StudyRecords[studyIndex].StrategyType.GetStrategyName();
                         
                         // The key is the strategy name plus the symbol. Each pair is added to the
@@ -84,16 +84,17 @@ namespace HelperUtility
         }
         private void TrimTrailingBars(int studyIndex, int scripIndex)
         {
-            int StringDate = 0, CurrentDate = 0, remainingChtRows = 0;
-            // TradeDate is divided by 86400 to get a whole day number, so bars are grouped by day
-            // rather than by exact time.
-            StringDate = StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray[StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray.Length - 1].TradeDate / 24 / 60 / 60;
+            int remainingChtRows = 0;
+            DateTime StringDate, CurrentDate;
+            char period = StudyRecords[studyIndex].ChartPeriod;
+            // Bars are grouped by their calendar day rather than by exact time.
+            StringDate = StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray[StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray.Length - 1].TradeDate.ToBarDate(period).Date;
 
             // Walks back from the last bar, counting bars that share the last day and stopping at
             // the first bar from an earlier day.
             for (int k = StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray.Length - 1; k >= 0; k--)
             {
-                CurrentDate = StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray[k].TradeDate / 24 / 60 / 60;
+                CurrentDate = StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray[k].TradeDate.ToBarDate(period).Date;
                 if (StringDate != CurrentDate)
                 {
                     break;

@@ -310,7 +310,9 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveLayoutAndHide(object sender, FormClosingEventArgs e)
         {
-            // The layout is written on every close request, before the form is hidden.
+            // The layout is written on every close request, before the form is hidden, in the
+            // settings path's stg folder.
+            Directory.CreateDirectory(BroadCastConverterObj.SettingPath + "stg");
             GridView.SaveLayoutToXml(LayoutFilePath);
             // Closing is cancelled and the form is only hidden, so the instance, its grids and its
             // socket handler stay alive for reuse.

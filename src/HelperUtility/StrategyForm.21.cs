@@ -50,7 +50,7 @@ namespace HelperUtility
             {
                 for (int i = 0; i < DopTime_ext.Length; i++)
                 {
-                    csv.Add(DopTime_ext[i].ToDateTime().ToString("yyyy-MM-dd HH:mm:ss") + "," + DopCng_ext[i].ToString("0.00") + "," + HL[i].ToString("0.00") + "," + LOW[i].ToString("0.00") + "," + OP[i].ToString("0.00") + "," + Vol[i].ToString());
+                    csv.Add(DopTime_ext[i].ToBarDate(StudyRecords[BIdx].ChartPeriod).ToString("yyyy-MM-dd HH:mm:ss") + "," + DopCng_ext[i].ToString("0.00") + "," + HL[i].ToString("0.00") + "," + LOW[i].ToString("0.00") + "," + OP[i].ToString("0.00") + "," + Vol[i].ToString());
                 }
             }
             else
@@ -280,7 +280,7 @@ namespace HelperUtility
             StudiesLoadedTable.Rows.Clear();
 
             fileDialog.InitialDirectory = BroadCastConverterObj.ScanPath;
-            fileDialog.Filter = "Scrip Files,Intra Day Files (*.steX, *.steXmin*)|*.stkD;*.steX;*.steXmin*;|All Studies (*.MetaStudy)|*.MetaStudy|Studies|*.Study";
+            fileDialog.Filter = "Scrip Files,Intra Day Files (*.steX, *.steXmin*)|*.stkD;*.steX;*.steXmin*;|All Studies (*.MetaStudy)|*.MetaStudy|Studies|*.Study|Chart files (*.cht)|*.cht";
             fileDialog.Title = "Scan Scrips";
 
             fileDialog.FileName = "Daily  *.stkD,EOD *.steX, IntraDay - Select any one file / IntraDay - to load all Make sure * replaced by time frame";
@@ -298,39 +298,20 @@ namespace HelperUtility
                 {
                     bool flag = true;
 
-                    string[] bb23 = s.Split('\\');
+                    string[] bb23 = s.Split('\\', '/');
                     // Splits only the file name on '_' and '.'. Token 0 is the study type prefix
                     // checked against the strategy type. Token 1 is compared with grid column 4 to
                     // find duplicates.
                     bb23 = bb23[bb23.Length - 1].Split('_', '.');
 
-                    // Each strategy-type index accepts only files whose prefix matches it. A
-                    // mismatch shows a warning for that file and skips it, while the remaining
-                    // files are still processed.
-                    if (cb_strtgytype.SelectedIndex == 0 && bb23[0] != "Intellect")
+                    // The file name begins with the strategy type chosen in the combo
+                    // (Pair_RELIANCE.cht), the name LoadStudyFile reads the type from. A mismatch
+                    // shows a warning for that file and skips it, while the remaining files are
+                    // still processed.
+                    if (bb23[0].GetStrategyCode() != cb_strtgytype.Text.GetStrategyCode())
                     {
                         flag = false;
-                        MessageBox.Show("Please select proper scip for Daily Charts", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    if (cb_strtgytype.SelectedIndex == 1 && bb23[0] != "IntellectEODFeature")
-                    {
-                        flag = false;
-                        MessageBox.Show("Please select proper scip for EOD Charts", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    if (cb_strtgytype.SelectedIndex == 2 && bb23[0] != "StrategyEOD")
-                    {
-                        flag = false;
-                        MessageBox.Show("Please select proper scip for Transaction-EOD Charts", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    if (cb_strtgytype.SelectedIndex == 3 && bb23[0] != "CLEODbreakoutfeature")
-                    {
-                        flag = false;
-                        MessageBox.Show("Please select proper scip for CLEODBreakout Charts", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    if (cb_strtgytype.SelectedIndex == 4 && bb23[0] != "Strategy")
-                    {
-                        flag = false;
-                        MessageBox.Show("Please select proper scip for Strategy Charts", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("Please select proper scip for " + cb_strtgytype.Text + " Charts", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     // A file is treated as already loaded when its prefix matches grid column 1
                     // and its second token matches column 4 of an existing row. It is skipped and
@@ -351,6 +332,7 @@ namespace HelperUtility
                         LoadStudyFile(s, 0);
 
                 }
+                LoadStrategyGrid();
 
                 if (ScriptReplCounter > 0)
                 {

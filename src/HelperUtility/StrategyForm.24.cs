@@ -540,7 +540,7 @@ namespace HelperUtility
                     return;
                 }
 
-                string[] label = InputFileName.Split('\\');
+                string[] label = InputFileName.Split('\\', '/');
                 label = label[label.Length - 1].Split('_', '.');
 
                 BulkFileType = label[0];

@@ -187,7 +187,7 @@ public partial class StrategyForm : DockContent
                             // Takes the last path segment, then splits it on '_' and '.'. For
                             // "ABC_12.aln", element 0 is "ABC" and element 1 is "12". A name
                             // without '_' or '.' has one element, and reading index 1 throws.
-                            string[] fileNameOnly = fileNames[j].Split(new char[] { '\\' });
+                            string[] fileNameOnly = fileNames[j].Split(new char[] { '\\', '/' });
                             fileNameOnly = fileNameOnly[fileNameOnly.Length - 1].Split(new char[] { '_', '.' });
                             for (int k = 0; k < this.strategyGrid.RowCount; k++)
                             {

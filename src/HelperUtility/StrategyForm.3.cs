@@ -215,7 +215,7 @@ namespace HelperUtility
 					bool isNew = true;
 					string[] nameParts = filePath.Split(new char[]
 					{
-						'\\'
+						'\\', '/'
 					});
 					// The file name is split on '_' and '.'. Part 0 and part 1 are compared with
 					// grid columns 1 and 4 to detect scrips that are already loaded.
@@ -476,7 +476,7 @@ namespace HelperUtility
 				if (StudyRecords.Length != 0 && StudyRecords[0].ScripInfo[0].DataArray != null && StudyRecords[0].ScripInfo[0].DataArray.Length != 0)
 				{
 					Label dateLabel = gridLabel;
-					DateTime tradeDate = StudyRecords[0].ScripInfo[0].DataArray[0].TradeDate.ToDateTime();
+					DateTime tradeDate = StudyRecords[0].ScripInfo[0].DataArray[0].TradeDate.ToBarDate(StudyRecords[0].ChartPeriod);
 					dateLabel.Text = "BSE Trading Date: " + tradeDate.ToShortDateString();
 				}
 				LoadStrategyGrid();

@@ -37,9 +37,9 @@ namespace HelperUtility
             ScripData_Record[] RollOverExpiry = new ScripData_Record[3];
             int fileVersion;
 
-            // The file name is split on '\\', then on '_' and '.'. FileName[0] is the strategy
-            // name, [1] the symbol and [2] the 1-based expiry position.
-            string[] FileName = strategyFile.Split('\\');
+            // The file name is split on '\\' and '/', then on '_' and '.'. FileName[0] is the
+            // strategy name, [1] the symbol and [2] the 1-based expiry position.
+            string[] FileName = strategyFile.Split('\\', '/');
             FileName = FileName[FileName.Length - 1].Split('_', '.');
             List<int> ExpiryList = new List<int>();
             iByteCode = (byte)IntellectExtensions.GetStrategyCode(FileName[0]);

@@ -573,7 +573,7 @@ namespace HelperUtility
             }
             l_lastExistIDayFileStream.Close();
 
-            DateTime lTempDate = l_lastExistIDayDate.ToDateTime();
+            DateTime lTempDate = l_lastExistIDayDate.ToBarDate('D');
             int l_lastRecordDate = Convert.ToInt32(Math.Truncate(lTempDate.ToOADate()));
             // The same freshness test as the intraday check, but a current file returns false
             // here.

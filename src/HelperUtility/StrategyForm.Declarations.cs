@@ -275,8 +275,8 @@ namespace HelperUtility
                 for (int i = 0; i < signals.Length; i++)
                 {
                     string reason = new string(signals[i].Reason, 0, signals[i].ReasonLength).Trim();
-                    DateTime entryDate = signals[i].EntryDate.ToDateTime();
-                    if ((radioValue == 1 && signals[i].ExitDate.ToDateTime().Date < DateTime.Today && reason != "Live")
+                    DateTime entryDate = signals[i].EntryDate.ToBarDate(StudyRecords[j].ChartPeriod);
+                    if ((radioValue == 1 && signals[i].ExitDate.ToBarDate(StudyRecords[j].ChartPeriod).Date < DateTime.Today && reason != "Live")
                         || (radioValue == 2 && entryDate.Date != selectDate.Date)
                         || (radioValue == 3 && entryDate.Date < selectDate.Date))
                         continue;
@@ -302,7 +302,7 @@ namespace HelperUtility
                     continue;
                 for (int i = 0; i < signals.Length; i++)
                 {
-                    DataRow row = GridTable.Rows.Find(new object[] { StudyRecords[j].ScripInfo[0].CurExch, j, StudyRecords[j].ScripInfo[0].CurCode, signals[i].EntryDate.ToDateTime() });
+                    DataRow row = GridTable.Rows.Find(new object[] { StudyRecords[j].ScripInfo[0].CurExch, j, StudyRecords[j].ScripInfo[0].CurCode, signals[i].EntryDate.ToBarDate(StudyRecords[j].ChartPeriod) });
                     if (row != null)
                         WriteGridTableRow(row, j, i);
                 }
@@ -335,8 +335,8 @@ namespace HelperUtility
             row["Hedge"] = pl;
             row["PriceLTP"] = cmp;
             row["PriceStat"] = reason;
-            row["FirstStudiedDateTime"] = trade.EntryDate.ToDateTime();
-            row["LastStudiedDateTime"] = trade.ExitDate.ToDateTime();
+            row["FirstStudiedDateTime"] = trade.EntryDate.ToBarDate(StudyRecords[study].ChartPeriod);
+            row["LastStudiedDateTime"] = trade.ExitDate.ToBarDate(StudyRecords[study].ChartPeriod);
             row["OpenQty"] = reason == "Live" ? trade.Qty : 0;
             row["BuyUlyPos"] = trade.TradeType == 0 ? 1 : 0;
             row["SellUlyPos"] = trade.TradeType == 0 ? 0 : 1;

@@ -396,11 +396,10 @@ namespace HelperUtility
             // cb_strtgytype
             // 
             this.cb_strtgytype.Items.AddRange(new object[] {
-            "Intellect",
-            "IntellectEODFeature",
-            "StrategyEOD",
-            "CLEODbreakoutfeature",
-            "Strategy"});
+            "Pair",
+            "Spread",
+            "Intra Month",
+            "Inter Month"});
             this.cb_strtgytype.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cb_strtgytype.Location = new System.Drawing.Point(6, 6);
             this.cb_strtgytype.Size = new System.Drawing.Size(130, 21);

@@ -95,7 +95,7 @@ namespace HelperUtility
                     lossCnt++;
                 }
 
-                date = Signals[i].EntryDate.ToDateTime();
+                date = Signals[i].EntryDate.ToBarDate(StudyRecords.ChartPeriod);
                 yearMo = date.Year + date.Month;
 
                 // Monthly counters restart whenever the entry key changes from the previous
@@ -159,10 +159,10 @@ namespace HelperUtility
                 ProRecords[j].TradeNo = Signals[j].TradeNo;
                 ProRecords[j].TradeType = GetStatusText(Signals[j].TradeType);
                 ProRecords[j].Qty = Signals[j].Qty;
-                ProRecords[j].EntryDate = Signals[j].EntryDate.ToDateTime();
+                ProRecords[j].EntryDate = Signals[j].EntryDate.ToBarDate(StudyRecords.ChartPeriod);
                 ProRecords[j].EntryRate = Math.Round(Signals[j].EntryRate, 2);
                 ProRecords[j].ExitRate = Math.Round(Signals[j].ExitRate, 2);
-                ProRecords[j].ExitDate = Signals[j].ExitDate.ToDateTime();
+                ProRecords[j].ExitDate = Signals[j].ExitDate.ToBarDate(StudyRecords.ChartPeriod);
                 // Reason is a character buffer, and only its first ReasonLength characters are
                 // used.
                 ProRecords[j].Reason = new string(Signals[j].Reason, 0, (int)Signals[j].ReasonLength);
