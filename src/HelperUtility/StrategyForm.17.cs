@@ -66,6 +66,8 @@ namespace HelperUtility
             string[] strArray = File.ReadAllLines(OPtiRec.FName);
             // An index of 0 assumes the file has at least one line, the header.
             string item = strArray[0];
+            // Every line after the header is one run; the progress and the report count them.
+            OPtiRec.Iterations = strArray.Length - 1;
             OPtiRec.ResultLines.Add(item + "," + this.maxPositionTextBox.Text + "," + this.peak2ThresholdBox.Text + "," + this.peak3ThresholdBox.Text + " " + "Rt Tgt");
             // Only the first completion record with a matching StudyPos gets the lines. If none
             // matches, nothing is queued or dispatched.

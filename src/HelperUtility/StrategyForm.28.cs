@@ -57,7 +57,7 @@ public partial class StrategyForm : DockContent
                     // Takes the scrip prefix before the first '_' in the chosen file name. If the
                     // name has no '_', IndexOf returns -1, Substring throws, and the catch below
                     // shows the mismatch message.
-                    string str = openFileDialog.FileName.Substring(openFileDialog.FileName.LastIndexOf(@"\") + 1);
+                    string str = openFileDialog.FileName.Substring(openFileDialog.FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                     str = str.Substring(0, str.IndexOf("_"));
                     // Loops up to StudyRecords.Length but indexes ResultsGrid rows, so it assumes
                     // the grid has at least that many rows.
@@ -69,9 +69,10 @@ public partial class StrategyForm : DockContent
                         if ((this.ResultsGrid[1, i].Value != null) && (this.ResultsGrid[1, i].Value.ToString().Trim() != ""))
                         {
                             // The file being probed is "<prefix>_<column 1 value>.alf" in the
-                            // alerts folder. Only studies that have such a file are counted.
+                            // alerts folder. Only studies that have such a file are counted, by
+                            // the name Analyse opens.
                             if (File.Exists(string.Format(@"{0}\{1}_{2}", BroadCastConverterObj.AlertsPath, str, this.ResultsGrid[1, i].Value.ToString()) + ".alf"))
-                                this.fileNames.Add(string.Format(@" Analysis file based on {0} and strategy for {1} ", str, this.ResultsGrid[1, i].Value.ToString()));
+                                this.fileNames.Add(string.Format(@"{0}_{1}.alf", str, this.ResultsGrid[1, i].Value.ToString()));
                         }
                     }
                     if (this.fileNames.Any<string>())

@@ -70,7 +70,7 @@ namespace HelperUtility
         /// Stays null until optimisation results are assigned, so readers must check for null
         /// before indexing.
         /// </summary>
-        private TOptimisationCompletionRecord[] CompletionRecords = null;
+        private TOptimisationCompletionRecord[] CompletionRecords = new TOptimisationCompletionRecord[0];
         private Threading MainWorker = null;
         private DBConnection dbConnection = null;
         /// <summary>

@@ -118,13 +118,35 @@ namespace HelperUtility
         }
 
         /// <summary>
-        /// Keeps the edited ranges: the grid is where the optimisation reads them, so the pending
-        /// edit is committed (which also recounts its row) and the window is closed, that is
-        /// hidden by its FormClosing.
+        /// Keeps the edited ranges for the next run: the pending edit is committed (which also
+        /// recounts its row), and the ticked rows become this result row's analysis file,
+        /// Param_&lt;row&gt;.alf in the alerts folder (the name Alert files looks for): a header of
+        /// the parameters as the optimiser reads them (name|sub-study|parameter number) and one line
+        /// per combination of their values, From to To by Step (doubled after each value with Log,
+        /// as the count is made). The window is then closed, that is hidden by its FormClosing.
         /// </summary>
         private void ApplyYourSettings()
         {
             dataGridView2.EndEdit();
+            List<string> header = new List<string>();
+            List<string> lines = new List<string> { "" };
+            for (int k = 0; k < dataGridView2.RowCount; k++)
+            {
+                if (!Convert.ToBoolean(dataGridView2[3, k].Value))
+                    continue;
+                string key = Convert.ToString(dataGridView2[13, k].Value);
+                header.Add(dataGridView2[4, k].Value + "|" + dataGridView2[1, k].Value + "|" + key.Substring(key.Length - 1));
+                List<string> values = new List<string>();
+                decimal from = Convert.ToDecimal(dataGridView2[6, k].Value), step = Convert.ToDecimal(dataGridView2[8, k].Value);
+                for (decimal i = from; (i <= Convert.ToDecimal(dataGridView2[7, k].Value)) && (step > 0); i = i + step)
+                {
+                    values.Add(i.ToString());
+                    if (Convert.ToBoolean(dataGridView2[9, k].Value) && (i != from)) step = step * 2;
+                }
+                lines = lines.SelectMany(l => values.Select(v => l == "" ? v : l + "," + v)).ToList();
+            }
+            if (header.Count > 0)
+                File.WriteAllLines(BroadCastConverterObj.AlertsPath + "Param_" + thisText + ".alf", new[] { string.Join(",", header) }.Concat(lines));
             this.Close();
         }
 
