@@ -413,6 +413,9 @@ namespace HelperUtility
             }
             SaveIntraDayFile(replyHdr, eodReply);
             this.intraRequestSent = false;
+            // The strategy window's intraday load goes on once the scrip's bars are in.
+            if (StrategyForm_Instance != null)
+                StrategyForm_Instance.ProcessIQSData(replyHdr.EODRplyHdr.Exch, replyHdr.EODRplyHdr.ScripCode);
 
             if (replyHdr.EODRplyHdr.Exch == lastExchange && replyHdr.EODRplyHdr.ScripCode == lastScripCode)
             {

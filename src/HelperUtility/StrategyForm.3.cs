@@ -144,6 +144,10 @@ namespace HelperUtility
 				else
 					downloadProgressBar.Visible = false;
 			}
+			// A reply for a scrip whose intraday bars the intraday load awaits lets the load go on
+			// to the next scrip.
+			if (AwaitedIntraday.Contains(new Tuple<char, int>(Exch, ScCode)))
+				LoadIntradayHistory();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -536,12 +536,21 @@ namespace HelperUtility
             int l_lastRecordDate = Convert.ToInt32(Math.Truncate(lTempDate.ToOADate()));
             // The file counts as current when its last date equals the server's last data date, or
             // when the server date is not set but the file has data.
+            Tuple<char, int> key = new Tuple<char, int>(exch, code);
             if ((l_lastRecordDate == broadcastConverter.EODLastDataDate) || ((l_lastRecordDate > 0) && (broadcastConverter.EODLastDataDate <= 0)))
             {
+                AwaitedIntraday.Remove(key);
                 return true;
             }
             else
             {
+                // The chart server is asked for the bars once (the hub appends them to the file);
+                // its reply reaches ProcessIQSData, which goes on with the load.
+                if (!AwaitedIntraday.Contains(key))
+                {
+                    AwaitedIntraday.Add(key);
+                    broadcastConverter.Show7DIntradayForSignalScanner(exch, code, playBackRecCnt);
+                }
                 string lineToLog = "ExportPlaybackLastRecord : " + exch + " , " + code + " , " + l_lastExistIDayDate;
                 IntellectExtensions.Log(lineToLog);
                 // Queues a download row holding the user, exchange, byte-swapped code and last

@@ -90,6 +90,11 @@ namespace HelperUtility
         /// kept as separate lists, one per section.
         /// </summary>
         private List<Tuple<char, int>> FirstSectionKeys;
+        /// <summary>
+        /// The scrips whose intraday bars the intraday load has asked the chart server for and
+        /// awaits (CheckIntradayFile, ProcessIQSData).
+        /// </summary>
+        private List<Tuple<char, int>> AwaitedIntraday = new List<Tuple<char, int>>();
         private List<Tuple<char, int>> SecondSectionKeys;
         private ShiftStrategyRecord mShiftStrategyRec = new ShiftStrategyRecord();
 

@@ -24,8 +24,9 @@ namespace HelperUtility
         static bool IntraDayResetPending = false;
 
         /// <summary>
-        /// The reasons a back-test trade records (SettingKeyTen marks a trade still open). Their
-        /// texts are not in the sources: each reads as its own name, so they stay distinct.
+        /// The reasons a back-test trade records. Their texts are not in the sources: each reads as
+        /// its own name, so they stay distinct, except SettingKeyTen, which marks a trade still
+        /// open: the strategy window reads that reason as "Live".
         /// </summary>
         static Studies()
         {
@@ -38,7 +39,7 @@ namespace HelperUtility
             SettingKeySeven = nameof(SettingKeySeven);
             EighthLabel = nameof(EighthLabel);
             NinthLabel = nameof(NinthLabel);
-            SettingKeyTen = nameof(SettingKeyTen);
+            SettingKeyTen = "Live";
         }
 
 
