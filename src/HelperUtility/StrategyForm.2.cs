@@ -203,6 +203,8 @@ namespace HelperUtility
             // abbreviated day name; a Monday in a year ending 09 gives "9Mon".
             LogFilePath = BroadCastConverterObj.BinPath + "\\Current_Screen\\Currscreen(L)" + "_" + DateTime.Now.ToString("yddd") + ".xls";
             ErrorLogPath = BroadCastConverterObj.BinPath + "\\Current_Screen\\Currscreen(S)" + "_" + DateTime.Now.ToString("yddd") + ".xls";
+            // Both screen logs are kept in the Bin folder's Current_Screen folder.
+            Directory.CreateDirectory(BroadCastConverterObj.BinPath + "Current_Screen");
             G6Izix52qP.ForeColor = Constants.MODULE_FORE_COLOR;
 
             ResultsGrid.Columns[7].DisplayIndex = 3;
