@@ -23,6 +23,11 @@ namespace Tests
         /// <summary>The captions of the message boxes answered so far.</summary>
         public readonly List<string> Boxes = new List<string>();
         public DialogResult Answer = DialogResult.OK;
+        /// <summary>
+        /// The files the next file dialog is answered with (quoted full paths, as typed in its
+        /// name box); null leaves dialogs open.
+        /// </summary>
+        public string Files;
         private readonly Licensed licensed = new Licensed();
         private readonly Dictionary<FieldInfo, object> paths = new Dictionary<FieldInfo, object>();
         private readonly System.Windows.Forms.Timer boxCloser = new System.Windows.Forms.Timer { Interval = 50 };
@@ -43,14 +48,24 @@ namespace Tests
                 f.SetValue(null, Folder + (name == "" ? "" : name + "\\"));
                 Directory.CreateDirectory(Folder + name);
             }
-            Directory.CreateDirectory(Folder + "SettingPath/stg");
-            Directory.CreateDirectory(Folder + "BinPath/Current_Screen");
             boxCloser.Tick += (s, e) =>
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
                 {
                     Boxes.Add(box.Text);
                     box.DialogResult = Answer;
+                }
+                // Mono's file dialog: the names go in its name box, then its open button.
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+                if (dialog != null && Files != null)
+                {
+                    // An empty answer cancels the dialog.
+                    object owner = dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                    const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", field).GetValue(owner)).Text = Files;
+                    string button = Files == "" ? "cancelButton" : "openSaveButton";
+                    Files = null;
+                    ((Button)typeof(FileDialog).GetField(button, field).GetValue(owner)).PerformClick();
                 }
             };
             boxCloser.Start();

@@ -32,7 +32,7 @@ namespace Tests
         /// (line 0), the average itself (sub-studies 4 and 5) as the entry and exit lines, a
         /// 100000 stake a trade, over the last 29 bars. Inputs above 5 name sub-study input - 4.
         /// </summary>
-        private static void WriteStudy(string path, char exch, int code, int maxHoldBars = 1000)
+        private static void WriteStudy(string path, char exch, int code, int maxHoldBars = 1000, char period = 'D', int barSeconds = 0)
         {
             var subs = new TStudyDefinitionRecord[6];
             var pro = new TStudyDefinitionRecord { UID = 32002 };
@@ -64,8 +64,8 @@ namespace Tests
                 w.Write(0);
                 w.Write((byte)exch);
                 w.Write(code);
-                w.Write(0);
-                w.Write((byte)'D');
+                w.Write(barSeconds);
+                w.Write((byte)period);
                 w.Write(subs.Length);
                 for (int i = 0; i < subs.Length; i++)
                 {
@@ -138,6 +138,12 @@ namespace Tests
                 DataGridView trades = BackTest(client, form);
                 Assert.True(StrategyClient.WaitFor(() => trades.Rows.Count == 5));
 
+                // Export writes the listed trades.
+                ((CheckBox)StrategyClient.Get(form, "ExportCheckBox")).Checked = true;
+                Click(form, "ConnectButton", 1);
+                string report = Directory.GetFiles(BroadCastConverterObj.ExportFilePath.Replace('\\', '/'), "Report*.csv").Single();
+                Assert.Equal(6, File.ReadAllLines(report).Length);
+
                 // By hand from EodData.csv: the close crosses above its 3-day average on 2024-05-14
                 // (2590.69 over 2581.92, after 2576.63 under 2588.69) and below it on 2024-05-17
                 // (2604.62 under 2615.29); 100000 buys 38 shares at 2590.69, and
@@ -172,6 +178,183 @@ namespace Tests
                 Assert.Equal(new DateTime(2024, 5, 15).ToString(), first.Cells[8].Value);
                 Assert.Equal("2627.48", first.Cells[9].Value);
                 Assert.InRange(double.Parse((string)first.Cells[11].Value), 1398.01, 1398.03);
+            }
+        }
+
+        /// <summary>The file dialog's answer for files under the client's folder.</summary>
+        private static string Quoted(params string[] paths)
+        {
+            return string.Join(" ", paths.Select(p => "\"" + p.Replace('\\', '/') + "\""));
+        }
+
+        private static void Click(StrategyForm form, string button, int tab = -1)
+        {
+            if (tab >= 0)
+                ((TabControl)StrategyClient.Get(form, "mainTabs")).SelectedIndex = tab;
+            ((Button)StrategyClient.Get(form, button)).PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void StrategyLoadsTheStudyFilesItPublishesFromAReferenceStudy()
+        {
+            using (var client = new StrategyClient(false))
+            {
+                var form = client.Open<StrategyForm>("&Strategy");
+                // A reference study for RELIANCE and a bulk list naming TCS: Publish bulk copies
+                // the reference for TCS into the study folder as Pair_TCS.cht.
+                string reference = BroadCastConverterObj.ScanPath + "Pair_RELIANCE.cht";
+                WriteStudy(reference, 'N', 2885);
+                File.WriteAllText((BroadCastConverterObj.ScanPath + "bulk.txt").Replace('\\', '/'), "TCS,11536" + Environment.NewLine);
+                client.Files = reference.Replace('\\', '/');
+                Click(form, "moveDownButton", 5);
+                client.Files = (BroadCastConverterObj.ScanPath + "bulk.txt").Replace('\\', '/');
+                Click(form, "moveUpButton", 5);
+                Click(form, "removeRuleButton", 5);
+
+                // Load studies, the Pair type chosen, with the reference and the published file.
+                ((ComboBox)StrategyClient.Get(form, "cb_strtgytype")).SelectedIndex = 0;
+                client.Files = Quoted(reference, BroadCastConverterObj.StudyPath + "Pair_TCS.cht");
+                Click(form, "ftXPIP53Bsj");
+                var strategies = (DataGridView)StrategyClient.Get(form, "strategyGrid");
+                Assert.Equal(2, strategies.Rows.Count);
+                Assert.Equal("RELIANCE", strategies[4, 0].Value);
+                Assert.Equal("TCS", strategies[4, 1].Value);
+                Assert.Equal("Pair", strategies[1, 1].Value);
+                Assert.Equal(11536, Studies(form)[1].ScripInfo[0].CurCode);
+            }
+        }
+
+        [Fact]
+        public void StrategyOptimisesTheRangeSetInTheParameterEditorOfARunRow()
+        {
+            using (var client = new StrategyClient())
+            {
+                var form = OpenStrategyWithStudy(client);
+                ((DataGridView)StrategyClient.Get(form, "strategyGrid"))[8, 0].Value = true;
+                // Run lists the study with its 30 days less the last one.
+                Click(form, "MoveUpButton");
+                var runs = (DataGridView)StrategyClient.Get(form, "ResultsGrid");
+                Assert.Equal(1, runs.Rows.Count);
+                Assert.Equal(29, runs[2, 0].Value);
+
+                // A double click on the row opens its parameter editor: the crossover's period
+                // (sub-study 3, parameter 1) from 2 to 5.
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(runs, new object[] { new DataGridViewCellEventArgs(1, 0) });
+                var editor = Application.OpenForms.OfType<StrategyParamSettings>().Single();
+                DataGridViewRow period = editor.dataGridView2.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells[1].Value == 3 && ((string)r.Cells[13].Value).EndsWith("1"));
+                period.Cells[3].Value = true;
+                period.Cells[6].Value = 2;
+                period.Cells[7].Value = 5;
+                ((Button)StrategyClient.Get(editor, "button1")).PerformClick();
+
+                // The next run takes it: Alert files finds the row's analysis file, Analyse runs it.
+                client.Files = BroadCastConverterObj.AlertsPath.Replace('\\', '/') + "Param_Pair RELIANCE.alf";
+                Click(form, "ImportButton", 8);
+                ((CheckBox)StrategyClient.Get(form, "ch_SelectedRecords")).Checked = true;
+                Click(form, "DisconnectButton", 8);
+                string report = BroadCastConverterObj.ExportFilePath.Replace('\\', '/') + "Pair,RELIANCE," + DateTime.Today.ToString("dd-MMM-yy") + ".csv";
+                Assert.True(StrategyClient.WaitFor(() => File.Exists(report), 60000));
+                string[] lines = File.ReadAllLines(report);
+                // A result per value; by hand, period 3 gives the back-test's four closed trades
+                // (529.34 + 1294.28 - 393.68 - 951.14 = 478.80): two of four gain.
+                Assert.Equal(new[] { "2", "3", "4", "5" }, lines.Skip(1).Select(l => l.Split(',')[0]).OrderBy(v => v));
+                Assert.Equal("3,0,4,0,4,0,0,0,50,0,50,0,478,0,478,0,119", lines.Single(l => l.StartsWith("3,")));
+                Assert.Equal("4/4", runs[3, 0].Value);
+            }
+        }
+
+        [Fact]
+        public void StrategyLoadsIntradayHistoryForEveryScripAndLiveTicksMakeSignals()
+        {
+            string timings = Path.Combine(Application.StartupPath, "broadcastmsgtimings.ini");
+            File.WriteAllLines(timings, new[] { "1,PREOPEN,09:00,15:30", "2,TRADING,09:15,15:30", "3,POSTCLOSE,15:40,16:00" });
+            try
+            {
+                using (var client = new StrategyClient())
+                {
+                    File.WriteAllText(client.Folder + "StrategySettingPath/RTDB.TXT", "Server=127.0.0.1" + Environment.NewLine);
+                    var form = client.Open<StrategyForm>("&Strategy");
+                    // Two intraday studies on one-minute bars.
+                    WriteStudy(BroadCastConverterObj.ScanPath + "Pair_RELIANCE.cht", 'N', 2885, period: 'I', barSeconds: 60);
+                    WriteStudy(BroadCastConverterObj.ScanPath + "Pair_TCS.cht", 'N', 11536, period: 'I', barSeconds: 60);
+                    ((ComboBox)StrategyClient.Get(form, "cb_strtgytype")).SelectedIndex = 0;
+                    client.Files = Quoted(BroadCastConverterObj.ScanPath + "Pair_RELIANCE.cht", BroadCastConverterObj.ScanPath + "Pair_TCS.cht");
+                    Click(form, "ftXPIP53Bsj");
+                    // Import timings (its file dialog cancelled), then Intraday data: the chart
+                    // server's 50 bars of each scrip.
+                    client.Files = "";
+                    Click(form, "AddButton");
+                    Click(form, "LoadButton2");
+                    Assert.True(StrategyClient.WaitFor(() => Studies(form).All(s => s.ScripInfo[0].IDayHistoryRecvd && s.ScripInfo[0].DataArray.Length == 50), 60000));
+
+                    var strategies = (DataGridView)StrategyClient.Get(form, "strategyGrid");
+                    strategies[8, 0].Value = true;
+                    strategies[8, 1].Value = true;
+                    Click(form, "RefreshButton");
+                    DateTime t = new DateTime(2024, 6, 14, 9, 16, 5);
+                    // By hand: RELIANCE's 09:16 bar closes at 2541.50 over the average of it and the
+                    // last two closes (2535.58, 2531.75: 2536.28), after 2531.75 under 2534.99: a buy
+                    // of 39 (100000 / 2541.50) at 2541.50, made when the 09:17 bar opens.
+                    client.Trade('N', 2885, t, 2540f, 100, 100);
+                    client.Trade('N', 2885, t.AddSeconds(30), 2541.5f, 100, 200);
+                    client.Trade('N', 2885, t.AddSeconds(60), 2543f, 100, 300);
+                    // TCS falls under its average at 09:16, then its 09:17 bar closes at 4170 over
+                    // (4157.86 + 4140 + 4170) / 3: a buy at 4170.
+                    client.Trade('N', 11536, t, 4140f, 100, 100);
+                    client.Trade('N', 11536, t.AddSeconds(60), 4170f, 100, 200);
+                    client.Trade('N', 11536, t.AddSeconds(120), 4175f, 100, 300);
+                    Func<int, StrategySignalRecords> live = i => Studies(form)[i].ScripInfo[0].SignalsData.Last();
+                    Assert.True(StrategyClient.WaitFor(() => Studies(form)[1].ScripInfo[0].SignalsData != null && live(1).EntryRate == 4170f, 30000));
+                    Assert.Equal(2541.5f, live(0).EntryRate);
+                    Assert.Equal(39, live(0).Qty);
+                    Assert.Equal(t.AddSeconds(30), live(0).EntryDate.ToBarDate('I'));
+                    Assert.Equal("Live", new string(live(0).Reason, 0, live(0).ReasonLength));
+                    Assert.Equal(t.AddSeconds(60), live(1).EntryDate.ToBarDate('I'));
+                }
+            }
+            finally
+            {
+                File.Delete(timings);
+            }
+        }
+
+        [Fact]
+        public void StrategySettingsAreReadBackWhenTheWindowIsOpenedAgain()
+        {
+            using (var client = new StrategyClient(false))
+            {
+                var form = client.Open<StrategyForm>("&Strategy");
+                ((NumericUpDown)StrategyClient.Get(form, "multiplierNumeric")).Value = 30;
+                ((CheckBox)StrategyClient.Get(form, "useCompoundCheck")).Checked = false;
+                Click(form, "resetNumericButton", 6);
+                ((CheckBox)StrategyClient.Get(form, "monthlyStrikeRateCheckBox")).Checked = true;
+                Click(form, "filterClearButton", 6);
+                form.Close();
+
+                var again = client.Open<StrategyForm>("&Strategy");
+                Assert.NotSame(form, again);
+                Assert.Equal(30, ((NumericUpDown)StrategyClient.Get(again, "multiplierNumeric")).Value);
+                Assert.False(((CheckBox)StrategyClient.Get(again, "useCompoundCheck")).Checked);
+                Assert.True(((CheckBox)StrategyClient.Get(again, "monthlyStrikeRateCheckBox")).Checked);
+            }
+        }
+
+        [Fact]
+        public void StrategyMessageComesBackFromTheEodServerToTheLoggedInUsers()
+        {
+            using (var client = new StrategyClient())
+            {
+                string message = null;
+                client.Hub.SSDataOut += (header, records) =>
+                {
+                    if (header.ReplyType == 153)
+                        message = new string(records[0].ChatSignalRec.MsgString).Trim();
+                };
+                var form = client.Open<StrategyForm>("&Strategy");
+                ((TextBox)StrategyClient.Get(form, "serverTextBox")).Text = "Markets open";
+                Click(form, "SaveButton", 4);
+                Assert.True(StrategyClient.WaitFor(() => message == "Markets open"));
             }
         }
 
