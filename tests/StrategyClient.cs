@@ -99,10 +99,7 @@ namespace Tests
         /// </summary>
         public void Feed(SH1Record record)
         {
-            Thread t = new Thread(() => Call(Hub, "ProcessBroadcastBytes", record.ToByteArray()));
-            t.Start();
-            t.Join();
-            Pump(100);
+            Run(new Thread(() => Call(Hub, "ProcessBroadcastBytes", record.ToByteArray())));
         }
 
         /// <summary>
@@ -124,9 +121,18 @@ namespace Tests
             List<byte> bytes = new List<byte>(header.ToByteArray());
             foreach (T record in records)
                 bytes.AddRange(record.ToByteArray());
-            Thread t = new Thread(() => Call(Hub, "HandleStratPort1Data", bytes.ToArray()));
+            Run(new Thread(() => Call(Hub, "HandleStratPort1Data", bytes.ToArray())));
+        }
+
+        /// <summary>
+        /// Runs the socket's thread to its end while this (window) thread keeps pumping, as the
+        /// handlers Invoke onto the windows.
+        /// </summary>
+        private static void Run(Thread t)
+        {
             t.Start();
-            t.Join();
+            while (!t.Join(5))
+                Application.DoEvents();
             Pump(100);
         }
 
