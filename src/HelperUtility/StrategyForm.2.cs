@@ -203,6 +203,8 @@ namespace HelperUtility
             // abbreviated day name; a Monday in a year ending 09 gives "9Mon".
             LogFilePath = BroadCastConverterObj.BinPath + "\\Current_Screen\\Currscreen(L)" + "_" + DateTime.Now.ToString("yddd") + ".xls";
             ErrorLogPath = BroadCastConverterObj.BinPath + "\\Current_Screen\\Currscreen(S)" + "_" + DateTime.Now.ToString("yddd") + ".xls";
+            // Both screen logs are kept in the Bin folder's Current_Screen folder.
+            Directory.CreateDirectory(BroadCastConverterObj.BinPath + "Current_Screen");
             G6Izix52qP.ForeColor = Constants.MODULE_FORE_COLOR;
 
             ResultsGrid.Columns[7].DisplayIndex = 3;
@@ -310,7 +312,9 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveLayoutAndHide(object sender, FormClosingEventArgs e)
         {
-            // The layout is written on every close request, before the form is hidden.
+            // The layout is written on every close request, before the form is hidden, in the
+            // settings path's stg folder.
+            Directory.CreateDirectory(BroadCastConverterObj.SettingPath + "stg");
             GridView.SaveLayoutToXml(LayoutFilePath);
             // Closing is cancelled and the form is only hidden, so the instance, its grids and its
             // socket handler stay alive for reuse.

@@ -70,7 +70,7 @@ namespace HelperUtility
         /// Stays null until optimisation results are assigned, so readers must check for null
         /// before indexing.
         /// </summary>
-        private TOptimisationCompletionRecord[] CompletionRecords = null;
+        private TOptimisationCompletionRecord[] CompletionRecords = new TOptimisationCompletionRecord[0];
         private Threading MainWorker = null;
         private DBConnection dbConnection = null;
         /// <summary>
@@ -90,6 +90,11 @@ namespace HelperUtility
         /// kept as separate lists, one per section.
         /// </summary>
         private List<Tuple<char, int>> FirstSectionKeys;
+        /// <summary>
+        /// The scrips whose intraday bars the intraday load has asked the chart server for and
+        /// awaits (CheckIntradayFile, ProcessIQSData).
+        /// </summary>
+        private List<Tuple<char, int>> AwaitedIntraday = new List<Tuple<char, int>>();
         private List<Tuple<char, int>> SecondSectionKeys;
         private ShiftStrategyRecord mShiftStrategyRec = new ShiftStrategyRecord();
 
