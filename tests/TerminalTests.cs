@@ -198,18 +198,23 @@ namespace Tests
         [Fact]
         public void TicksOfASubscribedScripComeBackAfterTheFeedRestarts()
         {
-            using (var start = new Start(500))
+            // A trade every 2 s: the feed stops before its last trade closes the day (the hub's timer
+            // logs in again only while an exchange is open).
+            using (var start = new Start(2000))
             {
                 // A chart subscribes RELIANCE; the feed stops during the day and starts again on its
                 // port with the day's later trades, and the hub's timer logs in again.
                 start.Form.Hub.ShowChartFor('N', 2885, "", 'D', -2, DockState.Document);
-                Assert.True(ChartSession.Pump(() => start.Iqs.Released >= 2));
+                int reliance = start.Form.Hub.ExchData[0].LocateScripByCode(2885);
+                // The feed has the subscription once the scrip's day ('G') comes, after its trade
+                // or the subscription: stopped before, the feed would keep none to restore.
+                Assert.True(ChartSession.Pump(() => start.Iqs.Released >= 2 && start.Form.Hub.ExchData[0].ScripData[reliance].Today.Open > 0, 20000));
                 start.Iqs.Dispose();
                 using (var later = new IqsServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Terminal", "Later.csv"), 500, 5000))
                 {
                     later.Start(start.Iqs.Port);
-                    int reliance = start.Form.Hub.ExchData[0].LocateScripByCode(2885);
-                    Assert.True(ChartSession.Pump(() => start.Form.Hub.ExchData[0].ScripData[reliance].LastTickRate == 2559.10f, 60000));
+                    // The later trades' last rate, which stays (a rate between could pass unseen).
+                    Assert.True(ChartSession.Pump(() => start.Form.Hub.ExchData[0].ScripData[reliance].LastTickRate == 2558.75f, 60000));
                 }
             }
         }
