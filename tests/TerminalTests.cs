@@ -278,11 +278,6 @@ namespace Tests
 
             public void Dispose()
             {
-                foreach (string key in _keys)
-                    Set(key, null);
-                Environment.CurrentDirectory = _cwd;
-                foreach (var path in _paths)
-                    path.Key.SetValue(null, path.Value);
                 // The hub's reconnect timer and its feed link end with the program.
                 if (Form.Hub != null)
                 {
@@ -291,11 +286,20 @@ namespace Tests
                     Form.Hub.Disconnect_FensatixBcast();
                 }
                 BroadCastConverterObj.IsBcastFensatix = false;
+                // The windows save into the hub's folders as they close: closed before the paths
+                // go back and the folders go.
                 if (!Form.IsDisposed)
                     Form.Close();
                 Form.Dispose();
+                Application.DoEvents();
                 Iqs.Dispose();
                 Eod.Dispose();
+                foreach (string key in _keys)
+                    Set(key, null);
+                Environment.CurrentDirectory = _cwd;
+                foreach (var path in _paths)
+                    path.Key.SetValue(null, path.Value);
+                Directory.Delete(home, true);
                 _licensed.Dispose();
             }
         }
