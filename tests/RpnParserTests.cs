@@ -44,6 +44,8 @@ namespace Tests
         [InlineData("(a+b)*2", "a b + 2 *")]
         [InlineData("a/b*c", "a b / c *")]
         [InlineData("a^b^2", "a b 2 ^ ^")]
+        [InlineData("a-b", "a b -")]
+        [InlineData("(a-b)/c", "a b - c /")]
         public void BracketsAndAssociationOrderTheOperators(string infix, string rpn)
         {
             Assert.Equal(rpn, Text(Parse(infix)));
@@ -81,19 +83,22 @@ namespace Tests
             Assert.Equal(0, Assert.IsType<RpnFunction>(Assert.Single(Parse("f()"))).ArgCount);
         }
 
-        [Fact]
-        public void ConditionalJumpsPointPastEachBranch()
+        [Theory]
+        [InlineData("c ? a : b", "c ? a : b")]
+        [InlineData("c>1 ? a : b", "c 1 > ? a : b")]
+        public void ConditionalJumpsPointPastEachBranch(string infix, string rpn)
         {
-            List<RpnElement> rpn = Parser.ParseExpression(new WordTokeniser(), "c ? x : y");
+            List<RpnElement> parsed = Parse(infix);
 
-            Assert.Equal("c ? x : y", Text(rpn));
-            RpnOperator start = (RpnOperator)rpn[1];
-            RpnOperator end = (RpnOperator)rpn[3];
+            Assert.Equal(rpn, Text(parsed));
+            int n = parsed.Count;
+            RpnOperator start = (RpnOperator)parsed[n - 4];
+            RpnOperator end = (RpnOperator)parsed[n - 2];
             Assert.Equal(ElementType.ConditionalStart, start.ElementType);
             Assert.Equal(OperatorType.CondTrue, start.OpType);
-            Assert.Equal(4, start.CondGoto);
+            Assert.Equal(n - 1, start.CondGoto);
             Assert.Equal(ElementType.ConditionalEnd, end.ElementType);
-            Assert.Equal(5, end.CondGoto);
+            Assert.Equal(n, end.CondGoto);
         }
 
         [Theory]
@@ -118,25 +123,6 @@ namespace Tests
             Assert.Equal(ElementType.String, rpn[5].ElementType);
             Assert.True(double.IsNaN(new RpnOperand((RpnToken)rpn[5]).NumValue));
             Assert.Equal(12.5, new RpnOperand(12.5.ToString()).NumValue);
-        }
-
-        /// <summary>
-        /// MathParser's tokens for each space-separated word: a lone ":" is a conditional only at
-        /// the end of the text it tokenises.
-        /// </summary>
-        class WordTokeniser : ITokeniser
-        {
-            readonly MathParser parser = new MathParser();
-
-            public List<RpnToken> Tokenise(string text)
-            {
-                return text.Split(' ').SelectMany(parser.Tokenise).ToList();
-            }
-
-            public RpnOperator CreateOperator(RpnToken token)
-            {
-                return parser.CreateOperator(token);
-            }
         }
     }
 }

@@ -309,6 +309,9 @@ namespace Tests
         [InlineData("2 ^ 3 + 1", 9)]
         [InlineData("!0", 1)]
         [InlineData("!1", 0)]
+        [InlineData("7-3", 4)]
+        [InlineData("1 ? 7 : 3", 7)]
+        [InlineData("0 ? 7 : 3", 3)]
         public void ConditionTrackerEvaluatesFunctionsPowersAndNegation(string condition, double value)
         {
             using (var client = new StrategyClient())

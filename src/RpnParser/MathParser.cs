@@ -159,11 +159,16 @@ namespace RpnParser
 							}
 						}
 					}
-					if (element.Length == 1)
+					// An operand (or a closing bracket) before an operator character makes it
+					// binary: "a-b", "c>1", "c ? a : b".
+					bool operandBefore = pevElem != null && !pevElem.IsOperator && pevElem.StrValue != "(" && pevElem.ElementType != ElementType.CondFalse
+						&& pevElem.ElementType != ElementType.CondTrue && pevElem.ElementType != ElementType.Function && pevElem.ElementType != ElementType.Argument;
+					if (element.Length == 1 && !(operandBefore && "-><=&:".IndexOf(element[0]) >= 0))
 					{
-						// A lone qualifier character that is not followed by "(" is dropped, and
-						// only the flag carries to the next element, which becomes its Negate.
-						// Followed by "(" it is turned into the unary "!" instead.
+						// Where no operand precedes it, a lone qualifier character that is not
+						// followed by "(" is dropped, and only the flag carries to the next
+						// element, which becomes its Negate. Followed by "(" it is turned into
+						// the unary "!" instead.
 						if (">&~-=_;:{}<".IndexOf(element[0]) >= 0 && i + 1 < elements.Count)
 						{
 							if (elements[i + 1] != "(")
@@ -237,7 +242,8 @@ namespace RpnParser
 
         /// <summary>
 		/// Split expression string into a list of strings.  '(' and ')' are tokenised.
-		/// Unary '-' is not distinguishable, 'errors' go undetected.
+		/// A sign and a binary '-' split alike here: Tokenise tells them apart by what precedes
+		/// them. Errors go undetected.
 		/// </summary>
 		/// <param name="expression"></param>
 		/// <returns>Tokenised list of strings</returns>
