@@ -540,8 +540,9 @@ namespace HelperUtility
 		internal const string GRID_ACTIVITY_NEW_VERSION_AVAILABLE = "GRID_ACTIVITY_NEW_VERSION_AVAILABLE";
 		internal const string IHigh = "IHigh";
 		internal const string INDEX_Delivery_cA_NSE = "INDEX_Delivery_cA_NSE";
-		internal const string KEY_COMBO_BOX_TEXT = "KEY_COMBO_BOX_TEXT";
-		internal const string KEY_COMBO_BOX_VALUE = "KEY_COMBO_BOX_VALUE";
+		// The trade-guide tracker's strategy combo lists KeyValuePairs: its text and value members.
+		internal const string KEY_COMBO_BOX_TEXT = "Key";
+		internal const string KEY_COMBO_BOX_VALUE = "Value";
 		internal const string KEY_TAB = "KEY_TAB";
 		internal const string LOG_COL_EXPIRY_TIME_MICRO = "LOG_COL_EXPIRY_TIME_MICRO";
 		internal const string LOG_COL_EXPIRY_TIME_PNGNT = "LOG_COL_EXPIRY_TIME_PNGNT";

@@ -197,7 +197,20 @@ namespace HelperUtility
         private DevExpress.XtraGrid.Views.Grid.GridView strategyWiseView { get { return thirdSignalsView; } }
         private DevExpress.XtraGrid.Views.Grid.GridView dgvExSignals { get { return thirdSignalsView; } }
 
-        // The fields of the five signal views, by the numbered texts that the code looks them up by.
+        // The columns of the five signal views that the code looks up by numbered texts. The ones
+        // the code ties to a row property: the exchange and code of its signal tables (char, int),
+        // the strategy type its master sheet keeps (byte), the editable button column (the
+        // "DisplayAction" cells get the buttons) and the column captioned as the condition
+        // tracker's name column.
+        private static readonly System.Collections.Generic.Dictionary<int, string> SignalColumnProperties = new System.Collections.Generic.Dictionary<int, string>
+        {
+            { 40598, "Exch" }, { 40610, "ScripCode" }, { 62728, "ProductType" }, { 104366, "DisplayAction" }, { 41500, "ScripName" }
+        };
+
+        // The properties a signal view shows from the start (the others are in its column chooser):
+        // the action button, the scrip, the signal's prices, its profit, status and entry time.
+        private static readonly string[] SignalColumnsShown = { "DisplayAction", "ScripName", "EntryPrice", "StopLoss", "CMP", "Target", "ProfitPer", "Status", "SignalEntryTimeNew" };
+
         private static readonly int[] SignalColumnIds =
         {
             40598, 40610, 40632, 40648, 40712, 40738, 40906, 40920, 40936, 40952, 40974, 40992, 41012, 41500,
@@ -1268,11 +1281,23 @@ namespace HelperUtility
             this.fifthSignalsView.GridControl = this.tradeGrid;
             this.fifthSignalsView.Name = "fifthSignalsView";
             this.fifthSignalsView.DragObjectDrop += new DevExpress.XtraGrid.Views.Base.DragObjectDropEventHandler(this.OnColumnDragDrop);
-            // The five signal views share one column set: the fields that the code looks up by
-            // their numbered texts, named through the same accessor.
+            // The five signal views share one column set: a column for each property of the rows,
+            // named by its numbered text where the code ties one to it; every other numbered text
+            // the code looks a column up by names a hidden column bound to nothing.
             foreach (DevExpress.XtraGrid.Views.Grid.GridView view in new[] { this.allSignalsView, this.gridSecond, this.thirdSignalsView, this.alertView, this.fifthSignalsView })
+            {
+                foreach (System.Reflection.PropertyInfo property in typeof(TGSSignalBase).GetProperties())
+                {
+                    DevExpress.XtraGrid.Columns.GridColumn column = new DevExpress.XtraGrid.Columns.GridColumn { FieldName = property.Name, Visible = System.Array.IndexOf(SignalColumnsShown, property.Name) >= 0 };
+                    foreach (System.Collections.Generic.KeyValuePair<int, string> named in SignalColumnProperties)
+                        if (named.Value == property.Name)
+                            column.Name = StringResources.Strings.Get(named.Key);
+                    view.Columns.Add(column);
+                }
                 foreach (int id in SignalColumnIds)
-                    view.Columns.Add(new DevExpress.XtraGrid.Columns.GridColumn { FieldName = StringResources.Strings.Get(id), Visible = true });
+                    if (!SignalColumnProperties.ContainsKey(id))
+                        view.Columns.Add(new DevExpress.XtraGrid.Columns.GridColumn { FieldName = StringResources.Strings.Get(id), Visible = false });
+            }
             // 
             // alertPanelTitle
             // 

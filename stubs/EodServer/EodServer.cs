@@ -33,7 +33,7 @@ namespace EodServer
         public TEODCorpActReplyRecord CorpAct;
     }
 
-    public class EodServer : IDisposable
+    public partial class EodServer : IDisposable
     {
         private static readonly DateTime BaseDate = new DateTime(1980, 1, 1);
 
@@ -227,6 +227,8 @@ namespace EodServer
                         return Reply(hdr, 5, req.Exch, req.ScripCode, bars);
                     }
                 default:
+                    if (AnswerTradeGuide(hdr, body, out byte[] tradeGuide))
+                        return tradeGuide;
                     Console.WriteLine("EOD request " + hdr.RequestType + " (" + hdr.RequestLen + " bytes) not answered");
                     return null;
             }

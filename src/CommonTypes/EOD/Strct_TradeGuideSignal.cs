@@ -306,8 +306,8 @@ namespace CommonTypes.EOD
     }
 
     /// <summary>
-    /// Every text field is a fixed char array with no length prefix; the one-char ratings still
-    /// take two bytes each.
+    /// Every text field is a fixed char array with no length prefix; a rating not given yet is
+    /// "NA", so each rating holds two chars.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct TGSClientFeedback
@@ -320,13 +320,13 @@ namespace CommonTypes.EOD
         public char[] AppointmentDate;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 30)]
         public char[] AppointmentTime;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
         public char[] TrainingRating;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
         public char[] TrainerRating;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
         public char[] FeedbackRating;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
         public char[] NextAppointmentStatus;
     }
 
