@@ -15,9 +15,9 @@ namespace HelperUtility
     public partial class TradeGuideSignalTracker : DockContent
     {
         /// <summary>
-        /// Loads the user's layout and account settings from
-        /// "&lt;SettingPath&gt;&lt;LoggedinUser&gt;\&lt;uid&gt;.ini". If that file is missing or
-        /// fails to parse, it falls back once to the "tacfam" file. A load that fails on "tacfam"
+        /// Loads the user's layout and account settings from the file of uid (SettingsFile: the
+        /// one SaveSettings writes). If that file is missing or fails to parse, it falls back once
+        /// to "&lt;SettingPath&gt;&lt;LoggedinUser&gt;\tacfam.ini". A load that fails on "tacfam"
         /// itself ends in ResetSettings, so the recursion in the catch stops after one retry.
         /// </summary>
         private void LoadSettings(string uid)
@@ -31,7 +31,7 @@ namespace HelperUtility
                     ResetSettings();
                     return;
                 }
-                if (!System.IO.File.Exists(BroadCastConverterObj.SettingPath + broadCastConverter.LoggedinUser + "\\" + uid + ".ini"))
+                if (!System.IO.File.Exists(SettingsFile(uid)))
                 {
                     // "tacfam" is the shared fallback file. If it is missing as well, there is
                     // nothing left to try, so defaults apply.
@@ -47,14 +47,14 @@ namespace HelperUtility
                         // ResetSettings or FilterHighConvictionStocks, and the current form values
                         // stay as they are.
                         uid = "tacfam";
-                        if (!System.IO.File.Exists(BroadCastConverterObj.SettingPath + broadCastConverter.LoggedinUser + "\\" + uid + ".ini"))
+                        if (!System.IO.File.Exists(SettingsFile(uid)))
                         {
                             return;
                         }
                     }
                 }
 
-                Ini.IniFile ini = new Ini.IniFile(BroadCastConverterObj.SettingPath + broadCastConverter.LoggedinUser + "\\" + uid + ".ini");
+                Ini.IniFile ini = new Ini.IniFile(SettingsFile(uid));
 
                 // Initialize private variables shown in the Form
                 bool loadPositions = false;
@@ -64,7 +64,7 @@ namespace HelperUtility
                 {
                     this.frmSetting.chkShowOpenPositions.Checked = loadPositions;
                 }
-                clientFilterText = Convert.ToString(ini.IniReadValue(Constants.SETTINGS_LOGIN, Constants.SETTINGS_ACCESSKEY));
+                clientFilterText = Convert.ToString(ini.IniReadValue(Constants.SECTIONNAME_ACCESSKEY, Constants.SETTINGS_ACCESSKEY));
                 if (clientFilterText.Trim() == string.Empty)
                 {
                     // An empty access key is replaced with the same fixed value that ResetSettings
@@ -252,9 +252,9 @@ namespace HelperUtility
                 }
 
                 baseUrl = Convert.ToString(ini.IniReadValue(Constants.SETTINGS_ACCOUNT, Constants.SETTINGS_CODE));
-                bool.TryParse(ini.IniReadValue(Constants.SETTINGS_ACCOUNT, Constants.SETTINGS_ISALGOAC), out autoRefreshEnabled);
-                if (Convert.ToString(ini.IniReadValue(Constants.SETTINGS_ACCOUNT, Constants.SETTINGS_PUTABS)) != string.Empty)
-                    baseRate = Convert.ToDouble(ini.IniReadValue(Constants.SETTINGS_ACCOUNT, Constants.SETTINGS_PUTABS));
+                bool.TryParse(ini.IniReadValue(Constants.SECTIONNAME_ISALGOAC, Constants.SETTINGS_ISALGOAC), out autoRefreshEnabled);
+                if (Convert.ToString(ini.IniReadValue(Constants.SECTIONNAME_PUTABS, Constants.SETTINGS_PUTABS)) != string.Empty)
+                    baseRate = Convert.ToDouble(ini.IniReadValue(Constants.SECTIONNAME_PUTABS, Constants.SETTINGS_PUTABS));
 
                 if (ini.KeyExists(Constants.SETTINGS_FONTS, Constants.SETTINGS_FONTS_GRID))
                 {
@@ -277,7 +277,7 @@ namespace HelperUtility
                 else
                 {
                     uid = "tacfam";
-                    if (System.IO.File.Exists(BroadCastConverterObj.SettingPath + broadCastConverter.LoggedinUser + "\\" + uid + ".ini"))
+                    if (System.IO.File.Exists(SettingsFile(uid)))
                     {
                         // The recursive call runs FilterHighConvictionStocks itself, and this
                         // outer call then runs it a second time after the catch.
@@ -303,6 +303,14 @@ namespace HelperUtility
             }
         }
 
+
+        /// <summary>
+        /// The file of a settings uid: the tracker's own is the one SaveSettings writes.
+        /// </summary>
+        private string SettingsFile(string uid)
+        {
+            return BroadCastConverterObj.SettingPath + broadCastConverter.LoggedinUser + (uid == Constants.TAB_EXCLUSIVE ? StringResources.Strings.Get(165158) : "\\" + uid + ".ini");
+        }
 
         /// <summary>
         /// Applies defaults. Visibility comes from the subscription certificates, and the
