@@ -2098,7 +2098,7 @@ namespace HelperUtility
 				});
 				if (dataRow != null)
 				{
-					return dataRow.Field<string>("HighConviction");
+					return dataRow.Field<string>(StringResources.Strings.Get(161122));
 				}
 				return "-";
 			}

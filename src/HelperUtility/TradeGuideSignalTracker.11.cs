@@ -276,13 +276,20 @@ namespace HelperUtility
         /// </summary>
         private void UpdateMasterSheetFlags()
         {
+            // With limited intraday data the tracker keeps no master sheet (see the constructor).
+            if (broadCastConverter.CallLimitedIntraProperty)
+                return;
+            // The master sheet's columns, under the numbered texts the constructor names them by: the
+            // action is the "trading date" compared, the last signal time the "expiry".
+            string exchange = StringResources.Strings.Get(40598), scripCode = StringResources.Strings.Get(40610), tradingDate = StringResources.Strings.Get(21450),
+                strategyType = StringResources.Strings.Get(62728), expiry = StringResources.Strings.Get(99288), signalAlert = StringResources.Strings.Get(161122);
             try
             {
                 for (int rowIndx = 0; rowIndx < masterSheet.Rows.Count; rowIndx++)
                 {
                     var dataRow = masterSheet.Rows[rowIndx];
-                    string expression = "Exchange='" + dataRow.Field<char>("Exchange") + "' AND ScripCode="
-                        + dataRow.Field<int>("ScripCode") + " AND TradingDate='" + dataRow.Field<char>("TradingDate") + "'";
+                    string expression = "[" + exchange + "]='" + dataRow.Field<char>(exchange) + "' AND [" + scripCode + "]="
+                        + dataRow.Field<int>(scripCode) + " AND [" + tradingDate + "]='" + dataRow.Field<char>(tradingDate) + "'";
 
                     DataRow[] existingRows = masterSheet.Select(expression);
 
@@ -290,30 +297,30 @@ namespace HelperUtility
                     bool isAllExpireFound = false;
                     List<byte> activeStrategyTypes = new List<byte>();
 
-                    if (activeStrategyTypes.IndexOf(dataRow.Field<byte>("StrategyType")) < 0) activeStrategyTypes.Add(dataRow.Field<byte>("StrategyType"));
+                    if (activeStrategyTypes.IndexOf(dataRow.Field<byte>(strategyType)) < 0) activeStrategyTypes.Add(dataRow.Field<byte>(strategyType));
 
                     foreach (DataRow compareRow in existingRows)
                     {
-                        if (compareRow.Field<byte>("StrategyType") != dataRow.Field<byte>("StrategyType")
-                            && compareRow.Field<byte>("StrategyType") != 66)
+                        if (compareRow.Field<byte>(strategyType) != dataRow.Field<byte>(strategyType)
+                            && compareRow.Field<byte>(strategyType) != 66)
                         {
-                            if (activeStrategyTypes.IndexOf(compareRow.Field<byte>("StrategyType")) < 0)
-                                activeStrategyTypes.Add(compareRow.Field<byte>("StrategyType"));
+                            if (activeStrategyTypes.IndexOf(compareRow.Field<byte>(strategyType)) < 0)
+                                activeStrategyTypes.Add(compareRow.Field<byte>(strategyType));
                             isAllExpireFound = true;
 
                             // When the other row's expiry is 0, this row passes only with an
                             // expiry above 0. Otherwise it passes only with a smaller expiry. For
                             // example, expiries 1 against 3 pass, and 3 against 1 fail.
-                            if (compareRow.Field<int>("Expiry") == 0)
+                            if (compareRow.Field<int>(expiry) == 0)
                             {
-                                if (dataRow.Field<int>("Expiry") > compareRow.Field<int>("Expiry"))
+                                if (dataRow.Field<int>(expiry) > compareRow.Field<int>(expiry))
                                 {
                                     ans = ans && true;
                                 }
                                 else
                                 { ans = ans && false; }
                             }
-                            else if (dataRow.Field<int>("Expiry") < compareRow.Field<int>("Expiry"))
+                            else if (dataRow.Field<int>(expiry) < compareRow.Field<int>(expiry))
                             {
                                 ans = ans && true;
                             }
@@ -330,10 +337,10 @@ namespace HelperUtility
                     if (!isAllExpireFound) ans = false;
                     if (ans && activeStrategyTypes.Count >= 1)
                     {
-                        dataRow["SignalAlert"] = "End Of Day";
-                        if (dataRow.Field<byte>("StrategyType") == 66) dataRow["SignalAlert"] = "SSQuare";
+                        dataRow[signalAlert] = "End Of Day";
+                        if (dataRow.Field<byte>(strategyType) == 66) dataRow[signalAlert] = "SSQuare";
                     }
-                    else dataRow["SignalAlert"] = "SSQuare";
+                    else dataRow[signalAlert] = "SSQuare";
                 }
             }
             catch (Exception ex)
@@ -407,7 +414,7 @@ namespace HelperUtility
             frmSetting.LoadDateWiseTGSMasterSheetAndNonPerforming();
             string strFilePath = ExportMISReportSingle();
             //Continue to generate Equity Cash - MIS file at EOD  :
-            GenerateMisReport(strFilePath, "6842");
+            GenerateMisReport(strFilePath, StringResources.Strings.Get(6842));
             Application.Exit();
         }
 
@@ -416,7 +423,7 @@ namespace HelperUtility
             frmSetting.TodayDate = IntellectExtensions.ToDateTime(GetLastSignalTime()).Date;
             frmSetting.LoadDateWiseTGSMasterSheetAndNonPerforming();
             string strFilePath = ExportMISReportSingle();
-            GenerateMisReport(strFilePath, "27278");
+            GenerateMisReport(strFilePath, StringResources.Strings.Get(27278));
             Application.Exit();
         }
 
@@ -425,7 +432,7 @@ namespace HelperUtility
             frmSetting.TodayDate = IntellectExtensions.ToDateTime(GetLastSignalTime()).Date;
             frmSetting.LoadDateWiseTGSMasterSheetAndNonPerforming();
             string strFilePath = ExportMISReportSingle();
-            GenerateMisReport(strFilePath, "60686");
+            GenerateMisReport(strFilePath, StringResources.Strings.Get(60686));
             // When merged export is on, the application stays open so that ExportMergedMISReport
             // can run after the commodity report.
             if (!broadCastConverter.MISMergeExport)
@@ -439,7 +446,7 @@ namespace HelperUtility
             if (broadCastConverter.MISMergeExport)
             {
                 string strFilePath = CreateMergedExportFile();
-                GenerateMisReport(strFilePath, "6842,27278,60686");
+                GenerateMisReport(strFilePath, StringResources.Strings.Get(6842) + "," + StringResources.Strings.Get(27278) + "," + StringResources.Strings.Get(60686));
 
                 // Upload file to Network Drive
                 if (broadCastConverter.MISUpload2NetworkDrive)
@@ -500,23 +507,25 @@ namespace HelperUtility
                         string strFilePath = ExportMISReportSingle();
                         string strStrategyType = "";
                         // Selected segments are joined with commas in equity, currency, commodity
-                        // order, for example "6842,60686" when only equity and commodity are
-                        // ticked. If none is ticked, an empty list is passed.
+                        // order, each as its numbered text (6842, 27278, 60686: the exchange the
+                        // report compares with a signal's), for example texts 6842 and 60686 when
+                        // only equity and commodity are ticked. If none is ticked, an empty list
+                        // is passed.
                         if (frmSetting.FlagEquityExport && strStrategyType == "")
-                            strStrategyType = "6842";
+                            strStrategyType = StringResources.Strings.Get(6842);
                         if (frmSetting.FlagCurrencyExport)
                         {
                             if (strStrategyType == "")
-                                strStrategyType = "27278";
+                                strStrategyType = StringResources.Strings.Get(27278);
                             else
-                                strStrategyType = strStrategyType + ",27278";
+                                strStrategyType = strStrategyType + "," + StringResources.Strings.Get(27278);
                         }
                         if (frmSetting.FlagCommodityExport)
                         {
                             if (strStrategyType == "")
-                                strStrategyType = "60686";
+                                strStrategyType = StringResources.Strings.Get(60686);
                             else
-                                strStrategyType = strStrategyType + ",60686";
+                                strStrategyType = strStrategyType + "," + StringResources.Strings.Get(60686);
                         }
                         GenerateMisReport(strFilePath, strStrategyType);
                     }

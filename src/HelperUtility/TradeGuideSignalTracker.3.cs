@@ -128,8 +128,8 @@ namespace HelperUtility
                                     if (!broadCastConverter.CallLimitedIntraProperty)
                                     {
                                         // The row key is exchange, code, reply type, action and
-                                        // signal time; a match refreshes LastSignalTime, and a
-                                        // miss adds a new row with a trailing 0.
+                                        // signal time; a match refreshes the last signal time
+                                        // (column 99288), and a miss adds a new row with a trailing 0.
                                         DataRow lIntraExpireGV_ASignal = masterSheet.Rows.Find(new object[] { (char)lRec.TradeGuideSignalRec.Exch, lRec.TradeGuideSignalRec.Code, aReplyHeader.ReplyType, lRec.TradeGuideSignalRec.Action, lRec.TradeGuideSignalRec.SignalTime });
                                         if (lIntraExpireGV_ASignal != null)
                                         {
@@ -138,7 +138,7 @@ namespace HelperUtility
                                             // earlier LastSignalTime.
                                             if (!closedStatuses.Contains(lScripStatus))
                                             {
-                                                lIntraExpireGV_ASignal["LastSignalTime"] = lRec.TradeGuideSignalRec.SignalTime;
+                                                lIntraExpireGV_ASignal[StringResources.Strings.Get(99288)] = lRec.TradeGuideSignalRec.SignalTime;
                                             }
                                         }
                                         else

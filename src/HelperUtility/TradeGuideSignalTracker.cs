@@ -364,7 +364,7 @@ namespace HelperUtility
             new DataColumn(StringResources.Strings.stringtostr(99288), typeof (int)),
             new DataColumn(StringResources.Strings.stringtostr(161122), typeof (string))
           });
-          // Five of the seven columns form the key. The two int columns 99288 and 161122 are
+          // Five of the seven columns form the key. The int column 99288 and the string 161122 are
           // outside it, so rows that differ only in those columns count as duplicates.
           this.masterSheet.PrimaryKey = new DataColumn[5]
           {
