@@ -191,7 +191,7 @@ namespace HelperUtility
 
                         // CADate is an OLE Automation date. Only the day part is kept, so the
                         // ExDate column holds midnight of that day.
-                        CurrentRow["ExDate"] = DateTime.ParseExact(DateTime.FromOADate(CorpActRecords[I].CADate).ToString("dd-MM-yyyy").Replace('-', '/'), "dd-MM-yyyy", CultureInfo.InvariantCulture);
+                        CurrentRow["ExDate"] = DateTime.ParseExact(DateTime.FromOADate(CorpActRecords[I].CADate).ToString("dd-MM-yyyy").Replace('-', '/'), "dd/MM/yyyy", CultureInfo.InvariantCulture);
                         CurrentRow["Type"] = Convert.ToString(Type);
                         // Ratio is shown as (New + Old):Old. Example: a 1:1 bonus is shown as
                         // "2:1".

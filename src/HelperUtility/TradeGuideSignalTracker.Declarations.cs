@@ -329,7 +329,11 @@ namespace HelperUtility
                 return;
             GridHitInfo hitInfo = view.CalcHitInfo(e.Location);
             if (hitInfo.InRow)
+            {
+                // The row's menu opens only while a row is pending (OnGridMenuOpening).
                 view.FocusedRowHandle = hitInfo.RowHandle;
+                pendingMenuIndex = hitInfo.RowHandle;
+            }
         }
 
         /// <summary>The filter editor of a view offers the tracker's own value editors.</summary>

@@ -10,7 +10,7 @@ namespace HelperUtility
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ToolTip toolTip;
         private System.Windows.Forms.Timer refreshTimer;
-        private System.Windows.Forms.ContextMenuStrip gridContextMenu;
+        private GridContextMenu gridContextMenu;
         private System.Windows.Forms.ToolStripMenuItem colorChartMenuItem;
         private System.Windows.Forms.ToolStripMenuItem normalChartMenuItem;
         private System.Windows.Forms.ToolStripMenuItem corporateActionMenuItem;
@@ -211,6 +211,26 @@ namespace HelperUtility
         // the action button, the scrip, the signal's prices, its profit, status and entry time.
         private static readonly string[] SignalColumnsShown = { "DisplayAction", "ScripName", "EntryPrice", "StopLoss", "CMP", "Target", "ProfitPer", "Status", "SignalEntryTimeNew" };
 
+        /// <summary>
+        /// The signal grids' row menu. Its commands find their grid through SourceControl, which
+        /// Mono's ContextMenuStrip keeps only when it opens the menu itself: a menu shown for a
+        /// control keeps that control here too.
+        /// </summary>
+        private sealed class GridContextMenu : System.Windows.Forms.ContextMenuStrip
+        {
+            public GridContextMenu(System.ComponentModel.IContainer container) : base(container)
+            {
+            }
+
+            public new void Show(System.Windows.Forms.Control control, System.Drawing.Point position)
+            {
+                System.Reflection.MethodInfo setSource = typeof(System.Windows.Forms.ContextMenuStrip).GetMethod("SetSourceControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                if (setSource != null)
+                    setSource.Invoke(this, new object[] { control });
+                base.Show(control, position);
+            }
+        }
+
         private static readonly int[] SignalColumnIds =
         {
             40598, 40610, 40632, 40648, 40712, 40738, 40906, 40920, 40936, 40952, 40974, 40992, 41012, 41500,
@@ -224,7 +244,7 @@ namespace HelperUtility
             this.components = new System.ComponentModel.Container();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.refreshTimer = new System.Windows.Forms.Timer(this.components);
-            this.gridContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.gridContextMenu = new GridContextMenu(this.components);
             this.colorChartMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.normalChartMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.corporateActionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
