@@ -693,7 +693,8 @@ namespace HelperUtility
 		internal const string TGS_COL_EXPIRY_TIME_PNGNT = "TGS_COL_EXPIRY_TIME_PNGNT";
 		internal const string TGS_COL_EXPIRY_TIME_SB = "TGS_COL_EXPIRY_TIME_SB";
 		internal const string TGS_COL_EXPIRY_TIME_SB_MANUAL = "TGS_COL_EXPIRY_TIME_SB_MANUAL";
-		internal const string TGS_TP_COL_TP_TYPE = "TGS_TP_COL_TP_TYPE";
+		// The trade-guide planner grid's execution column, as its save reads it.
+		internal const string TGS_TP_COL_TP_TYPE = "Execution";
 		internal const string Time = "Time";
 		internal const string Under = "Under";
 		internal const string VPARAM_SIG1S005_SBUY = "VPARAM_SIG1S005_SBUY";

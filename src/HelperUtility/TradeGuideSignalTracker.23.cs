@@ -17,7 +17,11 @@ namespace HelperUtility
             {
                 try
                 {
-                    RowData.Tracker.signalGrid.Rows.Add(RowData.GetClientCode, item.StockName, item.Sector, item.Exch, item.Segment, RowData.GetOrderWindow, RowData.GetCashType, RowData.GetCashAmt, RowData.GetExpiry, RowData.GetFutureLots, RowData.GetExitMethod, RowData.GetExitMethodValue.ToString(RowData.DisplayFormat), RowData.GetTarget.ToString(RowData.DisplayFormat), RowData.SL.ToString(RowData.DisplayFormat), RowData.GetExecutionType, Convert.ToInt32(item.ScripCode), RowData.GetTargetString, signal);
+                    // The row is filled before it is added, as Rows.Add(values) does on .NET: Mono
+                    // raises RowsAdded (PopulateRowComboBox reads the row) before it fills the cells.
+                    DataGridViewRow row = new DataGridViewRow();
+                    row.CreateCells(RowData.Tracker.signalGrid, RowData.GetClientCode, item.StockName, item.Sector, item.Exch, item.Segment, RowData.GetOrderWindow, RowData.GetCashType, RowData.GetCashAmt, RowData.GetExpiry, RowData.GetFutureLots, RowData.GetExitMethod, RowData.GetExitMethodValue.ToString(RowData.DisplayFormat), RowData.GetTarget.ToString(RowData.DisplayFormat), RowData.SL.ToString(RowData.DisplayFormat), RowData.GetExecutionType, Convert.ToInt32(item.ScripCode), RowData.GetTargetString, signal);
+                    RowData.Tracker.signalGrid.Rows.Add(row);
                     // Segment names are compared upper-cased, so the history and pending sets are
                     // expected to hold upper-case entries.
                     if (RowData.Tracker.historyItems.Contains(item.Segment.ToUpper()))
