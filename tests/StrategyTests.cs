@@ -206,40 +206,6 @@ namespace Tests
         }
 
         [Fact]
-        public void TradeGuideTrackerListsTheDaysSignalsAndMarksTheTargetHitOnATick()
-        {
-            using (var client = new StrategyClient())
-            {
-                var tracker = client.Open<TradeGuideSignalTracker>("&Trade Guide Signal Tracker");
-                // The client's stock selection (80), its trading planner (79: exit once the
-                // reward reaches 1 x the risk) and the day's signals (68: a pair-strategy buy of
-                // RELIANCE at 2550, stop 2500, target 2601; its status the entry word, id 43914).
-                client.Reply((byte)80, new TGSClientStockSelection { Exch = 'N', ScripCode = 2885, StrategyType = 63, SegmentLen = 4, Segment = "CASH".PadRight(20).ToCharArray() });
-                client.Reply((byte)79, new TEODTradePlannerSaveRecord { ClientCode = new char[20], StrategyType = 63, Exch = 'N', ScripCode = 2885, ExitMethod = 0, ExitMethodValue = 1, ExecutionType = 1, CashAmt = 50000 });
-                TradeGuideSignalRecord signal = Signal(2885, 'B', 2550, T(43914));
-                signal.StopLoss = signal.EntryStopLoss = 2500;
-                signal.PeakPrice = 2601;
-                signal.Reserved2 = 63;
-                client.Reply((byte)68, signal);
-                var rows = (System.ComponentModel.BindingList<TGSSignalBase>)StrategyClient.Get(tracker, "allSignals");
-                Assert.Equal(1, rows.Count);
-                Assert.Equal("RELIANCE", rows[0].ScripName);
-                Assert.Equal(2550f, rows[0].EntryPrice);
-                // The signals view leaves the load's empty list for the day's signals.
-                Assert.Equal(1, ((DevExpress.XtraGrid.Views.Grid.GridView)StrategyClient.Get(tracker, "allSignalsView")).RowCount);
-
-                // Under the target the row follows the price; at 2610 (risk 50, reward 60) the
-                // target is hit.
-                client.Trade('N', 2885, DateTime.Now, 2580f, 100, 100);
-                Assert.Equal(2580f, rows[0].CMP);
-                Assert.False(rows[0].FlagTargetHit);
-                client.Trade('N', 2885, DateTime.Now.AddSeconds(1), 2610f, 100, 200);
-                Assert.Equal(2610f, rows[0].CMP);
-                Assert.True(rows[0].FlagTargetHit);
-            }
-        }
-
-        [Fact]
         public void ConditionTrackerListsTheGroupsScripsWhoseTickMeetsTheTypedCondition()
         {
             using (var client = new StrategyClient())

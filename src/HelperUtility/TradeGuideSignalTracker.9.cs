@@ -381,6 +381,11 @@ namespace HelperUtility
             xr6PDxag7Zc.SaveLayoutToXml(this.lastSymbol);
             alertView.SaveLayoutToXml(this.fourthGridLayoutPath);
             fifthSignalsView.SaveLayoutToXml(this.connectionState);
+            // The hub outlives the window: a closed tracker takes no more of its replies and
+            // ticks (the hub stops handing a reply on at the first handler that throws).
+            broadCastConverter.SSDataOut -= ProcessReplies;
+            broadCastConverter.SSDataOut -= ProcessTradeGuideReply;
+            broadCastConverter.BMDataOut -= OnBroadcastDataOut;
         }
 
         /// <summary>

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using HelperUtility;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The trackers as the Terminal's Windows menu opens them, filled by the EOD server stand-in
+    /// (its TradeGuide.csv: the day's signals of RELIANCE and TCS, a training of USER1 to rate)
+    /// and ticked through the hub's feed path.
+    /// </summary>
+    public class TrackersTests
+    {
+        /// <summary>
+        /// Acts on the first open form of this type as soon as one shows (a modal dialog holds the
+        /// test's own thread); the forms acted on are counted.
+        /// </summary>
+        private sealed class Dialogs : IDisposable
+        {
+            private readonly Timer timer = new Timer { Interval = 50 };
+            public int Count;
+
+            public Dialogs(string type, Action<Form> act)
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type && f.Visible);
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    Count++;
+                    act(form);
+                    timer.Start();
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>The feedback dialog that opens for USER1's unrated training, answered with Submit.</summary>
+        private static Dialogs SubmitFeedback()
+        {
+            return new Dialogs("frmFeedback", f => ((Button)StrategyClient.Get(f, "btnSubmit")).PerformClick());
+        }
+
+        private static TradeGuideSignalTracker OpenTradeGuide(StrategyClient client)
+        {
+            var tracker = client.Open<TradeGuideSignalTracker>("&Trade Guide Signal Tracker");
+            var signals = (BindingList<TGSSignalBase>)StrategyClient.Get(tracker, "allSignals");
+            Assert.True(StrategyClient.WaitFor(() => signals.Count == 2 && !(bool)StrategyClient.Get(tracker, "isLocked")));
+            return tracker;
+        }
+
+        [Fact]
+        public void TradeGuideTrackerFillsFromTheEodServerAndItsPlannerMarksATargetAndAStopHitOnTicks()
+        {
+            using (var client = new StrategyClient())
+            using (SubmitFeedback())
+            {
+                var tracker = OpenTradeGuide(client);
+                // The day's signals of strategy 63 show their values in the grid's bound columns.
+                var view = (GridView)StrategyClient.Get(tracker, "allSignalsView");
+                int reliance = Enumerable.Range(0, view.RowCount).Single(i => (int)view.GetRowCellValue(i, "ScripCode") == 2885);
+                Assert.Equal("RELIANCE", view.GetRowCellValue(reliance, "ScripName"));
+                Assert.Equal(2550f, view.GetRowCellValue(reliance, "EntryPrice"));
+
+                // The stock selection lists strategy 64's scrips: RELIANCE exits at 1 x its risk,
+                // TCS at a 0.05% custom stop-loss; Save sends the planner to the server.
+                ((TabControl)StrategyClient.Get(tracker, "mainTabs")).SelectedIndex = 1;
+                var grid = (DataGridView)StrategyClient.Get(tracker, "signalGrid");
+                var execution = (List<string>)StrategyClient.Get(tracker, "outputLines");
+                var exitMethods = (List<string>)StrategyClient.Get(tracker, "columnNames");
+                Assert.Equal(new[] { "RELIANCE", "TCS" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["Symbol"].Value).OrderBy(n => n));
+                foreach (DataGridViewRow row in grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
+                {
+                    bool isReliance = (string)row.Cells["Symbol"].Value == "RELIANCE";
+                    row.Cells["Execution"].Value = execution[1];
+                    row.Cells["CashAmt"].Value = 50000;
+                    row.Cells["Slippage"].Value = "0";
+                    row.Cells["CustSLPcnt"].Value = isReliance ? "0" : "0.05";
+                    if (isReliance)
+                    {
+                        row.Cells["ExitMethod"].Value = exitMethods[0];
+                        row.Cells["ExitMethodValue"].Value = "1";
+                    }
+                }
+                ((Button)StrategyClient.Get(tracker, "btnSave")).PerformClick();
+                Assert.True(StrategyClient.WaitFor(() => !client.Hub.SaveSelectionReqInProcess));
+                Assert.Equal(2, ((Array)StrategyClient.Get(tracker, "clientSelections")).Length);
+
+                // Strategy 64: RELIANCE bought at 2552 (stop 2545, target 2559), TCS sold at 4130.
+                var rows = (BindingList<TGSSignalBase>)StrategyClient.Get(tracker, "closedSignals");
+                DateTime t = DateTime.Now;
+                client.Trade('N', 2885, t, 2556f, 100, 100);
+                Assert.False(rows.Single(r => r.ScripCode == 2885).FlagTargetHit);
+                client.Trade('N', 2885, t.AddSeconds(1), 2559.5f, 100, 200);
+                Assert.True(rows.Single(r => r.ScripCode == 2885).FlagTargetHit);
+                client.Trade('N', 11536, t.AddSeconds(2), 4131f, 100, 100);
+                Assert.False(rows.Single(r => r.ScripCode == 11536).FlagCustomSLHit);
+                client.Trade('N', 11536, t.AddSeconds(3), 4133f, 100, 200);
+                Assert.True(rows.Single(r => r.ScripCode == 11536).FlagCustomSLHit);
+            }
+        }
+
+        [Fact]
+        public void TradeGuideTrackerLayoutComesBackAfterReopening()
+        {
+            using (var client = new StrategyClient())
+            using (SubmitFeedback())
+            {
+                var tracker = OpenTradeGuide(client);
+                ((Button)StrategyClient.Get(tracker, "panelTwoHide")).PerformClick();
+                tracker.Close();
+                tracker = OpenTradeGuide(client);
+                Assert.False(((Panel)StrategyClient.Get(tracker, "panelTwo")).Visible);
+                Assert.True(((Panel)StrategyClient.Get(tracker, "bottomPanel")).Visible);
+            }
+        }
+
+        [Fact]
+        public void TradeGuideTrackerAsksForTheTrainingFeedbackUntilItIsGiven()
+        {
+            using (var client = new StrategyClient())
+            using (var feedback = SubmitFeedback())
+            {
+                OpenTradeGuide(client).Close();
+                Assert.True(StrategyClient.WaitFor(() => feedback.Count == 1));
+                // The server has the ratings now: the next opening asks for none.
+                OpenTradeGuide(client);
+                StrategyClient.Pump(500);
+                Assert.Equal(1, feedback.Count);
+            }
+        }
+
+        [Fact]
+        public void TradeGuideTrackerWritesTheMisReport()
+        {
+            using (var client = new StrategyClient())
+            using (SubmitFeedback())
+            using (new Dialogs("FrmSetting", f => ((Button)f.Controls.Find("okButton", true)[0]).PerformClick()))
+            {
+                var tracker = OpenTradeGuide(client);
+                ((Button)StrategyClient.Get(tracker, "btnExport")).PerformClick();
+                Assert.Contains("Status", client.Boxes);
+                string report = Directory.GetFiles(BroadCastConverterObj.ExportFilePath.Replace('\\', '/'), "Outstanding_position_file_*.csv").Single();
+                Assert.StartsWith("Outstanding Position", File.ReadAllText(report));
+            }
+        }
+
+        [Fact]
+        public void TradeGuideTrackerShowsTheCorporateActionsOfARowsScrip()
+        {
+            using (var client = new StrategyClient())
+            using (SubmitFeedback())
+            {
+                var tracker = OpenTradeGuide(client);
+                var view = (GridView)StrategyClient.Get(tracker, "allSignalsView");
+                var grid = ((Control)StrategyClient.Get(tracker, "dataGrid")).Controls.OfType<DataGridView>().Single();
+                int tcs = Enumerable.Range(0, view.RowCount).Single(i => (int)view.GetRowCellValue(i, "ScripCode") == 11536);
+                // A right click on TCS's row opens the row menu.
+                var cell = grid.GetCellDisplayRectangle(0, tcs, false);
+                var click = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0);
+                StrategyClient.Call(grid, "OnMouseDown", click);
+                StrategyClient.Call(grid, "OnMouseUp", click);
+                Assert.True(((ContextMenuStrip)StrategyClient.Get(tracker, "gridContextMenu")).Visible);
+                DataTable actions = null;
+                using (new Dialogs("FormCorporateAction", f => { actions = (DataTable)((DataGridView)f.Controls[0]).DataSource; f.Close(); }))
+                    ((ToolStripMenuItem)StrategyClient.Get(tracker, "corporateActionMenuItem")).PerformClick();
+                // EodData.csv's dividend of TCS.
+                DataRow action = Assert.Single(actions.Rows.Cast<DataRow>());
+                Assert.Equal(new DateTime(2024, 6, 5), action["ExDate"]);
+                Assert.Equal("Dividend", action["Type"]);
+            }
+        }
+    }
+}
