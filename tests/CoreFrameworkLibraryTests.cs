@@ -147,6 +147,40 @@ namespace Tests
             Assert.Equal(new byte[] { 10, 20, 30 }, wrapper.GetUnWrappedData(masked, out type));
         }
 
+        [Fact]
+        public void TcpServerSwitchedOffAndOnAgainServesAClient()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var read = new System.Collections.Concurrent.BlockingCollection<string>();
+            var server = new ServerTCPEndPoint();
+            server.OnReadFromClient = (data, length, context) => read.Add(System.Text.Encoding.ASCII.GetString(data, 0, (int)length));
+            server.PortNo = port;
+            var unhandled = new System.Collections.Concurrent.ConcurrentQueue<object>();
+            UnhandledExceptionEventHandler watch = (sender, e) => unhandled.Enqueue(e.ExceptionObject);
+            AppDomain.CurrentDomain.UnhandledException += watch;
+            string got;
+            for (int round = 0; round < 10; round++)
+            {
+                server.Active = true;
+                using (var client = new System.Net.Sockets.TcpClient("127.0.0.1", port))
+                {
+                    string text = "round " + round;
+                    client.GetStream().Write(System.Text.Encoding.ASCII.GetBytes(text), 0, text.Length);
+                    Assert.True(read.TryTake(out got, 10000));
+                    Assert.Equal(text, got);
+                    // Switched off with the client still there: a failed accept must not hand that
+                    // closed client to a new reader (whose unhandled exception ended the process).
+                    server.Active = false;
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
+            AppDomain.CurrentDomain.UnhandledException -= watch;
+            Assert.DoesNotContain(unhandled, e => e.ToString().Contains("TcpClientContext"));
+        }
+
         private static DBConnectionParams Oracle(string address)
         {
             // The Oracle connection takes its user from DatabaseName (see OracleConnectionClass).
@@ -166,6 +200,50 @@ namespace Tests
             command.Prepare();
             Assert.Equal("coretest/coretest", command.ExecuteScalar());
             connection.Active = false;
+        }
+
+        [Fact]
+        public void DbTesterSavesTheTypeChosenInItsList()
+        {
+            var manager = new DBConnectionManager(null);
+            // Stored: a refused address, so the check opens the tester, which shows the stored type.
+            manager.Params = Oracle("127.0.0.1:1/coretest");
+            int refusals = 0;
+            object shown = null;
+            var answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    refusals++;
+                    box.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+                FormDBConnectionTester tester = System.Windows.Forms.Application.OpenForms.OfType<FormDBConnectionTester>().FirstOrDefault(f => f.Visible);
+                if (tester == null || refusals == 0)
+                    return;
+                System.Func<string, System.Windows.Forms.Control> field = name => tester.Controls.Find(name, true)[0];
+                var list = (System.Windows.Forms.ComboBox)field("cfServerBarmTypecb");
+                if (shown == null)
+                {
+                    shown = list.SelectedItem;
+                    list.SelectedItem = "Oracle";
+                    field("DBConnectionAliasTB").Text = "127.0.0.1:5432/coretest";
+                    tester.BeginInvoke((System.Action)(() => ((System.Windows.Forms.Button)field("bOKButton")).PerformClick()));
+                }
+                else if (refusals > 1)
+                    tester.BeginInvoke((System.Action)(() => ((System.Windows.Forms.Button)field("bCancelButton")).PerformClick()));
+            };
+            answer.Start();
+            // The dialog's message loop leaves its own synchronization context on this thread:
+            // the next tests' awaits would be posted to a loop that no longer runs.
+            var context = System.Threading.SynchronizationContext.Current;
+            bool connected = manager.CheckConnection();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            answer.Dispose();
+            Assert.Equal("Oracle", shown);
+            Assert.Equal(RDBMSType.Oracle, manager.Params.DatabaseType);
+            Assert.True(connected);
+            Assert.Equal(1, refusals);
         }
 
         private class Lines : IObserver<string>

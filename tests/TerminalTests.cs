@@ -1,5 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using HelperUtility;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace Tests
@@ -52,6 +59,239 @@ namespace Tests
                 Assert.False(form.IsDisposed);
                 Assert.IsType<HelperUtility.Subscription>(form.MdiChildren.Single());
                 form.Close();
+            }
+        }
+    
+        [Fact]
+        public void ALiveDailyBarHasTheDaysOpenAndLow()
+        {
+            using (var start = new Start())
+            {
+                Assert.Equal("Masters: None", start.Form.StatusText.Text);
+                // The chart opens after the day's first two trades: the feed gives their open and low.
+                Assert.True(ChartSession.Pump(() => start.Iqs.Released >= 2));
+                start.Form.Hub.ShowChartFor('N', 2885, "", 'D', -2, DockState.Document);
+                FrmChartNew chart = start.Form.Hub.ChartList.Last();
+                Assert.True(ChartSession.Pump(() => chart.DataBarCnt > 0 && chart.DataArray[chart.DataBarCnt - 1].Close == 2557.86f, 20000));
+                ChartRecord day = chart.DataArray[chart.DataBarCnt - 1];
+                Assert.Equal((int)new DateTime(2024, 6, 14).ToOADate(), day.TradeDate);
+                Assert.Equal(2554.35f, day.Open);
+                Assert.Equal(2551.20f, day.Low);
+            }
+        }
+
+        [Fact]
+        public void AnOutMessageShowsInTheStatusBar()
+        {
+            using (var start = new Start())
+            {
+                // The trade-guide tracker's service badge asks the host program to open its link.
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Trade Guide Signal Tracker").PerformClick();
+                var tracker = start.Form.MdiChildren.OfType<TradeGuideSignalTracker>().Single();
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker.Controls.Find("badgeBox", true).Single(), new object[] { EventArgs.Empty });
+                Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text.StartsWith("OpenLink: ")));
+                Assert.Equal("OpenLink: " + start.Form.Hub.ServiceReqHyperLink, start.Form.StatusText.Text);
+            }
+        }
+
+        [Fact]
+        public void SpreadWatchsGroupPickerListsTheMastersGroupsAndTheExchangesOfTheUsersRights()
+        {
+            // Rights to NSE and NSEFO (bits 0 and 2): BSE's group is left out; the tracker
+            // categories, numbered apart, are NSE ALL and BSE ALL.
+            using (var start = new Start(1000, "ExchangeRights", "5"))
+            {
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Spread &Watch").PerformClick();
+                var watch = start.Form.MdiChildren.OfType<SpreadWatch>().Single();
+                string[] groups = null;
+                ChartSession.WhenShown<frmGroupSelect>(picker =>
+                {
+                    var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
+                    groups = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
+                    ChartSession.ClickCell(grid, 0, 0);
+                });
+                ChartSession.Find<Button>(watch, "btnGroupSelect").PerformClick();
+                Assert.Equal(new[] { "Nifty 50", "Nifty IT", "NSE ALL", "BSE ALL" }, groups);
+                // Nifty 50's scrips.
+                var scrips = ChartSession.Find<DataGridView>(watch, "gvSelectedScripsInfo");
+                Assert.Equal(new[] { "RELIANCE", "TCS" }, scrips.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Name"].Value)).Where(n => n != "").ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheQuickFeedsIntradayHistoryByNameAndByCodeReachesCharts()
+        {
+            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 60000))
+            using (var cache = new FensatixFeedServer.CacheService())
+            {
+                feed.Start(0, 0);
+                cache.Start(0);
+                Intellect.IP = Intellect.SubsIp = "127.0.0.1";
+                Intellect.Port = cache.Port;
+                using (var start = new Start(1000, "BcastFensatix", "Y", "UserId", "USER1", "IqsPort", feed.FeedPort.ToString(), "FensatixHistoryPort", feed.HttpPort.ToString()))
+                {
+                    Assert.True(ChartSession.Pump(() => BroadCastConverterObj.IsFensatixConnected));
+                    // RELIANCE's NSE history is asked for by its name, the BSE one by code.
+                    start.Form.Hub.ShowChartFor('N', 2885, "", 'I', -2, DockState.Document);
+                    start.Form.Hub.ShowChartFor('B', 500325, "", 'I', -2, DockState.Document);
+                    var charts = start.Form.Hub.ChartList;
+                    Func<FrmChartNew, float[]> closes = chart => chart.DataArray.Take(chart.DataBarCnt).Select(b => b.Close).ToArray();
+                    Assert.True(ChartSession.Pump(() => new[] { 2455f, 2460f, 2458f, 2462f }.All(closes(charts[0]).Contains)
+                        && new[] { 2773f, 2770.5f, 2774f, 2769f }.All(closes(charts[1]).Contains), 20000));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheQuickFeedsRefusalOfAUserWithoutIdShowsInTheStatusBar()
+        {
+            using (var cache = new FensatixFeedServer.CacheService())
+            {
+                cache.Start(0);
+                Intellect.IP = Intellect.SubsIp = "127.0.0.1";
+                Intellect.Port = cache.Port;
+                using (var start = new Start(1000, "BcastFensatix", "Y", "UserId", ""))
+                    Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text == "Feed error 0: ERROR#DNX#0!"));
+            }
+        }
+
+        [Fact]
+        public void TheWindowsSaveIntoTheFoldersTheStartMakes()
+        {
+            using (var start = new Start())
+            {
+                // Find scrip's export, its message box answered as it opens.
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Find Scrip").PerformClick();
+                var find = start.Form.MdiChildren.OfType<FindScripCodeByScripName>().Single();
+                EventHandler idle = null;
+                idle = (o, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (box == null)
+                        return;
+                    Application.Idle -= idle;
+                    box.Close();
+                };
+                Application.Idle += idle;
+                ((Button)StrategyClient.Get(find, "btnExport")).PerformClick();
+                Assert.Equal("Scrip Name,Scrip Code", File.ReadAllLines(Path.Combine(FindScripCodeByScripName.ExportFilePath, "Data.csv")).Single());
+                // The strategy window's grid layout, saved as it closes.
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Strategy").PerformClick();
+                start.Form.MdiChildren.OfType<StrategyForm>().Single().Close();
+                Assert.True(File.Exists(Path.Combine(BroadCastConverterObj.SettingPath, "stg", "STAGridView.xml")));
+            }
+        }
+
+        [Fact]
+        public void ExitClosesTheMainWindowWithEveryWindowOpen()
+        {
+            using (var start = new Start())
+            {
+                foreach (ToolStripItem item in start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().Where(i => i.Text != "&Chart"))
+                    item.PerformClick();
+                Assert.Contains(start.Form.MdiChildren, c => c is FormShiftingTracker);
+                start.Form.FileMenu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "E&xit").PerformClick();
+                Assert.True(start.Form.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void TicksOfASubscribedScripComeBackAfterTheFeedRestarts()
+        {
+            using (var start = new Start(500))
+            {
+                // A chart subscribes RELIANCE; the feed stops during the day and starts again on its
+                // port with the day's later trades, and the hub's timer logs in again.
+                start.Form.Hub.ShowChartFor('N', 2885, "", 'D', -2, DockState.Document);
+                Assert.True(ChartSession.Pump(() => start.Iqs.Released >= 2));
+                start.Iqs.Dispose();
+                using (var later = new IqsServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Terminal", "Later.csv"), 500, 5000))
+                {
+                    later.Start(start.Iqs.Port);
+                    int reliance = start.Form.Hub.ExchData[0].LocateScripByCode(2885);
+                    Assert.True(ChartSession.Pump(() => start.Form.Hub.ExchData[0].ScripData[reliance].LastTickRate == 2559.10f, 60000));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The start behind the licensed state, its settings pointing at stand-ins on free ports:
+        /// the IQS feed replaying data/Terminal/Ticks.csv and the EOD server.
+        /// </summary>
+        private sealed class Start : IDisposable
+        {
+            public readonly IqsServer.FeedServer Iqs;
+            public readonly EodServer.EodServer Eod;
+            public readonly Terminal.MainForm Form;
+            private readonly Licensed _licensed = new Licensed();
+            private readonly List<string> _keys = new List<string>();
+            private readonly string _cwd = Environment.CurrentDirectory;
+            private readonly string home = Path.Combine(Path.GetTempPath(), "terminal-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            private readonly Dictionary<FieldInfo, object> _paths = new Dictionary<FieldInfo, object>();
+
+            public Start(int intervalMs = 1000, params string[] settings)
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                Iqs = new IqsServer.FeedServer(Path.Combine(dir, "data", "Terminal", "Ticks.csv"), intervalMs, 5000);
+                Iqs.Start(0);
+                Eod = new EodServer.EodServer(Path.Combine(dir, "EodData.csv"), 10);
+                Eod.Start(0, 0);
+                settings = new[] { "IqsPort", Iqs.Port.ToString(), "StrategyServerPort", Eod.StrategyPort.ToString(), "ChartServerPort", Eod.ChartsPort.ToString(),
+                    "MastersFile", Path.Combine(dir, "MASTER_FILE.txt"), "MastersPassword", "Delear" }.Concat(settings).ToArray();
+                for (int i = 0; i < settings.Length; i += 2)
+                {
+                    Set(settings[i], settings[i + 1]);
+                    _keys.Add(settings[i]);
+                }
+                // The hub's install folders in a fresh folder, made by the start; it runs in its exe's
+                // folder (Program.Main), where the hub unzips the masters.
+                foreach (FieldInfo path in typeof(BroadCastConverterObj).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.Name.EndsWith("Path"))
+                    .Concat(new[] { typeof(FindScripCodeByScripName).GetField("ExportFilePath", BindingFlags.Static | BindingFlags.NonPublic) }))
+                {
+                    _paths[path] = path.GetValue(null);
+                    path.SetValue(null, path.Name == "BasePath" ? home : home + path.Name + Path.DirectorySeparatorChar);
+                }
+                Terminal.Program.CreateFolders();
+                Environment.CurrentDirectory = Application.StartupPath;
+                Form = new Terminal.MainForm();
+                Form.Show();
+                Application.DoEvents();
+            }
+
+            /// <summary>
+            /// A setting of the start's .config (here the test host's) as if its file held it: the
+            /// settings Mono has read from the file (its configuration system reads them once).
+            /// </summary>
+            public static void Set(string key, string value)
+            {
+                object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                Configuration config = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system, null);
+                config.AppSettings.Settings.Remove(key);
+                if (value != null)
+                    config.AppSettings.Settings.Add(key, value);
+            }
+
+            public void Dispose()
+            {
+                foreach (string key in _keys)
+                    Set(key, null);
+                Environment.CurrentDirectory = _cwd;
+                foreach (var path in _paths)
+                    path.Key.SetValue(null, path.Value);
+                // The hub's reconnect timer and its feed link end with the program.
+                if (Form.Hub != null)
+                {
+                    ((System.Timers.Timer)typeof(BroadCastConverterObj).GetField("reconnectTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form.Hub)).Stop();
+                    Form.Hub.Connection.IQSSoc.Disconnect();
+                    Form.Hub.Disconnect_FensatixBcast();
+                }
+                BroadCastConverterObj.IsBcastFensatix = false;
+                if (!Form.IsDisposed)
+                    Form.Close();
+                Form.Dispose();
+                Iqs.Dispose();
+                Eod.Dispose();
+                _licensed.Dispose();
             }
         }
     }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using HelperUtility;
 using WeifenLuo.WinFormsUI.Docking;
@@ -54,6 +56,16 @@ namespace Terminal
             Load += (s, e) => StartHub();
         }
 
+        /// <summary>
+        /// Closing the main window ends the program with any window open: a child that cancels
+        /// its close (the shifting tracker hides itself instead) does not keep the program up.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            e.Cancel = false;
+        }
+
         /// <summary>A menu item that opens one of the client's windows as a child of this one.</summary>
         private void AddWindow(string text, Func<object> open)
         {
@@ -89,6 +101,16 @@ namespace Terminal
             }
             Hub.ChartIsMdi = true;
             Hub.MdiParent = this;
+            // The out-messages for the program that carries the client (orders, links, signals):
+            // this start shows each, its type and its data, in the status bar.
+            Hub.MsgOut += (type, message) => BeginInvoke((Action)(() => StatusText.Text = type + ": " + AsText(message)));
+            // The exchanges the user has rights to (a bit per exchange) and the quick feed's history
+            // server, as a broker login sets them.
+            BroadCastConverterObj.BCExchangeRule = int.Parse(Setting("ExchangeRights", "0"));
+            BroadCastConverterObj.Fensatix_IntraHistIp = Setting("FensatixHistoryHost", "127.0.0.1");
+            BroadCastConverterObj.Fensatix_IntraHistPort = int.Parse(Setting("FensatixHistoryPort", "7002"));
+            // "N": the hub's full variant (its system studies and the chart's back-test), as a host sets it.
+            Hub.CallLimitedIntraProperty = Setting("LimitedIntraData", "Y") == "Y";
             Hub.StratServerIP = Setting("ServerHost", "127.0.0.1");
             Hub.StratServerPort1 = int.Parse(Setting("StrategyServerPort", "20001"));
             Hub.StratServerPort2 = int.Parse(Setting("ChartServerPort", "20002"));
@@ -110,7 +132,16 @@ namespace Terminal
             login.Junk = new byte[43];
             // "Y": the feed is the quick feed (Fensatix) behind its cache service, as a broker login sets it.
             BroadCastConverterObj.IsBcastFensatix = Setting("BcastFensatix", "N") == "Y";
-            Hub.TcpConnectToIQS(Setting("IqsHost", "127.0.0.1"), int.Parse(Setting("IqsPort", "7100")), login, (records, error) => { });
+            // A refusal of the feed or its cache service shows in the status bar.
+            Hub.TcpConnectToIQS(Setting("IqsHost", "127.0.0.1"), int.Parse(Setting("IqsPort", "7100")), login, (records, error) => { },
+                (code, description) => BeginInvoke((Action)(() => StatusText.Text = "Feed error " + code + ": " + description)));
+        }
+
+        /// <summary>An out-message's data as text: a list's items joined, anything else as it prints.</summary>
+        internal static string AsText(object message)
+        {
+            IEnumerable items = message as IEnumerable;
+            return items == null || message is string ? Convert.ToString(message) : string.Join("; ", items.Cast<object>());
         }
 
         /// <summary>A setting of the exe's .config, or the default when it holds none.</summary>
