@@ -10,8 +10,8 @@ namespace HelperUtility
     {
         /// <summary>
         /// Each tick of a scrip of the chosen group is tested, once validation is ticked, against
-        /// the ticked formulas: all of them under "And", any of them under "Or", a tick inside the
-        /// previous-close range when that filter is on. A match adds a row to the grid and pops
+        /// the ticked formulas: all of them under "And", any of them under "Or", after the
+        /// window's range, quantity and value filters. A match adds a row to the grid and pops
         /// the notifier with the scrip.
         /// </summary>
         private void amb_BMDataOut(IBcastCompleteRec rec)
@@ -31,13 +31,13 @@ namespace HelperUtility
                 cp = exchPos;
                 er = scripPos;
                 ScripData_Record scrip = laq[cp].ScripData[er];
-                if (chkPclose.Checked)
-                {
-                    float from, to;
-                    if (float.TryParse(txtPCloseFrom.Text, out from) && float.TryParse(txtPCloseTo.Text, out to)
-                        && (scrip.PrevDayClose < from || scrip.PrevDayClose > to))
-                        return;
-                }
+                // The ticked options hold back a scrip whose previous close, spot (traded) rate or
+                // change lies outside the From..To range, the quantity and value boxes a trade
+                // smaller than theirs (rate x quantity for the value; a box with no number sets
+                // no limit).
+                if (OutOfRange(chkPclose, scrip.PrevDayClose) || OutOfRange(chkSpotRate, scrip.LastTickRate) || OutOfRange(chkChange, scrip.PercentChange)
+                    || Below(AdvEditQty, scrip.LastTickQty) || Below(AdvEditValue, (double)scrip.LastTickRate * scrip.LastTickQty))
+                    return;
                 List<string> formulas = new List<string>();
                 if (chkConditions.Checked) formulas.Add(txtCondition.Text);
                 if (chkExpr1.Checked) formulas.Add(txtExpr1.Text);
@@ -67,6 +67,18 @@ namespace HelperUtility
             {
                 IntellectExtensions.Log(ex);
             }
+        }
+
+        private bool OutOfRange(CheckBox option, float value)
+        {
+            float from, to;
+            return option.Checked && float.TryParse(txtPCloseFrom.Text, out from) && float.TryParse(txtPCloseTo.Text, out to) && (value < from || value > to);
+        }
+
+        private static bool Below(TextBox limit, double value)
+        {
+            double least;
+            return double.TryParse(limit.Text, out least) && value < least;
         }
     }
 }
