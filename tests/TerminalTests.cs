@@ -218,7 +218,7 @@ namespace Tests
         /// The start behind the licensed state, its settings pointing at stand-ins on free ports:
         /// the IQS feed replaying data/Terminal/Ticks.csv and the EOD server.
         /// </summary>
-        private sealed class Start : IDisposable
+        internal sealed class Start : IDisposable
         {
             public readonly IqsServer.FeedServer Iqs;
             public readonly EodServer.EodServer Eod;

@@ -183,5 +183,75 @@ namespace Tests
                 Assert.Equal("Dividend", action["Type"]);
             }
         }
+
+        /// <summary>
+        /// Ticks the tracker's box the way a click does (its Click handlers run) and picks the
+        /// first group of the start's picker (Nifty 50: RELIANCE and TCS) when it opens.
+        /// </summary>
+        private static void PickNifty50(Action open)
+        {
+            string first = null;
+            ChartSession.WhenShown<frmGroupSelect>(picker =>
+            {
+                var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
+                first = Convert.ToString(grid[0, 0].Value);
+                ChartSession.ClickCell(grid, 0, 0);
+            });
+            open();
+            Assert.Equal("Nifty 50", first);
+        }
+
+        private static void Click(CheckBox box)
+        {
+            StrategyClient.Call(box, "OnClick", EventArgs.Empty);
+        }
+
+        [Fact]
+        public void ConditionTrackerListsTheGroupsTradesThatPassItsFiltersAndATypedCondition()
+        {
+            // The IQS stand-in's RELIANCE trades, 3 s apart: 120 at 2554.35, 100 at 2551.20, 250 at
+            // 2555.77, 70 at 2557.86.
+            using (var start = new TerminalTests.Start(3000, "ExchangeRights", "7"))
+            {
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Con&dition Tracker").PerformClick();
+                var tracker = start.Form.MdiChildren.OfType<Condition_Tracker>().Single();
+                PickNifty50(() => ((Button)StrategyClient.Get(tracker, "btnBrowse")).PerformClick());
+                // Any last price but 2500 gives 1; trades under 110 and prices outside 2555..3000
+                // are held back.
+                ((TextBox)StrategyClient.Get(tracker, "txtCondition")).Text = StringResources.Strings.KX0HrYNeb(47692) + "-2500 ? 1 : 0";
+                Click((CheckBox)StrategyClient.Get(tracker, "chkConditions"));
+                ((TextBox)StrategyClient.Get(tracker, "AdvEditQty")).Text = "110";
+                ((TextBox)StrategyClient.Get(tracker, "txtPCloseFrom")).Text = "2555";
+                ((TextBox)StrategyClient.Get(tracker, "txtPCloseTo")).Text = "3000";
+                Click((CheckBox)StrategyClient.Get(tracker, "chkSpotRate"));
+                Click((CheckBox)StrategyClient.Get(tracker, "chkValidate"));
+                var grid = (DataGridView)StrategyClient.Get(tracker, "ASGTickQuery");
+                Assert.True(ChartSession.Pump(() => start.Iqs.Released >= 6, 60000));
+                StrategyClient.Pump(500);
+                var quantities = grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells[6].Value).ToList();
+                Assert.Contains(250, quantities);
+                Assert.DoesNotContain(120, quantities);
+                Assert.DoesNotContain(100, quantities);
+                Assert.DoesNotContain(70, quantities);
+            }
+        }
+
+        [Fact]
+        public void EventsTrackerAlertsOnTheDaysHighAndLowFromTheFeed()
+        {
+            // RELIANCE trades 3 s apart at 2554.35, 2551.20 (the day's low), 2555.77 and 2557.86
+            // (new highs); the IQS stand-in follows each with the day's prices.
+            using (var start = new TerminalTests.Start(3000, "ExchangeRights", "7"))
+            {
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Events Tracker").PerformClick();
+                var tracker = start.Form.MdiChildren.OfType<EventsTracker>().Single();
+                PickNifty50(() => ((CheckBox)StrategyClient.Get(tracker, "ScripFilterCheck")).Checked = true);
+                ((CheckBox)StrategyClient.Get(tracker, "CheckBoxAtHighOfDay")).Checked = true;
+                ((CheckBox)StrategyClient.Get(tracker, "CheckBoxAtLowOfDay")).Checked = true;
+                ((Button)StrategyClient.Get(tracker, "startButton")).PerformClick();
+                var grid = (DataGridView)StrategyClient.Get(tracker, "columnGrid");
+                Assert.True(ChartSession.Pump(() => grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells[7].Value == "HiDay - 2557.86"), 60000));
+            }
+        }
     }
 }
