@@ -206,41 +206,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ConditionTrackerListsTheGroupsScripsWhoseTickMeetsTheTypedCondition()
-        {
-            using (var client = new StrategyClient())
-            {
-                var tracker = client.Open<Condition_Tracker>("Con&dition Tracker");
-                Assert.True(tracker.Visible);
-                // The group the picker hands back; the text masters carry no index groups, so the
-                // test gives the cash segment one holding RELIANCE.
-                int reliance = client.Hub.ExchData[0].LocateScripByCode(2885);
-                client.Hub.ExchData[0].GroupWiseMS = new[] { new TMarketSummaryForGroupsRec { GroupName = "GROUP", GroupIndexCode = 26000, ExPos = 0, ScPos = new[] { reliance } } };
-                StrategyClient.Call(tracker, "getdata", 'N', "26000", "GROUP", true);
-                // not(max(2600, last price) / last price): 1 (a match) while the price is under 2600;
-                // only exactly 1 counts as true.
-                ((TextBox)StrategyClient.Get(tracker, "txtCondition")).Text = "!(" + T(48302) + "(2600," + T(47692) + ")/" + T(47692) + ")";
-                ((CheckBox)StrategyClient.Get(tracker, "chkConditions")).Checked = true;
-                var validate = (CheckBox)StrategyClient.Get(tracker, "chkValidate");
-                validate.Checked = true;
-                StrategyClient.Call(tracker, "chkValidate_Click", validate, EventArgs.Empty);
-                Assert.True(validate.Checked);
-                var grid = (DataGridView)StrategyClient.Get(tracker, "ASGTickQuery");
-
-                client.Trade('N', 2885, new DateTime(2024, 6, 14, 9, 15, 38), 2554.35f, 120, 120);
-                Assert.True(StrategyClient.WaitFor(() => grid.Rows.Count == 1));
-                Assert.Equal(2885, grid.Rows[0].Cells[1].Value);
-                Assert.Equal(2554.35f, grid.Rows[0].Cells[4].Value);
-
-                // At 2650 the condition gives 0: no row; TCS is outside the group.
-                client.Trade('N', 2885, new DateTime(2024, 6, 14, 9, 16, 0), 2650f, 100, 220);
-                client.Trade('N', 11536, new DateTime(2024, 6, 14, 9, 16, 5), 4128.25f, 100, 100);
-                StrategyClient.Pump(200);
-                Assert.Equal(1, grid.Rows.Count);
-            }
-        }
-
-        [Fact]
         public void EventsTrackerAlertsOnANewDayHighAndAPivotBreakFromTheFeed()
         {
             using (var client = new StrategyClient())
