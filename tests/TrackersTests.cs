@@ -48,6 +48,20 @@ namespace Tests
             }
         }
 
+        /// <summary>The start's user for a test's duration (its UserId setting): USER1.</summary>
+        private sealed class User1 : IDisposable
+        {
+            public User1()
+            {
+                TerminalTests.Start.Set("UserId", "USER1");
+            }
+
+            public void Dispose()
+            {
+                TerminalTests.Start.Set("UserId", null);
+            }
+        }
+
         /// <summary>The feedback dialog that opens for USER1's unrated training, answered with Submit.</summary>
         private static Dialogs SubmitFeedback()
         {
@@ -65,6 +79,7 @@ namespace Tests
         [Fact]
         public void TradeGuideTrackerFillsFromTheEodServerAndItsPlannerMarksATargetAndAStopHitOnTicks()
         {
+            using (new User1())
             using (var client = new StrategyClient())
             using (SubmitFeedback())
             {
@@ -116,6 +131,7 @@ namespace Tests
         [Fact]
         public void TradeGuideTrackerLayoutComesBackAfterReopening()
         {
+            using (new User1())
             using (var client = new StrategyClient())
             using (SubmitFeedback())
             {
@@ -131,6 +147,7 @@ namespace Tests
         [Fact]
         public void TradeGuideTrackerAsksForTheTrainingFeedbackUntilItIsGiven()
         {
+            using (new User1())
             using (var client = new StrategyClient())
             using (var feedback = SubmitFeedback())
             {
@@ -146,6 +163,7 @@ namespace Tests
         [Fact]
         public void TradeGuideTrackerWritesTheMisReport()
         {
+            using (new User1())
             using (var client = new StrategyClient())
             using (SubmitFeedback())
             using (new Dialogs("FrmSetting", f => ((Button)f.Controls.Find("okButton", true)[0]).PerformClick()))
@@ -161,6 +179,7 @@ namespace Tests
         [Fact]
         public void TradeGuideTrackerShowsTheCorporateActionsOfARowsScrip()
         {
+            using (new User1())
             using (var client = new StrategyClient())
             using (SubmitFeedback())
             {
