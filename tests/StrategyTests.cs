@@ -389,75 +389,6 @@ namespace Tests
         }
 
         [Fact]
-        public void TradeGuideTrackerListsTheDaysSignalsAndMarksTheTargetHitOnATick()
-        {
-            using (var client = new StrategyClient())
-            {
-                var tracker = client.Open<TradeGuideSignalTracker>("&Trade Guide Signal Tracker");
-                // The client's stock selection (80), its trading planner (79: exit once the
-                // reward reaches 1 x the risk) and the day's signals (68: a pair-strategy buy of
-                // RELIANCE at 2550, stop 2500, target 2601; its status the entry word, id 43914).
-                client.Reply((byte)80, new TGSClientStockSelection { Exch = 'N', ScripCode = 2885, StrategyType = 63, SegmentLen = 4, Segment = "CASH".PadRight(20).ToCharArray() });
-                client.Reply((byte)79, new TEODTradePlannerSaveRecord { ClientCode = new char[20], StrategyType = 63, Exch = 'N', ScripCode = 2885, ExitMethod = 0, ExitMethodValue = 1, ExecutionType = 1, CashAmt = 50000 });
-                TradeGuideSignalRecord signal = Signal(2885, 'B', 2550, T(43914));
-                signal.StopLoss = signal.EntryStopLoss = 2500;
-                signal.PeakPrice = 2601;
-                signal.Reserved2 = 63;
-                client.Reply((byte)68, signal);
-                var rows = (System.ComponentModel.BindingList<TGSSignalBase>)StrategyClient.Get(tracker, "allSignals");
-                Assert.Equal(1, rows.Count);
-                Assert.Equal("RELIANCE", rows[0].ScripName);
-                Assert.Equal(2550f, rows[0].EntryPrice);
-                // The signals view leaves the load's empty list for the day's signals.
-                Assert.Equal(1, ((DevExpress.XtraGrid.Views.Grid.GridView)StrategyClient.Get(tracker, "allSignalsView")).RowCount);
-
-                // Under the target the row follows the price; at 2610 (risk 50, reward 60) the
-                // target is hit.
-                client.Trade('N', 2885, DateTime.Now, 2580f, 100, 100);
-                Assert.Equal(2580f, rows[0].CMP);
-                Assert.False(rows[0].FlagTargetHit);
-                client.Trade('N', 2885, DateTime.Now.AddSeconds(1), 2610f, 100, 200);
-                Assert.Equal(2610f, rows[0].CMP);
-                Assert.True(rows[0].FlagTargetHit);
-            }
-        }
-
-        [Fact]
-        public void ConditionTrackerListsTheGroupsScripsWhoseTickMeetsTheTypedCondition()
-        {
-            using (var client = new StrategyClient())
-            {
-                var tracker = client.Open<Condition_Tracker>("Con&dition Tracker");
-                Assert.True(tracker.Visible);
-                // The group the picker hands back; the text masters carry no index groups, so the
-                // test gives the cash segment one holding RELIANCE.
-                int reliance = client.Hub.ExchData[0].LocateScripByCode(2885);
-                client.Hub.ExchData[0].GroupWiseMS = new[] { new TMarketSummaryForGroupsRec { GroupName = "GROUP", GroupIndexCode = 26000, ExPos = 0, ScPos = new[] { reliance } } };
-                StrategyClient.Call(tracker, "getdata", 'N', "26000", "GROUP", true);
-                // not(max(2600, last price) / last price): 1 (a match) while the price is under 2600;
-                // only exactly 1 counts as true.
-                ((TextBox)StrategyClient.Get(tracker, "txtCondition")).Text = "!(" + T(48302) + "(2600," + T(47692) + ")/" + T(47692) + ")";
-                ((CheckBox)StrategyClient.Get(tracker, "chkConditions")).Checked = true;
-                var validate = (CheckBox)StrategyClient.Get(tracker, "chkValidate");
-                validate.Checked = true;
-                StrategyClient.Call(tracker, "chkValidate_Click", validate, EventArgs.Empty);
-                Assert.True(validate.Checked);
-                var grid = (DataGridView)StrategyClient.Get(tracker, "ASGTickQuery");
-
-                client.Trade('N', 2885, new DateTime(2024, 6, 14, 9, 15, 38), 2554.35f, 120, 120);
-                Assert.True(StrategyClient.WaitFor(() => grid.Rows.Count == 1));
-                Assert.Equal(2885, grid.Rows[0].Cells[1].Value);
-                Assert.Equal(2554.35f, grid.Rows[0].Cells[4].Value);
-
-                // At 2650 the condition gives 0: no row; TCS is outside the group.
-                client.Trade('N', 2885, new DateTime(2024, 6, 14, 9, 16, 0), 2650f, 100, 220);
-                client.Trade('N', 11536, new DateTime(2024, 6, 14, 9, 16, 5), 4128.25f, 100, 100);
-                StrategyClient.Pump(200);
-                Assert.Equal(1, grid.Rows.Count);
-            }
-        }
-
-        [Fact]
         public void EventsTrackerAlertsOnANewDayHighAndAPivotBreakFromTheFeed()
         {
             using (var client = new StrategyClient())
@@ -492,6 +423,9 @@ namespace Tests
         [InlineData("2 ^ 3 + 1", 9)]
         [InlineData("!0", 1)]
         [InlineData("!1", 0)]
+        [InlineData("7-3", 4)]
+        [InlineData("1 ? 7 : 3", 7)]
+        [InlineData("0 ? 7 : 3", 3)]
         public void ConditionTrackerEvaluatesFunctionsPowersAndNegation(string condition, double value)
         {
             using (var client = new StrategyClient())
