@@ -141,7 +141,7 @@ namespace Terminal
         internal static string AsText(object message)
         {
             IEnumerable items = message as IEnumerable;
-            return items == null || message is string ? Convert.ToString(message) : string.Join("; ", items.Cast<object>());
+            return items == null || message is string ? Convert.ToString(message) : "(" + string.Join("; ", items.Cast<object>().Select(AsText)) + ")";
         }
 
         /// <summary>A setting of the exe's .config, or the default when it holds none.</summary>
