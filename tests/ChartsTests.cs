@@ -549,6 +549,11 @@ namespace Tests
                 Assert.True(Application.OpenForms.OfType<FormShowStudyData>().Single().Visible);
                 ChartSession.MenuItem(chart, "ChartMenuItem24").PerformClick();
                 Assert.True(Application.OpenForms.OfType<FormStrategyManager>().Single().Visible);
+                // Closed, it opens again with its panel.
+                Application.OpenForms.OfType<FormStrategyManager>().Single().Close();
+                ChartSession.MenuItem(chart, "ChartMenuItem24").PerformClick();
+                Assert.True(Application.OpenForms.OfType<FormStrategyManager>().Single().Visible);
+                Assert.False(chart.Selection.StrategyProUC1.IsDisposed);
                 // The order feedback lists the chart's studies to pick from.
                 string listed = null;
                 ChartSession.WhenShown<Strategy_Listing>(listing =>

@@ -546,6 +546,10 @@ namespace HelperUtility
         /// <summary>The strategy manager, holding the pro strategy panel of the study dialog.</summary>
         private void OnStrategyManagerClick(object sender, EventArgs e)
         {
+            // A closed manager is disposed: a new one, and the panel taken back before it goes.
+            if (StrategyManagerForm.IsDisposed)
+                StrategyManagerForm = new FormStrategyManager();
+            StrategyManagerForm.FormClosing += (s, a) => Selection.StrategyProUC1.Parent = null;
             StrategyManagerForm.show(Selection.StrategyProUC1);
         }
 
