@@ -88,6 +88,10 @@ namespace Tests
                 // The trade-guide tracker's service badge asks the host program to open its link.
                 start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Trade Guide Signal Tracker").PerformClick();
                 var tracker = start.Form.MdiChildren.OfType<TradeGuideSignalTracker>().Single();
+                // It fills from the EOD stand-in first: its signals' out-message shows, which would
+                // otherwise overwrite the link's, and it unlocks.
+                var signals = (System.ComponentModel.BindingList<TGSSignalBase>)StrategyClient.Get(tracker, "allSignals");
+                Assert.True(ChartSession.Pump(() => signals.Count == 2 && !(bool)StrategyClient.Get(tracker, "isLocked") && start.Form.StatusText.Text.StartsWith("TGSSignals: "), 30000));
                 typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker.Controls.Find("badgeBox", true).Single(), new object[] { EventArgs.Empty });
                 Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text.StartsWith("OpenLink: ")));
                 Assert.Equal("OpenLink: " + start.Form.Hub.ServiceReqHyperLink, start.Form.StatusText.Text);
