@@ -314,7 +314,9 @@ namespace HelperUtility
                 File.WriteAllLines(CsvFile, lStr);
 
 
-                if (MessageBox.Show("Backtest Report created successfully.Do you want to view ?", "CAnDroid", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                // Asked on the window's thread: a box shown from this worker's thread disables and
+                // repaints that thread's windows from here (Mono), racing it in GDI+.
+                if ((DialogResult)Invoke(new Func<DialogResult>(() => MessageBox.Show("Backtest Report created successfully.Do you want to view ?", "CAnDroid", MessageBoxButtons.YesNo))) == DialogResult.Yes)
                 {
 
 
