@@ -185,6 +185,7 @@ namespace Tests
 
         public void Dispose()
         {
+            TerminalTests.Start.Stop(Hub);
             foreach (FrmChartNew chart in Hub.ChartList.ToArray())
                 chart.Close();
             Host.Close();

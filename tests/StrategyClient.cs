@@ -200,6 +200,8 @@ namespace Tests
 
         public void Dispose()
         {
+            if (Hub != null)
+                TerminalTests.Start.Stop(Hub);
             foreach (Form child in Main.MdiChildren)
                 child.Dispose();
             Main.Dispose();

@@ -229,9 +229,9 @@ namespace Tests
         /// </summary>
         internal sealed class Start : IDisposable
         {
-            public readonly IqsServer.FeedServer Iqs;
-            public readonly EodServer.EodServer Eod;
-            public readonly Terminal.MainForm Form;
+            public IqsServer.FeedServer Iqs;
+            public EodServer.EodServer Eod;
+            public Terminal.MainForm Form;
             private readonly Licensed _licensed = new Licensed();
             private readonly List<string> _keys = new List<string>();
             private readonly string _cwd = Environment.CurrentDirectory;
@@ -239,6 +239,20 @@ namespace Tests
             private readonly Dictionary<FieldInfo, object> _paths = new Dictionary<FieldInfo, object>();
 
             public Start(int intervalMs = 1000, params string[] settings)
+            {
+                try
+                {
+                    Begin(intervalMs, settings);
+                }
+                catch
+                {
+                    // What the start had opened closes with it.
+                    Dispose();
+                    throw;
+                }
+            }
+
+            private void Begin(int intervalMs, string[] settings)
             {
                 string dir = AppDomain.CurrentDomain.BaseDirectory;
                 Iqs = new IqsServer.FeedServer(Path.Combine(dir, "data", "Terminal", "Ticks.csv"), intervalMs, 5000);
@@ -265,6 +279,22 @@ namespace Tests
                 Form = new Terminal.MainForm();
                 Form.Show();
                 Application.DoEvents();
+                // A user opens windows once the IQS feed has answered the hub's login with its
+                // exchanges' status: the hub sends a subscription only while linked and resends
+                // them only after a reconnect.
+                if (!BroadCastConverterObj.IsBcastFensatix)
+                    Assert.True(ChartSession.Pump(() => Form.Hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesOpen, 30000), "the feed's status after the login");
+            }
+
+            /// <summary>
+            /// The hub's reconnect timer and its feed links end with the program: a test's hub
+            /// does not go on logging in from the timer's threads during the later tests.
+            /// </summary>
+            internal static void Stop(BroadCastConverterObj hub)
+            {
+                ((System.Timers.Timer)typeof(BroadCastConverterObj).GetField("reconnectTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(hub)).Stop();
+                hub.Connection.IQSSoc.Disconnect();
+                hub.Disconnect_FensatixBcast();
             }
 
             /// <summary>
@@ -282,28 +312,27 @@ namespace Tests
 
             public void Dispose()
             {
-                // The hub's reconnect timer and its feed link end with the program.
-                if (Form.Hub != null)
-                {
-                    ((System.Timers.Timer)typeof(BroadCastConverterObj).GetField("reconnectTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form.Hub)).Stop();
-                    Form.Hub.Connection.IQSSoc.Disconnect();
-                    Form.Hub.Disconnect_FensatixBcast();
-                }
+                if (Form != null && Form.Hub != null)
+                    Stop(Form.Hub);
                 BroadCastConverterObj.IsBcastFensatix = false;
                 // The windows save into the hub's folders as they close: closed before the paths
                 // go back and the folders go.
-                if (!Form.IsDisposed)
+                if (Form != null && !Form.IsDisposed)
                     Form.Close();
-                Form.Dispose();
+                if (Form != null)
+                    Form.Dispose();
                 Application.DoEvents();
-                Iqs.Dispose();
-                Eod.Dispose();
+                if (Iqs != null)
+                    Iqs.Dispose();
+                if (Eod != null)
+                    Eod.Dispose();
                 foreach (string key in _keys)
                     Set(key, null);
                 Environment.CurrentDirectory = _cwd;
                 foreach (var path in _paths)
                     path.Key.SetValue(null, path.Value);
-                Directory.Delete(home, true);
+                if (Directory.Exists(home))
+                    Directory.Delete(home, true);
                 _licensed.Dispose();
             }
         }
