@@ -109,7 +109,8 @@ namespace Tests
                     var trades = new List<IBcastCompleteRec>();
                     hub.BMDataOut += rec => { lock (trades) trades.Add(rec); };
                     int port = FreeUdpPort();
-                    hub.UdpConnectToIQS(port, (recs, err) => { }, "127.0.0.1", ((IPEndPoint)iqs.LocalEndpoint).Port, Login("tester"));
+                    var errors = new List<TNewErrors>();
+                    hub.UdpConnectToIQS(port, (recs, err) => { lock (errors) errors.Add(err); }, "127.0.0.1", ((IPEndPoint)iqs.LocalEndpoint).Port, Login("tester"));
                     // A short block (3-byte header) and a long one (9-byte header) of the SH1 stream.
                     var first = Enumerable.Range(0, 4).Select(i => Trade('N', 2885, 2554.35f + i, 100 + i, 100 * (i + 1))).ToArray();
                     var second = Enumerable.Range(0, 12).Select(i => Trade('N', 11536, 4128.25f + i / 4f, 10, 10 * (i + 1))).ToArray();
@@ -122,7 +123,7 @@ namespace Tests
                             Assert.True(compressed.Length < data.Length);
                             udp.Send(compressed, compressed.Length, "127.0.0.1", port);
                         }
-                        Assert.True(ServersTests.Pump(() => Count(trades) >= 16));
+                        Assert.True(ServersTests.Pump(() => Count(trades) >= 16), "trades " + Count(trades) + ", errors " + string.Join(" ", errors.ToArray().Distinct()));
                     }
                     Assert.Equal(first.Concat(second).Select(r => r.ExchCode), trades.Select(t => t.ScripCode));
                     Assert.Equal(first.Concat(second).Select(r => r.Rate), trades.Select(t => t.LTP));
