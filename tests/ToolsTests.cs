@@ -428,7 +428,6 @@ namespace Tests
             public readonly string Folder = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
             public readonly Form Main = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(1024, 700) };
             private System.Windows.Forms.Timer _dialogTimer;
-            private readonly List<BroadCastConverterObj> _hubs = new List<BroadCastConverterObj>();
 
             public Host()
             {
@@ -448,7 +447,6 @@ namespace Tests
             public BroadCastConverterObj NewHub()
             {
                 var hub = new BroadCastConverterObj();
-                _hubs.Add(hub);
                 hub.ChartIsMdi = true;
                 hub.MdiParent = Main;
                 string cwd = Environment.CurrentDirectory;
@@ -562,8 +560,6 @@ namespace Tests
 
             public void Dispose()
             {
-                foreach (BroadCastConverterObj hub in _hubs)
-                    TerminalTests.Start.Stop(hub);
                 if (_dialogTimer != null)
                     _dialogTimer.Dispose();
                 foreach (Form child in Main.MdiChildren)
