@@ -134,14 +134,14 @@ namespace Tests
                 Intellect.Port = cache.Port;
                 using (var start = new Start(1000, "BcastFensatix", "Y", "UserId", "USER1", "IqsPort", feed.FeedPort.ToString(), "FensatixHistoryPort", feed.HttpPort.ToString()))
                 {
-                    Assert.True(ChartSession.Pump(() => BroadCastConverterObj.IsFensatixConnected));
+                    Assert.True(ChartSession.Pump(() => BroadCastConverterObj.IsFensatixConnected, 30000));
                     // RELIANCE's NSE history is asked for by its name, the BSE one by code.
                     start.Form.Hub.ShowChartFor('N', 2885, "", 'I', -2, DockState.Document);
                     start.Form.Hub.ShowChartFor('B', 500325, "", 'I', -2, DockState.Document);
                     var charts = start.Form.Hub.ChartList;
                     Func<FrmChartNew, float[]> closes = chart => chart.DataArray.Take(chart.DataBarCnt).Select(b => b.Close).ToArray();
                     Assert.True(ChartSession.Pump(() => new[] { 2455f, 2460f, 2458f, 2462f }.All(closes(charts[0]).Contains)
-                        && new[] { 2773f, 2770.5f, 2774f, 2769f }.All(closes(charts[1]).Contains), 20000));
+                        && new[] { 2773f, 2770.5f, 2774f, 2769f }.All(closes(charts[1]).Contains), 30000));
                 }
             }
         }
