@@ -493,21 +493,6 @@ namespace HelperUtility
                             valueIndex = (valueIndex + 1);
                         }
                         break;
-                    case TNewStudies.Average_CrossOver:
-                        // As the second pool (ThreadingForOptimisation1) sets it: param 1 is the
-                        // average's period, param 2 its percent.
-                        paramNo = Convert.ToInt32(partFields[2]);
-                        if (paramNo == 1)
-                        {
-                            studyLoad.SubStudies[subStudyIndex].SubStudy.MACD.AvgPeriod = Convert.ToInt32(values[valueIndex]);
-                            valueIndex = (valueIndex + 1);
-                        }
-                        else if (paramNo == 2)
-                        {
-                            studyLoad.SubStudies[subStudyIndex].SubStudy.MACD.Percent = Convert.ToInt32(values[valueIndex]);
-                            valueIndex = (valueIndex + 1);
-                        }
-                        break;
                     case TNewStudies.Correlation_Analysis:
                     case TNewStudies.Chande_Range_Action_Verification_Index:
                         paramNo = Convert.ToInt32(partFields[2]);
@@ -640,6 +625,9 @@ namespace HelperUtility
                             valueIndex = (valueIndex + 1);
                         }
                         break;
+                    // As the second pool (ThreadingForOptimisation1) sets it: param 1 is the
+                    // average's period, param 2 its percent.
+                    case TNewStudies.Average_CrossOver:
                     case TNewStudies.ALGO_PERCENTABLE_ENVELOPE:
                         paramNo = Convert.ToInt32(partFields[2]);
                         if (paramNo == 1)
