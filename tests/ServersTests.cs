@@ -77,8 +77,11 @@ namespace Tests
         {
             AppDomain domain = AppDomain.CreateDomain("depth", null, AppDomain.CurrentDomain.SetupInformation);
             domain.DoCallBack(AskForDepthAndSummary);
-            string depth = (string)domain.GetData("depth"), summary = (string)domain.GetData("summary");
+            string depth = (string)domain.GetData("depth"), summary = (string)domain.GetData("summary"), noBook = (string)domain.GetData("noBook");
             AppDomain.Unload(domain);
+            // TCS's rows leave the book empty: five empty levels, and the feed goes on.
+            string empty = string.Join(";", Enumerable.Repeat("0.00 0 0", 5));
+            Assert.Equal(empty + "," + empty, noBook);
             // RELIANCE's five bids and offers after one of its trades.
             Assert.Contains(depth, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IqsTicks.csv"))
                 .Where(l => l.StartsWith("N,2885,")).Select(l => l.Split(',')[7] + "," + l.Split(',')[8]));
@@ -100,7 +103,7 @@ namespace Tests
             {
                 using (new Licensed())
                 using (var server = new InteractiveServer.InteractiveServer(Path.Combine(folder, "InteractiveServer.txt"), Path.Combine(folder, "ScripMaster.zip")))
-                using (var feed = new IqsServer.FeedServer(Path.Combine(folder, "IqsTicks.csv"), 100, 5000))
+                using (var feed = new IqsServer.FeedServer(NoBookFor("N,11536,"), 100, 5000))
                 {
                     server.Start(0);
                     feed.Start(0);
@@ -134,14 +137,20 @@ namespace Tests
                     while (traded.Count < 2 && records.TryTake(out record, 20000))
                         if (record.PacketType == 'A')
                             traded.Add(record.ScripCode);
-                    // The depth's last level ('F') completes the five.
+                    // The depth's last level ('F') completes the five; the depth of TCS comes again
+                    // after its next trade.
+                    Func<OrionLiteApi.BcastRecord, string> levels = r => string.Join(";", r.BidOffer.Select(b => b.BidRate.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + b.BidQty + " " + b.BidOrder))
+                        + "," + string.Join(";", r.BidOffer.Select(b => b.OfferRate.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + b.OfferQty + " " + b.OfferOrder));
+                    api.RequestMarketDepth(0, 11536);
+                    int depths = 0;
+                    while (depths < 2 && records.TryTake(out record, 20000))
+                        if (record.ScripCode == 11536 && record.PacketType == 'F' && ++depths == 2)
+                            AppDomain.CurrentDomain.SetData("noBook", levels(record));
                     api.RequestMarketDepth(0, 2885);
                     while (records.TryTake(out record, 20000))
                         if (record.ScripCode == 2885 && record.PacketType == 'F')
                         {
-                            Func<float, int, ushort, string> level = (rate, qty, orders) => rate.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + qty + " " + orders;
-                            AppDomain.CurrentDomain.SetData("depth", string.Join(";", record.BidOffer.Select(b => level(b.BidRate, b.BidQty, b.BidOrder)))
-                                + "," + string.Join(";", record.BidOffer.Select(b => level(b.OfferRate, b.OfferQty, b.OfferOrder))));
+                            AppDomain.CurrentDomain.SetData("depth", levels(record));
                             break;
                         }
                     // The summary of NSE cash: top traded (0) of all groups (0).
@@ -161,6 +170,20 @@ namespace Tests
                 Environment.CurrentDirectory = workingDirectory;
                 File.Delete(masters);
             }
+        }
+
+        /// <summary>
+        /// The feed's data file in a fresh folder, with the bids and offers of the rows that start
+        /// so left empty.
+        /// </summary>
+        private static string NoBookFor(string prefix)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "nobook-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, "IqsTicks.csv");
+            File.WriteAllLines(path, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IqsTicks.csv"))
+                .Select(l => l.StartsWith(prefix) ? string.Join(",", l.Split(',').Take(7)) + ",," : l));
+            return path;
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace IqsServer
     /// <summary>
     /// One row of the data file, with the scrip's day volume, average price, open, high and low up
     /// to it; DayChanged when it opens the day or makes a new high or low. Bids and Offers: the
-    /// book after the trade, "rate qty orders" a level, best first.
+    /// book after the trade, "rate qty orders" a level, best first (none for an empty column).
     /// </summary>
     public class Trade
     {
@@ -97,8 +97,8 @@ namespace IqsServer
                     Qty = int.Parse(f[4]),
                     Oi = f.Length > 5 ? int.Parse(f[5]) : 0,
                     Close = f.Length > 6 ? float.Parse(f[6], CultureInfo.InvariantCulture) : 0,
-                    Bids = f.Length > 8 ? f[7].Split(';') : null,
-                    Offers = f.Length > 8 ? f[8].Split(';') : null
+                    Bids = f.Length > 8 ? f[7].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries) : null,
+                    Offers = f.Length > 8 ? f[8].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries) : null
                 };
                 t.Segment = IntellectExtensions.GetExchPosOnCode(t.Exch, t.Code);
                 _trades.Add(t);
@@ -424,7 +424,7 @@ namespace IqsServer
 
         /// <summary>
         /// The scrip's best five bids and offers after its last trade released, 'B' (best) to 'F';
-        /// empty levels before its first trade.
+        /// empty levels before its first trade and past the levels of a side.
         /// </summary>
         private void SendDepth(Client c, char exch, int code)
         {
@@ -432,12 +432,16 @@ namespace IqsServer
             for (int i = 0; i < 5; i++)
             {
                 SH1Record r = Record(exch, code, last != null ? last.Time : 0, (char)('B' + i));
-                if (last != null && i < last.Bids.Length && i < last.Offers.Length)
+                if (last != null && i < last.Bids.Length)
                 {
-                    string[] bid = last.Bids[i].Split(' '), offer = last.Offers[i].Split(' ');
+                    string[] bid = last.Bids[i].Split(' ');
                     r.BidRate = float.Parse(bid[0], CultureInfo.InvariantCulture);
                     r.BidQty = int.Parse(bid[1]);
                     r.BidOrder = ushort.Parse(bid[2]);
+                }
+                if (last != null && i < last.Offers.Length)
+                {
+                    string[] offer = last.Offers[i].Split(' ');
                     r.OfferRate = float.Parse(offer[0], CultureInfo.InvariantCulture);
                     r.OfferQty = int.Parse(offer[1]);
                     r.OfferOrder = ushort.Parse(offer[2]);
