@@ -123,7 +123,8 @@ namespace Tests
             using (var host = new Host())
             {
                 iqs.Start(0);
-                BroadCastConverterObj hub = host.Connect(iqs, "USER1", false);
+                // Every derivative comes live: the window still has all of the day's values.
+                BroadCastConverterObj hub = host.Connect(iqs, "USER1", true);
                 Assert.True(Pump(() => hub.ExchData[1].ExchangeStatus == TNewExchangeStatus.nesClosed));
 
                 var window = host.Open(new OIMarketMovement(hub));

@@ -385,9 +385,9 @@ namespace IqsServer
         }
 
         /// <summary>
-        /// The scrip's open interest after each of its trades released so far up to UptoTime that
-        /// the client has not had live: an 'S' record with their count, 'T' records of three
-        /// values each, and a closing 'U'.
+        /// The scrip's open interest after each of its trades released so far up to UptoTime, those
+        /// the client had live too (the hub keeps open interest only from this answer): an 'S'
+        /// record with their count, 'T' records of three values each, and a closing 'U'.
         /// </summary>
         private void SendOiHistory(Client c, TReqScripIntraDayHistoryVolRecord req)
         {
@@ -395,7 +395,7 @@ namespace IqsServer
             for (int i = 0; i < _released; i++)
             {
                 Trade t = _trades[i];
-                if (t.Exch == req.Exch && t.Code == req.Code && t.Oi > 0 && !c.SentLive[i] && (req.UptoTime <= 0 || t.Time <= req.UptoTime))
+                if (t.Exch == req.Exch && t.Code == req.Code && t.Oi > 0 && (req.UptoTime <= 0 || t.Time <= req.UptoTime))
                     history.Add(t);
             }
             SH1Record start = Record(req.Exch, req.Code, history.Count > 0 ? history[0].Time : req.UptoTime, 'S');
