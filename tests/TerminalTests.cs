@@ -94,7 +94,8 @@ namespace Tests
                 Assert.True(ChartSession.Pump(() => signals.Count == 2 && !(bool)StrategyClient.Get(tracker, "isLocked") && start.Form.StatusText.Text.StartsWith("TGSSignals: "), 30000));
                 typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker.Controls.Find("badgeBox", true).Single(), new object[] { EventArgs.Empty });
                 Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text.StartsWith("OpenLink: ")));
-                Assert.Equal("OpenLink: " + start.Form.Hub.ServiceReqHyperLink, start.Form.StatusText.Text);
+                // The service link of the EOD stand-in's TradeGuide.csv.
+                Assert.Equal("OpenLink: https://desk.tradeguide.example/service-request", start.Form.StatusText.Text);
             }
         }
 

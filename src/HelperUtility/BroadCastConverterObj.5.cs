@@ -429,6 +429,7 @@ namespace HelperUtility
                         case 2:
                             HandleCorpActions(pHdr, data);
                             RequestTgsContacts();
+                            RequestStockNews();
                             if (AwaitingChartsConnection)
                                 RequestChartData();
                             continue;

@@ -2,8 +2,8 @@
 // stand-in, see EodServer.cs): the requests of the client's trade-guide signal tracker. It
 // answers the day's signals (68) and the client's stock selection (80) from a data file of
 // signals, the trading planner (79) with what the user saved (78, kept in memory), the desk's
-// contacts (81) and the client's training feedback (154) from the same file, with the ratings the
-// client sent (155, kept in memory), and the picks (103) with none.
+// contacts (81), its links (82) and the client's training feedback (154) from the same file,
+// with the ratings the client sent (155, kept in memory), and the picks (103) with none.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,6 +27,7 @@ namespace EodServer
         /// S,exch,code,strategy,HH:mm:ss,action,rate,stoploss,target,status,segment (one of the
         /// day's signals: strategy 63-67, action B or S, status as the client's text of it);
         /// T,phone numbers,e-mail (the desk's contacts);
+        /// L,news,guide,news and impact,filter editor,webinar,service request (the desk's links);
         /// F,client,trainer,appointment date,appointment time (a training to rate).
         /// </summary>
         public string TradeGuidePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TradeGuide.csv");
@@ -85,6 +86,14 @@ namespace EodServer
                     reply = Reply(hdr, 81, ' ', 0, Rows('T').Select(f => new TEODTGSContactRecord
                     {
                         TGSPhoneLength = (byte)f[1].Length, TGSPhoneNumbers = Fixed(f[1], 100), TGSEmailLength = (byte)f[2].Length, TGSEmail = Fixed(f[2], 100)
+                    }).Take(1).ToArray());
+                    return true;
+                case 82:
+                    reply = Reply(hdr, 82, ' ', 0, Rows('L').Select(f => new TEODTGSNewsRecord
+                    {
+                        TGSNewsLength = (byte)f[1].Length, TGSNewsUrl = Fixed(f[1], 100), TGSGuideLength = (byte)f[2].Length, TGSGuideUrl = Fixed(f[2], 100),
+                        TGSNewsNImpactLength = (byte)f[3].Length, TGSNewsNImpactUrl = Fixed(f[3], 100), TGSFilterEditorLength = (byte)f[4].Length, TGSFilterEditorUrl = Fixed(f[4], 100),
+                        TGSWenibarLength = (byte)f[5].Length, TGSWenibarUrl = Fixed(f[5], 100), TGSServiceRequestLength = (byte)f[6].Length, TGSServiceRequestUrl = Fixed(f[6], 100)
                     }).Take(1).ToArray());
                     return true;
                 case 103:
