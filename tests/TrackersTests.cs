@@ -89,6 +89,7 @@ namespace Tests
                 int reliance = Enumerable.Range(0, view.RowCount).Single(i => (int)view.GetRowCellValue(i, "ScripCode") == 2885);
                 Assert.Equal("RELIANCE", view.GetRowCellValue(reliance, "ScripName"));
                 Assert.Equal(2550f, view.GetRowCellValue(reliance, "EntryPrice"));
+                Assert.Equal(2560f, view.GetRowCellValue(reliance, "Target"));
 
                 // The stock selection lists strategy 64's scrips: RELIANCE exits at 1 x its risk,
                 // TCS at a 0.05% custom stop-loss; Save sends the planner to the server.

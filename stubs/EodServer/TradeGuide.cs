@@ -48,11 +48,14 @@ namespace EodServer
                     reply = Reply(hdr, 68, ' ', 0, Rows('S').Select(Signal).ToArray());
                     return true;
                 case 80:
-                    // Every scrip and strategy the day's signals name, with its segment.
+                    // Every scrip and strategy the day's signals name, with its segment, and the
+                    // profit percent of its first signal's target (the client's default target)
+                    // and that profit over the stop-loss percent (its risk/reward).
                     TGSClientStockSelection[] selection = Rows('S').GroupBy(f => f[1] + f[2] + "~" + f[3]).Select(g => g.First()).Select(f => new TGSClientStockSelection
                     {
                         Exch = f[1][0], ScripCode = int.Parse(f[2]), StrategyType = byte.Parse(f[3]),
-                        SegmentLen = (byte)f[10].Length, Segment = Fixed(f[10], 20)
+                        SegmentLen = (byte)f[10].Length, Segment = Fixed(f[10], 20),
+                        ProfitP_Default = Percent(f, 8), RiskReward_Default = Percent(f, 8) / -Percent(f, 7)
                     }).ToArray();
                     reply = Reply(hdr, 80, ' ', 0, selection);
                     return true;
@@ -147,6 +150,13 @@ namespace EodServer
                 SignalRate = rate, LowPrice = rate, StopLoss = stop, EntryStopLoss = stop, PeakPrice = float.Parse(f[8], CultureInfo.InvariantCulture),
                 StatusLength = (byte)f[9].Length, Status = Fixed(f[9], 20)
             };
+        }
+
+        /// <summary>The signal's move to the rate of column i, in percent of its rate: a gain positive.</summary>
+        private static float Percent(string[] f, int i)
+        {
+            float rate = float.Parse(f[6], CultureInfo.InvariantCulture);
+            return (f[5][0] == 'B' ? 1 : -1) * (float.Parse(f[i], CultureInfo.InvariantCulture) - rate) / rate * 100f;
         }
 
         private static char[] Fixed(string text, int size)
