@@ -47,8 +47,11 @@ namespace Tests
 
                     // The pies show the summary of the three closed calls (two won, one lost), the
                     // market commentary its time and text.
-                    var pie = Control<System.Windows.Forms.DataVisualization.Charting.Chart>(brain, "chart2").Series["Series1"].Points;
-                    Assert.Equal(new[] { "Profit %=66.67", "Loss %=33.33", "AvgProfit %=1.61", "AvgLoss %=0.36" }, pie.Select(p => p.XValue + "=" + p.YValues[0]));
+                    var pies = new[] { "chart2", "chart1" }.Select(n => Control<System.Windows.Forms.DataVisualization.Charting.Chart>(brain, n)).ToArray();
+                    Assert.Equal(new[] { "Profit %=66.67", "Loss %=33.33", "AvgProfit %=1.61", "AvgLoss %=0.36" }, pies[0].Series["Series1"].Points.Select(p => p.XValue + "=" + p.YValues[0]));
+                    // Both pies are on the screen as they stand, with nothing else repainting them
+                    // (a blank pie leaves about a third of the chart unlike its drawing).
+                    Assert.True(Pump(() => pies.All(c => OnScreen(c) > 0.9)));
                     Assert.StartsWith("2024-06-14 08:55 ~ Markets seen opening flat", Control<RichTextBox>(brain, "richTradeHistory").Text);
 
                     // The future's last trades (up to 3018.90) reach the buy call's target.
@@ -390,6 +393,31 @@ namespace Tests
         private static T Control<T>(Control window, string field) where T : class
         {
             return (T)window.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(window);
+        }
+
+        /// <summary>
+        /// The share of the control's visible pixels that the screen shows as the control draws them now
+        /// (a label of the window may lie over a part of it).
+        /// </summary>
+        private static double OnScreen(Control control)
+        {
+            System.Drawing.Rectangle visible = control.RectangleToScreen(control.ClientRectangle);
+            for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+                visible.Intersect(parent.RectangleToScreen(parent.ClientRectangle));
+            System.Drawing.Point origin = control.PointToScreen(System.Drawing.Point.Empty);
+            using (var drawn = new System.Drawing.Bitmap(control.Width, control.Height))
+            using (var screen = new System.Drawing.Bitmap(visible.Width, visible.Height))
+            {
+                control.DrawToBitmap(drawn, new System.Drawing.Rectangle(System.Drawing.Point.Empty, control.Size));
+                using (var g = System.Drawing.Graphics.FromImage(screen))
+                    g.CopyFromScreen(visible.Location, System.Drawing.Point.Empty, visible.Size);
+                int same = 0;
+                for (int x = 0; x < visible.Width; x++)
+                    for (int y = 0; y < visible.Height; y++)
+                        if (screen.GetPixel(x, y) == drawn.GetPixel(x + visible.X - origin.X, y + visible.Y - origin.Y))
+                            same++;
+                return (double)same / (visible.Width * visible.Height);
+            }
         }
 
         /// <summary>

@@ -42,6 +42,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         protected override void InsertItem(int index, T item)
         {
             base.InsertItem(index, item);
+            if (item is Series)
+                (item as Series).Points.Chart = _chart;
             _chart.Invalidate();
         }
     }
@@ -80,11 +82,24 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class DataPointCollection : Collection<DataPoint>
     {
+        /// <summary>The chart whose series holds the points, once the series is added to it.</summary>
+        internal Chart Chart;
+
         /// <summary>Adds a point; the Y values are numbers (decimal, int, double...). Gives its index.</summary>
         public int AddXY(object xValue, params object[] yValue)
         {
             Add(new DataPoint { XValue = xValue, YValues = yValue.Select(v => Convert.ToDouble(v)).ToArray() });
             return Count - 1;
+        }
+
+        /// <summary>A point added repaints the chart, on its own thread (points come from loader threads too).</summary>
+        protected override void InsertItem(int index, DataPoint item)
+        {
+            base.InsertItem(index, item);
+            if (Chart != null && Chart.InvokeRequired)
+                Chart.BeginInvoke(new MethodInvoker(Chart.Invalidate));
+            else if (Chart != null)
+                Chart.Invalidate();
         }
     }
 
