@@ -2,8 +2,8 @@
 // stand-in, see EodServer.cs): the requests of the client's trade-guide signal tracker. It
 // answers the day's signals (68) and the client's stock selection (80) from a data file of
 // signals, the trading planner (79) with what the user saved (78, kept in memory), the desk's
-// contacts (81) and the client's training feedback (154) from the same file, with the ratings the
-// client sent (155, kept in memory), and the picks (103) with none.
+// contacts (81), its links (82) and the client's training feedback (154) from the same file,
+// with the ratings the client sent (155, kept in memory), and the picks (103) with none.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,6 +27,7 @@ namespace EodServer
         /// S,exch,code,strategy,HH:mm:ss,action,rate,stoploss,target,status,segment (one of the
         /// day's signals: strategy 63-67, action B or S, status as the client's text of it);
         /// T,phone numbers,e-mail (the desk's contacts);
+        /// L,news,guide,news and impact,filter editor,webinar,service request (the desk's links);
         /// F,client,trainer,appointment date,appointment time (a training to rate).
         /// </summary>
         public string TradeGuidePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TradeGuide.csv");
@@ -47,11 +48,14 @@ namespace EodServer
                     reply = Reply(hdr, 68, ' ', 0, Rows('S').Select(Signal).ToArray());
                     return true;
                 case 80:
-                    // Every scrip and strategy the day's signals name, with its segment.
+                    // Every scrip and strategy the day's signals name, with its segment, and the
+                    // profit percent of its first signal's target (the client's default target)
+                    // and that profit over the stop-loss percent (its risk/reward).
                     TGSClientStockSelection[] selection = Rows('S').GroupBy(f => f[1] + f[2] + "~" + f[3]).Select(g => g.First()).Select(f => new TGSClientStockSelection
                     {
                         Exch = f[1][0], ScripCode = int.Parse(f[2]), StrategyType = byte.Parse(f[3]),
-                        SegmentLen = (byte)f[10].Length, Segment = Fixed(f[10], 20)
+                        SegmentLen = (byte)f[10].Length, Segment = Fixed(f[10], 20),
+                        ProfitP_Default = Percent(f, 8), RiskReward_Default = Percent(f, 8) / -Percent(f, 7)
                     }).ToArray();
                     reply = Reply(hdr, 80, ' ', 0, selection);
                     return true;
@@ -85,6 +89,14 @@ namespace EodServer
                     reply = Reply(hdr, 81, ' ', 0, Rows('T').Select(f => new TEODTGSContactRecord
                     {
                         TGSPhoneLength = (byte)f[1].Length, TGSPhoneNumbers = Fixed(f[1], 100), TGSEmailLength = (byte)f[2].Length, TGSEmail = Fixed(f[2], 100)
+                    }).Take(1).ToArray());
+                    return true;
+                case 82:
+                    reply = Reply(hdr, 82, ' ', 0, Rows('L').Select(f => new TEODTGSNewsRecord
+                    {
+                        TGSNewsLength = (byte)f[1].Length, TGSNewsUrl = Fixed(f[1], 100), TGSGuideLength = (byte)f[2].Length, TGSGuideUrl = Fixed(f[2], 100),
+                        TGSNewsNImpactLength = (byte)f[3].Length, TGSNewsNImpactUrl = Fixed(f[3], 100), TGSFilterEditorLength = (byte)f[4].Length, TGSFilterEditorUrl = Fixed(f[4], 100),
+                        TGSWenibarLength = (byte)f[5].Length, TGSWenibarUrl = Fixed(f[5], 100), TGSServiceRequestLength = (byte)f[6].Length, TGSServiceRequestUrl = Fixed(f[6], 100)
                     }).Take(1).ToArray());
                     return true;
                 case 103:
@@ -138,6 +150,13 @@ namespace EodServer
                 SignalRate = rate, LowPrice = rate, StopLoss = stop, EntryStopLoss = stop, PeakPrice = float.Parse(f[8], CultureInfo.InvariantCulture),
                 StatusLength = (byte)f[9].Length, Status = Fixed(f[9], 20)
             };
+        }
+
+        /// <summary>The signal's move to the rate of column i, in percent of its rate: a gain positive.</summary>
+        private static float Percent(string[] f, int i)
+        {
+            float rate = float.Parse(f[6], CultureInfo.InvariantCulture);
+            return (f[5][0] == 'B' ? 1 : -1) * (float.Parse(f[i], CultureInfo.InvariantCulture) - rate) / rate * 100f;
         }
 
         private static char[] Fixed(string text, int size)
