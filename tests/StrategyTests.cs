@@ -77,27 +77,37 @@ namespace Tests
         }
 
         /// <summary>
-        /// The strategy window with the study of WriteStudy loaded for RELIANCE, the way its load
-        /// button hands a picked file on, and (history) its daily history fetched with "EOD data".
+        /// The strategy window with the study of WriteStudy loaded for RELIANCE (and TCS), the way
+        /// its load button hands a picked file on, and (history) their daily history fetched with
+        /// "EOD data".
         /// </summary>
-        private static StrategyForm OpenStrategyWithStudy(StrategyClient client, bool history = true, int maxHoldBars = 1000)
+        private static StrategyForm OpenStrategyWithStudy(StrategyClient client, bool history = true, int maxHoldBars = 1000, bool tcs = false)
         {
             // The window's history database settings (any connection string).
             File.WriteAllText(client.Folder + "StrategySettingPath/RTDB.TXT", "Server=127.0.0.1" + Environment.NewLine);
             var form = client.Open<StrategyForm>("&Strategy");
-            string file = BroadCastConverterObj.ScanPath + "PAIR_RELIANCE_1.stkD";
-            WriteStudy(file, 'N', 2885, maxHoldBars);
-            StrategyClient.Call(form, "LoadStudyFile", file, 0);
+            var scrips = new Dictionary<string, int> { { "RELIANCE", 2885 } };
+            if (tcs)
+                scrips.Add("TCS", 11536);
+            foreach (var scrip in scrips)
+            {
+                string file = BroadCastConverterObj.ScanPath + "PAIR_" + scrip.Key + "_1.stkD";
+                WriteStudy(file, 'N', scrip.Value, maxHoldBars);
+                StrategyClient.Call(form, "LoadStudyFile", file, 0);
+            }
             StrategyClient.Call(form, "LoadStrategyGrid");
             if (!history)
                 return form;
             // The window reads the history file a fixed 500 ms after its request: the test makes
             // the hub's same request first and waits until the reply's 30 days are in the file.
-            string eod = IntellectExtensions.MakeEODFileName('N', 2885).Replace('\\', '/');
-            client.Hub.ShowEODChartForSignalScanner('N', 2885);
-            Assert.True(StrategyClient.WaitFor(() => File.Exists(eod) && new FileInfo(eod).Length == 30 * Marshal.SizeOf(typeof(TEODDataReplyRecord)), 30000));
+            foreach (int code in scrips.Values)
+            {
+                string eod = IntellectExtensions.MakeEODFileName('N', code).Replace('\\', '/');
+                client.Hub.ShowEODChartForSignalScanner('N', code);
+                Assert.True(StrategyClient.WaitFor(() => File.Exists(eod) && new FileInfo(eod).Length == 30 * Marshal.SizeOf(typeof(TEODDataReplyRecord)), 30000));
+            }
             ((Button)StrategyClient.Get(form, "CloseButton")).PerformClick();
-            Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].EODHistoryRecvd, 30000));
+            Assert.True(StrategyClient.WaitFor(() => Studies(form).All(s => s.ScripInfo[0].EODHistoryRecvd), 30000));
             return form;
         }
 
@@ -178,6 +188,86 @@ namespace Tests
                 Assert.Equal(new DateTime(2024, 5, 15).ToString(), first.Cells[8].Value);
                 Assert.Equal("2627.48", first.Cells[9].Value);
                 Assert.InRange(double.Parse((string)first.Cells[11].Value), 1398.01, 1398.03);
+            }
+        }
+
+        [Fact]
+        public void StrategySignalLogsAndCloseTradeDateADailyStudysTradesByTheirDays()
+        {
+            string timings = Path.Combine(Application.StartupPath, "broadcastmsgtimings.ini");
+            File.WriteAllLines(timings, new[] { "1,PREOPEN,09:00,15:30", "2,TRADING,09:15,15:30", "3,POSTCLOSE,15:40,16:00" });
+            try
+            {
+                using (var client = new StrategyClient())
+                {
+                    var form = OpenStrategyWithStudy(client);
+                    DataGridView trades = BackTest(client, form);
+                    Assert.True(StrategyClient.WaitFor(() => trades.Rows.Count == 5));
+                    // Signal logs: the four closed trades' entries and exits and the open trade's
+                    // entry, each dated by its bar (the back-test's trades, by hand from EodData.csv).
+                    Click(form, "StartButton");
+                    string[] log = File.ReadAllText(((string)StrategyClient.Get(form, "LogFilePath")).Replace('\\', '/')).Split(new[] { "TIME " }, StringSplitOptions.RemoveEmptyEntries);
+                    int[] days = { 514, 517, 521, 527, 603, 604, 605, 610, 613 };
+                    Assert.Equal(days.Length, log.Length);
+                    for (int i = 0; i < days.Length; i++)
+                        Assert.EndsWith("-" + new DateTime(2024, days[i] / 100, days[i] % 100).ToString(), log[i]);
+
+                    // Import timings (its dialog cancelled) lets the live tick in; Close trade on the
+                    // open trade closes it on the tick's day.
+                    client.Files = "";
+                    Click(form, "AddButton");
+                    client.Trade('N', 2885, new DateTime(2024, 6, 14, 9, 16, 5), 2560f, 100, 100);
+                    Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].CurrentRate == 2560f));
+                    DataGridViewRow open = trades.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells[3].Value == 5);
+                    trades.CurrentCell = open.Cells[3];
+                    client.Answer = DialogResult.Yes;
+                    Click(form, "ExecuteButton", 1);
+                    Assert.Equal("-", open.Cells[10].Value);
+                    Assert.Equal(new DateTime(2024, 6, 14), open.Cells[8].Value);
+                    Assert.Equal(2560f, Studies(form)[0].ScripInfo[0].SignalsData.Last().ExitRate);
+                }
+            }
+            finally
+            {
+                File.Delete(timings);
+            }
+        }
+
+        [Fact]
+        public void StrategyOptimisesTwoScripsWithEachValueOfAParameterFile()
+        {
+            using (var client = new StrategyClient())
+            {
+                var form = OpenStrategyWithStudy(client, tcs: true);
+                var strategies = (DataGridView)StrategyClient.Get(form, "strategyGrid");
+                strategies[8, 0].Value = true;
+                strategies[8, 1].Value = true;
+                Click(form, "addSelectedButton", 7);
+                var runs = (DataGridView)StrategyClient.Get(form, "resultsGrid");
+                Assert.Equal(2, runs.Rows.Count);
+
+                // The parameter file: each scrip's code and strategy (the pair strategy, 63), then
+                // the target of its Strategy Pro (sub-study 2) at 30 and at 60.
+                string parameters = client.Folder + "Parameters.csv";
+                File.WriteAllLines(parameters, new[] { "Code|0|0,Name|0|0,Strategy|0|0,Target|2|0,Param,IsPositionalWMA",
+                    "2885,RELIANCE,63,30,,0", "2885,RELIANCE,63,60,,0", "11536,TCS,63,30,,0", "11536,TCS,63,60,,0" });
+                client.Files = parameters;
+                Click(form, "gridExportButton");
+                ((CheckBox)StrategyClient.Get(form, "gridWrapCheck")).Checked = true;
+                Click(form, "gridRefreshButton");
+                Assert.True(StrategyClient.WaitFor(() => runs.Rows.Cast<DataGridViewRow>().All(r => Equals(r.Cells[4].Value, 100)), 60000));
+
+                // A report per value. By hand, RELIANCE with a target 30 over the entry: the
+                // back-test's trades of 38 bought at 2590.69, 2600.86 and 2612.53 reach it on
+                // 2024-05-15, 05-24 and 06-07 (highs 2635.08, 2657.59, 2647.99): 3 x 30 x 38 = 3420
+                // with the 06-03 trade's -393.68, 3026.32, three of four gaining; a target 60 is never
+                // reached: the back-test's 478.80, two of four.
+                string[] reports = Directory.GetFiles(BroadCastConverterObj.BulkProfitabilityPath.Replace('\\', '/'), "*", SearchOption.AllDirectories);
+                Func<string, string> result = row => File.ReadAllLines(reports.Single(f => f.Contains(row))).Last();
+                Assert.Equal(4, reports.Length);
+                Assert.Equal("RELIANCE,4,4,0,75,25,3026,3026", result("2885,RELIANCE,63,30"));
+                Assert.Equal("RELIANCE,4,4,0,50,50,478,478", result("2885,RELIANCE,63,60"));
+                Assert.StartsWith("TCS,", result("11536,TCS,63,30"));
             }
         }
 

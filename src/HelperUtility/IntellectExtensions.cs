@@ -1362,6 +1362,15 @@ namespace HelperUtility
         }
 
         /// <summary>
+        /// A trade's time (seconds from 1980) in the form of a bar of the given period, which
+        /// ToBarDate reads back: the day number of its day for daily and longer bars.
+        /// </summary>
+        internal static int ToBarTime(this int Seconds, char Period)
+        {
+            return "DWQMHY".IndexOf(Period) >= 0 ? (int)Seconds.ToDateTime().Date.ToOADate() : Seconds;
+        }
+
+        /// <summary>
         /// Whole seconds from the base date, the form expiry dates are kept in.
         /// </summary>
         internal static long ToInt64(this DateTime Dtm)

@@ -31,10 +31,10 @@ namespace HelperUtility
             for (int i = 0; i < sRecords.Length; i++)
             {
 
-                // A non-empty reason sends the same trade twice, first at its entry and then at
-                // its exit. An empty reason sends only the entry leg, so the server sees that
-                // trade as an open position.
-                if (new String(sRecords[i].Reason, 0, sRecords[i].ReasonLength) != "")
+                // A closed trade is sent twice, first at its entry and then at its exit. A trade
+                // still open (no reason, or "Live" as the back-test marks it) sends only the entry
+                // leg, so the server sees that trade as an open position.
+                if (new String(sRecords[i].Reason, 0, sRecords[i].ReasonLength) != "" && new String(sRecords[i].Reason, 0, sRecords[i].ReasonLength) != "Live")
                 {
                     if (sRecords[i].TradeType == 0)
                     {
@@ -64,7 +64,7 @@ namespace HelperUtility
                     // Each signal is sent first and logged afterwards, so a log line exists only
                     // for a send call that returned.
                     broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), ((short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL).ToString(), 0);
-                    File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToDateTime().ToString());
+                    File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToBarDate(StudyRecords[Strategy].ChartPeriod).ToString());
 
 
                     if (sRecords[i].TradeType == 0)
@@ -90,7 +90,7 @@ namespace HelperUtility
                     oSignal.EntryStopLoss = sRecords[i].EntryStop;
                     broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), ((short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL).ToString(), 0);
 
-                    File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToDateTime().ToString());
+                    File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToBarDate(StudyRecords[Strategy].ChartPeriod).ToString());
                 }
                 else
                 {
@@ -117,7 +117,7 @@ namespace HelperUtility
 
                     broadcastConverter.SendRequestToEODServer(StudyRecords[Strategy].StrategyType, oSignal.ToByteArray(), ((short)BUSINESS_REQ_CODE.EOD_ADD_TRADEGUIDE_SIGNAL).ToString(), 0);
 
-                    File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToDateTime().ToString());
+                    File.AppendAllText(LogFilePath, "TIME " + DateTime.Now.ToString("hh:mm:ss") + "-" + oSignal.Exch.ToString() + "-SENT TO SERVER-" + oSignal.Code.ToString() + "-" + oSignal.Action.ToString() + "-" + oSignal.SignalRate.ToString() + "-" + oSignal.SignalTime.ToBarDate(StudyRecords[Strategy].ChartPeriod).ToString());
 
                 }
             }

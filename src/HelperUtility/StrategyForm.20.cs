@@ -140,9 +140,10 @@ namespace HelperUtility
                 // Only the most recent signal of the first scrip is closed.
                 StrategySignalRecords tSignals = StudyRecords[RowIndex].ScripInfo[0].SignalsData[StudyRecords[RowIndex].ScripInfo[0].SignalsData.Length - 1];
 
-                // A non-empty Reason marks a signal that has already exited. This stops a second
-                // exit signal for the same trade.
-                if (new string(tSignals.Reason, 0, tSignals.ReasonLength) != "")
+                // A Reason other than the open trade's ("Live" as the back-test marks it) marks a
+                // signal that has already exited. This stops a second exit signal for the same
+                // trade.
+                if (new string(tSignals.Reason, 0, tSignals.ReasonLength) != "" && new string(tSignals.Reason, 0, tSignals.ReasonLength) != "Live")
                 {
                     MessageBox.Show("Already Exited ! ! !", "Signal Not Sent!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -169,7 +170,7 @@ namespace HelperUtility
                     tSignalToServer.LowPrice = tSignals.HighOfTrade;
                 }
 
-                tSignalToServer.SignalTime = StudyRecords[RowIndex].ScripInfo[0].CurrentTradeTime;
+                tSignalToServer.SignalTime = StudyRecords[RowIndex].ScripInfo[0].CurrentTradeTime.ToBarTime(StudyRecords[RowIndex].ChartPeriod);
                 tSignalToServer.SignalRate = StudyRecords[RowIndex].ScripInfo[0].CurrentRate;
                 // Status is padded to a fixed 20 chars for the record, and StatusLength keeps the
                 // real length. For "TARGET" that is 6, so readers use new string(Reason, 0, 6).
@@ -187,7 +188,7 @@ namespace HelperUtility
                 StudyRecords[RowIndex].ScripInfo[0].SignalsData[StudyRecords[RowIndex].ScripInfo[0].SignalsData.Length - 1].ReasonLength = tSignalToServer.StatusLength;
                 StudyRecords[RowIndex].ScripInfo[0].SignalsData[StudyRecords[RowIndex].ScripInfo[0].SignalsData.Length - 1].ExitDate = tSignalToServer.SignalTime;
 
-                GridView.SetRowCellValue(CurrentRow, "Exit Date", tSignalToServer.SignalTime.ToDateTime());
+                GridView.SetRowCellValue(CurrentRow, "Exit Date", tSignalToServer.SignalTime.ToBarDate(StudyRecords[RowIndex].ChartPeriod));
                 // "-" in Closed Rate is the same marker the guard above checks for closed rows.
                 GridView.SetRowCellValue(CurrentRow, "Closed Rate", "-");
 
@@ -280,7 +281,7 @@ namespace HelperUtility
 
                 StrategySignalRecords tSignals = StudyRecords[RowIndex].ScripInfo[0].SignalsData[StudyRecords[RowIndex].ScripInfo[0].SignalsData.Length - 1];
 
-                if (new string(tSignals.Reason, 0, tSignals.ReasonLength) != "")
+                if (new string(tSignals.Reason, 0, tSignals.ReasonLength) != "" && new string(tSignals.Reason, 0, tSignals.ReasonLength) != "Live")
                 {
                     MessageBox.Show("Already Exited ! ! !", "Signal Not Sent!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -304,7 +305,7 @@ namespace HelperUtility
                     tSignalToServer.LowPrice = tSignals.HighOfTrade;
                 }
 
-                tSignalToServer.SignalTime = StudyRecords[RowIndex].ScripInfo[0].CurrentTradeTime;
+                tSignalToServer.SignalTime = StudyRecords[RowIndex].ScripInfo[0].CurrentTradeTime.ToBarTime(StudyRecords[RowIndex].ChartPeriod);
                 tSignalToServer.SignalRate = StudyRecords[RowIndex].ScripInfo[0].CurrentRate;
                 tSignalToServer.StatusLength = Convert.ToByte(Status.Length);
                 tSignalToServer.Status = Status.PadRight(20).ToCharArray();
@@ -318,7 +319,7 @@ namespace HelperUtility
                 // Unlike the grid-control path, this path also stores the exit rate on the signal.
                 StudyRecords[RowIndex].ScripInfo[0].SignalsData[StudyRecords[RowIndex].ScripInfo[0].SignalsData.Length - 1].ExitRate = tSignalToServer.SignalRate;
 
-                DailyGrid[8, CurrentRow].Value = tSignalToServer.SignalTime.ToDateTime();
+                DailyGrid[8, CurrentRow].Value = tSignalToServer.SignalTime.ToBarDate(StudyRecords[RowIndex].ChartPeriod);
                 // "-" in column 10 is the closed-row marker checked by the guard above.
                 DailyGrid[10, CurrentRow].Value = "-";
 

@@ -136,14 +136,14 @@ namespace HelperUtility
                 var splitSubValue = x.Split(',');
 
                 var Index = 0;
-                // The descriptors are walked in header order, and Index steps through this row's
-                // values in the same order. Index moves forward only when a case below stores a
-                // value. A descriptor whose study type or slot has no case uses up no value, so
-                // every later value lands one column earlier than its header. For example, with a
-                // header of "Period|0|1,Std|1|2" and a row of "20,2.5", sub-study 0 gets 20 and
-                // then sub-study 1 gets 2.5.
+                // The descriptors are walked in header order, and each reads the row's value in
+                // its own column: the header and the row are the same columns of the file, so a
+                // descriptor whose study type or slot has no case (the scrip code and strategy
+                // columns) passes its value by. For example, with a header of
+                // "Code|0|0,Period|4|1" and a row of "2885,20", sub-study 4 gets 20.
                 for (var j = 0; j < DataSplit.Length; j++)
                 {
+                    Index = j;
                     var splitsubDataValue = DataSplit[j].Split('|');
                     // This must be a valid position in SubStudies. Convert.ToInt32 throws on text
                     // that is not an integer, and an out-of-range position throws when SubStudies

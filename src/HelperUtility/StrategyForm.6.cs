@@ -54,15 +54,17 @@ namespace HelperUtility
                 {
                     if (StudyRecords[studyIndex].ScripInfo[0].CurExch != tick.ExchChar || StudyRecords[studyIndex].ScripInfo[0].CurCode != tick.ScripCode)
                         continue;
-                    // Once the last signal carries a non-blank Reason, the displayed rate is
-                    // pinned to that signal's ExitRate instead of following the live price. Bars
-                    // further down are still updated either way.
+                    // Once the last signal carries an exit Reason, the displayed rate is pinned to
+                    // that signal's ExitRate instead of following the live price. Bars further
+                    // down are still updated either way.
                     if (StudyRecords[studyIndex].ScripInfo[0].SignalsData != null && StudyRecords[studyIndex].ScripInfo[0].SignalsData.Length != 0)
                     {
-                        if (new string(StudyRecords[studyIndex].ScripInfo[0].SignalsData[StudyRecords[studyIndex].ScripInfo[0].SignalsData.Length - 1].Reason).Trim() == "")
+                        string lastReason = new string(StudyRecords[studyIndex].ScripInfo[0].SignalsData[StudyRecords[studyIndex].ScripInfo[0].SignalsData.Length - 1].Reason).Trim();
+                        if (lastReason == "" || lastReason == "Live")
                         {
-                            // A blank Reason on the last signal means it is still open, so the
-                            // rate and trade time follow the tick.
+                            // A blank Reason (or "Live", as the back-test marks it) on the last
+                            // signal means it is still open, so the rate and trade time follow the
+                            // tick.
                             StudyRecords[studyIndex].ScripInfo[0].CurrentRate = tick.LTP;
                             StudyRecords[studyIndex].ScripInfo[0].CurrentTradeTime = tick.Time;
                         }
