@@ -256,10 +256,11 @@ namespace Tests
         }
 
         [Fact]
-        public void EventsTrackerAlertsOnTheDaysHighAndLowFromTheFeed()
+        public void EventsTrackerAlertsOnTheDaysHighAndLowAndOnceOnAPivotCrossingFromTheFeed()
         {
             // RELIANCE trades 3 s apart at 2554.35, 2551.20 (the day's low), 2555.77 and 2557.86
-            // (new highs); the IQS stand-in follows each with the day's prices.
+            // (new highs); the IQS stand-in follows each with the day's prices and the previous
+            // day's: pivot (2563.57 + 2551.71 + 2553.46) / 3 = 2556.25, crossed by the last trade.
             using (var start = new TerminalTests.Start(3000, "ExchangeRights", "7"))
             {
                 start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Events Tracker").PerformClick();
@@ -267,9 +268,12 @@ namespace Tests
                 PickNifty50(() => ((CheckBox)StrategyClient.Get(tracker, "ScripFilterCheck")).Checked = true);
                 ((CheckBox)StrategyClient.Get(tracker, "CheckBoxAtHighOfDay")).Checked = true;
                 ((CheckBox)StrategyClient.Get(tracker, "CheckBoxAtLowOfDay")).Checked = true;
+                ((CheckBox)StrategyClient.Get(tracker, "AbovePivotCheck")).Checked = true;
                 ((Button)StrategyClient.Get(tracker, "startButton")).PerformClick();
                 var grid = (DataGridView)StrategyClient.Get(tracker, "columnGrid");
                 Assert.True(ChartSession.Pump(() => grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells[7].Value == "HiDay - 2557.86"), 60000));
+                // The crossing trade's row, and none again for the day's prices that follow it.
+                Assert.Single(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[7].Value == "Pivot - 2556.25 Prev LTP - 2555.77");
             }
         }
     }

@@ -5,7 +5,8 @@
 // replies, and answers the intraday tick-history request ('r') and the open-interest history
 // request ('o') from the same trades. A trade that opens the scrip's day or makes a new day high or
 // low is followed by a 'G' record of the day's open, high and low and the previous close, which a
-// subscription also gets for a scrip that has traded. The bid/offer request ('O') is answered with
+// subscription also gets for a scrip that has traded, and by a 'z' record of the previous day's open,
+// high and low where the data file gives them. The bid/offer request ('O') is answered with
 // the scrip's best five bids and offers of the data file ('B' to 'F'), sent again after each of its
 // trades, and the market summary request ('y') with the segment, report and group it names, whose
 // scrips the client ranks. A user's subscriptions are kept in IqsSubscriptions.txt beside the data
@@ -27,13 +28,14 @@ namespace IqsServer
     /// <summary>
     /// One row of the data file, with the scrip's day volume, average price, open, high and low up
     /// to it; DayChanged when it opens the day or makes a new high or low. Bids and Offers: the
-    /// book after the trade, "rate qty orders" a level, best first.
+    /// book after the trade, "rate qty orders" a level, best first. PrevOpen, PrevHigh, PrevLow: the
+    /// scrip's previous day (0 when the file gives none).
     /// </summary>
     public class Trade
     {
         public char Exch;
         public int Code, Segment, Time, Qty, CumQty, Oi;
-        public float Rate, AvgPrice, Close, Open, High, Low;
+        public float Rate, AvgPrice, Close, Open, High, Low, PrevOpen, PrevHigh, PrevLow;
         public bool DayChanged;
         public string[] Bids, Offers;
     }
@@ -73,9 +75,10 @@ namespace IqsServer
         public int Released { get { lock (_sync) return _released; } }
 
         /// <summary>
-        /// csvPath: rows of exch,code,time (yyyy-MM-dd HH:mm:ss),rate,qty[,oi[,close[,bids,offers]]]
-        /// after a header line, close being the scrip's previous close, bids and offers the book after
-        /// the trade (levels "rate qty orders" joined by ';', best first).
+        /// csvPath: rows of exch,code,time (yyyy-MM-dd HH:mm:ss),rate,qty[,oi[,close[,bids,offers
+        /// [,prevopen,prevhigh,prevlow]]]] after a header line, close being the scrip's previous close,
+        /// bids and offers the book after the trade (levels "rate qty orders" joined by ';', best
+        /// first), prevopen, prevhigh and prevlow the scrip's previous day.
         /// intervalMs: the time between two trades of the replay, which starts with the first login.
         /// heartbeatMs: the time between two heartbeats; a client silent for three of them is dropped.
         /// </summary>
@@ -98,7 +101,10 @@ namespace IqsServer
                     Oi = f.Length > 5 ? int.Parse(f[5]) : 0,
                     Close = f.Length > 6 ? float.Parse(f[6], CultureInfo.InvariantCulture) : 0,
                     Bids = f.Length > 8 ? f[7].Split(';') : null,
-                    Offers = f.Length > 8 ? f[8].Split(';') : null
+                    Offers = f.Length > 8 ? f[8].Split(';') : null,
+                    PrevOpen = f.Length > 11 ? float.Parse(f[9], CultureInfo.InvariantCulture) : 0,
+                    PrevHigh = f.Length > 11 ? float.Parse(f[10], CultureInfo.InvariantCulture) : 0,
+                    PrevLow = f.Length > 11 ? float.Parse(f[11], CultureInfo.InvariantCulture) : 0
                 };
                 t.Segment = IntellectExtensions.GetExchPosOnCode(t.Exch, t.Code);
                 _trades.Add(t);
@@ -296,7 +302,7 @@ namespace IqsServer
                             c.SentLive[i] = true;
                             Send(c, r);
                             if (t.DayChanged)
-                                Send(c, Day(t));
+                                SendDay(c, t);
                         }
                         if (c.Depth.Contains(Key(t.Exch, t.Code)))
                             SendDepth(c, t.Exch, t.Code);
@@ -461,7 +467,23 @@ namespace IqsServer
         private void SendDays(Client c, Func<Trade, bool> wanted)
         {
             foreach (Trade t in _trades.Take(_released).Where(wanted).GroupBy(t => Key(t.Exch, t.Code)).Select(g => g.Last()))
-                Send(c, Day(t));
+                SendDay(c, t);
+        }
+
+        /// <summary>
+        /// The 'G' record of the scrip's day up to the trade, then the 'z' record of its previous
+        /// day's open, high and low where the data file gives them.
+        /// </summary>
+        private void SendDay(Client c, Trade t)
+        {
+            Send(c, Day(t));
+            if (t.PrevHigh <= 0)
+                return;
+            SH1Record z = Record(t.Exch, t.Code, t.Time, 'z');
+            z.PrevDayOpen = t.PrevOpen;
+            z.PrevDayHigh = t.PrevHigh;
+            z.PrevDayLow = t.PrevLow;
+            Send(c, z);
         }
 
         /// <summary>
