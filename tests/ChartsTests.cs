@@ -153,6 +153,21 @@ namespace Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        /// <summary>The chart maximized in the host, once its panes are laid out again.</summary>
+        public static void Maximize(FrmChartNew chart)
+        {
+            chart.WindowState = FormWindowState.Maximized;
+            Assert.True(Pump(() => { chart.Refresh(); return chart.subgraph[0].PlotArea.Width > 500; }), "the price pane " + chart.subgraph[0].PlotArea);
+        }
+
+        /// <summary>The chart as its panel paints it.</summary>
+        public static Bitmap Face(FrmChartNew chart)
+        {
+            Bitmap face = new Bitmap(chart.panelMainForm.Width, chart.panelMainForm.Height);
+            chart.panelMainForm.DrawToBitmap(face, new Rectangle(Point.Empty, face.Size));
+            return face;
+        }
+
         /// <summary>An item of the chart's menu (the chart panel's context menu), by its name.</summary>
         public static ToolStripMenuItem MenuItem(FrmChartNew chart, string name)
         {
@@ -638,6 +653,40 @@ namespace Tests
                 Assert.Equal(new[] { 3, 30 }, new[] { chart.FirstVisibleRecord, chart.LastVisibleRecord });
                 ChartSession.Raise(chart, "OnKeyDown", new KeyEventArgs(Keys.Home));
                 Assert.Equal(new[] { 0, 28 }, new[] { chart.FirstVisibleRecord, chart.LastVisibleRecord });
+            }
+        }
+
+        [Fact]
+        public void ATrendLineDrawnWithTheMouseShowsOnThePrices()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                ChartSession.Maximize(chart);
+                Rectangle plot = chart.subgraph[0].PlotArea;
+                Point from = new Point(plot.X + plot.Width / 4, plot.Y + plot.Height / 4), to = new Point(plot.X + 3 * plot.Width / 4, plot.Y + 3 * plot.Height / 4);
+                using (Bitmap before = ChartSession.Face(chart))
+                {
+                    // The menu's trend line, pressed a quarter into the price pane, dragged and
+                    // released three quarters in.
+                    ChartSession.MenuItem(chart, "SubMenuBItem07").PerformClick();
+                    ChartSession.Raise(chart.panelMainForm, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+                    ChartSession.Raise(chart.panelMainForm, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+                    ChartSession.Raise(chart.panelMainForm, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+                    int background = before.GetPixel(plot.Right - 2, plot.Bottom - 2).ToArgb();
+                    using (Bitmap after = ChartSession.Face(chart))
+                    {
+                        // Along the drag (its ends snap to the bars), the line covers the chart's
+                        // background within a few pixels of the way from press to release, in most
+                        // columns (the bars are drawn over it).
+                        int[] columns = Enumerable.Range(from.X + 5, to.X - from.X - 10).Where(x =>
+                        {
+                            int y = from.Y + (x - from.X) * (to.Y - from.Y) / (to.X - from.X);
+                            return Enumerable.Range(y - 12, 25).Any(v => before.GetPixel(x, v).ToArgb() == background && after.GetPixel(x, v).ToArgb() != background);
+                        }).ToArray();
+                        Assert.True(columns.Length > (to.X - from.X) * 3 / 4, "the line in " + columns.Length + " columns of " + (to.X - from.X));
+                    }
+                }
             }
         }
 

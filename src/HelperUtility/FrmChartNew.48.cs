@@ -489,13 +489,24 @@ namespace HelperUtility
 
         /// <summary>
         /// Arms the chosen drawing tool: the tool is in progress until it is finished or cancelled
-        /// (IsPriceScaleAuto), the cursor becomes a cross and the chart's tip names the tool.
+        /// (IsPriceScaleAuto), the cursor becomes a cross and the chart's tip names the tool. The
+        /// tool takes the colour, thickness and style the chart settings give its kind
+        /// (Constants.ToolDefaults, by tool id), which DrawChartOverlay draws it with.
         /// </summary>
         private void ApplySettings(string toolName)
         {
             IsPriceScaleAuto = true;
             Cursor = Cursors.Cross;
             HoverToolTip.SetToolTip(panelMainForm, toolName);
+            foreach (ToolsDefaultSetting look in Constants.ToolDefaults.Where(d => d.ToolID == ToolsArray[CurrToolIndex].ToolId))
+            {
+                ToolsArray[CurrToolIndex].UpColorR = look.TCOLOR.R;
+                ToolsArray[CurrToolIndex].UpColorG = look.TCOLOR.G;
+                ToolsArray[CurrToolIndex].UpColorB = look.TCOLOR.B;
+                ToolsArray[CurrToolIndex].Size = look.TThickness;
+                ToolsArray[CurrToolIndex].Style = (byte)GetPosFromDashStyle(look.TStyle);
+                ToolsArray[CurrToolIndex].Point_Percent = (byte)look.Point_Percentage;
+            }
         }
 
         /// <summary>
