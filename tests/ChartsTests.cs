@@ -466,7 +466,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheRelativeStrengthIndexIsComputed()
+        public void TheRelativeStrengthIndexIsComputedAndDrawnInAFreePane()
         {
             using (var s = new ChartSession())
             {
@@ -500,6 +500,21 @@ namespace Tests
                     }
                 }
                 Assert.InRange(chart.StudyArrRec[2].StudyArr2[0].Data[29], 100 * gain / (gain + loss) - 0.01, 100 * gain / (gain + loss) + 0.01);
+                // Its pane, left as the dialog chose it, is a pane of its own below the prices,
+                // whose scale fits the index: its coloured lines rise and fall over most of the
+                // pane's height (on the volume's scale they lay flat at its bottom).
+                ChartSession.Maximize(chart);
+                Rectangle prices = chart.subgraph[0].PlotArea, pane = chart.subgraph[chart.Studies[2].SGNo].PlotArea;
+                Assert.True(pane.Top > prices.Bottom, pane + " under " + prices);
+                using (Bitmap face = ChartSession.Face(chart))
+                {
+                    int[] rows = Enumerable.Range(pane.Top, pane.Height).Where(y => Enumerable.Range(pane.Left, pane.Width - 1).Any(x =>
+                    {
+                        Color c = face.GetPixel(x, y);
+                        return Math.Max(c.R, Math.Max(c.G, c.B)) - Math.Min(c.R, Math.Min(c.G, c.B)) > 100;
+                    })).ToArray();
+                    Assert.True(rows.Length > 0 && rows.Max() - rows.Min() > pane.Height / 2, "lines over rows " + (rows.Length > 0 ? rows.Min() + "-" + rows.Max() : "none") + " of " + pane);
+                }
             }
         }
 
