@@ -733,6 +733,14 @@ namespace Tests
                     Assert.Equal((byte)'T', loaded.ToolId);
                     Assert.Equal(line.PointsT.Points1.XCo, loaded.PointsT.Points1.XCo);
                     Assert.Equal(line.PointsT.Points2.YCo, loaded.PointsT.Points2.YCo);
+                    // The tool box's trend line then puts down the menu's unfinished one (the
+                    // cross goes), and arms a new one when clicked again.
+                    ChartSession.MenuItem(chart, "ChartMenuItem07").PerformClick();
+                    Button trend = ChartSession.Find<Button>(s.Hub.ChartTools, "btn_Trendline");
+                    trend.PerformClick();
+                    Assert.Equal(Cursors.Default, chart.Cursor);
+                    trend.PerformClick();
+                    Assert.Equal(Cursors.Cross, chart.Cursor);
                 }
                 finally
                 {

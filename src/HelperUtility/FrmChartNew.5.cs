@@ -230,12 +230,14 @@ namespace HelperUtility
         internal bool ResetTools(TnewToolsValues ToolId)
         {
             // A reset happens only when the active tool is asked again while IsPriceScaleAuto is
-            // set. The slot in use is cleared to a default DrawingTools.
+            // set. The slot in use is cleared to a default DrawingTools; loading tools from a file
+            // leaves none in use (CurrToolIndex -1).
             if (IsPriceScaleAuto && ToolId == currentTool)
             {
                 IsPriceScaleAuto = false;
                 IsMouseDown = false;
-                ToolsArray[CurrToolIndex] = new DrawingTools();
+                if (CurrToolIndex != -1)
+                    ToolsArray[CurrToolIndex] = new DrawingTools();
                 currentTool = TnewToolsValues.None;
                 this.Cursor = Cursors.Default;
                 return true;
