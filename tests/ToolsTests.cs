@@ -161,8 +161,10 @@ namespace Tests
                 Control<Button>(alerts, "buttonShow").PerformClick();
                 Assert.Equal("Reliance Industries Ltd", Control<Label>(alerts, "LabelScrip").Text);
 
-                // Above 2564 and below 2550; the alerts subscribe the scrip to the feed.
+                // Above 2564, described with an '&', and below 2550; the alerts subscribe the scrip
+                // to the feed.
                 Control<TextBox>(alerts, "AdvEditRate").Text = "2564";
+                Control<TextBox>(alerts, "textBoxFollowDiscription").Text = "RIL breakout <2564> & up";
                 Control<Button>(alerts, "AddAlert").PerformClick();
                 Control<RadioButton>(alerts, "radioButtonBelow").Checked = true;
                 Control<TextBox>(alerts, "AdvEditRate").Text = "2550";
@@ -174,18 +176,27 @@ namespace Tests
                     grid.Rows[0].Cells.Cast<DataGridViewCell>().Take(7).Select(c => Convert.ToString(c.Value)));
 
                 // The first tick at or above the rate (2564.69 at 09:26:54) stamps the alert and
-                // pops it up, in the room its text needs, its text (black) on a face of another colour.
+                // pops it up, in the room its text needs, its text (black) on a face of another
+                // colour: the alert's line, '&' and all, as a plain text is drawn there.
                 var popup = Control<FrmTaskbarNotifier>(alerts, "taskBarNotify");
                 Assert.True(Pump(() => popup.Visible, 15000));
                 Assert.Equal("9:26:54", grid[6, 0].Value);
-                Assert.StartsWith("9:26:54,Reliance Industries Ltd,Target,Above,2564,", Control<string>(alerts, "greetings"));
                 Assert.True(popup.Width >= 415 && popup.Height >= 48, popup.Size.ToString());
                 using (var face = new System.Drawing.Bitmap(popup.Width, popup.Height))
+                using (var text = new System.Drawing.Bitmap(popup.Width, popup.Height))
                 {
                     popup.DrawToBitmap(face, new System.Drawing.Rectangle(0, 0, popup.Width, popup.Height));
                     var pixels = Enumerable.Range(0, face.Width * face.Height).Select(i => face.GetPixel(i % face.Width, i / face.Width).ToArgb()).ToList();
                     Assert.Contains(System.Drawing.Color.Black.ToArgb(), pixels);
                     Assert.NotEqual(System.Drawing.Color.Black.ToArgb(), pixels.GroupBy(p => p).OrderByDescending(g => g.Count()).First().Key);
+                    using (var g = System.Drawing.Graphics.FromImage(text))
+                    {
+                        g.Clear(System.Drawing.Color.White);
+                        TextRenderer.DrawText(g, "9:26:54,Reliance Industries Ltd,Target,Above,2564,RIL breakout <2564> & up", popup.Font, popup.ContentRectangle, System.Drawing.Color.Black,
+                            TextFormatFlags.WordBreak | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+                    }
+                    Func<System.Drawing.Bitmap, int[]> black = b => Enumerable.Range(0, b.Width * b.Height).Where(i => b.GetPixel(i % b.Width, i / b.Width).ToArgb() == System.Drawing.Color.Black.ToArgb()).ToArray();
+                    Assert.Equal(black(text), black(face));
                 }
 
                 // The price never goes below 2550 (the day's low is 2553.78).

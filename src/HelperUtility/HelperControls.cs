@@ -104,7 +104,7 @@ namespace HelperUtility
                 e.Graphics.DrawImage(background, 0, 0, Width, Height);
             string text = title.Length > 0 ? title + Environment.NewLine + content : content;
             TextRenderer.DrawText(e.Graphics, text, Font, ContentRectangle, NormalContentColor,
-                TextFormatFlags.WordBreak | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                TextFormatFlags.WordBreak | TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
         }
 
         protected override void Dispose(bool disposing)
