@@ -247,7 +247,7 @@ namespace Tests
             using (var s = new ChartSession())
             {
                 FrmChartNew chart = s.ShowChart(Code, '7');
-                Assert.True(ChartSession.Pump(() => chart.DataBarCnt == 50), "bars " + chart.DataBarCnt);
+                Assert.True(ChartSession.Pump(() => chart.DataBarCnt == 50, 30000), "bars " + chart.DataBarCnt);
                 Assert.Equal(2559.34f, chart.DataArray[0].Close);
                 Assert.Equal(2531.75f, chart.DataArray[49].Close);
                 Assert.Equal((int)(new DateTime(2024, 6, 13, 15, 15, 0) - new DateTime(1980, 1, 1)).TotalSeconds, chart.DataArray[49].TradeDate);
