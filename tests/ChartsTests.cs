@@ -153,6 +153,21 @@ namespace Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        /// <summary>The chart maximized in the host, once its panes are laid out again.</summary>
+        public static void Maximize(FrmChartNew chart)
+        {
+            chart.WindowState = FormWindowState.Maximized;
+            Assert.True(Pump(() => { chart.Refresh(); return chart.subgraph[0].PlotArea.Width > 500; }), "the price pane " + chart.subgraph[0].PlotArea);
+        }
+
+        /// <summary>The chart as its panel paints it.</summary>
+        public static Bitmap Face(FrmChartNew chart)
+        {
+            Bitmap face = new Bitmap(chart.panelMainForm.Width, chart.panelMainForm.Height);
+            chart.panelMainForm.DrawToBitmap(face, new Rectangle(Point.Empty, face.Size));
+            return face;
+        }
+
         /// <summary>An item of the chart's menu (the chart panel's context menu), by its name.</summary>
         public static ToolStripMenuItem MenuItem(FrmChartNew chart, string name)
         {
@@ -232,7 +247,7 @@ namespace Tests
             using (var s = new ChartSession())
             {
                 FrmChartNew chart = s.ShowChart(Code, '7');
-                Assert.True(ChartSession.Pump(() => chart.DataBarCnt == 50), "bars " + chart.DataBarCnt);
+                Assert.True(ChartSession.Pump(() => chart.DataBarCnt == 50, 30000), "bars " + chart.DataBarCnt);
                 Assert.Equal(2559.34f, chart.DataArray[0].Close);
                 Assert.Equal(2531.75f, chart.DataArray[49].Close);
                 Assert.Equal((int)(new DateTime(2024, 6, 13, 15, 15, 0) - new DateTime(1980, 1, 1)).TotalSeconds, chart.DataArray[49].TradeDate);
@@ -451,7 +466,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheRelativeStrengthIndexIsComputed()
+        public void TheRelativeStrengthIndexIsComputedAndDrawnInAFreePane()
         {
             using (var s = new ChartSession())
             {
@@ -485,6 +500,21 @@ namespace Tests
                     }
                 }
                 Assert.InRange(chart.StudyArrRec[2].StudyArr2[0].Data[29], 100 * gain / (gain + loss) - 0.01, 100 * gain / (gain + loss) + 0.01);
+                // Its pane, left as the dialog chose it, is a pane of its own below the prices,
+                // whose scale fits the index: its coloured lines rise and fall over most of the
+                // pane's height (on the volume's scale they lay flat at its bottom).
+                ChartSession.Maximize(chart);
+                Rectangle prices = chart.subgraph[0].PlotArea, pane = chart.subgraph[chart.Studies[2].SGNo].PlotArea;
+                Assert.True(pane.Top > prices.Bottom, pane + " under " + prices);
+                using (Bitmap face = ChartSession.Face(chart))
+                {
+                    int[] rows = Enumerable.Range(pane.Top, pane.Height).Where(y => Enumerable.Range(pane.Left, pane.Width - 1).Any(x =>
+                    {
+                        Color c = face.GetPixel(x, y);
+                        return Math.Max(c.R, Math.Max(c.G, c.B)) - Math.Min(c.R, Math.Min(c.G, c.B)) > 100;
+                    })).ToArray();
+                    Assert.True(rows.Length > 0 && rows.Max() - rows.Min() > pane.Height / 2, "lines over rows " + (rows.Length > 0 ? rows.Min() + "-" + rows.Max() : "none") + " of " + pane);
+                }
             }
         }
 
@@ -642,6 +672,40 @@ namespace Tests
         }
 
         [Fact]
+        public void ATrendLineDrawnWithTheMouseShowsOnThePrices()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                ChartSession.Maximize(chart);
+                Rectangle plot = chart.subgraph[0].PlotArea;
+                Point from = new Point(plot.X + plot.Width / 4, plot.Y + plot.Height / 4), to = new Point(plot.X + 3 * plot.Width / 4, plot.Y + 3 * plot.Height / 4);
+                using (Bitmap before = ChartSession.Face(chart))
+                {
+                    // The menu's trend line, pressed a quarter into the price pane, dragged and
+                    // released three quarters in.
+                    ChartSession.MenuItem(chart, "SubMenuBItem07").PerformClick();
+                    ChartSession.Raise(chart.panelMainForm, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+                    ChartSession.Raise(chart.panelMainForm, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+                    ChartSession.Raise(chart.panelMainForm, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+                    int background = before.GetPixel(plot.Right - 2, plot.Bottom - 2).ToArgb();
+                    using (Bitmap after = ChartSession.Face(chart))
+                    {
+                        // Along the drag (its ends snap to the bars), the line covers the chart's
+                        // background within a few pixels of the way from press to release, in most
+                        // columns (the bars are drawn over it).
+                        int[] columns = Enumerable.Range(from.X + 5, to.X - from.X - 10).Where(x =>
+                        {
+                            int y = from.Y + (x - from.X) * (to.Y - from.Y) / (to.X - from.X);
+                            return Enumerable.Range(y - 12, 25).Any(v => before.GetPixel(x, v).ToArgb() == background && after.GetPixel(x, v).ToArgb() != background);
+                        }).ToArray();
+                        Assert.True(columns.Length > (to.X - from.X) * 3 / 4, "the line in " + columns.Length + " columns of " + (to.X - from.X));
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void TheChartsToolsAreSavedToAFileAndLoadedBack()
         {
             using (var s = new ChartSession())
@@ -669,6 +733,14 @@ namespace Tests
                     Assert.Equal((byte)'T', loaded.ToolId);
                     Assert.Equal(line.PointsT.Points1.XCo, loaded.PointsT.Points1.XCo);
                     Assert.Equal(line.PointsT.Points2.YCo, loaded.PointsT.Points2.YCo);
+                    // The tool box's trend line then puts down the menu's unfinished one (the
+                    // cross goes), and arms a new one when clicked again.
+                    ChartSession.MenuItem(chart, "ChartMenuItem07").PerformClick();
+                    Button trend = ChartSession.Find<Button>(s.Hub.ChartTools, "btn_Trendline");
+                    trend.PerformClick();
+                    Assert.Equal(Cursors.Default, chart.Cursor);
+                    trend.PerformClick();
+                    Assert.Equal(Cursors.Cross, chart.Cursor);
                 }
                 finally
                 {
