@@ -123,6 +123,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ClosingSpreadWatchAfterAGroupPickUnsubscribesItsScripsAndTheProgramGoesOn()
+        {
+            using (var start = new Start(1000, "ExchangeRights", "7"))
+            {
+                // The IQS stand-in keeps each user's subscriptions (the start's user has no name).
+                string kept = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Terminal", "IqsSubscriptions.txt");
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Spread &Watch").PerformClick();
+                var watch = start.Form.MdiChildren.OfType<SpreadWatch>().Single();
+                // Nifty 50: RELIANCE and TCS.
+                ChartSession.WhenShown<frmGroupSelect>(picker => ChartSession.ClickCell(ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid"), 0, 0));
+                ChartSession.Find<Button>(watch, "btnGroupSelect").PerformClick();
+                Assert.True(ChartSession.Pump(() => new[] { ",N,2885", ",N,11536" }.All(File.ReadAllLines(kept).Contains)));
+                watch.Close();
+                Assert.True(ChartSession.Pump(() => !File.ReadAllLines(kept).Intersect(new[] { ",N,2885", ",N,11536" }).Any()));
+                Assert.False(start.Form.IsDisposed);
+                Assert.Empty(start.Form.MdiChildren);
+            }
+        }
+
+        [Fact]
         public void TheQuickFeedsIntradayHistoryByNameAndByCodeReachesCharts()
         {
             using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 60000))

@@ -246,9 +246,10 @@ namespace HelperUtility
         /// <summary>
         /// On close, the current group's quotes are sent again with subscribe false, so closing the
         /// form releases them. The Subscription window is shown again only when ETDBInstances is
-        /// zero.
+        /// zero. Run as the form closes, while its grid still has its columns: Mono disposes an
+        /// MDI child before its FormClosed.
         /// </summary>
-        private void SpreadWatchForm_Closed(object sender, FormClosedEventArgs e)
+        private void SpreadWatchForm_Closed(object sender, FormClosingEventArgs e)
         {
             if (GCode != null && GName != null)
             {
@@ -1889,7 +1890,7 @@ namespace HelperUtility
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.Text = "Portfolio Watch Module";
-            this.FormClosed += new FormClosedEventHandler(this.SpreadWatchForm_Closed);
+            this.FormClosing += new FormClosingEventHandler(this.SpreadWatchForm_Closed);
             this.Load += new EventHandler(this.SpreadWatchForm_Load);
             this.gbPathSelect.ResumeLayout(false);
             this.gbPathSelect.PerformLayout();
