@@ -101,25 +101,28 @@ namespace Tests
         [Fact]
         public void SpreadWatchsGroupPickerListsTheMastersGroupsAndTheExchangesOfTheUsersRights()
         {
-            // Rights to NSE and NSEFO (bits 0 and 2): BSE's group is left out; the tracker
-            // categories, numbered apart, are NSE ALL and BSE ALL.
-            using (var start = new Start(1000, "ExchangeRights", "5"))
-            {
-                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Spread &Watch").PerformClick();
-                var watch = start.Form.MdiChildren.OfType<SpreadWatch>().Single();
-                string[] groups = null;
-                ChartSession.WhenShown<frmGroupSelect>(picker =>
+            // Rights a bit per exchange (NSE 1, BSE 2, NSEFO 4; the limited variant hides the groups
+            // of other exchanges). With NSE and NSEFO: NSE's groups and the NSE ALL and NSEFO
+            // CURRENT categories; with BSE alone: its group and BSE ALL. The first group picked
+            // shows its scrips (the masters' Nifty 50 and BSE Sensex).
+            foreach (string[][] rights in new[] { new[] { new[] { "5" }, new[] { "Nifty 50", "Nifty IT", "NSE ALL", "NSEFO CURRENT" }, new[] { "RELIANCE", "TCS" } },
+                new[] { new[] { "2" }, new[] { "BSE Sensex", "BSE ALL" }, new[] { "RELIANCE" } } })
+                using (var start = new Start(1000, "ExchangeRights", rights[0][0]))
                 {
-                    var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
-                    groups = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
-                    ChartSession.ClickCell(grid, 0, 0);
-                });
-                ChartSession.Find<Button>(watch, "btnGroupSelect").PerformClick();
-                Assert.Equal(new[] { "Nifty 50", "Nifty IT", "NSE ALL", "BSE ALL" }, groups);
-                // Nifty 50's scrips.
-                var scrips = ChartSession.Find<DataGridView>(watch, "gvSelectedScripsInfo");
-                Assert.Equal(new[] { "RELIANCE", "TCS" }, scrips.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Name"].Value)).Where(n => n != "").ToArray());
-            }
+                    start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Spread &Watch").PerformClick();
+                    var watch = start.Form.MdiChildren.OfType<SpreadWatch>().Single();
+                    string[] groups = null;
+                    ChartSession.WhenShown<frmGroupSelect>(picker =>
+                    {
+                        var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
+                        groups = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
+                        ChartSession.ClickCell(grid, 0, 0);
+                    });
+                    ChartSession.Find<Button>(watch, "btnGroupSelect").PerformClick();
+                    Assert.Equal(rights[1], groups);
+                    var scrips = ChartSession.Find<DataGridView>(watch, "gvSelectedScripsInfo");
+                    Assert.Equal(rights[2], scrips.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Name"].Value)).Where(n => n != "").ToArray());
+                }
         }
 
         [Fact]
