@@ -148,7 +148,8 @@ namespace Tests
         [Fact]
         public void TheQuickFeedsIntradayHistoryByNameAndByCodeReachesCharts()
         {
-            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 60000))
+            // A quote a second: after the history, the feed would replay the scrips' trades during the wait.
+            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 1000))
             using (var cache = new FensatixFeedServer.CacheService())
             {
                 feed.Start(0, 0);
@@ -162,9 +163,13 @@ namespace Tests
                     start.Form.Hub.ShowChartFor('N', 2885, "", 'I', -2, DockState.Document);
                     start.Form.Hub.ShowChartFor('B', 500325, "", 'I', -2, DockState.Document);
                     var charts = start.Form.Hub.ChartList;
-                    Func<FrmChartNew, float[]> closes = chart => chart.DataArray.Take(chart.DataBarCnt).Select(b => b.Close).ToArray();
-                    Assert.True(ChartSession.Pump(() => new[] { 2455f, 2460f, 2458f, 2462f }.All(closes(charts[0]).Contains)
-                        && new[] { 2773f, 2770.5f, 2774f, 2769f }.All(closes(charts[1]).Contains), 30000));
+                    // The bars (after them the chart keeps room for live ones): each trade of the
+                    // file, 5 minutes apart, once.
+                    Func<FrmChartNew, float[]> closes = chart => chart.DataArray.Take(chart.FNextRHSBarTick + 1).Select(b => b.Close).ToArray();
+                    Assert.True(ChartSession.Pump(() => closes(charts[0]).Length == 4 && closes(charts[1]).Length == 4, 30000));
+                    StrategyClient.Pump(5000);
+                    Assert.Equal(new[] { 2455f, 2460f, 2458f, 2462f }, closes(charts[0]));
+                    Assert.Equal(new[] { 2773f, 2770.5f, 2774f, 2769f }, closes(charts[1]));
                 }
             }
         }

@@ -38,6 +38,12 @@ namespace FensatixFeedServer
         private readonly int _intervalMs;
         private TcpListener _feedListener, _httpListener;
         private readonly List<TcpClient> _clients = new List<TcpClient>();
+        /// <summary>
+        /// Per scrip, the number of its trades that the history server has handed out (the whole
+        /// day): from then on its subscriptions go on after them, to the day's last trade, and
+        /// replay none of them again.
+        /// </summary>
+        private readonly Dictionary<string, int> _handedOut = new Dictionary<string, int>();
         private volatile bool _running;
 
         public int FeedPort { get; private set; }
@@ -149,12 +155,26 @@ namespace FensatixFeedServer
                     Request(reader, subs);
                 foreach (Subscription s in subs)
                 {
+                    if (s.Report == 0 && !HasTrade(s))
+                        continue;
                     byte[] frame = s.Report != 0 ? ReportFrame(s) : s.Kind == ADDMDEPTH ? DepthFrame(s) : QuoteFrame(s);
                     stream.Write(frame, 0, frame.Length);
                     s.Cursor++;
                 }
                 Thread.Sleep(_intervalMs);
             }
+        }
+
+        /// <summary>Whether a scrip's subscription has a trade to send (see _handedOut).</summary>
+        private bool HasTrade(Subscription s)
+        {
+            string key = s.Exchange + "`" + s.Code;
+            int handedOut;
+            lock (_handedOut)
+                if (!_handedOut.TryGetValue(key, out handedOut))
+                    return true;
+            s.Cursor = Math.Max(s.Cursor, handedOut);
+            return s.Cursor < _ticks[key].Count;
         }
 
         /// <summary>
@@ -381,6 +401,9 @@ namespace FensatixFeedServer
                     string line = uri.AbsolutePath == "/intraday" ? t.Time + "," + t.Price + "," + t.Qty : t.Time + "," + t.Oi;
                     body.Append(line).Append(Environment.NewLine);
                 }
+                if (uri.AbsolutePath == "/intraday")
+                    lock (_handedOut)
+                        _handedOut[key] = _ticks[key].Count;
             }
             byte[] content = Encoding.ASCII.GetBytes(body.ToString());
             byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: text/plain\r\nContent-Length: "
