@@ -215,16 +215,52 @@ namespace Tests
         }
 
         [Fact]
-        public void ExitClosesTheMainWindowWithEveryWindowOpen()
+        public void ExitEndsTheProgramWithEveryWindowOpenAndTheQuickFeedOn()
         {
-            using (var start = new Start())
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string home = Path.Combine(Path.GetTempPath(), "launcher-" + Guid.NewGuid().ToString("N"));
+            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(dir, "FensatixTicks.csv"), null, 1000))
+            using (var cache = new FensatixFeedServer.CacheService())
+            using (var eod = new EodServer.EodServer(Path.Combine(dir, "EodData.csv"), 10))
+            using (var advice = new OptionBrainServer.AdviceServer(Path.Combine(dir, "OptionBrainCalls.csv")))
             {
-                foreach (ToolStripItem item in start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().Where(i => i.Text != "&Chart"))
-                    item.PerformClick();
-                Assert.Contains(start.Form.MdiChildren, c => c is FormShiftingTracker);
-                start.Form.FileMenu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "E&xit").PerformClick();
-                Assert.True(start.Form.IsDisposed);
+                feed.Start(0, 0);
+                cache.Start(0);
+                eod.Start(0, 0);
+                advice.Start(0);
+                // The start in a folder of its own (its install folders), behind the licensed state
+                // (tests/Launcher), its settings pointing at the stand-ins: the quick feed on.
+                Directory.CreateDirectory(home);
+                File.Copy(Path.Combine(dir, "Launcher.exe"), Path.Combine(home, "Launcher.exe"));
+                var config = System.Xml.Linq.XDocument.Load(Path.Combine(dir, "Terminal.exe.config"));
+                string[] settings = { "BcastFensatix", "Y", "UserId", "USER2", "IqsPort", feed.FeedPort.ToString(), "FensatixHistoryPort", feed.HttpPort.ToString(),
+                    "IqsCachePort", cache.Port.ToString(), "StrategyServerPort", eod.StrategyPort.ToString(), "ChartServerPort", eod.ChartsPort.ToString(),
+                    "OptionBrainApi", advice.Address, "MastersFile", Path.Combine(dir, "MASTER_FILE.txt") };
+                var appSettings = config.Root.Element("appSettings");
+                for (int i = 0; i < settings.Length; i += 2)
+                {
+                    System.Xml.Linq.Extensions.Remove(appSettings.Elements("add").Where(a => (string)a.Attribute("key") == settings[i]));
+                    appSettings.Add(new System.Xml.Linq.XElement("add", new System.Xml.Linq.XAttribute("key", settings[i]), new System.Xml.Linq.XAttribute("value", settings[i + 1])));
+                }
+                config.Save(Path.Combine(home, "Launcher.exe.config"));
+                // Every window of the Windows menu (a chart of RELIANCE through its dialog), then File > Exit.
+                string[] steps = { "Chart", "txtScrip=RELIANCE|2885", "btnOk", "Option Brain", "Strategy", "Trade Guide Signal Tracker", "Events Tracker", "Condition Tracker",
+                    "Shifting Tracker", "Market Movement", "OI Market Movement", "Spread Watch", "Price Alerts", "Chat", "Find Scrip", "Exit" };
+                var start = new System.Diagnostics.ProcessStartInfo("mono", "Launcher.exe \"" + Path.Combine(dir, "Terminal.exe") + "\" " + string.Join(" ", steps.Select(t => "\"" + t + "\"")))
+                    { WorkingDirectory = home, UseShellExecute = false, RedirectStandardOutput = true };
+                using (var program = System.Diagnostics.Process.Start(start))
+                {
+                    var output = program.StandardOutput.ReadToEndAsync();
+                    bool ended = program.WaitForExit(120000);
+                    if (!ended)
+                        program.Kill();
+                    Assert.True(ended, output.IsCompleted ? output.Result : "");
+                    Assert.Contains("children: FrmChartNew, OptionBrain, StrategyForm, TradeGuideSignalTracker, EventsTracker, Condition_Tracker, FormShiftingTracker, "
+                        + "MarketMovement, OIMarketMovement, SpreadWatch, frmPriceAlerts, FrmChatBox, FindScripCodeByScripName\n", output.Result);
+                }
+                Assert.Equal("127.0.0.1", cache.Registered["USER2|USER2"]);
             }
+            Directory.Delete(home, true);
         }
 
         [Fact]

@@ -511,6 +511,7 @@ namespace HelperUtility
 
         private void OptionBrain_FormClosing(object sender, FormClosingEventArgs e)
         {
+            CleanupThreads();
         }
 
         private void GridCell_DoubleClick(object sender, DataGridViewCellEventArgs e)

@@ -66,6 +66,19 @@ namespace Terminal
             e.Cancel = false;
         }
 
+        /// <summary>
+        /// The program ends with its windows: the hub saves its open charts and stops the strategy
+        /// window's and the trade-guide tracker's workers, and the quick feed's link closes.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            if (Hub == null)
+                return;
+            Hub.Dispose();
+            Hub.Disconnect_FensatixBcast();
+        }
+
         /// <summary>A menu item that opens one of the client's windows as a child of this one.</summary>
         private void AddWindow(string text, Func<object> open)
         {
