@@ -197,21 +197,19 @@ namespace HelperUtility
                 // A name that does not parse is treated as a saved profile file.
                 if (Enum.TryParse(accountName.Replace(' ', '_'), out tNewTrackerGrp))
                 {
-                    // The group's value is its exchange (TNewExchangesMO); its scrips are in that exchange's slot.
-                    int exchPos = (int)((TNewExchangesMO)tNewTrackerGrp).ToIntellectExchange();
                     switch (tNewTrackerGrp)
                     {
                         case TnewEventTrackerGroups.NSE_ALL:
                         case TnewEventTrackerGroups.BSE_ALL:
                             for (int i = 0;
-                                i < ED[exchPos].ScripData.Length;
+                                i < ED[((int)tNewTrackerGrp)].ScripData.Length;
                                 i++)
                             {
                                 selectedIndexes.Add(i);
-                                selectedExchChar = ED[exchPos].Exch;
+                                selectedExchChar = ED[groupType].Exch;
                                 converter.SendScripCodeToIQSIfSelective(
-                                    ED[exchPos].ScripData[i].Exch,
-                                    ED[exchPos].ScripData[i].Code,removePrevSubscription);
+                                    ED[groupType].ScripData[i].Exch,
+                                    ED[groupType].ScripData[i].Code,removePrevSubscription);
                             }
                             break;
 
@@ -229,22 +227,22 @@ namespace HelperUtility
                             // orders each group by LastExpiry, so element 0 of each group is the
                             // nearest expiry.
                             IGrouping<string, ScripData_Record>[] nearExp =
-                                ED[exchPos].ScripData.AsEnumerable()
+                                ED[groupType].ScripData.AsEnumerable()
                                     .Where(scrips => scrips.CpType == 0)
                                     .OrderBy(scrips => scrips.Inst.Trim())
                                     .ThenBy(scrips => scrips.LastExpiry)
                                     .GroupBy(scrips => scrips.Inst).ToArray();
-                            selectedExchChar = ED[exchPos].Exch;
+                            selectedExchChar = ED[groupType].Exch;
                             for (int i = 0; i < nearExp.Length; i++)
                             {
                                 // A lookup that fails could return a negative position, which
                                 // would throw when indexed below.
-                                int iExchpos = ED[exchPos].LocateScripByCode(
+                                int iExchpos = ED[groupType].LocateScripByCode(
                                     nearExp[i].ElementAt(0).Code);
                                 selectedIndexes.Add(iExchpos);
                                 converter.SendScripCodeToIQSIfSelective(
-                                    ED[exchPos].ScripData[iExchpos].Exch,
-                                    ED[exchPos].ScripData[iExchpos].Code,removePrevSubscription);
+                                    ED[groupType].ScripData[iExchpos].Exch,
+                                    ED[groupType].ScripData[iExchpos].Code,removePrevSubscription);
                             }
                             break;
                     }

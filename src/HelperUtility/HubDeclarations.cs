@@ -71,21 +71,21 @@ namespace HelperUtility
     }
 
     /// <summary>
-    /// Built-in scrip groups of the events tracker; each value is its exchange (TNewExchangesMO),
-    /// the bit of the user's exchange rights that the group picker tests. MCX-SX equity and
-    /// derivatives have no exchange there and come after the twelve.
+    /// Built-in scrip groups of the events tracker; each value is the slot of its exchange in
+    /// the hub's ExchData (the TNewExchangesIntellect order). MCX-SX equity and derivatives have
+    /// no slot there and come after the twelve.
     /// </summary>
     internal enum TnewEventTrackerGroups
     {
         NSE_ALL = 0,
-        BSE_ALL = 1,
-        NSEFO_CURRENT = 2,
+        NSEFO_CURRENT = 1,
+        BSE_ALL = 2,
         NSECD_CURRENT = 3,
-        MCXSXCD_CUREENT = 4,
-        NCDEX_CURRENT = 5,
-        MCX_CURRENT = 6,
-        BSEFO_CURRENT = 9,
-        BSECD_CURRENT = 10,
+        NCDEX_CURRENT = 4,
+        MCX_CURRENT = 5,
+        MCXSXCD_CUREENT = 9,
+        BSEFO_CURRENT = 10,
+        BSECD_CURRENT = 11,
         MCXSXEQ_CURRENT = 12,
         MCXSXFO_CURRENT = 13
     }

@@ -106,7 +106,7 @@ namespace HelperUtility
             var grTypes = Enum.GetValues(typeof(TnewEventTrackerGroups)).Cast<TnewEventTrackerGroups>().ToList();
             for (var i = 0; i < grTypes.Count; i++)
             {
-                if ((!IntellectExtensions.IsValidExchange(Convert.ToByte(grTypes[i]))))
+                if ((!IntellectExtensions.IsValidExchange((byte)IntellectExtensions.ToMOExchange((TNewExchangesIntellect)grTypes[i]))))
                 {
                     continue;
                 }
