@@ -102,31 +102,55 @@ namespace Tests
         [Fact]
         public void SpreadWatchsGroupPickerListsTheMastersGroupsAndTheExchangesOfTheUsersRights()
         {
-            // Rights to NSE and NSEFO (bits 0 and 2): BSE's group is left out; the tracker
-            // categories, numbered apart, are NSE ALL and BSE ALL.
-            using (var start = new Start(1000, "ExchangeRights", "5"))
+            // Rights a bit per exchange (NSE 1, BSE 2, NSEFO 4; the limited variant hides the groups
+            // of other exchanges). With NSE and NSEFO: NSE's groups and the NSE ALL and NSEFO
+            // CURRENT categories; with BSE alone: its group and BSE ALL. The first group picked
+            // shows its scrips (the masters' Nifty 50 and BSE Sensex).
+            foreach (string[][] rights in new[] { new[] { new[] { "5" }, new[] { "Nifty 50", "Nifty IT", "NSE ALL", "NSEFO CURRENT" }, new[] { "RELIANCE", "TCS" } },
+                new[] { new[] { "2" }, new[] { "BSE Sensex", "BSE ALL" }, new[] { "RELIANCE" } } })
+                using (var start = new Start(1000, "ExchangeRights", rights[0][0]))
+                {
+                    start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Spread &Watch").PerformClick();
+                    var watch = start.Form.MdiChildren.OfType<SpreadWatch>().Single();
+                    string[] groups = null;
+                    ChartSession.WhenShown<frmGroupSelect>(picker =>
+                    {
+                        var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
+                        groups = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
+                        ChartSession.ClickCell(grid, 0, 0);
+                    });
+                    ChartSession.Find<Button>(watch, "btnGroupSelect").PerformClick();
+                    Assert.Equal(rights[1], groups);
+                    var scrips = ChartSession.Find<DataGridView>(watch, "gvSelectedScripsInfo");
+                    Assert.Equal(rights[2], scrips.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Name"].Value)).Where(n => n != "").ToArray());
+                }
+        }
+
+        [Fact]
+        public void ClosingSpreadWatchAfterAGroupPickUnsubscribesItsScripsAndTheProgramGoesOn()
+        {
+            using (var start = new Start(1000, "ExchangeRights", "7"))
             {
+                // The IQS stand-in keeps each user's subscriptions (the start's user has no name).
+                string kept = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Terminal", "IqsSubscriptions.txt");
                 start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Spread &Watch").PerformClick();
                 var watch = start.Form.MdiChildren.OfType<SpreadWatch>().Single();
-                string[] groups = null;
-                ChartSession.WhenShown<frmGroupSelect>(picker =>
-                {
-                    var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
-                    groups = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
-                    ChartSession.ClickCell(grid, 0, 0);
-                });
+                // Nifty 50: RELIANCE and TCS.
+                ChartSession.WhenShown<frmGroupSelect>(picker => ChartSession.ClickCell(ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid"), 0, 0));
                 ChartSession.Find<Button>(watch, "btnGroupSelect").PerformClick();
-                Assert.Equal(new[] { "Nifty 50", "Nifty IT", "NSE ALL", "BSE ALL" }, groups);
-                // Nifty 50's scrips.
-                var scrips = ChartSession.Find<DataGridView>(watch, "gvSelectedScripsInfo");
-                Assert.Equal(new[] { "RELIANCE", "TCS" }, scrips.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Name"].Value)).Where(n => n != "").ToArray());
+                Assert.True(ChartSession.Pump(() => new[] { ",N,2885", ",N,11536" }.All(File.ReadAllLines(kept).Contains)));
+                watch.Close();
+                Assert.True(ChartSession.Pump(() => !File.ReadAllLines(kept).Intersect(new[] { ",N,2885", ",N,11536" }).Any()));
+                Assert.False(start.Form.IsDisposed);
+                Assert.Empty(start.Form.MdiChildren);
             }
         }
 
         [Fact]
         public void TheQuickFeedsIntradayHistoryByNameAndByCodeReachesCharts()
         {
-            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 60000))
+            // A quote a second: after the history, the feed would replay the scrips' trades during the wait.
+            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 1000))
             using (var cache = new FensatixFeedServer.CacheService())
             {
                 feed.Start(0, 0);
@@ -140,9 +164,13 @@ namespace Tests
                     start.Form.Hub.ShowChartFor('N', 2885, "", 'I', -2, DockState.Document);
                     start.Form.Hub.ShowChartFor('B', 500325, "", 'I', -2, DockState.Document);
                     var charts = start.Form.Hub.ChartList;
-                    Func<FrmChartNew, float[]> closes = chart => chart.DataArray.Take(chart.DataBarCnt).Select(b => b.Close).ToArray();
-                    Assert.True(ChartSession.Pump(() => new[] { 2455f, 2460f, 2458f, 2462f }.All(closes(charts[0]).Contains)
-                        && new[] { 2773f, 2770.5f, 2774f, 2769f }.All(closes(charts[1]).Contains), 30000));
+                    // The bars (after them the chart keeps room for live ones): each trade of the
+                    // file, 5 minutes apart, once.
+                    Func<FrmChartNew, float[]> closes = chart => chart.DataArray.Take(chart.FNextRHSBarTick + 1).Select(b => b.Close).ToArray();
+                    Assert.True(ChartSession.Pump(() => closes(charts[0]).Length == 4 && closes(charts[1]).Length == 4, 30000));
+                    StrategyClient.Pump(5000);
+                    Assert.Equal(new[] { 2455f, 2460f, 2458f, 2462f }, closes(charts[0]));
+                    Assert.Equal(new[] { 2773f, 2770.5f, 2774f, 2769f }, closes(charts[1]));
                 }
             }
         }
@@ -188,16 +216,52 @@ namespace Tests
         }
 
         [Fact]
-        public void ExitClosesTheMainWindowWithEveryWindowOpen()
+        public void ExitEndsTheProgramWithEveryWindowOpenAndTheQuickFeedOn()
         {
-            using (var start = new Start())
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string home = Path.Combine(Path.GetTempPath(), "launcher-" + Guid.NewGuid().ToString("N"));
+            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(dir, "FensatixTicks.csv"), null, 1000))
+            using (var cache = new FensatixFeedServer.CacheService())
+            using (var eod = new EodServer.EodServer(Path.Combine(dir, "EodData.csv"), 10))
+            using (var advice = new OptionBrainServer.AdviceServer(Path.Combine(dir, "OptionBrainCalls.csv")))
             {
-                foreach (ToolStripItem item in start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().Where(i => i.Text != "&Chart"))
-                    item.PerformClick();
-                Assert.Contains(start.Form.MdiChildren, c => c is FormShiftingTracker);
-                start.Form.FileMenu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "E&xit").PerformClick();
-                Assert.True(start.Form.IsDisposed);
+                feed.Start(0, 0);
+                cache.Start(0);
+                eod.Start(0, 0);
+                advice.Start(0);
+                // The start in a folder of its own (its install folders), behind the licensed state
+                // (tests/Launcher), its settings pointing at the stand-ins: the quick feed on.
+                Directory.CreateDirectory(home);
+                File.Copy(Path.Combine(dir, "Launcher.exe"), Path.Combine(home, "Launcher.exe"));
+                var config = System.Xml.Linq.XDocument.Load(Path.Combine(dir, "Terminal.exe.config"));
+                string[] settings = { "BcastFensatix", "Y", "UserId", "USER2", "IqsPort", feed.FeedPort.ToString(), "FensatixHistoryPort", feed.HttpPort.ToString(),
+                    "IqsCachePort", cache.Port.ToString(), "StrategyServerPort", eod.StrategyPort.ToString(), "ChartServerPort", eod.ChartsPort.ToString(),
+                    "OptionBrainApi", advice.Address, "MastersFile", Path.Combine(dir, "MASTER_FILE.txt") };
+                var appSettings = config.Root.Element("appSettings");
+                for (int i = 0; i < settings.Length; i += 2)
+                {
+                    System.Xml.Linq.Extensions.Remove(appSettings.Elements("add").Where(a => (string)a.Attribute("key") == settings[i]));
+                    appSettings.Add(new System.Xml.Linq.XElement("add", new System.Xml.Linq.XAttribute("key", settings[i]), new System.Xml.Linq.XAttribute("value", settings[i + 1])));
+                }
+                config.Save(Path.Combine(home, "Launcher.exe.config"));
+                // Every window of the Windows menu (a chart of RELIANCE through its dialog), then File > Exit.
+                string[] steps = { "Chart", "txtScrip=RELIANCE|2885", "btnOk", "Option Brain", "Strategy", "Trade Guide Signal Tracker", "Events Tracker", "Condition Tracker",
+                    "Shifting Tracker", "Market Movement", "OI Market Movement", "Spread Watch", "Price Alerts", "Chat", "Find Scrip", "Exit" };
+                var start = new System.Diagnostics.ProcessStartInfo("mono", "Launcher.exe \"" + Path.Combine(dir, "Terminal.exe") + "\" " + string.Join(" ", steps.Select(t => "\"" + t + "\"")))
+                    { WorkingDirectory = home, UseShellExecute = false, RedirectStandardOutput = true };
+                using (var program = System.Diagnostics.Process.Start(start))
+                {
+                    var output = program.StandardOutput.ReadToEndAsync();
+                    bool ended = program.WaitForExit(120000);
+                    if (!ended)
+                        program.Kill();
+                    Assert.True(ended, output.IsCompleted ? output.Result : "");
+                    Assert.Contains("children: FrmChartNew, OptionBrain, StrategyForm, TradeGuideSignalTracker, EventsTracker, Condition_Tracker, FormShiftingTracker, "
+                        + "MarketMovement, OIMarketMovement, SpreadWatch, frmPriceAlerts, FrmChatBox, FindScripCodeByScripName\n", output.Result);
+                }
+                Assert.Equal("127.0.0.1", cache.Registered["USER2|USER2"]);
             }
+            Directory.Delete(home, true);
         }
 
         [Fact]
