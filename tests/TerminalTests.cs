@@ -255,7 +255,7 @@ namespace Tests
                     bool ended = program.WaitForExit(120000);
                     if (!ended)
                         program.Kill();
-                    Assert.True(ended, output.IsCompleted ? output.Result : "");
+                    Assert.True(ended, output.Result);
                     Assert.Contains("children: FrmChartNew, OptionBrain, StrategyForm, TradeGuideSignalTracker, EventsTracker, Condition_Tracker, FormShiftingTracker, "
                         + "MarketMovement, OIMarketMovement, SpreadWatch, frmPriceAlerts, FrmChatBox, FindScripCodeByScripName\n", output.Result);
                 }

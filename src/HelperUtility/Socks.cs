@@ -25,8 +25,6 @@ namespace HelperUtility
         int _reconnectionCountCharts;//Count Of Reconnections For Server For Charts
         internal bool WriteRequestLog = true;
         bool _isReconnectionOccuring;
-        private static readonly object _lockObjectStrategyServer = new object(),
-                                                _lockObjectServerForCharts = new object();
         private System.ComponentModel.IContainer components;
         internal Ipport IQSSoc;
         private Mcast IQSMcastSoc;
@@ -145,19 +143,15 @@ namespace HelperUtility
         }
         public void SendToStrategyServer(byte[] Data)
         {
-            // Sends can come from threads other than the form's, so each server socket has its own
-            // lock; IQSSoc sends are not locked.
-            lock (_lockObjectStrategyServer)
-            {
-                StratgyServerSoc.Send(Data);
-            }
+            // Sends come from threads other than the form's: each link writes a send whole under
+            // its own lock, which it also holds while it hands received data to OnDataIn. A lock
+            // of this class around the send would be taken in the other order by a reply handler
+            // that sends (two links' receiving threads then waited on each other for good).
+            StratgyServerSoc.Send(Data);
         }
         public void SendToServerForCharts(Byte[] Data)
         {
-            lock (_lockObjectServerForCharts)
-            {
-                SockCharts.Send(Data);
-            }
+            SockCharts.Send(Data);
         }
         private void IQSSoc_OnConnected(object sender, IpportConnectedEventArgs e)
         {
@@ -347,7 +341,7 @@ namespace HelperUtility
         }
         /// <summary>
         /// Login sent as RequestType 101 right after the strategy link connects. It goes straight
-        /// to the socket without _lockObjectStrategyServer.
+        /// to the socket.
         /// </summary>
         private void SendHello()
         {
