@@ -1510,37 +1510,42 @@ namespace HelperUtility
                 var DeserializedObject = JsonConvert.DeserializeObject(response.Content);
                 string tt = Convert.ToString(DeserializedObject);
                 DataTable dt = ConvertJsonToDatatablecode(tt);
-                // Both grids are emptied before parsing finishes. If a later row throws, the catch
-                // leaves them only partly filled.
-                IntraDaySource.Clear();
-                PositionalSource.Clear();
-                if (ObjOptionBrainTrdGuide.TGSOBSignalMasterList != null)
+                // The grids are the window's: the rows go in on its thread (the loader only asks),
+                // and a row that throws comes back here to be logged.
+                Invoke((MethodInvoker)delegate
                 {
-                    ObjOptionBrainTrdGuide.TGSOBSignalMasterList.Clear();
-                }
+                    // Both grids are emptied before parsing finishes. If a later row throws, the catch
+                    // leaves them only partly filled.
+                    IntraDaySource.Clear();
+                    PositionalSource.Clear();
+                    if (ObjOptionBrainTrdGuide.TGSOBSignalMasterList != null)
+                    {
+                        ObjOptionBrainTrdGuide.TGSOBSignalMasterList.Clear();
+                    }
 
-                for (int i = 0; i < dt.Rows.Count; i++)
-                {
-                    // A row with a positive Duration goes to the intraday grid and every other row
-                    // goes to positional. Convert.ToDecimal throws on an empty or non-numeric
-                    // Duration, and that ends the whole load.
-                    if (Convert.ToDecimal(dt.Rows[i]["Duration"]) > 0 && dt.Rows[i]["StrPrice"] != null)
+                    for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        BindingList<TGSOBSignalBase> intradayList = IntraDaySource;
-                        TGSOBSignalBase intradaySignal;
-                        // The helper receives the bound list itself, so rows it adds show directly
-                        // in the grid bound to IntraDaySource.
-                        ObjOptionBrainTrdGuide.AddOrUpdateSignalToOptionBrain(ref dt, i, ref intradayList, out intradaySignal);
+                        // A row with a positive Duration goes to the intraday grid and every other row
+                        // goes to positional. Convert.ToDecimal throws on an empty or non-numeric
+                        // Duration, and that ends the whole load.
+                        if (Convert.ToDecimal(dt.Rows[i]["Duration"]) > 0 && dt.Rows[i]["StrPrice"] != null)
+                        {
+                            BindingList<TGSOBSignalBase> intradayList = IntraDaySource;
+                            TGSOBSignalBase intradaySignal;
+                            // The helper receives the bound list itself, so rows it adds show directly
+                            // in the grid bound to IntraDaySource.
+                            ObjOptionBrainTrdGuide.AddOrUpdateSignalToOptionBrain(ref dt, i, ref intradayList, out intradaySignal);
+                        }
+                        else
+                        {
+                            BindingList<TGSOBSignalBase> positionalList = PositionalSource;
+                            TGSOBSignalBase positionalSignal;
+                            ObjOptionBrainTrdGuide.AddOrUpdateSignalToOptionBrain(ref dt, i, ref positionalList, out positionalSignal);
+                        }
                     }
-                    else
-                    {
-                        BindingList<TGSOBSignalBase> positionalList = PositionalSource;
-                        TGSOBSignalBase positionalSignal;
-                        ObjOptionBrainTrdGuide.AddOrUpdateSignalToOptionBrain(ref dt, i, ref positionalList, out positionalSignal);
-                    }
-                }
-                gridControl.Refresh();
-                gridControlPositionalGrid.Refresh();
+                    gridControl.Refresh();
+                    gridControlPositionalGrid.Refresh();
+                });
 
             }
             catch (Exception ex)
@@ -1570,7 +1575,7 @@ namespace HelperUtility
                 string tt = Convert.ToString(DeserializedObject);
 
                 DataTable dt = ConvertJsonToDatatablecode(tt);
-                bindingPieChartPositional(dt);
+                Invoke((MethodInvoker)(() => bindingPieChartPositional(dt)));
 
             }
             catch (Exception ex)
@@ -1598,7 +1603,7 @@ namespace HelperUtility
                 string tt = Convert.ToString(DeserializedObject);
 
                 DataTable dt = ConvertJsonToDatatablecode(tt);
-                bindingPieChartIntraday(dt);
+                Invoke((MethodInvoker)(() => bindingPieChartIntraday(dt)));
             }
             catch (Exception ex)
             {
@@ -1625,14 +1630,17 @@ namespace HelperUtility
                 var DeserializedObject = JsonConvert.DeserializeObject(response.Content);
                 string tt = Convert.ToString(DeserializedObject);
                 DataTable dt = ConvertJsonToDatatablecode(tt);
-                richTradeHistory.Clear();
-                for (int i = 0; i < dt.Rows.Count; i++)
+                Invoke((MethodInvoker)delegate
                 {
-                    // Each line is built from the third field and then the second, separated by "
-                    // ~ ". The positions depend on the key order the parser saw in the first
-                    // object.
-                    richTradeHistory.AppendText(dt.Rows[i].Field<string>(2) + " ~ " + dt.Rows[i].Field<string>(1) + Environment.NewLine);
-                }
+                    richTradeHistory.Clear();
+                    for (int i = 0; i < dt.Rows.Count; i++)
+                    {
+                        // Each line is built from the third field and then the second, separated by "
+                        // ~ ". The positions depend on the key order the parser saw in the first
+                        // object.
+                        richTradeHistory.AppendText(dt.Rows[i].Field<string>(2) + " ~ " + dt.Rows[i].Field<string>(1) + Environment.NewLine);
+                    }
+                });
             }
             catch (Exception ex)
             {
