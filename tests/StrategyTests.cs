@@ -461,7 +461,8 @@ namespace Tests
         [Fact]
         public void ShiftingTrackerListsTheEodSignalsOfTheStudiesBeingLoaded()
         {
-            using (var client = new StrategyClient())
+            // No EOD stand-in: its own day's signals (RELIANCE's pair signal too) would race this one.
+            using (var client = new StrategyClient(false))
             {
                 OpenStrategyWithStudy(client, false);
                 var tracker = client.Open<FormShiftingTracker>("S&hifting Tracker");
