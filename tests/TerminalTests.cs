@@ -133,14 +133,20 @@ namespace Tests
             {
                 // The IQS stand-in keeps each user's subscriptions (the start's user has no name).
                 string kept = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "Terminal", "IqsSubscriptions.txt");
+                // Read shared for writing, as the stand-in opens it (a plain read could make its write fail).
+                Func<string[]> lines = () =>
+                {
+                    using (var reader = new StreamReader(new FileStream(kept, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                        return reader.ReadToEnd().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+                };
                 start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Spread &Watch").PerformClick();
                 var watch = start.Form.MdiChildren.OfType<SpreadWatch>().Single();
                 // Nifty 50: RELIANCE and TCS.
                 ChartSession.WhenShown<frmGroupSelect>(picker => ChartSession.ClickCell(ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid"), 0, 0));
                 ChartSession.Find<Button>(watch, "btnGroupSelect").PerformClick();
-                Assert.True(ChartSession.Pump(() => new[] { ",N,2885", ",N,11536" }.All(File.ReadAllLines(kept).Contains)));
+                Assert.True(ChartSession.Pump(() => new[] { ",N,2885", ",N,11536" }.All(lines().Contains)));
                 watch.Close();
-                Assert.True(ChartSession.Pump(() => !File.ReadAllLines(kept).Intersect(new[] { ",N,2885", ",N,11536" }).Any()));
+                Assert.True(ChartSession.Pump(() => !lines().Intersect(new[] { ",N,2885", ",N,11536" }).Any()));
                 Assert.False(start.Form.IsDisposed);
                 Assert.Empty(start.Form.MdiChildren);
             }

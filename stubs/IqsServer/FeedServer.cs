@@ -191,8 +191,8 @@ namespace IqsServer
                 {
                     _clients.Add(c);
                     // A login again ('q') takes up the user's subscriptions; a fresh one starts none.
-                    if (login.Header.MsgType == 'q' && File.Exists(_subscriptionsPath))
-                        foreach (string[] line in File.ReadAllLines(_subscriptionsPath).Select(l => l.Split(new[] { ',' }, 2)).Where(l => l[0] == c.User))
+                    if (login.Header.MsgType == 'q')
+                        foreach (string[] line in SavedSubscriptions().Select(l => l.Split(new[] { ',' }, 2)).Where(l => l[0] == c.User))
                             c.Subscribed.Add(line[1]);
                     SaveSubscriptions(c);
                     SendStatus(c);
@@ -461,8 +461,23 @@ namespace IqsServer
         /// </summary>
         private void SaveSubscriptions(Client c)
         {
-            IEnumerable<string> others = File.Exists(_subscriptionsPath) ? File.ReadAllLines(_subscriptionsPath).Where(l => l.Split(',')[0] != c.User) : new string[0];
-            File.WriteAllLines(_subscriptionsPath, others.Concat(c.Subscribed.Select(k => c.User + "," + k)).ToArray());
+            string[] lines = SavedSubscriptions().Where(l => l.Split(',')[0] != c.User).Concat(c.Subscribed.Select(k => c.User + "," + k)).ToArray();
+            using (var writer = new StreamWriter(new FileStream(_subscriptionsPath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite)))
+                foreach (string line in lines)
+                    writer.WriteLine(line);
+        }
+
+        /// <summary>
+        /// The kept lines. The file is opened shared for reading and writing, each time: Mono keeps the
+        /// sharing of a file's first open handle while any is open, so a reader that shares reading
+        /// alone made the next write fail, and the client was dropped.
+        /// </summary>
+        private string[] SavedSubscriptions()
+        {
+            if (!File.Exists(_subscriptionsPath))
+                return new string[0];
+            using (var reader = new StreamReader(new FileStream(_subscriptionsPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                return reader.ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         /// <summary>
