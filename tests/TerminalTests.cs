@@ -173,7 +173,7 @@ namespace Tests
                     // The bars (after them the chart keeps room for live ones): each trade of the
                     // file, 5 minutes apart, once.
                     Func<FrmChartNew, float[]> closes = chart => chart.DataArray.Take(chart.FNextRHSBarTick + 1).Select(b => b.Close).ToArray();
-                    Assert.True(ChartSession.Pump(() => closes(charts[0]).Length == 4 && closes(charts[1]).Length == 4, 30000));
+                    Assert.True(ChartSession.Pump(() => closes(charts[0]).Length == 4 && closes(charts[1]).Length == 4, 30000), string.Join(" ", closes(charts[0])) + " / " + string.Join(" ", closes(charts[1])));
                     StrategyClient.Pump(5000);
                     Assert.Equal(new[] { 2455f, 2460f, 2458f, 2462f }, closes(charts[0]));
                     Assert.Equal(new[] { 2773f, 2770.5f, 2774f, 2769f }, closes(charts[1]));
