@@ -52,7 +52,8 @@ namespace Tests
                     // Both pies are on the screen as they stand, with nothing else repainting them
                     // (a blank pie leaves about a third of the chart unlike its drawing).
                     Assert.True(Pump(() => pies.All(c => OnScreen(c) > 0.9)));
-                    Assert.StartsWith("2024-06-14 08:55 ~ Markets seen opening flat", Control<RichTextBox>(brain, "richTradeHistory").Text);
+                    // The loader hands the commentary to the window's thread after the pies.
+                    Assert.True(Pump(() => Control<RichTextBox>(brain, "richTradeHistory").Text.StartsWith("2024-06-14 08:55 ~ Markets seen opening flat")));
 
                     // The future's last trades (up to 3018.90) reach the buy call's target.
                     Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 30000));
