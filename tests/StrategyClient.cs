@@ -94,12 +94,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// One feed record as the IQS socket hands it to the hub, from the socket's own kind of
-        /// thread; the hub posts it on to the windows.
+        /// Feed records in one read, as the IQS socket hands them to the hub, from the socket's
+        /// own kind of thread; the hub posts them on to the windows.
         /// </summary>
-        public void Feed(SH1Record record)
+        public void Feed(params SH1Record[] records)
         {
-            Run(new Thread(() => Call(Hub, "ProcessBroadcastBytes", record.ToByteArray())));
+            byte[] bytes = records.SelectMany(r => r.ToByteArray()).ToArray();
+            Run(new Thread(() => Call(Hub, "ProcessBroadcastBytes", bytes)));
         }
 
         /// <summary>
@@ -136,15 +137,20 @@ namespace Tests
             Pump(100);
         }
 
-        /// <summary>A trade tick: 'A' at rate, with the day's cumulative quantity.</summary>
         public void Trade(char exch, int code, DateTime time, float rate, int qty, int cumQty)
+        {
+            Feed(Tick(exch, code, time, rate, qty, cumQty));
+        }
+
+        /// <summary>A trade tick: 'A' at rate, with the day's cumulative quantity.</summary>
+        public static SH1Record Tick(char exch, int code, DateTime time, float rate, int qty, int cumQty)
         {
             SH1Record r = new SH1Record { Exch = (byte)exch, ExchCode = code, RecTime = (int)(time - new DateTime(1980, 1, 1)).TotalSeconds, RecType = (byte)'A' };
             r.Rate = rate;
             r.Qty = qty;
             r.CumQty = cumQty;
             r.AvgTradePrize = rate;
-            Feed(r);
+            return r;
         }
 
         public static object Call(object target, string method, params object[] args)

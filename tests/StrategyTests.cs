@@ -480,7 +480,7 @@ namespace Tests
         }
 
         [Fact]
-        public void EventsTrackerAlertsOnANewDayHighAndAPivotBreakFromTheFeed()
+        public void EventsTrackerListsAPivotCrossingOnceWithItsNewDayHighOrWithoutInOneReadOrTwo()
         {
             using (var client = new StrategyClient())
             {
@@ -491,21 +491,29 @@ namespace Tests
                 ((Button)StrategyClient.Get(tracker, "startButton")).PerformClick();
                 var grid = (DataGridView)StrategyClient.Get(tracker, "columnGrid");
                 DateTime t = new DateTime(2024, 6, 14, 9, 15, 0);
-                // The day's prices, then the previous day's: pivot (2600 + 2500 + 2540) / 3 = 2546.67.
-                client.Feed(new SH1Record { Exch = (byte)'N', ExchCode = 2885, RecType = (byte)'G', Open = 2541, High = 2545, Low = 2530, PrevDayClose = 2540 });
-                client.Feed(new SH1Record { Exch = (byte)'N', ExchCode = 2885, RecType = (byte)'z', PrevDayOpen = 2520, PrevDayHigh = 2600, PrevDayLow = 2500 });
-                client.Trade('N', 2885, t, 2540f, 100, 100);
+                // The day's prices (high 2545, close 2540 for RELIANCE; high 4180, close 4150 for TCS),
+                // then the previous day's: pivots (2600 + 2500 + 2540) / 3 = 2546.67 and (4200 + 4130 + 4150) / 3 = 4160.
+                Func<int, float, float, SH1Record> day = (code, high, close) => new SH1Record { Exch = (byte)'N', ExchCode = code, RecType = (byte)'G', Open = close, High = high, Low = close - 20, PrevDayClose = close };
+                client.Feed(day(2885, 2545, 2540), new SH1Record { Exch = (byte)'N', ExchCode = 2885, RecType = (byte)'z', PrevDayOpen = 2520, PrevDayHigh = 2600, PrevDayLow = 2500 },
+                    day(11536, 4180, 4150), new SH1Record { Exch = (byte)'N', ExchCode = 11536, RecType = (byte)'z', PrevDayOpen = 4140, PrevDayHigh = 4200, PrevDayLow = 4130 });
+                client.Feed(StrategyClient.Tick('N', 2885, t, 2540f, 100, 100), StrategyClient.Tick('N', 11536, t, 4155f, 100, 100));
                 Assert.Equal(0, grid.Rows.Count);
-                // The next trade crosses the pivot upwards.
-                client.Trade('N', 2885, t.AddSeconds(5), 2555f, 100, 200);
-                Assert.True(StrategyClient.WaitFor(() => grid.Rows.Count == 1));
-                Assert.Equal("2885", grid.Rows[0].Cells[1].Value);
-                Assert.Equal("2555", grid.Rows[0].Cells[4].Value);
-                Assert.Equal("Pivot - 2546.67 Prev LTP - 2540", grid.Rows[0].Cells[7].Value);
-                // The day's prices again with a higher high: a new day high.
-                client.Feed(new SH1Record { Exch = (byte)'N', ExchCode = 2885, RecType = (byte)'G', Open = 2541, High = 2556, Low = 2530, PrevDayClose = 2540 });
-                Assert.True(StrategyClient.WaitFor(() => grid.Rows.Count > 1));
-                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[7].Value == "HiDay - 2556");
+                // Both cross their pivot upwards, each trade followed by the day's prices in the same read:
+                // RELIANCE's trade is a new day high, TCS's is not.
+                client.Feed(StrategyClient.Tick('N', 2885, t.AddSeconds(5), 2555f, 100, 200), day(2885, 2555, 2540),
+                    StrategyClient.Tick('N', 11536, t.AddSeconds(5), 4163f, 100, 200), day(11536, 4180, 4150));
+                // Back under the pivots, then across again, each trade and the day's prices in reads of their own.
+                client.Trade('N', 2885, t.AddSeconds(10), 2541f, 100, 300);
+                client.Trade('N', 11536, t.AddSeconds(10), 4156f, 100, 300);
+                client.Trade('N', 2885, t.AddSeconds(15), 2560f, 100, 400);
+                client.Feed(day(2885, 2560, 2540));
+                client.Trade('N', 11536, t.AddSeconds(15), 4164f, 100, 400);
+                client.Feed(day(11536, 4180, 4150));
+                StrategyClient.Pump(500);
+                // Newest first.
+                Assert.Equal(new[] { "11536 Pivot - 4160 Prev LTP - 4156", "2885 HiDay - 2560", "2885 Pivot - 2546.67 Prev LTP - 2541",
+                    "11536 Pivot - 4160 Prev LTP - 4155", "2885 HiDay - 2555", "2885 Pivot - 2546.67 Prev LTP - 2540" },
+                    grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + " " + r.Cells[7].Value));
             }
         }
 

@@ -136,14 +136,15 @@ namespace HelperUtility
 
                     // A filled gap needs a crossing between two ticks: the previous tick above the
                     // previous day's high and the current one below it. A price that simply sits
-                    // below the high raises nothing.
-                    if (FilledGapUpCheck.Checked && ED[ExchPos].ScripData[LocateIndex].isGapUp && !ED[ExchPos].ScripData[LocateIndex].isFGapUpShown && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayHigh && ED[ExchPos].ScripData[LocateIndex].LastTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayHigh)
+                    // below the high raises nothing. This check, and the VWAP, pivot, support and
+                    // resistance checks below, take trade messages (type 65) only.
+                    if (FilledGapUpCheck.Checked && ED[ExchPos].ScripData[LocateIndex].isGapUp && !ED[ExchPos].ScripData[LocateIndex].isFGapUpShown && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayHigh && ED[ExchPos].ScripData[LocateIndex].LastTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayHigh && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "Filled GapUp - " + ED[ExchPos].ScripData[LocateIndex].PrevdayHigh.ToString() + " PrevLDPrice - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Filled_Gap_Up);
                         ED[ExchPos].ScripData[LocateIndex].isFGapUpShown = true;
                     }
-                    if (FilledGapDownCheck.Checked && ED[ExchPos].ScripData[LocateIndex].isGapDown && !ED[ExchPos].ScripData[LocateIndex].isFGapDownShown && ED[ExchPos].ScripData[LocateIndex].PrevTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayLow && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayLow)
+                    if (FilledGapDownCheck.Checked && ED[ExchPos].ScripData[LocateIndex].isGapDown && !ED[ExchPos].ScripData[LocateIndex].isFGapDownShown && ED[ExchPos].ScripData[LocateIndex].PrevTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayLow && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayLow && LastMarketmsg.ZJunk3 == 65)
                     {
 
                         PopMsg = "Filled Gap Down - " + ED[ExchPos].ScripData[LocateIndex].PrevdayLow.ToString() + " PrevLDPrice - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
@@ -168,26 +169,26 @@ namespace HelperUtility
                     // A crossing above VWAP compares the previous tick with the previous VWAP, and
                     // the current tick with the current VWAP. A PrevVWAP of 0 means no earlier
                     // value exists, so no crossing is reported.
-                    if (AboveVwapCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevVWAP != 0d && ED[ExchPos].ScripData[LocateIndex].PrevVWAP > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].VWAP)
+                    if (AboveVwapCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevVWAP != 0d && ED[ExchPos].ScripData[LocateIndex].PrevVWAP > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].VWAP && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "VWAP " + ED[ExchPos].ScripData[LocateIndex].VWAP.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Above_VWAP);
                     }
 
-                    if (BelowVwapCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevVWAP != 0d && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevVWAP && ED[ExchPos].ScripData[LocateIndex].VWAP > ED[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    if (BelowVwapCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevVWAP != 0d && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevVWAP && ED[ExchPos].ScripData[LocateIndex].VWAP > ED[ExchPos].ScripData[LocateIndex].LastTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "VWAP " + ED[ExchPos].ScripData[LocateIndex].VWAP.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Below_VWAP);
                     }
 
 
-                    if (AbovePivotCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && pivot > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && pivot < ED[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    if (AbovePivotCheck.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && pivot > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && pivot < ED[ExchPos].ScripData[LocateIndex].LastTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "Pivot - " + pivot.ToString() + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Above_Pivot);
                     }
 
-                    if (CBBelowPivot.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && pivot < ED[ExchPos].ScripData[LocateIndex].PrevTickRate && pivot > ED[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    if (CBBelowPivot.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && pivot < ED[ExchPos].ScripData[LocateIndex].PrevTickRate && pivot > ED[ExchPos].ScripData[LocateIndex].LastTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "Pivot - " + pivot.ToString() + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Below_Pivot);
@@ -198,7 +199,7 @@ namespace HelperUtility
                     // It is rounded to two places before each comparison, so a tick at exactly
                     // 110.00 does not count as a break.
                     firstLevel = (((double)2 * pivot) - ED[ExchPos].ScripData[LocateIndex].PrevdayLow);
-                    if (BreakResist1Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && System.Math.Round(firstLevel, 2) > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && System.Math.Round(firstLevel, 2) < ED[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    if (BreakResist1Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && System.Math.Round(firstLevel, 2) > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && System.Math.Round(firstLevel, 2) < ED[ExchPos].ScripData[LocateIndex].LastTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "FirstResistance - " + System.Math.Round(firstLevel, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Resist_1);
@@ -208,7 +209,7 @@ namespace HelperUtility
                     // figures it is 2*100-110 = 90. It reuses the pivot computed above, so it must
                     // stay after that step.
                     secondLevel = (((double)2 * pivot) - ED[ExchPos].ScripData[LocateIndex].PrevdayHigh);
-                    if (BreakSupport1Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && System.Math.Round(secondLevel, 2) < ED[ExchPos].ScripData[LocateIndex].PrevTickRate && System.Math.Round(secondLevel, 2) > ED[ExchPos].ScripData[LocateIndex].LastTickRate)
+                    if (BreakSupport1Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && System.Math.Round(secondLevel, 2) < ED[ExchPos].ScripData[LocateIndex].PrevTickRate && System.Math.Round(secondLevel, 2) > ED[ExchPos].ScripData[LocateIndex].LastTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
 
                         PopMsg = "FirstSupport - " + System.Math.Round(secondLevel, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
@@ -220,7 +221,7 @@ namespace HelperUtility
                     // first level it is compared unrounded, so it depends on firstLevel and
                     // secondLevel being assigned earlier in this call.
                     resistance2 = (pivot + (firstLevel - secondLevel));
-                    if (BreakResist2Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && resistance2 < ED[ExchPos].ScripData[LocateIndex].LastTickRate && resistance2 > ED[ExchPos].ScripData[LocateIndex].PrevTickRate)
+                    if (BreakResist2Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && resistance2 < ED[ExchPos].ScripData[LocateIndex].LastTickRate && resistance2 > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "SecondResistance - " + System.Math.Round(resistance2, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Resist_2);
@@ -229,7 +230,7 @@ namespace HelperUtility
                     // Second support mirrors second resistance below the pivot: 100-(110-90) = 80
                     // with the figures above.
                     s2alert = (pivot - (firstLevel - secondLevel));
-                    if (BreakSupport2Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && s2alert > ED[ExchPos].ScripData[LocateIndex].LastTickRate && s2alert < ED[ExchPos].ScripData[LocateIndex].PrevTickRate)
+                    if (BreakSupport2Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && s2alert > ED[ExchPos].ScripData[LocateIndex].LastTickRate && s2alert < ED[ExchPos].ScripData[LocateIndex].PrevTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "SecondSupport - " + System.Math.Round(s2alert, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Support_2);
@@ -238,7 +239,7 @@ namespace HelperUtility
                     // Third resistance is the previous high plus twice the distance from the pivot
                     // down to the previous low: 110+2*(100-90) = 130 with the figures above.
                     fifthLevel = ED[ExchPos].ScripData[LocateIndex].PrevdayHigh + ((double)2 * (pivot - ED[ExchPos].ScripData[LocateIndex].PrevdayLow));
-                    if (BreakResist3Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && fifthLevel < ED[ExchPos].ScripData[LocateIndex].LastTickRate && fifthLevel > ED[ExchPos].ScripData[LocateIndex].PrevTickRate)
+                    if (BreakResist3Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && fifthLevel < ED[ExchPos].ScripData[LocateIndex].LastTickRate && fifthLevel > ED[ExchPos].ScripData[LocateIndex].PrevTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "ThirdResistance - " + System.Math.Round(fifthLevel, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Resist_3);
@@ -247,7 +248,7 @@ namespace HelperUtility
                     // Third support is the previous low less twice the distance from the previous
                     // high down to the pivot: 90-2*(110-100) = 70 with the figures above.
                     s3alert = ED[ExchPos].ScripData[LocateIndex].PrevdayLow - ((double)2 * (ED[ExchPos].ScripData[LocateIndex].PrevdayHigh - pivot));
-                    if (BreakSupport3Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && s3alert > ED[ExchPos].ScripData[LocateIndex].LastTickRate && s3alert < ED[ExchPos].ScripData[LocateIndex].PrevTickRate)
+                    if (BreakSupport3Check.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && pivot != 0d && s3alert > ED[ExchPos].ScripData[LocateIndex].LastTickRate && s3alert < ED[ExchPos].ScripData[LocateIndex].PrevTickRate && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "ThirdSupport - " + System.Math.Round(s3alert, 2) + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Break_Support_3);

@@ -586,9 +586,6 @@ namespace HelperUtility
 					ScripData[index].Today.High = SH1Rec.High;
 					ScripData[index].Today.Low = SH1Rec.Low;
 					ScripData[index].PrevDayClose = SH1Rec.PrevDayClose;
-					// The day's prices carry no trade: the price has not moved since the last one,
-					// so a move checked against the previous price is not seen a second time.
-					ScripData[index].PrevTickRate = ScripData[index].LastTickRate;
 					break;
 				case 'H':
 					if (SH1Rec.RecTime < ScripData[index].LastRecTime)
