@@ -500,14 +500,21 @@ namespace Tests
                     }
                 }
                 Assert.InRange(chart.StudyArrRec[2].StudyArr2[0].Data[29], 100 * gain / (gain + loss) - 0.01, 100 * gain / (gain + loss) + 0.01);
-                // Its pane, left as the dialog chose it, is a pane of its own below the prices,
-                // whose scale fits the index: its coloured lines rise and fall over most of the
-                // pane's height (on the volume's scale they lay flat at its bottom).
+                // A second study, the commodity channel index, added the same way.
+                ChartSession.AddStudy(chart, "Commodity Channel Index", dialog => dialog.InputPanel.textBox4.Text = "5");
+                Assert.Equal((int)TNewStudies.Commodity_Channel_Index, chart.Studies[3].UID);
+                Assert.True(ChartSession.Pump(() => chart.StudyArrRec[3].StudyArr2 != null && chart.StudyArrRec[3].StudyArr2[0].Data != null), "the second study's values");
+                // Each one's pane, left as the dialog chose it, is a pane of its own below the
+                // prices, apart from the volume's and the other's, whose scale fits the index: its
+                // coloured lines rise and fall over most of the pane's height (on the volume's
+                // scale they lay flat at its bottom).
                 ChartSession.Maximize(chart);
-                Rectangle prices = chart.subgraph[0].PlotArea, pane = chart.subgraph[chart.Studies[2].SGNo].PlotArea;
-                Assert.True(pane.Top > prices.Bottom, pane + " under " + prices);
+                Rectangle prices = chart.subgraph[0].PlotArea, volume = chart.subgraph[1].PlotArea;
+                foreach (int study in new[] { 2, 3 })
                 using (Bitmap face = ChartSession.Face(chart))
                 {
+                    Rectangle pane = chart.subgraph[chart.Studies[study].SGNo].PlotArea, other = chart.subgraph[chart.Studies[5 - study].SGNo].PlotArea;
+                    Assert.True(pane.Top > prices.Bottom && !pane.IntersectsWith(volume) && !pane.IntersectsWith(other), pane + " under " + prices + ", apart from " + volume + " and " + other);
                     int[] rows = Enumerable.Range(pane.Top, pane.Height).Where(y => Enumerable.Range(pane.Left, pane.Width - 1).Any(x =>
                     {
                         Color c = face.GetPixel(x, y);

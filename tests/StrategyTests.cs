@@ -271,6 +271,31 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void TheStrategySettingsComeBackAsSaved()
+        {
+            using (var client = new StrategyClient(false))
+            {
+                // The hub's strategy settings: the third sizing choice, the second start choice,
+                // the first end choice and the second rate, saved with its Save button; then the
+                // other choices, and the file loaded with its Load button.
+                FormStrategySettings settings = client.Hub.StrategySettings;
+                settings.Show();
+                RadioButton[] saved = { settings.Fixed_Quantity, settings.Startdate_radioButton, settings.endBar_radioButton, settings.signalrate };
+                RadioButton[] others = { settings.Fixd_Posn_Size, settings.startbar_radioButton, settings.endDate_radioButton, settings.entryrate };
+                foreach (RadioButton choice in saved)
+                    choice.Checked = true;
+                client.Files = client.Folder + "Mine.ini";
+                ((Button)StrategyClient.Get(settings, "button3")).PerformClick();
+                foreach (RadioButton choice in others)
+                    choice.Checked = true;
+                client.Files = client.Folder + "Mine.ini";
+                ((Button)StrategyClient.Get(settings, "button4")).PerformClick();
+                Assert.Equal(new[] { "Fixed Quantity in Lots", "Start Date", "EndBar", "Signal rate" },
+                    saved.Select(b => string.Join("+", b.Parent.Controls.OfType<RadioButton>().Where(r => r.Checked).Select(r => r.Text))));
+            }
+        }
+
         /// <summary>The file dialog's answer for files under the client's folder.</summary>
         private static string Quoted(params string[] paths)
         {

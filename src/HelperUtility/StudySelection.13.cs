@@ -482,7 +482,7 @@ namespace HelperUtility
         }
 
         /// <summary>
-        /// Buttons are ordered by TabIndex. The first one is numbered NoneSelectedIndex + 1, and
+        /// Buttons are ordered by TabIndex. The first one is numbered NoneSelectedIndex, and
         /// each later one adds 1. Only the button whose number equals index is checked. An index
         /// outside that range unchecks them all. Two buttons with the same TabIndex make Add throw.
         /// </summary>
@@ -499,8 +499,8 @@ namespace HelperUtility
 
             foreach (var key in group.Keys)
             {
-                i++;
                 group[key].Checked = (i == index);
+                i++;
             }
         }
 
@@ -544,7 +544,7 @@ namespace HelperUtility
         }
 
         /// <summary>
-        /// Here index is a TabIndex key, not the ordinal used by SetRadioButtonByIndex. An unknown
+        /// Here index is a TabIndex key. An unknown
         /// key throws KeyNotFoundException. A button that already has text gets the new name
         /// appended after Constants.ArrowSeperator.
         /// </summary>
@@ -622,7 +622,6 @@ namespace HelperUtility
             InputPanel.colorPicker1.SelectedIndex = 0;
             AddOutPutToInputTypeGrid(OType, OSelect);
 
-            // SGno follows the numbering of SetRadioButtonByIndex, not TabIndex.
             SetRadioButtonByIndex(InputPanel.groupBoxSubGraph, SGno);
         }
 

@@ -789,13 +789,11 @@ namespace HelperUtility
             // 
             // groupBoxSubGraph
             // 
-            // The pane buttons in pane order: StudySelection.UnassignedRadioButton takes the last
-            // one without a study (a free pane at the bottom) as a new study's default.
-            this.groupBoxSubGraph.Controls.Add(this.radioButton1);
-            this.groupBoxSubGraph.Controls.Add(this.radioButton2);
-            this.groupBoxSubGraph.Controls.Add(this.radioButton3);
-            this.groupBoxSubGraph.Controls.Add(this.radioButton4);
             this.groupBoxSubGraph.Controls.Add(this.radioButton5);
+            this.groupBoxSubGraph.Controls.Add(this.radioButton4);
+            this.groupBoxSubGraph.Controls.Add(this.radioButton3);
+            this.groupBoxSubGraph.Controls.Add(this.radioButton2);
+            this.groupBoxSubGraph.Controls.Add(this.radioButton1);
             this.groupBoxSubGraph.ForeColor = System.Drawing.Color.Black;
             this.groupBoxSubGraph.Location = new System.Drawing.Point(7, 417);
             this.groupBoxSubGraph.Name = "groupBoxSubGraph";
