@@ -276,11 +276,10 @@ namespace Tests
         {
             using (var client = new StrategyClient(false))
             {
-                // The hub's strategy settings: the third sizing choice, the second start choice,
-                // the first end choice and the second rate, saved with its Save button; then the
-                // other choices, and the file loaded with its Load button.
-                FormStrategySettings settings = client.Hub.StrategySettings;
-                settings.Show();
+                // The strategy settings from the Windows menu: the third sizing choice, the second
+                // start choice, the first end choice and the second rate, saved with its Save
+                // button; then the other choices, and the file loaded with its Load button.
+                FormStrategySettings settings = client.Open<FormStrategySettings>("Strategy Settin&gs");
                 RadioButton[] saved = { settings.Fixed_Quantity, settings.Startdate_radioButton, settings.endBar_radioButton, settings.signalrate };
                 RadioButton[] others = { settings.Fixd_Posn_Size, settings.startbar_radioButton, settings.endDate_radioButton, settings.entryrate };
                 foreach (RadioButton choice in saved)

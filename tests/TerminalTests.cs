@@ -251,7 +251,7 @@ namespace Tests
                 }
                 config.Save(Path.Combine(home, "Launcher.exe.config"));
                 // Every window of the Windows menu (a chart of RELIANCE through its dialog), then File > Exit.
-                string[] steps = { "Chart", "txtScrip=RELIANCE|2885", "btnOk", "Option Brain", "Strategy", "Trade Guide Signal Tracker", "Events Tracker", "Condition Tracker",
+                string[] steps = { "Chart", "txtScrip=RELIANCE|2885", "btnOk", "Option Brain", "Strategy", "Strategy Settings", "Trade Guide Signal Tracker", "Events Tracker", "Condition Tracker",
                     "Shifting Tracker", "Market Movement", "OI Market Movement", "Spread Watch", "Price Alerts", "Chat", "Find Scrip", "Exit" };
                 var start = new System.Diagnostics.ProcessStartInfo("mono", "Launcher.exe \"" + Path.Combine(dir, "Terminal.exe") + "\" " + string.Join(" ", steps.Select(t => "\"" + t + "\"")))
                     { WorkingDirectory = home, UseShellExecute = false, RedirectStandardOutput = true };
@@ -262,7 +262,7 @@ namespace Tests
                     if (!ended)
                         program.Kill();
                     Assert.True(ended, output.Result);
-                    Assert.Contains("children: FrmChartNew, OptionBrain, StrategyForm, TradeGuideSignalTracker, EventsTracker, Condition_Tracker, FormShiftingTracker, "
+                    Assert.Contains("children: FrmChartNew, OptionBrain, StrategyForm, FormStrategySettings, TradeGuideSignalTracker, EventsTracker, Condition_Tracker, FormShiftingTracker, "
                         + "MarketMovement, OIMarketMovement, SpreadWatch, frmPriceAlerts, FrmChatBox, FindScripCodeByScripName\n", output.Result);
                 }
                 Assert.Equal("127.0.0.1", cache.Registered["USER2|USER2"]);

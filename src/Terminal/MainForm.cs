@@ -37,6 +37,8 @@ namespace Terminal
             WindowsMenu.DropDownItems.Add("&Chart", null, (s, e) => Hub.ShowChartFor(DockState.Document));
             AddWindow("&Option Brain", () => new OptionBrain(Hub));
             AddWindow("&Strategy", () => new StrategyForm(Hub));
+            // The hub's one strategy settings window, which the chart's back-test reads; closing hides it.
+            AddWindow("Strategy Settin&gs", () => Hub.StrategySettings);
             AddWindow("&Trade Guide Signal Tracker", () => new TradeGuideSignalTracker(Hub));
             AddWindow("&Events Tracker", () => new EventsTracker(Hub));
             AddWindow("Con&dition Tracker", () => new Condition_Tracker(Hub));
