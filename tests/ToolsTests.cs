@@ -123,21 +123,29 @@ namespace Tests
         public void OIMarketMovementShowsBarsOfTheOpenInterestHistoryFromTheFeed()
         {
             using (new Licensed())
-            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 5, 1000))
+            using (var iqs = new IqsServer.FeedServer(Data("IqsTicks.csv"), 50, 1000))
             using (var host = new Host())
             {
                 iqs.Start(0);
-                // Every derivative comes live: the window still has all of the day's values.
+                // Every derivative comes live; the window opens mid-replay.
                 BroadCastConverterObj hub = host.Connect(iqs, "USER1", true);
-                Assert.True(Pump(() => hub.ExchData[1].ExchangeStatus == TNewExchangeStatus.nesClosed));
+                Assert.True(Pump(() => iqs.Released >= 60, 20000));
 
                 var window = host.Open(new OIMarketMovement(hub));
                 Control<ComboBox>(window, "cmbExchange").SelectedItem = TNewExchangesIntellect.NSEFO;
                 Control<TextBox>(window, "txtScrip").Text = "RELIANCE 27 Jun 2024 Future | 35001";
                 Control<Button>(window, "btnShow").PerformClick();
-
                 var grid = Control<DataGridView>(window, "chartSOpenInt");
-                Assert.True(Pump(() => grid.RowCount == 11));
+                Assert.True(Pump(() => grid.RowCount > 0));
+                Assert.True(grid.RowCount < 11);
+
+                // Shown again after the replay: each minute of the future's trades once, newest
+                // first, as the last trade of each minute in the data file.
+                Assert.True(Pump(() => hub.ExchData[1].ExchangeStatus == TNewExchangeStatus.nesClosed, 20000));
+                Control<Button>(window, "btnShow").PerformClick();
+                var minutes = File.ReadAllLines(Data("IqsTicks.csv")).Select(l => l.Split(',')).Where(f => f[1] == "35001")
+                    .GroupBy(f => f[2].Substring(0, 16)).Select(g => g.Last()[2].Replace("-", "").Replace(" ", "-")).Reverse();
+                Assert.Equal(minutes, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
                 Assert.Equal(new[] { "20240614-09:25:58", "1257260", "1257340", "1255840", "1257340" },
                     grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
                 Assert.Equal(new[] { "20240614-09:15:56", "1250000", "1251380", "1250000", "1251380" },

@@ -3,7 +3,8 @@
 // a CSV file as SH1Record 'A' ticks, to every scrip of a segment when the login asks for all of
 // them and otherwise to the scrips subscribed ('D'), sends '1' heartbeats and hears the client's
 // replies, and answers the intraday tick-history request ('r') and the open-interest history
-// request ('o') from the same trades. A trade that opens the scrip's day or makes a new day high or
+// request ('o') from the same trades; a trade's open interest goes to the client that gets the
+// trade as an 'm' record (with the day's open-interest high and low) just before it. A trade that opens the scrip's day or makes a new day high or
 // low is followed by a 'G' record of the day's open, high and low and the previous close, which a
 // subscription also gets for a scrip that has traded, and by a 'z' record of the previous day's open,
 // high and low where the data file gives them. The bid/offer request ('O') is answered with
@@ -30,11 +31,12 @@ namespace IqsServer
     /// to it; DayChanged when it opens the day or makes a new high or low. Bids and Offers: the
     /// book after the trade, "rate qty orders" a level, best first (none for an empty column).
     /// PrevOpen, PrevHigh, PrevLow: the scrip's previous day (0 when the file gives none).
+    /// OiHigh, OiLow: the scrip's day high and low of open interest up to the trade.
     /// </summary>
     public class Trade
     {
         public char Exch;
-        public int Code, Segment, Time, Qty, CumQty, Oi;
+        public int Code, Segment, Time, Qty, CumQty, Oi, OiHigh, OiLow;
         public float Rate, AvgPrice, Close, Open, High, Low, PrevOpen, PrevHigh, PrevLow;
         public bool DayChanged;
         public string[] Bids, Offers;
@@ -110,13 +112,14 @@ namespace IqsServer
                 _trades.Add(t);
             }
             _trades = _trades.OrderBy(t => t.Time).ToList();
-            // The day's volume, volume-weighted price, open, high and low of each scrip, trade by trade.
+            // The day's volume, volume-weighted price, open, high and low of each scrip, and the
+            // high and low of its open interest, trade by trade.
             Dictionary<string, double[]> totals = new Dictionary<string, double[]>();
             foreach (Trade t in _trades)
             {
                 double[] sum;
                 if (!totals.TryGetValue(Key(t.Exch, t.Code), out sum))
-                    totals[Key(t.Exch, t.Code)] = sum = new double[] { 0, 0, t.Rate, t.Rate, t.Rate };
+                    totals[Key(t.Exch, t.Code)] = sum = new double[] { 0, 0, t.Rate, t.Rate, t.Rate, 0, int.MaxValue };
                 sum[0] += t.Qty;
                 sum[1] += (double)t.Qty * t.Rate;
                 t.CumQty = (int)sum[0];
@@ -127,6 +130,13 @@ namespace IqsServer
                 t.Open = (float)sum[2];
                 t.High = (float)sum[3];
                 t.Low = (float)sum[4];
+                if (t.Oi > 0)
+                {
+                    sum[5] = Math.Max(sum[5], t.Oi);
+                    sum[6] = Math.Min(sum[6], t.Oi);
+                    t.OiHigh = (int)sum[5];
+                    t.OiLow = (int)sum[6];
+                }
             }
         }
 
@@ -293,6 +303,16 @@ namespace IqsServer
                     {
                         if (c.AllScrips[t.Segment] || c.Subscribed.Contains(Key(t.Exch, t.Code)))
                         {
+                            // The open interest before the trade: the hub takes the value it had
+                            // (from the last trade) as the previous one.
+                            if (t.Oi > 0)
+                            {
+                                SH1Record m = Record(t.Exch, t.Code, t.Time, 'm');
+                                m.OpenInterest = t.Oi;
+                                m.OpenInterestHigh = t.OiHigh;
+                                m.OpenInterestLow = t.OiLow;
+                                Send(c, m);
+                            }
                             SH1Record r = Record(t.Exch, t.Code, t.Time, 'A');
                             r.Rate = t.Rate;
                             r.Qty = t.Qty;
@@ -391,9 +411,9 @@ namespace IqsServer
         }
 
         /// <summary>
-        /// The scrip's open interest after each of its trades released so far up to UptoTime, those
-        /// the client had live too (the hub keeps open interest only from this answer): an 'S'
-        /// record with their count, 'T' records of three values each, and a closing 'U'.
+        /// The scrip's open interest after each of its trades released so far up to UptoTime (the
+        /// hub asks up to its first live 'm' value; none given, all released): an 'S' record with
+        /// their count, 'T' records of three values each, and a closing 'U'.
         /// </summary>
         private void SendOiHistory(Client c, TReqScripIntraDayHistoryVolRecord req)
         {
