@@ -83,7 +83,13 @@ namespace Tests
         [Fact]
         public void AnOutMessageShowsInTheStatusBar()
         {
-            using (var start = new Start())
+            // The EOD stand-in's TradeGuide.csv with a service link of 120 characters, longer than
+            // its field of 100: the link comes cut to the field.
+            string link = "https://desk.tradeguide.example/service-request?" + new string('x', 72);
+            string guide = Path.Combine(Path.GetTempPath(), "tradeguide-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(guide, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TradeGuide.csv"))
+                .Select(l => l.StartsWith("L,") ? l.Substring(0, l.LastIndexOf(',') + 1) + link : l));
+            using (var start = new Start(guide))
             {
                 // The trade-guide tracker's service badge asks the host program to open its link.
                 start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Trade Guide Signal Tracker").PerformClick();
@@ -94,9 +100,9 @@ namespace Tests
                 Assert.True(ChartSession.Pump(() => signals.Count == 2 && !(bool)StrategyClient.Get(tracker, "isLocked") && start.Form.StatusText.Text.StartsWith("TGSSignals: "), 30000));
                 typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker.Controls.Find("badgeBox", true).Single(), new object[] { EventArgs.Empty });
                 Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text.StartsWith("OpenLink: ")));
-                // The service link of the EOD stand-in's TradeGuide.csv.
-                Assert.Equal("OpenLink: https://desk.tradeguide.example/service-request", start.Form.StatusText.Text);
+                Assert.Equal("OpenLink: " + link.Substring(0, 100), start.Form.StatusText.Text);
             }
+            File.Delete(guide);
         }
 
         [Fact]
@@ -309,11 +315,16 @@ namespace Tests
             private readonly string home = Path.Combine(Path.GetTempPath(), "terminal-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             private readonly Dictionary<FieldInfo, object> _paths = new Dictionary<FieldInfo, object>();
 
-            public Start(int intervalMs = 1000, params string[] settings)
+            public Start(int intervalMs = 1000, params string[] settings) : this(null, intervalMs, settings)
+            {
+            }
+
+            /// <summary>tradeGuide: the EOD stand-in's trade-guide file in place of its own.</summary>
+            public Start(string tradeGuide, int intervalMs = 1000, params string[] settings)
             {
                 try
                 {
-                    Begin(intervalMs, settings);
+                    Begin(tradeGuide, intervalMs, settings);
                 }
                 catch
                 {
@@ -323,12 +334,13 @@ namespace Tests
                 }
             }
 
-            private void Begin(int intervalMs, string[] settings)
+            private void Begin(string tradeGuide, int intervalMs, string[] settings)
             {
                 string dir = AppDomain.CurrentDomain.BaseDirectory;
                 Iqs = new IqsServer.FeedServer(Path.Combine(dir, "data", "Terminal", "Ticks.csv"), intervalMs, 5000);
                 Iqs.Start(0);
                 Eod = new EodServer.EodServer(Path.Combine(dir, "EodData.csv"), 10);
+                Eod.TradeGuidePath = tradeGuide ?? Eod.TradeGuidePath;
                 Eod.Start(0, 0);
                 settings = new[] { "IqsPort", Iqs.Port.ToString(), "StrategyServerPort", Eod.StrategyPort.ToString(), "ChartServerPort", Eod.ChartsPort.ToString(),
                     "MastersFile", Path.Combine(dir, "MASTER_FILE.txt"), "MastersPassword", "Delear" }.Concat(settings).ToArray();

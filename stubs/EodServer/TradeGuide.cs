@@ -54,7 +54,7 @@ namespace EodServer
                     TGSClientStockSelection[] selection = Rows('S').GroupBy(f => f[1] + f[2] + "~" + f[3]).Select(g => g.First()).Select(f => new TGSClientStockSelection
                     {
                         Exch = f[1][0], ScripCode = int.Parse(f[2]), StrategyType = byte.Parse(f[3]),
-                        SegmentLen = (byte)f[10].Length, Segment = Fixed(f[10], 20),
+                        SegmentLen = Length(f[10], 20), Segment = Fixed(f[10], 20),
                         ProfitP_Default = Percent(f, 8), RiskReward_Default = Percent(f, 8) / -Percent(f, 7)
                     }).ToArray();
                     reply = Reply(hdr, 80, ' ', 0, selection);
@@ -88,15 +88,15 @@ namespace EodServer
                 case 81:
                     reply = Reply(hdr, 81, ' ', 0, Rows('T').Select(f => new TEODTGSContactRecord
                     {
-                        TGSPhoneLength = (byte)f[1].Length, TGSPhoneNumbers = Fixed(f[1], 100), TGSEmailLength = (byte)f[2].Length, TGSEmail = Fixed(f[2], 100)
+                        TGSPhoneLength = Length(f[1], 100), TGSPhoneNumbers = Fixed(f[1], 100), TGSEmailLength = Length(f[2], 100), TGSEmail = Fixed(f[2], 100)
                     }).Take(1).ToArray());
                     return true;
                 case 82:
                     reply = Reply(hdr, 82, ' ', 0, Rows('L').Select(f => new TEODTGSNewsRecord
                     {
-                        TGSNewsLength = (byte)f[1].Length, TGSNewsUrl = Fixed(f[1], 100), TGSGuideLength = (byte)f[2].Length, TGSGuideUrl = Fixed(f[2], 100),
-                        TGSNewsNImpactLength = (byte)f[3].Length, TGSNewsNImpactUrl = Fixed(f[3], 100), TGSFilterEditorLength = (byte)f[4].Length, TGSFilterEditorUrl = Fixed(f[4], 100),
-                        TGSWenibarLength = (byte)f[5].Length, TGSWenibarUrl = Fixed(f[5], 100), TGSServiceRequestLength = (byte)f[6].Length, TGSServiceRequestUrl = Fixed(f[6], 100)
+                        TGSNewsLength = Length(f[1], 100), TGSNewsUrl = Fixed(f[1], 100), TGSGuideLength = Length(f[2], 100), TGSGuideUrl = Fixed(f[2], 100),
+                        TGSNewsNImpactLength = Length(f[3], 100), TGSNewsNImpactUrl = Fixed(f[3], 100), TGSFilterEditorLength = Length(f[4], 100), TGSFilterEditorUrl = Fixed(f[4], 100),
+                        TGSWenibarLength = Length(f[5], 100), TGSWenibarUrl = Fixed(f[5], 100), TGSServiceRequestLength = Length(f[6], 100), TGSServiceRequestUrl = Fixed(f[6], 100)
                     }).Take(1).ToArray());
                     return true;
                 case 103:
@@ -148,7 +148,7 @@ namespace EodServer
             {
                 Exch = (byte)f[1][0], Code = int.Parse(f[2]), Reserved2 = byte.Parse(f[3]), SignalTime = Seconds(time), Action = f[5][0],
                 SignalRate = rate, LowPrice = rate, StopLoss = stop, EntryStopLoss = stop, PeakPrice = float.Parse(f[8], CultureInfo.InvariantCulture),
-                StatusLength = (byte)f[9].Length, Status = Fixed(f[9], 20)
+                StatusLength = Length(f[9], 20), Status = Fixed(f[9], 20)
             };
         }
 
@@ -162,6 +162,12 @@ namespace EodServer
         private static char[] Fixed(string text, int size)
         {
             return text.PadRight(size).ToCharArray(0, size);
+        }
+
+        /// <summary>The length of the text as Fixed sends it in a field of that size.</summary>
+        private static byte Length(string text, int size)
+        {
+            return (byte)Math.Min(text.Length, size);
         }
     }
 }
