@@ -280,7 +280,7 @@ namespace Tests
         /// </summary>
         private static void Stop(BroadCastConverterObj hub)
         {
-            Timer(hub).Stop();
+            TerminalTests.Start.StopTimer(hub);
             hub.Connection.IQSSoc.Disconnect();
             foreach (string worker in new[] { "AddScripProcessor", "DeleteScripProcessor" })
                 ((ApplicationModel.AbstractCoreProcessor)typeof(BroadCastConverterObj).GetField(worker, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(hub)).RequestCancelProcessing();

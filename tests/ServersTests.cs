@@ -28,14 +28,21 @@ namespace Tests
             {
                 iqs.Start(0);
                 BroadCastConverterObj bc = NewHub();
-                var received = new List<IBcastCompleteRec>();
-                bc.BMDataOut += rec => received.Add(rec);
-                bc.TcpConnectToIQS("127.0.0.1", iqs.Port, Login(true), (recs, err) => { });
-                Assert.True(Pump(() => received.Count >= 3));
-                Assert.Equal(first[0][0], received[0].ExchChar);
-                Assert.Equal(int.Parse(first[1]), received[0].ScripCode);
-                Assert.Equal(float.Parse(first[3], System.Globalization.CultureInfo.InvariantCulture), received[0].LTP);
-                Assert.Equal(int.Parse(first[4]), received[0].CumQty);
+                try
+                {
+                    var received = new List<IBcastCompleteRec>();
+                    bc.BMDataOut += rec => received.Add(rec);
+                    bc.TcpConnectToIQS("127.0.0.1", iqs.Port, Login(true), (recs, err) => { });
+                    Assert.True(Pump(() => received.Count >= 3));
+                    Assert.Equal(first[0][0], received[0].ExchChar);
+                    Assert.Equal(int.Parse(first[1]), received[0].ScripCode);
+                    Assert.Equal(float.Parse(first[3], System.Globalization.CultureInfo.InvariantCulture), received[0].LTP);
+                    Assert.Equal(int.Parse(first[4]), received[0].CumQty);
+                }
+                finally
+                {
+                    TerminalTests.Start.StopTimer(bc);
+                }
             }
         }
 
@@ -49,21 +56,28 @@ namespace Tests
                 iqs.Start(0);
                 eod.Start(0, 0);
                 BroadCastConverterObj bc = NewHub();
-                bc.StratServerIP = "127.0.0.1";
-                bc.StratServerPort1 = eod.StrategyPort;
-                bc.StratServerPort2 = eod.ChartsPort;
-                // The IQS link, once up, opens the strategy and charts links; the charts link
-                // asks for the last data date as it connects.
-                bc.TcpConnectToIQS("127.0.0.1", iqs.Port, Login(false), (recs, err) => { });
-                Assert.True(Pump(() => bc.EODLastDataDate > 0));
-                Assert.Equal((ushort)new DateTime(2024, 6, 13).ToOADate(), bc.EODLastDataDate);
+                try
+                {
+                    bc.StratServerIP = "127.0.0.1";
+                    bc.StratServerPort1 = eod.StrategyPort;
+                    bc.StratServerPort2 = eod.ChartsPort;
+                    // The IQS link, once up, opens the strategy and charts links; the charts link
+                    // asks for the last data date as it connects.
+                    bc.TcpConnectToIQS("127.0.0.1", iqs.Port, Login(false), (recs, err) => { });
+                    Assert.True(Pump(() => bc.EODLastDataDate > 0));
+                    Assert.Equal((ushort)new DateTime(2024, 6, 13).ToOADate(), bc.EODLastDataDate);
 
-                bc.ShowEODChart2('N', 2885, "RELIANCE", 'D');
-                string file = 'N'.MakeEODFileName(2885);
-                int size = Marshal.SizeOf(typeof(CommonTypes.EOD.TEODDataReplyRecord));
-                Assert.True(Pump(() => File.Exists(file) && new FileInfo(file).Length == 30 * size));
-                byte[] last = File.ReadAllBytes(file).Skip(29 * size).ToArray();
-                Assert.Equal(bc.EODLastDataDate, last.ToStructure<CommonTypes.EOD.TEODDataReplyRecord>().TradeDate);
+                    bc.ShowEODChart2('N', 2885, "RELIANCE", 'D');
+                    string file = 'N'.MakeEODFileName(2885);
+                    int size = Marshal.SizeOf(typeof(CommonTypes.EOD.TEODDataReplyRecord));
+                    Assert.True(Pump(() => File.Exists(file) && new FileInfo(file).Length == 30 * size));
+                    byte[] last = File.ReadAllBytes(file).Skip(29 * size).ToArray();
+                    Assert.Equal(bc.EODLastDataDate, last.ToStructure<CommonTypes.EOD.TEODDataReplyRecord>().TradeDate);
+                }
+                finally
+                {
+                    TerminalTests.Start.StopTimer(bc);
+                }
             }
         }
 

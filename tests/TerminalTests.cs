@@ -363,9 +363,21 @@ namespace Tests
             /// </summary>
             internal static void Stop(BroadCastConverterObj hub)
             {
-                ((System.Timers.Timer)typeof(BroadCastConverterObj).GetField("reconnectTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(hub)).Stop();
+                StopTimer(hub);
                 hub.Connection.IQSSoc.Disconnect();
                 hub.Disconnect_FensatixBcast();
+            }
+
+            /// <summary>
+            /// The reconnect timer stops and loses its handler: the links' disconnect starts the
+            /// timer again, and a later tick would take the process's quick feed over.
+            /// </summary>
+            internal static void StopTimer(BroadCastConverterObj hub)
+            {
+                var timer = (System.Timers.Timer)typeof(BroadCastConverterObj).GetField("reconnectTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(hub);
+                timer.Stop();
+                timer.Elapsed -= (System.Timers.ElapsedEventHandler)Delegate.CreateDelegate(typeof(System.Timers.ElapsedEventHandler), hub,
+                    typeof(BroadCastConverterObj).GetMethod("OnTimerTick", BindingFlags.Instance | BindingFlags.NonPublic));
             }
 
             /// <summary>

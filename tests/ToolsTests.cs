@@ -469,6 +469,7 @@ namespace Tests
             public readonly string Folder = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
             public readonly Form Main = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(1024, 700) };
             private System.Windows.Forms.Timer _dialogTimer;
+            private readonly List<BroadCastConverterObj> _hubs = new List<BroadCastConverterObj>();
 
             public Host()
             {
@@ -532,6 +533,7 @@ namespace Tests
                 login.AllScripsNseDeriv = all;
                 login.AllScripsBseCash = all;
                 hub.TcpConnectToIQS("127.0.0.1", iqs.Port, login, (recs, err) => { });
+                _hubs.Add(hub);
                 Assert.True(Pump(() => hub.Connection.isIQSConnected));
                 return hub;
             }
@@ -601,6 +603,11 @@ namespace Tests
 
             public void Dispose()
             {
+                // The hubs it connected stop their reconnect timer; their links drop with the feed
+                // stand-ins (dropped from this thread, a link would wait for its own thread, which
+                // waits on an Invoke to this one).
+                foreach (BroadCastConverterObj hub in _hubs)
+                    TerminalTests.Start.StopTimer(hub);
                 if (_dialogTimer != null)
                     _dialogTimer.Dispose();
                 foreach (Form child in Main.MdiChildren)
