@@ -195,6 +195,62 @@ namespace Tests
         }
 
         [Fact]
+        public void OnTheQuickFeedANewTradeGuideSignalIsTradedWhileTheDayPlaysAndTheExchangeClosesAfterIt()
+        {
+            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 1000))
+            using (var cache = new FensatixFeedServer.CacheService())
+            {
+                feed.Start(0, 0);
+                cache.Start(0);
+                Intellect.IP = Intellect.SubsIp = "127.0.0.1";
+                Intellect.Port = cache.Port;
+                // The entry status (numbered text 164550) as the signal below carries it.
+                using (var start = new Start(1000, "BcastFensatix", "Y", "UserId", "USER2", "IqsPort", feed.FeedPort.ToString(), "FensatixHistoryPort", feed.HttpPort.ToString(), "s164550", "S164550"))
+                {
+                    Assert.True(ChartSession.Pump(() => BroadCastConverterObj.IsFensatixConnected, 30000));
+                    // The tracker fills from the EOD stand-in and subscribes its scrips; its planner
+                    // trades strategy 64's scrips in cash (set as the trackers' test sets it).
+                    start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Trade Guide Signal Tracker").PerformClick();
+                    var tracker = start.Form.MdiChildren.OfType<TradeGuideSignalTracker>().Single();
+                    var signals = (System.ComponentModel.BindingList<TGSSignalBase>)StrategyClient.Get(tracker, "allSignals");
+                    Assert.True(ChartSession.Pump(() => signals.Count == 2 && !(bool)StrategyClient.Get(tracker, "isLocked"), 30000));
+                    ((TabControl)StrategyClient.Get(tracker, "mainTabs")).SelectedIndex = 1;
+                    foreach (DataGridViewRow row in ((DataGridView)StrategyClient.Get(tracker, "signalGrid")).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
+                    {
+                        row.Cells["Execution"].Value = ((List<string>)StrategyClient.Get(tracker, "outputLines"))[1];
+                        row.Cells["CashAmt"].Value = 50000;
+                        row.Cells["Slippage"].Value = "0";
+                        row.Cells["CustSLPcnt"].Value = "0";
+                        row.Cells["ExitMethod"].Value = ((List<string>)StrategyClient.Get(tracker, "columnNames"))[0];
+                        row.Cells["ExitMethodValue"].Value = "1";
+                    }
+                    ((Button)StrategyClient.Get(tracker, "btnSave")).PerformClick();
+                    Assert.True(ChartSession.Pump(() => !start.Form.Hub.SaveSelectionReqInProcess && start.Form.Hub.ExchData[0].ScripData[start.Form.Hub.ExchData[0].LocateScripByCode(11536)].Today.Trades > 0));
+                    // While the day plays, a new signal of strategy 64 after the day's last, as the EOD
+                    // server sends it on its link: buy TCS at 3220. The tracker orders it.
+                    var signal = new CommonTypes.EOD.TradeGuideSignalRecord { Exch = (byte)'N', Code = 11536, Action = 'B', SignalRate = 3220f, LowPrice = 3220f, StopLoss = 3200f,
+                        EntryStopLoss = 3200f, PeakPrice = 3260f, StatusLength = 7, Status = "s164550".PadRight(20).ToCharArray(), Reserved2 = 64,
+                        SignalTime = (int)(DateTime.Today.AddMinutes(9 * 60 + 16) - new DateTime(1980, 1, 1)).TotalSeconds };
+                    int size = System.Runtime.InteropServices.Marshal.SizeOf(signal);
+                    var header = new CommonTypes.EOD.TEODReplyHeaderRecord { ReplyType = 64, ReplyRecSize = (ushort)size, ReplyCnt = 1, ReplyLen = size, ConnectionId = new char[20], FEUserID = new char[15], ErrorString = "" };
+                    byte[] reply = header.ToByteArray().Concat(signal.ToByteArray()).ToArray();
+                    var link = ((Dictionary<string, System.Net.Sockets.NetworkStream>)typeof(EodServer.EodServer).GetField("_users", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(start.Eod))["USER2"];
+                    lock (link)
+                        link.Write(reply, 0, reply.Length);
+                    Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text.StartsWith("BulkBuySell: (NSE|B|")), start.Form.StatusText.Text);
+                    Assert.Contains("|TCS|", start.Form.StatusText.Text);
+                    Assert.EndsWith("|USER2|11536)", start.Form.StatusText.Text);
+                    // The day of the NSE scrips the feed plays ends with their intraday history: NSE closes.
+                    start.Form.Hub.ShowChartFor('N', 2885, "", 'I', -2, DockState.Document);
+                    start.Form.Hub.ShowChartFor('N', 11536, "", 'I', -2, DockState.Document);
+                    Assert.True(ChartSession.Pump(() => start.Form.Hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 30000));
+                    // The tracker's NSEFO future (35001) still plays; nothing of BSE is subscribed.
+                    Assert.Equal(new[] { TNewExchangeStatus.nesOpen, TNewExchangeStatus.nesClosed }, new[] { start.Form.Hub.ExchData[1].ExchangeStatus, start.Form.Hub.ExchData[2].ExchangeStatus });
+                }
+            }
+        }
+
+        [Fact]
         public void TheWindowsSaveIntoTheFoldersTheStartMakes()
         {
             using (var start = new Start())

@@ -416,9 +416,8 @@ namespace HelperUtility
 
                         IBcastCompleteRec latestExchRow = new IBcastCompleteRec();
 
-                        // The exchange number in the packet is used directly as the ExchData
-                        // index, without the code-based lookup the quote branches use.
-                        exchPos = exchange.Exchange;
+                        // The packet's exchange number (the feed's) as the ExchData index.
+                        exchPos = (int)((TNewExchangesMO)exchange.Exchange).ToIntellectExchange();
 
                         latestExchRow.Exch = (TNewExchangesMO)Enum.Parse(typeof(TNewExchangesMO), packet.Exchange.ToString());
                         latestExchRow.ExchChar = ((TNewExchangesMO)Enum.Parse(typeof(TNewExchangesMO), packet.Exchange.ToString())).GetDescription();
@@ -476,13 +475,13 @@ namespace HelperUtility
                         var exchange = packet as Fensatix.QuickClient.Data.SessionChangeList;
                         
                         
-                            // One status row is produced per session change. The exchange code in
-                            // each change serves both as the ExchData index and as the enum value.
+                            // One status row is produced per session change, for the exchange
+                            // its code names (the feed's number).
                             for (int i = 0; i < exchange.SessionChanges.Count; i++)
                             {
                                 IBcastCompleteRec latestexchchange = new IBcastCompleteRec();
 
-                                exchPos = exchange.SessionChanges[i].ExchangeCode;
+                                exchPos = (int)((TNewExchangesMO)exchange.SessionChanges[i].ExchangeCode).ToIntellectExchange();
 
                                 latestexchchange.Exch =(TNewExchangesMO) Enum.Parse(typeof(TNewExchangesMO), exchange.SessionChanges[i].ExchangeCode.ToString());
                                 latestexchchange.ExchChar = ((TNewExchangesMO)Enum.Parse(typeof(TNewExchangesMO), exchange.SessionChanges[i].ExchangeCode.ToString())).GetDescription();

@@ -30,6 +30,8 @@ namespace FensatixFeedServer
         private const short LOGIN = 11, AUTH_LOGIN = 888, QUOTE = 101, MDEPTH = 102;
         private const short ADDSCRIP = 81, DELETESCRIP = 83, ADDMDEPTH = 86, DELETEMDEPTH = 87;
         private const byte QUOTE_TRANSCODE = 38, DEPTH_TRANSCODE = 4;
+        private const short SESSIONCHANGE = 6;
+        private const byte SESSION_LIST_TRANSCODE = 102, SESSION_CONTINOUS = 3, SESSION_MARKETS_CLOSED = 6;
 
         private readonly Dictionary<string, List<Tick>> _ticks = new Dictionary<string, List<Tick>>();
         /// <summary>The key of a scrip's ticks by exchange and name.</summary>
@@ -148,21 +150,37 @@ namespace FensatixFeedServer
             BinaryReader reader = new BinaryReader(stream);
             if (!Login(reader, stream))
                 return;
+            // Each exchange of the data file opens after the login; it closes while none of the
+            // client's scrips of it has a trade left to send (the client would hear nothing of it),
+            // and opens again with a scrip that has. The first look comes a round after the login,
+            // once the client has subscribed.
+            Dictionary<int, bool> open = _ticks.Values.Select(l => l[0].Exchange).Distinct().ToDictionary(e => e, e => true);
+            Write(stream, SessionFrame(open.Keys, true));
             List<Subscription> subs = new List<Subscription>();
             while (_running)
             {
+                Thread.Sleep(_intervalMs);
                 while (stream.DataAvailable)
                     Request(reader, subs);
+                foreach (int exchange in open.Keys.ToList())
+                {
+                    bool trading = subs.Any(s => s.Report == 0 && s.Exchange == exchange && HasTrade(s));
+                    if (trading != open[exchange])
+                        Write(stream, SessionFrame(new[] { exchange }, open[exchange] = trading));
+                }
                 foreach (Subscription s in subs)
                 {
                     if (s.Report == 0 && !HasTrade(s))
                         continue;
-                    byte[] frame = s.Report != 0 ? ReportFrame(s) : s.Kind == ADDMDEPTH ? DepthFrame(s) : QuoteFrame(s);
-                    stream.Write(frame, 0, frame.Length);
+                    Write(stream, s.Report != 0 ? ReportFrame(s) : s.Kind == ADDMDEPTH ? DepthFrame(s) : QuoteFrame(s));
                     s.Cursor++;
                 }
-                Thread.Sleep(_intervalMs);
             }
+        }
+
+        private static void Write(NetworkStream stream, byte[] frame)
+        {
+            stream.Write(frame, 0, frame.Length);
         }
 
         /// <summary>Whether a scrip's subscription has a trade to send (see _handedOut).</summary>
@@ -348,6 +366,29 @@ namespace FensatixFeedServer
                     w.Write(q.Last.Close);
                     w.Write(q.AveragePrice);
                     w.Write(q.TotalQty);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Session change list (domain 6, transcode 102): after the header a spare byte, a count,
+        /// then per exchange its code and session (3 continuous trading, 6 markets closed).
+        /// </summary>
+        private static byte[] SessionFrame(IEnumerable<int> exchanges, bool open)
+        {
+            List<int> list = exchanges.ToList();
+            return Frame(w =>
+            {
+                w.Write(SESSIONCHANGE);
+                w.Write((byte)1);
+                w.Write((byte)list[0]);
+                w.Write(SESSION_LIST_TRANSCODE);
+                w.Write((byte)0);
+                w.Write((byte)list.Count);
+                foreach (int exchange in list)
+                {
+                    w.Write((byte)exchange);
+                    w.Write(open ? SESSION_CONTINOUS : SESSION_MARKETS_CLOSED);
                 }
             });
         }
