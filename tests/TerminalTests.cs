@@ -232,17 +232,13 @@ namespace Tests
                     }
                     ((Button)StrategyClient.Get(tracker, "btnSave")).PerformClick();
                     Assert.True(ChartSession.Pump(() => !start.Form.Hub.SaveSelectionReqInProcess && start.Form.Hub.ExchData[0].ScripData[start.Form.Hub.ExchData[0].LocateScripByCode(11536)].Today.Trades > 0));
-                    // While the day plays, a new signal of strategy 64 after the day's last, as the EOD
-                    // server sends it on its link: buy TCS at 3220. The tracker orders it.
+                    // While the day plays, a new signal of strategy 64 after the day's last, added as the
+                    // strategy window adds it (the EOD server sends it to its users): buy TCS at 3220.
+                    // The tracker orders it.
                     var signal = new CommonTypes.EOD.TradeGuideSignalRecord { Exch = (byte)'N', Code = 11536, Action = 'B', SignalRate = 3220f, LowPrice = 3220f, StopLoss = 3200f,
                         EntryStopLoss = 3200f, PeakPrice = 3260f, StatusLength = 7, Status = "s164550".PadRight(20).ToCharArray(), Reserved2 = 64,
                         SignalTime = (int)(DateTime.Today.AddMinutes(9 * 60 + 16) - new DateTime(1980, 1, 1)).TotalSeconds };
-                    int size = System.Runtime.InteropServices.Marshal.SizeOf(signal);
-                    var header = new CommonTypes.EOD.TEODReplyHeaderRecord { ReplyType = 64, ReplyRecSize = (ushort)size, ReplyCnt = 1, ReplyLen = size, ConnectionId = new char[20], FEUserID = new char[15], ErrorString = "" };
-                    byte[] reply = header.ToByteArray().Concat(signal.ToByteArray()).ToArray();
-                    var link = ((Dictionary<string, System.Net.Sockets.NetworkStream>)typeof(EodServer.EodServer).GetField("_users", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(start.Eod))["USER2"];
-                    lock (link)
-                        link.Write(reply, 0, reply.Length);
+                    start.Form.Hub.SendRequestToEODServer(64, signal.ToByteArray(), "44", 0);
                     Assert.True(ChartSession.Pump(() => start.Form.StatusText.Text.StartsWith("BulkBuySell: (NSE|B|")), start.Form.StatusText.Text);
                     Assert.Contains("|TCS|", start.Form.StatusText.Text);
                     Assert.EndsWith("|USER2|11536)", start.Form.StatusText.Text);

@@ -5,8 +5,9 @@
 // records of CommonTypes.EOD). It answers the login (101), the handshake (20), the last data date
 // (3), corporate actions (2), daily bars (1) and intraday bars (5), each computed from the request
 // and a CSV file; a chat line (74) from a user logged in on the strategy port goes on to the user
-// it names, if logged in there, and a message of the strategy window (153) to every user logged
-// in there; other requests are logged and get no reply.
+// it names, if logged in there, and a message of the strategy window (153) or a trade-guide signal
+// it adds (a TradeGuideSignalRecord under its strategy type, 63-67) to every user logged in there;
+// other requests are logged and get no reply.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -145,7 +146,7 @@ namespace EodServer
                         Relay(hdr, body);
                         continue;
                     }
-                    if (strategy && hdr.RequestType == 153)
+                    if (strategy && (hdr.RequestType == 153 || hdr.RequestType >= 63 && hdr.RequestType <= 67))
                     {
                         Announce(hdr, body);
                         continue;
@@ -275,15 +276,17 @@ namespace EodServer
 
         /// <summary>
         /// A chat, acknowledgement or announcement line of the strategy window (153, a
-        /// ChatSignalMessageRecord): every user logged in on the strategy port gets it as it came.
+        /// ChatSignalMessageRecord), or a trade-guide signal it adds (a TradeGuideSignalRecord under
+        /// its strategy type): every user logged in on the strategy port gets it as it came.
         /// </summary>
         private void Announce(TEODRequestHeaderRecord req, byte[] body)
         {
             List<NetworkStream> users;
             lock (_users)
                 users = _users.Values.Distinct().ToList();
-            Console.WriteLine("EOD message 153 from " + new string(req.FEUserID, 0, req.FELength) + " to " + users.Count + " users");
-            byte[] reply = Reply(req, 153, ' ', 0, new[] { FromBytes<ChatSignalMessageRecord>(body) });
+            Console.WriteLine("EOD message " + req.RequestType + " from " + new string(req.FEUserID, 0, req.FELength) + " to " + users.Count + " users");
+            byte[] reply = req.RequestType == 153 ? Reply(req, 153, ' ', 0, new[] { FromBytes<ChatSignalMessageRecord>(body) })
+                : Reply(req, req.RequestType, ' ', 0, new[] { FromBytes<TradeGuideSignalRecord>(body) });
             foreach (NetworkStream to in users)
             {
                 try
