@@ -57,7 +57,8 @@ namespace Tests
 
                     // The future's last trades (up to 3018.90) reach the buy call's target.
                     Assert.True(Pump(() => iqs.Released == 120 && hub.ExchData[0].ExchangeStatus == TNewExchangeStatus.nesClosed, 30000));
-                    Application.DoEvents();
+                    // The windows take the last ticks on their own thread, after the hub (seen late on a loaded machine).
+                    Pump(() => 3015.64f.Equals(intraday.GetRowCellValue(0, "LTP")) && 2563.87f.Equals(positional.GetRowCellValue(0, "LTP")));
                     Assert.Equal(new object[] { 3015.64f, true, false }, new[] { "LTP", "FlagTargetHit", "FlagCustomSLHit" }.Select(f => intraday.GetRowCellValue(0, f)));
                     Assert.Equal(2563.87f, positional.GetRowCellValue(0, "LTP"));
 
