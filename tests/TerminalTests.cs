@@ -158,17 +158,24 @@ namespace Tests
             }
         }
 
+        /// <summary>The Fensatix stand-in (a quote a second) and its cache service, which the hub registers on.</summary>
+        private static FensatixFeedServer.FeedServer QuickFeed(FensatixFeedServer.CacheService cache)
+        {
+            var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 1000);
+            feed.Start(0, 0);
+            cache.Start(0);
+            Intellect.IP = Intellect.SubsIp = "127.0.0.1";
+            Intellect.Port = cache.Port;
+            return feed;
+        }
+
         [Fact]
         public void TheQuickFeedsIntradayHistoryByNameAndByCodeReachesCharts()
         {
             // A quote a second: after the history, the feed would replay the scrips' trades during the wait.
-            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 1000))
             using (var cache = new FensatixFeedServer.CacheService())
+            using (var feed = QuickFeed(cache))
             {
-                feed.Start(0, 0);
-                cache.Start(0);
-                Intellect.IP = Intellect.SubsIp = "127.0.0.1";
-                Intellect.Port = cache.Port;
                 using (var start = new Start(1000, "BcastFensatix", "Y", "UserId", "USER1", "IqsPort", feed.FeedPort.ToString(), "FensatixHistoryPort", feed.HttpPort.ToString()))
                 {
                     Assert.True(ChartSession.Pump(() => BroadCastConverterObj.IsFensatixConnected, 30000));
@@ -203,13 +210,9 @@ namespace Tests
         [Fact]
         public void OnTheQuickFeedANewTradeGuideSignalIsTradedWhileTheDayPlaysAndTheExchangeClosesAfterIt()
         {
-            using (var feed = new FensatixFeedServer.FeedServer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FensatixTicks.csv"), null, 1000))
             using (var cache = new FensatixFeedServer.CacheService())
+            using (var feed = QuickFeed(cache))
             {
-                feed.Start(0, 0);
-                cache.Start(0);
-                Intellect.IP = Intellect.SubsIp = "127.0.0.1";
-                Intellect.Port = cache.Port;
                 // The entry status (numbered text 164550) as the signal below carries it.
                 using (var start = new Start(1000, "BcastFensatix", "Y", "UserId", "USER2", "IqsPort", feed.FeedPort.ToString(), "FensatixHistoryPort", feed.HttpPort.ToString(), "s164550", "S164550"))
                 {
