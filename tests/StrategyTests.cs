@@ -504,7 +504,7 @@ namespace Tests
         }
 
         [Fact]
-        public void EventsTrackerListsAPivotCrossingOnceWithItsNewDayHighOrWithoutInOneReadOrTwo()
+        public void EventsTrackerListsAPivotCrossingOrAPreviousDayBreakOnceWithItsNewDayHighOrWithoutInOneReadOrTwo()
         {
             using (var client = new StrategyClient())
             {
@@ -512,6 +512,8 @@ namespace Tests
                 Assert.True(tracker.Visible);
                 ((CheckBox)StrategyClient.Get(tracker, "CheckBoxAtHighOfDay")).Checked = true;
                 ((CheckBox)StrategyClient.Get(tracker, "AbovePivotCheck")).Checked = true;
+                ((CheckBox)StrategyClient.Get(tracker, "FilterOptionCheckBox24")).Checked = true;
+                ((CheckBox)StrategyClient.Get(tracker, "cbLowPrevLow")).Checked = true;
                 ((Button)StrategyClient.Get(tracker, "startButton")).PerformClick();
                 var grid = (DataGridView)StrategyClient.Get(tracker, "columnGrid");
                 DateTime t = new DateTime(2024, 6, 14, 9, 15, 0);
@@ -533,11 +535,41 @@ namespace Tests
                 client.Feed(day(2885, 2560, 2540));
                 client.Trade('N', 11536, t.AddSeconds(15), 4164f, 100, 400);
                 client.Feed(day(11536, 4180, 4150));
+                // RELIANCE breaks its previous high (2600) with a new day high, its day's prices in the same read;
+                // TCS its previous low (4130) with a new day low, in a read of their own.
+                client.Feed(StrategyClient.Tick('N', 2885, t.AddSeconds(20), 2605f, 100, 500), day(2885, 2605, 2540));
+                client.Trade('N', 11536, t.AddSeconds(20), 4125f, 100, 500);
+                client.Feed(new SH1Record { Exch = (byte)'N', ExchCode = 11536, RecType = (byte)'G', Open = 4150, High = 4180, Low = 4125, PrevDayClose = 4150 });
                 StrategyClient.Pump(500);
                 // Newest first.
-                Assert.Equal(new[] { "11536 Pivot - 4160 Prev LTP - 4156", "2885 HiDay - 2560", "2885 Pivot - 2546.67 Prev LTP - 2541",
+                Assert.Equal(new[] { "11536 PrevLow - 4130 Prev LTP - 4164", "2885 HiDay - 2605", "2885 PrevHigh -2600 PrevLDPrice -2560",
+                    "11536 Pivot - 4160 Prev LTP - 4156", "2885 HiDay - 2560", "2885 Pivot - 2546.67 Prev LTP - 2541",
                     "11536 Pivot - 4160 Prev LTP - 4155", "2885 HiDay - 2555", "2885 Pivot - 2546.67 Prev LTP - 2540" },
                     grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + " " + r.Cells[7].Value));
+            }
+        }
+
+        [Fact]
+        public void EventsTrackerListsATradeAboveAndThenBelowTheDaysVolumeWeightedAverage()
+        {
+            using (var client = new StrategyClient())
+            {
+                var tracker = client.Open<EventsTracker>("&Events Tracker");
+                ((CheckBox)StrategyClient.Get(tracker, "AboveVwapCheck")).Checked = true;
+                ((CheckBox)StrategyClient.Get(tracker, "BelowVwapCheck")).Checked = true;
+                ((Button)StrategyClient.Get(tracker, "startButton")).PerformClick();
+                var grid = (DataGridView)StrategyClient.Get(tracker, "columnGrid");
+                DateTime t = new DateTime(2024, 6, 14, 9, 15, 0);
+                client.Feed(new SH1Record { Exch = (byte)'N', ExchCode = 2885, RecType = (byte)'G', Open = 2540, High = 2560, Low = 2520, PrevDayClose = 2540 });
+                // Each trade weighs (high + low + its rate) / 3: 2531 gives 2537 (the day's first average),
+                // 2552 gives 2544, so (2537 * 100 + 2544 * 100) / 200 = 2540.5, crossed upwards from 2531;
+                // 2534 gives 2538, so (508100 + 2538 * 200) / 400 = 2539.25, crossed downwards from 2552.
+                client.Trade('N', 2885, t, 2531f, 100, 100);
+                client.Trade('N', 2885, t.AddSeconds(5), 2552f, 100, 200);
+                client.Trade('N', 2885, t.AddSeconds(10), 2534f, 200, 400);
+                StrategyClient.Pump(500);
+                Assert.Equal(new[] { "2885 2534 VWAP 2539.25", "2885 2552 VWAP 2540.5" },
+                    grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + " " + r.Cells[4].Value + " " + r.Cells[7].Value));
             }
         }
 

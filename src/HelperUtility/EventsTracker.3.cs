@@ -77,6 +77,8 @@ namespace HelperUtility
                     // This runs before any alert check. It takes the scrip record by ref, so any
                     // change it makes to that record is seen by the checks that follow.
                     atLowOfDay = determinePercentVal(ref ED[ExchPos].ScripData[LocateIndex]);
+                    if (LastMarketmsg.ZJunk3 == 65)
+                        CalculateVWAP(ref ED[ExchPos].ScripData[LocateIndex]);
                     double pivot;
                     // If any of the previous day's high, low or close is zero or negative the
                     // pivot is forced to 0. Every pivot, support and resistance check below tests
@@ -288,14 +290,14 @@ namespace HelperUtility
 
                     // The break of the previous high also needs a crossing: the prior tick below
                     // the level and the latest tick above it.
-                    if (FilterOptionCheckBox24.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayHigh && ED[ExchPos].ScripData[LocateIndex].PrevTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayHigh)
+                    if (FilterOptionCheckBox24.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && ED[ExchPos].ScripData[LocateIndex].LastTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayHigh && ED[ExchPos].ScripData[LocateIndex].PrevTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayHigh && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "PrevHigh -" + ED[ExchPos].ScripData[LocateIndex].PrevdayHigh.ToString() + " PrevLDPrice -" + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(true, PopMsg, ExchPos, LocateIndex, AlertKind.High_Greater_Prev_High);
 
                     }
 
-                    if (cbLowPrevLow.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && ED[ExchPos].ScripData[LocateIndex].LastTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayLow && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayLow)
+                    if (cbLowPrevLow.Checked && ED[ExchPos].ScripData[LocateIndex].PrevTickRate != 0d && ED[ExchPos].ScripData[LocateIndex].LastTickRate < ED[ExchPos].ScripData[LocateIndex].PrevdayLow && ED[ExchPos].ScripData[LocateIndex].PrevTickRate > ED[ExchPos].ScripData[LocateIndex].PrevdayLow && LastMarketmsg.ZJunk3 == 65)
                     {
                         PopMsg = "PrevLow - " + ED[ExchPos].ScripData[LocateIndex].PrevdayLow.ToString() + " Prev LTP - " + ED[ExchPos].ScripData[LocateIndex].PrevTickRate.ToString();
                         AppendTradeRow(false, PopMsg, ExchPos, LocateIndex, AlertKind.Low_Lesser_Prev_Low);
