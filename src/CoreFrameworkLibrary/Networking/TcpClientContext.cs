@@ -281,7 +281,9 @@ namespace CoreFrameworkLibrary.Networking
                 {
                     try
                     {
+                        FActive = false;
                         FListener.Stop();
+                        FListenerThread.Join(1000);
                         FListenerThread.Abort();
                     }
                     catch (Exception ex)
@@ -308,7 +310,7 @@ namespace CoreFrameworkLibrary.Networking
                     ManualResetEvent resetevent = new ManualResetEvent(false);
 
                     // Accept loop: runs while a listener is assigned; a failed accept is swallowed
-                    // and leaves t null for that pass.
+                    // and leaves t null for that pass, or ends the loop once switched off.
                     FListenerThread = new Thread(obj =>
                     {
                         while (FListener != null)
@@ -323,6 +325,7 @@ namespace CoreFrameworkLibrary.Networking
                             }
                             catch
                             {
+                                if (!FActive) break;
                             }
 
                             if (Assertion.Assigned(t))
@@ -361,9 +364,10 @@ namespace CoreFrameworkLibrary.Networking
                 {
                     try
                     {
-                        FListener.Stop();
-                        FListenerThread.Abort();
                         FActive = false;
+                        FListener.Stop();
+                        FListenerThread.Join(1000);
+                        FListenerThread.Abort();
                         foreach (TcpClientContext c in ConnectedClients)
                         {
                             c.Stop();
