@@ -209,7 +209,7 @@ namespace APILibrary
 
             TimeSpan TimeDifference = CurrDate.Subtract(Convert.ToDateTime(BASE_DATE));
 
-            return Convert.ToInt32(TimeDifference.TotalSeconds) * SECONDS_PER_DAY * JIFFY_PER_SECONDS;
+            return Convert.ToInt64(TimeDifference.TotalSeconds) * JIFFY_PER_SECONDS;
         }
         /// <summary>
         /// converting substring of byte array into structure. ex bytearray= hgjdsgkjhsdgkjhdsfghjkshdfg , substring = hgjdsgkj , output = structure
