@@ -67,7 +67,7 @@ namespace ApplicationModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopProcessing()
         {
-            if (m_IsStarted)
+            if (m_IsStarted || (m_ProcessingTask != null && !m_ProcessingTask.IsCompleted))
             {
                 // Cancellation is cooperative: Wait returns only once DoProcess observes the token
                 // or finishes on its own.
@@ -108,7 +108,7 @@ namespace ApplicationModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestCancelProcessing()
         {
-            if (m_IsStarted)
+            if (m_IsStarted || (m_ProcessingTask != null && !m_ProcessingTask.IsCompleted))
                 m_CancellationTokenSource.Cancel();
         }
 

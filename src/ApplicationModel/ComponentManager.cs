@@ -184,12 +184,13 @@ namespace ApplicationModel
             blnIsStarted = false;
             if (mcmgSocket != null)
                 mcmgSocket.MakeInActive();
-            // Each worker is stopped only if it reports being started. This lets Stop run safely
-            // after StartReceiver alone, or when nothing was started.
-            if ((mobjReceiver != null) && (mobjReceiver.IsStarted))
+            // Each worker stops itself only if it was started or its task is still running, even
+            // before the task has begun. This lets Stop run safely after StartReceiver alone, or
+            // when nothing was started.
+            if (mobjReceiver != null)
                 mobjReceiver.StopProcessing();
 
-            if ((mobjSender != null) && (mobjSender.IsStarted))
+            if (mobjSender != null)
                 mobjSender.StopProcessing();
         }
 
