@@ -119,8 +119,8 @@ namespace ApplicationModel
             {
                 //if we have a previous connection..close!
                 Disconnect();
-                // Address must be non-null here, or the exception path below returns false.
-                if (Address.ToString() != "" && PortNo > 0)
+                // A null or blank address, or a non-positive port, returns false.
+                if (Address != null && Address.ToString() != "" && PortNo > 0)
                 {
                     client = new TcpClientEndPoint(this);
                     client.Address = Address.ToString();
@@ -172,7 +172,10 @@ namespace ApplicationModel
                     ComponentManager.Instance.OnComponentFailure(ComponentManager.Instance, this);
                 }
                 //mark as no longer connected
-                this.ConnectionInfo.IsConnected = false;
+                if (this.ConnectionInfo != null)
+                {
+                    this.ConnectionInfo.IsConnected = false;
+                }
             }
         }
 
