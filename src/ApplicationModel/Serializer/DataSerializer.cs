@@ -202,16 +202,24 @@ namespace ApplicationModel.Serializer
                         {
                             if (arrFieldInfo[pyCount].FieldType.IsSubclassOf(TFullClass))
                             {
-                                AddTypesAndProperties(arrFieldInfo[pyCount].FieldType);
+                                System.Object[] classAttrs = arrFieldInfo[pyCount].FieldType.GetCustomAttributes(typeof(GuidAttribute), true);
+                                if (classAttrs.Length > 0)
+                                {
+                                    AddTypesAndProperties(arrFieldInfo[pyCount].FieldType, Guid.Parse(((GuidAttribute)classAttrs[0]).Value));
+                                }
+                                else
+                                {
+                                    AddTypesAndProperties(arrFieldInfo[pyCount].FieldType);
+                                }
                             }
                             else if(arrFieldInfo[pyCount].FieldType.IsValueType)
                             {
                                 InternalAddType(arrFieldInfo[pyCount].FieldType);
                             }
-
-                            RuntimeObject.MetaInfo.Add((int)RuntimeObject.UniqueId, arrFieldInfo[pyCount].Name);
-                            RuntimeObject.UniqueId++;
                         }
+
+                        RuntimeObject.MetaInfo.Add((int)RuntimeObject.UniqueId, arrFieldInfo[pyCount].Name);
+                        RuntimeObject.UniqueId++;
                     }
                 }
             }
