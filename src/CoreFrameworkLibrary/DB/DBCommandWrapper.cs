@@ -135,7 +135,8 @@ namespace CoreFrameworkLibrary.DB
 
         public override void Prepare()
         {
-            CommandText = Query.ToString();
+            if (CommandType == CommandType.Text)
+                CommandText = Query.ToString();
             Command.Prepare();
         }
 
