@@ -42,7 +42,7 @@ namespace CoreFrameworkLibrary
         {
             // The thread was already started in the constructor, and Thread.Start on a started
             // thread throws ThreadStateException.
-            if ((IsAutoJob == false) && (m_Thread != null))
+            if ((IsAutoJob == false) && (m_Thread != null) && ((m_Thread.ThreadState & ThreadState.Unstarted) != 0))
                 m_Thread.Start(this);
         }
 
