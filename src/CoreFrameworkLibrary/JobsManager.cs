@@ -37,6 +37,7 @@ namespace CoreFrameworkLibrary
         {
             JobManagerItem item = new JobManagerItem(this, Job, Observer);
             item.IsAutoJob = IsAutoJob;
+            m_List.Add(item.Job.JobId, item);
             return item;
         }
 
