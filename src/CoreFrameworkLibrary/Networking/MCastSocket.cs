@@ -166,7 +166,7 @@ namespace CoreFrameworkLibrary.Networking
             if (f_UDP_mcSendEP == null)
                 throw new ArgumentException("Use Join Multicast to 'Join' Multicast Message Group");
 
-            return f_UDP_mcSocket.SendTo(Buffer, f_UDP_mcSendEP);
+            return f_UDP_mcSocket.SendTo(Buffer, Length, SocketFlags.None, f_UDP_mcSendEP);
 
             #endregion
         }
