@@ -84,6 +84,14 @@ namespace Tests
             Assert.Equal(6u, size);
             Assert.Equal(second, sequencer.GetValidPacket(out size));
             Assert.False(sequencer.IsValidPacket);
+
+            // A 60-byte packet in the 64-byte buffer: its last 10 bytes come with the next packet.
+            byte[] longer = new byte[] { 60, 0 }.Concat(Enumerable.Range(1, 58).Select(i => (byte)i)).ToArray();
+            sequencer.ProcessPacket(longer.Take(50).ToArray(), 50);
+            rest = longer.Skip(50).Concat(first).ToArray();
+            sequencer.ProcessPacket(rest, (uint)rest.Length);
+            Assert.Equal(longer, sequencer.GetValidPacket(out size));
+            Assert.Equal(first, sequencer.GetValidPacket(out size));
         }
 
         private class AnswerJob : Job

@@ -138,6 +138,10 @@ namespace CoreFrameworkLibrary.Networking
                 throw new System.NotSupportedException("Illegal buffer length exceeds"+ Length.ToString() + 
                     "local buffer max supported is" + RawBufTcpTmp.Length.ToString());
             }
+            // The rest of a long packet may not fit behind the bytes already buffered: the buffer
+            // grows, so no chunk is dropped and the stream stays in step.
+            if (ulbufPtr + Length > RawBufTcpTmp.Length)
+                Array.Resize(ref RawBufTcpTmp, (int)(ulbufPtr + Length));
             try
             {
                 Array.Copy(Buffer, 0, RawBufTcpTmp, ulbufPtr, Length);
