@@ -129,6 +129,7 @@ namespace CoreFrameworkLibrary.Networking
                     }
                     else
                     {
+                        if (FClient.Client.Poll(0, SelectMode.SelectRead) && (FClient.Available == 0)) break;
                         Thread.Sleep(1);
                     }
                 }
