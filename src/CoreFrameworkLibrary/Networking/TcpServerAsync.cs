@@ -119,15 +119,20 @@ namespace CoreFrameworkLibrary.Networking
 
                         ConnectEventArgs.Completed += this.ConnectEventArgs_Completed;
                         ConnectEventArgs.UserToken = f_Listenersocket;
-                        f_Listenersocket.AcceptAsync(ConnectEventArgs);
+                        if (!f_Listenersocket.AcceptAsync(ConnectEventArgs))
+                        {
+                            f_active = true;
+                            ConnectEventArgs_Completed(f_Listenersocket, ConnectEventArgs);
+                        }
                     }
                     catch (Exception e)
                     {
                         Logger.WriteLog(this.ToString() + "->Exception Encountered in Function :" + e.Message,
                             LogType.Exception);
+                        b_active = false;
                     }
                 }
-                else
+                else if (!b_active)
                 {
                     try
                     {
@@ -236,7 +241,8 @@ namespace CoreFrameworkLibrary.Networking
 
                 #endregion
 
-                context.ConnectedSocket.ReceiveAsync(receiveSendEventArgs);
+                if (!context.ConnectedSocket.ReceiveAsync(receiveSendEventArgs))
+                    receiveSendEventArgs_Completed(context.ConnectedSocket, receiveSendEventArgs);
             }
             catch (Exception exp)
             {
@@ -249,7 +255,8 @@ namespace CoreFrameworkLibrary.Networking
                 e.AcceptSocket = null;
                 if (f_active)
                 {
-                    f_Listenersocket.AcceptAsync(e);
+                    if (!f_Listenersocket.AcceptAsync(e))
+                        ConnectEventArgs_Completed(f_Listenersocket, e);
                 }
             }
 
@@ -297,6 +304,8 @@ namespace CoreFrameworkLibrary.Networking
                 {
                     // Zero Length means client socket disconnect
 
+                    AsyncConnectionContext x;
+                    f_ConnectedContexts.TryRemove(receiveSendEventArgs.AcceptSocket, out x);
                     receiveSendEventArgs.AcceptSocket.Disconnect(false);
 
                     #region Call OnReceive
@@ -316,6 +325,9 @@ namespace CoreFrameworkLibrary.Networking
 
                     #endregion
 
+                    receiveSendEventArgs.AcceptSocket.Close();
+                    receiveSendEventArgs.AcceptSocket = null;
+                    receiveSendEventArgs.Dispose();
                     return;
                 }
             }
@@ -378,7 +390,8 @@ namespace CoreFrameworkLibrary.Networking
                 {
                     if (context.ConnectedSocket.Connected)
                     {
-                        context.ConnectedSocket.ReceiveAsync(receiveSendEventArgs);
+                        if (!context.ConnectedSocket.ReceiveAsync(receiveSendEventArgs))
+                            receiveSendEventArgs_Completed(context.ConnectedSocket, receiveSendEventArgs);
                     }
                 }
             }
@@ -564,6 +577,14 @@ namespace CoreFrameworkLibrary.Networking
 
                 AsyncConnectionContextSSL context = new AsyncConnectionContextSSL();
                 context.Buffer = new Byte[8192];
+
+                if (InterceptType != null)
+                {
+                    context.Intercept = (ConnectionIntercept)Activator.CreateInstance(InterceptType);
+                    context.FetchSequencer();
+                    context.Sequencer.SetBufferSize((context.Buffer.Length * 2));
+                }
+
                 context.ConnectedSocket = e.AcceptSocket;
 
                 f_ConnectedContexts[context.ConnectedSocket] = context;
@@ -606,7 +627,8 @@ namespace CoreFrameworkLibrary.Networking
                 e.AcceptSocket = null;
                 if (f_active)
                 {
-                    f_Listenersocket.AcceptAsync(e);
+                    if (!f_Listenersocket.AcceptAsync(e))
+                        ConnectEventArgs_Completed(f_Listenersocket, e);
                 }
             }
 
@@ -631,6 +653,8 @@ namespace CoreFrameworkLibrary.Networking
                 }
                 else
                 {
+                    context.sslStream.EndAuthenticateAsServer(Result);
+                    CloseSslContext(context);
                     return;
                 }
             }
@@ -640,6 +664,7 @@ namespace CoreFrameworkLibrary.Networking
                     this.ToString() + "-> Authenticate Exception " + context.ConnectedSocket.RemoteEndPoint + "\n" +
                     e.Message, LogType.Exception);
 
+                CloseSslContext(context);
                 return;
             }
 
@@ -730,6 +755,11 @@ namespace CoreFrameworkLibrary.Networking
                         }
                     }
                     #endregion
+                    AsyncConnectionContext x;
+                    f_ConnectedContexts.TryRemove(context.ConnectedSocket, out x);
+                    context.ConnectedSocket.Close();
+                    context.ConnectedSocket = null;
+                    context.sslStream.Close();
                     return;
                 }
             }
@@ -737,6 +767,8 @@ namespace CoreFrameworkLibrary.Networking
             {
                 Logger.WriteLog(this.ToString() + "->Exception Encountered in Function: " + e.Message,
                     LogType.Exception);
+                CloseSslContext(context);
+                return;
             }
 
             #endregion
@@ -801,6 +833,34 @@ namespace CoreFrameworkLibrary.Networking
                     Logger.WriteLog("-> Consequant Read Exception :" + e.Message, LogType.Exception);
                 }
             }
+        }
+
+        private void CloseSslContext(AsyncConnectionContextSSL context)
+        {
+            Socket socket = context.ConnectedSocket;
+            if (socket == null)
+                return;
+
+            AsyncConnectionContext x;
+            f_ConnectedContexts.TryRemove(socket, out x);
+
+            if (OnDisconnect != null)
+            {
+                try
+                {
+                    OnDisconnect(context);
+                }
+                catch (Exception e)
+                {
+                    Logger.WriteLog(this.ToString() + "-> OnDisconnect Callback Exception :" + e.Message,
+                        LogType.Exception);
+                }
+            }
+
+            context.ConnectedSocket = null;
+            if (context.sslStream != null)
+                context.sslStream.Close();
+            socket.Close();
         }
     }
 }
