@@ -47,7 +47,7 @@ namespace CoreFrameworkLibrary {
             qq_monitorqueue = new ConcurrentQueue<KeyValuePair<string, LogType>>();
             qv_monitortokensource = new CancellationTokenSource();
             qv_monitortoken = qv_monitortokensource.Token;
-            qq_monitor = Task.Factory.StartNew(Execute, qv_monitortoken);
+            qq_monitor = Task.Factory.StartNew(Execute);
         }
 
         ~ThreadedLogger() {
@@ -56,9 +56,6 @@ namespace CoreFrameworkLibrary {
 
         public void Dispose() {
             if (qq_monitor != null) {
-                // The writer is closed before the task stops, so lines still queued and the final
-                // stop line fail to write; the catch in Execute discards those errors.
-                qv_sw.Close();
                 qv_monitortokensource.Cancel();
                 try {
                     // Wait may rethrow the task's cancellation or fault; it is ignored so Dispose
@@ -67,6 +64,9 @@ namespace CoreFrameworkLibrary {
                 }
                 catch {
                 }
+                // The writer is closed only after the task has written the queued lines and the
+                // final stop line.
+                qv_sw.Close();
                 qq_monitor = null;
             }
         }
@@ -93,7 +93,12 @@ namespace CoreFrameworkLibrary {
             WriteLog("Logger Threaded Dispatched Start - " + qv_filename);
             // The queue is drained fully, then the loop polls every 100 ms, so a line may wait up
             // to about 100 ms before it is written.
-            while (!qv_monitortoken.IsCancellationRequested) {
+            bool qv_stopping = false;
+            while (!qv_stopping) {
+                if (qv_monitortoken.IsCancellationRequested) {
+                    WriteLog("Logger Thread Dispatch Stop");
+                    qv_stopping = true;
+                }
                 while (qq_monitorqueue.Count > 0) {
                     try {
                         KeyValuePair<string, LogType> kvp;
@@ -106,9 +111,9 @@ namespace CoreFrameworkLibrary {
                     catch {
                     }
                 }
-                Thread.Sleep(100);
+                if (!qv_stopping)
+                    Thread.Sleep(100);
                 }
-            WriteLog("Logger Thread Dispatch Stop");
             }
 
         #region Subscription to Code
