@@ -215,8 +215,7 @@ namespace Fensatix.QuickClient.Services
 				int exchange = (int)binaryReader.ReadByte();
 				int num2 = (int)binaryReader.ReadByte();
 				Packet packet;
-				// This mirrors the TCP switch except that transcode 63 (BuildIndex2) is absent.
-				// Here a 63 yields a null slot, and its body is not skipped.
+				// This mirrors the TCP switch.
 				switch (num2)
 				{
 				case 1:
@@ -299,6 +298,9 @@ namespace Fensatix.QuickClient.Services
 					break;
 				case 55:
 					packet = PacketBuilder.BuildSpreadUpdate(binaryReader, exchange);
+					break;
+				case 63:
+					packet = PacketBuilder.BuildIndex2(binaryReader);
 					break;
 				case 71:
 				case 72:
