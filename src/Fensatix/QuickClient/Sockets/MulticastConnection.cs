@@ -72,7 +72,14 @@ namespace Fensatix.QuickClient.Sockets
                     }
                     if (packets != null)
                     {
-                        handler.OnPacketArrived(packets);
+                        try
+                        {
+                            handler.OnPacketArrived(packets);
+                        }
+                        catch (Exception e)
+                        {
+                            Common.Util.AddtoLogFile(e.Message, "MulticastConnection.BgConnect 3");
+                        }
                     }
                 }
             }
