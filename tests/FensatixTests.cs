@@ -201,6 +201,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AFeedClosedByTheServerReachesOnDisconnect()
+        {
+            Events events = Connect();
+            _server.Dispose();
+            Assert.True(events.WaitFor(() => events.Disconnects.Any()));
+            Assert.Equal(EventDetails.EXTERNAL_DISCONNECTION, events.Disconnects[0].Code);
+        }
+
+        [Fact]
         public void RefusedConnectionReachesOnError()
         {
             TcpListener closed = new TcpListener(System.Net.IPAddress.Loopback, 0);

@@ -137,6 +137,11 @@ namespace Fensatix.QuickClient.Sockets
                         {
                             return;
                         }
+                        if (e is EndOfStreamException)
+                        {
+                            DropAndClose(EventDetails.EXTERNAL_DISCONNECTION);
+                            return;
+                        }
                         var ioException = e as IOException;
                         if (ioException != null)
                         {
