@@ -1436,7 +1436,11 @@ namespace FileTransfer
 
                         if (name.StartsWith(StringTable.StringLookup.KX0HrYNeb(19374)))
                         {
-                            result.Append((char)int.Parse(Converter2.SubstringFrom(name, 1)));
+                            string digits = Converter2.SubstringFrom(name, 1);
+                            if (digits.StartsWith("x") || digits.StartsWith("X"))
+                                result.Append((char)int.Parse(Converter2.SubstringFrom(digits, 1), System.Globalization.NumberStyles.HexNumber));
+                            else
+                                result.Append((char)int.Parse(digits));
                         }
                         else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(320786)))
                         {
@@ -1550,28 +1554,48 @@ namespace FileTransfer
         void ConvertFromUtf8()
         {
             byte[] buffer = new byte[2048];
+            Decoder utf8Decoder = Encoding.UTF8.GetDecoder();
+            char[] chars = new char[Encoding.UTF8.GetMaxCharCount(buffer.Length)];
             int count;
 
             while ((count = source.ReadBlock(buffer, 0, buffer.Length)) > 0)
             {
                 UpdateProgress();
 
-                byte[] converted = Encoding.Convert(Encoding.UTF8, Converter2.DefaultEncoding(), buffer, 0, count);
+                int charCount = utf8Decoder.GetChars(buffer, 0, count, chars, 0, false);
+                byte[] converted = Converter2.DefaultEncoding().GetBytes(chars, 0, charCount);
                 sink.WriteBlock(converted, 0, converted.Length);
+            }
+
+            int restCount = utf8Decoder.GetChars(buffer, 0, 0, chars, 0, true);
+            if (restCount > 0)
+            {
+                byte[] rest = Converter2.DefaultEncoding().GetBytes(chars, 0, restCount);
+                sink.WriteBlock(rest, 0, rest.Length);
             }
         }
 
         void ConvertToUtf8()
         {
             byte[] buffer = new byte[2048];
+            Decoder defaultDecoder = Converter2.DefaultEncoding().GetDecoder();
+            char[] chars = new char[Converter2.DefaultEncoding().GetMaxCharCount(buffer.Length)];
             int count;
 
             while ((count = source.ReadBlock(buffer, 0, buffer.Length)) > 0)
             {
                 UpdateProgress();
 
-                byte[] converted = Encoding.Convert(Converter2.DefaultEncoding(), Encoding.UTF8, buffer, 0, count);
+                int charCount = defaultDecoder.GetChars(buffer, 0, count, chars, 0, false);
+                byte[] converted = Encoding.UTF8.GetBytes(chars, 0, charCount);
                 sink.WriteBlock(converted, 0, converted.Length);
+            }
+
+            int restCount = defaultDecoder.GetChars(buffer, 0, 0, chars, 0, true);
+            if (restCount > 0)
+            {
+                byte[] rest = Encoding.UTF8.GetBytes(chars, 0, restCount);
+                sink.WriteBlock(rest, 0, rest.Length);
             }
         }
 
