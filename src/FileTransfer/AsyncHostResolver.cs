@@ -321,7 +321,14 @@ internal sealed class AsyncHostResolver : IcmpSocket  {
             }
             NotifyHopResolved(hopIndex + 1, 0, hop.GetResource());
         }
-        completedCount += 1;
+        lock (SyncRoot) {
+            completedCount += 1;
+            NetworkHelpers.PulseAll(SyncRoot);
+        }
+    }
+
+    private bool IsIPv6Target() {
+        return UseIPv6 || (this.RemoteAddress != null && this.RemoteAddress.AddressFamily == AddressFamily.InterNetworkV6);
     }
     
 
@@ -350,7 +357,7 @@ internal sealed class AsyncHostResolver : IcmpSocket  {
                     // The quoted original packet starts at offset 29, or 20 bytes later with IPv6.
                     // The hop index sits just before the ID bytes.
                     int headerOffset = 29;
-                  	int ipv6Offset = (!UseIPv6) ? 0 : 20;
+                  	int ipv6Offset = (!IsIPv6Target()) ? 0 : 20;
                     int offset = headerOffset + ipv6Offset;
                     if (data.Length < offset + 3) return;
                     // Because + binds tighter than <<, the shift applies to the sum of the second
@@ -365,7 +372,7 @@ internal sealed class AsyncHostResolver : IcmpSocket  {
                 }
               	// Destination unreachable means the target was reached; time exceeded means an
               	// intermediate router answered.
-              	if (UseIPv6)            		
+              	if (IsIPv6Target())
                 	hopStatus[a] = (type == ICMP6_DEST_UNREACHABLE) ? PINGSTATUS_REACHED : PINGSTATUS_TIMEDOUT;
                 else
                 	hopStatus[a] = (type == ICMP_DEST_UNREACHABLE) ? PINGSTATUS_REACHED : PINGSTATUS_TIMEDOUT;
