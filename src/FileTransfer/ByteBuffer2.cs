@@ -89,7 +89,7 @@ namespace FileTransfer
             ByteBuffer2 result;
             if (count != 0)
             {
-                result = this.AppendRange(data, offset, length);
+                result = this.AppendRange(data, offset, offset + length);
             }
             else
             {
