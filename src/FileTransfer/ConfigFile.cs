@@ -640,13 +640,13 @@ namespace FileTransfer
                     {
                         info.Detail = value;
                     }
+                    this.isDirty = true;
                 }
                 else
                 {
                     element.SetBufferText(value);
-                    // Only text writes mark the document dirty. Attribute writes in the branch
-                    // above leave the flag unchanged, so GetText can still return the earlier
-                    // cached text.
+                    // Text writes mark the document dirty, as attribute writes in the branch
+                    // above do.
                     this.isDirty = true;
                 }
             }
@@ -685,14 +685,18 @@ namespace FileTransfer
                     }
                     node.Rules.Remove(entry);
                 }
+                else
+                {
+                    node.SetBufferText("");
+                }
                 for (int i = obj_tokens.Length - 1; i >= 0; i--)
                 {
                     // Prune the now-empty branch from the leaf upward, at most one level per path
-                    // token. A node stays if it still has children, or if it has attributes other
+                    // token. A node stays if it still has children or text, or if it has attributes other
                     // than the ones named by 210492. A node whose only attributes are type markers
                     // counts as empty and is removed. The walk stops at the first node that is
                     // kept, so nothing above it is touched.
-                    if (!(node.GetChildCount() != 0 || (node.Rules.GetCount() != 0 && !this.HasOnlyTypeAttributes(node.Rules))))
+                    if (!(node.GetChildCount() != 0 || node.GetBufferText().Length != 0 || (node.Rules.GetCount() != 0 && !this.HasOnlyTypeAttributes(node.Rules))))
                     {
                         RouteNode removed = node;
                         node = node.GetParent();
@@ -812,7 +816,7 @@ namespace FileTransfer
                         string name = (entry.GetPrefix().Length <= 0)
                                          ? entry.GetName()
                                          : entry.GetPrefix() + StringTable.StringLookup.Get(1324) + entry.GetName();
-                        buffer.AppendText(StringTable.StringLookup.Get(6374) + name + StringTable.StringLookup.Get(296864) + entry.GetDetail() + StringTable.StringLookup.Get(19306));
+                        buffer.AppendText(StringTable.StringLookup.Get(6374) + name + StringTable.StringLookup.Get(296864) + Escape(entry.GetDetail(), true) + StringTable.StringLookup.Get(19306));
                     }
                     // An element with no children and no text is closed in its own tag. Children
                     // take precedence over text, so an element's text is not written when it has
@@ -843,10 +847,10 @@ namespace FileTransfer
             
             private void WriteContent(RouteNode node, ByteBuffer2 buffer)
             {
-                // An element without a type attribute has its text written raw, with no escaping.
+                // An element without a type attribute has its text escaped as element content.
                 if (this.FindEntry(node.Rules, StringTable.StringLookup.Get(210492)) == null)
                 {
-                    buffer.AppendText(node.GetBufferText());
+                    buffer.AppendText(Escape(node.GetBufferText(), false));
                     return;
                 }
                 string typeText = this.FindEntry(node.Rules, StringTable.StringLookup.Get(210492)).GetDetail();
