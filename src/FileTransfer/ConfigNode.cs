@@ -232,7 +232,20 @@ namespace FileTransfer
 				bool flag2 = key.StartsWith(child.GetKey()) && key.EndsWith(StringTable.StringLookup.GetString(42262));
 				if (flag2)
 				{
-					return GetChild(i + int.Parse(Converter2.SubstringRange(key, key.IndexOf(StringTable.StringLookup.GetString(106062)) + 1, key.Length - 1)));
+					int index = int.Parse(Converter2.SubstringRange(key, key.IndexOf(StringTable.StringLookup.GetString(106062)) + 1, key.Length - 1));
+					string baseKey = key.Substring(0, key.IndexOf(StringTable.StringLookup.GetString(106062)));
+					for (int j = 0; j < GetCount(); j++)
+					{
+						if (GetChild(j).GetKey().Equals(baseKey))
+						{
+							if (index == 0)
+							{
+								return GetChild(j);
+							}
+							index--;
+						}
+					}
+					return null;
 				}
 			}
 			return null;
