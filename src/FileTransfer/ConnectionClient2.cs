@@ -295,7 +295,7 @@ namespace FileTransfer {
           if (data.Length < 32) {
             return;
           }
-          id = BitConverter.ToInt32(data, 28);
+          id = Converter2.ReadBigEndianInt32At(data, 28);
           // With attempts set, replies for other ids are ignored.
           if ((this.GetAttempts() != 0) && (id != packetId)) {
             return;
