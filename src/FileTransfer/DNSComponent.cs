@@ -473,8 +473,11 @@ namespace FileTransfer
 			for (int i = 0; i < qucnt; i++) 
 				ds = ReadName(b, ds, sb) + 4;
 
+			lock (SyncRoot) 
+			{
 			string cname = "";
 			int mincnamettl = 65535;
+			bool found = false;
 			for (int i = 0; i < ansrrcnt; i++) 
 			{
 				TextBuffer sb2 = new TextBuffer();
@@ -506,16 +509,25 @@ namespace FileTransfer
 						cname = sb2.ToText();
 					}
 					
+					found = true;
 					this.OnResponse(id, sb.ToText(), sb2.ToText(), pref, ttl, rcode, "", auth);
 
 				}
 				
 				ds += len;
 			}
+
+			if (!found) 
+			{
+				errorText = IEngineAccess.NoAnswerText;
+				this.OnResponse(id, sb.ToText(), "", 0, 0, 100, errorText, auth);
+				return;
+			}
 			
 			errorText = "";
 						
 			mailExchange = cname;
+			}
 			
 		}
 		
