@@ -318,7 +318,7 @@ namespace FileTransfer
 				// state 1 also marks it as the final block.
 				if (base.State == 1 || base.State == 3)
 				{
-					CompressLazy(false);
+					CompressLazy(true);
 					// If not all input was consumed, the block was cut early and this is not yet
 					// the final one.
 					if (StringStart != base.WindowFill)
@@ -359,7 +359,7 @@ namespace FileTransfer
 		{
 			// When the new input would overflow the 65535-byte window, everything older than 32768
 			// bytes behind StringStart is dropped.
-			if (base.WindowFill + base.InputEnd - base.InputOffset >= 65535)
+			if (base.WindowFill + base.InputEnd - base.InputOffset >= 65535 && StringStart > 32768)
 			{
 				// Keeps the last 32K before StringStart, the largest distance a match may refer
 				// back.
@@ -371,9 +371,9 @@ namespace FileTransfer
 				StringStart -= shift;
 				base.WindowFill -= shift;
 			}
-			// Copies only what fits between StringStart and the end of the window; leftover input
+			// Copies only what fits between WindowFill and the end of the window; leftover input
 			// stays for a later call.
-			int count = Math.Min(65535 - StringStart, base.InputEnd - base.InputOffset);
+			int count = Math.Min(65535 - base.WindowFill, base.InputEnd - base.InputOffset);
 			Utilities.CopyArray(Input, base.InputOffset, Window, base.WindowFill, count);
 			base.WindowFill += count;
 			base.InputOffset += count;
