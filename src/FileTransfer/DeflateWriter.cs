@@ -116,8 +116,8 @@ namespace FileTransfer
         public void MarkEntry(string name)
         {
             // An absolute stream position is recorded, so marking is silently skipped when a sink
-            // also receives the data.
-            if ((this.output != null) && (this.sink == null))
+            // also receives the data or the stream cannot seek.
+            if ((this.output != null) && (this.sink == null) && this.output.InnerStream.CanSeek)
             {
                 // Flushes first so Position includes every byte written so far.
                 this.WriteBytes(null, 0, 0);
