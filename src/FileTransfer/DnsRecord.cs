@@ -81,6 +81,7 @@ namespace FileTransfer
         private int index = -1;
         private byte[] message = null;
         private int rdataOffset = 0;
+        private int rdataLength = 0;
         private string name = string.Empty;
         private int recordClass = 0;
         private int recordType = 0;
@@ -94,6 +95,7 @@ namespace FileTransfer
         {
             message = Packet;
             rdataOffset = RdataOffset;
+            rdataLength = RdataLength;
             name = ResponseName;
             recordClass = RecordClass;
             recordType = Type;
@@ -170,11 +172,18 @@ namespace FileTransfer
 
         public byte[] FindRdata(string fieldName)
         {
+            if (!IsKnownType()) throw new ProtocolException(223, StringTable.StringLookup.Get(311458));
             string[] items = recordTypes[recordType].Arguments;
 
             for (int i = 0; i < items.Length; ++i)
             {
-                if (Converter2.EqualsIgnoreCase(fieldName, items[i])) return this.FormatRdata(i);
+                if (Converter2.EqualsIgnoreCase(fieldName, items[i]))
+                {
+                    buffer.Reset();
+                    byte[] result = this.FormatRdata(i);
+                    buffer.Reset();
+                    return result;
+                }
             }
             throw new ProtocolException(221, StringTable.StringLookup.Get(311362));
         }
@@ -245,7 +254,7 @@ namespace FileTransfer
                         if (field == 1) return buffer.ToArray();
                         buffer.Reset();
                         byte mask = (byte)0x80;
-                        for (int i = 0; offset < message.Length; ++offset)
+                        for (int i = 0; offset < rdataOffset + rdataLength; ++offset)
                         {
                             for (int j = 0; j < 8; ++j)
                             {
@@ -314,11 +323,17 @@ namespace FileTransfer
                         buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 2)));
                         offset += 2;
                         if (field == 1) return buffer.ToArray();
-                        offset = ReadName(message, offset, buffer);
+                        buffer.Reset();
+                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        offset += (message[offset] & 0xFF) + 1;
                         if (field == 2) return buffer.ToArray();
-                        offset = ReadName(message, offset, buffer);
+                        buffer.Reset();
+                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        offset += (message[offset] & 0xFF) + 1;
                         if (field == 3) return buffer.ToArray();
-                        offset = ReadName(message, offset, buffer);
+                        buffer.Reset();
+                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        offset += (message[offset] & 0xFF) + 1;
                         if (field == 4) return buffer.ToArray();
                         offset = ReadName(message, offset, buffer);
                         break;
@@ -373,9 +388,10 @@ namespace FileTransfer
                         if (field == 0) return buffer.ToArray();
                         offset += 1;
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault(Converter2.DecodePlatformText(message, offset, 16 - prefixLength)));
+                        int suffixLength = (128 - prefixLength + 7) / 8;
+                        buffer.Append(Converter2.SafeSubarray(message, offset, suffixLength));
                         if (field == 1) return buffer.ToArray();
-                        ReadName(message, 16, buffer);
+                        ReadName(message, offset + suffixLength, buffer);
                         break;
 
                     default:
@@ -439,7 +455,8 @@ namespace FileTransfer
         }
         public override object Clone()
         {
-            object o = this.MemberwiseClone() as object;
+            DnsRecord o = (DnsRecord)this.MemberwiseClone();
+            o.buffer = new ByteBuffer2();
             return o;
         }
     }
