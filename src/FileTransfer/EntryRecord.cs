@@ -80,12 +80,12 @@ namespace FileTransfer
 		}
 
 		/// <summary>
-		/// Uses the base hash, so records that are equal by Kind and Name can still hash
-		/// differently.
+		/// Hashes Kind and Name, so records that are equal by Kind and Name hash
+		/// alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return ((Kind == null ? 0 : Kind.GetHashCode()) * 31) ^ (Name == null ? 0 : Name.GetHashCode());
 		}
 
 		public override String ToString()
