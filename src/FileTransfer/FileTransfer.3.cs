@@ -290,6 +290,10 @@ namespace FileTransfer
                 buffer[offset++] = (byte)value;
                 read = read + 1;
             }
+            if (read == 0 && count > 0)
+            {
+                return -1;
+            }
             return read;
         }
 
