@@ -65,7 +65,7 @@ namespace FileTransfer {
                 // newline comes out as "..x".
                 if (pending[pendingOffset] == 0x2e) {
                     if (atLineStart) {
-                        buffer[written++] = 0x2e;
+                        buffer[offset + written++] = 0x2e;
                         // Clearing the flag before continue stops the second pass over the same
                         // dot from doubling it again.
                         atLineStart = false;
@@ -74,7 +74,7 @@ namespace FileTransfer {
                 }
                 // Only a line feed (0x0a) starts a new line; a lone carriage return does not.
                 atLineStart = pending[pendingOffset] == 0x0a;
-                buffer[written++] = pending[pendingOffset++];
+                buffer[offset + written++] = pending[pendingOffset++];
             }
             // Whatever was not copied because buffer filled up is kept for the next call.
             pendingCount = end - pendingOffset;
