@@ -333,6 +333,8 @@ namespace FileTransfer
 			{
 				if (!this.ResetState())
 				{
+					this.receiveState = 0;
+					this.SetAutoReceive(false);
 					throw new ProtocolException(32000, StringTable.StringLookup.Get(287294));
 				}
 				base.WaitRemaining();
@@ -461,7 +463,7 @@ namespace FileTransfer
 			}
 			if (this.otherHeaders.Length > 0)
 			{
-				message.Append(this.otherHeaders);
+				message.Append(this.otherHeaders + IEngineAccess.CrLf);
 			}
 			message.Append(IEngineAccess.CrLf);
 			this.SendString(message.ToText());
@@ -1392,17 +1394,18 @@ namespace FileTransfer
 
 		/// <summary>
 		/// A header line with no name is a continuation and is appended to the previous entry. When
-		/// the list is capped, whether at 0 or already full, continuations are treated like new
-		/// entries and dropped at the cap. Here -1 means no limit. The host always receives every
-		/// header.
+		/// the list is capped at 0, or the header it continues was dropped at the cap, a
+		/// continuation is treated like a new entry and dropped. Here -1 means no limit. The host
+		/// always receives every header.
 		/// </summary>
 		public void OnHeader(string name, string value)
 		{
-			if (name.Length != 0 || this.maxHeaders == 0 || (this.maxHeaders != -1 && this.headers.GetCount() > this.maxHeaders))
+			if (name.Length != 0 || this.maxHeaders == 0 || this.headerDropped)
 			{
 				// This stops adding at maxHeaders entries, for example 3 headers when maxHeaders
 				// is 3.
-				if (this.maxHeaders == -1 || this.headers.GetCount() < this.maxHeaders)
+				this.headerDropped = this.maxHeaders != -1 && this.headers.GetCount() >= this.maxHeaders;
+				if (!this.headerDropped)
 				{
 					this.headers.Append(new NameValue(name, value));
 				}
@@ -1546,6 +1549,8 @@ namespace FileTransfer
 		private ExtendedArrayList groups;
 
 		private int maxHeaders;
+
+		private bool headerDropped;
 
 		private int maxOverviews;
 
