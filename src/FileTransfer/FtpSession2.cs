@@ -612,8 +612,8 @@ internal sealed class FtpSession2: ProtocolChannel
 					continue;
 				}
 			} else {
-				if (((l[0] == CurrentLine[0]) && (l[1] == CurrentLine[1])) && (l[2] == CurrentLine[2])) {
-					if (CurrentLine[3] != '\0') {
+				if (CurrentLine.Length >= 3 && ((l[0] == CurrentLine[0]) && (l[1] == CurrentLine[1])) && (l[2] == CurrentLine[2])) {
+					if (CurrentLine.Length > 3 && CurrentLine[3] != '\0') {
 						sameCode = l[3] == CurrentLine[3];
 					} else {
 						sameCode = true;
@@ -1245,6 +1245,7 @@ internal sealed class FtpSession2: ProtocolChannel
 			}
 		} catch (FormatException e) {
 			String d = "reply for REST command (" + ProtocolException.MessageOf(e);
+			currentOperation = 0;
 			throw new ProtocolException(202, d);
 		}
 		// Byte counting starts at the restart offset so progress includes what was already
@@ -1332,6 +1333,7 @@ internal sealed class FtpSession2: ProtocolChannel
 									Segments[1].U = long
 											.Parse(Converter2.SubstringFrom(CurrentLine, 4));
 								} catch (ProtocolException) {
+								} catch (FormatException) {
 								}
 							}
 							// Stage 1 is used when there is no sink, stage 3 when there is an
