@@ -50,6 +50,7 @@ namespace FileTransfer
             this.Symbols = new byte[CodeLengths.Length];
             Extras = new int[CodeLengths.Length];
             this.ExtraCounts = new int[CodeLengths.Length];
+			SymbolCount = 0;
 
 			int position = 0;
 			while (position < CodeLengths.Length)
