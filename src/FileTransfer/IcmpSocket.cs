@@ -245,6 +245,7 @@ namespace FileTransfer {
 
       int replySize = this.GetMaxPayloadSize();
       IntPtr reply = NSSystem.AllocHLocal(replySize);
+      try {
       NSSystem.ClearLastError();
 
       // The timeout in milliseconds is attempts times PollInterval; SetActive4 sets 60 attempts
@@ -260,7 +261,7 @@ namespace FileTransfer {
       }
 
       // Replies lie back to back in the buffer, each the size of icmp_echo_reply.
-      int replyI = (int)(reply);
+      long replyI = reply.ToInt64();
       int repLen = Marshal.SizeOf(typeof(icmp_echo_reply));
       for(int i=0; i < numReplies; i++) {
         icmp_echo_reply rp = (icmp_echo_reply)Marshal.PtrToStructure((IntPtr)replyI, typeof(icmp_echo_reply));
@@ -291,7 +292,9 @@ namespace FileTransfer {
         replyI += repLen;
       }
 
-      NSSystem.FreeHLocal(ref reply);
+      } finally {
+        NSSystem.FreeHLocal(ref reply);
+      }
     }
 
     internal void SetPacketSize(int value) {
@@ -307,7 +310,7 @@ namespace FileTransfer {
 
     internal override int GetTimeToLive() {
       try {
-        if (BaseSocket != null) TimeToLive = (int) BaseSocket.GetSocketOption(UseIPv6?SocketOptionLevel.IPv6:SocketOptionLevel.IP, SocketOptionName.ReuseAddress);
+        if (BaseSocket != null) TimeToLive = (int) BaseSocket.GetSocketOption(UseIPv6?SocketOptionLevel.IPv6:SocketOptionLevel.IP, SocketOptionName.IpTimeToLive);
       } catch {}
       return TimeToLive;
     }
@@ -317,7 +320,7 @@ namespace FileTransfer {
       TimeToLive = (value <= 0) ? 255 : value;
       if (BaseSocket != null && value != 0) {
         try {
-          BaseSocket.SetSocketOption(UseIPv6?SocketOptionLevel.IPv6:SocketOptionLevel.IP, SocketOptionName.ReuseAddress, value);
+          BaseSocket.SetSocketOption(UseIPv6?SocketOptionLevel.IPv6:SocketOptionLevel.IP, SocketOptionName.IpTimeToLive, value);
         } catch (Exception e) {
           throw new ProtocolException(700, StringTable.StringLookup.KX0HrYNeb(372998) + e.ToString() + StringTable.StringLookup.KX0HrYNeb(234614));
         }
