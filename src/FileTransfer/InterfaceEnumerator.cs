@@ -27,6 +27,7 @@ namespace FileTransfer
 				socket = new Socket(AddressFamily.InterNetworkV6, SocketType.Stream, ProtocolType.IP);
 			}
 			byte[] array = new byte[2048];
+			GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
 			socket.IOControl(1207959574, new byte[0], array);
 			Marshal.Copy(array, 0, intPtr, array.Length);
 			// The first int is the entry count. Each entry is a pointer and a length, 2 *
@@ -62,6 +63,7 @@ namespace FileTransfer
 				arrayList.Add(iPAddress);
 				num3 += IntPtr.Size * 2;
 			}
+			handle.Free();
 			Marshal.FreeHGlobal(intPtr);
 			return arrayList;
 		}
