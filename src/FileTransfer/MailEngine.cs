@@ -1143,14 +1143,16 @@ namespace FileTransfer
       {
          // maxHeaders of -1 means no limit. Once the limit is reached, new named headers are
          // dropped. The component is still told of every line, whether it is stored or not.
-         bool appendToLast = headerName.Length == 0 && !(maxHeaders != -1 && headers.GetCount() > maxHeaders);
+         bool appendToLast = headerName.Length == 0 && lastHeaderIndex > -1 && lastHeaderIndex == headers.GetCount() - 1;
 
          if (appendToLast) {
             ((NameValue)(headers.PeekLast())).AppendValue(headerValue);
-         } else if (!(maxHeaders != -1 && headers.GetCount() >= maxHeaders)) {
+         } else if (headerName.Length > 0 && !(maxHeaders != -1 && headers.GetCount() >= maxHeaders)) {
             headers.Append(new NameValue(headerName,headerValue));
             // This index is what a later continuation line uses to find its header.
             lastHeaderIndex = headers.GetCount() - 1;
+         } else if (headerName.Length > 0) {
+            lastHeaderIndex = -1;
          }
 
          if (component != null) {
