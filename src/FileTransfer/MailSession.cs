@@ -516,6 +516,7 @@ namespace FileTransfer
 		{
 			// searchOnly is forced on so that only numbers are listed, and it is restored even if
 			// the search throws.
+			bool previousSearchOnly = searchOnly;
 			searchOnly = true;
 			string result;
 			try
@@ -543,7 +544,7 @@ namespace FileTransfer
 			}
 			finally
 			{
-				searchOnly = false;
+				searchOnly = previousSearchOnly;
 			}
 			return result;
 		}
