@@ -1272,7 +1272,7 @@ namespace FileTransfer
 					for (int i = 0; i < scope.GetCount(); i++)
 					{
 						Label2 label = (Label2)scope.ReadAt(i);
-						this.EndPrefixMapping(label.GetLocalName());
+						this.EndPrefixMapping(label.GetPrefix());
 					}
 				}
 			}
