@@ -291,6 +291,10 @@ namespace FileTransfer
 			{
 				// Set position
 				Int32 maxPosition = Math.Max(buffer.LastIndexOf(Constants2.ban), buffer.LastIndexOf(Constants2.bao));
+				if(maxPosition < 0)
+				{
+					return index;
+				}
 				// Steps back from the last space or tab to check whether only blanks stand between
 				// it and an earlier line break.
 				Int32 currentPosition = maxPosition - 1;
@@ -505,7 +509,7 @@ namespace FileTransfer
 					// Start next word
 					chunk.SetBytes(Constants2.ban);
 				}
-				catch(System.Exception){}
+				catch(System.Exception){ break; }
 			}		
 		}
 
@@ -754,7 +758,7 @@ namespace FileTransfer
 				String contribute = returnString;
 				// Blanks between two encoded words are dropped. The text before the first one is
 				// kept as it is.
-				returnString = contribute + ((contribute.Length > 0) ? parameter.Trim() : parameter);
+				returnString = contribute + ((contribute.Length > 0 && parameter.Trim().Length == 0) ? parameter.Trim() : parameter);
 
 				// Get next position
 				end = source.IndexOf(StringTable.StringLookup.KX0HrYNeb(19492), where);
@@ -815,13 +819,6 @@ namespace FileTransfer
 
 				// Skip the ending
 				index = index + 2;
-
-				// Check string position for blank
-				if(source.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374), index) == index)
-				{
-					// Compensate
-					index = index + 1;
-				}
 			}
 
 			// Add the rest
@@ -831,7 +828,7 @@ namespace FileTransfer
 			String decodedText = Constants2.bak;
 			#region Do-While
 			// A second pass decodes runs between the start and end markers with SecondaryKey. Text
-			// outside those runs is dropped, except for the tail after the last run.
+			// outside those runs is kept as it is.
 			index	= 0;
 			do
 			{
@@ -851,6 +848,9 @@ namespace FileTransfer
 					break;	
 				}
 
+				// Keep the text before the run
+				decodedText = decodedText + Converter2.SubstringRange(returnString, index, where);
+
 				// Parse end
 				index = returnString.IndexOf(StringTable.StringLookup.KX0HrYNeb(335732), where);
 
@@ -864,6 +864,7 @@ namespace FileTransfer
 				if(index == -1)
 				{
 					// End
+					index = where;
 					break;
 				}
 
