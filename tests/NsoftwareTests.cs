@@ -129,6 +129,39 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void McastSendsToItsGroupWithLoopbackSetWhileActive()
+        {
+            const string group = "239.255.42.98";
+            FileTransfer.IEngineAccess.licensed = true;
+            try
+            {
+                using (var receiver = new UdpClient(new IPEndPoint(IPAddress.Any, 0)))
+                using (var mcast = new Mcast())
+                {
+                    receiver.JoinMulticastGroup(IPAddress.Parse(group), IPAddress.Loopback);
+                    receiver.Client.ReceiveTimeout = 10000;
+                    mcast.LocalHost = "0.0.0.0";
+                    mcast.LocalPort = 0;
+                    mcast.SendInterface = "127.0.0.1";
+                    mcast.RemoteHost = group;
+                    mcast.RemotePort = ((IPEndPoint)receiver.Client.LocalEndPoint).Port;
+                    mcast.Active = true;
+                    // Loopback carries the group's datagrams to receivers on this machine.
+                    mcast.Loopback = true;
+                    mcast.Send(Encoding.ASCII.GetBytes("tick"));
+
+                    var from = new IPEndPoint(IPAddress.Any, 0);
+                    Assert.Equal("tick", Encoding.ASCII.GetString(receiver.Receive(ref from)));
+                    mcast.Active = false;
+                }
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
+            }
+        }
+
         private static bool WaitWhilePumping(Ipport ipport, WaitHandle done)
         {
             for (int i = 0; i < 200; i++)

@@ -57,7 +57,7 @@ namespace FileTransfer
                 {
                     try
                     {
-                        BaseSocket.SetSocketOption(System.Net.Sockets.SocketOptionLevel.Socket, System.Net.Sockets.SocketOptionName.MulticastLoopback, enabled);
+                        BaseSocket.SetSocketOption(UseIPv6 ? System.Net.Sockets.SocketOptionLevel.IPv6 : System.Net.Sockets.SocketOptionLevel.IP, System.Net.Sockets.SocketOptionName.MulticastLoopback, enabled);
                     }
                     catch (System.Exception ex)
                     {
