@@ -1,3 +1,4 @@
+using System.IO;
 using System.Net.Sockets;
 using System.Text;
 using nsoftware.BribeNex;
@@ -77,6 +78,30 @@ namespace Tests
             finally
             {
                 FileTransfer.IEngineAccess.licensed = false;
+            }
+        }
+
+        [Fact]
+        public void XmlpLoadsTheDomItSavedWithNonAsciiText()
+        {
+            FileTransfer.IEngineAccess.licensed = true;
+            string saved = Path.GetTempFileName(), again = Path.GetTempFileName();
+            try
+            {
+                Xmlp writer = new Xmlp();
+                writer.Input("<a><b>Grüße</b><c>x</c></a>");
+                writer.SaveDOM(saved);
+
+                Xmlp reader = new Xmlp();
+                reader.LoadDOM(saved);
+                reader.SaveDOM(again);
+                Assert.Equal(File.ReadAllBytes(saved), File.ReadAllBytes(again));
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
+                File.Delete(saved);
+                File.Delete(again);
             }
         }
 

@@ -97,12 +97,11 @@ namespace FileTransfer
 			}
 			else
 			{
-				// The prefix holds the character count, while the bytes that follow come from
-				// encoding; the reader takes the count as a byte count, so the two agree only when
-				// each character encodes to one byte.
-				WriteInt(stream, value.Length);
+				// The prefix holds the length of the encoded bytes that follow, which the reader
+				// takes as a byte count.
 				byte[]
 					bytes = Converter2.EncodeDefault(value);
+				WriteInt(stream, bytes.Length);
 				stream.WriteBlock(bytes, 0, bytes.Length);
 			}
 		}
