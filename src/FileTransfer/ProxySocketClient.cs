@@ -1890,7 +1890,7 @@ namespace FileTransfer
 					{
 						CompleteHandshake();
 					}
-					else if (statusLine[9] == '4')
+					else
 					{
 						throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + Converter2.DecodeDefault(statusLine) + StringTable.StringLookup.Get(2440));
 					}
