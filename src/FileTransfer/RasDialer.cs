@@ -1032,7 +1032,7 @@ namespace FileTransfer
 		}
 
 		/// <summary>
-		/// This sets useDialDialog to true for this call only. The previous value is restored even
+		/// This sets useDialDialog to false for this call only. The previous value is restored even
 		/// if dialing throws.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1041,7 +1041,7 @@ namespace FileTransfer
 			var before = useDialDialog;
 			try
 			{    
-				useDialDialog = true;
+				useDialDialog = false;
 				StartAction(1);
 			}
 			finally
@@ -1090,7 +1090,7 @@ namespace FileTransfer
 					// create messages from state and status code
 					string stateErr = DescribeState((RASCONNSTATE) state);
 					string statusErr = GetErrorMessage(errorCode);
-					RaiseStatus(state, errorCode, stateErr, statusErr);
+					RaiseStatus(state, errorCode, statusErr, stateErr);
 					bool handled = false;
 					// from here on identify errors for the connection sequence
 					if (state > 17)
