@@ -137,7 +137,11 @@ namespace FileTransfer
             // only increase the step.
             if (step == 1)
             {
-                charset = Cookie.FindValue(tokens, StringTable.StringLookup.Get(285172));
+                string charsetValue = Cookie.FindValue(tokens, StringTable.StringLookup.Get(285172));
+                if (charsetValue.Length > 0)
+                {
+                    charset = charsetValue;
+                }
                 qop = Cookie.FindValue(tokens, StringTable.StringLookup.Get(293284));
                 algorithm = Cookie.FindValue(tokens, StringTable.StringLookup.Get(293294));
                 if (algorithm.Length == 0)
