@@ -28,8 +28,8 @@ namespace FileTransfer
             if (path.IndexOf("*") > 0) {
                 isSequence = true;
                 int markerIndex = path.IndexOf("*");
-                int markerLength = 0;
-                for (int i = markerIndex; i < path.Length; i++) {
+                int markerLength = 1;
+                for (int i = markerIndex + 1; i < path.Length; i++) {
                     if (path[i] == '?') {
                         markerLength++;
                     } else {
@@ -48,9 +48,9 @@ namespace FileTransfer
             }
 
             FileHandle file = new FileHandle(path);
-            // Only an unnumbered path reaches this with fileIndex 0. A numbered path has already
-            // incremented it, so a missing first part falls through to the open below.
-            if (fileIndex == 0 && file.ExistsAsFileOrDirectory() == false) {
+            // An unnumbered path reaches this with fileIndex 0. A numbered path has already
+            // incremented it, so its first part arrives with fileIndex 1.
+            if (fileIndex <= 1 && file.ExistsAsFileOrDirectory() == false) {
                 throw new ProtocolException(4, "The Input file " + path + " does not exists.");
             }
 
@@ -59,7 +59,7 @@ namespace FileTransfer
             } catch (System.IO.IOException) {
                 // A failed open after the first part ends the sequence. The stream becomes null,
                 // reads then return -1, and the index steps back to the last file that opened.
-                if (fileIndex > 0) {
+                if (fileIndex > 1) {
                     currentStream = null;
                     isSequence = false;
                     fileIndex--;
