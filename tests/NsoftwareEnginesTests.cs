@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using nsoftware.BribeNex;
@@ -136,6 +138,33 @@ namespace Tests
             finally
             {
                 FileTransfer.IEngineAccess.licensed = false;
+            }
+        }
+
+        [Fact]
+        public void RollingFilesSplitAtTheSizeAndReadBackAsOne()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "rolling-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                // At most 8 bytes a file: 11 bytes make two parts, the '*' counted in the width.
+                string pattern = Path.Combine(folder, "part*??.txt");
+                var output = new FileTransfer.RollingFileStream(pattern, 8, false);
+                output.Write(Encoding.ASCII.GetBytes("price=101.5"));
+                output.CloseInner();
+                Assert.Equal(new[] { "part000.txt", "part001.txt" },
+                    Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(name => name).ToArray());
+
+                var input = new FileTransfer.RollingFileReader(pattern);
+                byte[] buffer = new byte[64];
+                int count = input.ReadBlock(buffer, 0, buffer.Length);
+                input.CloseInner();
+                Assert.Equal("price=101.5", Encoding.ASCII.GetString(buffer, 0, count));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
     }

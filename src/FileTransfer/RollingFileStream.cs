@@ -32,13 +32,13 @@ namespace FileTransfer
 
             // Numbering needs a positive size and a '*' after the first character. The marker is
             // '*' followed by a run of '?'. Example: "out*???.bin" with index 7 becomes
-            // "out0007.bin", since the '*' is counted in neither the marker nor the padding.
+            // "out0007.bin", since the '*' is counted in both the marker and the padding.
             if (maxFileSize > 0 && path.IndexOf("*") > 0) {
                 int markerIndex = path.IndexOf("*");
-                int markerLength = 0;
-                // The loop starts on the '*' itself, so markerLength counts only the '?' run when
-                // the char after '*' is '?'. Otherwise it is zero and the '*' stays in the name.
-                for (int i = markerIndex; i < path.Length; i++) {
+                int markerLength = 1;
+                // The loop starts after the '*', so markerLength counts the '*' and the '?' run
+                // that follows it. A lone '*' gives a length of one and is still replaced.
+                for (int i = markerIndex + 1; i < path.Length; i++) {
                     if (path[i] == '?') {
                         markerLength++;
                     } else {
