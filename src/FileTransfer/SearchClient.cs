@@ -1254,6 +1254,10 @@ namespace FileTransfer
 			{
 				codec.SetOutputBytes((byte[])values.GetAt(index));
 				codec.Run(2);
+				if (index > 0)
+				{
+					buffer.Append(' ');
+				}
 				buffer.Append(Converter2.DecodePlatformBytes((byte[])names.GetAt(index)));
 				buffer.Append(' ');
 				byte[] encoded = codec.GetInputBytes();
