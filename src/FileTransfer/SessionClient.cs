@@ -777,6 +777,7 @@ namespace FileTransfer
 			SetRequestBody(body);
 			// requestUrl is added to the extra headers for this one request only. The reset that
 			// follows undoes it.
+			string priorHeaders = GetExtraHeaders();
 			if (GetRequestUrl().Length > 0)
 			{
 				base.SetExtraHeaders(GetExtraHeaders() + GetRequestUrl());
@@ -791,7 +792,7 @@ namespace FileTransfer
 			}
 			// This runs whether or not the send threw. Without it, requestUrl would be appended
 			// again on every request and pile up in the extra headers.
-			base.SetExtraHeaders("");
+			base.SetExtraHeaders(priorHeaders);
 			response = GetResponseBytes();
 			text = "";
 			// When the check against Utf8Bom matches, the first Utf8Bom.Length (3) bytes are
@@ -1284,6 +1285,7 @@ namespace FileTransfer
 		/// </summary>
 		public void DeleteCurrent()
 		{
+			string savedHeaders = this.GetExtraHeaders();
 			if ((IsNullOrEmpty(this.GetEntryLabel()) ? true : HeadersContain(StringTable.StringLookup.Get(333072))) == false)
 			{
 				base.SetExtraHeaders(StringTable.StringLookup.Get(333092) + this.GetEntryLabel() + StringTable.StringLookup.Get(42034) + this.GetExtraHeaders());
@@ -1292,7 +1294,14 @@ namespace FileTransfer
 			url = rootPath;
 			url = CombinePath(url, this.EncodeUrl(currentFolder, false));
 			url = AppendQuery(url, pathSuffix);
-			SendText(6, url, "");
+			try
+			{
+				SendText(6, url, "");
+			}
+			finally
+			{
+				base.SetExtraHeaders(savedHeaders);
+			}
 			entries.RemoveAtIndex(entryIndex);
 			// After removing the last entry, selection moves back one. When the list becomes
 			// empty, this passes -1 and so resets the entries.
@@ -1471,6 +1480,7 @@ namespace FileTransfer
 			ConfigSection section;
 			section = GetCurrentSection();
 			string url;
+			string savedHeaders = this.GetExtraHeaders();
 			if ((IsNullOrEmpty(this.GetEntryLabel()) ? true : HeadersContain(StringTable.StringLookup.Get(333072))) == false)
 			{
 				base.SetExtraHeaders(StringTable.StringLookup.Get(333092) + this.GetEntryLabel() + StringTable.StringLookup.Get(42034) + this.GetExtraHeaders());
@@ -1479,7 +1489,14 @@ namespace FileTransfer
 			url = CombinePath(url, this.EncodeUrl(currentFolder, false));
 			url = AppendQuery(url, pathSuffix);
 			this.SetContentType(StringTable.StringLookup.Get(296314));
-			ExecuteRequest(5, url, section.Serialize(connection.GetAttributes(), false));
+			try
+			{
+				ExecuteRequest(5, url, section.Serialize(connection.GetAttributes(), false));
+			}
+			finally
+			{
+				base.SetExtraHeaders(savedHeaders);
+			}
 		}
 
 		/// <summary>
@@ -1529,13 +1546,21 @@ namespace FileTransfer
 			url = CombinePath(url, this.EncodeUrl(currentFolder, false));
 			url = AppendQuery(url, pathSuffix);
 			this.SetContentType(StringTable.StringLookup.Get(297960));
+			string savedHeaders = this.GetExtraHeaders();
 			if ((IsNullOrEmpty(this.GetEntryLabel()) ? true : HeadersContain(StringTable.StringLookup.Get(333072))) == false)
 			{
 				base.SetExtraHeaders(StringTable.StringLookup.Get(333092) + this.GetEntryLabel() + StringTable.StringLookup.Get(42034) + this.GetExtraHeaders());
 			}
 			// The request goes out before the local update, so a failed send leaves the local
 			// value unchanged.
-			ExecuteRequest(5, url, writer.GetBuffer());
+			try
+			{
+				ExecuteRequest(5, url, writer.GetBuffer());
+			}
+			finally
+			{
+				base.SetExtraHeaders(savedHeaders);
+			}
 			this.UpdateEntry(path, value);
 			string headerValue;
 			headerValue = FindHeaderValue();
