@@ -107,7 +107,10 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void EmitStartElement(string namespaceUri, string localName, string qualifiedName, bool isEmptyElement)
 		{
-			currentText = null;
+			if (level != 4 || nestedDepth == 0)
+			{
+				currentText = null;
+			}
 			// Once inside a skipped element, only the count moves until its matching end tag;
 			// level 4 is exempt because there nestedDepth counts depth inside the property
 			// container.
@@ -159,6 +162,7 @@ namespace FileTransfer
 					// this index to stamp them with its reason text.
 					firstItemIndex = client.GetItemCount();
 					statusText = new TextBuffer();
+					descriptionText = new TextBuffer();
 					return;
 				}
 				nestedDepth = nestedDepth + 1;
