@@ -296,7 +296,7 @@ namespace FileTransfer
         {
             lock (bbs) {
                 if (this.IsReadPending ()) {
-                    return ((int)ActiveSocket.GetSocketOption (SocketOptionLevel.Tcp, SocketOptionName.OutOfBandInline) != 0);
+                    return ((int)ActiveSocket.GetSocketOption (SocketOptionLevel.Socket, SocketOptionName.OutOfBandInline) != 0);
                 }
             }
             return false;
