@@ -410,6 +410,7 @@ namespace FileTransfer {
 			self.lockOwner =
 			self.timeoutValue = 
 				this.statusMessage = IEngineAccess.bbe;
+			lockKind = DefaultKindValue;
 			depthMode = 0;
 			overwriteFlag = false;
 			items.Clear();

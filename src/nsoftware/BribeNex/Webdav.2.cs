@@ -1324,8 +1324,7 @@ namespace nsoftware.BribeNex
         public void Reset()
         {
             EnsureLicense();
-            // This resets the client. Whether the constructor's defaults come back depends on
-            // Initialize.
+            // This resets the client; Initialize brings back the constructor's defaults.
             try { client.Initialize(); }
             catch (ProtocolException ex) { throw new BribeNexWebdavException(ex); }
         }
