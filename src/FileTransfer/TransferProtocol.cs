@@ -481,6 +481,7 @@ namespace FileTransfer
 			{
 				// Streams opened here from a file name are always closed. Caller-supplied streams
 				// are closed only when closeStreams is set.
+				ProtocolException closeError = null;
 				if ((outputStream == null || closeStreams) && writer != null)
 				{
 					try
@@ -489,7 +490,7 @@ namespace FileTransfer
 					}
 					catch (IOException ex)
 					{
-						throw new ProtocolException(128, StringTable.StringLookup.KX0HrYNeb(356608) + ProtocolException.MessageOf(ex));
+						closeError = new ProtocolException(128, StringTable.StringLookup.KX0HrYNeb(356608) + ProtocolException.MessageOf(ex));
 					}
 				}
 				if ((inputStream == null || closeStreams) && reader != null)
@@ -509,6 +510,10 @@ namespace FileTransfer
 				{
 					state = 0;
 					((IEngineAccess)this).oU();
+				}
+				if (closeError != null)
+				{
+					throw closeError;
 				}
 			}
 		}
