@@ -232,11 +232,11 @@ namespace FileTransfer
 								
 								if(filter	!= null)
 								{
-									// The filter returns a new array, so the buffer is replaced
-									// and its own length is sent rather than the read count; the
-									// next read then uses that array.
-									transfer_buffer = filter.wC(transfer_buffer, 0, NewReadBytesNum);
-									WriteBlock(transfer_buffer, 0, transfer_buffer.Length, 3);
+									// The filter returns a new array, so its own length is sent
+									// rather than the read count; the next read keeps using the
+									// original buffer.
+									byte[]	filtered_buffer	= filter.wC(transfer_buffer, 0, NewReadBytesNum);
+									WriteBlock(filtered_buffer, 0, filtered_buffer.Length, 3);
 								}
 								else WriteBlock(transfer_buffer, 0, NewReadBytesNum, 3);
 
@@ -266,8 +266,9 @@ namespace FileTransfer
 						string	str	= StringTable.StringLookup.KX0HrYNeb(319840) + ProtocolException.MessageOf(ee);
 						ownObject.OnError(new ProtocolException(303, str));
 					}
-					catch(System.Exception)
+					catch(System.Exception ee)
 					{
+						ownObject.OnError(ee);
 					}
 					finally
 					{
