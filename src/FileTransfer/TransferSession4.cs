@@ -1043,7 +1043,7 @@ namespace FileTransfer {
 		}
 
 		public void SetPrimaryDevice(string value) {
-			dateSetting = value ;
+			dateSetting = (value == null) ? IEngineAccess.EmptyString : value ;
 		}
 
 		public string GetServerPath() {
@@ -1198,11 +1198,11 @@ namespace FileTransfer {
 		}
 
 		public void SetSecondaryDevice(string value) {
-			// Null, empty or the auto value are stored as given. Any other value has all leading
+			// Null is stored as empty; empty or the auto value are stored as given. Any other value has all leading
 			// '<' and trailing '>' removed, is combined with the sender, and is wrapped again. The
 			// sender should therefore be set first.
 			if (value == null || value.Length == 0 || value.Equals(StringTable.StringLookup.Get(8606))) {
-				messageIdSetting = value;
+				messageIdSetting = (value == null) ? IEngineAccess.EmptyString : value;
 			} else {
 				int i = 0;
 				int length = value.Length;
