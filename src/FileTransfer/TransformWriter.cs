@@ -150,6 +150,8 @@ using System.Runtime.CompilerServices;
 			{
 				stream = new MemoryBufferStream();
 			}
+			try
+			{
 			body	=	null;
 			message	=	new UploadSession(null, bbs);
 			// Part count is one slot for the body plus one per image, attachment and resource. For
@@ -294,10 +296,7 @@ using System.Runtime.CompilerServices;
 						extension = "";
 						if (name.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(2440)) >= 0)
 						{
-							// The extension is taken from the first occurrence of the separator,
-							// while the check above uses the last one. A name with several
-							// separators therefore yields everything after the first one.
-							extension = Converter2.SubstringFrom(name, name.IndexOf(StringTable.StringLookup.KX0HrYNeb(2440)));
+							extension = Converter2.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(2440)));
 						}
 						if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(320282)))
 						{
@@ -329,6 +328,14 @@ using System.Runtime.CompilerServices;
 			// This marks the message as built, so a transfer started right after does not rebuild
 			// it. The transfer clears the flag again when it finishes.
 			messageBuilt	=	true;
+			}
+			finally
+			{
+				if (this.IsPumpDisabled() && stream != null)
+				{
+					stream.CloseInner();
+				}
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -793,7 +800,7 @@ using System.Runtime.CompilerServices;
 				}
 				else
 				{
-					extension = Converter2.SubstringFrom(name, name.IndexOf(StringTable.StringLookup.KX0HrYNeb(2440)));
+					extension = Converter2.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(2440)));
 				}
 				if (Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.KX0HrYNeb(320692)))
 				{
