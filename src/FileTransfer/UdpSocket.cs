@@ -144,7 +144,7 @@ namespace FileTransfer {
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetSocket(Object soc) {
       lock(bbs) {
-        if(_active) CloseSocket();
+        if(_active) { CloseSocket(); _active = false; }
         BaseSocket = (Socket)soc;
       }
     }
@@ -454,12 +454,12 @@ namespace FileTransfer {
       if (dataBuf == null || count == 0) return;
 
       lock(bbs) {
-        // _readyToSend works as a one-send-at-a-time gate. It is cleared before the send and set
-        // again only when the send completes, or later by WaitForWritable after a would-block.
+        // _readyToSend works as a one-send-at-a-time gate. It is cleared just before the send and
+        // set again when the send completes or fails, or later by WaitForWritable after a would-block.
         if (!_readyToSend)  throw new ProtocolException(135, StringTable.StringLookup.KX0HrYNeb(308706));
-        _readyToSend = false;
         if (!_active) throw new ProtocolException(109, StringTable.StringLookup.KX0HrYNeb(308754));
         PrepareRemoteEndPoint();
+        _readyToSend = false;
         try {
           BaseSocket.SendTo(dataBuf, index, count, SocketFlags.None, RemoteEndPoint);
           RefreshTimer(count);
@@ -473,6 +473,7 @@ namespace FileTransfer {
             ThreadPool.QueueUserWorkItem(_writableCallback, BaseSocket);
             throw new ProtocolException(135, StringTable.StringLookup.KX0HrYNeb(308706));
           }
+          _readyToSend = true;
           throw new ProtocolException(ex);
         }
         _readyToSend = true;
