@@ -209,7 +209,7 @@ namespace FileTransfer
 			// The tree node is placed before the list changes, so the offset is read while the
 			// tree still holds only the existing entries.
 			this.store.Insert(((ConfigFile)value).GetRoot(), num + index);
-			base.InsertValueAt(index, value);
+			base.InsertAt(value, index);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
