@@ -248,10 +248,9 @@ namespace FileTransfer
 			// nothing twice.
 			if (target.IndexOf(StringTable.StringLookup.Get(78286)) < 0)
 			{
-				// A separator found after the start trims what precedes it; one at position 0 or
-				// none at all leads to the separator being prefixed. With the separator at index 0
-				// the segment is therefore prefixed a second time.
-				if ((index = segment.IndexOf(StringTable.StringLookup.Get(78286))) > 0)
+				// A separator found in the segment trims what precedes it; none at all leads to
+				// the separator being prefixed.
+				if ((index = segment.IndexOf(StringTable.StringLookup.Get(78286))) >= 0)
 				{
 					segment = Converter2.SubstringFrom(segment, index);
 				}
@@ -333,10 +332,9 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual int RemainingLength()
 		{
-			// Masks the remaining byte count to its low 28 bits before the int cast, so the result
-			// is always between 0 and 268435455 and never negative. A remainder above that wraps:
-			// 268435456 + 10 bytes left returns 10.
-			int remaining = (int) (this.InnerStream.Length - this.InnerStream.Position & 268435455L);
+			// Caps the remaining byte count at int.MaxValue before the int cast, so a large
+			// remainder is not truncated.
+			int remaining = (int) Math.Min(this.InnerStream.Length - this.InnerStream.Position, (long) int.MaxValue);
 			return remaining;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
