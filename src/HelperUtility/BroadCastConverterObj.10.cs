@@ -582,7 +582,7 @@ namespace HelperUtility
                                 // from the stored average price and the new rate.
                                 sH1Record.Qty = 1;
                                 sH1Record.CumQty = (scripData.Today.Trades + sH1Record.Qty);
-                                sH1Record.AvgTradePrize = (scripData.AvgTradedPrice + sH1Record.Rate) / sH1Record.CumQty;
+                                sH1Record.AvgTradePrize = (scripData.AvgTradedPrice * scripData.Today.Trades + sH1Record.Rate) / sH1Record.CumQty;
 
                                 sH1Record.OpenInt = scripData.OpenInterest;
 
