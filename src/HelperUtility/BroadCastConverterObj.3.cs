@@ -113,7 +113,17 @@ namespace HelperUtility
                                     // The queued key is the numeric value of the exchange enum
                                     // plus the code. It must match the format that was used when
                                     // the scrip was added.
-                                    removeScripQueue.Enqueue(  IntellectExtensions.GetValuefromDesc(Exch, Code).GetHashCode() + "," + Code);
+                                    TNewExchangesMO remType = IntellectExtensions.GetValuefromDesc(Exch, Code);
+                                    string remCode = Code.ToString();
+                                    if (remType == TNewExchangesMO.NSEFO || remType == TNewExchangesMO.NSECD)
+                                    {
+                                        int rem_pos = ExchData[exchpos].LocateByScripCode(Code);
+                                        if (rem_pos != -1 && ExchData[exchpos].ScripData[rem_pos].CPType ==
+                                            Array.IndexOf(Constants.ArrayCPType, Interaction.Command().Replace("[", "")))
+                                            remCode = ExchData[exchpos].ScripData[rem_pos].SPScripCode1.ToString() +
+                                                      ExchData[exchpos].ScripData[rem_pos].SPScripCode2.ToString();
+                                    }
+                                    removeScripQueue.Enqueue(  remType.GetHashCode() + "," + remCode);
                                 }
                             }
                         }
@@ -827,7 +837,17 @@ namespace HelperUtility
                         // A delete removes the depth key, cancels the depth feed and releases one
                         // reference on the live subscription. This balances the add below.
                         marketDepthScrips.Remove(Exch_Mo.GetHashCode() + "," + Code);
-                        handler.DeleteMarketDepth(Exch_Mo.GetHashCode(), Code.ToString());
+                        string depthCode = Code.ToString();
+                        if (Exch_Mo.GetHashCode() == 2 || Exch_Mo.GetHashCode() == 3)
+                        {
+                            int exchpos = IntellectExtensions.GetExchPosOnCode(Exch_Mo.GetDescription(), Code);
+                            int scrippos = ExchData[exchpos].LocateByScripCode(Code);
+                            if (scrippos != -1 && ExchData[exchpos].ScripData[scrippos].CPType ==
+                                Array.IndexOf(Constants.ArrayCPType, Interaction.Command().Replace("[", "")))
+                                depthCode = ExchData[exchpos].ScripData[scrippos].SPScripCode1.ToString() +
+                                            ExchData[exchpos].ScripData[scrippos].SPScripCode2.ToString();
+                        }
+                        handler.DeleteMarketDepth(Exch_Mo.GetHashCode(), depthCode);
                         SendScripCodeToIQSIfSelective(Exch_Mo, Code, false, false);
                     }
                     else
@@ -937,7 +957,7 @@ namespace HelperUtility
 
                 TReqScripIntraDayHistoryVolRecord Req = new TReqScripIntraDayHistoryVolRecord();
                 Req.Header.MsgType = 'r';
-                Req.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(TScripIDayHistoryRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
+                Req.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(TReqScripIntraDayHistoryVolRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
                 Req.Exch = Exch;
                 Req.UptoTime = l_tim;
                 Req.Code = Code;

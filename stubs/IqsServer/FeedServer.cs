@@ -213,9 +213,7 @@ namespace IqsServer
                 {
                     byte[] header = ReadExact(c.Stream, HeaderSize);
                     THeaderRecord h = header.ToStructure<THeaderRecord>();
-                    // The history requests carry in MsgLen the size of TScripIDayHistoryRecord but
-                    // are sent as the shorter TReqScripIntraDayHistoryVolRecord, which frames them.
-                    int bodyLen = h.MsgType == 'r' || h.MsgType == 'o' ? Marshal.SizeOf(typeof(TReqScripIntraDayHistoryVolRecord)) - HeaderSize : h.MsgLen;
+                    int bodyLen = h.MsgLen;
                     byte[] message = header.Concat(ReadExact(c.Stream, bodyLen)).ToArray();
                     lock (_sync)
                     {
