@@ -110,7 +110,7 @@ namespace HelperUtility
                 tReqScripIntraDayHistoryVolRecord.Header.MsgType = 'o';
                 // MsgLen is the record size minus the header size, so the header itself is not
                 // counted.
-                tReqScripIntraDayHistoryVolRecord.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(TScripIDayHistoryRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
+                tReqScripIntraDayHistoryVolRecord.Header.MsgLen = (ushort)(Marshal.SizeOf(typeof(TReqScripIntraDayHistoryVolRecord)) - Marshal.SizeOf(typeof(THeaderRecord)));
                 tReqScripIntraDayHistoryVolRecord.Exch = Exch;
                 tReqScripIntraDayHistoryVolRecord.UptoTime = num;
                 tReqScripIntraDayHistoryVolRecord.Code = Code;
@@ -831,8 +831,8 @@ namespace HelperUtility
                 tEODDataRequestRecord.FromDate = Convert.ToUInt16((int)num + 1);
                 tEODDataRequestRecord.ToDate = this.EODLastDataDate;
                 byte[] body = IntellectExtensions.ToByteArray(tEODDataRequestRecord);
-                bool isStrategyServerConnected = this.Connection.isStrategyServerConnected;
-                if (isStrategyServerConnected)
+                bool isServerForChartsConnected = this.Connection.isServerForChartsConnected;
+                if (isServerForChartsConnected)
                 {
                     this.SendRequestToEODServer(1, body, "0", 0);
                     this.eodRequestPending = true;
