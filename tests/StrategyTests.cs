@@ -504,6 +504,33 @@ namespace Tests
         }
 
         [Fact]
+        public void ACompressedReplyReadWithTheStartOfTheNextReplyIsAppliedAndSoIsTheNext()
+        {
+            using (var client = new StrategyClient(false))
+            {
+                DateTime t = new DateTime(2024, 6, 14, 9, 15, 0);
+                byte[] reliance = StrategyClient.Tick('N', 2885, t, 2550f, 100, 100).ToByteArray();
+                byte[] tcs = StrategyClient.Tick('N', 11536, t, 4150f, 50, 50).ToByteArray();
+                // RELIANCE's trade as a QuickLZ stored block (flag, block size, plain size), then TCS's plain.
+                byte[] stored = new byte[] { 4, (byte)(reliance.Length + 3), (byte)reliance.Length }.Concat(reliance).ToArray();
+                Func<byte[], byte, byte[]> reply = (body, compressed) => new TEODReplyHeaderRecord
+                {
+                    ReplyType = 75, ReplyRecSize = (ushort)reliance.Length, ReplyCnt = 1, ReplyLen = body.Length,
+                    ConnectionId = new char[20], FEUserID = new char[15], ErrorString = "",
+                    EODRplyHdr = new EODReplyHeaderRecord { Compressed = compressed }
+                }.ToByteArray().Concat(body).ToArray();
+                byte[] bytes = reply(stored, 1).Concat(reply(tcs, 0)).ToArray();
+                // The first read ends 10 bytes into the second reply.
+                int cut = bytes.Length - tcs.Length - Marshal.SizeOf(typeof(TEODReplyHeaderRecord)) + 10;
+                StrategyClient.Call(client.Hub, "HandleStratPort1Data", bytes.Take(cut).ToArray());
+                StrategyClient.Call(client.Hub, "HandleStratPort1Data", bytes.Skip(cut).ToArray());
+                ExchDataForIQS nse = client.Hub.ExchData[0];
+                Assert.Equal(2550f, nse.ScripData[nse.LocateScripByCode(2885)].LastTickRate);
+                Assert.Equal(4150f, nse.ScripData[nse.LocateScripByCode(11536)].LastTickRate);
+            }
+        }
+
+        [Fact]
         public void EventsTrackerListsAPivotCrossingOrAPreviousDayBreakOnceWithItsNewDayHighOrWithoutInOneReadOrTwo()
         {
             using (var client = new StrategyClient())

@@ -725,11 +725,16 @@ namespace HelperUtility
         {
             byte[] data_compressed = new byte[pHdr.ReplyLen];
             buffer.Read(data_compressed, pHdr.ReplyLen);
+            byte[] rest = new byte[buffer.BufUsed];
+            if (rest.Length > 0)
+                buffer.Read(rest, rest.Length);
             byte[] data = IntellectExtensions.QuickLZDeCompress(data_compressed);
             pHdr.EODRplyHdr.Compressed = (byte)0;
             pHdr.ReplyLen = data.Length;
             buffer.WriteAndExtend(IntellectExtensions.ToByteArray(pHdr), Marshal.SizeOf(pHdr));
             buffer.WriteAndExtend(data, data.Length);
+            if (rest.Length > 0)
+                buffer.WriteAndExtend(rest, rest.Length);
         }
 
         #endregion Process Reply _Compressed
