@@ -504,6 +504,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AnSh1ReplyOfTheStrategyServerAppliesEachOfItsTrades()
+        {
+            using (var client = new StrategyClient(false))
+            {
+                // One reply (75) carrying a RELIANCE trade and then a TCS trade.
+                DateTime t = new DateTime(2024, 6, 14, 9, 15, 0);
+                client.Reply((byte)75, StrategyClient.Tick('N', 2885, t, 2550f, 100, 100), StrategyClient.Tick('N', 11536, t, 4150f, 50, 50));
+                ExchDataForIQS nse = client.Hub.ExchData[0];
+                Assert.Equal(2550f, nse.ScripData[nse.LocateScripByCode(2885)].LastTickRate);
+                Assert.Equal(4150f, nse.ScripData[nse.LocateScripByCode(11536)].LastTickRate);
+            }
+        }
+
+        [Fact]
         public void ACompressedReplyReadWithTheStartOfTheNextReplyIsAppliedAndSoIsTheNext()
         {
             using (var client = new StrategyClient(false))

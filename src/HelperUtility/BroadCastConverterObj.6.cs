@@ -121,9 +121,13 @@ namespace HelperUtility
         private void HandleSh1Records(TEODReplyHeaderRecord replyHdr, byte[] payLoad)
         {
             int recordCount = replyHdr.ReplyCnt;
+            byte[] buffer = new byte[replyHdr.ReplyRecSize];
+            IBuffer msg = new IBuffer(1);
+            msg.WriteAndExtend(payLoad, replyHdr.ReplyLen);
             for (int index = 0; index < recordCount; ++index)
             {
-                SH1Record sh1Rec = payLoad.ToStructure<SH1Record>();
+                msg.Read(buffer, replyHdr.ReplyRecSize);
+                SH1Record sh1Rec = buffer.ToStructure<SH1Record>();
                 int exchPos = IntellectExtensions.GetExchPosOnCode((char)sh1Rec.Exch, sh1Rec.ExchCode);
                 if (exchPos >= 0)
                 {
