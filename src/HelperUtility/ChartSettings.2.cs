@@ -324,7 +324,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        this.colorPicker.Items[0] = FrmChartNew.PivotColor[0];
+                        this.colorPicker.Items[0] = new ColorPicker.ColorInfo("Pivot", FrmChartNew.PivotColor[0]);
                     }
 
                     seperated = Convert.ToString(iniFile.IniReadValue("ChartStyle", "R1")).Split(new char[] { ',' });
@@ -335,7 +335,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        this.colorPicker.Items[1] = FrmChartNew.PivotColor[1];
+                        this.colorPicker.Items[1] = new ColorPicker.ColorInfo("R1", FrmChartNew.PivotColor[1]);
                     }
 
                     seperated = Convert.ToString(iniFile.IniReadValue("ChartStyle", "S1")).Split(new char[] { ',' });
@@ -346,7 +346,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        this.colorPicker.Items[2] = FrmChartNew.PivotColor[2];
+                        this.colorPicker.Items[2] = new ColorPicker.ColorInfo("S1", FrmChartNew.PivotColor[2]);
                     }
 
                     seperated = Convert.ToString(iniFile.IniReadValue("ChartStyle", "R2")).Split(new char[] { ',' });
@@ -357,7 +357,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        this.colorPicker.Items[3] = FrmChartNew.PivotColor[3];
+                        this.colorPicker.Items[3] = new ColorPicker.ColorInfo("R2", FrmChartNew.PivotColor[3]);
                     }
 
                     seperated = Convert.ToString(iniFile.IniReadValue("ChartStyle", "S2")).Split(new char[] { ',' });
@@ -368,7 +368,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        this.colorPicker.Items[4] = FrmChartNew.PivotColor[4];
+                        this.colorPicker.Items[4] = new ColorPicker.ColorInfo("S2", FrmChartNew.PivotColor[4]);
                     }
 
                     // A missing or unparsable transparency keeps the value already in
