@@ -144,7 +144,7 @@ namespace HelperUtility
 				this.chk_FloatDataWin.Checked = false;
 			}
 			this.labelSupportTitle.BackColor = Constants.Bckgrnd;
-			this.labelPivotTitle.ForeColor = Constants.Frgrnd;
+			this.labelPivotTitle.BackColor = Constants.Frgrnd;
 			this.labelSettingsTitle.BackColor = Constants.UpColor;
 			this.labelStudiesTitle.BackColor = Constants.DownColor;
 			this.labelFontPreviewTitle.BackColor = Constants.VolumeBarsColor;
@@ -545,6 +545,10 @@ namespace HelperUtility
 				// The default's colour, thickness, dash style and point mode fill the editing
 				// controls. A name of the list that is none of the tools of the settings
 				// (GivePosofTool gives -1) has no defaults.
+				if (this.listBoxTools.SelectedItem == null)
+				{
+					return;
+				}
 				if (this.GivePosofTool(this.listBoxTools.SelectedItem.ToString()) < 0)
 				{
 					return;
