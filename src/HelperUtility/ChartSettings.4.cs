@@ -71,7 +71,7 @@ namespace HelperUtility
 			}
 			if (this.listBoxTools.SelectedItem.ToString() == StringResources.Strings.Get(31648))
 			{
-				this.groupBoxExtend.Visible = false;
+				this.groupBoxExtend.Visible = true;
 				this.chkExtendForward.Checked = Constants.TrendLineDefaults.TrendLineExtendForward;
 				this.chkExtendBackward.Checked = Constants.TrendLineDefaults.TrendLineExtendBackward;
 			}
