@@ -780,7 +780,7 @@ namespace HelperUtility
             this.checkBoxShowOpen.Name = "chkBold";
             this.checkBoxShowOpen.Size = new System.Drawing.Size(70, 17);
             this.checkBoxShowOpen.TabIndex = 11;
-            this.checkBoxShowOpen.Text = "Bold Text";
+            this.checkBoxShowOpen.Text = "Strikeout";
             this.checkBoxShowOpen.UseVisualStyleBackColor = true;
             this.checkBoxShowOpen.CheckedChanged += new System.EventHandler(this.OnFontStyleCheckChanged);
             // 
@@ -792,7 +792,7 @@ namespace HelperUtility
             this.checkBoxShowHigh.Name = "chkStriked";
             this.checkBoxShowHigh.Size = new System.Drawing.Size(75, 17);
             this.checkBoxShowHigh.TabIndex = 8;
-            this.checkBoxShowHigh.Text = "Strikeout";
+            this.checkBoxShowHigh.Text = "Underline";
             this.checkBoxShowHigh.UseVisualStyleBackColor = true;
             this.checkBoxShowHigh.CheckedChanged += new System.EventHandler(this.OnFontStyleCheckChanged);
             // 
@@ -1939,7 +1939,7 @@ namespace HelperUtility
         /// <summary>
         /// These four checkboxes share OnFontStyleCheckChanged, so the handler has to tell them
         /// apart by sender. Their captions and fonts do not follow their field names. For example,
-        /// this box reads "Bold Text" in a strikeout font.
+        /// this box reads "Strikeout" in a strikeout font.
         /// </summary>
         private CheckBox checkBoxShowOpen;
         private CheckBox checkBoxShowHigh;
