@@ -78,7 +78,7 @@ namespace HelperUtility
                 // The sub-input is reset to 0 first, so an entry with only two segments never
                 // keeps the sub-input of an earlier study.
                 broadcastConverter.ChartInstance.Selection.InputSub1 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     // Only the third segment is read as the sub-input, even when the entry has
                     // more segments.
@@ -94,7 +94,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input2 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType2 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub2 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub2 = Convert.ToInt32(temp[2]);
                 }
@@ -108,7 +108,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input3 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType3 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub3 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub3 = Convert.ToInt32(temp[2]);
                 }
@@ -122,7 +122,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input4 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType4 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub4 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub4 = Convert.ToInt32(temp[2]);
                 }
@@ -136,7 +136,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input5 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType5 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub5 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub5 = Convert.ToInt32(temp[2]);
                 }
@@ -150,7 +150,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input6 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType6 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub6 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub6 = Convert.ToInt32(temp[2]);
                 }
@@ -164,7 +164,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input7 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType7 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub7 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub7 = Convert.ToInt32(temp[2]);
                 }
@@ -178,7 +178,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input8 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType8 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub8 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub8 = Convert.ToInt32(temp[2]);
                 }
@@ -192,7 +192,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input9 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType9 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub9 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub9 = Convert.ToInt32(temp[2]);
                 }
@@ -206,7 +206,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input10 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType10 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub10 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub10 = Convert.ToInt32(temp[2]);
                 }
@@ -220,7 +220,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input11 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType11 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub11 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub11 = Convert.ToInt32(temp[2]);
                 }
@@ -234,7 +234,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input12 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType12 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub12 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub12 = Convert.ToInt32(temp[2]);
                 }
@@ -248,7 +248,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input13 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType13 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub13 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub13 = Convert.ToInt32(temp[2]);
                 }
@@ -262,7 +262,7 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.Input14 = Convert.ToInt32(temp[0]) + AddForSub;
                 broadcastConverter.ChartInstance.Selection.InputType14 = broadcastConverter.ChartInstance.Selection.GetSignalType(temp);
                 broadcastConverter.ChartInstance.Selection.InputSub14 = 0;
-                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "|Cent" && Convert.ToString(temp[temp.Length - 1]) != "|Val")
+                if (temp.Length > 2 && Convert.ToString(temp[temp.Length - 1]) != "Cent" && Convert.ToString(temp[temp.Length - 1]) != "Val")
                 {
                     broadcastConverter.ChartInstance.Selection.InputSub14 = Convert.ToInt32(temp[2]);
                 }
@@ -328,11 +328,12 @@ namespace HelperUtility
                 broadcastConverter.ChartInstance.Selection.tag == TNewStudies.Melnonex_HLV)
             {
                 // An index below 2 means no sub-panel was chosen. The user is told, the index is
-                // read again from the same radio group, and the study is still added afterwards.
+                // read again from the same radio group, and the study is not added.
                 if (broadcastConverter.ChartInstance.Selection.index < 2)
                 {
                     MessageBox.Show("A subpanel is required to display this study.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     broadcastConverter.ChartInstance.Selection.index = broadcastConverter.ChartInstance.Selection.InputPanel.groupBoxSubGraph.GetSelectedRadioButtonTabIndex();
+                    return;
                 }
             }
             // includeFirstBar is stored as the integer 1 or 0 rather than a bool.
