@@ -280,12 +280,16 @@ namespace HelperUtility
         }
 
         /// <summary>
-        /// Stores the clicked row index for deleteRowMenuItem_Click. It is updated only on a cell
+        /// Selects the clicked row and stores its index. It is updated only on a cell
         /// click, so after the rows change the stored index can point at a different row.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void dataGrid_CellClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (dataGrid.CurrentRow == null)
+            {
+                return;
+            }
             dataGrid.Rows[dataGrid.CurrentRow.Index].Selected = true;
             selectedRowIndex = dataGrid.CurrentRow.Index;
         }
@@ -387,13 +391,16 @@ namespace HelperUtility
         }
 
         /// <summary>
-        /// Removes the row recorded by the last cell click. The Delete key is bound to this item as
+        /// Removes the currently selected row. The Delete key is bound to this item as
         /// a shortcut.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void deleteRowMenuItem_Click(object sender, EventArgs e)
         {
-            dataGrid.Rows.RemoveAt(selectedRowIndex);
+            if (dataGrid.SelectedRows.Count > 0)
+            {
+                dataGrid.Rows.Remove(dataGrid.SelectedRows[0]);
+            }
         }
 
         /// <summary>
@@ -407,8 +414,13 @@ namespace HelperUtility
         {
             int num = conditionComboBox.SelectedIndex;
             // The text box accepts only digits by key press and is cleared on leave if it does not
-            // parse, so the value read here comes from that input.
-            long num2 = Convert.ToInt64(volumeTextBox.Text);
+            // parse, but it can still be empty or hold pasted text, so text that is not a whole
+            // number leaves the grid as it is.
+            long num2;
+            if (!long.TryParse(volumeTextBox.Text, out num2))
+            {
+                return;
+            }
             int num3 = 0;
             barIndex = chartForm.FNextRHSBarTick;
             // The first pass only counts matches so that RowCount can be set once before the
@@ -441,13 +453,15 @@ namespace HelperUtility
                     {
                         dataGrid[0, num3].Value = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.KX0HrYNeb(38882));
                     }
-                    // Only columns 0 to 5 are written here. Prices use the fixed resource format,
+                    // Columns 0 to 7 are written here. Prices use the fixed resource format,
                     // not the format stored by DataListing.
                     dataGrid[1, num3].Value = chartForm.DataArray[barIndex].Open.ToString(StringResources.Strings.KX0HrYNeb(6898));
                     dataGrid[2, num3].Value = chartForm.DataArray[barIndex].High.ToString(StringResources.Strings.KX0HrYNeb(6898));
                     dataGrid[3, num3].Value = chartForm.DataArray[barIndex].Low.ToString(StringResources.Strings.KX0HrYNeb(6898));
                     dataGrid[4, num3].Value = chartForm.DataArray[barIndex].Close.ToString(StringResources.Strings.KX0HrYNeb(6898));
                     dataGrid[5, num3].Value = chartForm.DataArray[barIndex].Qty;
+                    dataGrid[6, num3].Value = chartForm.DataArray[barIndex].TradeDate;
+                    dataGrid[7, num3].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToOADate();
                     num3++;
                 }
                 barIndex--;
