@@ -333,14 +333,17 @@ namespace HelperUtility
 
         /// <summary>
         /// Reads the price range only when its check box is ticked. An empty or non-numeric box
-        /// makes Convert.ToSingle throw, and nothing here catches that.
+        /// shows the warning and leaves scanning stopped.
         /// </summary>
         void ValidateAndStart(object sender, EventArgs e)
         {
             if (priceRangeCheck.Checked)
             {
-                minRange = Convert.ToSingle(RangeLowBox.Text);
-                maxRange = Convert.ToSingle(RangeHighBox.Text);
+                if (!float.TryParse(RangeLowBox.Text, out minRange) || !float.TryParse(RangeHighBox.Text, out maxRange))
+                {
+                    MessageBox.Show(StringResources.Strings.Get(52610), StringResources.Strings.Get(52684), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
                 // An empty or inverted range is rejected. For example, a low of 100 and a high of
                 // 100 shows the warning and leaves scanning stopped, so the controls below keep
                 // their previous state.
@@ -354,7 +357,13 @@ namespace HelperUtility
             {
                 // The turnover limit is read only when its filter is ticked. Otherwise exitValue
                 // keeps whatever was last stored, starting from 0.
-                exitValue = Convert.ToSingle(TurnoverBox.Text);
+                float turnover;
+                if (!float.TryParse(TurnoverBox.Text, out turnover))
+                {
+                    MessageBox.Show(StringResources.Strings.Get(52610), StringResources.Strings.Get(52684), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                exitValue = turnover;
             }
             // Unlocking the settings and swapping the button states happens only after both inputs
             // have been read without error.
