@@ -157,9 +157,9 @@ namespace HelperUtility
 					{
 						try
 						{
-							// A null cell Value throws here; the loop then breaks, so that line
-							// keeps only the cells before it, and the cells after it are left out.
-							row[j] = dr.Cells[j].Value.ToString();
+							// A null cell Value becomes an empty string, so that line still keeps
+							// every cell after it.
+							row[j] = System.Convert.ToString(dr.Cells[j].Value);
 							// Each value is followed by the separator from string 1280, so every
 							// line ends with one trailing separator; with cells "A" and "B" and
 							// separator "," the line is "A,B,".
