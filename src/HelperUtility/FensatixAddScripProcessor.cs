@@ -49,10 +49,16 @@ namespace HelperUtility
                             // Entries dequeued while disconnected are dropped, not requeued.
                             if (BroadCastConverterObj.IsFensatixConnected)
                             {
-                                // Each entry must be "number,text". A bad number or missing comma
-                                // throws, and the catch below ends the whole loop.
+                                // Each entry must be "number,text". An entry with a bad number or
+                                // missing comma is logged and skipped.
                                 string[] string_Arr = xScrip.Split(',');
-                                fensatixHandler.AddScrip(Convert.ToInt32(string_Arr[0]), (string_Arr[1]));
+                                int scripCode;
+                                if (string_Arr.Length < 2 || !int.TryParse(string_Arr[0], out scripCode))
+                                {
+                                    IntellectExtensions.Log("Invalid scrip entry: " + xScrip);
+                                    continue;
+                                }
+                                fensatixHandler.AddScrip(scripCode, (string_Arr[1]));
                                 lcnt = lcnt + 1;
                                 // With batch 10, a pause comes after the 10th, 20th and so on
                                 // call. The counter carries over between queue drains.
