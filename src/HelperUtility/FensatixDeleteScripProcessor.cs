@@ -52,8 +52,10 @@ namespace HelperUtility
                             // never retried.
                             if (BroadCastConverterObj.IsFensatixConnected)
                             {
+                                try
+                                {
                                 // Each entry is expected as "number,text". A malformed entry
-                                // throws, and the catch below then stops this worker permanently.
+                                // throws, and the catch below logs it and moves on to the next entry.
                                 string[] string_Arr = xScrip.Split(',');
                                 fensatixHandler.DeleteScrip(Convert.ToInt32(string_Arr[0]), (string_Arr[1]));
                                 lcnt = lcnt + 1;
@@ -63,6 +65,11 @@ namespace HelperUtility
                                 {
                                     lcnt = 0; //ResetCounter
                                     System.Threading.Thread.Sleep(sleepTimeInMilliseconds);
+                                }
+                                }
+                                catch (Exception ex)
+                                {
+                                    IntellectExtensions.Log(ex.ToString() + "ITEM:" + ex.Message);
                                 }
                             }
                         }
