@@ -79,10 +79,9 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleFormClosing(object a, FormClosingEventArgs b)
         {
-            // Only an owner shutdown lets the window really close. Every other close, including
-            // CloseForm, is cancelled and the window is hidden, so the instance and its ChartTools
-            // registration stay usable.
-            if (b.CloseReason == CloseReason.FormOwnerClosing)
+            // Only a user close, including CloseForm, is cancelled and the window is hidden, so the
+            // instance and its ChartTools registration stay usable. Any other close really closes it.
+            if (b.CloseReason != CloseReason.UserClosing)
             {
                 b.Cancel = false;
             }

@@ -222,13 +222,13 @@ namespace HelperUtility
 
         /// <summary>
         /// Hides the window and cancels the close so the same instance, with its rows and filter,
-        /// can be shown again. The close is allowed only when the owner form is closing. Focus then
+        /// can be shown again. Only a user close is cancelled; any other close goes through. Focus then
         /// goes back to the owner.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Data_listing_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.FormOwnerClosing)
+            if (e.CloseReason != CloseReason.UserClosing)
             {
                 return;
             }

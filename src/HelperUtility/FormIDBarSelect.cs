@@ -107,9 +107,9 @@ namespace HelperUtility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ClosingForm(object sender, FormClosingEventArgs e)
         {
-            // Only an owner close really closes the form. Any other close is cancelled and the
-            // form is hidden, so the same instance and its cnew/bcObj stay reusable.
-            if (e.CloseReason == CloseReason.FormOwnerClosing)
+            // Only a user close is cancelled; any other close really closes the form. A user close
+            // hides the form instead, so the same instance and its cnew/bcObj stay reusable.
+            if (e.CloseReason != CloseReason.UserClosing)
             {
                 e.Cancel = false;
             }

@@ -235,9 +235,9 @@ namespace HelperUtility
 
 
                 // Closing only hides the form so this instance stays registered as
-                // CHATBOX_Instance and subscribed to SSDataOut. It is really closed only when its
-                // owner closes.
-                if (e.CloseReason != CloseReason.FormOwnerClosing)
+                // CHATBOX_Instance and subscribed to SSDataOut. Only a user close is turned into a
+                // hide; any other close really closes it.
+                if (e.CloseReason == CloseReason.UserClosing)
                 {
                     e.Cancel = true;
                     this.Hide();

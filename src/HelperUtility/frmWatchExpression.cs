@@ -38,14 +38,14 @@ namespace HelperUtility
 
         /// <summary>
         /// Closing is turned into a hide so the same instance can be shown again with its state
-        /// kept; only an owner-driven close is let through, so the owner can still close and
-        /// dispose it.
+        /// kept; only a user close is turned into a hide, so the owner or an application exit can
+        /// still close and dispose it.
         /// </summary>
         private void frmAddEditExpression_FormClosing(object sender, FormClosingEventArgs e)
         {
             try
             {
-                if (e.CloseReason == CloseReason.FormOwnerClosing)
+                if (e.CloseReason != CloseReason.UserClosing)
                 {
                     return;
                 }
