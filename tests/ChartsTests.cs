@@ -577,6 +577,28 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStudyDataListsTheBarsOfAChartWithoutStudies()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowChart(Code, '7');
+                Assert.True(ChartSession.Pump(() => chart.DataBarCnt == 50, 30000), "bars " + chart.DataBarCnt);
+                ChartSession.MenuItem(chart, "DataGridMenuItem").PerformClick();
+                FormShowStudyData data = chart.studydata;
+                try
+                {
+                    // The stand-in's 16th bar: 2024-06-12 13:00, close 2543.35.
+                    DataGridView grid = data.Controls.OfType<DataGridView>().Single();
+                    Assert.Equal(new object[] { "12-Jun-24 13:00", 2543.35f }, new[] { grid[0, 15].Value, grid[4, 15].Value });
+                }
+                finally
+                {
+                    data.Dispose();
+                }
+            }
+        }
+
+        [Fact]
         public void TheChartsMenuOpensTheStudyDataTheOrderFeedbackAndTheStrategyManager()
         {
             using (var s = new ChartSession(limited: false))

@@ -43,7 +43,7 @@ namespace HelperUtility
             this.studyDataGridView.Columns.Clear();
             this.studyDataGridView.AutoGenerateColumns = false;
             this.studyDataGridView.ColumnCount = 6;
-            // There is one row per bar. Cells get values only inside the study loop below.
+            // There is one row per bar. The date and OHLCV cells are filled before the study loop.
             this.studyDataGridView.RowCount = this.chartForm.DataArray.Length;
             // num counts the columns made so far. It starts at 6 for the date and OHLCV columns.
             int num = 6;
@@ -53,6 +53,28 @@ namespace HelperUtility
             this.studyDataGridView.Columns[3].Name = "Low";
             this.studyDataGridView.Columns[4].Name = "Close";
             this.studyDataGridView.Columns[5].Name = "Vol";
+            for (int k = 0; k < this.chartForm.DataArray.Length; k++)
+            {
+                // Period 'I' shows time down to seconds and '7' down to minutes. Any other period
+                // is read as an OLE date and shown as a day only.
+                if (this.chartForm.FChartPeriod == 'I')
+                {
+                    this.studyDataGridView[0, k].Value = IntellectExtensions.ToDateTime(this.chartForm.DataArray[k].TradeDate).ToString("dd-MMM-yy HH:mm:ss");
+                }
+                else if (this.chartForm.FChartPeriod == '7')
+                {
+                    this.studyDataGridView[0, k].Value = IntellectExtensions.ToDateTime(this.chartForm.DataArray[k].TradeDate).ToString("dd-MMM-yy HH:mm");
+                }
+                else
+                {
+                    this.studyDataGridView[0, k].Value = System.DateTime.FromOADate(this.chartForm.DataArray[k].TradeDate).ToString("dd/MM/yyyy");
+                }
+                this.studyDataGridView[1, k].Value = this.chartForm.DataArray[k].Open;
+                this.studyDataGridView[2, k].Value = this.chartForm.DataArray[k].High;
+                this.studyDataGridView[3, k].Value = this.chartForm.DataArray[k].Low;
+                this.studyDataGridView[4, k].Value = this.chartForm.DataArray[k].Close;
+                this.studyDataGridView[5, k].Value = this.chartForm.DataArray[k].Qty;
+            }
             // The loop begins at index 2, so the first two entries in Studies are never listed.
             for (num2 = 2; num2 < this.chartForm.Studies.Length; num2++)
             {
@@ -76,28 +98,6 @@ namespace HelperUtility
                             this.studyDataGridView.Columns[this.studyDataGridView.ColumnCount - 1].HeaderText = fixed2.ShortName + "-" + fixed2.OutDesc[i];
                             for (int j = 0; j < this.chartForm.StudyArrRec[num2].StudyArr2[i].Data.Length; j++)
                             {
-                                // Period 'I' shows time down to seconds and '7' down to minutes.
-                                // Any other period is read as an OLE date and shown as a day only.
-                                if (this.chartForm.FChartPeriod == 'I')
-                                {
-                                    this.studyDataGridView[0, j].Value = IntellectExtensions.ToDateTime(this.chartForm.DataArray[j].TradeDate).ToString("dd-MMM-yy hh:mm:ss");
-                                }
-                                else if (this.chartForm.FChartPeriod == '7')
-                                {
-                                    this.studyDataGridView[0, j].Value = IntellectExtensions.ToDateTime(this.chartForm.DataArray[j].TradeDate).ToString("dd-MMM-yy hh:mm");
-                                }
-                                else
-                                {
-                                    this.studyDataGridView[0, j].Value = System.DateTime.FromOADate(this.chartForm.DataArray[j].TradeDate).ToString("dd/MM/yyyy");
-                                }
-                                // The bar columns are rewritten for every study output. The values
-                                // stay the same, but the rows reached depend on each output's data
-                                // length.
-                                this.studyDataGridView[1, j].Value = this.chartForm.DataArray[j].Open;
-                                this.studyDataGridView[2, j].Value = this.chartForm.DataArray[j].High;
-                                this.studyDataGridView[3, j].Value = this.chartForm.DataArray[j].Low;
-                                this.studyDataGridView[4, j].Value = this.chartForm.DataArray[j].Close;
-                                this.studyDataGridView[5, j].Value = this.chartForm.DataArray[j].Qty;
                                 this.studyDataGridView[num - 1, j].Value = this.chartForm.StudyArrRec[num2].StudyArr2[i].Data[j];
                             }
                         }
@@ -109,8 +109,8 @@ namespace HelperUtility
         private void FormShowStudyData_FormClosing(object sender, FormClosingEventArgs e)
         {
             // When the user closes the window it is only hidden, so the same instance and its grid
-            // can be shown again. A real close happens only when the owner form is closing.
-            if (e.CloseReason != System.Windows.Forms.CloseReason.FormOwnerClosing)
+            // can be shown again. Any other close, such as an application exit, really closes it.
+            if (e.CloseReason == System.Windows.Forms.CloseReason.UserClosing)
             {
                 base.Hide();
                 e.Cancel = true;
