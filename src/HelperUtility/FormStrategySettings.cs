@@ -1085,7 +1085,7 @@ namespace HelperUtility
             this.PriceHigh_comboBox.Items.AddRange(new object[] {
             "Close",
             "Open",
-            "Low"});
+            "High"});
             this.PriceHigh_comboBox.Location = new System.Drawing.Point(118, 105);
             this.PriceHigh_comboBox.Name = "PriceHigh_comboBox";
             this.PriceHigh_comboBox.Size = new System.Drawing.Size(121, 21);
