@@ -282,10 +282,10 @@ namespace HelperUtility
 			if (extendRight)
 			{
 				// The right extension aims at the last visible bar and is skipped when that bar's
-				// X is right of x1 or left of x2.
+				// X is left of x1 or left of x2.
 				offsetBarsToLeft = LastVisibleRecord - 1;
 				int X = GetBarXPosition(FindBarIndexByDate2(ToOADateKey(GetBarTimeSeconds(offsetBarsToLeft))));
-				if (X > x1 || X < x2)
+				if (X < x1 || X < x2)
 					return;
 				int Y;
 				if (y1 == y2)
