@@ -206,11 +206,11 @@ namespace HelperUtility
             // bar's price.
             int num10 = 0;
             // The test window comes from StartBar and EndBar offsets around the last bar. A
-            // negative start is clamped to 1, while a window outside the data returns with only
+            // start below 1 is clamped to 1, while a window outside the data returns with only
             // the freshly zeroed output series.
             num4 = this.FNextRHSBarTick + this.Studies[a].SRecord.StartBar + 1;
             num5 = this.FNextRHSBarTick - this.Studies[a].SRecord.EndBar + 1;
-            if (num4 < 0)
+            if (num4 < 1)
             {
                 num4 = 1;
             }
@@ -264,6 +264,7 @@ namespace HelperUtility
                         // P/L is added to the amount first, so losses shrink later positions.
                         num9 = Convert.ToInt32(Math.Truncate((double)(single6 / this.StudyArrRec[a].StudyArr2[b + 1].Data[i])));
                         num9 -= num9 % 5;
+                        this.StrategySignals[num].Qty = num9;
                         this.StudyArrRec[a].StudyArr2[b + 5].Data[i] = num9;
                         // The breakeven trigger sits the initial risk times BreakEvenTrigger above
                         // entry. For example, an entry of 100 with a stop of 98 and a trigger of
@@ -436,7 +437,6 @@ namespace HelperUtility
                         this.StudyArrRec[a].StudyArr2[b + 1].Data[i] = val;
                         single15 += this.StudyArrRec[a].StudyArr2[b + 4].Data[i];
                         this.StudyArrRec[a].StudyArr2[b + 2].Data[i] = 0f;
-                        num3 = 0;
                         single4 = 0f;
                         single2 = 0f;
                         single5 = 0f;
@@ -462,6 +462,7 @@ namespace HelperUtility
                         }
                         num10 = Convert.ToInt32(Math.Truncate((double)(single6 / this.StudyArrRec[a].StudyArr2[b].Data[i])));
                         num10 -= num10 % 5;
+                        this.StrategySignals[num].Qty = num10;
                         this.StudyArrRec[a].StudyArr2[b + 5].Data[i] = -num10;
                         flag3 = false;
                         if ((this.Studies[a].SRecord.AddBreakEven == 1))
@@ -653,9 +654,8 @@ namespace HelperUtility
                         num9 = Convert.ToInt32(Math.Truncate((double)(single6 / this.StudyArrRec[a].StudyArr2[b + 1].Data[i])));
                         num9 -= num9 % 5;
                         num++;
-                        // Each trade record is created only when the entry happens without delay.
-                        // Delayed entries write into the previous record, and with no prior trade
-                        // num stays -1.
+                        // Each trade record is created at the signal bar. With an entry delay the
+                        // quantity is filled in when the delayed entry happens.
                         Array.Resize<StrategySignalRecords>(ref this.StrategySignals, num + 1);
                         this.StrategySignals[num].TradeNo = num + 1;
                         this.StrategySignals[num].TradeType = 0;
@@ -671,6 +671,17 @@ namespace HelperUtility
                         {
                             flag6 = true;
                         }
+                    }
+                    else
+                    {
+                        num++;
+                        Array.Resize<StrategySignalRecords>(ref this.StrategySignals, num + 1);
+                        this.StrategySignals[num].TradeNo = num + 1;
+                        this.StrategySignals[num].TradeType = 0;
+                        this.StrategySignals[num].EntryRate = this.DataArray[i].Close;
+                        this.StrategySignals[num].EntryDate = this.DataArray[i].TradeDate;
+                        this.StrategySignals[num].HighOfTrade = this.DataArray[i].High;
+                        this.StrategySignals[num].LowOfTrade = this.DataArray[i].Low;
                     }
                 }
                 if ((((sig2[i] == 1f) && !flag2) && !flag))
@@ -709,6 +720,17 @@ namespace HelperUtility
                         {
                             flag6 = true;
                         }
+                    }
+                    else
+                    {
+                        num++;
+                        Array.Resize<StrategySignalRecords>(ref this.StrategySignals, num + 1);
+                        this.StrategySignals[num].TradeNo = num + 1;
+                        this.StrategySignals[num].TradeType = 1;
+                        this.StrategySignals[num].EntryRate = this.DataArray[i].Close;
+                        this.StrategySignals[num].EntryDate = this.DataArray[i].TradeDate;
+                        this.StrategySignals[num].HighOfTrade = this.DataArray[i].High;
+                        this.StrategySignals[num].LowOfTrade = this.DataArray[i].Low;
                     }
                 }
             }
