@@ -64,22 +64,22 @@ namespace HelperUtility
             }
 
             // Bars before the first non-zero Data2 'S' value are skipped. If every value is zero,
-            // FindIndex returns -1 and the loop below starts at index -1.
+            // FindIndex returns -1 and no bar is computed.
             var index = Minlowhighdiff.ToList().FindIndex(o => o != 0);
+            if (index < 0) index = nLast;
             for (int i = index; i < nLast; i++)
             {
                 // MaxHighLowdiff now holds the product of the two 'S' values and becomes the
                 // divisor under the square root.
                 MaxHighLowdiff[i] = MaxHighLowdiff[i] * Minlowhighdiff[i];
+                StudyArrRec[Studyindex].StudyArr2[StudyArrIndex].Data[i] = 0;
                 for (j = 0; j < this.Studies[Studyindex].Stoch.KSlow; j++)
                 {
-                    // This accumulates onto whatever the last CalculateSMA call left in Data[i];
-                    // it does not start from zero.
+                    // This accumulates from zero, not from what the last CalculateSMA call left.
                     StudyArrRec[Studyindex].StudyArr2[StudyArrIndex].Data[i] += X[j][i];
                 }
-                // The divisor is the bar count plus one, not KSlow. For example, with
-                // FNextRHSBarTick = 99, every sum is divided by 101.
-                StudyArrRec[Studyindex].StudyArr2[StudyArrIndex].Data[i] = StudyArrRec[Studyindex].StudyArr2[StudyArrIndex].Data[i] / (nLast + 1);
+                // The divisor is KSlow, the number of summed terms.
+                StudyArrRec[Studyindex].StudyArr2[StudyArrIndex].Data[i] = StudyArrRec[Studyindex].StudyArr2[StudyArrIndex].Data[i] / this.Studies[Studyindex].Stoch.KSlow;
                 StudyArrRec[Studyindex].StudyArr2[StudyArrIndex].Data[i] = (float)Math.Sqrt(StudyArrRec[Studyindex].StudyArr2[StudyArrIndex].Data[i] / MaxHighLowdiff[i]);
             }
         }
@@ -299,7 +299,7 @@ namespace HelperUtility
                 {
                     // Reaching a bar older than 11 years marks whichever side has no match yet as
                     // 11. When that bar is index 0 it breaks first and marks nothing.
-                    if (DSDate[j] < P_InX2)
+                    if ((FChartPeriod == '7' ? IntellectExtensions.ToDateTime(DSDate[j]).Date.ToOADate() : DSDate[j]) < P_InX2)
                     {
                         if (j <= 0)
                         {
@@ -694,7 +694,7 @@ namespace HelperUtility
 
         /// <summary>
         /// Maps up to ten data-source codes to series references. None, close and OHLC map to null.
-        /// Any study code maps to study4's first slot, whatever the code in that position was. A
+        /// Any study code maps to the first slot of the study given in that position. A
         /// failed lookup leaves that entry as a zero-filled array.
         /// </summary>
         float[][] BuildSourceArrays(int study1, int study2, int study3, int study4, int study5, int study6, int study7, int study8, int study9, int study10, ChartRecord[] d)
@@ -740,7 +740,7 @@ namespace HelperUtility
                             fArray[i] = VolumeLevels;
                             break;
                         default:
-                            fArray[i] = StudyArrRec[study4 - 4].StudyArr2[0].Data;
+                            fArray[i] = StudyArrRec[ses - 4].StudyArr2[0].Data;
                             break;
                     }
                 }
