@@ -624,6 +624,15 @@ namespace Tests
                 Assert.True(ChartSession.MenuItem(chart, "TradeGuideMenuItem").Available);
                 ChartSession.MenuItem(chart, "TradeGuideMenuItem").PerformClick();
                 Assert.Equal("2:" + chart.MakeStudyDesc(2), listed);
+                // Cancelled, it lists the study once again, not twice.
+                int count = 0;
+                ChartSession.WhenShown<Strategy_Listing>(listing =>
+                {
+                    count = listing.checkedListBox1.Items.Count;
+                    ChartSession.Find<Button>(listing, "buttonCancel").PerformClick();
+                });
+                ChartSession.MenuItem(chart, "TradeGuideMenuItem").PerformClick();
+                Assert.Equal(1, count);
                 Assert.True(chart.Enabled);
             }
         }

@@ -244,14 +244,14 @@ namespace HelperUtility
             {
                 mAppVersion = 180;
             }
-            // Files of older versions are first rewritten in place in the version 195 layout.
-            // WriteStudyFile leaves the stream at offset 8, which is just past the version and the
-            // header length, so the reads below follow the current layout.
+            // Files of older versions are first rewritten in place in the version 195 layout. The
+            // rewritten header length is then read again, which leaves the stream at offset 8, so
+            // the reads below follow the current layout.
             if (mAppVersion != 195)
             {
                 WriteStudyFile(ref CStreamA, mAppVersion);
-
-
+                CStreamA.Position = 4;
+                CStreamA.Read(TmpBuffer, 0, 4);
             }
 
             int len = BitConverter.ToInt32(TmpBuffer, 0);
@@ -500,8 +500,8 @@ namespace HelperUtility
 
             int structureSize = Constants.GetStructureSize(fileVersion);
 
-            long recCount = studyStream.Length / Marshal.SizeOf(structureSize);
-            byte[] mBuf = new byte[Marshal.SizeOf(structureSize)];
+            long recCount = studyStream.Length / structureSize;
+            byte[] mBuf = new byte[structureSize];
             //to read the version number of the file saved and append to the new file that will be generated
             bytelist.AddRange(BitConverter.GetBytes(fileVersion));
             for (int count = 0; count < recCount; count++)
@@ -876,6 +876,7 @@ namespace HelperUtility
         {
             string MyOption;
             int Count;
+            StrategyListing.checkedListBox1.Items.Clear();
             for (Count = 2; Count <= Studies.Length - 1; Count += 1)
             {
                 if (this.Studies[Count].isVisible && this.Studies[Count].isAssigned)
