@@ -687,8 +687,8 @@ namespace HelperUtility
 
                 for (int i = 1; i < count; i++)
                 {
-                    // The last counted bar is skipped and stays 0.
-                    if (i + 1 != count)
+                    // Every counted bar, including the last, is computed.
+                    if (i < count)
                     {
                         // On a new day both sums restart from this bar alone, so the first bar of
                         // a day equals its own typical price.
