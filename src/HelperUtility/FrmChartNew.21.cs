@@ -382,9 +382,9 @@ namespace HelperUtility
                         remaining--;
                         if (remaining == 0)
                         {
-                            // The seed average is placed one slot before period*2 because the
-                            // Wilder recursion reads bar - 1.
-                            averageIndex[period * 2 - 1] = averageIndex[period * 2] / period;
+                            // The seed average replaces the sum in slot period*2, which the
+                            // Wilder recursion reads as bar - 1 on the next bar.
+                            averageIndex[period * 2] = averageIndex[period * 2] / period;
                         }
                     }
                     else
