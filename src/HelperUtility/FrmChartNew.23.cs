@@ -747,12 +747,12 @@ namespace HelperUtility
                 {
                     if (subgraph[SelectedStudyIds[i]].PlotArea.Height < 30)
                     {
-                        subgraph[i].PlotArea = new Rectangle(0, subgraph[i].PlotArea.Y, panelMainForm.Width - RightSpace, 30);
+                        subgraph[SelectedStudyIds[i]].PlotArea = new Rectangle(0, subgraph[SelectedStudyIds[i]].PlotArea.Y, panelMainForm.Width - RightSpace, 30);
                     }
                     if (LastDragIndex != (panelMainForm.Width - RightSpace))
                     {
-                        subgraph[i].PlotArea = new Rectangle(0, subgraph[i].PlotArea.Y, panelMainForm.Width - RightSpace,
-                            subgraph[i].PlotArea.Height);
+                        subgraph[SelectedStudyIds[i]].PlotArea = new Rectangle(0, subgraph[SelectedStudyIds[i]].PlotArea.Y, panelMainForm.Width - RightSpace,
+                            subgraph[SelectedStudyIds[i]].PlotArea.Height);
                     }
                 }
                 LastDragIndex = panelMainForm.Width - RightSpace;
