@@ -756,11 +756,11 @@ namespace HelperUtility
                         {
                             if (e.Control && !e.Shift && !e.Alt)
                             {
-                                cursorPoint = Cursor.Position;
+                                cursorPoint = panelMainForm.PointToClient(Cursor.Position);
                                 int nextIndex = PixelToRecordIndex(cursorPoint.X) + 1;
                                 cursorPoint.X = GetBarXPosition(nextIndex);
 
-                                Cursor.Position = cursorPoint;
+                                Cursor.Position = panelMainForm.PointToScreen(cursorPoint);
                                 break;
                             }
                             else if (e.Control || e.Shift || e.Alt)
@@ -982,10 +982,10 @@ namespace HelperUtility
                                     FinishVerticalLine(clientPoint.X, clientPoint.Y, subgraphIndex);
                                     break;
                                 case TnewToolsValues.Andrew_Pitchfork:
-                                    // A pitchfork's points are added only while IsMouseDown is
-                                    // set. PointCount 0, 1 and 2 give the first, second and final
-                                    // point.
-                                    if (!IsMouseDown)
+                                    // A pitchfork's later points are added only while IsMouseDown
+                                    // is set. PointCount 0, 1 and 2 give the first, second and
+                                    // final point.
+                                    if (!IsMouseDown && ToolsArray[CurrToolIndex].PointsAndPitch.PointCount != 0)
                                     {
                                         break;
                                     }
