@@ -729,10 +729,10 @@ namespace HelperUtility
                     int Top = ValueToPixelY(ToolsArray[i].PointsT.Points1.YCo, ToolsArray[i].SGNo) + 10;
                     int Bottom = Top + msgSize.Height;
                     if (PointInPlotArea(location.X, location.Y, Left, Right, Top, Bottom)) {
-                        // The editor is limited to the full data range, not just the visible bars,
-                        // so any price inside the loaded history can be set.
-                        float max = DataArray.Max(record => record.High);
-                        float min = DataArray.Min(record => record.Low);
+                        // The editor covers the full data range, not just the visible bars, widened
+                        // to include the tool's own price, so any price inside the loaded history can be set.
+                        float max = Math.Max(DataArray.Max(record => record.High), ToolsArray[i].PointsT.Points1.YCo);
+                        float min = Math.Min(DataArray.Min(record => record.Low), ToolsArray[i].PointsT.Points1.YCo);
 
                         // Tag holds the tool's array index so the commit handlers know which tool
                         // to change.
