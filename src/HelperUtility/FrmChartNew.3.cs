@@ -141,15 +141,15 @@ namespace HelperUtility
 
         private void CaptureScreenToFile(string strFile)
         {
-            System.Drawing.Rectangle bounds = Bounds;
+            System.Drawing.Rectangle bounds = (Parent != null) ? Parent.RectangleToScreen(Bounds) : Bounds;
             // A zero-width or zero-height form makes the Bitmap constructor throw.
             using (Bitmap myimage = new Bitmap((int)(bounds.Width), (int)(bounds.Height)))
             {
                 using (Graphics gr = Graphics.FromImage(myimage))
                 {
                     // Bounds are in screen coordinates only when the form is top-level; a docked
-                    // content's Bounds are relative to its parent, so the copied area may not
-                    // match the window.
+                    // content's Bounds are relative to its parent, so they are mapped to screen
+                    // coordinates through the parent above.
                     gr.CopyFromScreen(new System.Drawing.Point((int)(bounds.Left), (int)(bounds.Top)), System.Drawing.Point.Empty, (bounds.Size));
                 }
                 myimage.Save(strFile, System.Drawing.Imaging.ImageFormat.Jpeg);
