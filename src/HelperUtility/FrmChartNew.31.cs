@@ -450,15 +450,15 @@ namespace HelperUtility
                             {
                                 AssignStudyToSubgraph(SGNo, frmNum, 4, Selection.StrategyUC1UpColor, Selection.StrategyUC1DownColor, Tag);
 
-                                // In this case the old source counts are raised, not lowered,
-                                // before the new indexes are written.
-                                if (Studies[frmNum].InputRec.Input1 > 4) { Studies[Studies[frmNum].InputRec.Input1 - 4].isInputCnt++; }
+                                // In this case the old source counts are lowered before the new
+                                // indexes are written.
+                                if (Studies[frmNum].InputRec.Input1 > 4) { Studies[Studies[frmNum].InputRec.Input1 - 4].isInputCnt--; }
 
-                                if (Studies[frmNum].InputRec.Input3 > 4) { Studies[Studies[frmNum].InputRec.Input3 - 4].isInputCnt++; }
+                                if (Studies[frmNum].InputRec.Input3 > 4) { Studies[Studies[frmNum].InputRec.Input3 - 4].isInputCnt--; }
 
-                                if (Studies[frmNum].InputRec.Input5 > 4) { Studies[Studies[frmNum].InputRec.Input5 - 4].isInputCnt++; }
+                                if (Studies[frmNum].InputRec.Input5 > 4) { Studies[Studies[frmNum].InputRec.Input5 - 4].isInputCnt--; }
 
-                                if (Studies[frmNum].InputRec.Input19 > 4) { Studies[Studies[frmNum].InputRec.Input19 - 4].isInputCnt++; }
+                                if (Studies[frmNum].InputRec.Input19 > 4) { Studies[Studies[frmNum].InputRec.Input19 - 4].isInputCnt--; }
 
                                 // Category combos store their selected index directly. A value
                                 // above 4 is therefore treated as a study reference the next time
@@ -494,16 +494,16 @@ namespace HelperUtility
                                 Studies[frmNum].SubInputRec.Input7 = temp2;
                                 if (temp1 > 4) { Studies[temp1 - 4].isInputCnt++; }
 
-                                if (Studies[frmNum].InputRec.Input8 > 4) { Studies[Studies[frmNum].InputRec.Input8 - 4].isInputCnt++; }
+                                if (Studies[frmNum].InputRec.Input8 > 4) { Studies[Studies[frmNum].InputRec.Input8 - 4].isInputCnt--; }
                                 Studies[frmNum].InputRec.Input8 = (ushort)Selection.StrategyProUC1.Combo_ShortSigCtg.SelectedIndex;
                                 Studies[frmNum].SubInputRec.Input8 = (ushort)Selection.InputSub8;
-                                if (Studies[frmNum].InputRec.Input10 > 4) { Studies[Studies[frmNum].InputRec.Input10 - 4].isInputCnt++; }
+                                if (Studies[frmNum].InputRec.Input10 > 4) { Studies[Studies[frmNum].InputRec.Input10 - 4].isInputCnt--; }
                                 Studies[frmNum].InputRec.Input10 = (ushort)Selection.StrategyProUC1.Combo_ShortConfCtg.SelectedIndex;
                                 Studies[frmNum].SubInputRec.Input10 = (ushort)Selection.InputSub10;
-                                if (Studies[frmNum].InputRec.Input12 > 4) { Studies[Studies[frmNum].InputRec.Input12 - 4].isInputCnt++; }
+                                if (Studies[frmNum].InputRec.Input12 > 4) { Studies[Studies[frmNum].InputRec.Input12 - 4].isInputCnt--; }
                                 Studies[frmNum].InputRec.Input12 = (ushort)Selection.StrategyProUC1.Combo_ShortExitCtg.SelectedIndex;
                                 Studies[frmNum].SubInputRec.Input12 = (ushort)Selection.InputSub12;
-                                if (Studies[frmNum].InputRec.Input20 > 4) { Studies[Studies[frmNum].InputRec.Input20 - 4].isInputCnt++; }
+                                if (Studies[frmNum].InputRec.Input20 > 4) { Studies[Studies[frmNum].InputRec.Input20 - 4].isInputCnt--; }
                                 Studies[frmNum].InputRec.Input20 = (ushort)Selection.StrategyProUC1.combo_ShortEndReCtg.SelectedIndex;
                                 Studies[frmNum].SubInputRec.Input20 = (ushort)Selection.InputSub20;
 
@@ -528,13 +528,13 @@ namespace HelperUtility
 
                                 if (Studies[frmNum].InputRec.Input15 > 4)
                                 {
-                                    Studies[Studies[frmNum].InputRec.Input15 - 4].isInputCnt++;
+                                    Studies[Studies[frmNum].InputRec.Input15 - 4].isInputCnt--;
                                 }
                                 Studies[frmNum].InputRec.Input15 = (ushort)Selection.StrategyProUC1.Combo_Entryline.SelectedIndex;
                                 Studies[frmNum].SubInputRec.Input15 = (ushort)Selection.InputSub16;
                                 if (Studies[frmNum].InputRec.Input16 > 4)
                                 {
-                                    Studies[Studies[frmNum].InputRec.Input16 - 4].isInputCnt++;
+                                    Studies[Studies[frmNum].InputRec.Input16 - 4].isInputCnt--;
                                 }
                                 Studies[frmNum].InputRec.Input16 = (ushort)Selection.StrategyProUC1.Combo_ExitLine.SelectedIndex;
                                 Studies[frmNum].SubInputRec.Input16 = (ushort)Selection.InputSub16;
@@ -811,7 +811,6 @@ namespace HelperUtility
                             }
                         case 32003:
                             {
-                                AssignStudyToSubgraph(SGNo, frmNum, 4, UpColor, DownColor, Tag);
                                 int ind = -1;
                                 // Search starts at index 2, matching the lowest slot that feed
                                 // counts refer to. This study needs a visible, assigned 32002
@@ -827,11 +826,13 @@ namespace HelperUtility
                                 if (ind == -1)
                                 {
                                     System.Windows.Forms.MessageBox.Show("Add this study at last", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
-                                    // This returns after the study is already assigned to the
-                                    // subgraph, so the width update, list refresh and panel clear
-                                    // below are skipped.
+                                    // This returns before the study is assigned to the subgraph,
+                                    // refreshing the list and clearing the panel first.
+                                    StudyManagerForm.ManageStudyArrayDisplay(Studies);
+                                    ClearPanel();
                                     return;
                                 }
+                                AssignStudyToSubgraph(SGNo, frmNum, 4, UpColor, DownColor, Tag);
                                 break;
                             }
                         case 28007:
@@ -2040,6 +2041,13 @@ namespace HelperUtility
                         case 28001:
                         case 28002:
                             {
+                                int pickedInputs = (Selection.Input1 > 4 ? 1 : 0) + (Selection.Input2 > 4 ? 1 : 0) + (Selection.Input3 > 4 ? 1 : 0) + (Selection.Input4 > 4 ? 1 : 0) + (Selection.Input5 > 4 ? 1 : 0) + (Selection.Input6 > 4 ? 1 : 0) + (Selection.Input7 > 4 ? 1 : 0) + (Selection.Input8 > 4 ? 1 : 0);
+                                if (pickedInputs < 2)
+                                {
+                                    System.Windows.Forms.MessageBox.Show("Select at least two studies as inputs", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+                                    StudyManagerForm.ManageStudyArrayDisplay(Studies);
+                                    return;
+                                }
                                 // Before recounting, every old source is released by value above 4
                                 // (including Studies[1] here) and every new one is raised.
                                 AssignStudyToSubgraph(SGNo, frmNum, 6, UpColor, DownColor, Tag);
@@ -2086,9 +2094,8 @@ namespace HelperUtility
                                 // Reserved2 keeps Input10 as a byte. Convert.ToByte throws above
                                 // 255.
                                 Studies[frmNum].Reserved2 = System.Convert.ToByte(Studies[frmNum].InputRec.Input10);
-                                // Fewer than two study inputs stops here. Input types, series
-                                // width, list refresh and panel clear are all skipped, while the
-                                // counts above stay changed.
+                                // Fewer than two study inputs is already turned away above,
+                                // before the slot is assigned or any count changes.
                                 if (Studies[frmNum].InputCount < 2)
                                 {
                                     return;
@@ -2156,17 +2163,17 @@ namespace HelperUtility
                                 if (Studies[frmNum].InputRec.Input2 - 4 > 1) { Studies[Studies[frmNum].InputRec.Input2 - 4].isInputCnt--; }
                                 Studies[frmNum].InputRec.Input2 = (ushort)Selection.Input2;
                                 Studies[frmNum].SubInputRec.Input2 = (ushort)Selection.InputSub2;
-                                ExchangeCodes = Selection.UC1.Input1.Text.Split('|');
+                                ExchangeCodes = Selection.UC1.Input4.Text.Split('|');
                                 if (ExchangeCodes.Length > 1) { Studies[System.Convert.ToInt32(ExchangeCodes[0])].isInputCnt++; }
                                 if (Studies[frmNum].InputRec.Input3 - 4 > 1) { Studies[Studies[frmNum].InputRec.Input3 - 4].isInputCnt--; }
                                 Studies[frmNum].InputRec.Input3 = (ushort)Selection.Input4;
                                 Studies[frmNum].SubInputRec.Input3 = (ushort)Selection.InputSub4;
-                                ExchangeCodes = Selection.UC1.Input2.Text.Split('|');
+                                ExchangeCodes = Selection.UC1.Input7.Text.Split('|');
                                 if (ExchangeCodes.Length > 1) { Studies[System.Convert.ToInt32(ExchangeCodes[0])].isInputCnt++; }
                                 if (Studies[frmNum].InputRec.Input4 - 4 > 1) { Studies[Studies[frmNum].InputRec.Input4 - 4].isInputCnt--; }
                                 Studies[frmNum].InputRec.Input4 = (ushort)Selection.Input7;
                                 Studies[frmNum].SubInputRec.Input4 = (ushort)Selection.InputSub7;
-                                ExchangeCodes = Selection.UC1.Input2.Text.Split('|');
+                                ExchangeCodes = Selection.UC1.Input8.Text.Split('|');
                                 if (ExchangeCodes.Length > 1) { Studies[System.Convert.ToInt32(ExchangeCodes[0])].isInputCnt++; }
                                 if (Studies[frmNum].InputRec.Input5 - 4 > 1) { Studies[Studies[frmNum].InputRec.Input5 - 4].isInputCnt--; }
                                 Studies[frmNum].InputRec.Input5 = (ushort)Selection.Input8;
