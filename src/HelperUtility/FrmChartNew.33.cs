@@ -205,11 +205,11 @@ namespace HelperUtility
 				index++;
 			}
 			this.CalculateSMA(studyIndex, outputColumn, this.Studies[studyIndex].Stoch.KSlow, 0, closeFromLow);
-			// This copies the local closeFromLow array after the smoothing call, so
-			// smoothedCloseFromLow holds whatever closeFromLow contains at this point.
-			Array.Copy(closeFromLow, smoothedCloseFromLow, smoothedCloseFromLow.Length);
+			// This copies the smoothed output column after the smoothing call, so
+			// smoothedCloseFromLow holds the smoothed close-minus-low values.
+			Array.Copy(this.StudyArrRec[studyIndex].StudyArr2[outputColumn].Data, smoothedCloseFromLow, smoothedCloseFromLow.Length);
 			this.CalculateSMA(studyIndex, outputColumn, this.Studies[studyIndex].Stoch.KSlow, 0, highLowRange);
-			Array.Copy(highLowRange, smoothedRange, smoothedRange.Length);
+			Array.Copy(this.StudyArrRec[studyIndex].StudyArr2[outputColumn].Data, smoothedRange, smoothedRange.Length);
 			for (int k = 0; k < count; k++)
 			{
 				// A flat range, where high equals low, yields 0 instead of a division by zero.
@@ -692,9 +692,10 @@ namespace HelperUtility
 			for (int i = 0; i < count; i++)
 			{
 				float range = this.DataArray[i].High - this.DataArray[i].Low;
-				float highToClose = this.DataArray[i].High - this.DataArray[i].Close;
-				float lowToClose = this.DataArray[i].Low - this.DataArray[i].Close;
-				// For example, with high 12, low 10 and close 11, the result is max(2, 1, -1) = 2.
+				int prev = i > 0 ? i - 1 : i;
+				float highToClose = Math.Abs(this.DataArray[i].High - this.DataArray[prev].Close);
+				float lowToClose = Math.Abs(this.DataArray[i].Low - this.DataArray[prev].Close);
+				// For example, with high 12, low 10 and a previous close of 8, the result is max(2, 4, 2) = 4.
 				result[i] = Math.Max(Math.Max(range, highToClose), lowToClose);
 			}
 			return result;
