@@ -331,14 +331,14 @@ namespace HelperUtility
                     // The slot is reset to a new DrawingTools rather than removed, so array
                     // positions of other tools stay valid for Lines[].ToolArrLocation.
                     ToolsArray[i] = new DrawingTools();
-                    // Only the first line whose ToolNum equals the array index is removed; the
-                    // break keeps the loop from skipping an element after RemoveAt.
+                    // Every line whose ToolArrLocation equals the array index is removed; stepping
+                    // back keeps the loop from skipping an element after RemoveAt.
                     for (int LinesCounter = 0; LinesCounter < Lines.Count; LinesCounter++)
                     {
-                        if (Lines[LinesCounter].ToolNum == i)
+                        if (Lines[LinesCounter].ToolArrLocation == i)
                         {
                             Lines.RemoveAt(LinesCounter);
-                            break;
+                            LinesCounter--;
                         }
                     }
                     // After removal each remaining line's ToolNum is refreshed from the tool at
@@ -363,10 +363,10 @@ namespace HelperUtility
                     ToolsArray[i] = new DrawingTools();
                     for (int LinesCounter = 0; LinesCounter < Lines.Count; LinesCounter++)
                     {
-                        if (Lines[LinesCounter].ToolNum == i)
+                        if (Lines[LinesCounter].ToolArrLocation == i)
                         {
                             Lines.RemoveAt(LinesCounter);
-                            break;
+                            LinesCounter--;
                         }
                     }
                     for (int LinesCounter = 0; LinesCounter < Lines.Count; LinesCounter++)
