@@ -19,7 +19,7 @@ namespace HelperUtility
             cumulativeQty = 0;
             int IParam;
             int BarIndex = DataBarCnt - 1;
-            int BarTick = GetBarIndex(DataArray[BarIndex].TradeDate);
+            int BarTick = DataBarCnt > 0 ? GetBarIndex(DataArray[BarIndex].TradeDate) : -1;
             // With at most one stored bar, BarIndex and BarTick are reset to -1. The first trade
             // then fails the slot comparison, and BarIndex++ writes it to slot 0.
             if (DataBarCnt <= 1)
@@ -489,7 +489,7 @@ namespace HelperUtility
                         else if (CorpActions[i].CAType == 'M')
                         {
                             //merger
-                            factor = (Single)Convert.ToDecimal(CorpActions[i].OldQty) / (CorpActions[i].OldQty * CorpActions[i].NewQty);
+                            factor = (Single)Convert.ToDecimal(CorpActions[i].OldQty) / (CorpActions[i].OldQty + CorpActions[i].NewQty);
                         }
                         else if (CorpActions[i].CAType == 'D')
                         {
