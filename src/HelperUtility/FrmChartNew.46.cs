@@ -323,9 +323,9 @@ namespace HelperUtility
                 return;
             }
             // StudyCnt acts as a usage count. Each call that shows the pane adds one, and each
-            // call that hides it removes one, never going below 0. A positive count keeps the pane
-            // visible even when ShowVolumeBars is off.
-            if (ShowVolumeBars == true || subgraph[1].StudyCnt > 0)
+            // call that hides it removes one, never going below 0. With ShowVolumeBars off, the
+            // pane stays visible only while other studies still count on it.
+            if (ShowVolumeBars == true)
             {
                 subgraph[1].isVisible = true;
                 subgraph[1].StudyCnt++;
@@ -333,10 +333,10 @@ namespace HelperUtility
             }
             else
             {
-                subgraph[1].isVisible = false;
                 // The pre-decrement changes StudyCnt, and the result is assigned back, so the
                 // count drops by exactly one. A count of 0 stays 0.
                 subgraph[1].StudyCnt = (subgraph[1].StudyCnt > 0) ? --subgraph[1].StudyCnt : 0;
+                subgraph[1].isVisible = subgraph[1].StudyCnt > 0;
                 Studies[1].isVisible = false;
             }
         }
