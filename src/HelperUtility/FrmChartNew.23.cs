@@ -708,7 +708,7 @@ namespace HelperUtility
                             subgraph[SelectedStudyIds[DraggedSubgraphIndex]].PlotArea.Y - Delta, panelMainForm.Width - RightSpace,
                             subgraph[SelectedStudyIds[DraggedSubgraphIndex]].PlotArea.Height + Delta);
                         SGLines[DraggedLineIndex] = new GraphLine(0, subgraph[SelectedStudyIds[DraggedSubgraphIndex - 1]].PlotArea.Y,
-                            panelMainForm.Width - RightSpace, subgraph[SelectedStudyIds[DraggedSubgraphIndex - 1]].PlotArea.Height - Delta,
+                            panelMainForm.Width - RightSpace, subgraph[SelectedStudyIds[DraggedSubgraphIndex - 1]].PlotArea.Y,
                             SelectedStudyIds[DraggedSubgraphIndex], 118, DraggedLineIndex, EnumRemarks.SubGraph);
                     }
                     else
@@ -731,7 +731,7 @@ namespace HelperUtility
                             subgraph[SelectedStudyIds[DraggedSubgraphIndex]].PlotArea.Y - Delta, panelMainForm.Width - RightSpace,
                             subgraph[SelectedStudyIds[DraggedSubgraphIndex]].PlotArea.Height + Delta);
                         SGLines[DraggedLineIndex] = new GraphLine(0, subgraph[SelectedStudyIds[DraggedSubgraphIndex - 1]].PlotArea.Y,
-                            panelMainForm.Width - RightSpace, subgraph[SelectedStudyIds[DraggedSubgraphIndex - 1]].PlotArea.Height - Delta,
+                            panelMainForm.Width - RightSpace, subgraph[SelectedStudyIds[DraggedSubgraphIndex - 1]].PlotArea.Y,
                             SelectedStudyIds[DraggedSubgraphIndex], 118, DraggedLineIndex, EnumRemarks.SubGraph);
                         DraggedLineIndex = -1;
                     }

@@ -641,7 +641,9 @@ namespace HelperUtility
                 subgraph[iSgUnderCur].PlotArea = new Rectangle(0, subgraph[iSgUnderCur].PlotArea.Y, panelMainForm.Width - RightSpace, subgraph[iSgUnderCur].PlotArea.Height - iDiff);
                 subgraph[iSgPrevOrgPos].PlotArea = new Rectangle(0, subgraph[iSgPrevOrgPos].PlotArea.Y - iDiff, panelMainForm.Width - RightSpace, subgraph[iSgPrevOrgPos].PlotArea.Height + iDiff);
 
-                SGLines[iSgUnderCur] = new GraphLine(0, subgraph[iSgUnderCur].PlotArea.Y, panelMainForm.Width - RightSpace, subgraph[iSgUnderCur].PlotArea.Height - iDiff, iSgPrevOrgPos, 118, iSgUnderCur, EnumRemarks.SubGraph);
+                for (int i = 0; i < SGLines.Count; i++)
+                    if (SGLines[i].Toolid == 118 && SGLines[i].ToolNum == iSgPrevOrgPos)
+                        SGLines[i] = new GraphLine(0, subgraph[iSgUnderCur].PlotArea.Y, panelMainForm.Width - RightSpace, subgraph[iSgUnderCur].PlotArea.Y, iSgPrevOrgPos, 118, iSgUnderCur, EnumRemarks.SubGraph);
 
                 return;
             }
@@ -660,7 +662,9 @@ namespace HelperUtility
             subgraph[iSgUnderCur].PlotArea = new Rectangle(0, subgraph[iSgUnderCur].PlotArea.Y, panelMainForm.Width - RightSpace, subgraph[iSgUnderCur].PlotArea.Height - iDiff);
             subgraph[iSgPrevOrgPos].PlotArea = new Rectangle(0, subgraph[iSgPrevOrgPos].PlotArea.Y - iDiff, panelMainForm.Width - RightSpace, subgraph[iSgPrevOrgPos].PlotArea.Height + iDiff);
 
-            SGLines[iSgUnderCur] = new GraphLine(0, subgraph[iSgUnderCur].PlotArea.Y, panelMainForm.Width - RightSpace, subgraph[iSgUnderCur].PlotArea.Height - iDiff, iSgPrevOrgPos, 118, iSgUnderCur, EnumRemarks.SubGraph);
+            for (int i = 0; i < SGLines.Count; i++)
+                if (SGLines[i].Toolid == 118 && SGLines[i].ToolNum == iSgPrevOrgPos)
+                    SGLines[i] = new GraphLine(0, subgraph[iSgUnderCur].PlotArea.Y, panelMainForm.Width - RightSpace, subgraph[iSgUnderCur].PlotArea.Y, iSgPrevOrgPos, 118, iSgUnderCur, EnumRemarks.SubGraph);
 
 
         }
@@ -944,7 +948,7 @@ namespace HelperUtility
                     {
                         for (int c = 0; c < LineThick2; c++)
                         {
-                            PriceArray2[((p - (i)) * (LineThick2) - c)] = trend[i];
+                            PriceArray2[(p - (i)) * (LineThick2 - c)] = trend[i];
                         }
                     }
 
