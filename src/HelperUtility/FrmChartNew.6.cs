@@ -89,7 +89,7 @@ namespace HelperUtility
                     // outside its range, and the catch below handles that.
                     DateTime CADateTime = DateTime.FromOADate(CorpActions[corpActIterInd].CADate);
                     int caTimeInSeconds = Convert.ToInt32(IntellectExtensions.ToTotalSeconds(CADateTime));
-                    xIndex = FindBarIndexSafe(caTimeInSeconds);
+                    xIndex = FindBarIndexSafe(CorpActions[corpActIterInd].CADate);
                     if (xIndex < FirstVisibleRecord || xIndex > LastVisibleRecord)
                         continue;
 
