@@ -536,9 +536,8 @@ namespace HelperUtility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public FrmChartNew(char ChartType, BroadCastConverterObj bc)
         {
-            // Set before the try block, so it stays true even when construction throws part-way
-            // and the catch only logs. Code that checks it cannot tell a fully built form from a
-            // half-built one.
+            // Set before the try block; the catch resets it to false if construction throws
+            // part-way.
             IsInitialized = true;
             try
             {
@@ -591,8 +590,8 @@ namespace HelperUtility
                 // The toolbox comes from the broadcast object, so chart windows built with the
                 // same bcObj share one toolbox.
                 this.ToolBoxControl = bcObj.ChartTools;
-                // The cast throws if MdiParent is not a Form. The catch below then swallows it,
-                // and the constructor stops here.
+                // The cast throws if MdiParent is not a Form. The catch below then logs it and
+                // rethrows, and the constructor stops here.
                 ToolBoxControl.Owner = (Form)bcObj.MdiParent;
                 // The array from the line above holds only nulls until this loop fills it. Any
                 // subgraph access before the loop would hit a null element.
@@ -712,6 +711,10 @@ namespace HelperUtility
             catch (Exception ex)
             {
                 ex.Log();
+                IsInitialized = false;
+                if (bcObj != null)
+                    bcObj.BMDataOut -= new BMDataOutDelegate(OnBroadcastTick);
+                throw;
             }
         }
 
