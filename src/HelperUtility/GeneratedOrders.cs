@@ -153,7 +153,7 @@ namespace HelperUtility
             // The fixed-width character buffer is trimmed so that padding does not end up in the
             // client code.
             nAccountNo = new string(NewOrder.ClientCode).Trim();
-            if (nAccountNo.Contains("-"))
+            if (nAccountNo.Contains("|"))
             {
                 //We assign the clients's account and subaccount number with the code
                 ClientCode = nAccountNo.Split('|')[0].Trim();
