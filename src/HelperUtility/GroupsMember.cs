@@ -265,12 +265,12 @@ namespace HelperUtility
                         // When flIgnoreLargeGroup is false, every group of the given type is kept.
                         if (flIgnoreLargeGroup == false ||
                             !(
-                              Group[_i].GrName == MarketWatch.ALL30_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.A2IFN_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.XT2IFN_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.XT2IBX_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.XTINX_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.XT2NSX_GRP.ToCharArray()
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.ALL30_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.A2IFN_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.XT2IFN_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.XT2IBX_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.XTINX_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.XT2NSX_GRP.TrimEnd()
                             )
                            )
                         {
@@ -286,12 +286,12 @@ namespace HelperUtility
                     {
                         if (flIgnoreLargeGroup == false ||
                             !(
-                              Group[_i].GrName == MarketWatch.ALL30_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.A2IFN_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.XT2IFN_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.XT2IBX_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.XTINX_GRP.ToCharArray() ||
-                              Group[_i].GrName == MarketWatch.XT2NSX_GRP.ToCharArray()
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.ALL30_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.A2IFN_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.XT2IFN_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.XT2IBX_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.XTINX_GRP.TrimEnd() ||
+                              new string(Group[_i].GrName).TrimEnd() == MarketWatch.XT2NSX_GRP.TrimEnd()
                             )
                            )
                         {
