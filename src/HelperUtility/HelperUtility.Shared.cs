@@ -189,7 +189,7 @@ namespace HelperUtility
             {
                 // The extension options are stored only when the selected list entry, after
                 // trimming, is exactly "Trend Line".
-                if(listBoxTools.SelectedItem.ToString().Trim() != "Trend Line")
+                if(listBoxTools.SelectedItem == null || listBoxTools.SelectedItem.ToString().Trim() != "Trend Line")
                 {
                     return;
                 }
