@@ -373,7 +373,7 @@ namespace HelperUtility
                 hPLmPLforER = 0.0f;
 	            hPLmPL = 0.0f;
                 hPLmPL = Math.Abs(PriceLine[i] - PriceLine[i - j]);
-                for (int jj = j - 1; jj >= 0+AvgPeriod; jj--) 
+                for (int jj = j - 1; jj >= 0; jj--) 
                 {
                     hPLmPLforER = hPLmPLforER + Math.Abs(PriceLine[i - jj] - PriceLine[i - jj - 1]);
                 }
@@ -383,7 +383,7 @@ namespace HelperUtility
                 if (hPLmPLforER > 0) 
 	                hPLmPL = (float)Math.Round((hPLmPL / hPLmPLforER), Decimal);
 	            else
-                    hPLmPL = (float)Math.Round((0 / hPLmPLforER), Decimal);
+                    hPLmPL = 0.0f;
                 // For example, with ratio 0.5, fast 0.4 and slow 0.1, the factor is (0.5 * 0.3 +
                 // 0.1)^2 = 0.0625.
                 slope = (float)Math.Pow((hPLmPL * (fastEMA - slowEMA) + slowEMA), 2);
@@ -550,11 +550,11 @@ namespace HelperUtility
             BollingerBandLines = Studies.CalculateBollingerBand(AvgType, AvgPeriod, StdDev, PriceLine);
             for (int tempData = 0; tempData < PriceLine.Length; tempData++)
             {
-                if (BandPercentArray[tempData] == 0)
-                    BandPercentArray[tempData] = float.NaN;
-                // Before the bands start, both bands are 0, so 0 / 0 yields NaN there. A price of
-                // 0 against nonzero bands gives a negative value.
+                // Before the bands start, both bands are 0, and a zero band width is shown as NaN
+                // there. A price of 0 against nonzero bands gives a negative value.
                 BandPercentArray[tempData] = (PriceLine[tempData] - BollingerBandLines[1][tempData]) / (BollingerBandLines[0][tempData] - BollingerBandLines[1][tempData]);
+                if (BollingerBandLines[0][tempData] == BollingerBandLines[1][tempData])
+                    BandPercentArray[tempData] = float.NaN;
             }
             return BandPercentArray;
         }
