@@ -510,7 +510,7 @@ namespace HelperUtility
         {
             byte Code = 0;
             // The switch is on the upper-cased name, so only the all-capital labels can match. For
-            // example, "Special" becomes "SPECIAL", which has no case and yields 0. An unknown
+            // example, "Special" becomes "SPECIAL", which yields 67. An unknown
             // name also yields 0, the same code as OutRight.
             string CompareName = Name.ToUpper();
             switch (CompareName)
@@ -537,7 +537,10 @@ namespace HelperUtility
                     }
 
                 case "INTER MONTH":
+                case "INTER_MONTH":
+                case "INTERMONTH":
                 case "Inter_Month":
+                case "IDX PAIR":
                 case "IDX Pair":
                 case "InterMonth":
                     {
@@ -545,7 +548,9 @@ namespace HelperUtility
                         break;
                     }
 
+                case "SPECIAL":
                 case "Special":
+                case "ETF PAIR":
                 case "ETF Pair":
                     {
                         Code = 67;
@@ -1070,13 +1075,13 @@ namespace HelperUtility
                 // build up the line one column at a time
                 for (int jj = 0; jj < dgv.Columns.Count; jj++)
                 {
-                    // A null cell throws inside the try and adds nothing, not even its comma.
-                    // Later values on that row then sit one column to the left. Every line, the
+                    // A null cell throws inside the try and is written as an empty field, so
+                    // later values on that row keep their columns. Every line, the
                     // header included, ends with a comma.
                     try
 
                     { stline = stline + dgv[jj, j].Value.ToString().Trim() + ","; }
-                    catch { }
+                    catch { stline = stline + ","; }
                 }
                 // write line to file
                 st.WriteLine(stline);
@@ -1147,8 +1152,8 @@ namespace HelperUtility
                                 //---> To Prevent Access Violation Issue
                                 if (DataFields.Length >= dt.Columns.Count)
                                 {
-                                    object[] temp = new object[DataFields.Length];
-                                    for (int i = 0; i < DataFields.Length; i++)
+                                    object[] temp = new object[dt.Columns.Count];
+                                    for (int i = 0; i < dt.Columns.Count; i++)
                                     {
                                         temp[i] = DataFields[i];
                                     }
@@ -1222,8 +1227,8 @@ namespace HelperUtility
                 //---> To Prevent Access Violation Issue
                 if (Objs.Length >= dt.Columns.Count)
                 {
-                    object[] temp = new object[Objs.Length];
-                    for (int j = 0; j < Objs.Length; j++)
+                    object[] temp = new object[dt.Columns.Count];
+                    for (int j = 0; j < dt.Columns.Count; j++)
                     {
                         temp[j] = Objs[j];
                     }
@@ -1566,12 +1571,16 @@ namespace HelperUtility
                 else
                 {
                     // A control target is posted with BeginInvoke only when called off its UI
-                    // thread. When already on the UI thread, that handler is not called at all.
+                    // thread. When already on the UI thread, that handler is called directly.
                     if (syncer.InvokeRequired && handler != null)
                     {
                         // BeginInvoke returns without waiting, so the handler may run after this
                         // method returns; args must stay valid until then.
                         syncer.BeginInvoke(handler, args);
+                    }
+                    else
+                    {
+                        handler.DynamicInvoke(args);
                     }
                 }
 
@@ -1800,8 +1809,8 @@ namespace HelperUtility
                 // Create the command object and select all rows from the file.
                 using (OleDbDataAdapter oledbAdapter = new OleDbDataAdapter("SELECT * FROM [" + fileNm.Replace("]", "") + "]", oledbConn))
                 {
-                    //  Create a DataTable.
-                    DT = new DataTable(fileNm);
+                    //  Use the caller's DataTable, creating one only when none was given.
+                    if (DT == null) DT = new DataTable(fileNm);
 
                     //  Fill the DataTable.
                     oledbAdapter.Fill(DT);
