@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Messaging;
+using System.Security.Principal;
 namespace HelperUtility
 {
     public class MessageReceivedEventArgs<T> : EventArgs
@@ -55,7 +56,7 @@ namespace HelperUtility
             if (!MessageQueue.Exists(path))
             {
                 MessageQueue q = MessageQueue.Create(path);
-                q.SetPermissions("EVERYONE", MessageQueueAccessRights.DeleteMessage | MessageQueueAccessRights.PeekMessage | MessageQueueAccessRights.WriteMessage, AccessControlEntryType.Set);
+                q.SetPermissions(WindowsIdentity.GetCurrent().Name, MessageQueueAccessRights.DeleteMessage | MessageQueueAccessRights.PeekMessage | MessageQueueAccessRights.WriteMessage, AccessControlEntryType.Set);
             }
         }
         #endregion
