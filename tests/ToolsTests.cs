@@ -94,10 +94,15 @@ namespace Tests
                 Control<ComboBox>(window, "Combo_Exchange").SelectedItem = TNewExchangesIntellect.NSE;
                 Control<TextBox>(window, "txtName").Text = "RELIANCE | 2885";
                 Control<TextBox>(window, "txtInterval").Text = "1";
+                var grid = Control<DataGridView>(window, "dgPndngorders");
+                // A name edited so that no code follows the '|' shows nothing.
+                Control<TextBox>(window, "txtName").Text = "RELIANCE | RELIANCE";
+                Control<Button>(window, "Btn_Show").PerformClick();
+                Assert.Equal(0, grid.RowCount);
+                Control<TextBox>(window, "txtName").Text = "RELIANCE | 2885";
                 Control<Button>(window, "Btn_Show").PerformClick();
 
                 // The history request goes to the feed; its reply rebuilds the bars, one a minute, newest first.
-                var grid = Control<DataGridView>(window, "dgPndngorders");
                 Assert.True(Pump(() => grid.RowCount == 13));
                 Assert.Equal(new[] { "14/Jun/24 09:27", "2564.60", "2564.60", "2563.87", "2563.87", "890", "22.82", "2564.26" },
                     grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));

@@ -154,7 +154,10 @@ namespace HelperUtility
             var data = txtName.Text.Split('|');
             if (data.Length < 2)
                 return;
-            ShowMarketMovement(exch, Convert.ToInt32(data[1]));
+            int code;
+            if (!int.TryParse(data[1], out code))
+                return;
+            ShowMarketMovement(exch, code);
         }
 
         internal void ShowMarketMovement(char Exch, int Code)
@@ -291,10 +294,10 @@ namespace HelperUtility
                                 else diffQty = 0;
                                 _mmData[cntr].Qty = diffQty + _mmData[cntr].Qty;
                                 _mmData[cntr].TradedValue += _exchData[_exch].ScripData[_scrip].TradeArray[k].Rate * diffQty;
-                                // A tick that adds no volume leaves the bar's average as the
-                                // previous bar's average instead of dividing by the bar's
+                                // A tick that adds no volume leaves the bar's average as it
+                                // was instead of dividing by the bar's
                                 // quantity.
-                                _mmData[cntr].AvgPrice = diffQty != 0 ? _mmData[cntr].TradedValue / _mmData[cntr].Qty : _mmData[cntr - 1].AvgPrice; // Avg Price
+                                _mmData[cntr].AvgPrice = diffQty != 0 ? _mmData[cntr].TradedValue / _mmData[cntr].Qty : _mmData[cntr].AvgPrice; // Avg Price
                             }
                             // The last running total is remembered as is, so the next entry's
                             // increase is measured from it.
