@@ -139,9 +139,13 @@ namespace Tests
 
                 var window = host.Open(new OIMarketMovement(hub));
                 Control<ComboBox>(window, "cmbExchange").SelectedItem = TNewExchangesIntellect.NSEFO;
+                var grid = Control<DataGridView>(window, "chartSOpenInt");
+                // A contract edited so that no code follows the '|' shows nothing.
+                Control<TextBox>(window, "txtScrip").Text = "RELIANCE 27 Jun 2024 Future | Future";
+                Control<Button>(window, "btnShow").PerformClick();
+                Assert.Equal(0, grid.RowCount);
                 Control<TextBox>(window, "txtScrip").Text = "RELIANCE 27 Jun 2024 Future | 35001";
                 Control<Button>(window, "btnShow").PerformClick();
-                var grid = Control<DataGridView>(window, "chartSOpenInt");
                 Assert.True(Pump(() => grid.RowCount > 0));
                 Assert.True(grid.RowCount < 11);
 

@@ -131,8 +131,10 @@ namespace HelperUtility
             string[] strScDetails = txtScrip.Text.Split(new char[] { '|' });
             if (strScDetails.Length < 2) return;
 
-            // Convert.ToInt32 accepts the spaces around the code that the " | " separator leaves.
-            ShowMarketMovement(Exch, Convert.ToInt32(strScDetails[1]));
+            // int.TryParse accepts the spaces around the code that the " | " separator leaves.
+            int nCode;
+            if (!int.TryParse(strScDetails[1], out nCode)) return;
+            ShowMarketMovement(Exch, nCode);
         }
 
         internal void ShowMarketMovement(char Exch, int Code)
