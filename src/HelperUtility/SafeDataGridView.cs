@@ -91,8 +91,8 @@ namespace HelperUtility
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			// A paint exception is logged and the grid repaints after SetPaintStyle changes its
-			// style, instead of the exception leaving the control unusable.
+			// A paint exception is logged and the grid repaints after SetPaintStyle clears its
+			// paint exception state, instead of the exception leaving the control unusable.
 			try
 			{
 				base.OnPaint(e);
@@ -109,15 +109,22 @@ namespace HelperUtility
 		private void SetPaintStyle(Control control)
 		{
 			Type controlType = typeof(Control);
-			string memberName = "SetStyle";
+			string memberName = "SetState";
 			BindingFlags bindingAttr = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod;
 			Binder binder = null;
 			Control target = control;
 			object[] array = new object[2];
-			// Calls the non-public Control.SetStyle with this style flag turned off.
+			// Calls the non-public Control.SetState with this state flag turned off.
 			array[0] = 0x400000;
 			array[1] = false;
-			controlType.InvokeMember(memberName, bindingAttr, binder, target, array);
+			try
+			{
+				controlType.InvokeMember(memberName, bindingAttr, binder, target, array);
+			}
+			catch (MissingMethodException)
+			{
+				// Mono's Control has no SetState and keeps no paint exception state to clear.
+			}
 		}
 	}
 }
