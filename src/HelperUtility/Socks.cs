@@ -25,6 +25,7 @@ namespace HelperUtility
         int _reconnectionCountCharts;//Count Of Reconnections For Server For Charts
         internal bool WriteRequestLog = true;
         bool _isReconnectionOccuring;
+        bool _isMcastJoined;
         private System.ComponentModel.IContainer components;
         internal Ipport IQSSoc;
         private Mcast IQSMcastSoc;
@@ -54,7 +55,7 @@ namespace HelperUtility
         }
         public bool isIQSConnected { get { return IQSSoc.Connected; } }
         public bool isStrategyServerConnected { get { return StratgyServerSoc.Connected; } }
-        public bool isIQSMcastActive { get { return IQSMcastSoc.Active; } }
+        public bool isIQSMcastActive { get { return _isMcastJoined; } }
         public bool isServerForChartsConnected { get { return SockCharts.Connected; } }
         public void assignLogindetail(IClientInfoToIQSRecord logrec)
         {
@@ -128,8 +129,10 @@ namespace HelperUtility
             _UdpDataOut = dOut;
             // Disconnect comes first so calling this again moves the feed to the new group or port
             // and does not leave the old one open.
+            _isMcastJoined = false;
             _UdpMcast.Disconnect();
             _UdpMcast.Connect(IP, Port);
+            _isMcastJoined = true;
         }
         public void ConnectToIQSUdp(int Port, BytesOutDelegate dOut)
         {
