@@ -334,14 +334,15 @@ namespace Tests
                 var watch = host.Open(new SpreadWatch(hub));
 
                 // The group is picked in the group window; the group's scrip and its future are subscribed.
-                host.AnswerModal(picker =>
+                Func<Form, bool> pickNifty = picker =>
                 {
                     var groups = Control<DataGridView>(picker, "gvGroupSelGrid");
                     int row = groups.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[0].Value) == "NIFTY").Index;
                     picker.GetType().GetMethod("gvGroupSelGrid_CellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(picker, new object[] { groups, new DataGridViewCellEventArgs(0, row) });
                     return true;
-                });
+                };
+                host.AnswerModal(pickNifty);
                 Control<Button>(watch, "btnGroupSelect").PerformClick();
                 var grid = Control<DataGridView>(watch, "gvSelectedScripsInfo");
                 Assert.Equal("NIFTY", Control<TextBox>(watch, "txtGrMem").Text);
@@ -352,6 +353,18 @@ namespace Tests
                 Control<Button>(watch, "btnSelect").PerformClick();
                 Assert.Equal(new object[] { 2563.87f, 3015.64f, 2563.87f - 3015.64f }, new[] { "Fut-LTP", "Opt-LTP", "Opt-PL" }.Select(c => grid[c, 0].Value));
                 Assert.Equal("27-Jun-2024", grid["Expiry1Date", 0].Value);
+
+                // Picked with two scrips, then again once it holds no valid scrip: the grid is
+                // empty and Apply fills nothing.
+                hub.ExchData[0].GroupWiseMS[0].ScPos = new[] { hub.ExchData[0].LocateScripByCode(2885), hub.ExchData[0].LocateScripByCode(11536) };
+                host.AnswerModal(pickNifty);
+                Control<Button>(watch, "btnGroupSelect").PerformClick();
+                Assert.Equal(2, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                hub.ExchData[0].GroupWiseMS[0].ScPos = new[] { -1 };
+                host.AnswerModal(pickNifty);
+                Control<Button>(watch, "btnGroupSelect").PerformClick();
+                Control<Button>(watch, "btnSelect").PerformClick();
+                Assert.Equal(0, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
             }
         }
 

@@ -570,9 +570,10 @@ namespace HelperUtility
             FType = Convert.ToByte(groupType);
             GCode = groupCode; GName = groupName;
 
-            // The grid is cleared, but BCastDataInfo is not. It is resized to the new row count as
-            // rows are added, so existing entries are overwritten in place from index 0.
+            // The grid and BCastDataInfo are both cleared. BCastDataInfo is resized to the new row
+            // count as rows are added, so it always matches the grid.
             gvSelectedScripsInfo.Rows.Clear();
+            BCastDataInfo = new WatchRow[0];
             int GRInd; int SCInd;
             for (int j = 0; j < ExData.Length; j++)
             {
