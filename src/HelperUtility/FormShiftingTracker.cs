@@ -567,8 +567,9 @@ namespace HelperUtility
         {
             gridView2.SaveLayoutToXml(gridLayoutFilPathChild);
             gridView1.SaveLayoutToXml(gridLayoutFilPath);
-            // Closing is cancelled and the form hidden, so the tables, event handlers and this
-            // instance stay alive; layouts are saved on each close.
+            // A user close is cancelled and the form hidden, so the tables, event handlers and this
+            // instance stay alive; any other close really closes it. Layouts are saved on each close.
+            if (e.CloseReason != CloseReason.UserClosing) return;
             e.Cancel = true;
             Hide();
             if (Owner != null) Owner.Select();

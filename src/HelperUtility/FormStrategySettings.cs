@@ -1699,11 +1699,13 @@ namespace HelperUtility
 		}
 		#endregion
 		/// <summary>
-		/// Closing is cancelled and the form only hidden. The same instance, with the user's
-		/// values, stays alive to be shown again and read by its owner.
+		/// A user close is cancelled and the form only hidden. The same instance, with the user's
+		/// values, stays alive to be shown again and read by its owner. Any other close really
+		/// closes it.
 		/// </summary>
 		private void FormArguments_Closing(object sender, FormClosingEventArgs e)
 		{
+			if (e.CloseReason != CloseReason.UserClosing) return;
 			e.Cancel = true;
 			this.Hide();
 		}

@@ -142,7 +142,11 @@ namespace HelperUtility
         private void Form_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Cancelling the close and hiding keeps this instance and its grid contents alive, so
-            // the owner can show it again. Because of this, closing never disposes the form.
+            // the owner can show it again. Because of this, closing by the user never disposes the form.
+            if (e.CloseReason != CloseReason.UserClosing)
+            {
+                return;
+            }
             e.Cancel = true;
             base.Hide();
         }

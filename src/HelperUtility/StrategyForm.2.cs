@@ -316,8 +316,10 @@ namespace HelperUtility
             // settings path's stg folder.
             Directory.CreateDirectory(BroadCastConverterObj.SettingPath + "stg");
             GridView.SaveLayoutToXml(LayoutFilePath);
-            // Closing is cancelled and the form is only hidden, so the instance, its grids and its
-            // socket handler stay alive for reuse.
+            // A user close is cancelled and the form is only hidden, so the instance, its grids and
+            // its socket handler stay alive for reuse; any other close really closes it.
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             Hide();
             // Focus goes back to the owner only when one is set.

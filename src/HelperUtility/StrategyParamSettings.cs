@@ -51,9 +51,10 @@ namespace HelperUtility
 
         private void StrategyParamSettings_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Cancelling the close and hiding the window keeps the grid rows and edits, so the
-            // same instance can be shown again. The selection is cleared first so no highlighted
-            // row carries over.
+            // Cancelling a user close and hiding the window keeps the grid rows and edits, so the
+            // same instance can be shown again; any other close really closes it. The selection is
+            // cleared first so no highlighted row carries over.
+            if (e.CloseReason != CloseReason.UserClosing) return;
             dataGridView2.ClearSelection(); e.Cancel = true; this.Hide(); return;
         }
 

@@ -485,8 +485,9 @@ private void FrmAlerts_FormClosing(object sender, FormClosingEventArgs e)
 {
     try
     {
-        // Closing is cancelled and the form is hidden instead, so the form and its feed handler
-        // stay alive and alerts keep firing.
+        // A user close is cancelled and the form is hidden instead, so the form and its feed
+        // handler stay alive and alerts keep firing; any other close really closes it.
+        if (e.CloseReason != CloseReason.UserClosing) return;
         e.Cancel = true;
         this.Hide();
         if (this.Owner != null)
