@@ -155,12 +155,11 @@ namespace HelperUtility
                 }
                 else
                 {
-                    // Entries outside section 0 add one to the total per ScripInfo element, but
-                    // each element's received flag is read from ScripInfo[0]. So the whole entry
-                    // moves as one block, e.g. 3 elements count as 0 or 3 received together.
+                    // Entries outside section 0 add one to the total per ScripInfo element, and
+                    // each element's received flag is read from that element.
                     for (int comLoop = 0; comLoop < StudyRecords[i].ScripInfo.Length; comLoop++)
                     {
-                        if (StudyRecords[i].ScripInfo[0].IDayHistoryRecvd || StudyRecords[i].ScripInfo[0].EODHistoryRecvd)
+                        if (StudyRecords[i].ScripInfo[comLoop].IDayHistoryRecvd || StudyRecords[i].ScripInfo[comLoop].EODHistoryRecvd)
                         {
                             scripRecieved = scripRecieved + 1;
                         }
