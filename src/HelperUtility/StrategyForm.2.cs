@@ -447,9 +447,10 @@ namespace HelperUtility
                             }
                         }
                     }
-                    // After a day-history reply the whole buffer is cleared, not only this reply,
-                    // so the loop condition fails and the method returns.
-                    ReceiveBuffer.Clear();
+                    // After a day-history reply only this reply is consumed, so any replies
+                    // buffered behind it are handled on the next pass of the loop.
+                    int histLen = (int)replySize;
+                    ReceiveBuffer.Read(new byte[histLen], histLen);
                     LoadIntradayHistory();
                 }
                 else
