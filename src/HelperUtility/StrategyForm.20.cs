@@ -20,7 +20,7 @@ namespace HelperUtility
             #region "Initial Validations"
 
             // Only a click in column 5 applies settings. Every other column is ignored.
-            if (e.ColumnIndex != 5)
+            if (e.ColumnIndex != 5 || e.RowIndex < 0)
             {
                 return;
             }
@@ -121,6 +121,11 @@ namespace HelperUtility
             int gDataCount = 0;
 
             int CurrentRow = GridView.FocusedRowHandle;
+
+            if ((CurrentRow < 0) || (CurrentRow >= GridView.RowCount))
+            {
+                return;
+            }
 
             // CurrentStrategyIndex maps the visible row to its index in StudyRecords. Sorting or
             // filtering the view can change row handles but not this index.
@@ -263,6 +268,11 @@ namespace HelperUtility
             HighlightButton(ExecuteButton);
             
             int gDataCount = 0;
+
+            if (DailyGrid.CurrentRow == null)
+            {
+                return;
+            }
 
             int CurrentRow = DailyGrid.CurrentRow.Index;
 
