@@ -754,7 +754,7 @@ namespace HelperUtility
                                     }
                                     else if (paramIndex == 2)
                                     {
-                                        StudyRecords[studyIndex].SubStudies[subIndex].SubStudy.Gen.Single1 = Convert.ToInt32(fields[column]);
+                                        StudyRecords[studyIndex].SubStudies[subIndex].SubStudy.Gen.Single1 = Convert.ToSingle(fields[column]);
                                         column++;
                                     }
                                     else if (paramIndex == 3)
