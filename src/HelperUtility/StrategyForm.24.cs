@@ -450,7 +450,7 @@ namespace HelperUtility
             {
                 if (StudyRecords[i].StrategyType != strgtype)
                 {
-                    return;
+                    continue;
                 }
                 if (StudyRecords[i].ScripInfo[0].CurExch == ScripExch && StudyRecords[i].ScripInfo[0].CurCode == ScripCode)
                 {
