@@ -298,7 +298,15 @@ namespace HelperUtility
                 if (!File.Exists(strFileName)) return;
                 filePathTextBox.Text = strFileName;
                 TGSMasterSheetDataTable = new DataTable();
-                TGSMasterSheetDataTable = TGSMasterSheetDataTable.LoadFromFile(strFileName);
+                try
+                {
+                    TGSMasterSheetDataTable = TGSMasterSheetDataTable.LoadFromFile(strFileName);
+                }
+                catch (IOException)
+                {
+                    MessageBox.Show(
+                        @"This File is being used by another program. Close the other program and try again.");
+                }
             }
             fileDialog.Multiselect = true;
         }
