@@ -63,9 +63,7 @@ public partial class StrategyForm : DockContent
                     // the grid has at least that many rows.
                     for (int i = 0; i < this.StudyRecords.Length; i++)
                     {
-                        // This call throws NullReferenceException on an empty cell before the null
-                        // test on the next line runs. The catch then reports a mismatch.
-                        this.ResultsGrid[1, i].Value.ToString();
+                        // An empty cell is skipped by this null test.
                         if ((this.ResultsGrid[1, i].Value != null) && (this.ResultsGrid[1, i].Value.ToString().Trim() != ""))
                         {
                             // The file being probed is "<prefix>_<column 1 value>.alf" in the
@@ -122,9 +120,10 @@ public partial class StrategyForm : DockContent
                     for (int i = 0; i < strArray.Length; i++)
                     {
                         // Each line needs at least four comma-separated fields: mode tag in field
-                        // 1, start time in 2, end time in 3. A shorter line throws
-                        // IndexOutOfRangeException, and nothing in this method catches it.
+                        // 1, start time in 2, end time in 3. A shorter line is skipped.
                         string[] strArray2 = strArray[i].Split(new char[] { ',' });
+                        if (strArray2.Length < 4)
+                            continue;
                         // An unknown tag is ignored. If a tag repeats, the last line with that tag
                         // wins, because each match overwrites the same fields.
                         if (strArray2[1] == "OFFLINE")
@@ -204,12 +203,12 @@ public partial class StrategyForm : DockContent
                                     break;
                                 }
                             }
-                            // When any studies are already loaded, only files whose second token
-                            // is in LoadedStudies are loaded. The radio mode is not consulted on
-                            // this path.
+                            // When a non-tradable list has been loaded, only files whose second
+                            // token is not in LoadedStudies are loaded. The radio mode is not
+                            // consulted on this path.
                             if (this.LoadedStudies.Count > 0)
                             {
-                                if (this.LoadedStudies.Contains(fileNameOnly[1]) && scripNotPresentInStudyLocalGrid)
+                                if (!this.LoadedStudies.Contains(fileNameOnly[1]) && scripNotPresentInStudyLocalGrid)
                                 {
                                     this.LoadStudyFile(fileNames[j], 0);
                                 }
@@ -427,6 +426,8 @@ public partial class StrategyForm : DockContent
         private  void OnStrategyGridCellClick(object sender, DataGridViewCellEventArgs e)
         {
             int row = e.RowIndex;
+            if (row < 0)
+                return;
             // The hidden index column holds the position in StudyRecords, not the grid row number.
             // Sorting the grid does not break the mapping.
             int studyIndex = Convert.ToInt32(this.strategyGrid.Rows[row].Cells[StringResources.Strings.KX0HrYNeb(124416)].Value);
