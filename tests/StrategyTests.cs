@@ -434,6 +434,33 @@ namespace Tests
         }
 
         [Fact]
+        public void StrategyAddsOnlyTheStudiesOfScripsNotInTheNonTradableList()
+        {
+            string timings = Path.Combine(Application.StartupPath, "broadcastmsgtimings.ini");
+            File.WriteAllLines(timings, new[] { "1,PREOPEN,09:00,15:30", "2,TRADING,09:15,15:30", "3,POSTCLOSE,15:40,16:00" });
+            try
+            {
+                using (var client = new StrategyClient())
+                {
+                    var form = client.Open<StrategyForm>("&Strategy");
+                    WriteStudy(BroadCastConverterObj.ScanPath + "Pair_RELIANCE.csv", 'N', 2885);
+                    WriteStudy(BroadCastConverterObj.ScanPath + "Pair_TCS.csv", 'N', 11536);
+                    // The list's first line is its heading: TCS is not to be traded.
+                    File.WriteAllLines(BroadCastConverterObj.ScanPath.Replace('\\', '/') + "NonTradable.txt", new[] { "Symbol", "TCS" });
+                    client.Files = BroadCastConverterObj.ScanPath.Replace('\\', '/') + "NonTradable.txt";
+                    Click(form, "PreviewButton", 8);
+                    client.Files = Quoted(BroadCastConverterObj.ScanPath + "Pair_RELIANCE.csv", BroadCastConverterObj.ScanPath + "Pair_TCS.csv");
+                    Click(form, "AddButton");
+                    Assert.Equal(new[] { 2885 }, Studies(form).Select(s => s.ScripInfo[0].CurCode));
+                }
+            }
+            finally
+            {
+                File.Delete(timings);
+            }
+        }
+
+        [Fact]
         public void StrategySettingsAreReadBackWhenTheWindowIsOpenedAgain()
         {
             using (var client = new StrategyClient(false))

@@ -131,17 +131,19 @@ namespace HelperUtility
 					// The bar counts 1000 steps per selected file. Its maximum is FileNames.Length
 					// * 1000, so the value reaches the maximum only when every queued key has been
 					// removed.
-					downloadProgressBar.Value = (fileDialog.FileNames.Length - FirstSectionKeys.Count) * 1000;
+					downloadProgressBar.Value = Math.Max(downloadProgressBar.Minimum, Math.Min(downloadProgressBar.Maximum, (fileDialog.FileNames.Length - FirstSectionKeys.Count) * 1000));
 					downloadProgressBar.Update();
 				}
 				// The head of the queue is requested again after each reply. This keeps only one
 				// intraday download in flight until the list is empty, and then the bar is hidden.
-				if (FirstSectionKeys.Count > 0)
+				while (FirstSectionKeys.Count > 0)
 				{
 					Tuple<char, int> tuple = FirstSectionKeys[0];
-					ShowIntradayChart(tuple.Item1, tuple.Item2);
+					if (!ShowIntradayChart(tuple.Item1, tuple.Item2))
+						break;
+					FirstSectionKeys.Remove(tuple);
 				}
-				else
+				if (FirstSectionKeys.Count == 0)
 					downloadProgressBar.Visible = false;
 			}
 			// A reply for a scrip whose intraday bars the intraday load awaits lets the load go on
@@ -238,11 +240,11 @@ namespace HelperUtility
 						}
 					}
 					// When an exclusion list has been loaded, only files whose second name part
-					// appears in LoadedStudies are loaded. With an empty list, every new file is
+					// does not appear in LoadedStudies are loaded. With an empty list, every new file is
 					// loaded.
 					if (LoadedStudies.Count > 0)
 					{
-						if (LoadedStudies.Contains(nameParts[1]) && isNew)
+						if (!LoadedStudies.Contains(nameParts[1]) && isNew)
 						{
 							LoadStudyFile(filePath, 0);
 						}
