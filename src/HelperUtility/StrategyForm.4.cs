@@ -20,8 +20,8 @@ namespace HelperUtility
 
         /// <summary>
         /// Appends one entry to StudyRecords for the strategy file and fills it from the file. The
-        /// new entry is removed again when the metadata length is out of range or the scrip code
-        /// can't be found. The other early exits return without removing it.
+        /// new entry is removed again when the metadata length is out of range, the scrip code
+        /// can't be found or the selected expiry isn't available.
         /// </summary>
         private void LoadStudyFile(string strategyFile, int section)
         {
@@ -141,9 +141,10 @@ namespace HelperUtility
                     {
                         MessageBox.Show("Expiry Selected Is Not Available", "Expiry selected", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         fs.Close();
+                        Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
                         return;
                     }
-                    code = mExpDataBSEList.ToList()[0].Token;
+                    code = mExpDataBSEList.ToList()[SelectPosition - 1].Token;
                     // ExpiryList keeps the tokens for this symbol. Later only these tokens are
                     // accepted as 'C' roll-over contracts.
                     ExpiryList = (from exp in mExpDataBSEList
@@ -162,6 +163,7 @@ namespace HelperUtility
                     {
                         MessageBox.Show("Expiry Selected Is Not Available", "Expiry selected", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         fs.Close();
+                        Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
                         return;
                     }
                     // ExpirySelected is sorted by expiry date, so position 1 is the nearest
@@ -243,7 +245,7 @@ namespace HelperUtility
                 if (StudyRecords[index].ScripInfo[0].CurExch == 'N')
                 {
                     var cnt = 0;
-                    for (var j = 0; j < broadcastConverter.ExchData[1].ScripData.Length; j++)
+                    for (var j = 0; j < broadcastConverter.ExchData[1].ScripData.Length && cnt < RollOverExpiry.Length; j++)
                     {
                         if (StudyRecords[index].ScripInfo[0].CurCode ==
                             broadcastConverter.ExchData[1].ScripData[j].ULToken &&
@@ -304,13 +306,11 @@ namespace HelperUtility
                         RollOverExpirylist = RollOverExpirylist.OrderBy(t => t.ExpiryDate).ToList();
 
 
-                        // 'C' and 'M' keep the four nearest contracts, others three. With fewer
-                        // contracts the indexing throws and the exception is only logged.
+                        // 'C' and 'M' keep up to the four nearest contracts, others three.
                         if (StudyRecords[index].ScripInfo[0].CurExch == 'C' || StudyRecords[index].ScripInfo[0].CurExch == 'M')
                         {
-                            Array.Resize(ref RollOverExpiry, 4);
+                            Array.Resize(ref RollOverExpiry, Math.Min(4, RollOverExpirylist.Count));
                             Array.Resize(ref StudyRecords[index].ScripInfo[0].Expiry, 4);
-                            RollOverExpiry[3] = RollOverExpirylist[3];
                         }
                         else
                         {
@@ -318,9 +318,10 @@ namespace HelperUtility
                             Array.Resize(ref StudyRecords[index].ScripInfo[0].Expiry, 3);
                         }
 
-                        RollOverExpiry[0] = RollOverExpirylist[0];
-                        RollOverExpiry[1] = RollOverExpirylist[1];
-                        RollOverExpiry[2] = RollOverExpirylist[2];
+                        for (var k = 0; k < RollOverExpiry.Length; k++)
+                        {
+                            RollOverExpiry[k] = RollOverExpirylist[k];
+                        }
 
                         StudyRecords[index].ScripInfo[0].Expiry =
                             RollOverExpiry.AsEnumerable()
@@ -394,8 +395,8 @@ namespace HelperUtility
                     {
                         for (var j = 0; j < ExpMonthBSEList.Count() - 1; j++)
                         {
-                            // The loop exits at the first strictly later expiry, but the switch
-                            // always goes to list index 1.
+                            // The loop exits at the first strictly later expiry, and the switch
+                            // goes to that contract.
                             if (ExpMonthBSEList.ToList()[j].Expiry < ExpMonthBSEList.ToList()[j + 1].Expiry)
                             {
                                 StudyRecords[index].ScripInfo[0].RollOverModeOn = true;
@@ -404,11 +405,11 @@ namespace HelperUtility
 
                                 StudyRecords[index].ScripInfo[0].CurExch = StudyRecords[index].ScripInfo[0].CurExch;
 
-                                StudyRecords[index].ScripInfo[0].CurCode = ExpMonthBSEList.ToList()[1].Token;
+                                StudyRecords[index].ScripInfo[0].CurCode = ExpMonthBSEList.ToList()[j + 1].Token;
                                 StudyRecords[index].ScripInfo[0].RollOverExPos = StudyRecords[index].ScripInfo[0].ExPos;
                                 StudyRecords[index].ScripInfo[0].RollOverScPos = StudyRecords[index].ScripInfo[0].ScPos;
-                                StudyRecords[index].ScripInfo[0].ExPos = IntellectExtensions.GetExchPosOnCode(StudyRecords[index].ScripInfo[0].CurExch, ExpMonthBSEList.ToList()[1].Token);
-                                StudyRecords[index].ScripInfo[0].ScPos = broadcastConverter.ExchData[StudyRecords[index].ScripInfo[0].ExPos].LocateScripByCode(ExpMonthBSEList.ToList()[1].Token);
+                                StudyRecords[index].ScripInfo[0].ExPos = IntellectExtensions.GetExchPosOnCode(StudyRecords[index].ScripInfo[0].CurExch, ExpMonthBSEList.ToList()[j + 1].Token);
+                                StudyRecords[index].ScripInfo[0].ScPos = broadcastConverter.ExchData[StudyRecords[index].ScripInfo[0].ExPos].LocateScripByCode(ExpMonthBSEList.ToList()[j + 1].Token);
                                 break;
                             }
                         }
