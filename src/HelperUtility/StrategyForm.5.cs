@@ -85,7 +85,13 @@ namespace HelperUtility
             if (exch == 'C' || exch == 'M')
             {
                 // strtemp[2] is the third token after splitting the bare file name on '_' and '.';
-                // a name with fewer tokens throws here.
+                // a name with fewer tokens is rejected.
+                if (strtemp.Length < 3)
+                {
+                    fs.Close();
+                    Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                    return;
+                }
                 if (!Int32.TryParse(strtemp[2], out j))
                 {
                     j = 1;
@@ -174,8 +180,8 @@ namespace HelperUtility
 
             StudyRecords[j1].Section = (byte)section;
 
-            // Only section 0 fills ScripInfo here; the lines after this block index ScripInfo[0]
-            // for every section.
+            // Only section 0 fills ScripInfo here; the shift fields after this block are set
+            // for section 0 only.
             if (section == 0)
             {
                 Array.Resize(ref StudyRecords[j1].ScripInfo, 1);
@@ -186,12 +192,12 @@ namespace HelperUtility
                 StudyRecords[j1].ScripInfo[0].CurScName = new String(broadcastConverter.ExchData[StudyRecords[j1].ScripInfo[0].ExPos].ScripData[StudyRecords[j1].ScripInfo[0].ScPos].Name, 0, broadcastConverter.ExchData[StudyRecords[j1].ScripInfo[0].ExPos].ScripData[StudyRecords[j1].ScripInfo[0].ScPos].NameLength);
 
                 // For 'N', up to three non-option contracts on exchange data 1 whose underlying
-                // token equals the current code fill expr; a fourth match would overrun the
-                // three-slot array.
+                // token equals the current code fill expr; further matches are ignored so the
+                // three-slot array is not overrun.
                 if (StudyRecords[j1].ScripInfo[0].CurExch == 'N')
                 {
                     int no = 0;
-                    for (int no1 = 0; no1 < broadcastConverter.ExchData[1].ScripData.Length; no1++)
+                    for (int no1 = 0; no1 < broadcastConverter.ExchData[1].ScripData.Length && no < expr.Length; no1++)
                     {
                         if (StudyRecords[j1].ScripInfo[0].CurCode == broadcastConverter.ExchData[1].ScripData[no1].ULToken && broadcastConverter.ExchData[1].ScripData[no1].CPType <= 0)
                         {
@@ -324,12 +330,15 @@ namespace HelperUtility
 
             StudyRecords[j1].Status = TNewRunningStatus.STOPPED;
 
-            StudyRecords[j1].ScripInfo[0].ShiftedForToday = false;
+            if (section == 0)
+            {
+                StudyRecords[j1].ScripInfo[0].ShiftedForToday = false;
 
-            StudyRecords[j1].ScripInfo[0].ShiftStatus = "SHIFT";
-            StudyRecords[j1].ScripInfo[0].ShiftStatusTime = -1;
-            StudyRecords[j1].ScripInfo[0].ShiftedResultNxtPos = -1;
-            StudyRecords[j1].ScripInfo[0].ManualPublish = false;
+                StudyRecords[j1].ScripInfo[0].ShiftStatus = "SHIFT";
+                StudyRecords[j1].ScripInfo[0].ShiftStatusTime = -1;
+                StudyRecords[j1].ScripInfo[0].ShiftedResultNxtPos = -1;
+                StudyRecords[j1].ScripInfo[0].ManualPublish = false;
+            }
 
             try
             {
@@ -349,9 +358,13 @@ namespace HelperUtility
             byte[] int32 = new byte[4];
             byte[] buf;
 
-            // Skips the 4-byte leading value that LoadStudyFile2 read as the version.
-            fs.Position = 4;
+            // Skips the 4-byte leading value when LoadStudyFile2 read it as the version; an
+            // untagged file starts directly with the length prefix.
+            fs.Position = 0;
             if (fs.Length <= 0) return;
+            fs.Read(int32, 0, 4);
+            int lead = BitConverter.ToInt32(int32, 0);
+            fs.Position = (lead >= 180 && lead <= 195) ? 4 : 0;
 
             fs.Read(int32, 0, 4);
             int lastRead = 0;
@@ -413,8 +426,9 @@ namespace HelperUtility
             }
 
             // The file is rewritten in place from offset 0: version 195, a 4-byte length prefix,
-            // then a 4-byte timestamp. The original timestamp is kept when positive, otherwise the
-            // current time in seconds is written.
+            // then the timestamp block at its original length, starting with a 4-byte timestamp.
+            // The original timestamp is kept when positive, otherwise the current time in seconds
+            // is written.
             fs.Position = 0;
             fs.Write(BitConverter.GetBytes(195), 0, 4);
 
@@ -429,8 +443,9 @@ namespace HelperUtility
             }
 
             buf = BitConverter.GetBytes(Convert.ToInt32(tsp));
-            fs.Write(BitConverter.GetBytes(buf.Length), 0, 4);
-            fs.Write(buf, 0, buf.Length);
+            Array.Copy(buf, readbuf, buf.Length);
+            fs.Write(BitConverter.GetBytes(readbuf.Length), 0, 4);
+            fs.Write(readbuf, 0, readbuf.Length);
 
             fs.Write(strFTypeMem, 0, strFTypeMem.Length);
 
@@ -441,9 +456,8 @@ namespace HelperUtility
             fs.Write(oFontStyleMem, 0, oFontStyleMem.Length);
 
             length = 0;
-            // The count covers only slots 2 and up that are assigned or have Reserved5 set, but
-            // the loop below writes every slot from 2 to 149, so records after the count are still
-            // present in the file.
+            // The count covers only slots 2 and up that are assigned or have Reserved5 set, and
+            // the loop below writes only those slots, so the count matches the records written.
             for (q = 2; q < arrStr.Length; q++)
             {
                 if (arrStr[q].isAssigned || arrStr[q].Reserved5 != 0)
@@ -456,6 +470,8 @@ namespace HelperUtility
 
             for (r = 2; r < arrStr.Length; r++)
             {
+                if (!arrStr[r].isAssigned && arrStr[r].Reserved5 == 0) continue;
+
                 buf = BitConverter.GetBytes(r);
                 fs.Write(buf, 0, buf.Length);
 
