@@ -134,7 +134,7 @@ namespace HelperUtility
                             // Each series is rebuilt in full from DataArray, so Open, High, Low,
                             // Close, Qty and TradeDate always line up index for index with the
                             // bars.
-                            StudyRecords[studyIndex].ScripInfo[scripIndex].TradeDate = StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray.AsEnumerable().AsParallel()
+                            StudyRecords[studyIndex].ScripInfo[scripIndex].TradeDate = StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray.AsEnumerable().AsParallel().AsOrdered()
                                 .Select(rec => ChartProjections.Instance.GetChartTradeDate(rec)).ToArray();
                             // Distinct day numbers of positive days only, in first-seen order, so
                             // each trading day appears once however many bars it holds.
@@ -351,11 +351,13 @@ namespace HelperUtility
                                 SetIntradayRowCount(check_completed_index, currentBarData);
 
                                 // Marked as received before recursing, so the recursive pass skips
-                                // it. The outer loop then continues over entries the recursion has
-                                // already handled, which are skipped by their flags.
+                                // it. The recursive call has already handled every remaining scrip,
+                                // so this pass ends here.
                                 StudyRecords[check_completed_index].ScripInfo[i].IDayHistoryRecvd = true;
                                 /*Below call for Signal Scanner*/
                                 LoadIntradayHistory();
+                                loop_breaker = true;
+                                break;
                             }
                         }
                         if (loop_breaker)
@@ -464,18 +466,18 @@ namespace HelperUtility
                                     broadcastConverter.ShowEODChartForSignalScanner(StudyRecords[check_completed_index].ScripInfo[0].CurExch, StudyRecords[check_completed_index].ScripInfo[0].CurCode);
                                 }
 
-                                // Continues only after a download has been queued. A scrip whose
-                                // file is already current stops the loop here.
-                                if ((lbDownloadRequested == false) || ((barsTrimmed == false) && (chkMessage.Checked == true)))
+                                // Continues only when the file is already current. A scrip whose
+                                // download has just been queued stops the loop here.
+                                if ((lbDownloadRequested == true) || ((barsTrimmed == false) && (chkMessage.Checked == true)))
                                 {
                                     loop_breaker = true;
                                     break;
                                 }
                                 CommonTypes.EOD.TEODDataReplyRecord[] currentBarData = LoadEodRecords(exch, code);
                                 AppendLog(" Processing ChangeDailyPeriodicity : " + StudyRecords[check_completed_index].ScripInfo[i].CurScName);
-                                // Passes scrip index 0 rather than i, so the periodicity is
-                                // applied to the first scrip of the study.
-                                ChangeDailyPeriodicity(check_completed_index, 0, 'D', currentBarData);
+                                // Passes scrip index i, so the periodicity is
+                                // applied to this scrip of the study.
+                                ChangeDailyPeriodicity(check_completed_index, i, 'D', currentBarData);
                                 AppendLog(" Completed ChangeDailyPeriodicity : " + StudyRecords[check_completed_index].ScripInfo[i].CurScName);
                                 AppendLog(" Processing ReadCurExchData : " + StudyRecords[check_completed_index].ScripInfo[i].CurScName);
                                 ReadDailyData(check_completed_index, i);
@@ -484,6 +486,8 @@ namespace HelperUtility
                                 StudyRecords[check_completed_index].ScripInfo[i].EODHistoryRecvd = true;
                                 /*Below call for Signal Scanner*/
                                 LoadEodHistory();
+                                loop_breaker = true;
+                                break;
                             }
                         }
                         if (loop_breaker)
@@ -559,7 +563,7 @@ namespace HelperUtility
                 // local date. A negative date is stored as 0. The user name has its quotes
                 // doubled.
                 dbConnection.Consume("INSERT INTO download_metastock_end_record(user_name, exchange, script_code, tradedate) " +
-                "VALUES('" + (broadcastConverter.LoggedinUser ?? string.Empty).Replace("'", "''") + "','" + exch + "'," + IntellectExtensions.Swap(code) + "," + Math.Max(0, l_lastExistIDayDate), exch, code);
+                "VALUES('" + (broadcastConverter.LoggedinUser ?? string.Empty).Replace("'", "''") + "','" + exch + "'," + IntellectExtensions.Swap(code) + "," + Math.Max(0, l_lastExistIDayDate) + ")", exch, code);
                 // false means a download was queued and the caller should stop loading.
                 return false;
             }
@@ -599,7 +603,7 @@ namespace HelperUtility
                 // Queues the same kind of download row as the intraday check, keyed on the last
                 // end-of-day date.
                 dbConnection.Consume("INSERT INTO download_metastock_end_record(user_name, exchange, script_code, tradedate) " +
-                    "VALUES('" + (broadcastConverter.LoggedinUser ?? string.Empty).Replace("'", "''") + "','" + exch + "'," + IntellectExtensions.Swap(code) + "," + Math.Max(0, l_lastExistIDayDate), exch, code);
+                    "VALUES('" + (broadcastConverter.LoggedinUser ?? string.Empty).Replace("'", "''") + "','" + exch + "'," + IntellectExtensions.Swap(code) + "," + Math.Max(0, l_lastExistIDayDate) + ")", exch, code);
             }
 
             return true;
