@@ -121,7 +121,7 @@ namespace HelperUtility
             }
 
             // This shrinks the array from the worst-case size to the filled count.
-            Array.Resize(ref MinDataIntra, n);
+            Array.Resize(ref MinDataIntra, n + 1);
             return true;
         }
 
@@ -181,7 +181,7 @@ namespace HelperUtility
                                 cfactor = Convert.ToSingle(CorpActReplies[index].OldQty) / CorpActReplies[index].NewQty;
                                 break;
                             case 'M':
-                                cfactor = Convert.ToSingle(CorpActReplies[index].OldQty) / (CorpActReplies[index].OldQty * CorpActReplies[index].NewQty);
+                                cfactor = Convert.ToSingle(CorpActReplies[index].OldQty) / (CorpActReplies[index].OldQty + CorpActReplies[index].NewQty);
                                 break;
                             case 'D':
                                 cfactor = (float)CorpActReplies[index].Factor;
