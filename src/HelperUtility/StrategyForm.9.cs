@@ -355,9 +355,10 @@ namespace HelperUtility
                         // whatever signals holds at that point.
                         IntellectExtensions.Log(ex);
                     }
-                    // lastIndex is taken from the stored list before it grows. The old and new
-                    // reasons are therefore compared at the same trade position.
-                    int lastIndex = this.StudyRecords[studyIndex].ScripInfo[scripIndex].SignalsData.Length - 1;
+                    // lastIndex is taken from the shorter of the stored and new lists, before the
+                    // stored list grows. The old and new reasons are therefore compared at the
+                    // same trade position.
+                    int lastIndex = Math.Min(this.StudyRecords[studyIndex].ScripInfo[scripIndex].SignalsData.Length, signals.Length) - 1;
                     string oldReason = new string(this.StudyRecords[studyIndex].ScripInfo[scripIndex].SignalsData[lastIndex].Reason, 0, (int)this.StudyRecords[studyIndex].ScripInfo[scripIndex].SignalsData[lastIndex].ReasonLength);
                     string newReason = new string(signals[lastIndex].Reason, 0, (int)signals[lastIndex].ReasonLength);
                     if (signals.Length > this.StudyRecords[studyIndex].ScripInfo[scripIndex].SignalsData.Length)
@@ -561,7 +562,7 @@ namespace HelperUtility
                         // For example, a gross profit of 500 on a LongAmount of 10000 gives 5.
                         row.Append(summary.GrossProfit / StudyRecords[studyIndex].SubStudies[index].SubStudy.SRecord.LongAmount * 100).Append(separator);
                         row.Append(summary.GrossProfit / (summary.LongTradeCnt + summary.ShortTradeCnt)).Append(separator);
-                        row.Append(summary.GrossProfit / (summary.LongTradeCnt + summary.ShortTradeCnt) / summary.GrossProfit / StudyRecords[studyIndex].SubStudies[index].SubStudy.SRecord.LongAmount * 100).Append(separator);
+                        row.Append(summary.GrossProfit / (summary.LongTradeCnt + summary.ShortTradeCnt) / StudyRecords[studyIndex].SubStudies[index].SubStudy.SRecord.LongAmount * 100).Append(separator);
                         row.Append(summary.TempTradeProfit).Append(separator);
                         row.Append(summary.TempTradeProfit / StudyRecords[studyIndex].SubStudies[index].SubStudy.SRecord.LongAmount * 100).Append(separator);
                         using (StreamWriter BulkProfitabilityFileWriter_NewWriter = new StreamWriter(summaryPath.ToString(), true))
