@@ -239,7 +239,7 @@ namespace HelperUtility
                         v_8_ = Convert.ToInt32(dataGridView2[8, k].Value);
                         v_2 = Convert.ToInt32(dataGridView2[12, k].Value);
                         v_1 = Convert.ToString(dataGridView2[11, k].Value);
-                        str = id + "|" + 1 + "|" + v_8 + "|" + v_9 + "|" + v_6 + "|" + v_7 + "|" + v_8_ + "|" + v_2 + "|" + v_1;
+                        str = id + "|" + 2 + "|" + v_8 + "|" + v_9 + "|" + v_6 + "|" + v_7 + "|" + v_8_ + "|" + v_2 + "|" + v_1;
                         lines.Add(str);
                         break;
 
