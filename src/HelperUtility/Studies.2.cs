@@ -178,8 +178,8 @@ namespace HelperUtility
         internal static float[] CalculateCutLevelUp(float InputLevel, float[] DataLineArray, float[] InputDataArray)
         {
             float[] OutputDataArray;
-            // Returns null when the line has fewer elements than InputLevel.
-            if (DataLineArray.Length < InputLevel)
+            // Returns null when the line is empty.
+            if (DataLineArray.Length == 0)
                 return null;
             int length = DataLineArray.Length;
             OutputDataArray = new float[DataLineArray.Length];
@@ -232,7 +232,7 @@ namespace HelperUtility
         {
             float[] OutputDataArray;
 
-            if (DataLineArray.Length < InputLevel)
+            if (DataLineArray.Length == 0)
                 return null;
             int length = DataLineArray.Length;
             OutputDataArray = new float[DataLineArray.Length];
@@ -1201,6 +1201,8 @@ namespace HelperUtility
             // The momentum period is fixed at 9 whatever Period is. CalculateCMO returns null for
             // inputs shorter than 9.
             CMO = CalculateCMO(InArray, 9);
+            if (CMO == null)
+                return null;
 
             Int32 length = InArray.Length;
 

@@ -678,6 +678,9 @@ namespace HelperUtility
             ChandeMO2 = CalculateCMO(PriceLine, 10);
             sigma3 = StdDeviation(20, PriceLine);
             ChandeMO3 = CalculateCMO(PriceLine, 20);
+            // CalculateCMO returns null for inputs shorter than its period.
+            if (ChandeMO3 == null)
+                return null;
             for (int n = 0; n < nBars; n++)
             {
                 // Blends the three CMO lengths, each weighted by the standard deviation over the
