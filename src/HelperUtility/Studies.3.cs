@@ -762,9 +762,9 @@ namespace HelperUtility
             {
                 // The intraday number is computed only when Seconds is a whole multiple of
                 // BarSize. Otherwise 0 is returned.
+                if (BarSize == 0) { BarSize = 1; }
                 if ((Seconds % BarSize) == 0)
                 {
-                    if (BarSize == 0) { BarSize = 1; }
                     IDate = Dt % 86400 - 33300;
                     IDate = IDate / Seconds;
                 }
@@ -772,7 +772,7 @@ namespace HelperUtility
             else if (Period == 'D')
             {
                 DateTime Dtm = Dt.ToDateTime();
-                IDate = Dtm.Year * 100 + Dtm.Day;
+                IDate = Dtm.Year * 10000 + Dtm.Month * 100 + Dtm.Day;
             }
             else if (Period == 'W')
             {
@@ -1298,10 +1298,10 @@ namespace HelperUtility
             float TRHigh, TRPclose, TrLow;
             int OuterLoopBound = HighArr.Length;
 
-            // Bar 0 is seeded with its own high-low range, so the loop's zero test passes it by
-            // and never reads a close before bar 0.
+            // Bar 0 is seeded with its own high-low range and the loop starts at bar 1, so it
+            // never reads a close before bar 0.
             Range[0] = HighArr[0] - LowArr[0];
-            for (int i = 0; i < OuterLoopBound; i++)
+            for (int i = 1; i < OuterLoopBound; i++)
             {
                 if (Range[i] == 0)
                 {
@@ -1391,6 +1391,7 @@ namespace HelperUtility
                     }
                 }
             }
+            RetData[0] = OutSeries;
             return RetData;
         }
 
