@@ -32,7 +32,7 @@ namespace Tests
         /// (line 0), the average itself (sub-studies 4 and 5) as the entry and exit lines, a
         /// 100000 stake a trade, over the last 29 bars. Inputs above 5 name sub-study input - 4.
         /// </summary>
-        private static void WriteStudy(string path, char exch, int code, int maxHoldBars = 1000, char period = 'D', int barSeconds = 0)
+        private static void WriteStudy(string path, char exch, int code, int maxHoldBars = 1000, char period = 'D', int barSeconds = 0, int entryDelay = 0)
         {
             var subs = new TStudyDefinitionRecord[6];
             var pro = new TStudyDefinitionRecord { UID = 32002 };
@@ -48,6 +48,7 @@ namespace Tests
             pro.SRecord.LongAmount = 100000;
             pro.SRecord.NearQty = 1;
             pro.SRecord.MaxHoldBars = maxHoldBars;
+            pro.SRecord.EntryDelay = entryDelay;
             subs[2] = pro;
             subs[3] = new TStudyDefinitionRecord { UID = 29004 };
             subs[3].InputRec.Input1 = 1;
@@ -81,7 +82,7 @@ namespace Tests
         /// its load button hands a picked file on, and (history) their daily history fetched with
         /// "EOD data".
         /// </summary>
-        private static StrategyForm OpenStrategyWithStudy(StrategyClient client, bool history = true, int maxHoldBars = 1000, bool tcs = false)
+        private static StrategyForm OpenStrategyWithStudy(StrategyClient client, bool history = true, int maxHoldBars = 1000, bool tcs = false, int entryDelay = 0)
         {
             // The window's history database settings (any connection string).
             File.WriteAllText(client.Folder + "StrategySettingPath/RTDB.TXT", "Server=127.0.0.1" + Environment.NewLine);
@@ -92,7 +93,7 @@ namespace Tests
             foreach (var scrip in scrips)
             {
                 string file = BroadCastConverterObj.ScanPath + "PAIR_" + scrip.Key + "_1.stkD";
-                WriteStudy(file, 'N', scrip.Value, maxHoldBars);
+                WriteStudy(file, 'N', scrip.Value, maxHoldBars, entryDelay: entryDelay);
                 StrategyClient.Call(form, "LoadStudyFile", file, 0);
             }
             StrategyClient.Call(form, "LoadStrategyGrid");
@@ -188,6 +189,23 @@ namespace Tests
                 Assert.Equal(new DateTime(2024, 5, 15).ToString(), first.Cells[8].Value);
                 Assert.Equal("2627.48", first.Cells[9].Value);
                 Assert.InRange(double.Parse((string)first.Cells[11].Value), 1398.01, 1398.03);
+            }
+        }
+
+        [Fact]
+        public void StrategyEntersADayLateWithAnEntryDelayOfOneAndOnTheLastBarForItsSignal()
+        {
+            using (var client = new StrategyClient())
+            {
+                DataGridView trades = BackTest(client, OpenStrategyWithStudy(client, entryDelay: 1));
+                Assert.True(StrategyClient.WaitFor(() => trades.Rows.Count == 5));
+                // The 2024-05-14 signal buys at the next close, 2627.48; the signal on the last bar
+                // (2024-06-13) buys at that bar's close, 2553.46: 100000 buys 39 shares.
+                DataGridViewRow[] rows = trades.Rows.Cast<DataGridViewRow>().OrderBy(r => (int)r.Cells[3].Value).ToArray();
+                Assert.Equal("2627.48", rows[0].Cells[7].Value);
+                Assert.Equal(new DateTime(2024, 6, 13), rows[4].Cells[6].Value);
+                Assert.Equal("2553.46", rows[4].Cells[7].Value);
+                Assert.Equal(39, rows[4].Cells[5].Value);
             }
         }
 

@@ -360,8 +360,8 @@ namespace HelperUtility
                 return;
             }
 
-            // Any exception in the loop, such as an index pushed past the arrays by EntryDelay or
-            // ExitDelay, is logged and ends the simulation. Series values and trade records
+            // Any exception in the loop, such as an index pushed past the arrays by ExitDelay, is
+            // logged and ends the simulation. Series values and trade records
             // written up to that bar are kept.
             try
             {
@@ -930,10 +930,10 @@ namespace HelperUtility
 
                             // The position is booked at bar + EntryDelay, but the trade record,
                             // the time checks and the profit tracking all use the signal bar. A
-                            // delay that reaches past the series ends the run through the catch.
+                            // delay that reaches past the series books it on the last bar.
                             longOpen = true;
                             inLong = true;
-                            entryBar = bar + Studies[studyIndex].SRecord.EntryDelay;
+                            entryBar = Math.Min(bar + Studies[studyIndex].SRecord.EntryDelay, rates[0].Length - 1);
                             if (Studies[studyIndex].SRecord.EntryRate == 1)
                             {
                                 // EntryRate 1 fills at the entry-rate row plus slippage percent,
@@ -2293,12 +2293,12 @@ namespace HelperUtility
                         }
 
                         // Short entry. It is skipped when the indicator stop is in use and the bar
-                        // low is above the short stop. The signal is dropped and the rest of the
+                        // high is above the short stop. The signal is dropped and the rest of the
                         // bar is skipped.
                         if (shortEntryReady | shortReentry)
                         {
                             shortReentry = false;
-                            if (!noShortStop && Studies[studyIndex].SRecord.IgnoreIndicatorStop == 0 && lows[bar] > stops[1][bar])
+                            if (!noShortStop && Studies[studyIndex].SRecord.IgnoreIndicatorStop == 0 && highs[bar] > stops[1][bar])
                             {
                                 series[profitSeries].Data[bar] = runningProfit - tradeCost;
                                 shortSignal = false;
@@ -2344,7 +2344,7 @@ namespace HelperUtility
 
                             shortOpen = true;
                             inShort = true;
-                            entryBar = bar + Studies[studyIndex].SRecord.EntryDelay;
+                            entryBar = Math.Min(bar + Studies[studyIndex].SRecord.EntryDelay, rates[0].Length - 1);
                             // The short fill is the rate minus slippage, floored at the bar low.
                             // Example: 100 with Slippage 0.5 gives 99.5, raised to a low of 99.7
                             // if needed.
@@ -2707,7 +2707,7 @@ namespace HelperUtility
                             }
                             else if (Studies[studyIndex].SRecord.EntryStop == 0f)
                             {
-                                riskAmount = rates[0][entryBar] - stops[1][entryBar];
+                                riskAmount = stops[1][entryBar] - rates[0][entryBar];
                             }
                             else
                             {
@@ -2725,7 +2725,7 @@ namespace HelperUtility
                                 {
                                     breakEvenLevel = lows[bar];
                                     breakEvenReached = true;
-                                    if (!noLongStop && Studies[studyIndex].SRecord.EntryStop != 0f)
+                                    if (!noShortStop && Studies[studyIndex].SRecord.EntryStop != 0f)
                                     {
                                         if (Studies[studyIndex].SRecord.IgnoreIndicatorStop == 0)
                                         {
@@ -2736,7 +2736,7 @@ namespace HelperUtility
                                             breakEvenBase = series[stopSeries].Data[entryBar];
                                         }
                                     }
-                                    else if (noLongStop)
+                                    else if (noShortStop)
                                     {
                                         breakEvenBase = series[stopSeries].Data[entryBar];
                                     }
@@ -2807,10 +2807,9 @@ namespace HelperUtility
                             // short.
                             tradeProfit = quantity * (entryPrice - highs[bar]);
                             tradeProfitPercent = tradeProfit / positionValue * 100f;
-                            // StopIncr is added each bar, and the result is capped at the previous
-                            // bar's stop, so a positive increment is absorbed by the cap for
-                            // shorts.
-                            stopPrice = stopPrice + Studies[studyIndex].SRecord.StopIncr;
+                            // StopIncr is taken off each bar, and the result is capped at the
+                            // previous bar's stop.
+                            stopPrice = stopPrice - Studies[studyIndex].SRecord.StopIncr;
                             if (stopPrice > series[stopSeries].Data[bar - 1])
                             {
                                 stopPrice = series[stopSeries].Data[bar - 1];

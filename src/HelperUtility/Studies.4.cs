@@ -627,7 +627,7 @@ namespace HelperUtility
                             // While short, a long signal together with the short exit array closes
                             // the short at the exit line, unless the bar lies inside the ignore
                             // window.
-                            if (NoBuyExit == false && LongConfirmation == true && SRevInTrade == true && ShortExit[ShortExitPos][x] == 1 && connection != true)
+                            if (NoSellExit == false && LongConfirmation == true && SRevInTrade == true && ShortExit[ShortExitPos][x] == 1 && connection != true)
                             {
                                 ExitBar = x;
                                 LineArray[LineExitPrice][ExitBar] = EntryExitLine[1][ExitBar];
@@ -925,11 +925,10 @@ namespace HelperUtility
                                 #endregion
                                 LongConfirmation2 = true;
                                 InTrade = true;
-                                // EntryBar can lie EntryDelay bars past x. Every read at EntryBar
-                                // assumes x + EntryDelay is still inside the price and line
-                                // arrays. The trade record still stores x as its start bar and
-                                // entry date.
-                                EntryBar = x + SRecord.EntryDelay;
+                                // EntryBar can lie EntryDelay bars past x, but never past the
+                                // last bar of the series. The trade record still stores x as its
+                                // start bar and entry date.
+                                EntryBar = Math.Min(x + SRecord.EntryDelay, Close.Length - 1);
                                 if (SRecord.EntryRate == 1)
                                 {
                                     // With EntryRate 1 the fill is the entry line plus slippage
@@ -1989,7 +1988,7 @@ namespace HelperUtility
 
                             // While long, a short signal closes the long at the exit line when the
                             // long exit array fires, outside the ignore window.
-                            if (NoSellExit == false && ShortConfirmation == true && InTrade == true && LongExit[LongExitPos][x] == 1 && connection != true)
+                            if (NoBuyExit == false && ShortConfirmation == true && InTrade == true && LongExit[LongExitPos][x] == 1 && connection != true)
                             {
                                 ExitBar = x;
                                 LineArray[LineExitPrice][ExitBar] = EntryExitLine[1][ExitBar];
@@ -2221,7 +2220,7 @@ namespace HelperUtility
                                 ShortFlip = false;
                                 // This is the short-side refusal, tested against the second stop
                                 // array and skipped when the indicator stop is ignored.
-                                if (NoRevExit == false && SRecord.IgnoreIndicatorStop == 0 && LowArr[x] > Stop[1][x])
+                                if (NoRevExit == false && SRecord.IgnoreIndicatorStop == 0 && HighArr[x] > Stop[1][x])
                                 {
                                     LineArray[LinePL][x] = RealizedPL - AmountInvested;
                                     ShortConfirmation = false;
@@ -2269,7 +2268,7 @@ namespace HelperUtility
                                 #endregion
                                 ShortConfirmation2 = true;
                                 SRevInTrade = true;
-                                EntryBar = x + SRecord.EntryDelay;
+                                EntryBar = Math.Min(x + SRecord.EntryDelay, Close.Length - 1);
                                 if (SRecord.EntryRate == 1)
                                 {
                                     // For a short, slippage lowers the fill and the bar low is the
@@ -2619,7 +2618,7 @@ namespace HelperUtility
                                 }
                                 else if (SRecord.EntryStop == 0)
                                 {
-                                    StoredStopLevel = EntryExitLine[0][EntryBar] - Stop[1][EntryBar];
+                                    StoredStopLevel = Stop[1][EntryBar] - EntryExitLine[0][EntryBar];
                                 }
                                 else
                                 {
@@ -2637,7 +2636,7 @@ namespace HelperUtility
                                     {
                                         GlobalTrailMaxHigh = LowArr[x];
                                         BreakEvenPremium = true;
-                                        if (NoRevStop == false && SRecord.EntryStop != 0)
+                                        if (NoRevExit == false && SRecord.EntryStop != 0)
                                         {
                                             if (SRecord.IgnoreIndicatorStop == 0)
                                             {
@@ -2648,7 +2647,7 @@ namespace HelperUtility
                                                 BreakEvenBase = LineArray[LineExitStop][EntryBar];
                                             }
                                         }
-                                        else if (NoRevStop)
+                                        else if (NoRevExit)
                                         {
                                             BreakEvenBase = LineArray[LineExitStop][EntryBar];
                                         }
@@ -2712,7 +2711,7 @@ namespace HelperUtility
                                 }
                                 temp_PLR_Amt = (r_Qty * (EntryPrice - HighArr[x]));
                                 LinePLieAmount = ((temp_PLR_Amt / DollarsInvested) * 100);
-                                StopLevel = StopLevel + SRecord.StopIncr;
+                                StopLevel = StopLevel - SRecord.StopIncr;
                                 if (StopLevel > LineArray[LineExitStop][x - 1])
                                 {
                                     StopLevel = LineArray[LineExitStop][x - 1];

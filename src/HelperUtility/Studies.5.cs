@@ -875,10 +875,9 @@ namespace HelperUtility
 							}
 							longEntered = true;
 							longOpen = true;
-							// The entry is priced on a later bar when EntryDelay is above 0. That
-							// bar has to lie inside the arrays. If it does not, the exception ends
-							// the run, and the lines and trades built so far are kept.
-							entryBar = bar + SRecord.EntryDelay;
+							// The entry is priced on a later bar when EntryDelay is above 0, but
+							// never past the last bar of the series.
+							entryBar = Math.Min(bar + SRecord.EntryDelay, Close.Length - 1);
 							if (SRecord.EntryRate == 1)
 							{
 								entryPrice = EntryExitLine[0][entryBar];
@@ -2158,7 +2157,7 @@ namespace HelperUtility
 							}
 							shortEntered = true;
 							shortOpen = true;
-							entryBar = bar + SRecord.EntryDelay;
+							entryBar = Math.Min(bar + SRecord.EntryDelay, Close.Length - 1);
 							if (SRecord.EntryRate == 1)
 							{
 								entryPrice = EntryExitLine[0][entryBar];
@@ -2580,9 +2579,9 @@ namespace HelperUtility
 							// for a short.
 							profit = quantity * (entryPrice - HighArr[bar]);
 							profitPercent = profit / positionValue * 100f;
-							// StopIncr is added for shorts too, which raises the stop. The clamp
-							// below then holds it no higher than the previous bar's stop.
-							stopPrice += SRecord.StopIncr;
+							// StopIncr is taken off for shorts, which lowers the stop. The clamp
+							// below holds it no higher than the previous bar's stop.
+							stopPrice -= SRecord.StopIncr;
 							if (stopPrice > result[stopLine][bar - 1])
 							{
 								stopPrice = result[stopLine][bar - 1];
