@@ -1740,7 +1740,7 @@ namespace HelperUtility
 								// The exit line keeps the price before slippage, while profit uses
 								// the price after slippage. Slippage is written back into
 								// EntryExitLine[1], so any later read of that bar, including a
-								// repeated bar, sees the reduced price.
+								// repeated bar, sees the slipped price.
 								result[exitLine][exitBar] = EntryExitLine[1][exitBar];
 								slippage = EntryExitLine[1][exitBar] * SRecord.Slippage / 100f;
 								EntryExitLine[1][exitBar] += slippage;
@@ -1795,8 +1795,7 @@ namespace HelperUtility
 							}
 							resetLongSignal = false;
 						}
-						// A max-hold exit is priced at exitBar. That is the bar of the last exit
-						// trigger, or of the last close, and not necessarily the current bar.
+						// A max-hold exit is priced at the current bar.
 						if (maxHoldReached)
 						{
 							result[exitLine][exitBar] = EntryExitLine[1][exitBar];
@@ -2113,9 +2112,9 @@ namespace HelperUtility
 						if (enterShort || shortReentry)
 						{
 							shortReentry = false;
-							// The short entry skip compares the bar's low against the short
+							// The short entry skip compares the bar's high against the short
 							// indicator stop.
-							if (!noShortStop && SRecord.IgnoreIndicatorStop == 0 && LowArr[bar] > Stop[1][bar])
+							if (!noShortStop && SRecord.IgnoreIndicatorStop == 0 && HighArr[bar] > Stop[1][bar])
 							{
 								result[profitLine][bar] = totalProfit - tradeCost;
 								shortSignal = false;
@@ -2488,7 +2487,7 @@ namespace HelperUtility
 							}
 							else if (SRecord.EntryStop == 0f)
 							{
-								riskAmount = EntryExitLine[0][entryBar] - Stop[1][entryBar];
+								riskAmount = Stop[1][entryBar] - EntryExitLine[0][entryBar];
 							}
 							else
 							{
