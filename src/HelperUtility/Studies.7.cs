@@ -1033,10 +1033,9 @@ namespace HelperUtility
             int n = CloseLine.Length;
             int i = 0;
             float[] SD1, SD2;
-            // RSquared has Bars entries, yet it is indexed by bar position up to n - 1 below, so n
-            // must not exceed Bars.
+            // RSquared has one entry per bar and is indexed by bar position up to n - 1 below.
             float[][] Mean1 = new float[Bars][], Mean2 = new float[Bars][];
-            float[] RSquared = new float[Bars];
+            float[] RSquared = new float[n];
             SD1 = new float[n];
             SD2 = new float[n];
             SD1 = StdDeviation(Bars, CloseLine);
@@ -1056,15 +1055,14 @@ namespace HelperUtility
                     Mean1[j - 1][k] = Mean1[j - 1][k] * Mean2[j - 1][k];
                 }
             }
-            // Starts at the first non-zero deviation; FindIndex returns -1 when none exists, which
-            // makes the first index invalid.
+            // Starts at the first non-zero deviation; FindIndex returns -1 when none exists, and
+            // then no bar is processed.
             var tmp = SD2.ToList().FindIndex(x => x != 0);
-            for (; tmp < n; tmp++)
+            for (; tmp >= 0 && tmp < n; tmp++)
             {
                 SD1[tmp] = SD1[tmp] * SD2[tmp];
-                // i is never reset, so the lag rows are summed only into the first bar processed;
-                // later bars keep 0 before scaling.
-                for (; i < Bars; i++)
+                // i restarts for each bar, so every bar sums all Bars lag rows before scaling.
+                for (i = 0; i < Bars; i++)
                 {
                     RSquared[tmp] = RSquared[tmp] + Mean1[i][tmp];
                 }
