@@ -120,6 +120,10 @@ namespace HelperUtility
                         OBVLine[i] = Convert.ToInt64(OBVLine[i - 1] - Qty[i]);
                         diff = 1;
                     }
+                    else
+                    {
+                        OBVLine[i] = OBVLine[i - 1];
+                    }
                 }
                 else
                 {
@@ -385,12 +389,12 @@ namespace HelperUtility
                 for (int j = 0; j < TradeDatesP1.Length; ++j)
                 {
                     dt1 = DateTime.FromOADate(TradeDatesP1[j]);
-                    // A value is written only when a match is followed by a non-matching P1 date
-                    // later in the same scan. A match on the last P1 date is therefore not written
-                    // here. In the mismatched case the tail fill covers that bar.
+                    // A match writes its value at once. A later non-matching P1 date writes the
+                    // same value again.
                     if (dt0 == dt1)
                     {
                         foundval = EMAnew[j];
+                        DataLine[i] = foundval;
                         found = true;
                         idx = i;
                     }
