@@ -119,6 +119,7 @@ namespace HelperUtility
                     numArray[1][index] = Close[index];
                     fltBuyStops = Low[buyMarkIndex];
                     blBuyConfirmed = true;
+                    blSellConfirmed = false;
                     blSellMark = false;
                     blSellFound = false;
                     blBuyMark = false;
@@ -1189,15 +1190,11 @@ namespace HelperUtility
             {
                 isAllSignal = false;
 
-                for (sigIndex = 0; sigIndex < SignalsCount - 1; ++sigIndex)
+                for (sigIndex = 0; sigIndex < SignalsCount; ++sigIndex)
                 {
-                    if (Signals[sigIndex][i] > 0 || Signals[sigIndex + 1][i] > 0)
+                    if (Signals[sigIndex][i] > 0)
                     {
                         isAllSignal = true;
-                    }
-                    else
-                    {
-                        isAllSignal = false;
                         break;
                     }
                 }
