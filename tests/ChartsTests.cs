@@ -328,6 +328,17 @@ namespace Tests
                 // By hand, the true range of 2024-06-13 (high 2563.57, low 2551.71, the day
                 // before's close 2541.16): the largest of 11.86, 22.41 and 10.55.
                 Assert.Equal(22.41f, chart.StudyArrRec[2].StudyArr2[0].Data[29], 2);
+
+                // The manager's Hide, its row ticked, hides the study and keeps it.
+                ChartSession.WhenShown<StudyManager>(manager =>
+                {
+                    ChartSession.Find<DataGridView>(manager, "StudyGrid")[0, 0].Value = true;
+                    ChartSession.Find<Button>(manager, "butHide").PerformClick();
+                    manager.Close();
+                });
+                ChartSession.MenuItem(chart, "ChartMenuItem05").PerformClick();
+                Assert.True(chart.Studies[2].isAssigned);
+                Assert.False(chart.Studies[2].isVisible);
             }
         }
 

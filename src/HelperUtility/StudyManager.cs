@@ -537,7 +537,7 @@ namespace HelperUtility
             this.butClearAll.TabIndex = 4;
             this.butClearAll.Text = "Clear All";
             this.butClearAll.UseVisualStyleBackColor = true;
-            this.butClearAll.Click += new System.EventHandler(this.butUnhide_Click);
+            this.butClearAll.Click += new System.EventHandler(this.butClearAll_Click);
             // 
             // btnImport
             // 
@@ -578,7 +578,7 @@ namespace HelperUtility
             this.butHide.TabIndex = 5;
             this.butHide.Text = "Hide";
             this.butHide.UseVisualStyleBackColor = true;
-            this.butHide.Click += new System.EventHandler(this.butClearAll_Click);
+            this.butHide.Click += new System.EventHandler(this.butHide_Click);
             // 
             // butUnhide
             // 
@@ -588,7 +588,7 @@ namespace HelperUtility
             this.butUnhide.TabIndex = 3;
             this.butUnhide.Text = "Unhide";
             this.butUnhide.UseVisualStyleBackColor = true;
-            this.butUnhide.Click += new System.EventHandler(this.butHide_Click);
+            this.butUnhide.Click += new System.EventHandler(this.butUnhide_Click);
             // 
             // butEdit
             // 
