@@ -583,6 +583,8 @@ namespace HelperUtility
             // them, and the panel keeps that state between studies.
             InputPanel.groupBoxLimits.Visible = true;
             InputPanel.groupBox3.Visible = true;
+            InputPanel.textBoxOB.Visible = true;
+            InputPanel.textBoxOS.Visible = true;
             InputPanel.textBoxOB.Text = OB;
             InputPanel.textBoxOS.Text = OS;
             SetRadioButtonByIndex(InputPanel.groupBoxSubGraph, SGNo);

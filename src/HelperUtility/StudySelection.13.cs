@@ -422,6 +422,9 @@ namespace HelperUtility
             InputPanel.textBox10.Visible = false;
             InputPanel.groupBoxLimits.Visible = false;
             InputPanel.groupBox3.Visible = false;
+            // The limit boxes show with their group again; a layout without limits hides them.
+            InputPanel.textBoxOB.Visible = true;
+            InputPanel.textBoxOS.Visible = true;
 
             InputPanel.Input1.Visible = false;
             InputPanel.Input2.Visible = false;
