@@ -157,8 +157,8 @@ namespace HelperUtility
             ADDComboBoxValues(InputPanel.Input2, 0, i);
             InputPanel.label1.Text = "Line1Number";
             InputPanel.label2.Text = "Line2Number";
-            InputPanel.Input1.SelectedIndex = 3;
-            InputPanel.Input2.SelectedIndex = 4;
+            InputPanel.Input1.SelectedIndex = Index1;
+            InputPanel.Input2.SelectedIndex = Index2;
             InputPanel.colorPicker1.Items.Clear();
             InputPanel.colorPicker1.Items.Insert(0, new ColorPicker.ColorInfo("Up", UpColor));
             InputPanel.colorPicker1.Items.Insert(1, new ColorPicker.ColorInfo("Down", DownColor));
