@@ -343,6 +343,52 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStudyDialogShowsTheLimitsAfterAStudyWithoutThemAndSearchesInTheChosenList()
+        {
+            // The full variant, which lists Line Raise To (its layout hides the limits).
+            using (var s = new ChartSession(limited: false))
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                bool limits = false;
+                string category = null;
+                object found = null;
+                int rows = -1;
+                Exception error = null;
+                ChartSession.WhenShown<StudyManager>(manager =>
+                {
+                    ChartSession.WhenShown<StudySelection>(dialog =>
+                    {
+                        error = Record.Exception(() =>
+                        {
+                            DataGridView names = ChartSession.Find<DataGridView>(dialog, "StudyNames");
+                            foreach (string name in new[] { "Line Raise To", "Relative Strength Index" })
+                                ChartSession.ClickCell(names, 0, names.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Index);
+                            dialog.tabControlStudySel.SelectedIndex = 1;
+                            limits = dialog.InputPanel.textBoxOB.Visible && dialog.InputPanel.textBoxOS.Visible;
+                            // Lower case typed in the Momentum list; then a search that finds
+                            // nothing, and Enter.
+                            dialog.categories_comboBox.SelectedItem = "Momentum";
+                            TextBox search = ChartSession.Find<TextBox>(dialog, "SearchTextBox");
+                            search.Text = "commodity";
+                            category = dialog.categories_comboBox.Text;
+                            found = names[0, 0].Value;
+                            search.Text = "zzz";
+                            rows = names.RowCount;
+                            ChartSession.Raise(names, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                        });
+                        dialog.Close();
+                    });
+                    ChartSession.Find<Button>(manager, "btnAdd").PerformClick();
+                    manager.Close();
+                });
+                ChartSession.MenuItem(chart, "ChartMenuItem05").PerformClick();
+                Assert.Null(error);
+                Assert.True(limits, "the limit boxes");
+                Assert.Equal(new object[] { "Momentum", "Commodity Channel Index", 0 }, new[] { category, found, rows });
+            }
+        }
+
+        [Fact]
         public void TheChartsToolButtonsArmAndDisarmTheirTools()
         {
             using (var s = new ChartSession())

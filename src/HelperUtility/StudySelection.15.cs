@@ -349,9 +349,8 @@ namespace HelperUtility
             try
             {
                 TNewStudiesCategories Category;
-                // Typed text is upper-cased, so the category parse and the Contains checks below
-                // match upper-case text only; the full-scan branch upper-cases each study name to
-                // compare.
+                // Typed text is upper-cased, so the category parse matches upper-case text only;
+                // the Contains checks below upper-case each study name to compare.
                 string SelectedText = SearchTextBox.Text.ToString().ToUpper();
                 // Only when the text is not a category name is the grid refilled; text that parses
                 // as a category leaves the grid as it is.
@@ -365,7 +364,7 @@ namespace HelperUtility
                     // StudyNameList holds only the current category's rows, so a miss falls
                     // through to a full scan of every study that also resets the category selector
                     // to its first entry.
-                    string[] temp = StudyNameList.FindAll(x => x.Contains(SelectedText)).ToArray();
+                    string[] temp = StudyNameList.FindAll(x => x.ToUpper().Contains(SelectedText)).ToArray();
                     if (temp.Count() > 0)
                     {
                         for (int i = 0; i < temp.Length; i++)
@@ -402,11 +401,15 @@ namespace HelperUtility
 
         private void OnSearchKeyDown(object sender, KeyEventArgs e)
         {
-            // Enter opens the study in the current cell and moves to the second tab; CurrentCell
-            // is assumed to be set.
+            // Enter opens the study in the current cell and moves to the second tab; nothing
+            // happens when there is no current cell.
             if (e.KeyCode == Keys.Return)
             {
                 e.Handled = true;
+                if (StudyNames.CurrentCell == null)
+                {
+                    return;
+                }
                 int ColIndex = StudyNames.CurrentCell.ColumnIndex;
                 int RowIndex = StudyNames.CurrentCell.RowIndex;
                 DataGridViewCellEventArgs g = new DataGridViewCellEventArgs(ColIndex, RowIndex);
