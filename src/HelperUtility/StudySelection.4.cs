@@ -57,10 +57,10 @@ namespace HelperUtility
             // The caption for Input1 comes from the caller, while the other six captions are fixed
             // here.
             InputPanel.label1.Text = l1;
-            InputPanel.label2.Text = "Fast Length";
-            InputPanel.label3.Text = "Fast Avg Type";
-            InputPanel.label4.Text = "Slow Length";
-            InputPanel.label5.Text = "Slow Avg Type";
+            InputPanel.label2.Text = "Fast Avg Type";
+            InputPanel.label3.Text = "Fast Length";
+            InputPanel.label4.Text = "Slow Avg Type";
+            InputPanel.label5.Text = "Slow Length";
             InputPanel.label6.Text = "Avg Type";
             InputPanel.label7.Text = "Avg Length";
             InputPanel.label1.Visible = true;
