@@ -461,6 +461,7 @@ namespace HelperUtility
             // in effect.
             ADDComboBoxValues(InputPanel.Input1, 0,i);
             InputPanel.label1.Text = "Prices array";
+            InputPanel.Input1.SelectedIndex = Index;
 
             InputPanel.colorPicker1.Items.Clear();
             InputPanel.colorPicker1.Items.Insert(0, new TestColorPicker.ColorPicker.ColorInfo("OUp Color", UpColor));
@@ -562,7 +563,6 @@ namespace HelperUtility
             InputPanel.Input3.Visible = true;
             InputPanel.Input3.SelectedIndex = l3v;
             InputPanel.Input4.Visible = true;
-            InputPanel.Input4.SelectedIndex = l3v;
             InputPanel.Input4.SelectedIndex = l4v;
 
             // The text for fields 5 to 8 is set before they are shown. The text is assigned either
