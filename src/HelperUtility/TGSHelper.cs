@@ -792,11 +792,13 @@ namespace HelperUtility
 				else
 				{
 					// Only exit methods 0 and 1 can trigger a target hit here. Rows using method 2
-					// are never matched. Only the first matching planner row is considered.
-					int rowIndex = Array.FindIndex(tradingPlanner, tRow => tRow.StrategyType == stratType && tRow.Exch == signalExch && tRow.ScripCode == scCode && tRow.ExitMethod < 2);
-					if (rowIndex >= 0)
+					// are never matched. Every matching planner row is considered.
+					for (int row = 0; row < tradingPlanner.Length; row++)
 					{
-						int row = rowIndex;
+						if (!(tradingPlanner[row].StrategyType == stratType && tradingPlanner[row].Exch == signalExch && tradingPlanner[row].ScripCode == scCode && tradingPlanner[row].ExitMethod < 2))
+						{
+							continue;
+						}
 						exitValue = (float)tradingPlanner[row].ExitMethodValue;
 						string clientCode = new string(tradingPlanner[row].ClientCode, 0, tradingPlanner[row].ClientCodeLen);
 						// A planner row stamped with this signal's entry time is marked as already
@@ -955,6 +957,7 @@ namespace HelperUtility
 		{
 			try
 			{
+				int signalScripCode = SignalCode;
 				if (FlagScripCodeAsToken && SignalExch != 'N')
 				{
 					int exchPosOnCode = IntellectExtensions.GetExchPosOnCode(SignalExch, SignalCode);
@@ -967,7 +970,7 @@ namespace HelperUtility
 				for (; i < allSignals.Count; i++)
 				{
 					TGSSignalBase candidate = allSignals[i];
-					if (candidate.Exch == SignalExch && candidate.ScripCode == SignalCode && candidate.ProductType == StratType && candidate.ExitTime == 0)
+					if (candidate.Exch == SignalExch && candidate.ScripCode == signalScripCode && candidate.ProductType == StratType && candidate.ExitTime == 0)
 					{
 						openSignal = candidate;
 						break;
@@ -1209,10 +1212,10 @@ namespace HelperUtility
 						}
 						continue;
 					}
-					// The custom SL price is computed from StopLossPer as the percent argument.
+					// The custom SL price is computed from CustomSLPer as the percent argument.
 					// The price is always looked up for traderId, even while iterating other
 					// clients' rows.
-					float customSL = GetCustomSLPrice(tgsSignal.Exch, tgsSignal.ScripCode, tgsSignal.ExchPos, tgsSignal.ProductType, tgsSignal.EntryPrice, tgsSignal.StopLossPer, tgsSignal.BSAction, traderId, true);
+					float customSL = GetCustomSLPrice(tgsSignal.Exch, tgsSignal.ScripCode, tgsSignal.ExchPos, tgsSignal.ProductType, tgsSignal.EntryPrice, tgsSignal.CustomSLPer, tgsSignal.BSAction, traderId, true);
 					// A buy is stopped when the price falls to or below the custom SL, and a sell
 					// when it rises to or above it. A zero SL (none configured) never counts as a
 					// hit.
@@ -1829,7 +1832,7 @@ namespace HelperUtility
 							{
 								current.LowPrice = current.CMP;
 							}
-							break;
+							continue;
 						}
 						else if (current.Exch == Rec.ExchChar && current.NearScripCode == Rec.ScripCode && openStatuses.Contains(current.Status))
 						{

@@ -127,13 +127,13 @@ namespace HelperUtility
                 {
                     return false;
                 }
-                // Only the first selection for this strategy, exchange and scrip is checked,
-                // whatever its client.
-                int index = Array.FindIndex(clientSelections, l => l.StrategyType == StratType && l.Exch == SignalExch &&
-                    l.ScripCode == SignalCode);
-
-                if (index >= 0)
+                // Every selection for this strategy, exchange and scrip is checked, whatever its
+                // client.
+                for (int index = 0; index < clientSelections.Length; index++)
                 {
+                    if (!(clientSelections[index].StrategyType == StratType && clientSelections[index].Exch == SignalExch &&
+                        clientSelections[index].ScripCode == SignalCode))
+                        continue;
                     PmValue = (float)clientSelections[index].ExitMethodValue;
                     string Client = new string(clientSelections[index].ClientCode, 0, clientSelections[index].ClientCodeLen);
 
