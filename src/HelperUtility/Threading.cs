@@ -44,7 +44,10 @@ namespace HelperUtility
             {
                 // Pending jobs are dropped so that the stop signals come next in the queue and no
                 // queued job runs.
-                this.WorkItems.Clear();
+                lock (this.WorkQueueLock)
+                {
+                    this.WorkItems.Clear();
+                }
             }
 
             // One null is queued for each worker so that every thread dequeues exactly one stop
