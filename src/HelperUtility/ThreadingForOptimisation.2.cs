@@ -192,9 +192,9 @@ namespace HelperUtility
                 }
 
 
-                // Peak is measured from HighOfTrade for both long and short trades.
-                ProRecords[j].PeakProfit = Math.Round(((Signals[j].HighOfTrade - Signals[j].EntryRate) * Signals[j].Qty), 2);
-                ProRecords[j].PeakProfitPercent = Math.Round((((Signals[j].HighOfTrade - Signals[j].EntryRate) / (Signals[j].EntryRate)) * 100), 2);
+                // Peak is measured from HighOfTrade for long trades and from LowOfTrade for short trades.
+                ProRecords[j].PeakProfit = Math.Round(((Signals[j].TradeType == 0 ? (Signals[j].HighOfTrade - Signals[j].EntryRate) : (Signals[j].EntryRate - Signals[j].LowOfTrade)) * Signals[j].Qty), 2);
+                ProRecords[j].PeakProfitPercent = Math.Round((((Signals[j].TradeType == 0 ? (Signals[j].HighOfTrade - Signals[j].EntryRate) : (Signals[j].EntryRate - Signals[j].LowOfTrade)) / (Signals[j].EntryRate)) * 100), 2);
                 if (Signals[j].TradeType == 0)
                 {
 
