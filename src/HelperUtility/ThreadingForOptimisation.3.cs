@@ -1155,7 +1155,7 @@ namespace HelperUtility
                     int combineMode = sub.InputRec.Input9;
                     float[][] signals = CollectSignalInputs(study, srcIndex, c, outputMode, ref tmp, ref outLen);
                     outLen = 2;
-                    tmp = Studies.CalculateAndingOfSignals(signals, sub.InputCount, combineMode, outputMode);
+                    tmp = Studies.CalculateAndingOfSignals(signals, signals.Length, combineMode, outputMode);
                     break;
                 }
                 case 28002:
@@ -1164,7 +1164,7 @@ namespace HelperUtility
                     int combineMode = sub.InputRec.Input9;
                     float[][] signals = CollectSignalInputs(study, srcIndex, c, outputMode, ref tmp, ref outLen);
                     outLen = 2;
-                    tmp = Studies.CalculateOringOfSignals(signals, sub.InputCount, combineMode, outputMode);
+                    tmp = Studies.CalculateOringOfSignals(signals, signals.Length, combineMode, outputMode);
                     break;
                 }
                 case 28003:
@@ -1668,10 +1668,9 @@ namespace HelperUtility
             ref float[][] result, ref int outLen)
         {
             var sub = study.SubStudies[srcIndex].SubStudy;
-            // If InputCount is above 10, GetInputPair fails at slot 11 and the remaining entries
-            // stay null.
-            float[][] signals = new float[sub.InputCount][];
-            for (int i = 0; i < sub.InputCount; i++)
+            // Slots 9 and 10 hold modes, not inputs, so at most eight lines are collected.
+            float[][] signals = new float[Math.Min((int)sub.InputCount, 8)][];
+            for (int i = 0; i < signals.Length; i++)
             {
                 int input, subInput;
                 if (!GetInputPair(study, srcIndex, i + 1, out input, out subInput))
@@ -1711,18 +1710,17 @@ namespace HelperUtility
         }
 
         /// <summary>
-        /// Fills exactly ten entries. Per.count must therefore be at least 10, or the assignments
-        /// below go out of range.
+        /// Fills exactly ten entries. The array has at least ten slots, even when Per.count is
+        /// smaller.
         /// </summary>
         private float[][] CollectTenLines(StudyLoadDefRec study, int srcIndex, int c, ref float[][] result,
             ref int outLen)
         {
             var sub = study.SubStudies[srcIndex].SubStudy;
-            float[][] lines = new float[sub.Per.count][];
-            // Slot 0 tests Per.Value1. Slot 1 tests InputRec.Input2 but reads Per.Value2, so the
-            // two are not symmetric.
+            float[][] lines = new float[Math.Max(sub.Per.count, 10)][];
+            // Each slot tests and reads the same Per value.
             lines[0] = ResolvePerLine(study, srcIndex, c, sub.Per.Value1, sub.Per.Value1, ref result, ref outLen);
-            lines[1] = ResolvePerLine(study, srcIndex, c, sub.InputRec.Input2, sub.Per.Value2, ref result,
+            lines[1] = ResolvePerLine(study, srcIndex, c, sub.Per.Value2, sub.Per.Value2, ref result,
                 ref outLen);
             lines[2] = ResolvePerLine(study, srcIndex, c, sub.Per.Value3, sub.Per.Value3, ref result, ref outLen);
             lines[3] = ResolvePerLine(study, srcIndex, c, sub.Per.Value4, sub.Per.Value4, ref result, ref outLen);
@@ -1737,8 +1735,8 @@ namespace HelperUtility
         }
 
         /// <summary>
-        /// condition decides whether value is a study reference. value is then used both for the
-        /// study index (value - retryLimit) and for the output index.
+        /// condition decides whether value is a study reference. value is then used for the
+        /// study index (value - retryLimit), and the first output is returned.
         /// </summary>
         private float[] ResolvePerLine(StudyLoadDefRec study, int srcIndex, int c, int condition, int value,
             ref float[][] result, ref int outLen)
@@ -1746,7 +1744,7 @@ namespace HelperUtility
             if (condition > batchLimit)
             {
                 result = EvaluateStudy(study, value - retryLimit, c, out outLen);
-                return result[value];
+                return result[0];
             }
 
             return BuildValueSeries(study, srcIndex, c, value);
@@ -1827,8 +1825,8 @@ namespace HelperUtility
 
         /// <summary>
         /// Stores copies of the first count outputs in the shared buffers and marks this sub-study
-        /// as computed. Every sub-study of a different UID is unmarked because its cached values
-        /// were just overwritten.
+        /// as computed. Every other sub-study is unmarked because its cached values were just
+        /// overwritten.
         /// </summary>
         private void CacheOutputs(StudyLoadDefRec study, int srcIndex, float[][] result, int count, int keepUid)
         {
@@ -1839,11 +1837,10 @@ namespace HelperUtility
             }
 
             study.SubStudies[srcIndex].isComputed = true;
-            // Sub-studies with the same UID as keepUid keep their flag. Any of them that is
-            // already marked will restore these buffers.
+            // Only this sub-study keeps its flag, since the buffers now hold its outputs alone.
             for (int i = 0; i < study.SubStudies.Length; i++)
             {
-                if (study.SubStudies[i].SubStudy.UID != keepUid)
+                if (i != srcIndex)
                 {
                     study.SubStudies[i].isComputed = false;
                 }

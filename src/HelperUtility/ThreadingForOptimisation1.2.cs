@@ -96,20 +96,17 @@ namespace HelperUtility
                         inSeries, outSeries);
                         return OutputArray;
                     }
-                // Combines up to ten signal inputs into one two-line result. The inputs come from
-                // the InputRec/SubInputRec pairs 1 to 10, in order.
+                // Combines up to eight signal inputs into one two-line result. The inputs come from
+                // the InputRec/SubInputRec pairs 1 to 8, in order.
                 case TNewStudies.Anding_of_Signals:
                     {
-                        // The array has one slot per declared input, InputCount. With InputCount
-                        // above 10, the loop stops after ten inputs and the remaining slots stay
-                        // null.
-                        float[][] input3 = new float[(int)LoadDefRec.SubStudies[i].SubStudy.InputCount][];
-                        // Input10 and Input9 are also read here as settings: signalA3 chooses the
-                        // line, and signalC3 goes to the calculation. With InputCount of 9 or 10,
-                        // the same fields are read as inputs in the loop as well.
+                        // One slot per declared input, InputCount, eight at most: Input10 and
+                        // Input9 are settings, not inputs: signalA3 chooses the line, and
+                        // signalC3 goes to the calculation.
+                        float[][] input3 = new float[Math.Min((int)LoadDefRec.SubStudies[i].SubStudy.InputCount, 8)][];
                         byte signalA3 = (byte)LoadDefRec.SubStudies[i].SubStudy.InputRec.Input10;
                         int signalC3 = LoadDefRec.SubStudies[i].SubStudy.InputRec.Input9;
-                        for (int j = 0; j < LoadDefRec.SubStudies[i].SubStudy.InputCount; j++)
+                        for (int j = 0; j < input3.Length; j++)
                         {
                             int Inpt3;
                             int SubInpt3;
@@ -210,7 +207,7 @@ namespace HelperUtility
                         // CalculateAndingOfSignals returns a fresh array that replaces
                         // OutputArray. Two of its lines are reported.
                         OutputCount = 2;
-                        OutputArray = Studies.CalculateAndingOfSignals(input3, LoadDefRec.SubStudies[i].SubStudy.InputCount,
+                        OutputArray = Studies.CalculateAndingOfSignals(input3, input3.Length,
                         signalC3, signalA3);
                         return OutputArray;
                     }
@@ -1495,14 +1492,14 @@ namespace HelperUtility
                         OutputArray[0] = Studies.CalculateSuperTrendForMO(LoadDefRec.SubStudies[i].SubStudy.BBand.AvgPeriod,
                         LoadDefRec.SubStudies[i].SubStudy.BBand.StdDev, LoadDefRec.SubStudies[i].SubStudy.BBand.InputLine,
                          arrayHighY, arrayLowY, arrayCloseY, 2);
-                        // This overwrites the shared cache slot. Other cached study types are
-                        // marked stale below.
+                        // This overwrites the shared cache slot. Every other sub-study is marked
+                        // stale below, since its settings may differ.
                         valueMatrix[0] = new float[OutputArray[0].Length];
                         Array.Copy(OutputArray[0], valueMatrix[0], OutputArray[0].Length);
                         LoadDefRec.SubStudies[i].isComputed = true;
                         for (int n = 0; n < LoadDefRec.SubStudies.Length; n++)
                         {
-                            if (LoadDefRec.SubStudies[n].SubStudy.UID != (int)TNewStudies.Super_Trend_For_MO)
+                            if (n != i)
                             {
                                 LoadDefRec.SubStudies[n].isComputed = false;
                             }
@@ -1600,7 +1597,7 @@ namespace HelperUtility
                         LoadDefRec.SubStudies[i].isComputed = true;
                         for (int n = 0; n < LoadDefRec.SubStudies.Length; n++)
                         {
-                            if (LoadDefRec.SubStudies[n].SubStudy.UID != (int)TNewStudies.Super_Trend_Bsell_Separate)
+                            if (n != i)
                             {
                                 LoadDefRec.SubStudies[n].isComputed = false;
                             }
@@ -1965,10 +1962,9 @@ namespace HelperUtility
                 // InputRec.
                 case TNewStudies.Sum_Of_Ten_Lines:
                     {
-                        // The array has Per.count slots, but all ten are assigned below. Per.count
-                        // must therefore be at least 10, or the assignments past its end throw
-                        // IndexOutOfRangeException.
-                        float[][] inFsries2 = new float[LoadDefRec.SubStudies[i].SubStudy.Per.count][];
+                        // All ten are assigned below, so the array has at least ten slots even
+                        // when Per.count is smaller.
+                        float[][] inFsries2 = new float[Math.Max(LoadDefRec.SubStudies[i].SubStudy.Per.count, 10)][];
                         if (LoadDefRec.SubStudies[i].SubStudy.Per.Value1 > idleLimit)
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value1 - waitStep,
@@ -2103,10 +2099,10 @@ namespace HelperUtility
                             array9);
                         return OutputArray;
                     }
-                // Same input layout and Per.count precondition as Sum_Of_Ten_Lines.
+                // Same input layout and array size as Sum_Of_Ten_Lines.
                 case TNewStudies.Max_Of_Ten_Lines:
                     {
-                        float[][] inFsries3 = new float[LoadDefRec.SubStudies[i].SubStudy.Per.count][];
+                        float[][] inFsries3 = new float[Math.Max(LoadDefRec.SubStudies[i].SubStudy.Per.count, 10)][];
                         if (LoadDefRec.SubStudies[i].SubStudy.Per.Value1 > idleLimit)
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value1 - waitStep,
@@ -2212,10 +2208,10 @@ namespace HelperUtility
                                 inFsries3);
                         return OutputArray;
                     }
-                // Same input layout and Per.count precondition as Sum_Of_Ten_Lines.
+                // Same input layout and array size as Sum_Of_Ten_Lines.
                 case TNewStudies.Min_Of_Ten_Lines:
                     {
-                        float[][] inFsries = new float[LoadDefRec.SubStudies[i].SubStudy.Per.count][];
+                        float[][] inFsries = new float[Math.Max(LoadDefRec.SubStudies[i].SubStudy.Per.count, 10)][];
                         if (LoadDefRec.SubStudies[i].SubStudy.Per.Value1 > idleLimit)
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value1 - waitStep,
@@ -2574,12 +2570,12 @@ namespace HelperUtility
                 // Anding_of_Signals, combined with CalculateOringOfSignals.
                 case TNewStudies.Oring_Signals:
                     {
-                        float[][] input2 = new float[(int)LoadDefRec.SubStudies[i].SubStudy.InputCount][];
+                        float[][] input2 = new float[Math.Min((int)LoadDefRec.SubStudies[i].SubStudy.InputCount, 8)][];
                         // Input10 and Input9 double as settings here, exactly as in
                         // Anding_of_Signals.
                         byte signalA2 = (byte)LoadDefRec.SubStudies[i].SubStudy.InputRec.Input10;
                         int signalC2 = LoadDefRec.SubStudies[i].SubStudy.InputRec.Input9;
-                        for (int j = 0; j < LoadDefRec.SubStudies[i].SubStudy.InputCount; j++)
+                        for (int j = 0; j < input2.Length; j++)
                         {
                             int Inpt2;
                             int SubInpt2;
@@ -2670,7 +2666,7 @@ namespace HelperUtility
                             }
                         }
                         OutputCount = 2;
-                        OutputArray = Studies.CalculateOringOfSignals(input2, LoadDefRec.SubStudies[i].SubStudy.InputCount,
+                        OutputArray = Studies.CalculateOringOfSignals(input2, input2.Length,
                         signalC2, signalA2);
                         return OutputArray;
                     }
