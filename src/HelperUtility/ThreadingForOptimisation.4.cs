@@ -113,7 +113,7 @@ namespace HelperUtility
             // One record's size in bytes, taken from the struct's marshalled layout, so the file
             // is read as back-to-back fixed-size records.
             var buffer = new byte[Marshal.SizeOf(recordTemplate)];
-            var fileStream = new FileStream(EODFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            var fileStream = new FileStream(EODFileName, FileMode.Open, FileAccess.Read);
             var binaryReader = new BinaryReader(fileStream);
             // Whole records only: trailing bytes past the last full record are never read, e.g. a
             // 250-byte file with 24-byte records gives 10 records and skips 10 bytes.
