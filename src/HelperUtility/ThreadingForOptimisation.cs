@@ -100,9 +100,13 @@ namespace HelperUtility
                 foreach (Thread worker in workers)
                 {
                     // Join blocks until that worker has taken its empty job and returned. A worker
-                    // can still be waiting on invoker.Invoke for its current job, so the caller's
-                    // thread has to be free to run that handler.
-                    worker.Join();
+                    // can still be waiting on invoker.Invoke for its current job, so on the
+                    // invoker's own thread messages are pumped while waiting to run that handler.
+                    if (invoker.InvokeRequired)
+                        worker.Join();
+                    else
+                        while (!worker.Join(10))
+                            Application.DoEvents();
                 }
         }
 

@@ -84,13 +84,17 @@ namespace HelperUtility
 
             }
             // Join blocks until each worker has drained the items queued ahead of its stop item.
-            // Callers that wait should not do so on the thread behind invoker, because workers
-            // call Invoke on it and would deadlock.
+            // Workers call Invoke on the thread behind invoker, so there messages are pumped
+            // while waiting.
             if (waitForWorkers)
             {
                 foreach (Thread worker in workers)
                 {
-                    worker.Join();
+                    if (invoker.InvokeRequired)
+                        worker.Join();
+                    else
+                        while (!worker.Join(10))
+                            Application.DoEvents();
                 }
             }
         }
