@@ -1969,7 +1969,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value1 - waitStep,
                             Index0, out OutputCount);
-                            inFsries2[0] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value1];
+                            inFsries2[0] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input1];
                         }
                         else
                         {
@@ -1980,7 +1980,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value2 - waitStep,
                            Index0, out OutputCount);
-                            inFsries2[1] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value2];
+                            inFsries2[1] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input2];
                         }
                         else
                         {
@@ -1991,7 +1991,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value3 - waitStep,
                            Index0, out OutputCount);
-                            inFsries2[2] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value3];
+                            inFsries2[2] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input3];
                         }
                         else
                         {
@@ -2002,7 +2002,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value4 - waitStep,
                           Index0, out OutputCount);
-                            inFsries2[3] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value4];
+                            inFsries2[3] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input4];
                         }
                         else
                         {
@@ -2013,7 +2013,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value5 - waitStep,
                           Index0, out OutputCount);
-                            inFsries2[4] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value5];
+                            inFsries2[4] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input5];
                         }
                         else
                         {
@@ -2024,7 +2024,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value6 - waitStep,
                           Index0, out OutputCount);
-                            inFsries2[5] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value6];
+                            inFsries2[5] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input6];
                         }
                         else
                         {
@@ -2035,7 +2035,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value7 - waitStep,
                           Index0, out OutputCount);
-                            inFsries2[6] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value7];
+                            inFsries2[6] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input7];
                         }
                         else
                         {
@@ -2046,7 +2046,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value8 - waitStep,
                             Index0, out OutputCount);
-                            inFsries2[7] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value8];
+                            inFsries2[7] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input8];
                         }
                         else
                         {
@@ -2057,7 +2057,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value9 - waitStep,
                            Index0, out OutputCount);
-                            inFsries2[8] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value9];
+                            inFsries2[8] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input9];
                         }
                         else
                         {
@@ -2068,7 +2068,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value10 - waitStep,
                             Index0, out OutputCount);
-                            inFsries2[9] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value10];
+                            inFsries2[9] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input10];
                         }
                         else
                         {
@@ -2107,7 +2107,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value1 - waitStep,
                             Index0, out OutputCount);
-                            inFsries3[0] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value1];
+                            inFsries3[0] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input1];
                         }
                         else
                         {
@@ -2117,7 +2117,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value2 - waitStep,
                            Index0, out OutputCount);
-                            inFsries3[1] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value2];
+                            inFsries3[1] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input2];
                         }
                         else
                         {
@@ -2127,7 +2127,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value3 - waitStep,
                            Index0, out OutputCount);
-                            inFsries3[2] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value3];
+                            inFsries3[2] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input3];
                         }
                         else
                         {
@@ -2137,7 +2137,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value4 - waitStep,
                           Index0, out OutputCount);
-                            inFsries3[3] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value4];
+                            inFsries3[3] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input4];
                         }
                         else
                         {
@@ -2147,7 +2147,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value5 - waitStep,
                           Index0, out OutputCount);
-                            inFsries3[4] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value5];
+                            inFsries3[4] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input5];
                         }
                         else
                         {
@@ -2157,7 +2157,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value6 - waitStep,
                           Index0, out OutputCount);
-                            inFsries3[5] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value6];
+                            inFsries3[5] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input6];
                         }
                         else
                         {
@@ -2167,7 +2167,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value7 - waitStep,
                           Index0, out OutputCount);
-                            inFsries3[6] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value7];
+                            inFsries3[6] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input7];
                         }
                         else
                         {
@@ -2177,7 +2177,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value8 - waitStep,
                            Index0, out OutputCount);
-                            inFsries3[7] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value8];
+                            inFsries3[7] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input8];
                         }
                         else
                         {
@@ -2187,7 +2187,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value9 - waitStep,
                            Index0, out OutputCount);
-                            inFsries3[8] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value9];
+                            inFsries3[8] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input9];
                         }
                         else
                         {
@@ -2197,7 +2197,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value10 - waitStep,
                           Index0, out OutputCount);
-                            inFsries3[9] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value10];
+                            inFsries3[9] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input10];
                         }
                         else
                         {
@@ -2216,7 +2216,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value1 - waitStep,
                             Index0, out OutputCount);
-                            inFsries[0] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value1];
+                            inFsries[0] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input1];
                         }
                         else
                         {
@@ -2226,7 +2226,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value2 - waitStep,
                            Index0, out OutputCount);
-                            inFsries[1] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value2];
+                            inFsries[1] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input2];
                         }
                         else
                         {
@@ -2236,7 +2236,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value3 - waitStep,
                            Index0, out OutputCount);
-                            inFsries[2] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value3];
+                            inFsries[2] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input3];
                         }
                         else
                         {
@@ -2246,7 +2246,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value4 - waitStep,
                           Index0, out OutputCount);
-                            inFsries[3] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value4];
+                            inFsries[3] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input4];
                         }
                         else
                         {
@@ -2256,7 +2256,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value5 - waitStep,
                           Index0, out OutputCount);
-                            inFsries[4] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value5];
+                            inFsries[4] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input5];
                         }
                         else
                         {
@@ -2266,7 +2266,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value6 - waitStep,
                           Index0, out OutputCount);
-                            inFsries[5] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value6];
+                            inFsries[5] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input6];
                         }
                         else
                         {
@@ -2276,7 +2276,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value7 - waitStep,
                           Index0, out OutputCount);
-                            inFsries[6] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value7];
+                            inFsries[6] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input7];
                         }
                         else
                         {
@@ -2286,7 +2286,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value8 - waitStep,
                            Index0, out OutputCount);
-                            inFsries[7] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value8];
+                            inFsries[7] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input8];
                         }
                         else
                         {
@@ -2296,7 +2296,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value9 - waitStep,
                            Index0, out OutputCount);
-                            inFsries[8] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value9];
+                            inFsries[8] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input9];
                         }
                         else
                         {
@@ -2306,7 +2306,7 @@ namespace HelperUtility
                         {
                             OutputArray = ComputeSubStudy(LoadDefRec, LoadDefRec.SubStudies[i].SubStudy.Per.Value10 - waitStep,
                           Index0, out OutputCount);
-                            inFsries[9] = OutputArray[LoadDefRec.SubStudies[i].SubStudy.Per.Value10];
+                            inFsries[9] = OutputArray[(int)LoadDefRec.SubStudies[i].SubStudy.SubInputRec.Input10];
                         }
                         else
                         {
