@@ -629,10 +629,14 @@ namespace HelperUtility
                 {
                     W1[j].Days = (Trades[j].EndBarofTrade - Trades[j].StartBarofTrade);
                 }
-                // Peak profit always uses HighOfTrade minus entry, so for short trades it is not
-                // the favourable move.
-                W1[j].PeakProfit = Math.Round((Trades[j].HighOfTrade - Trades[j].EntryRate) * Trades[j].Qty, 2);
-                W1[j].PeakProfitPercent = Math.Round(((Trades[j].HighOfTrade - Trades[j].EntryRate) / Trades[j].EntryRate) * 100, 2);
+                // Peak profit uses the favourable move: HighOfTrade minus entry for longs, and
+                // entry minus LowOfTrade for shorts.
+                W1[j].PeakProfit = Trades[j].TradeType == 0
+                    ? Math.Round((Trades[j].HighOfTrade - Trades[j].EntryRate) * Trades[j].Qty, 2)
+                    : Math.Round((Trades[j].EntryRate - Trades[j].LowOfTrade) * Trades[j].Qty, 2);
+                W1[j].PeakProfitPercent = Trades[j].TradeType == 0
+                    ? Math.Round(((Trades[j].HighOfTrade - Trades[j].EntryRate) / Trades[j].EntryRate) * 100, 2)
+                    : Math.Round(((Trades[j].EntryRate - Trades[j].LowOfTrade) / Trades[j].EntryRate) * 100, 2);
                 if (Trades[j].TradeType == 0)
                 {
 
