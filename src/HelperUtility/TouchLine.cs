@@ -157,6 +157,7 @@ namespace HelperUtility
         #region Variables
         BroadCastConverterObj BCastObj;
         ExchDataForIQS[] ExData;
+        private readonly object TouchLineLock = new object();
         #endregion
 
         #region Public Variables
@@ -220,7 +221,10 @@ namespace HelperUtility
                 // The item goes into both lists as one shared object, so a tick applied through
                 // the master list also updates the row bound to the child list.
                 childTouchLine.Add(TGSTouchLineItem);
-                TouchLineMasterList.Add(TGSTouchLineItem);
+                lock (TouchLineLock)
+                {
+                    TouchLineMasterList.Add(TGSTouchLineItem);
+                }
                 // The subscription is sent last, after the item is in the master list, so ticks
                 // that arrive for it can find it.
                 this.BCastObj.SendScripCodeToIQSIfSelective(this.ExData[ExchPos].ScripData[ScripPos].Exch, TGSTouchLineItem.ScripCode, true);
@@ -240,14 +244,17 @@ namespace HelperUtility
             float FLTP = Rec.LTP;
             try
             {
-                foreach (TGSTouchLineBase item in this.TouchLineMasterList)
+                lock (TouchLineLock)
                 {
-                    // Only the first match is updated; the duplicate check on add keeps a pair
-                    // unique, so the loop can stop at it.
-                    if (item.ExchChar == Rec.ExchChar && item.ScripCode == Rec.ScripCode)
+                    foreach (TGSTouchLineBase item in this.TouchLineMasterList)
                     {
-                        item.CMP = FLTP;
-                        break;
+                        // Only the first match is updated; the duplicate check on add keeps a pair
+                        // unique, so the loop can stop at it.
+                        if (item.ExchChar == Rec.ExchChar && item.ScripCode == Rec.ScripCode)
+                        {
+                            item.CMP = FLTP;
+                            break;
+                        }
                     }
                 }
             }
