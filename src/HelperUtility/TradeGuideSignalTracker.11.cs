@@ -135,7 +135,7 @@ namespace HelperUtility
                                     getTargetString,
                                     Math.Round(getTarget, 2).ToString(FormatToDisplay),
                                     slperc,
-                                    clientSelections[i].DateTime.Date.ToString("hh:mm"),
+                                    clientSelections[i].DateTime.ToString("hh:mm"),
                                     signal,
                                     clientSelections[i].Remark);
                     };
