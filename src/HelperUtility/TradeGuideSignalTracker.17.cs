@@ -366,10 +366,9 @@ namespace HelperUtility
                 }
 
                 // The guard passes when either leg has at least two matches, so a strategy can
-                // continue with a one-element first leg; it still needs at least one element,
-                // because firstLegScrips[0] is read below and an empty array throws into the
-                // catch.
-                if (firstLegScrips.Length < 2 && (secondLegScrips == null || secondLegScrips.Length < 2))
+                // continue with a one-element first leg; an empty leg also stops here, because
+                // firstLegScrips[0] and secondLegScrips[0] are read below.
+                if (firstLegScrips.Length == 0 || (secondLegScrips != null && secondLegScrips.Length == 0) || (firstLegScrips.Length < 2 && (secondLegScrips == null || secondLegScrips.Length < 2)))
                 {
                     MessageBox.Show(StringResources.Strings.KX0HrYNeb(174888) + scripName, StringResources.Strings.KX0HrYNeb(174988), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -392,11 +391,9 @@ namespace HelperUtility
                 int firstExchPos = IntellectExtensions.GetExchPosOnCode(exch, scripCodes[0]);
                 int firstScripIndex = broadCastConverter.ExchData[firstExchPos].LocateScripByCode(scripCodes[0]);
                 int secondExchPos = IntellectExtensions.GetExchPosOnCode(exch, scripCodes[1]);
-                // The second leg's scrip index is looked up in the first leg's exchange
-                // (firstExchPos), while its description below is read from secondExchPos; both
-                // positions come from the same exch character, so changing either lookup alone can
-                // make the index and the description table disagree.
-                int secondScripIndex = broadCastConverter.ExchData[firstExchPos].LocateScripByCode(scripCodes[1]);
+                // The second leg's scrip index is looked up in its own exchange (secondExchPos),
+                // the same table its description below is read from.
+                int secondScripIndex = broadCastConverter.ExchData[secondExchPos].LocateScripByCode(scripCodes[1]);
 
                 if (secondLegScrips == null)
                 {
@@ -499,6 +496,8 @@ namespace HelperUtility
             GridView gvOSB = (((sender as ToolStripMenuItem).GetCurrentParent() as ContextMenuStrip).SourceControl as GridControl).MainView as GridView;
             int rowHandle = gvOSB.FocusedRowHandle;
             TGSSignalBase row = gvOSB.GetRow(rowHandle) as TGSSignalBase;
+            if (row == null)
+                return;
             // The exchange position and the scrip code are sent as "code|pos" so the instrument
             // opens in market watch.
             var ExchPos = IntellectExtensions.GetExchPosOnCode(row.Exch, row.ScripCode);
