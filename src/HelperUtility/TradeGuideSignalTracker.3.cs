@@ -583,6 +583,7 @@ namespace HelperUtility
                                 {
                                     RefreshSignalGrid2();
                                     RefreshTradingPlanner();
+                                    SetLoadingState(false);
                                     isLocked = false;
                                     if (mainTabs.SelectedIndex == 0)
                                         btnConfirm.Enabled = true;
@@ -594,6 +595,7 @@ namespace HelperUtility
                                     // The fallback still unlocks the window and sets the confirm
                                     // button even if the grid refresh failed.
                                     RefreshTradingPlanner();
+                                    SetLoadingState(false);
                                     isLocked = false;
                                     if (mainTabs.SelectedIndex == 0)
                                         btnConfirm.Enabled = true;
