@@ -64,10 +64,10 @@ namespace HelperUtility
                     posTradeExch = exchTrade.GetExchPosOnCode(codeTrade);
                     int posTradeCode = exchangeData[posTradeExch].LocateScripByCode(codeTrade);
 
-                    // Returning here also skips the futures leg below, even when FutureLots is
-                    // positive.
-                    if (posTradeCode <= 0)
-                        return;
+                    // A scrip that is not found gets no cash order; the futures leg below is
+                    // still built.
+                    if (posTradeCode >= 0)
+                    {
 
                     ScripData_Record scripDataTrade = exchangeData[posTradeExch].ScripData[posTradeCode];
                     // From a chart the limit is based on today's close. For an open signal the
@@ -123,6 +123,7 @@ namespace HelperUtility
                     }
                     // strCFF is cleared after each leg so the futures leg starts empty.
                     strCFF = "";
+                    }
                 }
             }
             // The futures leg is independent of the cash-leg conditions. A selection can therefore

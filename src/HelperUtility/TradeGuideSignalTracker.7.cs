@@ -61,10 +61,10 @@ namespace HelperUtility
                 nEP = chExch.GetExchPosOnCode(Scripcode);
                 int sPos = exchangeData[nEP].LocateScripByCode(Scripcode);
 
-                // If the scrip is not found, the method returns at once, so the futures leg below
-                // is skipped for this client as well.
-                if (sPos <= 0)
-                    return;
+                // A scrip that is not found gets no cash order; the futures leg below is still
+                // built.
+                if (sPos >= 0)
+                {
 
                 ScripData_Record r = exchangeData[nEP].ScripData[sPos];
 
@@ -142,6 +142,7 @@ namespace HelperUtility
                 }
                 // The message is cleared so the futures leg starts from an empty string.
                 IQSsignal = "";
+                }
             }
 
             // The futures leg runs independently of the cash leg; one signal can queue both a cash

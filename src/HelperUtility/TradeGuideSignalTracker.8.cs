@@ -162,11 +162,10 @@ namespace HelperUtility
 				{
 					iExchPos = IntellectExtensions.GetExchPosOnCode(Exch, ScripCode);
 					int nStockIndex = exchangeData[iExchPos].LocateScripByCode(ScripCode);
-					// This test rejects index 0 as well as negative results, unlike GetScripName,
-					// which rejects only negatives. A scrip found at position 0 gets no cash
-					// order.
-					if (nStockIndex <= 0)
-						return;
+					// Like GetScripName, this test rejects only negative results. A scrip that is
+					// not found gets no cash order, and the futures leg is still built.
+					if (nStockIndex >= 0)
+					{
 
 					ScripData_Record data = exchangeData[iExchPos].ScripData[nStockIndex];
 
@@ -202,6 +201,7 @@ namespace HelperUtility
 								break;
 							default: break;
 						}
+					}
 					}
 				}
 			}
