@@ -476,6 +476,7 @@ namespace HelperUtility
                 MessageBox.Show("           .            .", "Save Request Pending", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
+            SaveTGSClientStockSelection[] selectionsBeforeSave = clientSelections;
             try
             {
                 isLocked = true;
@@ -621,7 +622,9 @@ namespace HelperUtility
             catch (Exception ex)
             {
                 IntellectExtensions.Log(ex);
+                clientSelections = selectionsBeforeSave;
                 isLocked = false;
+                MessageBox.Show("Selection could not be saved. Please check the values entered.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
