@@ -128,7 +128,7 @@ namespace HelperUtility
                             MessageBox.Show("Invalid Entry" + Environment.NewLine + "Default = 10", "Info");
                             return false;
                         }
-                        return false;
+                        return true;
                     }
                     return true;
 
@@ -396,8 +396,8 @@ namespace HelperUtility
                 }
                 if (ShiftBy != 0)
                 {
-                    // The shift is applied to the local array after Data has been filled.
-                    ShiftBySeries(array, ShiftBy);
+                    // The shift is applied to Data after it has been filled.
+                    ShiftSeries(Index, OutCol, ShiftBy);
                 }
             }
             catch (Exception)
@@ -496,7 +496,7 @@ namespace HelperUtility
             // Leading zero bars are marked NaN and skipped. The first non-zero value seeds the
             // average, and smoothing starts from that bar. The comparison is made on the text form
             // of the values.
-            while (num2.ToString() != "0")
+            while (num2.ToString() == "0" && num4 < nextRHSBarTick - 1)
             {
                 if (InArray[num4].ToString() != "0")
                 {
