@@ -230,9 +230,8 @@ namespace HelperUtility
                 {
                     DrawPatternBox(System.Drawing.Color.White, index, margin, graphics, "Dark Cloud Cover");
                 }
-                // This is an exact equality test on a float difference against 0.1, so it matches
-                // only when the subtraction lands on that exact value.
-                if (System.Math.Abs(DataArray[index].Open - DataArray[index].Close) == 0.1)
+                // A bar whose open and close differ by no more than 0.1 counts as a Doji.
+                if (System.Math.Abs(DataArray[index].Open - DataArray[index].Close) <= 0.1f)
                 {
                     DrawPatternBox(System.Drawing.Color.DeepPink, index, margin, graphics, "Doji");
                 }
