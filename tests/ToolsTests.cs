@@ -231,6 +231,14 @@ namespace Tests
                 string[] saved = File.ReadAllLines(Path.Combine(host.Folder, "IntellectAlerts.csv"));
                 Assert.Equal(2, saved.Length);
                 Assert.StartsWith("N,2885,Reliance Industries Ltd,Target,Below,2550,,", saved[1]);
+
+                // A description with a comma comes back whole when the saved alerts are read again.
+                Control<TextBox>(alerts, "AdvEditRate").Text = "2540";
+                Control<TextBox>(alerts, "textBoxFollowDiscription").Text = "RIL, below";
+                Control<Button>(alerts, "AddAlert").PerformClick();
+                Control<Button>(alerts, "buttonSave").PerformClick();
+                var again = Control<DataGridView>(host.Open(new frmPriceAlerts(hub)), "dataGridViewAlerts");
+                Assert.Equal("RIL, below", System.Net.WebUtility.HtmlDecode(Convert.ToString(again[7, 1].Value)));
             }
         }
 

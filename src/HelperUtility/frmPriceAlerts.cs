@@ -54,10 +54,10 @@ protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
         this.Close();
     }
-    else if (keyData == Keys.Delete)
+    else if (keyData == Keys.Delete && !(this.ActiveControl is TextBoxBase))
     {
-        // Delete removes the selected alert. Returning true stops the grid from also handling the
-        // key.
+        // Delete removes the selected alert unless a text box is being edited. Returning true
+        // stops the grid from also handling the key.
         this.buttonDelete_Click(null, null);
         return true;
     }
@@ -338,6 +338,12 @@ private void BCast_BMDataOut(IBcastCompleteRec BcastData)
         // ExchQty.
         if (BcastData.ZJunk3 == 'A' || BcastData.ZJunk3 == 'H')
         {
+            // The grid is only touched on the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new BMDataOutDelegate(BCast_BMDataOut), BcastData);
+                return;
+            }
             string mess = "";
             for (int i = 0; i < dataGridViewAlerts.RowCount; i++)
             {
@@ -521,7 +527,7 @@ internal void SaveFile()
 		// Every column is written, including the hidden OrderType, in grid column order. This
 		// matches the order LoadDataGridView reads back.
 		for (int j = 1; j < dataGridViewAlerts.ColumnCount; j++)
-			Temp = Temp + "," + dataGridViewAlerts[j, i].Value.ToString();
+			Temp = Temp + "," + (j == 7 ? dataGridViewAlerts[j, i].Value.ToString().Replace(",", "&#44;") : dataGridViewAlerts[j, i].Value.ToString());
 
 		TempList.Add(Temp);
 	}
