@@ -62,6 +62,8 @@ namespace Tests
                 Assert.Equal(0, repeater.CurrentItemIndex);
 
                 var items = repeater.Controls.Cast<DataRepeaterItem>().ToArray();
+                // The item header (15 wide) and the separator (1 high) lie outside the client area.
+                Assert.Equal(new System.Drawing.Size(285, 49), items[0].ClientSize);
                 var changed = new List<DataRepeaterItem>();
                 repeater.CurrentDataRepeaterItemChanged += (s, e) => changed.Add(e.DataRepeaterItem);
                 repeater.CurrentItemIndex = 2;

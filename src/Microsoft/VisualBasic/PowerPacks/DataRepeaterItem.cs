@@ -551,11 +551,11 @@ namespace Microsoft.VisualBasic.PowerPacks
 			Win32NativeMethods.RECT rect;
 			rect = (Win32NativeMethods.RECT)Marshal.PtrToStructure(m.LParam, typeof(Win32NativeMethods.RECT));
 
-			Inflate_Rect(rect);
+			Inflate_Rect(ref rect);
 
-			PadClient(rect);
+			PadClient(ref rect);
 
-			AddBorder(rect);
+			AddBorder(ref rect);
 
 			Marshal.StructureToPtr(rect, m.LParam, false);
 		}
@@ -630,7 +630,7 @@ namespace Microsoft.VisualBasic.PowerPacks
 			}
 		}
 
-		private void Inflate_Rect(Win32NativeMethods.RECT clientRect)
+		private void Inflate_Rect(ref Win32NativeMethods.RECT clientRect)
 		{
 			// The header width is taken from the left or right edge in vertical layout, depending
 			// on RightToLeft, and from the top edge in horizontal layout.
@@ -652,6 +652,7 @@ namespace Microsoft.VisualBasic.PowerPacks
 			{
 				rect.top = rect.top + moveHandleSize;
 			}
+			clientRect = rect;
 		}
 
 		///' <summary>
@@ -661,9 +662,9 @@ namespace Microsoft.VisualBasic.PowerPacks
 		///' <param name="clientRect"></param>
 		///' <remarks>We don't always leave room for a border on the edge of the control, this is so 
 		///' the boarders will overlap when you render the control.</remarks>
-		private void PadClient(Win32NativeMethods.RECT clientRect)
+		private void PadClient(ref Win32NativeMethods.RECT clientRect)
 		{
-			Win32NativeMethods.RECT rect;
+			Win32NativeMethods.RECT rect = clientRect;
 			if (ownerDataRepeater.LayoutStyle == DataRepeaterLayoutStyles.Vertical)
 			{
 				rect = clientRect;
@@ -685,13 +686,14 @@ namespace Microsoft.VisualBasic.PowerPacks
 					rect.left = rect.left + Math.Min(1, GetWidth(clientRect));
 				}
 			}
+			clientRect = rect;
 		}
 
 		///' <summary>
 		///' Add a border to the control
 		///' </summary>
 		///' <param name="clientRect"></param>
-		private void AddBorder(Win32NativeMethods.RECT clientRect)
+		private void AddBorder(ref Win32NativeMethods.RECT clientRect)
 		{
 			//' add space for the border
 			Win32NativeMethods.RECT rect;
@@ -700,13 +702,11 @@ namespace Microsoft.VisualBasic.PowerPacks
 			if (!ownerDataRepeater.ItemHeaderVisible && Enabled)
 			{
 				rect = clientRect;
-				rect.left = rect.left + Math.Min(2, GetWidth(clientRect));
-				rect = clientRect;
-				rect.top = rect.top + Math.Min(2, GetHeight(clientRect));
-				rect = clientRect;
-				rect.right = rect.right - Math.Min(2, GetWidth(clientRect));
-				rect = clientRect;
-				rect.bottom = rect.bottom - Math.Min(2, GetHeight(clientRect));
+				rect.left = rect.left + Math.Min(2, GetWidth(rect));
+				rect.top = rect.top + Math.Min(2, GetHeight(rect));
+				rect.right = rect.right - Math.Min(2, GetWidth(rect));
+				rect.bottom = rect.bottom - Math.Min(2, GetHeight(rect));
+				clientRect = rect;
 			}
 		}
 
@@ -925,7 +925,7 @@ namespace Microsoft.VisualBasic.PowerPacks
 			}
 
 			//' Adjust nonclient rectangle for client area
-			Inflate_Rect(rect2);
+			Inflate_Rect(ref rect2);
 		}
 
 		///' <summary>
@@ -984,7 +984,7 @@ namespace Microsoft.VisualBasic.PowerPacks
 
 
 			//' Adjust nonclient rectangle for client area
-			PadClient(rect2);
+			PadClient(ref rect2);
 		}
 
 		///' <summary>
@@ -1051,7 +1051,7 @@ namespace Microsoft.VisualBasic.PowerPacks
 
 				//' Adjust nonclient rectangle for client area - ie remove the Border 
 				//' (This way, the background color drawn rectangle is gone)
-				AddBorder(rect2);
+				AddBorder(ref rect2);
 			}
 		}
 
