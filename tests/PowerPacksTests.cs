@@ -117,6 +117,12 @@ namespace Tests
                 var error = Assert.Single(errors);
                 Assert.Same(items[1], error.DataRepeaterItem);
                 Assert.Equal("Text", error.PropertyName);
+
+                // A bad value typed into the focused box keeps the focus there when the user leaves.
+                Assert.True(items[1].Controls[1].Focus());
+                items[1].Controls[1].Text = "lots";
+                Assert.False(items[1].Controls[0].Focus());
+                Assert.True(items[1].Controls[1].Focused);
                 form.Close();
             }
         }

@@ -303,7 +303,7 @@ namespace Microsoft.VisualBasic.PowerPacks
         }
 
         /// <summary>
-        /// Call WriteValue when the control is validating.
+        /// Write the value when the control is validating.
         /// </summary>
         private void ControlValidating(object sender, System.ComponentModel.CancelEventArgs e)
         {
@@ -313,8 +313,8 @@ namespace Microsoft.VisualBasic.PowerPacks
             {
                 try
                 {
-                    WriteValue();
-                    // Editing is cleared only after WriteValue returns.
+                    SetData(GetPropertyValue(Control, PropertyName));
+                    // Editing is cleared only after the write succeeds.
                     m_DataRepeaterItem.Editing = false;
                 }
                 catch (Exception ex)
