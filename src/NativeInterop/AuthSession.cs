@@ -233,12 +233,12 @@ namespace NativeInterop
       IntPtr p_DomainControllerInfo = IntPtr.Zero;
       try 
       {
-        // The first attempt queries against the given domain argument as the computer name. On
-        // failure it retries with no computer name, so the local machine picks the controller.
-        uint nStatus = DsGetDcName(sDomain, null, IntPtr.Zero, null, 0x40000000, out p_DomainControllerInfo);
+        // The first attempt queries for a controller of the given domain. On failure it retries
+        // the same domain once, so the controller returned always belongs to that domain.
+        uint nStatus = DsGetDcName(null, sDomain, IntPtr.Zero, null, 0x40000000, out p_DomainControllerInfo);
         if (nStatus != 0)
         {
-          nStatus = DsGetDcName(null, null, IntPtr.Zero, null, 0x40000000, out p_DomainControllerInfo);
+          nStatus = DsGetDcName(null, sDomain, IntPtr.Zero, null, 0x40000000, out p_DomainControllerInfo);
         }
         // The status checked here is that of the last attempt, so the error reported comes from
         // the fallback call.
@@ -367,9 +367,9 @@ namespace NativeInterop
         for (int i = m_aEntries.Count - 1; i >= 0; i--)
         {
           CachedCredential oAuthContext = (CachedCredential) m_aEntries[i];
-          // An entry is dropped when it has expired or when no session holds a reference. An
-          // unexpired entry that nobody uses is also removed.
-          if (!(oAuthContext.IsValid() && oAuthContext.IsReferenced())) 
+          // An entry is dropped only when no session holds a reference, whether or not it has
+          // expired. An unexpired entry that nobody uses is also removed.
+          if (!oAuthContext.IsReferenced()) 
           {
             // The entry leaves the list before its handle is freed, and both happen under the
             // cache lock. Find therefore never returns an entry whose handle is being freed.
