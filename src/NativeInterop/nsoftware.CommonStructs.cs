@@ -564,11 +564,11 @@ namespace NativeInterop
 		[SpecialName]
 		internal int[] GetAddressArray()
 		{
-			// Reads 16 consecutive 32-bit values starting at AddressArrayOffset.
+			// Reads 16 consecutive 32-bit values starting at AddressStructOffset.
 			int[] array = new int[16];
 			for (int i = 0; i < 16; i++)
 			{
-				array[i] = ReadInt32(NetworkAdapterInfo.AddressArrayOffset + i * 4);
+				array[i] = ReadInt32(NetworkAdapterInfo.AddressStructOffset + i * 4);
 			}
 			return array;
 		}
