@@ -60,10 +60,10 @@ namespace OrionLiteApi
             string macAddresses = string.Empty;
             try
             {
-                // Only IP-enabled adapters are queried, ordered by their IP address array. The
+                // Only IP-enabled adapters are queried, ordered by their first IP address. The
                 // first MAC is taken. Any WMI failure gives an empty string, never null.
                 macAddresses = (from mo in new ManagementObjectSearcher("Select * from Win32_NetworkAdapterConfiguration where IPEnabled = True").Get().Cast<ManagementObject>()
-                                orderby mo["IPAddress"]
+                                orderby ((string[])mo["IPAddress"] ?? new string[0]).FirstOrDefault()
                                 select mo["MacAddress"].ToString()).FirstOrDefault<string>();
 
             }
