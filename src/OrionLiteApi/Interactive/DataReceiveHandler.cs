@@ -751,7 +751,7 @@ namespace OrionLiteApi.Interactive
                                     messageOffset = Marshal.SizeOf(msgOrderHst);
                                     // Remembered for the end packet, which carries no id of its
                                     // own that is used.
-                                    this.unique_Id_Order_Hst = new string(msgOrderHst.UniqueOrderId).Trim();
+                                    this.unique_Id_Order_Hst = Utils.SanitizeString(msgOrderHst.UniqueOrderId).Trim();
                                     for (int i = 0; i < msgOrderHst.NumberOfRecords; i++)
                                         {
                                             if (!CommonUtils.IsValidExchange((byte)new OrderBook(Utils.SubByteArrayToStructure<TOrderMessage>(messagePacket, messageOffset), false).ExchangeCode) && (InteractiveController.Instance.ConfigLoginFormSetings.ExchangeRightsExclude))
@@ -946,11 +946,11 @@ namespace OrionLiteApi.Interactive
                 }
             }
 
-            // Both branches reset the same list, and the all-product list never has its bindings
-            // reset here.
+            // The all-product list has its bindings reset when that setting is on; otherwise the
+            // per-product list is reset.
             if (InteractiveController.Instance.ConfigOrderFormSetings != null && InteractiveController.Instance.ConfigOrderFormSetings.boolDayNetPositionAll)
             {
-                InteractiveController.Instance.DayNetPositionRptList.ResetBindings();
+                InteractiveController.Instance.DayNetAllPositionRptList.ResetBindings();
             }
             else
             {
