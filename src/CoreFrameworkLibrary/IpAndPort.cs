@@ -74,9 +74,12 @@ namespace CoreFrameworkLibrary
             list = new List<InteractiveIpAndPort>();
             string[] strIpPort = new string[1];
             strIpPort = strIpAndport.Split('|');
-            // The broadcast list is cleared on every call, even when isBroadcastSetting is
-            // false. A non-broadcast call therefore leaves it empty.
-            IpAndPort.Instance.BCIpPortList.Clear();
+            // The broadcast list is cleared only when isBroadcastSetting is true, so a
+            // non-broadcast call leaves it as it was.
+            if (isBroadcastSetting)
+            {
+                IpAndPort.Instance.BCIpPortList.Clear();
+            }
             for (int i = 0; i < strIpPort.Length; i++)
             {
                 InteractiveIpAndPort objIpAndPort = new InteractiveIpAndPort();
@@ -128,7 +131,7 @@ namespace CoreFrameworkLibrary
                 InteractiveListPosition++;
                 if (InteractiveListPosition >= BCIpPortList.Count)
                 {
-                    InteractiveListPosition = InteractiveListPosition - BCIpPortList.Count;
+                    InteractiveListPosition %= Math.Max(BCIpPortList.Count, 1);
                 }
             }
             else
@@ -147,7 +150,7 @@ namespace CoreFrameworkLibrary
                 InteractiveListPosition++;
                 if (InteractiveListPosition >= BCFensatixIpPortList.Count)
                 {
-                    InteractiveListPosition = InteractiveListPosition - BCFensatixIpPortList.Count;
+                    InteractiveListPosition %= Math.Max(BCFensatixIpPortList.Count, 1);
                 }
             }
             else

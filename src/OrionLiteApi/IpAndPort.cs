@@ -86,9 +86,12 @@
                 list = new List<InteractiveIpAndPort>();
                 string[] strIpPort = new string[1];
                 strIpPort = strIpAndport.Split('|');
-                // The broadcast list is cleared on every call, even when isBroadcastSetting is
-                // false. A non-broadcast call therefore leaves it empty.
-                HelperUtility.IpAndPort.Instance.BCIpPortList.Clear();
+                // The broadcast list is cleared only when isBroadcastSetting is true, so a
+                // non-broadcast call leaves it as it was.
+                if (isBroadcastSetting)
+                {
+                    HelperUtility.IpAndPort.Instance.BCIpPortList.Clear();
+                }
                 for (int i = 0; i < strIpPort.Length; i++)
                 {
                     InteractiveIpAndPort objIpAndPort = new InteractiveIpAndPort();
@@ -140,7 +143,7 @@
                     InteractiveListPosition++;
                     if (InteractiveListPosition >= BCIpPortList.Count)
                     {
-                        InteractiveListPosition -= (BCIpPortList.Count);
+                        InteractiveListPosition %= Math.Max(BCIpPortList.Count, 1);
                     }
                 }
                 else
