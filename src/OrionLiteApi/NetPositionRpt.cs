@@ -97,7 +97,7 @@ namespace OrionLiteApi
         /// <summary>
         /// Builds one report row from a position snapshot. Later steps read values set earlier:
         /// PriceScale must be set before any rounding, and the scrip lookup before the M2M and rate
-        /// steps, which dereference it without a null check.
+        /// steps, which treat a missing scrip as a multiplier of 1 with no expiry.
         /// </summary>
         public NetPositionRpt(TPositionData pPositionData)
         {
@@ -149,6 +149,7 @@ namespace OrionLiteApi
                                     (CommonUtils.ScripMasterKey((byte)pPositionData.ExchangeCode, pPositionData.ScripCode));
             // calcM2M reads BotQty, SoldQty, BotAmount, SoldAmount and LTP, so those must be
             // assigned before this call.
+            double dMultiplier = (oScrip == null) ? 1 : oScrip.Multiplier;
             MarkToMarket = Math.Round(calcM2M(oScrip), PriceScale);
             DayM2M = Math.Round(calcDayM2M(oScrip), PriceScale);            
             DayBPL = Math.Round(calcDayBPL(), PriceScale); 
@@ -157,10 +158,10 @@ namespace OrionLiteApi
             // Amounts include the contract multiplier, so the per-unit rate divides it out.
             // Example: amount 50000 for qty 10 with multiplier 50 gives rate 100. A zero amount
             // gives rate 0 rather than dividing by a zero quantity.
-            DayBotRate = Math.Round((DayBotAmount == 0) ? 0 : DayBotAmount / DayBotQty / oScrip.Multiplier, PriceScale);
-            DaySoldRate = Math.Round((DaySoldAmount == 0) ? 0 : DaySoldAmount / DaySoldQty / oScrip.Multiplier, PriceScale);
-            BotRate = Math.Round((BotAmount == 0) ? 0 : BotAmount / BotQty / oScrip.Multiplier, PriceScale);
-            SoldRate = Math.Round((SoldAmount == 0) ? 0 : SoldAmount / SoldQty / oScrip.Multiplier, PriceScale);
+            DayBotRate = Math.Round((DayBotAmount == 0) ? 0 : DayBotAmount / DayBotQty / dMultiplier, PriceScale);
+            DaySoldRate = Math.Round((DaySoldAmount == 0) ? 0 : DaySoldAmount / DaySoldQty / dMultiplier, PriceScale);
+            BotRate = Math.Round((BotAmount == 0) ? 0 : BotAmount / BotQty / dMultiplier, PriceScale);
+            SoldRate = Math.Round((SoldAmount == 0) ? 0 : SoldAmount / SoldQty / dMultiplier, PriceScale);
             // A long net position is valued at the buy rate, a short one at the sell rate, and a
             // flat one at 0.
             NetRate = Math.Round((NetQty == 0) ? 0 : ((NetQty > 0) ? BotRate : SoldRate), PriceScale);
@@ -168,18 +169,18 @@ namespace OrionLiteApi
             // Unlike NetRate, a flat day position takes the sell rate; DayNetValue is still 0
             // because DayNetQty is 0.
             DayNetRate = Math.Round((DayNetQty > 0) ? DayBotRate : DaySoldRate, PriceScale);
-            DayNetValue = Math.Round(DayNetQty * DayNetRate * oScrip.Multiplier, PriceScale);
+            DayNetValue = Math.Round(DayNetQty * DayNetRate * dMultiplier, PriceScale);
 
             // Average and adjusted prices are worked out only for derivative scrips on the Normal
             // product; every other row gets zeros.
-            if (oScrip.IsFOScrip && ProductCode == tyeProductType.Normal)
+            if (oScrip != null && oScrip.IsFOScrip && ProductCode == tyeProductType.Normal)
             {
                 double iActNBA = pPositionData.ActualBotAmount + DayBotAmount;
                 double iActNSA = pPositionData.ActualSoldAmount + DaySoldAmount;
                 // Average uses the actual amounts plus today's amounts, divided by the total
                 // quantity on the side of the net position.
-                double pAvgPrice = (NetQty == 0) ? 0 : ((NetQty > 0) ? iActNBA / (double)BotQty :
-                                                 iActNSA / (double)SoldQty);
+                double pAvgPrice = (NetQty == 0) ? 0 : ((NetQty > 0) ? iActNBA / (double)BotQty / oScrip.Multiplier :
+                                                 iActNSA / (double)SoldQty / oScrip.Multiplier);
                 MyNetAvgPrice = pAvgPrice = Math.Round(pAvgPrice, PriceScale);
                 // Realised gain or loss plus booked P&L, spread over the open quantity. Example:
                 // gain 500 plus BPL 100 over net qty 20 gives 30 per unit.
@@ -212,7 +213,7 @@ namespace OrionLiteApi
 
             // A non-positive expiry means none is shown. Otherwise the date string is cut to its
             // first 11 characters.
-            if (oScrip.ExpiryDate > 0)
+            if (oScrip != null && oScrip.ExpiryDate > 0)
                 ExpiryDate = CommonUtils.SecondsToDateTimeString(oScrip.ExpiryDate).Substring(0, 11);
             else
                 ExpiryDate = "";
