@@ -160,13 +160,16 @@ namespace OrionLiteApi
                 case 80:
                 case 81:
                     // Some quantity traded and some still open gives Partial, unless the incoming
-                    // status is Cancel. In that case OrderStatus keeps whatever value it already
-                    // had.
+                    // status is Cancel. In that case OrderStatus is set to Cancel.
                     if (currentOrder.Order.QtyTradedToday > 0 && currentOrder.Order.TotalQtyRemaining != 0)
                     {
                         if (currentOrder.Order.OrderStatus != tyeOrderStatus.Cancel)
                         {
                             OrderStatus = tyeOrderStatus.Partial;
+                        }
+                        else
+                        {
+                            OrderStatus = tyeOrderStatus.Cancel;
                         }
                     }
                     else if (currentOrder.Order.TotalQtyRemaining == 0)
