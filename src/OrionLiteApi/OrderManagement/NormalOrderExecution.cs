@@ -303,7 +303,7 @@ namespace OrionLiteApi.OrderManagement
             if (((formType == OrderType.SellOrderModify) || (formType == OrderType.BuyOrderModify)))
             {
 
-                if (exchangeCode > 0 && exchange == ((int)APILibrary.tyeExchange.MCX).ToString() && orderType != ' ' && orderType.ToString() == ((char)APILibrary.tyeBookType.StopLoss).ToString())
+                if (exchangeCode > 0 && exchange == APILibrary.tyeExchange.MCX.ToString() && orderType != ' ' && orderType.ToString() == ((char)APILibrary.tyeBookType.StopLoss).ToString())
                 {
                     error = "MTF is not applicable for modify";
                     IsValidParams = false;
@@ -356,7 +356,7 @@ namespace OrionLiteApi.OrderManagement
                         (goodTillDate.Value < System.DateTime.Now.Date)
                         || (CommonUtils.DateTimeStringToInt(goodTillDate.Value.ToString("dd/MM/yyyy")) > I_locScripItem.ExpiryDate)
                         || (goodTillDate.Value.Date == System.DateTime.Now.Date && CommonUtils.DateTimeStringToInt(goodTillDate.Value.ToString("dd/MM/yyyy")) == I_locScripItem.ExpiryDate)
-                        || (exchange == ((int)APILibrary.tyeExchange.NCDEX).ToString() && (goodTillDate.Value.Date > System.DateTime.Now.Date.AddDays(6)))
+                        || (exchange == APILibrary.tyeExchange.NCDEX.ToString() && (goodTillDate.Value.Date > System.DateTime.Now.Date.AddDays(6)))
                     )
                 )
                 {
