@@ -175,6 +175,15 @@ namespace Tests
             Assert.Equal(100087, failed.Item2);
             Assert.Equal("Invalid Qty!", failed.Item3);
         }
+
+        [Fact]
+        public void StopLossSpreadOrderFailsValidation()
+        {
+            _f.LogIn();
+            int mark = _f.Mark;
+            _f.Api.PlaceOrder('B', (int)tyeExchange.NSEFO, 35003, (char)tyeBookType.StopLoss, 50, 1, 1.5, 'D', (int)tyeProductType.Normal, "C1001", 0, 0);
+            Assert.Equal("Positions can not be Spreaded.", _f.Wait(mark, 16, 100087).Item3);
+        }
     }
 
     /// <summary>

@@ -221,7 +221,7 @@ namespace OrionLiteApi.OrderManagement
                 ErrorMessage = "Invalid Scrip.";
                 IsValid = false;
             }
-            if (this.OrderTypeProperty.ToString() == tyeBookType.StopLoss.ToString())
+            if (this.OrderTypeProperty == (char)tyeBookType.StopLoss)
             {
                 ErrorMessage = "Positions can not be Spreaded.";
                 IsValid = false;
