@@ -123,6 +123,8 @@ namespace Tests
             Assert.Equal(ElementType.String, rpn[5].ElementType);
             Assert.True(double.IsNaN(new RpnOperand((RpnToken)rpn[5]).NumValue));
             Assert.Equal(12.5, new RpnOperand(12.5.ToString()).NumValue);
+            // An odd count of hex digits: the leading digit makes a character of its own.
+            Assert.Equal("\tAB", Assert.Single(Parse("'94142'x")).StrValue);
         }
     }
 }

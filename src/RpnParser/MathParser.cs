@@ -586,6 +586,7 @@ namespace RpnParser
 			if (npairs * width != len)
 			{
 				dex = (len % width) - width;
+				npairs++;
 			}
 			hex = strHex.Substring(0, width + dex);
 
