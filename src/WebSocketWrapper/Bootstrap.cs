@@ -144,7 +144,11 @@ namespace WebSocketWrapper
         private static byte[] ComputeSha1(string a)
         {
             // The key string is hashed as its ASCII bytes.
-            byte[] b = sha1.ComputeHash(System.Text.Encoding.ASCII.GetBytes(a));
+            byte[] b;
+            lock (sha1)
+            {
+                b = sha1.ComputeHash(System.Text.Encoding.ASCII.GetBytes(a));
+            }
             return b;
         }
 
