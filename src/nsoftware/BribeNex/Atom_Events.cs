@@ -632,7 +632,7 @@ namespace nsoftware.BribeNex {
 		/// </summary>
 		public string Text {
 			get {
-				return Charset == null ? m_Text.ToString() : System.Text.Encoding.GetEncoding(Charset).GetString(m_Text);
+				return Charset == null ? System.Text.Encoding.Default.GetString(m_Text) : System.Text.Encoding.GetEncoding(Charset).GetString(m_Text);
 			}
 		}
 		/// <summary>
