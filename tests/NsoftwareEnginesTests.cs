@@ -76,6 +76,9 @@ namespace Tests
                 Assert.Equal(2, decoder.Parts.Count);
                 Assert.Equal("Grüße = 100 %", decoder.Parts[0].DecodedString);
                 Assert.Equal("second\r\npart", decoder.Parts[1].DecodedString);
+                MIMEPartList copy = (MIMEPartList)decoder.Parts.Clone();
+                Assert.True(copy.Remove(copy[1]));
+                Assert.Equal(1, copy.Count);
             }
             finally
             {

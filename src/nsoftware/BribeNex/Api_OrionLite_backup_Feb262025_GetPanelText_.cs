@@ -284,7 +284,7 @@ namespace nsoftware.BribeNex
 			FileTransfer.ExtendedArrayList wrapped = new FileTransfer.ExtendedArrayList();
 			for (int i = 0; i < Count; i++)
 			{
-				wrapped.Add(this[i].Clone());
+				wrapped.Add(this[i] == null ? null : UnwrapHelper(this[i].Clone()));
 			}
 			return new MessageRecipientList(wrapped, _readOnly);
 

@@ -299,7 +299,7 @@ public sealed class ArticleInfoList: ICloneable, IList<ArticleInfo>, IList
 		ExtendedArrayList temp = new ExtendedArrayList();
 		for (int i = 0; i < Count; i++)
     	{
-			temp.Add(this[i].Clone());
+			temp.Add(this[i] == null ? null : UnwrapOrNull(this[i].Clone()));
 		}
 		return new ArticleInfoList(temp, isReadOnly);
 	}

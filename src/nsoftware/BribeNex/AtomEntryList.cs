@@ -326,7 +326,7 @@ namespace nsoftware.BribeNex {
 			// carries over to the copy.
 			ExtendedArrayList al = new ExtendedArrayList();
 			for (int i = 0; i < this.Count; i++) {
-				al.Add(this[i].Clone());
+				al.Add(this[i] == null ? null : SafeUnwrap(this[i].Clone()));
 			}
 
 			object ret = new AtomEntryList(al, this.readOnly);

@@ -144,7 +144,7 @@ namespace nsoftware.BribeNex {
       FileTransfer.ExtendedArrayList list = new FileTransfer.ExtendedArrayList();
       // Each element is cloned, so the copy shares no records with this list, and it keeps the
       // same read-only flag.
-      for (int i = 0; i<Count; i++) list.Add(this[i].Clone());
+      for (int i = 0; i<Count; i++) list.Add(this[i] == null ? null : Unwrap(this[i].Clone()));
       return new ODataSchemaAssociationList(list, readOnly);
     }
 

@@ -284,7 +284,7 @@ namespace nsoftware.BribeNex {
             FileTransfer.ExtendedArrayList list = new FileTransfer.ExtendedArrayList();
             for (int i = 0; i < this.Count; i++)
             {
-                list.Add(this[i].Clone());
+                list.Add(this[i] == null ? null : Unwrap(this[i].Clone()));
             }
             return new AtomChannelList(list, this._readOnly);
         }

@@ -72,7 +72,7 @@ namespace nsoftware.BribeNex {
     public object Clone() {
       FileTransfer.ExtendedArrayList newlist = new FileTransfer.ExtendedArrayList();
       for(int i=0;i<Count;i++) {
-        newlist.Add(this[i].Clone());
+        newlist.Add(this[i] == null ? null : Unwrap(this[i].Clone()));
       }
       // The copy keeps the read-only flag and gets a fresh list of cloned items, so changes to
       // either list do not reach the other.

@@ -179,7 +179,7 @@ public sealed class CalAlarmList : ICloneable, IList<CalAlarm>, IList {
   public object Clone() {
     ExtendedArrayList items = new ExtendedArrayList();
     for (int i = 0; i < this.Count; i++) {
-      items.Add(this[i].Clone());
+      items.Add(this[i] == null ? null : Unwrap(this[i].Clone()));
     }
     CalAlarmList newList = new CalAlarmList(items, _readOnly);
     return (object)newList;

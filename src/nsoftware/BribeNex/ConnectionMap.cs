@@ -198,8 +198,8 @@ namespace nsoftware.BribeNex {
       IEnumerator enumerator = keys.GetEnumerator();
       while (enumerator.MoveNext()) {
         object key = enumerator.Current;
-        // Each value is cloned through its Connection wrapper, so a null value would throw here.
-        newMap.Add(key, this[key].Clone());
+        // Each value is cloned through its Connection wrapper and stored as its channel; null stays null.
+        newMap.Add(key, this[key] == null ? null : unwrap(this[key].Clone()));
       }
       return new ConnectionMap(newMap);
     }

@@ -286,7 +286,7 @@ namespace nsoftware.BribeNex {
       // A deep copy: each entry is cloned into a new list, and the read-only flag is carried over.
       FileTransfer.ExtendedArrayList objList = new FileTransfer.ExtendedArrayList();
       for (int i = 0; i < this.Count; i++) {
-        objList.Add(this[i].Clone());
+        objList.Add(this[i] == null ? null : UnwrapHelperNull(this[i].Clone()));
       }
       return new DirEntryList(objList, bReadOnly);
     }

@@ -405,7 +405,7 @@ public object Clone() {
     
     copy = new FileTransfer.ExtendedArrayList();
     for (i = 0; i < Count; ++i) {
-      copy.Add(((ICloneable)this[i]).Clone());
+      copy.Add(this[i] == null ? null : UnwrapOrNull(((ICloneable)this[i]).Clone()));
       
     }
     result = new HTMLImageList(copy, isReadOnly);

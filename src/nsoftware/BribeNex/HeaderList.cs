@@ -172,7 +172,7 @@ namespace nsoftware.BribeNex {
       // source.
       ExtendedArrayList retVal = new ExtendedArrayList();
       for (int retValIndex = 0; retValIndex < this.Count; retValIndex++) {
-        retVal.Add(((ICloneable)this[retValIndex]).Clone());
+        retVal.Add(this[retValIndex] == null ? null : WrapForUser(((ICloneable)this[retValIndex]).Clone()));
       }
       return new HeaderList(retVal, read_only);
     }

@@ -187,7 +187,7 @@ public LDAPAttribute this[int index] {
 			FileTransfer.ExtendedArrayList arr = new FileTransfer.ExtendedArrayList();
 			// The clone holds copies of every attribute in a new backing list and keeps the
 			// read-only flag, so changes to either list never reach the other.
-			for (int i = 0; i < this.Count; i++) arr.Add( this[i].Clone() );
+			for (int i = 0; i < this.Count; i++) arr.Add( this[i] == null ? null : UnwrapHelper(this[i].Clone()) );
 			return new LDAPAttributeList(arr, this.isReadOnly);
 		}
 	}

@@ -46,7 +46,7 @@ public sealed class LDAPReferenceList : ICloneable, IList<LDAPReference>, IList 
   object IList.this[int index] { get { return wrapHelper(m_list[index]); } set { if (m_readOnly) throw new NotSupportedException(); m_list[index] = unwrapHelper(value); } }
   public void Remove(object value) { if (m_readOnly) throw new NotSupportedException(); m_list.Remove(unwrapHelper(value)); }
   public void CopyTo(System.Array array, int index) { IEnumerator e = m_list.GetEnumerator(); while (e.MoveNext() && index < array.Length) array.SetValue(wrapHelper(e.Current), index++); }
-  public object Clone() { global::FileTransfer.ExtendedArrayList list = new global::FileTransfer.ExtendedArrayList(); for (int i = 0; i < this.Count; i++) list.Add(this[i].Clone()); return new LDAPReferenceList(list, m_readOnly); }
+  public object Clone() { global::FileTransfer.ExtendedArrayList list = new global::FileTransfer.ExtendedArrayList(); for (int i = 0; i < this.Count; i++) list.Add(this[i] == null ? null : unwrapHelper(this[i].Clone())); return new LDAPReferenceList(list, m_readOnly); }
 
 } // End of LDAPReferenceList
 public class LDAPReferenceEnumerator : IEnumerator<LDAPReference> {

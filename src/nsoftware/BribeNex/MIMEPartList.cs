@@ -276,7 +276,7 @@ namespace nsoftware.BribeNex {
 			for (int i = 0; i < Count; i++) {
 				// Each element is cloned through the indexer, so the copy does not share parts
 				// with this list; the read-only flag is carried over.
-				result.Add(this[i].Clone());
+				result.Add(this[i] == null ? null : UnwrapValue(this[i].Clone()));
 			}
 			return new MIMEPartList(result, readOnly);
 		}

@@ -232,7 +232,7 @@ namespace nsoftware.BribeNex {
 			// carried over to the copy.
 			FileTransfer.ExtendedArrayList arr = new FileTransfer.ExtendedArrayList();
 			for (int i = 0; i < Count; i++) {
-				arr.Add(this[i].Clone());
+				arr.Add(this[i] == null ? null : WrapInnerObject(this[i].Clone()));
 			}
 			return new ODataEntryPropertyList(arr, readOnly);
 		}

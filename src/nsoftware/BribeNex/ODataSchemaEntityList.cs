@@ -297,8 +297,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
     // carried over.
     ExtendedArrayList ll = new ExtendedArrayList();
     for (int i = 0; i < Count; i++) {
-      // A null element would throw NullReferenceException here because Clone is called on it.
-      ll.Add(this[i].Clone());
+      ll.Add(this[i] == null ? null : UnwrapNullable(this[i].Clone()));
     }
     return new ODataSchemaEntityList(ll, isReadOnly);
   }

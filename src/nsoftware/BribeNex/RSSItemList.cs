@@ -251,7 +251,7 @@ namespace nsoftware.BribeNex {
       // Count is read on every pass; each element is cloned deeply, and the copy keeps this list's
       // read-only flag.
       for (int i = 0; i < Count; i++) {
-        theArray.Add(this[i].Clone());
+        theArray.Add(this[i] == null ? null : Box(this[i].Clone()));
       }
       object ret = new RSSItemList(theArray, m_readOnly);
       return ret;

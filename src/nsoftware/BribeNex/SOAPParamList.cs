@@ -160,7 +160,7 @@ public sealed class SOAPParamList: System.ICloneable, System.Collections.Generic
   public object Clone() {
     FileTransfer.ExtendedArrayList objs = new FileTransfer.ExtendedArrayList();
     for (int i = 0; i < Count; i++) {
-      objs.Add(this[i].Clone());
+      objs.Add(this[i] == null ? null : UnwrapOrNull(this[i].Clone()));
     }
     return new SOAPParamList(objs, isReadOnly);
   }

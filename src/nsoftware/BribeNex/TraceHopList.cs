@@ -312,9 +312,8 @@ namespace nsoftware.BribeNex {
 			// original list.
 			FileTransfer.ExtendedArrayList collNew = new FileTransfer.ExtendedArrayList();
 			for (int I = 0; I < Count; ++I) {
-				// this[I] wraps each item before it is cloned, so the copy holds cloned TraceHop
-				// objects rather than raw inner items.
-				collNew.Add(((ICloneable)this[I]).Clone());
+				// this[I] wraps each item before it is cloned; the copy holds the clones' inner items.
+				collNew.Add(this[I] == null ? null : unwrap(((ICloneable)this[I]).Clone()));
 			}
 			// The clone keeps the read-only flag of the source, so cloning a read-only list gives
 			// another read-only list.

@@ -148,7 +148,7 @@ public sealed class XMLElementList : ICloneable, IList<XMLElement>, IList {
         // deep copy supported
         ExtendedArrayList newList = new ExtendedArrayList();
         for (int i=0; i< this.Count; i++)
-            newList.Add(this[i].Clone());
+            newList.Add(this[i] == null ? null : SafeUnwrap(this[i].Clone()));
 
         return new XMLElementList(newList, this._is_readonly);
     }

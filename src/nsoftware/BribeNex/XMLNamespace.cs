@@ -274,7 +274,7 @@ public object Clone()
 	FileTransfer.ExtendedArrayList a = new FileTransfer.ExtendedArrayList();
 	int b;
 	for (b = 0; b < Count; b++) {
-		a.Add(this[b].Clone());
+		a.Add(this[b] == null ? null : UnwrapOrNull(this[b].Clone()));
 	}
 	object c;
 	c = new FirewallList(a, isReadOnly);

@@ -172,15 +172,15 @@ namespace nsoftware.BribeNex
         }
 
         /// <summary>
-        /// Each value is cloned into a new Hashtable while the keys are shared. A null value would
-        /// make the Clone call throw NullReferenceException.
+        /// Each value is cloned into a new Hashtable while the keys are shared. A null value stays
+        /// null.
         /// </summary>
         public object Clone()
         {
             Hashtable copy = new Hashtable();
             foreach (object key in Keys)
             {
-                copy.Add(key, this[key].Clone());
+                copy.Add(key, this[key] == null ? null : UnwrapValue(this[key].Clone()));
             }
             return new XMPPUserInfoMap(copy);
         }

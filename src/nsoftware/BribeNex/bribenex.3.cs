@@ -286,7 +286,7 @@ namespace nsoftware.BribeNex {
       // Count is read on every pass. A list changed on another thread during cloning can fail with
       // an index error.
       for(int i = 0; i < Count; ++i) {
-        newList.Add(this[i].Clone());
+        newList.Add(this[i] == null ? null : UnwrapOrNull(this[i].Clone()));
       }
       object ret = new ODataSchemaPropertyList(newList, readOnly);
       return ret;

@@ -267,7 +267,7 @@ namespace nsoftware.BribeNex {
             // flag is carried over. The copy shares no items with the original.
             System.Collections.IList cols = new ExtendedArrayList();
             for (int i = 0; i < Count; i++)
-                cols.Add(this[i].Clone());
+                cols.Add(this[i] == null ? null : Unwrap(this[i].Clone()));
             return new DAVPropertyList(cols, this.readOnly);
         }
     }

@@ -321,7 +321,7 @@ namespace nsoftware.BribeNex {
          
          for ( ;i < this.Count; i++) {
             // Goes through the typed indexer, so each internal item is wrapped before cloning.
-            newColl.Add(this[i].Clone());
+            newColl.Add(this[i] == null ? null : Unwrap(this[i].Clone()));
          }
          
          object o = new XMLNamespaceList(newColl, rO);
