@@ -272,9 +272,9 @@ namespace nsoftware.BribeNex {
         public Object Clone() {
             ExtendedArrayList retlist = new ExtendedArrayList();
             // Clones every item through the indexer, so the copy shares no records with this list;
-            // a null entry would throw NullReferenceException.
+            // a null entry stays null.
             for (int i = 0; i < this.Count; ++i)
-                retlist.Add(this[i].Clone());
+                retlist.Add(this[i] == null ? null : UnwrapHelper(this[i].Clone()));
             // The copy keeps the read-only flag, so cloning a read-only list gives a read-only
             // list.
             Object ret = new CalFreeBusyList(retlist, this.isreadonly);
