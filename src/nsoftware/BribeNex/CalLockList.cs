@@ -299,7 +299,7 @@ namespace nsoftware.BribeNex {
             // carried over.
             ExtendedArrayList clone = new ExtendedArrayList();
             for (int i = 0;  i < Count; i++) {
-                clone.Add(this[i].Clone());
+                clone.Add(this[i] == null ? null : UnwrapHelper(this[i].Clone()));
             }
             object a__1 = new CalLockList(clone, _readonly);
             return a__1;
