@@ -53,9 +53,9 @@ public sealed class CalRecurrenceList : ICloneable, IList<CalRecurrence>, IList 
   
   public bool Remove(CalRecurrence value) {
     if (m_readonly) throw new NotSupportedException(";'';");
-    // The membership check runs on the wrapper as given, while the removal below uses the
-    // unwrapped record, so the result can differ from what was actually removed.
-    bool retval = m_coll.Contains(value);
+    // The membership check and the removal below both use the unwrapped record, so the result
+    // matches what was actually removed.
+    bool retval = m_coll.Contains(UnwrapValue(value));
     m_coll.Remove(UnwrapValue(value));
     return retval;
   }
@@ -263,7 +263,7 @@ public sealed class CalRecurrenceList : ICloneable, IList<CalRecurrence>, IList 
   public object Clone() {
     ExtendedArrayList list = new ExtendedArrayList();
     for (int i = 0; i < Count; i++) {
-      list.Add(this[i].Clone());
+      list.Add(this[i] == null ? null : UnwrapValue(this[i].Clone()));
     }
     object retval = new CalRecurrenceList(list, m_readonly);
     return retval;

@@ -289,9 +289,8 @@ namespace nsoftware.BribeNex {
         throw new System.NotSupportedException(Res.GetString("ObjectReadOnly"));
       }
       bool result;
-      // The presence check here uses the Connection itself, unlike the removal on the next line,
-      // which uses the unwrapped channel.
-      result = m_list.Contains(value);
+      // The presence check uses the unwrapped channel, like the removal on the next line.
+      result = m_list.Contains(unwrap(value));
       m_list.Remove(unwrap(value));
       return result;
     }

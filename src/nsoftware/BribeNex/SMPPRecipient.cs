@@ -242,7 +242,7 @@ namespace nsoftware.BribeNex {
 			if (isReadOnly) {
 				throw new System.NotSupportedException("This collection cannot be modified");
 			}
-			bool result = collection.Contains(value);
+			bool result = collection.Contains(UnwrapHelper(value));
 			collection.Remove(UnwrapHelper(value));
 			return result;
 		}
@@ -435,7 +435,7 @@ namespace nsoftware.BribeNex {
 			// read-only flag.
 			FileTransfer.ExtendedArrayList intParams = new FileTransfer.ExtendedArrayList();
 			for (int i = 0; i < this.Count; i++) {
-				intParams.Add(this[i].Clone());
+				intParams.Add(this[i] == null ? null : UnwrapHelper(this[i].Clone()));
 			}
 			object result = new SMPPRecipientList(intParams, isReadOnly);
 			return result;
