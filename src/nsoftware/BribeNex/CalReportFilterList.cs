@@ -53,9 +53,9 @@ public sealed class CalReportFilterList : System.Collections.Generic.IList<CalRe
 			throw new System.NotSupportedException("This collection is read-only");
 		}
 
-		// Contains is called with the wrapper, not the unwrapped item, so the result can be false
-		// even when the unwrapped item is found and removed.
-		bool tmp_r = data.Contains(value);
+		// Contains is called with the unwrapped item, so the result tells whether it was found and
+		// removed.
+		bool tmp_r = data.Contains(unwrapIfNeeded(value));
 		data.Remove(unwrapIfNeeded(value));
 		return tmp_r;
 	}
@@ -268,7 +268,7 @@ public sealed class CalReportFilterList : System.Collections.Generic.IList<CalRe
 		// list's read-only flag.
 		FileTransfer.ExtendedArrayList ba = new FileTransfer.ExtendedArrayList();
 		for (int i = 0; i < Count; i++) {
-			ba .Add (this[i].Clone());
+			ba .Add (this[i] == null ? null : unwrapIfNeeded(this[i].Clone()));
 		}
 		return new CalReportFilterList(ba, ro);
 	}
