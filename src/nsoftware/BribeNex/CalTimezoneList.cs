@@ -315,10 +315,10 @@ namespace nsoftware.BribeNex {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public object Clone() {
             // For a deep copy, each element is cloned into a new list and the read-only flag
-            // carries over. A null entry makes this[ai].Clone() throw NullReferenceException.
+            // carries over. A null entry stays null.
             FileTransfer.ExtendedArrayList i = new FileTransfer.ExtendedArrayList();
             for (int ai = 0; (ai < this.Count); ai++) {
-                i.Add(this[ai].Clone());
+                i.Add(this[ai] == null ? null : UnwrapOrNull(this[ai].Clone()));
             }
             Object c = new CalTimezoneList(i, _readOnly);
             return c;
