@@ -241,7 +241,7 @@ namespace nsoftware.BribeNex
             FileTransfer.ExtendedArrayList copy = new FileTransfer.ExtendedArrayList();
             for (int i = 0; i < Count; i++)
             {
-                copy.Add(this[i].Clone());
+                copy.Add(this[i] == null ? null : ToInner(this[i].Clone()));
             }
             return new DAVResourceList(copy, readOnly);
         }
