@@ -80,7 +80,7 @@ public sealed class DNSRecordList : ICloneable, IList<DNSRecord>, IList {
   /// A deep copy: every record is cloned into a fresh inner list, and the copy keeps the read-only
   /// flag.
   /// </summary>
-  public object Clone() { global::FileTransfer.ExtendedArrayList list = new global::FileTransfer.ExtendedArrayList(); for (int i = 0; i < this.Count; i++) list.Add(this[i].Clone()); return new DNSRecordList(list, m_readOnly); }
+  public object Clone() { global::FileTransfer.ExtendedArrayList list = new global::FileTransfer.ExtendedArrayList(); for (int i = 0; i < this.Count; i++) list.Add(this[i] == null ? null : unwrapHelper(this[i].Clone())); return new DNSRecordList(list, m_readOnly); }
 
 } // End of DNSRecordList
 
