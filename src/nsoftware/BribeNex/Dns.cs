@@ -88,7 +88,7 @@ namespace nsoftware.BribeNex {
 				ipwcore.SetAttempts(60);
 				
 			} catch (FileTransfer.ProtocolException e) {
-				
+				throw new BribeNexDnsException(e);
 			}
 			
 			if (FileTransfer.IEngineAccess.IsLicensed()) rlicense = true;
