@@ -270,7 +270,7 @@ public sealed class FileVarList : ICloneable, IList<FileVar>, IList {
 		object result23;
 		FileTransfer.ExtendedArrayList a = new FileTransfer.ExtendedArrayList();
 		for (int i = 0; i < this.Count; i++) {
-			a.Add(this[i].Clone());
+			a.Add(this[i] == null ? null : Wrap(this[i].Clone()));
 		}
 		result23 = new FileVarList(a, this.readOnly);
 		return result23;
