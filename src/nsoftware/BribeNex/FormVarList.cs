@@ -328,7 +328,7 @@ namespace nsoftware.BribeNex
 			ExtendedArrayList items = new ExtendedArrayList();
 			for (int i = 0; i < Count; i++)
 			{
-				items.Add(this[i].Clone());
+				items.Add(UnwrapOrNull(this[i] == null ? null : this[i].Clone()));
 			}
 			return new FormVarList(items, isReadOnly);
 		}
