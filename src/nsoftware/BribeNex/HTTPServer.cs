@@ -310,11 +310,10 @@ namespace nsoftware.BribeNex {
       int i;
       copies = new FileTransfer.ExtendedArrayList();
       for (i = 0; i < Count; i++) {
-        // Items are copied as cloned cookies through the wrapping indexer, and Add unwraps them
-        // again, so the new list holds HTTPCookie objects rather than StoredItem. The wrap and
-        // unwrap helpers accept either form, so the clone still behaves the same. The read-only
-        // flag is carried over.
-        copies.Add(this[i].Clone());
+        // Items are copied as cloned cookies through the wrapping indexer and unwrapped before
+        // they are added, so the new list holds StoredItem objects like the original. The
+        // read-only flag is carried over.
+        copies.Add(UnwrapOrNull(this[i].Clone()));
       }
       object clone;
       clone = new HTTPCookieList(copies, readOnly);
