@@ -109,17 +109,12 @@ namespace nsoftware.BribeNex {
 						OnIPAddress(this, e);
 					}
 				} catch (Exception ex) {
-					// A failing address handler is reported through OnError as well as logged, but
-					// OnError is called directly here, not through InvokeThrough, so it runs on
-					// the firing thread.
+					// A failing address handler is reported through OnError as well as logged;
+					// OnError is raised through FireError, so it follows InvokeThrough like any
+					// other error event.
 					ProtocolException err = new ProtocolException(ex, -1, "FireIPAddress" + ex.Message);
 					if (OnError != null) {
-						// Charset is not set on these arguments, unlike those built for a normal
-						// error event.
-						IpmonitorErrorEventArgs er = new IpmonitorErrorEventArgs();
-						er._ErrorCode = err.GetErrorCode();
-						er._Description = err.GetMessageText();
-						OnError(this, er);
+						FireError(err.GetErrorCode(), err.GetMessageText());
 					}
 					m_IpmonitorImpl.Log(err);
 				}
@@ -178,14 +173,11 @@ namespace nsoftware.BribeNex {
 						OnIPPacket(this, e);
 					}
 				} catch (Exception ex) {
-					// Same rule as for addresses: the handler's exception goes to OnError on the
-					// calling thread, then to the log.
+					// Same rule as for addresses: the handler's exception goes to OnError through
+					// FireError, then to the log.
 					ProtocolException err = new ProtocolException(ex, -1, "FireIPPacket" + ex.Message);
 					if (OnError != null) {
-						IpmonitorErrorEventArgs er = new IpmonitorErrorEventArgs();
-						er._ErrorCode = err.GetErrorCode();
-						er._Description = err.GetMessageText();
-						OnError(this, er);
+						FireError(err.GetErrorCode(), err.GetMessageText());
 					}
 					m_IpmonitorImpl.Log(err);
 				}
