@@ -126,7 +126,7 @@ namespace nsoftware.BribeNex {
 			// read-only list clones to a read-only list.
 			ExtendedArrayList result = new ExtendedArrayList();
 			for(int i = 0; i < this.Count; i++)
-				result.Add(this[i].Clone());
+				result.Add(this[i] == null ? null : UnwrapHelper(this[i].Clone()));
 
 			return new MailboxList(result, isROL);
 		}
