@@ -201,9 +201,7 @@ public sealed class MessageInfoList : ICloneable, IList<MessageInfo>, IList {
         // copy leaves the original list unchanged.
         FileTransfer.ExtendedArrayList list = new FileTransfer.ExtendedArrayList();
         for (int i = 0; i < Count; i++) {
-            // A null entry would throw here, because Clone is called on the value returned by the
-            // indexer.
-            list.Add(this[i].Clone());
+            list.Add(this[i] == null ? null : UnwrapHelper(this[i].Clone()));
         }
         return new MessageInfoList(list, readonlyvar);
     }
