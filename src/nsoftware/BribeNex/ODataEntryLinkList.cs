@@ -62,9 +62,9 @@ namespace nsoftware.BribeNex {
                 throw new NotSupportedException(global::StringTable.StringTable.Get(_MSG_COLL_READONLY));
             }
 
-            // The check uses the unwrapped link while removal uses the wrapped record, so the
-            // result can be false even when an item was removed.
-            bool didRemove = _list.Contains(value);
+            // The check and the removal both use the wrapped record, so the result reports
+            // whether an item was removed.
+            bool didRemove = _list.Contains(SafeWrap(value));
             _list.Remove(SafeWrap(value));
             return didRemove;
         }
@@ -272,12 +272,12 @@ namespace nsoftware.BribeNex {
 
         /// <summary>
         /// Deep copy: every link is cloned into a new list, which keeps the read-only flag. A null
-        /// item makes the Clone call throw.
+        /// item stays null.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public object Clone() {
             ExtendedArrayList __list = new ExtendedArrayList();
             for (int i = 0; i < Count; i++) {
-                __list.Add(this[i].Clone());
+                __list.Add(this[i] == null ? null : SafeWrap(this[i].Clone()));
             }
             return new ODataEntryLinkList(__list, _readOnly);
 
