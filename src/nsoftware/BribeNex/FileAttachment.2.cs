@@ -193,7 +193,7 @@ return alist.Add(ToInternal(value));
 		public object Clone() {
 			ExtendedArrayList tempList = new ExtendedArrayList();
 			for (int i = 0; i < Count; i++) {
-				tempList.Add( ToInternal(this[i].Clone()) ) ;
+				tempList.Add( this[i] == null ? null : ToInternal(this[i].Clone()) ) ;
 			}
 			FileAttachmentList retVal = new FileAttachmentList(tempList, isReadOnly);
 			return retVal;

@@ -313,7 +313,7 @@ namespace nsoftware.BribeNex {
         // Items are copied as cloned cookies through the wrapping indexer and unwrapped before
         // they are added, so the new list holds StoredItem objects like the original. The
         // read-only flag is carried over.
-        copies.Add(UnwrapOrNull(this[i].Clone()));
+        copies.Add(this[i] == null ? null : UnwrapOrNull(this[i].Clone()));
       }
       object clone;
       clone = new HTTPCookieList(copies, readOnly);

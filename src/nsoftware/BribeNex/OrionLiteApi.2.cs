@@ -198,7 +198,8 @@ namespace nsoftware.BribeNex {
   [MethodImpl(MethodImplOptions.NoInlining)]public object Clone() {
     ExtendedArrayList list = new ExtendedArrayList();
     for (int i = 0; i < Count; i++) {
-      list.Add(this[i].Clone());
+      JSONElement item = this[i];
+      list.Add(unwrapHelper(item == null ? null : item.Clone()));
     }
     return new JSONElementList(list, isReadOnly);
   }

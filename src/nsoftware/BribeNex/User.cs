@@ -164,7 +164,7 @@ namespace nsoftware.BribeNex {
 			System.Collections.IList list = new FileTransfer.ExtendedArrayList();
 
 			for (int i = 0; i < Count; i++) {
-				list.Add(this[i].Clone());
+				list.Add(this[i] == null ? null : UNWRAP(this[i].Clone()));
 			}
 
 			return new MessagePartList(list, ro);

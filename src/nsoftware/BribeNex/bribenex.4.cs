@@ -265,11 +265,11 @@ namespace nsoftware.BribeNex {
     /// <returns>Copy of the XMLAttributeList.</returns>
     public object Clone() {
       FileTransfer.ExtendedArrayList temp = new FileTransfer.ExtendedArrayList();
-      // Each element is cloned through the indexer, so the copy shares no entries with this list.
-      // A null slot would throw here, since Clone is called on the wrapped value. The copy keeps
-      // this list's read-only flag.
+      // Each element is cloned through the indexer and unwrapped, so the copy holds its own entry
+      // records, as this list does; a null slot stays null. The copy keeps this list's read-only
+      // flag.
       for (int _i = 0; _i < this.Count; ++_i) {
-        temp.Add(this[_i].Clone());
+        temp.Add(this[_i] == null ? null : UnwrapOrNull(this[_i].Clone()));
       }
       return new XMLAttributeList(temp, this.readOnly);
     }
