@@ -79,9 +79,9 @@ namespace nsoftware.BribeNex {
 			
 			// The membership check runs before removal, so the result is taken from the list as it
 			// stood, and removing an absent item leaves the list unchanged and yields false.
-			// Unlike the other members, this check passes the Proxy itself rather than its
-			// unwrapped settings object.
-			bool result = fList.Contains(value);
+			// Like the other members, this check passes the unwrapped settings object rather
+			// than the Proxy itself.
+			bool result = fList.Contains(UnwrapValue(value));
 			fList.Remove(UnwrapValue(value));
 			return result;
 		}
@@ -335,7 +335,7 @@ namespace nsoftware.BribeNex {
 			ExtendedArrayList list = new ExtendedArrayList();
 			for (int i = 0; i < this.Count; i++)
 			{
-				list.Add(this[i].Clone());
+				list.Add(this[i] == null ? null : UnwrapValue(this[i].Clone()));
 			}
 			return new ProxyList(list, fIsReadOnly);
 		}
