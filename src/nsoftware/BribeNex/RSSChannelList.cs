@@ -49,7 +49,7 @@ namespace nsoftware.BribeNex
 			if (m_readOnly) {
 				throw new System.NotSupportedException(Messages.GetMessage(201));
 			}
-			bool containsValue = m_list.Contains(value);
+			bool containsValue = m_list.Contains(Wrap_NullCheck(value));
 			m_list.Remove(Wrap_NullCheck(value));
 			return containsValue;
 		}
@@ -229,7 +229,8 @@ namespace nsoftware.BribeNex
 			System.Collections.IList newList = new FileTransfer.ExtendedArrayList();
 			int i = 0;
 			while (i < Count) {
-				newList.Add(this[i].Clone());
+				RSSChannel item = this[i];
+				newList.Add(item == null ? null : Wrap_NullCheck(item.Clone()));
 				i++;
 			}
 			return new RSSChannelList(newList, m_readOnly);
