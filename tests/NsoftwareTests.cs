@@ -117,9 +117,25 @@ namespace Tests
                         sender.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastLoopback, true);
                         byte[] datagram = Encoding.ASCII.GetBytes("tick");
                         sender.Send(datagram, datagram.Length, new IPEndPoint(IPAddress.Parse(group), port));
+                        Assert.True(dataIn.WaitOne(10000));
+                        Assert.Equal("tick", text);
+
+                        // With InvokeThrough set, a DataIn handler that throws is reported to
+                        // OnError on the control's thread (this one), not the receiving thread.
+                        var control = new System.Windows.Forms.Control();
+                        control.CreateControl();
+                        int errorThread = 0;
+                        mcast.InvokeThrough = control;
+                        mcast.OnDataIn += (s, e) => { throw new InvalidOperationException("bad tick"); };
+                        mcast.OnError += (s, e) => errorThread = Thread.CurrentThread.ManagedThreadId;
+                        sender.Send(datagram, datagram.Length, new IPEndPoint(IPAddress.Parse(group), port));
+                        for (int i = 0; i < 200 && errorThread == 0; i++)
+                        {
+                            System.Windows.Forms.Application.DoEvents();
+                            Thread.Sleep(50);
+                        }
+                        Assert.Equal(Thread.CurrentThread.ManagedThreadId, errorThread);
                     }
-                    Assert.True(dataIn.WaitOne(10000));
-                    Assert.Equal("tick", text);
                     mcast.Active = false;
                 }
             }

@@ -361,13 +361,8 @@ namespace BribeNex
 					// Handler exceptions never escape to the raiser. Each is wrapped with error
 					// code -1 and a message naming the event.
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnCharacters event handler: " + oee.Message));
-					// OnError is called directly, not through InvokeThrough, so it may run on a
-					// non-UI thread here.
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					// The wrapped error is always passed on to the session, whether or not an
 					// OnError handler exists.
@@ -400,10 +395,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnComment event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -435,10 +427,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnConnected event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -471,10 +460,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnConnectionStatus event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -506,10 +492,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnDisconnected event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -543,10 +526,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnEndElement event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -577,10 +557,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnEndPrefixMapping event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -646,10 +623,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnEvalEntity event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -685,10 +659,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnHeader event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -719,10 +690,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnIgnorableWhitespace event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -753,10 +721,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnMeta event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -787,10 +752,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnPI event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -824,10 +786,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnRedirect event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -866,10 +825,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnSetCookie event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -901,10 +857,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnSpecialSection event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -938,10 +891,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnStartElement event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -973,10 +923,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnStartPrefixMapping event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}
@@ -1009,10 +956,7 @@ namespace BribeNex
 				catch (Exception oee) {
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnStatus event handler: " + oee.Message));
 					if (OnError != null) {
-						RestErrorEventArgs errArgs = new RestErrorEventArgs();
-						errArgs._ErrorCode = yp.GetErrorCode();
-						errArgs._Description = yp.GetMessageText();
-						OnError(this, errArgs);
+						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
 					session.x(yp);
 				}

@@ -100,13 +100,8 @@ namespace nsoftware.BribeNex {
 					// ProtocolException with error code -1, and its message is appended to a fixed
 					// text.
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
-					// OnError is called directly here, not through FireError, and it is not
-					// marshaled, so it runs on the current thread.
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					// After OnError, the wrapped exception goes to the engine, which decides
 					// whether the running operation fails.
@@ -140,10 +135,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}
@@ -174,10 +166,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}
@@ -207,10 +196,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}
@@ -275,10 +261,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}
@@ -311,10 +294,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}
@@ -352,10 +332,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}
@@ -385,10 +362,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}
@@ -420,10 +394,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}
@@ -456,10 +427,7 @@ namespace nsoftware.BribeNex {
 				catch (Exception e__2) {
 					ProtocolException e__3 = new ProtocolException(e__2, -1, StringTable.StringTable.Get(411882) + e__2.Message);
 					if (this.OnError != null) {
-						AtomErrorEventArgs e__4 = new AtomErrorEventArgs();
-						e__4._ErrorCode = e__3.GetErrorCode();
-						e__4._Description = e__3.GetMessageText();
-						this.OnError(this, e__4);
+						FireError(e__3.GetErrorCode(), e__3.GetMessageText());
 					}
 					m_TheProxy.LibFireException(e__3);
 				}

@@ -423,9 +423,7 @@ namespace nsoftware.BribeNex {
                // code -1, raised through OnError when a handler is attached, and then passed to
                // the session.
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               // OnError is called directly here and not through InvokeThrough, so it runs on the
-               // calling thread; if this handler throws, ReportError is skipped.
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -452,7 +450,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -479,7 +477,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -506,7 +504,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -561,7 +559,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -588,7 +586,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -615,7 +613,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -642,7 +640,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -672,7 +670,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -699,7 +697,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -726,7 +724,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }
@@ -753,7 +751,7 @@ namespace nsoftware.BribeNex {
             }
             catch (Exception ex) {
                FileTransfer.ProtocolException externalException = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-               if (m_OnError != null) {CaldavErrorEventArgs errorEvent = new CaldavErrorEventArgs(externalException.GetErrorCode(), externalException.GetMessageText()); m_OnError(this, errorEvent);}
+               if (m_OnError != null) {FireError(externalException.GetErrorCode(), externalException.GetMessageText());}
                m_Caldav.ReportError(externalException);
                
             }

@@ -320,14 +320,11 @@ namespace nsoftware.BribeNex {
 				catch (Exception ex)
 				{
 					FileTransfer.ProtocolException pe = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
-					// A failing response handler is also reported through OnError. This call is
-					// direct, not through InvokeThrough, so it runs on the current thread.
+					// A failing response handler is also reported through OnError, raised by
+					// FireError so that it follows InvokeThrough.
 					if (OnError != null)
 					{
-						DnsErrorEventArgs errArgs = new DnsErrorEventArgs();
-						errArgs._ErrorCode = pe.GetErrorCode();
-						errArgs._Description = pe.GetMessageText();
-						OnError(this, errArgs);
+						FireError(pe.GetErrorCode(), pe.GetMessageText());
 					}
 					ipwcore.ReportError(pe);
 				}

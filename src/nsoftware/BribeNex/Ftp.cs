@@ -329,17 +329,11 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
                 }
             } catch (Exception e) {
                 // Any handler exception, marshalled or not, is wrapped as a ProtocolException with
-                // code -1. OnError is raised directly on the current thread rather than through
-                // FireError, so it is never marshalled to InvokeThrough. The error is then also
-                // reported to the session.
+                // code -1 and raised through FireError, so it follows InvokeThrough. The error is
+                // then also reported to the session.
                 ProtocolException ipwe = new ProtocolException(e, -1, StringTable.StringTable.GetString(411882) + e.Message);
                 if (OnError != null) {
-                    FtpErrorEventArgs errargs = new FtpErrorEventArgs();
-
-                    errargs._ErrorCode = ipwe.GetErrorCode();
-                    errargs._Description = ipwe.GetMessageText();
-
-                    OnError(this, errargs);
+                    FireError(ipwe.GetErrorCode(), ipwe.GetMessageText());
                 }
                 this.session.ReportError(ipwe);
             }
@@ -374,12 +368,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
             } catch (Exception e) {
                 ProtocolException ipwe = new ProtocolException(e, -1, StringTable.StringTable.GetString(411882) + e.Message);
                 if (OnError != null) {
-                    FtpErrorEventArgs errargs = new FtpErrorEventArgs();
-
-                    errargs._ErrorCode = ipwe.GetErrorCode();
-                    errargs._Description = ipwe.GetMessageText();
-
-                    OnError(this, errargs);
+                    FireError(ipwe.GetErrorCode(), ipwe.GetMessageText());
                 }
                 this.session.ReportError(ipwe);
             }
@@ -410,12 +399,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
             } catch (Exception e) {
                 ProtocolException ipwe = new ProtocolException(e, -1, StringTable.StringTable.GetString(411882) + e.Message);
                 if (OnError != null) {
-                    FtpErrorEventArgs errargs = new FtpErrorEventArgs();
-
-                    errargs._ErrorCode = ipwe.GetErrorCode();
-                    errargs._Description = ipwe.GetMessageText();
-
-                    OnError(this, errargs);
+                    FireError(ipwe.GetErrorCode(), ipwe.GetMessageText());
                 }
                 this.session.ReportError(ipwe);
             }
@@ -479,12 +463,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
             } catch (Exception e) {
                 ProtocolException ipwe = new ProtocolException(e, -1, StringTable.StringTable.GetString(411882) + e.Message);
                 if (OnError != null) {
-                    FtpErrorEventArgs errargs = new FtpErrorEventArgs();
-
-                    errargs._ErrorCode = ipwe.GetErrorCode();
-                    errargs._Description = ipwe.GetMessageText();
-
-                    OnError(this, errargs);
+                    FireError(ipwe.GetErrorCode(), ipwe.GetMessageText());
                 }
                 this.session.ReportError(ipwe);
             }
@@ -515,12 +494,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
             } catch (Exception e) {
                 ProtocolException ipwe = new ProtocolException(e, -1, StringTable.StringTable.GetString(411882) + e.Message);
                 if (OnError != null) {
-                    FtpErrorEventArgs errargs = new FtpErrorEventArgs();
-
-                    errargs._ErrorCode = ipwe.GetErrorCode();
-                    errargs._Description = ipwe.GetMessageText();
-
-                    OnError(this, errargs);
+                    FireError(ipwe.GetErrorCode(), ipwe.GetMessageText());
                 }
                 this.session.ReportError(ipwe);
             }
@@ -554,12 +528,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
             } catch (Exception e) {
                 ProtocolException ipwe = new ProtocolException(e, -1, StringTable.StringTable.GetString(411882) + e.Message);
                 if (OnError != null) {
-                    FtpErrorEventArgs errargs = new FtpErrorEventArgs();
-
-                    errargs._ErrorCode = ipwe.GetErrorCode();
-                    errargs._Description = ipwe.GetMessageText();
-
-                    OnError(this, errargs);
+                    FireError(ipwe.GetErrorCode(), ipwe.GetMessageText());
                 }
                 this.session.ReportError(ipwe);
             }

@@ -318,10 +318,7 @@ namespace nsoftware.BribeNex {
           // message. It is reported through OnError first and then passed to the engine.
           FileTransfer.ProtocolException ipe = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
           if (OnError != null) {
-            HtmlmailerErrorEventArgs ee = new HtmlmailerErrorEventArgs();
-            ee._ErrorCode = ipe.GetErrorCode();
-            ee._Description = ipe.GetMessageText();
-            OnError(this, ee);
+            FireError(ipe.GetErrorCode(), ipe.GetMessageText());
           }
           engine.RaiseError(ipe);
         }
@@ -350,10 +347,7 @@ namespace nsoftware.BribeNex {
         } catch (Exception ex) {
           FileTransfer.ProtocolException ipe = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
           if (OnError != null) {
-            HtmlmailerErrorEventArgs ee = new HtmlmailerErrorEventArgs();
-            ee._ErrorCode = ipe.GetErrorCode();
-            ee._Description = ipe.GetMessageText();
-            OnError(this, ee);
+            FireError(ipe.GetErrorCode(), ipe.GetMessageText());
           }
           engine.RaiseError(ipe);
         }
@@ -413,10 +407,7 @@ namespace nsoftware.BribeNex {
         } catch (Exception ex) {
           FileTransfer.ProtocolException ipe = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
           if (OnError != null) {
-            HtmlmailerErrorEventArgs ee = new HtmlmailerErrorEventArgs();
-            ee._ErrorCode = ipe.GetErrorCode();
-            ee._Description = ipe.GetMessageText();
-            OnError(this, ee);
+            FireError(ipe.GetErrorCode(), ipe.GetMessageText());
           }
           engine.RaiseError(ipe);
         }
@@ -445,10 +436,7 @@ namespace nsoftware.BribeNex {
         } catch (Exception ex) {
           FileTransfer.ProtocolException ipe = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
           if (OnError != null) {
-            HtmlmailerErrorEventArgs ee = new HtmlmailerErrorEventArgs();
-            ee._ErrorCode = ipe.GetErrorCode();
-            ee._Description = ipe.GetMessageText();
-            OnError(this, ee);
+            FireError(ipe.GetErrorCode(), ipe.GetMessageText());
           }
           engine.RaiseError(ipe);
         }
@@ -479,10 +467,7 @@ namespace nsoftware.BribeNex {
         } catch (Exception ex) {
           FileTransfer.ProtocolException ipe = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
           if (OnError != null) {
-            HtmlmailerErrorEventArgs ee = new HtmlmailerErrorEventArgs();
-            ee._ErrorCode = ipe.GetErrorCode();
-            ee._Description = ipe.GetMessageText();
-            OnError(this, ee);
+            FireError(ipe.GetErrorCode(), ipe.GetMessageText());
           }
           engine.RaiseError(ipe);
         }

@@ -254,12 +254,7 @@ namespace nsoftware.BribeNex {
                 // through ReportEventError.
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnConnected" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    // OnError is called directly here, not through InvokeThrough, so it runs on
-                    // whichever thread caught the failure.
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -299,10 +294,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnConnectionStatus" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -341,10 +333,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnDisconnected" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -382,10 +371,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnEndTransfer" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -463,10 +449,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnHeader" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -507,10 +490,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnRedirect" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -557,10 +537,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnSetCookie" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -598,10 +575,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnStartTransfer" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -641,10 +615,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnStatus" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}
@@ -687,10 +658,7 @@ namespace nsoftware.BribeNex {
             }catch(Exception ex){
                 FileTransfer.ProtocolException exc = new FileTransfer.ProtocolException(ex, -1, ("The event handler " + "OnTransfer" + " threw an exception: " + ex.Message));
                 if ( this.OnError != null ) {
-                    HttpErrorEventArgs e_error = new HttpErrorEventArgs();
-                    e_error._ErrorCode = exc.GetErrorCode();
-                    e_error._Description = exc.GetMessageText();
-                    this.OnError(this, e_error);
+                    FireError(exc.GetErrorCode(), exc.GetMessageText());
                 }
                 m_iObj.ReportEventError(exc);
 			}

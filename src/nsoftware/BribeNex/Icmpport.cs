@@ -247,14 +247,10 @@ public class Icmpport : System.ComponentModel.Component, FileTransfer.IEngineHos
 			}
 			catch (Exception __ex) {
 				// A handler exception becomes a ProtocolException with code -1. It is raised to
-				// OnError on this thread, not through InvokeThrough, and then passed to the socket
-				// with ReportError.
+				// OnError through FireError, and then passed to the socket with ReportError.
 				FileTransfer.ProtocolException __ipwEx = new FileTransfer.ProtocolException(__ex, -1, StringTable.StringTable.Get(411882) + __ex.Message);
 				if (onError != null) {
-					IcmpportErrorEventArgs __ipwError = new IcmpportErrorEventArgs();
-					__ipwError._ErrorCode = __ipwEx.GetErrorCode();
-					__ipwError._Description = __ipwEx.GetMessageText();
-					onError(this, __ipwError);
+					FireError(__ipwEx.GetErrorCode(), __ipwEx.GetMessageText());
 				}
 				socket.ReportError(__ipwEx);
 			}
@@ -307,10 +303,7 @@ public class Icmpport : System.ComponentModel.Component, FileTransfer.IEngineHos
 			catch (Exception __ex) {
 				FileTransfer.ProtocolException __ipwEx = new FileTransfer.ProtocolException(__ex, -1, StringTable.StringTable.Get(411882) + __ex.Message);
 				if (onError != null) {
-					IcmpportErrorEventArgs __ipwError = new IcmpportErrorEventArgs();
-					__ipwError._ErrorCode = __ipwEx.GetErrorCode();
-					__ipwError._Description = __ipwEx.GetMessageText();
-					onError(this, __ipwError);
+					FireError(__ipwEx.GetErrorCode(), __ipwEx.GetMessageText());
 				}
 				socket.ReportError(__ipwEx);
 			}

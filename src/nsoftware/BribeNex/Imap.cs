@@ -376,13 +376,8 @@ namespace nsoftware.BribeNex {
          // A handler exception is wrapped with error code -1. It is not rethrown to the caller
          // that raised the event.
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
-         // The error event is raised directly rather than through InvokeThrough, so it can run on
-         // a worker thread.
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          // The failure is also handed to the session, whether or not an OnError handler exists.
          session.ReportException(error);
@@ -417,10 +412,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }
@@ -490,10 +482,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }
@@ -529,10 +518,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }
@@ -568,10 +554,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }
@@ -610,10 +593,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }
@@ -655,10 +635,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }
@@ -693,10 +670,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }
@@ -730,10 +704,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }
@@ -771,10 +742,7 @@ namespace nsoftware.BribeNex {
         catch (Exception ex) {
          ProtocolException error = new ProtocolException(ex,-1,StringTable.StringTable.Get(411882) + ex.Message);
          if (OnError != null) {
-          ImapErrorEventArgs errorArgs = new ImapErrorEventArgs();
-          errorArgs._ErrorCode = error.GetErrorCode();
-          errorArgs._Description = error.GetMessageText();
-          OnError(this, errorArgs);
+          FireError(error.GetErrorCode(), error.GetMessageText());
          }
          session.ReportException(error);
         }

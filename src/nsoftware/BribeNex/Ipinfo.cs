@@ -341,12 +341,7 @@ namespace nsoftware.BribeNex
 				ProtocolException error = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 				if (OnError != null)
 				{
-					// This OnError call is made directly on the current thread, not through
-					// InvokeThrough. Its args also carry no Charset.
-					IpinfoErrorEventArgs errorArgs = new IpinfoErrorEventArgs();
-					errorArgs._ErrorCode = error.GetErrorCode();
-					errorArgs._Description = error.GetMessageText();
-					OnError(this, errorArgs);
+					FireError(error.GetErrorCode(), error.GetMessageText());
 				}
 				engine.ReportError(error);
 			}

@@ -351,12 +351,7 @@ public class Ipport : System.ComponentModel.Component, FileTransfer.IIpportEngin
         FileTransfer.ProtocolException e2 = new FileTransfer.ProtocolException(E, -1, "Error in user event handler: " + E.Message);
         
         if (m_OnError != null) {
-          IpportErrorEventArgs err = new IpportErrorEventArgs();
-          err._ErrorCode = e2.GetErrorCode();
-          err._Description = e2.GetMessageText();
-          // OnError is invoked directly here, not through InvokeThrough, so this call runs on the
-          // current thread.
-          this.m_OnError(this, err);
+          FireError(e2.GetErrorCode(), e2.GetMessageText());
         }
         m_ptrObject.SetLastError(e2);
       }
@@ -391,10 +386,7 @@ public class Ipport : System.ComponentModel.Component, FileTransfer.IIpportEngin
         FileTransfer.ProtocolException e2 = new FileTransfer.ProtocolException(E, -1, "Error in user event handler: " + E.Message);
         
         if (m_OnError != null) {
-          IpportErrorEventArgs err = new IpportErrorEventArgs();
-          err._ErrorCode = e2.GetErrorCode();
-          err._Description = e2.GetMessageText();
-          this.m_OnError(this, err);
+          FireError(e2.GetErrorCode(), e2.GetMessageText());
         }
         m_ptrObject.SetLastError(e2);
       }
@@ -428,10 +420,7 @@ public class Ipport : System.ComponentModel.Component, FileTransfer.IIpportEngin
         FileTransfer.ProtocolException e2 = new FileTransfer.ProtocolException(E, -1, "Error in user event handler: " + E.Message);
         
         if (m_OnError != null) {
-          IpportErrorEventArgs err = new IpportErrorEventArgs();
-          err._ErrorCode = e2.GetErrorCode();
-          err._Description = e2.GetMessageText();
-          this.m_OnError(this, err);
+          FireError(e2.GetErrorCode(), e2.GetMessageText());
         }
         m_ptrObject.SetLastError(e2);
       }
@@ -465,10 +454,7 @@ public class Ipport : System.ComponentModel.Component, FileTransfer.IIpportEngin
         FileTransfer.ProtocolException e2 = new FileTransfer.ProtocolException(E, -1, "Error in user event handler: " + E.Message);
         
         if (m_OnError != null) {
-          IpportErrorEventArgs err = new IpportErrorEventArgs();
-          err._ErrorCode = e2.GetErrorCode();
-          err._Description = e2.GetMessageText();
-          this.m_OnError(this, err);
+          FireError(e2.GetErrorCode(), e2.GetMessageText());
         }
         m_ptrObject.SetLastError(e2);
       }
@@ -532,10 +518,7 @@ public class Ipport : System.ComponentModel.Component, FileTransfer.IIpportEngin
         FileTransfer.ProtocolException e2 = new FileTransfer.ProtocolException(E, -1, "Error in user event handler: " + E.Message);
         
         if (m_OnError != null) {
-          IpportErrorEventArgs err = new IpportErrorEventArgs();
-          err._ErrorCode = e2.GetErrorCode();
-          err._Description = e2.GetMessageText();
-          this.m_OnError(this, err);
+          FireError(e2.GetErrorCode(), e2.GetMessageText());
         }
         m_ptrObject.SetLastError(e2);
       }

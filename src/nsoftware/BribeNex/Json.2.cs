@@ -534,14 +534,9 @@ else
 					// inner cause. For example, a handler throwing "bad" is reported as "While
 					// firing event: bad".
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
-					// The Error handler is called directly on the current thread here, not through
-					// InvokeThrough, even when the failed event was marshalled to the UI thread.
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					// The wrapped failure is then handed to the engine through x, after any Error
 					// handler has seen it.
@@ -577,10 +572,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -615,10 +607,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -652,10 +641,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -688,10 +674,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -757,10 +740,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -793,10 +773,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -832,10 +809,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -875,10 +849,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -911,10 +882,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}
@@ -949,10 +917,7 @@ else
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
 					if (m_OnErrorHandler != null)
 					{
-						JsonErrorEventArgs oee = new JsonErrorEventArgs();
-						oee._ErrorCode = ex.GetErrorCode();
-						oee._Description = ex.GetMessageText();
-						m_OnErrorHandler(this, oee);
+						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
 					m_JsonControl.x(ex);
 				}

@@ -1103,15 +1103,9 @@ namespace nsoftware.BribeNex {
                   // Any handler exception is wrapped with error code -1 and the handler's message.
                   // Callers can use -1 to tell a handler failure apart from a protocol error.
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
-                  // OnError is raised directly on the current thread, not through InvokeThrough. A
-                  // UI handler for OnError must therefore cope with being called off the UI thread
-                  // in this path.
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   // The wrapped error is handed to the engine after OnError has run. The order
                   // matters: OnError handlers see the failure before the engine acts on it.
@@ -1147,10 +1141,7 @@ namespace nsoftware.BribeNex {
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   ctl._resulterror(ie);
                 }
@@ -1183,10 +1174,7 @@ namespace nsoftware.BribeNex {
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   ctl._resulterror(ie);
                 }
@@ -1259,10 +1247,7 @@ namespace nsoftware.BribeNex {
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   ctl._resulterror(ie);
                 }
@@ -1297,10 +1282,7 @@ namespace nsoftware.BribeNex {
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   ctl._resulterror(ie);
                 }
@@ -1335,10 +1317,7 @@ namespace nsoftware.BribeNex {
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   ctl._resulterror(ie);
                 }
@@ -1377,10 +1356,7 @@ namespace nsoftware.BribeNex {
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   ctl._resulterror(ie);
                 }
@@ -1417,10 +1393,7 @@ namespace nsoftware.BribeNex {
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   ctl._resulterror(ie);
                 }
@@ -1453,10 +1426,7 @@ namespace nsoftware.BribeNex {
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
                   if (this.OnError != null)
                   {
-                    LdapErrorEventArgs er = new LdapErrorEventArgs();
-                    er._ErrorCode = ie.GetErrorCode();
-                    er._Description = ie.GetMessageText();
-                    this.OnError(this, er);
+                    FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
                   ctl._resulterror(ie);
                 }

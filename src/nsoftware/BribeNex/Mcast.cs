@@ -257,14 +257,7 @@ namespace nsoftware.BribeNex {
 				} catch (System.Exception ex) {
 					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message);
 				        if (OnError != null) {
-					McastErrorEventArgs nH = new McastErrorEventArgs();
-
-nH._ErrorCode = eo.GetErrorCode();
-
-nH._Description = eo.GetMessageText();
-// OnError is raised directly here, not through InvokeThrough, so its handler may run on the
-// receiving thread.
-OnError(this, nH);
+					FireError(eo.GetErrorCode(), eo.GetMessageText());
 					}
 					socket.x(eo);
 				}
@@ -322,12 +315,7 @@ OnError(this, nH);
 				} catch (System.Exception ex) {
 					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message);
 				        if (OnError != null) {
-					McastErrorEventArgs nH = new McastErrorEventArgs();
-
-nH._ErrorCode = eo.GetErrorCode();
-
-nH._Description = eo.GetMessageText();
-OnError(this, nH);
+					FireError(eo.GetErrorCode(), eo.GetMessageText());
 					}
 					socket.x(eo);
 				}

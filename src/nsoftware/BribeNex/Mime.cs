@@ -322,10 +322,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception ex) {
 					FileTransfer.ProtocolException error = new FileTransfer.ProtocolException(ex, -1, "19910191741181061122032711511011140861051045510 9127" + ex.Message);
 					if (this.errorHandler != null) {
-						MimeErrorEventArgs errorArgs = new MimeErrorEventArgs();
-						errorArgs._ErrorCode = error.GetErrorCode();
-						errorArgs._Description = error.GetMessageText();
-						this.errorHandler (this, errorArgs);
+						FireError(error.GetErrorCode(), error.GetMessageText());
 					}
 					session.ReportError(error);
 				}
@@ -355,10 +352,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception ex) {
 					FileTransfer.ProtocolException error = new FileTransfer.ProtocolException(ex, -1, "19910191741181061122032711511011140861051045510 9127" + ex.Message);
 					if (this.errorHandler != null) {
-						MimeErrorEventArgs errorArgs = new MimeErrorEventArgs();
-						errorArgs._ErrorCode = error.GetErrorCode();
-						errorArgs._Description = error.GetMessageText();
-						this.errorHandler (this, errorArgs);
+						FireError(error.GetErrorCode(), error.GetMessageText());
 					}
 					session.ReportError(error);
 				}

@@ -307,13 +307,9 @@ try{
     catch (System.Exception ex) {
       ProtocolException exNonProp = new ProtocolException(ex, -1, "Exception in FireProgress: " + ex.Message);
       // A failing Progress handler is first reported to Error subscribers with the wrapped code
-      // and text, then to the engine. These args carry no charset, unlike the ones built in
-      // FireError.
+      // and text, then to the engine.
       if (onErrorHandler != null) {
-        NetcodeErrorEventArgs enew = new NetcodeErrorEventArgs();
-        enew._ErrorCode = exNonProp.GetErrorCode();
-        enew._Description = exNonProp.GetMessageText();
-        onErrorHandler(this, enew);
+        FireError(exNonProp.GetErrorCode(), exNonProp.GetMessageText());
       }
       nsoftware_bribenex_netcode.FireError(exNonProp);
     }

@@ -271,7 +271,7 @@ namespace nsoftware.BribeNex {
 						this.OnResponse(this, e);
 					}
 				}
-				catch (Exception ex) { FileTransfer.ProtocolException xbd = new FileTransfer.ProtocolException(ex, -1, "FireResponse fires " + ex.Message); if (OnError != null) { PingErrorEventArgs errArgs = new PingErrorEventArgs(); errArgs._ErrorCode = xbd.GetErrorCode(); errArgs._Description = xbd.GetMessageText(); OnError(this, errArgs); } lPI.ReportError(xbd); }
+				catch (Exception ex) { FileTransfer.ProtocolException xbd = new FileTransfer.ProtocolException(ex, -1, "FireResponse fires " + ex.Message); if (OnError != null) { FireError(xbd.GetErrorCode(), xbd.GetMessageText()); } lPI.ReportError(xbd); }
 #else
 				{
 					this.OnResponse(this, e);

@@ -291,13 +291,8 @@ namespace nsoftware.BribeNex {
 					// -" prefix. This keeps a handler failure apart from server or protocol
 					// errors.
 					ProtocolException exception  = new ProtocolException(ex, -1, "Client Code -" + ex.Message);
-					// OnError is raised directly here, not through FireError, so it is not
-					// marshalled through InvokeThrough and runs on the current thread.
 					if (OnError != null) {
-						PopErrorEventArgs err = new PopErrorEventArgs();
-						err._ErrorCode = exception.GetErrorCode();
-						err._Description = exception.GetMessageText();
-						OnError(this, err);
+						FireError(exception.GetErrorCode(), exception.GetMessageText());
 					}
 					// The wrapped exception is handed to the engine rather than thrown from here.
 					// It therefore does not unwind through the engine's own call stack at this
@@ -326,10 +321,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception ex) {
 					ProtocolException exception  = new ProtocolException(ex, -1, "Client Code -" + ex.Message);
 					if (OnError != null) {
-						PopErrorEventArgs err = new PopErrorEventArgs();
-						err._ErrorCode = exception.GetErrorCode();
-						err._Description = exception.GetMessageText();
-						OnError(this, err);
+						FireError(exception.GetErrorCode(), exception.GetMessageText());
 					}
 					_baseImplObject.SetEventException(exception);
 				}
@@ -383,10 +375,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception ex) {
 					ProtocolException exception  = new ProtocolException(ex, -1, "Client Code -" + ex.Message);
 					if (OnError != null) {
-						PopErrorEventArgs err = new PopErrorEventArgs();
-						err._ErrorCode = exception.GetErrorCode();
-						err._Description = exception.GetMessageText();
-						OnError(this, err);
+						FireError(exception.GetErrorCode(), exception.GetMessageText());
 					}
 					_baseImplObject.SetEventException(exception);
 				}
@@ -414,10 +403,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception ex) {
 					ProtocolException exception  = new ProtocolException(ex, -1, "Client Code -" + ex.Message);
 					if (OnError != null) {
-						PopErrorEventArgs err = new PopErrorEventArgs();
-						err._ErrorCode = exception.GetErrorCode();
-						err._Description = exception.GetMessageText();
-						OnError(this, err);
+						FireError(exception.GetErrorCode(), exception.GetMessageText());
 					}
 					_baseImplObject.SetEventException(exception);
 				}
@@ -444,10 +430,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception ex) {
 					ProtocolException exception  = new ProtocolException(ex, -1, "Client Code -" + ex.Message);
 					if (OnError != null) {
-						PopErrorEventArgs err = new PopErrorEventArgs();
-						err._ErrorCode = exception.GetErrorCode();
-						err._Description = exception.GetMessageText();
-						OnError(this, err);
+						FireError(exception.GetErrorCode(), exception.GetMessageText());
 					}
 					_baseImplObject.SetEventException(exception);
 				}
@@ -473,10 +456,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception ex) {
 					ProtocolException exception  = new ProtocolException(ex, -1, "Client Code -" + ex.Message);
 					if (OnError != null) {
-						PopErrorEventArgs err = new PopErrorEventArgs();
-						err._ErrorCode = exception.GetErrorCode();
-						err._Description = exception.GetMessageText();
-						OnError(this, err);
+						FireError(exception.GetErrorCode(), exception.GetMessageText());
 					}
 					_baseImplObject.SetEventException(exception);
 				}
@@ -508,10 +488,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception ex) {
 					ProtocolException exception  = new ProtocolException(ex, -1, "Client Code -" + ex.Message);
 					if (OnError != null) {
-						PopErrorEventArgs err = new PopErrorEventArgs();
-						err._ErrorCode = exception.GetErrorCode();
-						err._Description = exception.GetMessageText();
-						OnError(this, err);
+						FireError(exception.GetErrorCode(), exception.GetMessageText());
 					}
 					_baseImplObject.SetEventException(exception);
 				}

@@ -209,10 +209,7 @@ public class Rcp : Component, EvtaTiaComponent {
 		catch(Exception _exInternal_Fire) {
 			ProtocolException _internal_ex = new ProtocolException(_exInternal_Fire, -1, StringTable.StringTable.Get(411882) + _exInternal_Fire.Message);
 			if (_onError != null) {
-  				RcpErrorEventArgs e_LocalError = new RcpErrorEventArgs();
-  				e_LocalError._ErrorCode = _internal_ex.GetErrorCode();
-  				e_LocalError._Description = _internal_ex.GetMessageText();
-  				_onError(this, e_LocalError);
+  				FireError(_internal_ex.GetErrorCode(), _internal_ex.GetMessageText());
 			}
 			_rcp.Terminate(_internal_ex);
 			return;
@@ -247,10 +244,7 @@ public class Rcp : Component, EvtaTiaComponent {
 		catch(Exception _exInternal_Fire) {
 			ProtocolException _internal_ex = new ProtocolException(_exInternal_Fire, -1, StringTable.StringTable.Get(411882) + _exInternal_Fire.Message);
 			if (_onError != null) {
-  				RcpErrorEventArgs e_LocalError = new RcpErrorEventArgs();
-  				e_LocalError._ErrorCode = _internal_ex.GetErrorCode();
-  				e_LocalError._Description = _internal_ex.GetMessageText();
-  				_onError(this, e_LocalError);
+  				FireError(_internal_ex.GetErrorCode(), _internal_ex.GetMessageText());
 			}
 			_rcp.Terminate(_internal_ex);
 			return;
@@ -284,10 +278,7 @@ public class Rcp : Component, EvtaTiaComponent {
 		catch(Exception _exInternal_Fire) {
 			ProtocolException _internal_ex = new ProtocolException(_exInternal_Fire, -1, StringTable.StringTable.Get(411882) + _exInternal_Fire.Message);
 			if (_onError != null) {
-  				RcpErrorEventArgs e_LocalError = new RcpErrorEventArgs();
-  				e_LocalError._ErrorCode = _internal_ex.GetErrorCode();
-  				e_LocalError._Description = _internal_ex.GetMessageText();
-  				_onError(this, e_LocalError);
+  				FireError(_internal_ex.GetErrorCode(), _internal_ex.GetMessageText());
 			}
 			_rcp.Terminate(_internal_ex);
 			return;
@@ -351,10 +342,7 @@ public class Rcp : Component, EvtaTiaComponent {
 		catch(Exception _exInternal_Fire) {
 			ProtocolException _internal_ex = new ProtocolException(_exInternal_Fire, -1, StringTable.StringTable.Get(411882) + _exInternal_Fire.Message);
 			if (_onError != null) {
-  				RcpErrorEventArgs e_LocalError = new RcpErrorEventArgs();
-  				e_LocalError._ErrorCode = _internal_ex.GetErrorCode();
-  				e_LocalError._Description = _internal_ex.GetMessageText();
-  				_onError(this, e_LocalError);
+  				FireError(_internal_ex.GetErrorCode(), _internal_ex.GetMessageText());
 			}
 			_rcp.Terminate(_internal_ex);
 			return;

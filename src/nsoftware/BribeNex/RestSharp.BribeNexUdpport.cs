@@ -275,10 +275,7 @@ set { engine.SetSyncRoot(value); }
         // loop.
         ProtocolException f = new ProtocolException(fU, -1, (StringTable.StringTable.GetString(411882) + fU.Message));
         if (errorHandler != null) {
-          UdpportErrorEventArgs f_ = new UdpportErrorEventArgs();
-          f_._ErrorCode = f.GetErrorCode();
-          f_._Description = f.GetMessageText();
-          errorHandler(this, f_);
+          FireError(f.GetErrorCode(), f.GetMessageText());
         }
         engine.ReportError(f);
       }
@@ -341,10 +338,7 @@ set { engine.SetSyncRoot(value); }
       catch(Exception fU) { 
         ProtocolException f = new ProtocolException(fU, -1, (StringTable.StringTable.GetString(411882) + fU.Message));
         if (errorHandler != null) {
-          UdpportErrorEventArgs f_ = new UdpportErrorEventArgs();
-          f_._ErrorCode = f.GetErrorCode();
-          f_._Description = f.GetMessageText();
-          errorHandler(this, f_);
+          FireError(f.GetErrorCode(), f.GetMessageText());
         }
         engine.ReportError(f);
       }

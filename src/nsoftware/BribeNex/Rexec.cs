@@ -190,10 +190,7 @@ using System.Windows.Forms;
                                 // known to have subscribers. A missing error handler must not
                                 // throw a second exception.
                                 if (OnError != null) {
-                                        RexecErrorEventArgs errorArgs = new RexecErrorEventArgs();
-                                        errorArgs._ErrorCode = error.GetErrorCode();
-                                        errorArgs._Description    = error.GetMessageText();
-                                        OnError(this, errorArgs);
+                                        FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
                                 session.x(error);
                         }
@@ -220,10 +217,7 @@ using System.Windows.Forms;
                         catch ( Exception ex ) {
                                 FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
                                 if (OnError != null) {
-                                        RexecErrorEventArgs errorArgs = new RexecErrorEventArgs();
-                                        errorArgs._ErrorCode = error.GetErrorCode();
-                                        errorArgs._Description    = error.GetMessageText();
-                                        OnError(this, errorArgs);
+                                        FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
                                 session.x(error);
                         }
@@ -249,10 +243,7 @@ using System.Windows.Forms;
                         catch ( Exception ex ) {
                                 FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
                                 if (OnError != null) {
-                                        RexecErrorEventArgs errorArgs = new RexecErrorEventArgs();
-                                        errorArgs._ErrorCode = error.GetErrorCode();
-                                        errorArgs._Description    = error.GetMessageText();
-                                        OnError(this, errorArgs);
+                                        FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
                                 session.x(error);
                         }
@@ -302,10 +293,7 @@ using System.Windows.Forms;
                         catch ( Exception ex ) {
                                 FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
                                 if (OnError != null) {
-                                        RexecErrorEventArgs errorArgs = new RexecErrorEventArgs();
-                                        errorArgs._ErrorCode = error.GetErrorCode();
-                                        errorArgs._Description    = error.GetMessageText();
-                                        OnError(this, errorArgs);
+                                        FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
                                 session.x(error);
                         }
@@ -330,10 +318,7 @@ using System.Windows.Forms;
                         catch ( Exception ex ) {
                                 FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
                                 if (OnError != null) {
-                                        RexecErrorEventArgs errorArgs = new RexecErrorEventArgs();
-                                        errorArgs._ErrorCode = error.GetErrorCode();
-                                        errorArgs._Description    = error.GetMessageText();
-                                        OnError(this, errorArgs);
+                                        FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
                                 session.x(error);
                         }

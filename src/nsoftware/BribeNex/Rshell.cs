@@ -102,13 +102,8 @@ namespace nsoftware.BribeNex {
 					// with error code -1, and its message is appended to a fixed prefix from the
 					// string table.
 					ProtocolException wrapped = new ProtocolException( __ex, -1, StringTable.StringTable.Get(411882) + __ex.Message );
-					// OnError is called directly on the current thread, not through FireError, so
-					// this report is not marshalled through InvokeThrough.
 					if (OnError != null) {
-						RshellErrorEventArgs __eventObj = new RshellErrorEventArgs();
-						__eventObj._ErrorCode = wrapped.GetErrorCode();
-						__eventObj._Description = wrapped.GetMessageText();
-						OnError( this, __eventObj );
+						FireError(wrapped.GetErrorCode(), wrapped.GetMessageText());
 					}
 					// The engine is told about the failure after OnError has run. Any later
 					// handling belongs to the engine.
@@ -143,10 +138,7 @@ namespace nsoftware.BribeNex {
 				} catch ( Exception __ex ) {
 					ProtocolException wrapped = new ProtocolException( __ex, -1, StringTable.StringTable.Get(411882) + __ex.Message );
 					if (OnError != null) {
-						RshellErrorEventArgs __eventObj = new RshellErrorEventArgs();
-						__eventObj._ErrorCode = wrapped.GetErrorCode();
-						__eventObj._Description = wrapped.GetMessageText();
-						OnError( this, __eventObj );
+						FireError(wrapped.GetErrorCode(), wrapped.GetMessageText());
 					}
 					_ctl.FireException(wrapped);
 					return;
@@ -175,10 +167,7 @@ namespace nsoftware.BribeNex {
 				} catch ( Exception __ex ) {
 					ProtocolException wrapped = new ProtocolException( __ex, -1, StringTable.StringTable.Get(411882) + __ex.Message );
 					if (OnError != null) {
-						RshellErrorEventArgs __eventObj = new RshellErrorEventArgs();
-						__eventObj._ErrorCode = wrapped.GetErrorCode();
-						__eventObj._Description = wrapped.GetMessageText();
-						OnError( this, __eventObj );
+						FireError(wrapped.GetErrorCode(), wrapped.GetMessageText());
 					}
 					_ctl.FireException(wrapped);
 					return;
@@ -241,10 +230,7 @@ namespace nsoftware.BribeNex {
 				} catch ( Exception __ex ) {
 					ProtocolException wrapped = new ProtocolException( __ex, -1, StringTable.StringTable.Get(411882) + __ex.Message );
 					if (OnError != null) {
-						RshellErrorEventArgs __eventObj = new RshellErrorEventArgs();
-						__eventObj._ErrorCode = wrapped.GetErrorCode();
-						__eventObj._Description = wrapped.GetMessageText();
-						OnError( this, __eventObj );
+						FireError(wrapped.GetErrorCode(), wrapped.GetMessageText());
 					}
 					_ctl.FireException(wrapped);
 					return;
@@ -273,10 +259,7 @@ namespace nsoftware.BribeNex {
 				} catch ( Exception __ex ) {
 					ProtocolException wrapped = new ProtocolException( __ex, -1, StringTable.StringTable.Get(411882) + __ex.Message );
 					if (OnError != null) {
-						RshellErrorEventArgs __eventObj = new RshellErrorEventArgs();
-						__eventObj._ErrorCode = wrapped.GetErrorCode();
-						__eventObj._Description = wrapped.GetMessageText();
-						OnError( this, __eventObj );
+						FireError(wrapped.GetErrorCode(), wrapped.GetMessageText());
 					}
 					_ctl.FireException(wrapped);
 					return;

@@ -228,13 +228,8 @@ public void FireConnected(int statusCode, string description) {
 		// A handler that throws is not allowed to unwind into the engine. The exception is wrapped
 		// with code -1 and the message text is prefixed.
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
-		// This OnError call is made directly on the current thread, not through InvokeThrough,
-		// even when InvokeThrough is set.
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		// The engine decides what a failed handler means for the running operation.
 		ipw_main.HandleEventError(err);
@@ -261,10 +256,7 @@ public void FireConnectionStatus(string connectionEvent, int statusCode, string 
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -289,10 +281,7 @@ public void FireDisconnected(int statusCode, string description) {
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -316,10 +305,7 @@ public void FireEndTransfer(int direction) {
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -366,10 +352,7 @@ public void FireHeader(string field, string value) {
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -394,10 +377,7 @@ public void FireOPMLHeader(string field, string value) {
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -430,10 +410,7 @@ public void FireOPMLOutline(int level, string text, string typeName, string titl
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -460,10 +437,7 @@ public void FireRedirect(string location, bool[] accept) {
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -495,10 +469,7 @@ public void FireSetCookie(string name, string value, string expires, string doma
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -522,10 +493,7 @@ public void FireStartTransfer(int direction) {
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -551,10 +519,7 @@ public void FireStatus(string HTTPVersion, int statusCode, string description) {
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch
@@ -583,10 +548,7 @@ public void FireTransfer(int direction, long bytesTransferred, int percentDone, 
 	}catch(Exception ex){
 		FileTransfer.ProtocolException err = new FileTransfer.ProtocolException(ex, -1, (StringTable.StringTable.Get(411882) + ex.Message));
 		if (OnError != null) {
-			RssErrorEventArgs errEvent = new RssErrorEventArgs();
-			errEvent._ErrorCode = err.GetErrorCode();
-			errEvent._Description = err.GetMessageText();
-			OnError(this, errEvent);
+			FireError(err.GetErrorCode(), err.GetMessageText());
 		}//end of if(OnError!=null)
 		ipw_main.HandleEventError(err);
 	}//end of try-catch

@@ -310,10 +310,7 @@ namespace nsoftware.BribeNex
 					"Unhandled Exception: " + ex.Message);
 				if (OnError != null)
 				{
-					SmppErrorEventArgs ee = new SmppErrorEventArgs();
-					ee._ErrorCode = ix.GetErrorCode();
-					ee._Description = ix.GetMessageText();
-					OnError(this, ee);
+					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
 				bribenex.x(ix);
 			}
@@ -349,10 +346,7 @@ namespace nsoftware.BribeNex
 					"Unhandled Exception: " + ex.Message);
 				if (OnError != null)
 				{
-					SmppErrorEventArgs ee = new SmppErrorEventArgs();
-					ee._ErrorCode = ix.GetErrorCode();
-					ee._Description = ix.GetMessageText();
-					OnError(this, ee);
+					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
 				bribenex.x(ix);
 			}
@@ -387,10 +381,7 @@ namespace nsoftware.BribeNex
 					"Unhandled Exception: " + ex.Message);
 				if (OnError != null)
 				{
-					SmppErrorEventArgs ee = new SmppErrorEventArgs();
-					ee._ErrorCode = ix.GetErrorCode();
-					ee._Description = ix.GetMessageText();
-					OnError(this, ee);
+					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
 				bribenex.x(ix);
 			}
@@ -466,10 +457,7 @@ namespace nsoftware.BribeNex
 					"Unhandled Exception: " + ex.Message);
 				if (OnError != null)
 				{
-					SmppErrorEventArgs ee = new SmppErrorEventArgs();
-					ee._ErrorCode = ix.GetErrorCode();
-					ee._Description = ix.GetMessageText();
-					OnError(this, ee);
+					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
 				bribenex.x(ix);
 			}
@@ -509,10 +497,7 @@ namespace nsoftware.BribeNex
 					"Unhandled Exception: " + ex.Message);
 				if (OnError != null)
 				{
-					SmppErrorEventArgs ee = new SmppErrorEventArgs();
-					ee._ErrorCode = ix.GetErrorCode();
-					ee._Description = ix.GetMessageText();
-					OnError(this, ee);
+					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
 				bribenex.x(ix);
 			}
@@ -552,10 +537,7 @@ namespace nsoftware.BribeNex
 					"Unhandled Exception: " + ex.Message);
 				if (OnError != null)
 				{
-					SmppErrorEventArgs ee = new SmppErrorEventArgs();
-					ee._ErrorCode = ix.GetErrorCode();
-					ee._Description = ix.GetMessageText();
-					OnError(this, ee);
+					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
 				bribenex.x(ix);
 			}
@@ -588,10 +570,7 @@ namespace nsoftware.BribeNex
 					"Unhandled Exception: " + ex.Message);
 				if (OnError != null)
 				{
-					SmppErrorEventArgs ee = new SmppErrorEventArgs();
-					ee._ErrorCode = ix.GetErrorCode();
-					ee._Description = ix.GetMessageText();
-					OnError(this, ee);
+					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
 				bribenex.x(ix);
 			}

@@ -381,14 +381,9 @@ namespace nsoftware.BribeNex {
 					// text from the string table. The original exception stays attached as the
 					// inner cause.
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-					// OnError is called directly, not through InvokeThrough, so this report runs
-					// on whichever thread caught the exception.
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					// The session is told about the handler failure whether or not anyone listens
 					// to OnError.
@@ -430,10 +425,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}
@@ -472,10 +464,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}
@@ -513,10 +502,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}
@@ -596,10 +582,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}
@@ -644,10 +627,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}
@@ -693,10 +673,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}
@@ -734,10 +711,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}
@@ -777,10 +751,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}
@@ -820,10 +791,7 @@ namespace nsoftware.BribeNex {
 					FileTransfer.ProtocolException ex2 = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (this.m_onError != null)
 					{
-						SoapErrorEventArgs soapErrorEventArgs = new SoapErrorEventArgs();
-						soapErrorEventArgs._ErrorCode = ex2.GetErrorCode();
-						soapErrorEventArgs._Description = ex2.GetMessageText();
-						this.m_onError(this, soapErrorEventArgs);
+						FireError(ex2.GetErrorCode(), ex2.GetMessageText());
 					}
 					this.m_session.ReportEventError(ex2);
 				}

@@ -227,14 +227,10 @@ namespace nsoftware.BribeNex {
                 }
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
-                    // OnError is called directly on the current thread here, not through
-                    // InvokeThrough, and only if it is subscribed. ReportException runs either
-                    // way.
+                    // OnError is raised through FireError only if it is subscribed. ReportException
+                    // runs either way.
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -261,10 +257,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -292,10 +285,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -321,10 +311,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -351,10 +338,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -380,10 +364,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -409,10 +390,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -461,10 +439,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -490,10 +465,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -519,10 +491,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }
@@ -548,10 +517,7 @@ namespace nsoftware.BribeNex {
                 catch(Exception ex) {
                     FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
                     if(OnError != null) {
-						TelnetErrorEventArgs e_error = new TelnetErrorEventArgs();
-                        e_error._ErrorCode = _ex.GetErrorCode();
-                        e_error._Description = _ex.GetMessageText();
-                        OnError(this, e_error);
+						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
                     this.session.ReportException(_ex);
                 }

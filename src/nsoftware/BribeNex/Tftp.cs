@@ -271,13 +271,8 @@ namespace nsoftware.BribeNex {
 					// is reported through OnError, then the transfer is stopped, so a throwing
 					// handler always ends the operation.
 					FileTransfer.ProtocolException e = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-					// OnError is invoked directly here, not through InvokeThrough, so it may run
-					// on the worker thread.
 					if (onError != null) {
-	        			TftpErrorEventArgs oe = new TftpErrorEventArgs();
-						oe._ErrorCode = e.GetErrorCode();
-						oe._Description = e.GetMessageText();
-						onError(this, oe);
+	        			FireError(e.GetErrorCode(), e.GetMessageText());
 					}
 					protocol.Terminate(e);
 				}
@@ -335,10 +330,7 @@ namespace nsoftware.BribeNex {
 				} catch (System.Exception ex) {
 					FileTransfer.ProtocolException e = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (onError != null) {
-	        			TftpErrorEventArgs oe = new TftpErrorEventArgs();
-						oe._ErrorCode = e.GetErrorCode();
-						oe._Description = e.GetMessageText();
-						onError(this, oe);
+	        			FireError(e.GetErrorCode(), e.GetMessageText());
 					}
 					protocol.Terminate(e);
 				}
@@ -370,10 +362,7 @@ namespace nsoftware.BribeNex {
 				} catch (System.Exception ex) {
 					FileTransfer.ProtocolException e = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
 					if (onError != null) {
-	        			TftpErrorEventArgs oe = new TftpErrorEventArgs();
-						oe._ErrorCode = e.GetErrorCode();
-						oe._Description = e.GetMessageText();
-						onError(this, oe);
+	        			FireError(e.GetErrorCode(), e.GetMessageText());
 					}
 					protocol.Terminate(e);
 				}

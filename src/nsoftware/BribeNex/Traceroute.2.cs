@@ -253,16 +253,11 @@ namespace nsoftware.BribeNex {
                 }
                 catch (Exception exception) {
                     // Same marshalling as FireError. If the handler throws, OnError is also
-                    // raised, but directly on this thread and not through InvokeThrough.
+                    // raised through FireError.
                     ProtocolException ex = new ProtocolException(
                         exception, - 1, "User Error in OnError event: " + exception.Message);
                     if (OnError != null) {
-                        TracerouteErrorEventArgs err_args = new TracerouteErrorEventArgs();
-                        err_args._ErrorCode = ex.GetErrorCode();
-                        err_args._Description = ex.GetMessageText();
-                        // An exception thrown here by the OnError handler is not caught and leaves
-                        // this method.
-                        OnError(this, err_args);
+                        FireError(ex.GetErrorCode(), ex.GetMessageText());
                     }
                     m_traceroute.SetLastError(ex);
                 }   }
@@ -292,10 +287,7 @@ namespace nsoftware.BribeNex {
                     ProtocolException ex = new ProtocolException(
                         exception, - 1, "User Error in OnError event: " + exception.Message);
                     if (OnError != null) {
-                        TracerouteErrorEventArgs err_args = new TracerouteErrorEventArgs();
-                        err_args._ErrorCode = ex.GetErrorCode();
-                        err_args._Description = ex.GetMessageText();
-                        OnError(this, err_args);
+                        FireError(ex.GetErrorCode(), ex.GetMessageText());
                     }
                     m_traceroute.SetLastError(ex);
                 }   }

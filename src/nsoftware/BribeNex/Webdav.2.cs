@@ -310,10 +310,7 @@ namespace nsoftware.BribeNex
                 // client.
                 if (notifyErrorEvent && errorHandler != null)
                 {
-                    WebdavErrorEventArgs errorArgs = new WebdavErrorEventArgs();
-                    errorArgs._ErrorCode = error.GetErrorCode();
-                    errorArgs._Description = error.GetMessageText();
-                    errorHandler(this, errorArgs);
+                    FireError(error.GetErrorCode(), error.GetMessageText());
                 }
                 client.ReportEventError(error);
             }

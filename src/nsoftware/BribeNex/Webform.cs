@@ -413,10 +413,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -458,10 +455,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -502,10 +496,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -545,10 +536,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -630,10 +618,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -678,10 +663,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -729,10 +711,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -772,10 +751,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -817,10 +793,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}
@@ -867,10 +840,7 @@ runtimeLicense = null;
     ProtocolException yp_ex = new ProtocolException(ex, -1, "CSBD73536" + ex.Message);
   if (onError != null)
   {
-    WebformErrorEventArgs e2 = new WebformErrorEventArgs();
-    e2._ErrorCode = yp_ex.GetErrorCode();
-    e2._Description = yp_ex.GetMessageText();
-    onError(this, e2);
+    FireError(yp_ex.GetErrorCode(), yp_ex.GetMessageText());
   }
     engine.ReportEventError(yp_ex);
 	}

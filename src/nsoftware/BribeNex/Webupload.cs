@@ -416,13 +416,8 @@ namespace nsoftware.BribeNex {
                   // appended, so the OnError subscriber and the session both get one consistent
                   // error rather than the raw exception.
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-                  // OnError is called directly here, not through InvokeThrough, so after a failed
-                  // marshalled handler this notice runs on the worker thread.
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   // The error is also handed to the session, so a failing handler is reported on
                   // the engine side and is not silently swallowed.
@@ -458,10 +453,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -494,10 +486,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -529,10 +518,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -598,10 +584,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -636,10 +619,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -680,10 +660,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -715,10 +692,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -752,10 +726,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -790,10 +761,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }
@@ -825,10 +793,7 @@ namespace nsoftware.BribeNex {
               catch(Exception ex) {
                   ProtocolException iex = new ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
                   if (OnError != null) {
-                      WebuploadErrorEventArgs ee = new WebuploadErrorEventArgs();
-                      ee._ErrorCode = iex.GetErrorCode();
-                      ee._Description = iex.GetMessageText();
-                      OnError(this, ee);
+                      FireError(iex.GetErrorCode(), iex.GetMessageText());
                   }
                   session.ReportEventError(iex);
               }

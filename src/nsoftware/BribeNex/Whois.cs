@@ -231,10 +231,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception exc) {
 					ProtocolException exc2 = new ProtocolException(exc, -1, StringTable.StringTable.Get(411882) + exc.Message);
 					if (this.errorHandler != null) {
-						WhoisErrorEventArgs e2 = new WhoisErrorEventArgs();
-						e2._ErrorCode = exc2.GetErrorCode();
-						e2._Description = exc2.GetMessageText();
-						this.errorHandler(this, e2);					}					this.client.Terminate(exc2);				}
+						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.Terminate(exc2);				}
 			}
 		}
 		
@@ -256,10 +253,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception exc) {
 					ProtocolException exc2 = new ProtocolException(exc, -1, StringTable.StringTable.Get(411882) + exc.Message);
 					if (this.errorHandler != null) {
-						WhoisErrorEventArgs e2 = new WhoisErrorEventArgs();
-						e2._ErrorCode = exc2.GetErrorCode();
-						e2._Description = exc2.GetMessageText();
-						this.errorHandler(this, e2);					}					this.client.Terminate(exc2);				}
+						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.Terminate(exc2);				}
 			}
 		}
 		
@@ -280,10 +274,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception exc) {
 					ProtocolException exc2 = new ProtocolException(exc, -1, StringTable.StringTable.Get(411882) + exc.Message);
 					if (this.errorHandler != null) {
-						WhoisErrorEventArgs e2 = new WhoisErrorEventArgs();
-						e2._ErrorCode = exc2.GetErrorCode();
-						e2._Description = exc2.GetMessageText();
-						this.errorHandler(this, e2);					}					this.client.Terminate(exc2);				}
+						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.Terminate(exc2);				}
 			}
 		}
 		

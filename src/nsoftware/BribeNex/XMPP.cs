@@ -661,10 +661,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnBuddyUpdate event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -689,10 +686,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnConnected event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -718,10 +712,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnConnectionStatus event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -746,10 +737,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnDisconnected event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -776,10 +764,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnEndTransfer event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -833,10 +818,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnIQ event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -872,10 +854,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnMessageIn event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -900,10 +879,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnPITrail event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -931,10 +907,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnPresence event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -957,10 +930,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnReadyToSend event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -992,10 +962,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnStartTransfer event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -1026,10 +993,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnSubscriptionRequest event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -1055,10 +1019,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnSync event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}
@@ -1088,10 +1049,7 @@ namespace nsoftware.BribeNex
 					ProtocolException ev =
 						new ProtocolException(ex, -1, "Exception in OnTransfer event: " + ex.Message);
                     if (OnError != null) {
-						XmppErrorEventArgs errargs = new XmppErrorEventArgs();
-						errargs._ErrorCode = ev.GetErrorCode();
-						errargs._Description = ev.GetMessageText();
-						OnError(this, errargs);
+						FireError(ev.GetErrorCode(), ev.GetMessageText());
 					}
 					innerobj.SetError(ev);
 				}

@@ -297,10 +297,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
         // to the scanner through ReportError.
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -331,10 +328,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -368,10 +362,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -402,10 +393,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -470,10 +458,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -508,10 +493,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -542,10 +524,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -576,10 +555,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -611,10 +587,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -648,10 +621,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }
@@ -683,10 +653,7 @@ public class Xmlp : Component, FileTransfer.ContentHandler {
       catch (Exception ex) {
         FileTransfer.ProtocolException pex = new FileTransfer.ProtocolException(ex, -1, "During event: " + ex.Message);
         if (OnError != null) {
-          XmlpErrorEventArgs err = new XmlpErrorEventArgs();
-          err._ErrorCode = pex.GetErrorCode();
-          err._Description = pex.GetMessageText();
-          OnError(this, err);
+          FireError(pex.GetErrorCode(), pex.GetMessageText());
         }
         m.ReportError(pex);
       }

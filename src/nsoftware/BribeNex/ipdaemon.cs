@@ -306,10 +306,7 @@ namespace nsoftware.BribeNex {
 					// and then handed to the engine.
 					ProtocolException _ce = new ProtocolException(_e, -1, " in OnConnected event: " + _e.Message);
 					if (OnError != null) {
-						IpdaemonErrorEventArgs _ee = new IpdaemonErrorEventArgs();
-						_ee._ErrorCode = _ce.GetErrorCode();
-						_ee._Description = _ce.GetMessageText();
-						OnError(this, _ee);
+						FireError(null, _ce.GetErrorCode(), _ce.GetMessageText());
 					}
 					engine.ReportException(_ce);
 				}
@@ -343,10 +340,7 @@ namespace nsoftware.BribeNex {
 				catch(System.Exception _e) {
 					ProtocolException _ce = new ProtocolException(_e, -1, " in OnConnectionRequest event: " + _e.Message);
 					if (OnError != null) {
-						IpdaemonErrorEventArgs _ee = new IpdaemonErrorEventArgs();
-						_ee._ErrorCode = _ce.GetErrorCode();
-						_ee._Description = _ce.GetMessageText();
-						OnError(this, _ee);
+						FireError(null, _ce.GetErrorCode(), _ce.GetMessageText());
 					}
 					engine.ReportException(_ce);
 				}
@@ -382,10 +376,7 @@ namespace nsoftware.BribeNex {
 				catch(System.Exception _e) {
 					ProtocolException _ce = new ProtocolException(_e, -1, " in OnDataIn event: " + _e.Message);
 					if (OnError != null) {
-						IpdaemonErrorEventArgs _ee = new IpdaemonErrorEventArgs();
-						_ee._ErrorCode = _ce.GetErrorCode();
-						_ee._Description = _ce.GetMessageText();
-						OnError(this, _ee);
+						FireError(null, _ce.GetErrorCode(), _ce.GetMessageText());
 					}
 					engine.ReportException(_ce);
 				}
@@ -417,10 +408,7 @@ namespace nsoftware.BribeNex {
 				catch(System.Exception _e) {
 					ProtocolException _ce = new ProtocolException(_e, -1, " in OnDisconnected event: " + _e.Message);
 					if (OnError != null) {
-						IpdaemonErrorEventArgs _ee = new IpdaemonErrorEventArgs();
-						_ee._ErrorCode = _ce.GetErrorCode();
-						_ee._Description = _ce.GetMessageText();
-						OnError(this, _ee);
+						FireError(null, _ce.GetErrorCode(), _ce.GetMessageText());
 					}
 					engine.ReportException(_ce);
 				}
@@ -481,10 +469,7 @@ namespace nsoftware.BribeNex {
 				catch(System.Exception _e) {
 					ProtocolException _ce = new ProtocolException(_e, -1, " in OnReadyToSend event: " + _e.Message);
 					if (OnError != null) {
-						IpdaemonErrorEventArgs _ee = new IpdaemonErrorEventArgs();
-						_ee._ErrorCode = _ce.GetErrorCode();
-						_ee._Description = _ce.GetMessageText();
-						OnError(this, _ee);
+						FireError(null, _ce.GetErrorCode(), _ce.GetMessageText());
 					}
 					engine.ReportException(_ce);
 				}

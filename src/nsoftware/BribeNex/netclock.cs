@@ -341,13 +341,10 @@ namespace nsoftware.BribeNex
 					
 				}  catch (Exception ee) {
 					// A handler exception is reported through OnError first and then handed to the
-					// resolver; OnError is raised directly here, not through invokeThrough.
+					// resolver.
 					FileTransfer.ProtocolException error = new FileTransfer.ProtocolException(ee, -1, StringTable.StringTable.KX0HrYNeb(411882) + ee.Message);
 					if (OnError != null) {
-						MxErrorEventArgs errorArgs = new MxErrorEventArgs();
-						errorArgs._ErrorCode = error.GetErrorCode();
-						errorArgs._Description = error.GetMessageText();
-						OnError(this, errorArgs);
+						FireError(error.GetErrorCode(), error.GetMessageText());
 					}
 					dnsResolver.x(error);
 				}

@@ -223,14 +223,11 @@ namespace nsoftware.BribeNex {
             OnPacketIn(this, e);
           }
         } catch (System.Exception ex) {
-          // A failing PacketIn handler is reported first through OnError, called directly on the
-          // current thread even when InvokeThrough is set, and then passed to the decoder.
+          // A failing PacketIn handler is reported first through OnError and then passed to
+          // the decoder.
           ProtocolException exception = new ProtocolException(ex, -1, BribeNexSyslogException._DefaultMessage + ex.Message);
           if (OnError != null) {
-            SyslogErrorEventArgs e2 = new SyslogErrorEventArgs();
-            e2._ErrorCode = exception.GetErrorCode();
-            e2._Description = exception.GetMessageText();
-            OnError(this, e2);
+            FireError(exception.GetErrorCode(), exception.GetMessageText());
           }
           _Decoder.FireException(exception);
         }
