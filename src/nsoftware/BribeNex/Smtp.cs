@@ -282,10 +282,7 @@ namespace nsoftware.BribeNex
                 // handler would raise OnError again and could recurse.
                 if (notifyErrorHandler && OnError != null)
                 {
-                    SmtpErrorEventArgs errorArgs = new SmtpErrorEventArgs();
-                    errorArgs._ErrorCode = error.GetErrorCode();
-                    errorArgs._Description = error.GetMessageText();
-                    OnError(this, errorArgs);
+                    FireError(error.GetErrorCode(), error.GetMessageText());
                 }
                 // Terminate runs even when OnError is notified, so a throwing handler always
                 // aborts the current operation.
