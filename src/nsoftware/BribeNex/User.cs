@@ -49,7 +49,7 @@ namespace nsoftware.BribeNex {
 
 		public bool Remove(MessagePart value) {
 			if (ro) { throw new System.NotSupportedException(I18N.ExceptionTexts[((int)I18N.Ex.BRIBENEXPGP_ERR_READONLY)]); }
-			bool b = l.Contains(value);
+			bool b = l.Contains(UNWRAP(value));
 			l.Remove(UNWRAP(value));
 			return b;
 		}
