@@ -49,9 +49,9 @@ namespace nsoftware.BribeNex {
         throw new System.NotSupportedException(StringTable.StringTable.Get(284716));
       }
       // The original-contains result is taken before removal so the return value reports whether
-      // anything was there. It is checked against the value as passed, not the unwrapped entry, so
-      // it can be false even when the matching entry is removed.
-      bool origContains = list.Contains((nsoftware.BribeNex.XMLAttribute) value);
+      // anything was there. It is checked against the unwrapped entry, the same form the inner
+      // list holds.
+      bool origContains = list.Contains(UnwrapOrNull(value));
       list.Remove(UnwrapOrNull(value));
       return origContains;
     }
