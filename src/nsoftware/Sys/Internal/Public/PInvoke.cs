@@ -133,7 +133,7 @@ namespace nsoftware.Sys.Internal.Public
         public IntPtr hrasConn
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return new IntPtr(ReadInt32(posConn)); }
+            get { return Marshal.ReadIntPtr(Handle, posConn); }
         }
 
         public string szEntryName
@@ -162,10 +162,10 @@ namespace nsoftware.Sys.Internal.Public
         static RASCONN()
         {
             posSize = 0;
-            // The connection handle slot takes IntPtr.Size bytes, so the entry name starts at 4
-            // plus pointer width, yet the next offset only advances by four bytes past it.
+            // The connection handle slot is aligned to and takes IntPtr.Size bytes, so the entry
+            // name starts one pointer width past the handle offset.
             posConn = posSize + IntPtr.Size;
-            posEntryName = posConn + 4;
+            posEntryName = posConn + IntPtr.Size;
             posDeviceType = posEntryName + RAS_MaxEntryName + TERM;
             posDeviceName = posDeviceType + RAS_MaxDeviceType + TERM;
             posPhonebook = posDeviceName + RAS_MaxDeviceName + TERM;
