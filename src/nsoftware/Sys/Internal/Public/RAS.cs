@@ -13,7 +13,7 @@ namespace nsoftware.Sys.Internal.Public
 		/// </summary>
 		internal static int posSizeofEapInfo;
 		/// <summary>
-		/// Byte offset of the data pointer, directly after the 4-byte size field.
+		/// Byte offset of the data pointer, after the 4-byte size field aligned to pointer size.
 		/// </summary>
 		internal static int posPBEapInfo;
 		/// <summary>
@@ -29,14 +29,14 @@ namespace nsoftware.Sys.Internal.Public
 			}
 		}
 		/// <summary>
-		/// Offsets follow the native layout: a 4-byte size field at offset 0, then a pointer at
-		/// offset 4. With 4-byte pointers the struct is 8 bytes; with 8-byte pointers the sum gives
-		/// 12, so any alignment padding must already be part of PTR_SIZE or be added here.
+		/// Offsets follow the native layout: a 4-byte size field at offset 0, then a pointer aligned
+		/// to its own size. With 4-byte pointers the struct is 8 bytes; with 8-byte pointers the
+		/// pointer sits at offset 8 and the struct is 16 bytes.
 		/// </summary>
 		static RASEAPINFO()
 		{
 			posSizeofEapInfo = 0;
-			posPBEapInfo = posSizeofEapInfo + 4;
+			posPBEapInfo = posSizeofEapInfo + Math.Max(4, PTR_SIZE);
 			structSize = posPBEapInfo + PTR_SIZE;
 		}
 	}
