@@ -169,17 +169,18 @@ namespace nsoftware.Sys.Internal.Public
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     protected void WriteCString(int offset, string value, int length)
     {
-      // Clamps the write so it never runs past the struct; a zero remaining length writes nothing,
-      // not even the terminator.
-      if (offset + length > Size)
+      // The terminator follows the length bytes of text; a field that reaches the struct's end is
+      // clamped so that its terminator still fits, and no room left writes nothing, not even the
+      // terminator.
+      if (offset + length >= Size)
       {
-        length = Size - offset;
+        length = Size - offset - (this.isAnsi ? 1 : CHAR_WIDTH);
       }
-      if (length == 0)
+      if (length <= 0)
       {
         return;
       }
-      length = System.Math.Min(value.Length, length);
+      length = System.Math.Min(value.Length, this.isAnsi ? length : length / CHAR_WIDTH);
       nint head = new System.IntPtr(((System.IntPtr)Handle).ToInt64() + offset);
       if (this.isAnsi)
       {
@@ -408,7 +409,8 @@ namespace nsoftware.Sys.Internal.Public
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     protected nint ReadIntPtr(int offset)
     {
-      nint a = new System.IntPtr(this.ReadLong(offset, PTR_SIZE));
+      long v = this.ReadLong(offset, PTR_SIZE);
+      nint a = new System.IntPtr(PTR_SIZE == 4 ? unchecked((int)v) : v);
       return a;
     }
 
@@ -486,7 +488,8 @@ namespace nsoftware.Sys.Internal.Public
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     protected static nint ReadIntPtr(nint p, int offset)
     {
-      nint a = new System.IntPtr(StructBase.ReadLong(p, offset, PTR_SIZE));
+      long v = StructBase.ReadLong(p, offset, PTR_SIZE);
+      nint a = new System.IntPtr(PTR_SIZE == 4 ? unchecked((int)v) : v);
       return a;
     }
 
