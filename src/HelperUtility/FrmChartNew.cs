@@ -159,7 +159,7 @@ namespace HelperUtility
         /// Static and shared like ChartType. The default is the volume bar.
         /// </summary>
         internal static volumeTypes VolumeType = volumeTypes.BarChart;
-        // chartTypes and volumeTypes are declared once, in FrmChartNew.47.cs.
+        // chartTypes and volumeTypes are declared once, in FrmChartNew.PriceSelectors.cs.
 
         /// <summary>
         /// These static flags are read from Settings1 once, when the type is first used, and all
