@@ -27,7 +27,7 @@ namespace HelperUtility
         internal TStudyDefinitionRecord[] StudiesMirror;
         private FormScripSelection  scripSelection;
         private DataTable dataTable;
-        // The designer fields are declared once, in ChartSettings.5.cs.
+        // The designer fields are declared once, in ChartSettings.Designer.cs.
         private ColorDialog colorDialog;
         private Label labelLineStyleTitle;
         private Panel panelForeColor;
