@@ -165,9 +165,9 @@ namespace HelperUtility
         internal void ChangeDailyPeriodicity(char Period)
         {
             if (DailyData == null || DailyData.Length == 0) return;
-            // OjQ7R31ref is the record count of the last loaded file, so i starts at the newest
+            // loadedRecordCount is the record count of the last loaded file, so i starts at the newest
             // daily record.
-            Int32 i = OjQ7R31ref - 1;
+            Int32 i = loadedRecordCount - 1;
             Int32 CurrRec = MaxIntradayRecords - 1;
             Int32 j = MaxIntradayRecords - 1;
             for (; j >= 0; j--)
@@ -614,11 +614,11 @@ namespace HelperUtility
             System.IO.BinaryReader R2 = new System.IO.BinaryReader(FS1);
 
             // The record count is the file length divided by the struct size. Trailing bytes that
-            // don't fill a whole record are ignored. The count is kept in OjQ7R31ref, which
+            // don't fill a whole record are ignored. The count is kept in loadedRecordCount, which
             // ChangeDailyPeriodicity later uses as its starting point.
-            OjQ7R31ref = Convert.ToInt32(FS1.Length / bytData1.Length);
-            DailyData = new CommonTypes.EOD.TEODDataReplyRecord[OjQ7R31ref];
-            for (int i = 0; i < OjQ7R31ref; i++)
+            loadedRecordCount = Convert.ToInt32(FS1.Length / bytData1.Length);
+            DailyData = new CommonTypes.EOD.TEODDataReplyRecord[loadedRecordCount];
+            for (int i = 0; i < loadedRecordCount; i++)
             {
                 R2.Read(bytData1, 0, bytData1.Length);
                 CommonTypes.EOD.TEODDataReplyRecord tempRecord;
@@ -636,9 +636,9 @@ namespace HelperUtility
             byte[] bytData1 = new byte[System.Runtime.InteropServices.Marshal.SizeOf(CurrentDailyRecord)];
             System.IO.FileStream FS1 = new System.IO.FileStream(fname, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
             System.IO.BinaryReader R2 = new System.IO.BinaryReader(FS1);
-            OjQ7R31ref = Convert.ToInt32(FS1.Length / bytData1.Length);
-            DailyData = new CommonTypes.EOD.TEODDataReplyRecord[OjQ7R31ref];
-            for (int i = 0; i < OjQ7R31ref; i++)
+            loadedRecordCount = Convert.ToInt32(FS1.Length / bytData1.Length);
+            DailyData = new CommonTypes.EOD.TEODDataReplyRecord[loadedRecordCount];
+            for (int i = 0; i < loadedRecordCount; i++)
             {
                 R2.Read(bytData1, 0, bytData1.Length);
                 CommonTypes.EOD.TEODDataReplyRecord tempRecord;
@@ -660,11 +660,11 @@ namespace HelperUtility
             byte[] bytData = new byte[System.Runtime.InteropServices.Marshal.SizeOf(structInfo)];
             System.IO.FileStream FS = new System.IO.FileStream(fname, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite);
             System.IO.BinaryReader R = new System.IO.BinaryReader(FS);
-            OjQ7R31ref = Convert.ToInt32(FS.Length / bytData.Length);
-            // Intraday records go into DailyDataIntra, but the count still overwrites OjQ7R31ref,
+            loadedRecordCount = Convert.ToInt32(FS.Length / bytData.Length);
+            // Intraday records go into DailyDataIntra, but the count still overwrites loadedRecordCount,
             // the same field the daily loaders use.
-            DailyDataIntra = new CommonTypes.EOD.TEODIntraDayReply[OjQ7R31ref];
-            for (int i = 0; i < OjQ7R31ref; i++)
+            DailyDataIntra = new CommonTypes.EOD.TEODIntraDayReply[loadedRecordCount];
+            for (int i = 0; i < loadedRecordCount; i++)
             {
                 R.Read(bytData, 0, bytData.Length);
                 DailyDataIntra[i] = bytData.ToStructure<CommonTypes.EOD.TEODIntraDayReply>();

@@ -61,13 +61,13 @@ namespace HelperUtility
             Array.Resize<ChartRecord>(ref this.DataArray, 400000);
             if (this.IDayBarSize == 0)
             {
-                this.TAEmfe5c03 = this.LoadTickBars();
+                this.intraDayBarsLoaded = this.LoadTickBars();
             }
             else
             {
-                this.TAEmfe5c03 = this.LoadTradeBars();
+                this.intraDayBarsLoaded = this.LoadTradeBars();
             }
-            return this.TAEmfe5c03;
+            return this.intraDayBarsLoaded;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

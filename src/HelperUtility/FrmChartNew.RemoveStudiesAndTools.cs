@@ -506,7 +506,7 @@ namespace HelperUtility
             }
             // With no live server connections and a saved cutoff file, only records dated before
             // the cutoff are kept. The file's first line is read as year-month-day; for example
-            // "2020-3-15" keeps records before 15 March 2020 by lowering OjQ7R31ref to their
+            // "2020-3-15" keeps records before 15 March 2020 by lowering loadedRecordCount to their
             // count.
             if (!bcObj.CallLimitedIntraProperty && !bcObj.Connection.isIQSConnected && !bcObj.Connection.isServerForChartsConnected && !bcObj.Connection.isStrategyServerConnected)
             {
@@ -529,7 +529,7 @@ namespace HelperUtility
                             int j = 0;
                             // Records are assumed to be in ascending date order; counting stops at
                             // the first record on or after the cutoff.
-                            for (int i = 0; i < OjQ7R31ref; i++)
+                            for (int i = 0; i < loadedRecordCount; i++)
                             {
                                 if (IntellectExtensions.ToDateTime(DailyDataIntra[i].TradeDate) >= isCnowdate)
                                 {
@@ -537,7 +537,7 @@ namespace HelperUtility
                                 }
                                 j = j + 1;
                             }
-                            OjQ7R31ref = j;
+                            loadedRecordCount = j;
                         }
                     }
                 }
@@ -546,7 +546,7 @@ namespace HelperUtility
             DataArray = new ChartRecord[MaxDataRecords];
             // k walks source records newest first; k2 walks destination slots from the end of
             // DataArray downwards.
-            int k = OjQ7R31ref - 1;
+            int k = loadedRecordCount - 1;
             int UniqueDatesCnt = MaxDataRecords - 1;
             int k2 = MaxDataRecords - 1;
             while (k2 >= 0)

@@ -276,9 +276,9 @@ namespace HelperUtility
         internal FormIDBarSelect IDBarSelect;
         internal BroadCastConverterObj bcObj;
         /// <summary>Whether LoadIntraDay's loader found bars.</summary>
-        bool TAEmfe5c03;
+        bool intraDayBarsLoaded;
         /// <summary>Record count of the last loaded daily or intraday file (a date cutoff may lower it).</summary>
-        int OjQ7R31ref;
+        int loadedRecordCount;
         /// <summary>
         /// The stored count of visible bars, kept when the view is reset to the newest bar: every
         /// bar until the zoom keys or buttons set a span (as Space and the full reset do).
