@@ -217,7 +217,7 @@ namespace HelperUtility
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void RunFuAction(object sender, EventArgs e)
+        private void OnToggleScaleTypeClicked(object sender, EventArgs e)
         {
             try
             {
@@ -341,7 +341,7 @@ namespace HelperUtility
             }
         }
 
-        private void OnMenuActionOne(object sender, EventArgs e)
+        private void OnStudyStatisticsClicked(object sender, EventArgs e)
         {
             try
             {
@@ -353,7 +353,7 @@ namespace HelperUtility
             }
         }
 
-        private void OnAoTMenuClicked(object sender, EventArgs e)
+        private void OnNewChartClicked(object sender, EventArgs e)
         {
             try
             {
@@ -365,7 +365,7 @@ namespace HelperUtility
             }
         }
 
-        private void RunL4Action(object sender, EventArgs e)
+        private void OnSaveToolsClicked(object sender, EventArgs e)
         {
             try
             {
@@ -377,7 +377,7 @@ namespace HelperUtility
             }
         }
 
-        private void RunFlaAction(object sender, EventArgs e)
+        private void OnLoadToolsClicked(object sender, EventArgs e)
         {
             try
             {
