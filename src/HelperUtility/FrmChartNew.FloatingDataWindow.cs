@@ -80,7 +80,7 @@ namespace HelperUtility
 
             float TOrgtX =  BlnkMargin ;
            size = g.MeasureString((i + 1) + StrRes.Slash + (DataArray.Length - i - 1) + StrRes.RecordSuffix, Constants.Font_ForeGround);
-            BlnkMargin = Math.Max(TOrgtX, (float)size.Width);
+            BlnkMargin = Math.Max(TOrgtX, size.Width);
 
 
             // For periods 'I' and '7', TradeDate is converted with ToDateTime and three date/time
@@ -102,7 +102,7 @@ namespace HelperUtility
 
                  float VOrgtX = BlnkMargin;
                  size = g.MeasureString(NewDate.ToString(StrRes._dd_MMM_yyyy), Constants.Font_ForeGround);
-                 BlnkMargin = Math.Max(VOrgtX, (float)size.Width);
+                 BlnkMargin = Math.Max(VOrgtX, size.Width);
 
                  // The width and height for this line are measured on the format string, not on
                  // the formatted date.
@@ -116,7 +116,7 @@ namespace HelperUtility
 
                  float XOrgtX = BlnkMargin;
                  size = g.MeasureString(StrRes._dd_MMM_yyyy_HH_mm, Constants.Font_ForeGround);
-                 BlnkMargin = Math.Max(XOrgtX, (float)size.Width);
+                 BlnkMargin = Math.Max(XOrgtX, size.Width);
 
                 g.DrawString(NewDate.ToString(StrRes.HH_mm_ss), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
                  float POrgtY = LineMargin;
@@ -125,7 +125,7 @@ namespace HelperUtility
 
                  float POrgtX =  BlnkMargin ;
                   size = g.MeasureString(NewDate.ToString(StrRes.HH_mm_ss), Constants.Font_ForeGround);
-                BlnkMargin = Math.Max(POrgtX, (float)size.Width);
+                BlnkMargin = Math.Max(POrgtX, size.Width);
 
 
              }
@@ -144,7 +144,7 @@ namespace HelperUtility
 
                 float VOrgtX =  BlnkMargin ;
                 size = g.MeasureString(NewDate.ToString(StrRes._dd_MMM_yyyy), Constants.Font_ForeGround);
-                BlnkMargin = Math.Max(VOrgtX, (float)size.Width);
+                BlnkMargin = Math.Max(VOrgtX, size.Width);
 
                  g.DrawString(NewDate.ToString(StrRes._dd_MMM_yyyy_HH_mm), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
                  float Y1OrgtY = LineMargin;
@@ -154,7 +154,7 @@ namespace HelperUtility
 
                  float XOrgtX =  BlnkMargin ;
                  size = g.MeasureString(NewDate.ToString(StrRes._dd_MMM_yyyy_HH_mm), Constants.Font_ForeGround);
-                 BlnkMargin = Math.Max(XOrgtX, (float)size.Width);
+                 BlnkMargin = Math.Max(XOrgtX, size.Width);
             }
 
             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_CurrentBar);
@@ -168,7 +168,7 @@ namespace HelperUtility
 
             float ZOrgtX =  BlnkMargin ;
             size = g.MeasureString(ptX.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
-            BlnkMargin = Math.Max(ZOrgtX, (float)size.Width);
+            BlnkMargin = Math.Max(ZOrgtX, size.Width);
 
              PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_O);
                  g.DrawString(StrRes.OC + DataArray[i].Open.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
@@ -179,7 +179,7 @@ namespace HelperUtility
 
             float AOrgtX = BlnkMargin ;
                size = g.MeasureString(StrRes.OC + DataArray[i].Open.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
-            BlnkMargin = Math.Max(AOrgtX, (float)size.Width);
+            BlnkMargin = Math.Max(AOrgtX, size.Width);
 
                  PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_H);
                  g.DrawString(StrRes.HC + DataArray[i].High.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
@@ -190,7 +190,7 @@ namespace HelperUtility
 
             float BOrgtX =  BlnkMargin ;
             size = g.MeasureString(StrRes.HC + DataArray[i].High.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
-            BlnkMargin = Math.Max(BOrgtX, (float)size.Width);
+            BlnkMargin = Math.Max(BOrgtX, size.Width);
 
                  PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_L);
                  g.DrawString(StrRes.LC + DataArray[i].Low.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
@@ -201,7 +201,7 @@ namespace HelperUtility
 
             float COrgtX = BlnkMargin ;
             size = g.MeasureString(StrRes.LC + DataArray[i].Low.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
-            BlnkMargin = Math.Max(COrgtX, (float)size.Width);
+            BlnkMargin = Math.Max(COrgtX, size.Width);
 
                  PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_C);
                  g.DrawString(StrRes.CC + DataArray[i].Close.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
@@ -212,7 +212,7 @@ namespace HelperUtility
 
             float DOrgtX =  BlnkMargin;
             size = g.MeasureString(StrRes.CC + DataArray[i].Close.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
-            BlnkMargin = Math.Max(DOrgtX, (float)size.Width);
+            BlnkMargin = Math.Max(DOrgtX, size.Width);
 
 
              // The average traded price comes from the scrip's current data, not from bar i, so it
@@ -229,7 +229,7 @@ namespace HelperUtility
 
                 float EOrgtX =  BlnkMargin;
                 size = g.MeasureString(StrRes.Avg + exchangeData[FExchPos].ScripData[FScripPos].AvgTradedPrice.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
-                BlnkMargin = Math.Max(EOrgtX, (float)size.Width);
+                BlnkMargin = Math.Max(EOrgtX, size.Width);
 
 
              }
@@ -247,7 +247,7 @@ namespace HelperUtility
 
                 float FOrgtX =  BlnkMargin;
                 size = g.MeasureString(StrRes.Qty + DataArray[i].Qty.ToString(), Constants.Font_ForeGround);
-                BlnkMargin = Math.Max(FOrgtX, (float)size.Width);
+                BlnkMargin = Math.Max(FOrgtX, size.Width);
 
             }
 
@@ -264,7 +264,7 @@ namespace HelperUtility
 
                 float GOrgtX = BlnkMargin ;
                 size = g.MeasureString(StrRes.S1 + OpenPrices[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
-                BlnkMargin = Math.Max(GOrgtX, (float)size.Width);
+                BlnkMargin = Math.Max(GOrgtX, size.Width);
 
                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Down);
                 g.DrawString(StrRes.S2 + ReturnPercents[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(X + 10, Y + LineMargin));
@@ -275,7 +275,7 @@ namespace HelperUtility
 
                 float HOrgtX = BlnkMargin ;
                 size = g.MeasureString(StrRes.S2 + ReturnPercents[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround);
-                BlnkMargin = Math.Max(HOrgtX, (float)size.Width);
+                BlnkMargin = Math.Max(HOrgtX, size.Width);
             }
 
             // This interim width is overwritten at the end of the method. Only the last assignment
