@@ -118,7 +118,7 @@ namespace NativeInterop
 		[DllImport("crypt32.dll", EntryPoint = "CertDeleteCertificateFromStore")]
 		internal unsafe static extern bool CertDeleteCertificateFromStore(CERT_CONTEXT* certificate);
 		[DllImport("crypt32.dll", EntryPoint = "CertGetCertificateChain")]
-		internal unsafe static extern int CertGetCertificateChain(IntPtr chainEngine, CERT_CONTEXT* certificate, IntPtr time, void* additionalStore, void* chainPara, int flags, IntPtr reserved, ref QH* chainContext);
+		internal unsafe static extern int CertGetCertificateChain(IntPtr chainEngine, CERT_CONTEXT* certificate, IntPtr time, void* additionalStore, void* chainPara, int flags, IntPtr reserved, ref CERT_CHAIN_CONTEXT* chainContext);
 		[DllImport("crypt32.dll", EntryPoint = "CertFreeCertificateChain")]
 		internal static extern void CertFreeCertificateChain(IntPtr chainContext);
 		[DllImport("crypt32.dll", EntryPoint = "CertEnumSystemStore")]
@@ -133,7 +133,7 @@ namespace NativeInterop
 		/// Same entry point as above, typed for reading the property straight into a structure.
 		/// </summary>
 		[DllImport("crypt32.dll", EntryPoint = "CertGetCertificateContextProperty")]
-		internal unsafe static extern bool CertGetCertificateContextProperty(CERT_CONTEXT* certificate, int propertyId, Qw* data, ref int dataLength);
+		internal unsafe static extern bool CertGetCertificateContextProperty(CERT_CONTEXT* certificate, int propertyId, CRYPT_KEY_PROV_INFO* data, ref int dataLength);
 		[DllImport("crypt32.dll", EntryPoint = "CryptAcquireCertificatePrivateKey")]
 		internal unsafe static extern bool CryptAcquireCertificatePrivateKey(CERT_CONTEXT* certificate, int flags, void* reserved, ref IntPtr provider, ref int keySpec, ref bool callerFree);
 		[DllImport("crypt32.dll", EntryPoint = "CryptExportPublicKeyInfo")]
@@ -149,7 +149,7 @@ namespace NativeInterop
 		[DllImport("crypt32.dll", EntryPoint = "CryptDecodeObject")]
 		internal static extern bool CryptDecodeObject(int encodingType, int structType, [MarshalAs(UnmanagedType.LPArray)] [In] byte[] encoded, int encodedLength, int flags, [MarshalAs(UnmanagedType.LPArray)] [Out] byte[] decoded, ref int decodedLength);
 		[DllImport("crypt32.dll", EntryPoint = "CryptFindOIDInfo")]
-		internal unsafe static extern QJ* CryptFindOIDInfo(uint keyType, byte[] key, int groupId);
+		internal unsafe static extern CRYPT_OID_INFO* CryptFindOIDInfo(uint keyType, byte[] key, int groupId);
 		[DllImport("crypt32.dll", EntryPoint = "CertAddEncodedCertificateToStore")]
 		internal unsafe static extern bool CertAddEncodedCertificateToStore(IntPtr store, int encodingType, byte* encoded, int encodedLength, int disposition, ref CERT_CONTEXT* certificate);
 		/// <summary>

@@ -107,7 +107,7 @@ namespace nsoftware.Sys.Internal.Public
 
     /// <summary>CRYPT_KEY_PROV_INFO, the key provider property of a certificate.</summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct Qw
+    public struct CRYPT_KEY_PROV_INFO
     {
         public IntPtr pwszContainerName;
         public IntPtr pwszProvName;
@@ -120,7 +120,7 @@ namespace nsoftware.Sys.Internal.Public
 
     /// <summary>CRYPT_OID_INFO.</summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct QJ
+    public struct CRYPT_OID_INFO
     {
         public int cbSize;
         public IntPtr pszOID;
@@ -132,7 +132,7 @@ namespace nsoftware.Sys.Internal.Public
 
     /// <summary>CERT_CHAIN_CONTEXT.</summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct QH
+    public struct CERT_CHAIN_CONTEXT
     {
         public int cbSize;
         public int dwErrorStatus;
