@@ -567,12 +567,12 @@ public void FireTransfer(int direction, long bytesTransferred, int percentDone, 
 [Category("RSS")]
 public RSSChannel Channel {
 	get {
-		FileTransfer.StringList retVal123;
+		FileTransfer.StringList root;
 		try {
-			retVal123 = ipw_main.GetRoot();
+			root = ipw_main.GetRoot();
 			// A new wrapper is built on every get. A null root from the engine is returned as null
 			// rather than as an empty channel.
-			return retVal123 == null ? null : new RSSChannel(retVal123);
+			return root == null ? null : new RSSChannel(root);
 		}catch(FileTransfer.ProtocolException ex){
 		throw new BribeNexRssException(ex);
 		}//end of try-catch
@@ -622,10 +622,10 @@ public HTTPCookieList Cookies {
 [Category("RSS")]
 public Firewall Firewall {
 	get {
-		FileTransfer.ConnectionOptions retVal118;
+		FileTransfer.ConnectionOptions options;
 		try {
-			retVal118 = ((FileTransfer.ProxySocketClient)ipw_main).GetSettings();
-			return retVal118 == null ? null : new Firewall(retVal118);
+			options = ((FileTransfer.ProxySocketClient)ipw_main).GetSettings();
+			return options == null ? null : new Firewall(options);
 		}catch(FileTransfer.ProtocolException ex){
 		throw new BribeNexRssException(ex);
 		}//end of try-catch
@@ -727,10 +727,10 @@ public HeaderList ParsedHeaders {
 [Category("RSS")]
 public Proxy Proxy {
 	get {
-		FileTransfer.ConnectionSettings retVal103;
+		FileTransfer.ConnectionSettings settings;
 		try {
-			retVal103 = ipw_main.GetProxy();
-			return retVal103 == null ? null : new Proxy(retVal103);
+			settings = ipw_main.GetProxy();
+			return settings == null ? null : new Proxy(settings);
 		}catch(FileTransfer.ProtocolException ex){
 		throw new BribeNexRssException(ex);
 		}//end of try-catch
