@@ -407,7 +407,7 @@ namespace HelperUtility
         private Dictionary<string, int> historyScripCodes;
         private List<int> selectedTokens;
         public TTGSPickRecord[] TGSPickRecord;
-        // TGSSectorMaster and TGSSecSectorMaster are declared in BroadCastConverterObj.11.cs.
+        // TGSSectorMaster and TGSSecSectorMaster are declared in BroadCastConverterObj.ScripInfoAndLoggers.cs.
         private bool autoLoginEnabled;
         private bool skipStockSelectionFlag;
         private ConcurrentQueue<string> addScripQueue;

@@ -2,7 +2,7 @@ namespace HelperUtility
 {
     public partial class EventsTracker
     {
-        // InitializeComponent (EventsTracker.6) creates eight controls under names that no file
+        // InitializeComponent (EventsTracker.InitializeComponent.cs) creates eight controls under names that no file
         // declares, while EventsTracker.cs declares eight controls that nothing creates. They are
         // the same controls, in the same places of the declaration and creation orders, the same
         // groups and the same neighbours in the check-all, theme and settings lists: each created

@@ -35,7 +35,7 @@ namespace HelperUtility
                 MessageBeep(type);
             }
 
-            // OldBeepTypes is declared once, in TradeGuideSignalTracker.21.cs.
+            // OldBeepTypes is declared once, in TradeGuideSignalTracker.PanelsAndBeeps.cs.
         }
     }
 }
