@@ -287,8 +287,8 @@ namespace HelperUtility
                     selectedCodesList.Add(BelowVwapCheck.Name);
                 if (FilterOptionCheckBox20.Checked)
                     selectedCodesList.Add(FilterOptionCheckBox20.Name);
-                if (ikKidr4pLN.Checked)
-                    selectedCodesList.Add(ikKidr4pLN.Name);
+                if (passUpCheck.Checked)
+                    selectedCodesList.Add(passUpCheck.Name);
                 if (FilterOptionCheckBox19.Checked)
                     selectedCodesList.Add(FilterOptionCheckBox19.Name);
                 if (BreakResist1Check.Checked)
@@ -313,8 +313,8 @@ namespace HelperUtility
                     selectedCodesList.Add(FilterOptionCheckBox13.Name);
                 if (AbovePivotCheck.Checked)
                     selectedCodesList.Add(AbovePivotCheck.Name);
-                if (aUWi8FPS1o.Checked)
-                    selectedCodesList.Add(aUWi8FPS1o.Name);
+                if (recomputeCheck.Checked)
+                    selectedCodesList.Add(recomputeCheck.Name);
                 if (FilledGapUpCheck.Checked)
                     selectedCodesList.Add(FilledGapUpCheck.Name);
                 if (FilledGapDownCheck.Checked)
@@ -327,8 +327,8 @@ namespace HelperUtility
                     selectedCodesList.Add(FilterOptionCheckBox22.Name);
                 if (FilterOptionCheckBox24.Checked)
                     selectedCodesList.Add(FilterOptionCheckBox24.Name);
-                if (lx9indjsNL.Checked)
-                    selectedCodesList.Add(lx9indjsNL.Name);
+                if (everyHighCheck.Checked)
+                    selectedCodesList.Add(everyHighCheck.Name);
 
 
 

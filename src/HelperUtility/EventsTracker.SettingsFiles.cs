@@ -57,7 +57,7 @@ namespace HelperUtility
 				accountName = symbolBox.Text;
 
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52850), accountName);
-                iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52878), q6kirmWaCR.Checked.ToString());
+                iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52878), rangeCheck.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52900), RangeLowBox.Text);
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52928), RangeHighBox.Text);
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52956), CheckBoxAtHighOfDay.Checked.ToString());
@@ -75,16 +75,16 @@ namespace HelperUtility
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53158), AboveVwapCheck.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53180), BelowVwapCheck.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53202), AbovePivotCheck.Checked.ToString());
-                iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53226), aUWi8FPS1o.Checked.ToString());
+                iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53226), recomputeCheck.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53250), BreakResist1Check.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53268), BreakResist2Check.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53286), BreakSupport1Check.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53306), BreakSupport2Check.Checked.ToString());
-                iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53326), ikKidr4pLN.Checked.ToString());
+                iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53326), passUpCheck.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53346), FilterOptionCheckBox19.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53370), FilterOptionCheckBox20.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53394), FilterOptionCheckBox24.Checked.ToString());
-                iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53416), lx9indjsNL.Checked.ToString());
+                iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53416), everyHighCheck.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53436), FilterOptionCheckBox22.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53456), BreakSupport3Check.Checked.ToString());
                 iniFile.IniWriteValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53476), BreakResist3Check.Checked.ToString());
@@ -214,7 +214,7 @@ namespace HelperUtility
                 // Checked.ToString() wrote on save; an empty or hand-edited value throws and
                 // leaves the remaining boxes unchanged.
                 ScripFilterCheck.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52802)));
-                q6kirmWaCR.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52878)));
+                rangeCheck.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52878)));
                 CheckBoxAtHighOfDay.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52956)));
                 CheckBoxAtLowOfDay.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52972)));
                 FilterOptionCheckBox8.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(52986)));
@@ -230,16 +230,16 @@ namespace HelperUtility
                 AboveVwapCheck.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53158)));
                 BelowVwapCheck.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53180)));
                 AbovePivotCheck.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53202)));
-                aUWi8FPS1o.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53226)));
+                recomputeCheck.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53226)));
                 BreakResist1Check.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53250)));
                 BreakResist2Check.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53268)));
                 BreakSupport1Check.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53286)));
                 BreakSupport2Check.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53306)));
-                ikKidr4pLN.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53326)));
+                passUpCheck.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53326)));
                 FilterOptionCheckBox19.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53346)));
                 FilterOptionCheckBox20.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53370)));
                 FilterOptionCheckBox24.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53394)));
-                lx9indjsNL.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53416)));
+                everyHighCheck.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53416)));
                 FilterOptionCheckBox22.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53436)));
                 BreakSupport3Check.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53456)));
                 BreakResist3Check.Checked = System.Convert.ToBoolean(iniFile.IniReadValue(StringResources.Strings.GetString(52772), StringResources.Strings.GetString(53476)));
