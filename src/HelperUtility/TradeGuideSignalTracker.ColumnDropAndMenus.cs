@@ -40,7 +40,7 @@ namespace HelperUtility
                 case 64:
                     return gridSecond;
                 case 65:
-                    return xr6PDxag7Zc;
+                    return thirdSignalsView;
                 case 66:
                     return alertView;
                 case 67:
@@ -185,7 +185,7 @@ namespace HelperUtility
                         findColumn.Visible = true;
                     }
 
-                    findColumn = xr6PDxag7Zc.Columns.ColumnByFieldName(column.FieldName);
+                    findColumn = thirdSignalsView.Columns.ColumnByFieldName(column.FieldName);
                     if (findColumn != null)
                     {
                         findColumn.OptionsColumn.ShowInCustomizationForm = false;
@@ -248,7 +248,7 @@ namespace HelperUtility
                         findColumn.Visible = true;
                     }
 
-                    findColumn = xr6PDxag7Zc.Columns.ColumnByFieldName(column.FieldName);
+                    findColumn = thirdSignalsView.Columns.ColumnByFieldName(column.FieldName);
                     if (findColumn != null)
                     {
                         findColumn.OptionsColumn.ShowInCustomizationForm = false;
@@ -358,7 +358,7 @@ namespace HelperUtility
                         findColumn.OptionsColumn.ShowInCustomizationForm = false;
                         findColumn.Visible = true;
                     }
-                    findColumn = xr6PDxag7Zc.Columns.ColumnByFieldName(column.FieldName);
+                    findColumn = thirdSignalsView.Columns.ColumnByFieldName(column.FieldName);
                     if (findColumn != null)
                     {
                         findColumn.OptionsColumn.ShowInCustomizationForm = false;
@@ -409,7 +409,7 @@ namespace HelperUtility
                         findColumn.OptionsColumn.ShowInCustomizationForm = false;
                         findColumn.Visible = true;
                     }
-                    findColumn = xr6PDxag7Zc.Columns.ColumnByFieldName(column.FieldName);
+                    findColumn = thirdSignalsView.Columns.ColumnByFieldName(column.FieldName);
                     if (findColumn != null)
                     {
                         findColumn.OptionsColumn.ShowInCustomizationForm = false;

@@ -191,7 +191,6 @@ namespace HelperUtility
         private System.Windows.Forms.DataGridViewTextBoxColumn logExpiryColumn;
 
         // The third signal view is read under several names.
-        private DevExpress.XtraGrid.Views.Grid.GridView xr6PDxag7Zc { get { return thirdSignalsView; } }
         private DevExpress.XtraGrid.Views.Grid.GridView gvPortfolio { get { return thirdSignalsView; } }
         private DevExpress.XtraGrid.Views.Grid.GridView gridViewLongTrend { get { return thirdSignalsView; } }
         private DevExpress.XtraGrid.Views.Grid.GridView strategyWiseView { get { return thirdSignalsView; } }

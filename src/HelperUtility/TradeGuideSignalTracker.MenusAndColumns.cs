@@ -631,7 +631,7 @@ namespace HelperUtility
             }
             else if (objButton == btnResume)
             {
-                xr6PDxag7Zc.ActiveFilter.Clear();
+                thirdSignalsView.ActiveFilter.Clear();
             }
             else if (objButton == btnSkip)
             {
@@ -688,7 +688,7 @@ namespace HelperUtility
 
                 }
 
-                objCol = xr6PDxag7Zc.Columns.ColumnByFieldName(strFieldName);
+                objCol = thirdSignalsView.Columns.ColumnByFieldName(strFieldName);
                 if (objCol != null)
                 {
                     if (isVisible)
@@ -751,7 +751,7 @@ namespace HelperUtility
             {
                 return 64;
             }
-            else if (((DevExpress.XtraGrid.Views.Base.BaseView)objGridView).Name == ((DevExpress.XtraGrid.Views.Base.BaseView)xr6PDxag7Zc).Name)
+            else if (((DevExpress.XtraGrid.Views.Base.BaseView)objGridView).Name == ((DevExpress.XtraGrid.Views.Base.BaseView)thirdSignalsView).Name)
             {
                 return 65;
             }

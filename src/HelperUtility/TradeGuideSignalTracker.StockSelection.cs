@@ -378,7 +378,7 @@ namespace HelperUtility
 
             allSignalsView.SaveLayoutToXml(this.gridViewLayoutPath);
             gridSecond.SaveLayoutToXml(this.lastError);
-            xr6PDxag7Zc.SaveLayoutToXml(this.lastSymbol);
+            thirdSignalsView.SaveLayoutToXml(this.lastSymbol);
             alertView.SaveLayoutToXml(this.fourthGridLayoutPath);
             fifthSignalsView.SaveLayoutToXml(this.connectionState);
             // The hub outlives the window: a closed tracker takes no more of its replies and
