@@ -66,7 +66,7 @@ namespace HelperUtility
             // The extracted file is read fully and deleted right away, so the plain-text master
             // stays on disk only as long as this read takes. If ReadAllLines throws, the delete is
             // skipped.
-            string[] bandwidth = File.ReadAllLines(fName);
+            string[] masterLines = File.ReadAllLines(fName);
             File.Delete(fName);
             int F_SCrip = -1;
             int F_Exchange = -1;
@@ -88,9 +88,9 @@ namespace HelperUtility
             int F_PattNum = -1;
             int F_Multiplier = -1;
 
-            // An empty file gives an empty array here and bandwidth[0] throws, so at least a
+            // An empty file gives an empty array here and masterLines[0] throws, so at least a
             // header line is required.
-            string[] FileHeader = bandwidth[0].Split('|');
+            string[] FileHeader = masterLines[0].Split('|');
             for (int i = 0; i < FileHeader.Length; i++)
             {
                 if (string.Compare(FileHeader[i], "Exchange", true) == 0)
@@ -146,20 +146,20 @@ namespace HelperUtility
             ExchData = new ExchDataForIQS[12];
             for (int i = 0; i < 12; i++)
                 ExchData[i] = new ExchDataForIQS();
-            ExchData[0].Create('N', "NSE", 'C', "Capital Segment", 26000, 26099, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.NSE, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, F_Multiplier), TNewExchangesMO.NSE);
+            ExchData[0].Create('N', "NSE", 'C', "Capital Segment", 26000, 26099, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.NSE, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, F_Multiplier), TNewExchangesMO.NSE);
             // Derivative and currency segments other than NSESLB and NSECO pass -1 for the
             // multiplier column, so the column exists in the file but is not used for them.
-            ExchData[1].Create('N', "NSEFO", 'D', "Equity Derivatives", 999999999, 999999999, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.NSEFO, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.NSEFO);
-            ExchData[2].Create('B', "BSE", 'C', "Capital Segment", 999901, 999999, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.BSE, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, F_Multiplier), TNewExchangesMO.BSE);
-            ExchData[3].Create('C', "NSECD", 'D', "Currency Derivatives", 999999999, 999999999, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.NSECD, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.NSECD);
-            ExchData[4].Create('D', "NCDEX", 'D', "NCDEX Commtodities Derivatives", 777701, 777799, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.NCDEX, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.NCDEX);
-            ExchData[5].Create('M', "MCX", 'D', "Commodity Derivatives", 323, 331, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.MCX, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.MCX);
-            ExchData[6].Create('S', "NSESLB", 'D', "NSE Securities Lending and Borrowing", 26000, 26099, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.NSESLB, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, F_Multiplier), TNewExchangesMO.NSESLB);
-            ExchData[7].Create('X', "NSECO", 'D', "Currency Options", 999999999, 999999999, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.NSECO, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, F_Multiplier), TNewExchangesMO.NSECO);
-            ExchData[8].Create('Y', "BSECO", 'D', "BSE Currency Options", 999999999, 999999999, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.BSECO, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.BSECO);
-            ExchData[9].Create('F', "MCXSXCD", 'D', "MCX SX CD", 999999999, 999999999, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.MCXSXCD, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.MCXSXCD);
-            ExchData[10].Create('B', "BSEFO", 'D', "BSE Futures And Options Segment", 999999999, 999999999, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.BSEFO, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.BSEFO);
-            ExchData[11].Create('E', "BSECD", 'D', "BSE Currency Derivatives", 999999999, 999999999, 5000, BfrvcNpx66(bandwidth, TNewExchangesMO.BSECD, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.BSECD);
+            ExchData[1].Create('N', "NSEFO", 'D', "Equity Derivatives", 999999999, 999999999, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.NSEFO, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.NSEFO);
+            ExchData[2].Create('B', "BSE", 'C', "Capital Segment", 999901, 999999, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.BSE, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, F_Multiplier), TNewExchangesMO.BSE);
+            ExchData[3].Create('C', "NSECD", 'D', "Currency Derivatives", 999999999, 999999999, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.NSECD, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.NSECD);
+            ExchData[4].Create('D', "NCDEX", 'D', "NCDEX Commtodities Derivatives", 777701, 777799, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.NCDEX, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.NCDEX);
+            ExchData[5].Create('M', "MCX", 'D', "Commodity Derivatives", 323, 331, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.MCX, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.MCX);
+            ExchData[6].Create('S', "NSESLB", 'D', "NSE Securities Lending and Borrowing", 26000, 26099, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.NSESLB, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, F_Multiplier), TNewExchangesMO.NSESLB);
+            ExchData[7].Create('X', "NSECO", 'D', "Currency Options", 999999999, 999999999, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.NSECO, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, F_Multiplier), TNewExchangesMO.NSECO);
+            ExchData[8].Create('Y', "BSECO", 'D', "BSE Currency Options", 999999999, 999999999, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.BSECO, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.BSECO);
+            ExchData[9].Create('F', "MCXSXCD", 'D', "MCX SX CD", 999999999, 999999999, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.MCXSXCD, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.MCXSXCD);
+            ExchData[10].Create('B', "BSEFO", 'D', "BSE Futures And Options Segment", 999999999, 999999999, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.BSEFO, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.BSEFO);
+            ExchData[11].Create('E', "BSECD", 'D', "BSE Currency Derivatives", 999999999, 999999999, 5000, ReadMasterRecords(masterLines, TNewExchangesMO.BSECD, F_SCrip, F_CompCode, F_ScripFullName, F_DispName, F_LowDpr, F_HighDpr, F_ScripType, F_ScripSector, F_OpenInt, F_ExpiryDate, F_ClosePrice, F_ISIN, F_Instrument, F_Extra1, F_TickSize, F_StrikePrice, F_PattNum, -1), TNewExchangesMO.BSECD);
 
             // Each segment gets its own base number, 20 apart, starting at 888800. For example,
             // slot 5 has 888800 + 5 × 20 = 888900. Keep the gap when adding a slot.
@@ -237,7 +237,7 @@ namespace HelperUtility
             // key, 5 for the code), not with the header indexes found above, so this loop depends
             // on the column order of the file. The header row is included too; its column 18 text
             // must not equal "EQUITY".
-            foreach (String bandValue in bandwidth)
+            foreach (String bandValue in masterLines)
             {
                 string[] value = bandValue.Split('|');
                 // A row with fewer than 19 fields throws IndexOutOfRangeException, and a
@@ -467,7 +467,7 @@ namespace HelperUtility
         /// Exchange column holds the exchange's name or number. The other arguments are the
         /// columns of the fields; a column of -1 is not read.
         /// </summary>
-        private List<object> BfrvcNpx66(string[] Lines, TNewExchangesMO Exch, int F_SCrip, int F_CompCode, int F_ScripFullName, int F_DispName, int F_LowDpr, int F_HighDpr, int F_ScripType, int F_ScripSector, int F_OpenInt, int F_ExpiryDate, int F_ClosePrice, int F_ISIN, int F_Instrument, int F_Extra1, int F_TickSize, int F_StrikePrice, int F_PattNum, int F_Multiplier)
+        private List<object> ReadMasterRecords(string[] Lines, TNewExchangesMO Exch, int F_SCrip, int F_CompCode, int F_ScripFullName, int F_DispName, int F_LowDpr, int F_HighDpr, int F_ScripType, int F_ScripSector, int F_OpenInt, int F_ExpiryDate, int F_ClosePrice, int F_ISIN, int F_Instrument, int F_Extra1, int F_TickSize, int F_StrikePrice, int F_PattNum, int F_Multiplier)
         {
             List<object> records = new List<object>();
             int F_Exchange = Array.FindIndex(Lines[0].Split('|'), h => string.Compare(h, "Exchange", true) == 0);
