@@ -108,7 +108,6 @@ namespace HelperUtility
                     IntellectExtensions.Log("IQS Reconnected to: " + IQSIP + "-" + IQSReConnectAttempt.ToString());
                     if (autoReconnectEnabled == false)
                     {
-                        // Code added on 29 May 2018 for IQS Reconnection issue:-
                         ResendSubscriptions();
                     }
                     for (int i = 0; i < ChartList.Count; i++)
@@ -207,7 +206,6 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         void ResendSubscriptions()
         {
-            // Code added on 29 May 2018 for IQS Reconnection issue:-
             #region Re-subscription for IQS Data
             int[][] ArrReqdatascripList = new int[12][];
             //Array for Requested Scrip Codes - Intra and Closing Data
