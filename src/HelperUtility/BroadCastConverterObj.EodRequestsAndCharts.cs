@@ -590,7 +590,7 @@ namespace HelperUtility
                     // Only the last full record is read. Its TradeDate is the newest day already
                     // stored.
                     fileStream.Position = (long)((num2 - 1) * Marshal.SizeOf(typeof(CommonTypes.EOD.TEODDataReplyRecord)));
-                    fileStream.Read(buffer, 0, (int)buffer.Length);
+                    fileStream.Read(buffer, 0, buffer.Length);
                     CommonTypes.EOD.TEODDataReplyRecord structure = IntellectExtensions.ToStructure<CommonTypes.EOD.TEODDataReplyRecord>(buffer);
                     num = structure.TradeDate;
                 }
@@ -748,7 +748,7 @@ namespace HelperUtility
                     // The last record's TradeDate marks how far the local intraday file reaches.
                     // An empty file leaves it at 0.
                     fileStream.Position = fileStream.Length - (long)Marshal.SizeOf(typeof(CommonTypes.EOD.TEODIntraDayReply));
-                    fileStream.Read(buffer, 0, (int)buffer.Length);
+                    fileStream.Read(buffer, 0, buffer.Length);
                     dateTime1 = IntellectExtensions.ToStructure<CommonTypes.EOD.TEODIntraDayReply>(buffer).TradeDate;
                 }
             }
@@ -806,7 +806,7 @@ namespace HelperUtility
             if (flag)
             {
                 fileStream.Position = (long)((num2 - 1) * Marshal.SizeOf(typeof(CommonTypes.EOD.TEODDataReplyRecord)));
-                fileStream.Read(buffer, 0, (int)buffer.Length);
+                fileStream.Read(buffer, 0, buffer.Length);
                 CommonTypes.EOD.TEODDataReplyRecord structure = IntellectExtensions.ToStructure<CommonTypes.EOD.TEODDataReplyRecord>(buffer);
                 num = structure.TradeDate;
             }
