@@ -18,7 +18,7 @@ namespace HelperUtility
 
 
         public static readonly int NoneSelectedIndex = 0;
-        // InputPanel, chartForm, Input1-4, Input6 and Input11 are declared in StudySelection.14.cs.
+        // InputPanel, chartForm, Input1-4, Input6 and Input11 are declared in StudySelection.IndicatorSettings.cs.
         internal UCUnlockStudy UnlockStudyPanel;
         internal StrategyBmUC StrategyUC;
         internal StrategyProUC StrategyProUC1;
