@@ -161,7 +161,7 @@ namespace HelperUtility
             this.ExportButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.UncheckAllButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.CheckAllButton.BackColor = Constants.MODULE_BACK_COLOR;
-            this.jeePIvycrPM.BackColor = Constants.MODULE_BACK_COLOR;
+            this.publishButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.MoveUpButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.ExecuteButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.ResetButton.BackColor = Constants.MODULE_BACK_COLOR;
@@ -205,7 +205,7 @@ namespace HelperUtility
             ErrorLogPath = BroadCastConverterObj.BinPath + "\\Current_Screen\\Currscreen(S)" + "_" + DateTime.Now.ToString("yddd") + ".xls";
             // Both screen logs are kept in the Bin folder's Current_Screen folder.
             Directory.CreateDirectory(BroadCastConverterObj.BinPath + "Current_Screen");
-            G6Izix52qP.ForeColor = Constants.MODULE_FORE_COLOR;
+            loadProgressBar.ForeColor = Constants.MODULE_FORE_COLOR;
 
             ResultsGrid.Columns[7].DisplayIndex = 3;
             // The intraday-history database is optional; without RTDB.TXT dbConnection stays unset

@@ -450,7 +450,7 @@ namespace HelperUtility
         /// its first scrip and the row's values, its in-sample block (win and loss percentages
         /// and net profit) and the columns the report settings ask for are appended to the report.
         /// </summary>
-        private sealed class cls
+        private sealed class OutOfSampleReportRow
         {
             public StrategyForm Owner;
 

@@ -5,14 +5,14 @@ namespace HelperUtility
 {
     public partial class StrategyForm
     {
-        private System.Windows.Forms.CheckBox ly8PPpoiDvu;
-        private System.Windows.Forms.CheckBox MN0PIHbBABS;
+        private System.Windows.Forms.CheckBox publishSignalsCheckBox;
+        private System.Windows.Forms.CheckBox leaveOutLastDayCheckBox;
         private System.Windows.Forms.CheckBox chkMessage;
         private System.Windows.Forms.CheckBox downloadHistoryCheckBox;
         private System.Windows.Forms.CheckBox ch_SelectedRecords;
-        private System.Windows.Forms.Button jeePIvycrPM;
+        private System.Windows.Forms.Button publishButton;
         private System.Windows.Forms.Button ftXPIP53Bsj;
-        private System.Windows.Forms.ProgressBar G6Izix52qP;
+        private System.Windows.Forms.ProgressBar loadProgressBar;
         private System.Windows.Forms.ProgressBar BulkStagePgbar;
         private System.Windows.Forms.ProgressBar downloadProgressBar;
 
@@ -35,14 +35,14 @@ namespace HelperUtility
             this.MoveUpButton = new System.Windows.Forms.Button();
             this.RefreshButton = new System.Windows.Forms.Button();
             this.ExportButton = new System.Windows.Forms.Button();
-            this.jeePIvycrPM = new System.Windows.Forms.Button();
-            this.ly8PPpoiDvu = new System.Windows.Forms.CheckBox();
+            this.publishButton = new System.Windows.Forms.Button();
+            this.publishSignalsCheckBox = new System.Windows.Forms.CheckBox();
             this.StartButton = new System.Windows.Forms.Button();
             this.StopButton = new System.Windows.Forms.Button();
             this.AddButton = new System.Windows.Forms.Button();
             this.downloadHistoryCheckBox = new System.Windows.Forms.CheckBox();
             this.downloadProgressBar = new System.Windows.Forms.ProgressBar();
-            this.G6Izix52qP = new System.Windows.Forms.ProgressBar();
+            this.loadProgressBar = new System.Windows.Forms.ProgressBar();
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.StrategyCountLabel = new System.Windows.Forms.Label();
             this.TradeCountLabel = new System.Windows.Forms.Label();
@@ -192,7 +192,7 @@ namespace HelperUtility
             this.peak3CheckBox = new System.Windows.Forms.CheckBox();
             this.errorGroup = new System.Windows.Forms.GroupBox();
             this.ch_SelectedRecords = new System.Windows.Forms.CheckBox();
-            this.MN0PIHbBABS = new System.Windows.Forms.CheckBox();
+            this.leaveOutLastDayCheckBox = new System.Windows.Forms.CheckBox();
             this.chkMessage = new System.Windows.Forms.CheckBox();
             this.showChartCheckBox = new System.Windows.Forms.CheckBox();
             this.connectionGroup = new System.Windows.Forms.GroupBox();
@@ -373,14 +373,14 @@ namespace HelperUtility
             this.toolbarPanel.Controls.Add(this.TradeCountLabel);
             this.toolbarPanel.Controls.Add(this.StrategyCountLabel);
             this.toolbarPanel.Controls.Add(this.progressBar);
-            this.toolbarPanel.Controls.Add(this.G6Izix52qP);
+            this.toolbarPanel.Controls.Add(this.loadProgressBar);
             this.toolbarPanel.Controls.Add(this.downloadProgressBar);
             this.toolbarPanel.Controls.Add(this.downloadHistoryCheckBox);
             this.toolbarPanel.Controls.Add(this.AddButton);
             this.toolbarPanel.Controls.Add(this.StopButton);
             this.toolbarPanel.Controls.Add(this.StartButton);
-            this.toolbarPanel.Controls.Add(this.ly8PPpoiDvu);
-            this.toolbarPanel.Controls.Add(this.jeePIvycrPM);
+            this.toolbarPanel.Controls.Add(this.publishSignalsCheckBox);
+            this.toolbarPanel.Controls.Add(this.publishButton);
             this.toolbarPanel.Controls.Add(this.ExportButton);
             this.toolbarPanel.Controls.Add(this.RefreshButton);
             this.toolbarPanel.Controls.Add(this.MoveUpButton);
@@ -461,21 +461,21 @@ namespace HelperUtility
             this.ExportButton.Name = "ExportButton";
             this.ExportButton.Click += new System.EventHandler(this.ToggleScripRunning);
             // 
-            // jeePIvycrPM
+            // publishButton
             // 
-            this.jeePIvycrPM.Text = "Publish";
-            this.jeePIvycrPM.Location = new System.Drawing.Point(884, 6);
-            this.jeePIvycrPM.Size = new System.Drawing.Size(100, 24);
-            this.jeePIvycrPM.Name = "jeePIvycrPM";
-            this.jeePIvycrPM.Click += new System.EventHandler(this.OnPublishClick);
+            this.publishButton.Text = "Publish";
+            this.publishButton.Location = new System.Drawing.Point(884, 6);
+            this.publishButton.Size = new System.Drawing.Size(100, 24);
+            this.publishButton.Name = "publishButton";
+            this.publishButton.Click += new System.EventHandler(this.OnPublishClick);
             // 
-            // ly8PPpoiDvu
+            // publishSignalsCheckBox
             // 
-            this.ly8PPpoiDvu.Text = "Publish signals";
-            this.ly8PPpoiDvu.Location = new System.Drawing.Point(6, 34);
-            this.ly8PPpoiDvu.AutoSize = true;
-            this.ly8PPpoiDvu.Name = "ly8PPpoiDvu";
-            this.ly8PPpoiDvu.Click += new System.EventHandler(this.OnPublishCheckClick);
+            this.publishSignalsCheckBox.Text = "Publish signals";
+            this.publishSignalsCheckBox.Location = new System.Drawing.Point(6, 34);
+            this.publishSignalsCheckBox.AutoSize = true;
+            this.publishSignalsCheckBox.Name = "publishSignalsCheckBox";
+            this.publishSignalsCheckBox.Click += new System.EventHandler(this.OnPublishCheckClick);
             // 
             // StartButton
             // 
@@ -515,12 +515,12 @@ namespace HelperUtility
             this.downloadProgressBar.Size = new System.Drawing.Size(120, 20);
             this.downloadProgressBar.Name = "downloadProgressBar";
             // 
-            // G6Izix52qP
+            // loadProgressBar
             // 
-            this.G6Izix52qP.Visible = false;
-            this.G6Izix52qP.Location = new System.Drawing.Point(586, 58);
-            this.G6Izix52qP.Size = new System.Drawing.Size(120, 20);
-            this.G6Izix52qP.Name = "G6Izix52qP";
+            this.loadProgressBar.Visible = false;
+            this.loadProgressBar.Location = new System.Drawing.Point(586, 58);
+            this.loadProgressBar.Size = new System.Drawing.Size(120, 20);
+            this.loadProgressBar.Name = "loadProgressBar";
             // 
             // progressBar
             // 
@@ -1567,7 +1567,7 @@ namespace HelperUtility
             // 
             this.errorGroup.Controls.Add(this.showChartCheckBox);
             this.errorGroup.Controls.Add(this.chkMessage);
-            this.errorGroup.Controls.Add(this.MN0PIHbBABS);
+            this.errorGroup.Controls.Add(this.leaveOutLastDayCheckBox);
             this.errorGroup.Controls.Add(this.ch_SelectedRecords);
             this.errorGroup.Dock = System.Windows.Forms.DockStyle.Fill;
             this.errorGroup.Text = "Options";
@@ -1580,12 +1580,12 @@ namespace HelperUtility
             this.ch_SelectedRecords.Size = new System.Drawing.Size(240, 20);
             this.ch_SelectedRecords.Name = "ch_SelectedRecords";
             // 
-            // MN0PIHbBABS
+            // leaveOutLastDayCheckBox
             // 
-            this.MN0PIHbBABS.Text = "Leave out the last day";
-            this.MN0PIHbBABS.Location = new System.Drawing.Point(6, 42);
-            this.MN0PIHbBABS.Size = new System.Drawing.Size(240, 20);
-            this.MN0PIHbBABS.Name = "MN0PIHbBABS";
+            this.leaveOutLastDayCheckBox.Text = "Leave out the last day";
+            this.leaveOutLastDayCheckBox.Location = new System.Drawing.Point(6, 42);
+            this.leaveOutLastDayCheckBox.Size = new System.Drawing.Size(240, 20);
+            this.leaveOutLastDayCheckBox.Name = "leaveOutLastDayCheckBox";
             // 
             // chkMessage
             // 

@@ -204,7 +204,7 @@ namespace HelperUtility
                 // Otherwise shift mode sends it only if the scrip is marked ManualPublish, and
                 // raises it locally if not. Outside shift mode with the box unchecked, neither
                 // call is made.
-                if (ly8PPpoiDvu.Checked)
+                if (publishSignalsCheckBox.Checked)
                 {
                     broadcastConverter.SendRequestToEODServer(StudyRecords[RowIndex].StrategyType, IntellectExtensions.ToByteArray(tSignalToServer), "TradeGuide", 0);
                 }
@@ -335,7 +335,7 @@ namespace HelperUtility
 
                 tSignalToServer.Reserved2 = StudyRecords[RowIndex].StrategyType;
 
-                if (ly8PPpoiDvu.Checked)
+                if (publishSignalsCheckBox.Checked)
                 {
                     broadcastConverter.SendRequestToEODServer(StudyRecords[RowIndex].StrategyType, IntellectExtensions.ToByteArray(tSignalToServer), "TradeGuide", 0);
                 }
@@ -624,11 +624,11 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPublishCheckClick(object sender, EventArgs e)
         {
-            if (ly8PPpoiDvu.Checked)
+            if (publishSignalsCheckBox.Checked)
             {
                 if (MessageBox.Show(BuildSummaryText(), "Proceed?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 {
-                    ly8PPpoiDvu.Checked = false;
+                    publishSignalsCheckBox.Checked = false;
 
                     return;
                 }

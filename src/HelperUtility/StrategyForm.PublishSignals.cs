@@ -132,11 +132,11 @@ namespace HelperUtility
             SignalData.Reserved2 = StudyRecords[Index].StrategyType;
             SignalData.StrikeRate = StudyRecords[Index].ScripInfo[SIndex].StrikeRate;
 
-            // Routing order matters. When ly8PPpoiDvu is checked, the record always goes to the
+            // Routing order matters. When publishSignalsCheckBox is checked, the record always goes to the
             // EOD server. Otherwise shift mode decides: scrips with ManualPublish go to the
             // server, and the rest go to the local helper. Outside shift mode with the box
             // unchecked, nothing is sent, but the record is still logged below.
-            if (ly8PPpoiDvu.Checked)
+            if (publishSignalsCheckBox.Checked)
             {
                 broadcastConverter.SendRequestToEODServer(StudyRecords[Index].StrategyType, SignalData.ToByteArray(), "44", 0);
             }
@@ -172,7 +172,7 @@ namespace HelperUtility
             // Seconds count at today's midnight. Trades with dates at or after this value happened
             // today.
             int iCurrentSec = (int)IntellectExtensions.ToTotalSeconds(DateTime.Today);
-            // Set only when the ly8PPpoiDvu path sends something. Helper events do not count, so
+            // Set only when the publishSignalsCheckBox path sends something. Helper events do not count, so
             // the fallback below still runs after them.
             bool isSend = false;
 
@@ -208,7 +208,7 @@ namespace HelperUtility
                         SignalData.Reserved2 = StudyRecords[Index].StrategyType;
                         SignalData.StrikeRate = StudyRecords[Index].ScripInfo[SIndex].StrikeRate;
 
-                        if (ly8PPpoiDvu.Checked)
+                        if (publishSignalsCheckBox.Checked)
                         {
                             broadcastConverter.SendRequestToEODServer(StudyRecords[Index].StrategyType, SignalData.ToByteArray(), "44", 0);
                             isSend = true;
@@ -250,7 +250,7 @@ namespace HelperUtility
                     SignalData.Reserved2 = StudyRecords[Index].StrategyType;
                     SignalData.StrikeRate = StudyRecords[Index].ScripInfo[SIndex].StrikeRate;
 
-                    if (ly8PPpoiDvu.Checked)
+                    if (publishSignalsCheckBox.Checked)
                     {
                         broadcastConverter.SendRequestToEODServer(StudyRecords[Index].StrategyType, SignalData.ToByteArray(), "44", 0);
                         isSend = true;
@@ -289,7 +289,7 @@ namespace HelperUtility
                     SignalData.Reserved2 = StudyRecords[Index].StrategyType;
                     SignalData.StrikeRate = StudyRecords[Index].ScripInfo[SIndex].StrikeRate;
 
-                    if (ly8PPpoiDvu.Checked)
+                    if (publishSignalsCheckBox.Checked)
                     {
                         broadcastConverter.SendRequestToEODServer(StudyRecords[Index].StrategyType, SignalData.ToByteArray(), "44", 0);
                         isSend = true;

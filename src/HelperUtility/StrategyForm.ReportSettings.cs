@@ -235,10 +235,10 @@ public partial class StrategyForm : DockContent
                         }
                         if (this.devEnabledCheck.Checked)
                         {
-                            this.G6Izix52qP.Visible = true;
-                            this.G6Izix52qP.Minimum = 0;
+                            this.loadProgressBar.Visible = true;
+                            this.loadProgressBar.Minimum = 0;
                             // The progress bar allows 1000 units per selected file.
-                            this.G6Izix52qP.Maximum = this.fileDialog.FileNames.Length * 0x3e8;
+                            this.loadProgressBar.Maximum = this.fileDialog.FileNames.Length * 0x3e8;
                             this.QueueAllScripsForSignals();
                         }
                         this.AppendLog("StrategyStudy.settings");
@@ -253,7 +253,7 @@ public partial class StrategyForm : DockContent
 
         private  void OnRefreshClick(object sender, EventArgs e)
         {
-            this.G6Izix52qP.Visible = true;
+            this.loadProgressBar.Visible = true;
             this.progressTimer.Interval = 500;
             this.progressTimer.Enabled = true;
             this.HighlightButton(this.CloseButton);
@@ -406,7 +406,7 @@ public partial class StrategyForm : DockContent
 
         private  void OnFormShown(object sender, EventArgs e)
         {
-            this.ly8PPpoiDvu.Enabled = this.broadcastConverter.AllowSignalPublishing;
+            this.publishSignalsCheckBox.Enabled = this.broadcastConverter.AllowSignalPublishing;
             this.AutoMode = false;
             this.strategyGrid.Columns[StringResources.Strings.KX0HrYNeb(111192)].Visible = this.broadcastConverter.IndigoMode == TIndigoMode.imShiftMode;
         }
@@ -457,7 +457,7 @@ public partial class StrategyForm : DockContent
             else if (e.ColumnIndex == 14)
             {
                 // Removal is refused while that checkbox is checked.
-                if (this.ly8PPpoiDvu.Checked)
+                if (this.publishSignalsCheckBox.Checked)
                     MessageBox.Show(this, StringResources.Strings.KX0HrYNeb(137086), StringResources.Strings.KX0HrYNeb(137168));
                 else
                     this.RemoveStudyAt(studyIndex);

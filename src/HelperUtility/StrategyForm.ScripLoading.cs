@@ -168,19 +168,19 @@ namespace HelperUtility
 
                 }
             }
-            G6Izix52qP.Minimum = 0;
+            loadProgressBar.Minimum = 0;
             // Both bounds are scaled by 1000, so 40 symbols with 10 received gives Maximum 40000
             // and Value 10000. Value never exceeds Maximum because received is counted only
             // alongside total.
-            G6Izix52qP.Maximum = totalScrip * 1000;
-            G6Izix52qP.Value = scripRecieved * 1000;
-            G6Izix52qP.Update();
+            loadProgressBar.Maximum = totalScrip * 1000;
+            loadProgressBar.Value = scripRecieved * 1000;
+            loadProgressBar.Update();
             // Ends only when every counted entry has arrived. With an empty StudyRecords both
             // totals are 0, so the first tick already counts as complete.
             if (scripRecieved * 1000 >= totalScrip * 1000)
             {
 
-                G6Izix52qP.Visible = false;
+                loadProgressBar.Visible = false;
                 progressTimer.Enabled = false;
                 MessageBox.Show(HelperUtility.Properties.Resources._57ec25cd9776446aa00eec6e544e38af, HelperUtility.Properties.Resources._4a1b4b99154a487ba4f36c795d013752);
                 AutoMode = true;

@@ -36,7 +36,7 @@ namespace HelperUtility
                 int timestampHoldList;
                 int numEODBarsToExclude;
 
-                if (MN0PIHbBABS.Checked == false)
+                if (leaveOutLastDayCheckBox.Checked == false)
                 {
                     numEODBarsToExclude = 0;
                 }

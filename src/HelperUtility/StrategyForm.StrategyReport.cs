@@ -860,7 +860,7 @@ namespace HelperUtility
                 // uses PerformCleaning_Strategy. Both receive the same arguments.
                 if (Rec1.OpTypeIndex == 6)
                     {
-                        cls cl = new cls { Owner = this };
+                        OutOfSampleReportRow cl = new OutOfSampleReportRow { Owner = this };
                         cl.PerformCleaning(pQueueCount_Output, lclStudiesLoaded, Params, Rec1.Iterations, Fname, MonthlyCount);
                         // This counter is a captured local that the queued items increment. Its
                         // value at each call depends on the order in which the worker runs the
@@ -869,7 +869,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        cls cl = new cls { Owner = this };
+                        OutOfSampleReportRow cl = new OutOfSampleReportRow { Owner = this };
                         cl.PerformCleaning_Strategy(pQueueCount_Output, lclStudiesLoaded, Params, Rec1.Iterations, Fname, MonthlyCount);
                         pQueueCount_Output++;
                     }

@@ -509,7 +509,7 @@ namespace HelperUtility
 
         private void OnFormLoad(object sender, EventArgs e)
         {
-            G6Izix52qP.Visible = true;
+            loadProgressBar.Visible = true;
             progressTimer.Interval = 500;
             progressTimer.Enabled = true;
 
@@ -562,7 +562,7 @@ namespace HelperUtility
 
             if (StudyRecords == null) return;
 
-            HighlightButton(jeePIvycrPM);
+            HighlightButton(publishButton);
 
             ColorfulChartsCompleteRecord data;
 
