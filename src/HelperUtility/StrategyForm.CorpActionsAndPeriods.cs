@@ -184,7 +184,7 @@ namespace HelperUtility
                                 cfactor = Convert.ToSingle(CorpActReplies[index].OldQty) / (CorpActReplies[index].OldQty + CorpActReplies[index].NewQty);
                                 break;
                             case 'D':
-                                cfactor = (float)CorpActReplies[index].Factor;
+                                cfactor = CorpActReplies[index].Factor;
                                 break;
                         }
 
@@ -192,7 +192,7 @@ namespace HelperUtility
                         // the stored Factor is used instead.
                         if (float.IsNaN(cfactor))
                         {
-                            cfactor = (float)CorpActReplies[index].Factor;
+                            cfactor = CorpActReplies[index].Factor;
                         }
 
                         a.Open *= cfactor;
@@ -241,11 +241,11 @@ namespace HelperUtility
                             }
                             else if (CorpActReplies[index].CAType == 'D')
                             {
-                                cfactor = (float)CorpActReplies[index].Factor;
+                                cfactor = CorpActReplies[index].Factor;
                             }
                             if (float.IsNaN(cfactor))
                             {
-                                cfactor = (float)CorpActReplies[index].Factor;
+                                cfactor = CorpActReplies[index].Factor;
                             }
                             a.Open *= cfactor;
                             a.High *= cfactor;

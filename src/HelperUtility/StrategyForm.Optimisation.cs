@@ -540,7 +540,7 @@ namespace HelperUtility
                 // The peak move is the percent from entry to HighOfTrade, whatever the trade side.
                 // For example, entry 200 and high 210 give 5, which counts as a hit when the stop
                 // percent times the factor is 5 or less.
-                StopTGTLoss = Convert.ToSingle(((((float) trade[i].HighOfTrade) - ((float) trade[i].EntryRate)) / ((float) trade[i].EntryRate)) * 100f);
+                StopTGTLoss = Convert.ToSingle(((trade[i].HighOfTrade - trade[i].EntryRate) / trade[i].EntryRate) * 100f);
                 if (this.allowShortCheck.Checked)
                 {
                     if (StopTGTLoss >= (StopTGTTrade * PeakStrength))

@@ -155,11 +155,11 @@ namespace HelperUtility
                         // Zero dates are dropped and duplicates are removed. With dates 0, 20, 20
                         // and 21, this gives 20 and 21.
                         StudyRecords[i].ScripInfo[j].DistinctTradeDate = StudyRecords[i].ScripInfo[j].TradeDate.AsEnumerable().Where(a => a != 0).Select(a => a).Distinct().ToArray();
-                        StudyRecords[i].ScripInfo[j].Open = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => (float)a.Open).ToArray();
-                        StudyRecords[i].ScripInfo[j].Low = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => (float)a.Low).ToArray();
-                        StudyRecords[i].ScripInfo[j].High = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => (float)a.High).ToArray();
-                        StudyRecords[i].ScripInfo[j].Close = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => (float)a.Close).ToArray();
-                        StudyRecords[i].ScripInfo[j].Qty = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => (Int64)a.Qty).ToArray();
+                        StudyRecords[i].ScripInfo[j].Open = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => a.Open).ToArray();
+                        StudyRecords[i].ScripInfo[j].Low = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => a.Low).ToArray();
+                        StudyRecords[i].ScripInfo[j].High = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => a.High).ToArray();
+                        StudyRecords[i].ScripInfo[j].Close = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => a.Close).ToArray();
+                        StudyRecords[i].ScripInfo[j].Qty = StudyRecords[i].ScripInfo[j].DataArray.AsEnumerable().Select(a => a.Qty).ToArray();
 
 
                         ProSignalWiseRec[] oProSignalWiseRec = ComputeStrategySignals(i, j);

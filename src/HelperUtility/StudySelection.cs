@@ -191,7 +191,7 @@ namespace HelperUtility
             int j = 0;
             // The enum name count sets the upper bound for rows, so the grid always has room for
             // every study before filtering.
-            StudyCount = (int)(Enum.GetNames(typeof(TNewStudies))).Length;
+            StudyCount = Enum.GetNames(typeof(TNewStudies)).Length;
             // One fewer row than enum names because None is never listed.
             StudyNames.RowCount = StudyCount - 1;
             foreach (TNewStudies res in StudyList.Values)
