@@ -734,7 +734,7 @@ namespace HelperUtility
         }
 
 
-        private void OnSaveSettingsClick2(object sender, EventArgs e)
+        private void OnSaveConnectionSettingsClick(object sender, EventArgs e)
         {
             ClearButtonAlert(applyNumericButton);
             SaveConnectionSettings();

@@ -454,12 +454,12 @@ namespace HelperUtility
         {
             public StrategyForm Owner;
 
-            internal void PerformCleaning(long counter, StudyLoadDefRec study, string Params, int iterations, string Fname, List<int> MonthlyCount)
+            internal void AppendRow(long counter, StudyLoadDefRec study, string Params, int iterations, string Fname, List<int> MonthlyCount)
             {
-                PerformCleaning_Strategy(counter, study, Params, iterations, Fname, MonthlyCount);
+                AppendStrategyRow(counter, study, Params, iterations, Fname, MonthlyCount);
             }
 
-            internal void PerformCleaning_Strategy(long counter, StudyLoadDefRec study, string Params, int iterations, string Fname, List<int> MonthlyCount)
+            internal void AppendStrategyRow(long counter, StudyLoadDefRec study, string Params, int iterations, string Fname, List<int> MonthlyCount)
             {
                 ProSummaryRec summary = Owner.StudyEvaluator.SummariseStudyLoad(study, 0);
                 ReportSettingsRecord settings = Owner.reportSettings;

@@ -2065,7 +2065,7 @@ namespace HelperUtility
             this.applyNumericButton.Location = new System.Drawing.Point(6, 90);
             this.applyNumericButton.Size = new System.Drawing.Size(100, 24);
             this.applyNumericButton.Name = "applyNumericButton";
-            this.applyNumericButton.Click += new System.EventHandler(this.OnSaveSettingsClick2);
+            this.applyNumericButton.Click += new System.EventHandler(this.OnSaveConnectionSettingsClick);
             // 
             // resetNumericButton
             // 

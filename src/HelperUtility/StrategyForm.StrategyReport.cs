@@ -856,12 +856,12 @@ namespace HelperUtility
                 // row's. Fname, MonthlyCount and Rec1 are shared by every item.
                 t1.EnqueueItem(delegate()
                 { 
-                // An operation type of 6 sends the row through PerformCleaning; every other value
-                // uses PerformCleaning_Strategy. Both receive the same arguments.
+                // An operation type of 6 sends the row through AppendRow; every other value
+                // uses AppendStrategyRow. Both receive the same arguments.
                 if (Rec1.OpTypeIndex == 6)
                     {
                         OutOfSampleReportRow cl = new OutOfSampleReportRow { Owner = this };
-                        cl.PerformCleaning(pQueueCount_Output, lclStudiesLoaded, Params, Rec1.Iterations, Fname, MonthlyCount);
+                        cl.AppendRow(pQueueCount_Output, lclStudiesLoaded, Params, Rec1.Iterations, Fname, MonthlyCount);
                         // This counter is a captured local that the queued items increment. Its
                         // value at each call depends on the order in which the worker runs the
                         // items.
@@ -870,7 +870,7 @@ namespace HelperUtility
                     else
                     {
                         OutOfSampleReportRow cl = new OutOfSampleReportRow { Owner = this };
-                        cl.PerformCleaning_Strategy(pQueueCount_Output, lclStudiesLoaded, Params, Rec1.Iterations, Fname, MonthlyCount);
+                        cl.AppendStrategyRow(pQueueCount_Output, lclStudiesLoaded, Params, Rec1.Iterations, Fname, MonthlyCount);
                         pQueueCount_Output++;
                     }
                 });
