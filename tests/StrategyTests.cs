@@ -347,7 +347,7 @@ namespace Tests
                 // Load studies, the Pair type chosen, with the reference and the published file.
                 ((ComboBox)StrategyClient.Get(form, "cb_strtgytype")).SelectedIndex = 0;
                 client.Files = Quoted(reference, BroadCastConverterObj.StudyPath + "Pair_TCS.cht");
-                Click(form, "ftXPIP53Bsj");
+                Click(form, "loadStudiesButton");
                 var strategies = (DataGridView)StrategyClient.Get(form, "strategyGrid");
                 Assert.Equal(2, strategies.Rows.Count);
                 Assert.Equal("RELIANCE", strategies[4, 0].Value);
@@ -412,7 +412,7 @@ namespace Tests
                     WriteStudy(BroadCastConverterObj.ScanPath + "Pair_TCS.cht", 'N', 11536, period: 'I', barSeconds: 60);
                     ((ComboBox)StrategyClient.Get(form, "cb_strtgytype")).SelectedIndex = 0;
                     client.Files = Quoted(BroadCastConverterObj.ScanPath + "Pair_RELIANCE.cht", BroadCastConverterObj.ScanPath + "Pair_TCS.cht");
-                    Click(form, "ftXPIP53Bsj");
+                    Click(form, "loadStudiesButton");
                     // Import timings (its file dialog cancelled), then Intraday data: the chart
                     // server's 50 bars of each scrip.
                     client.Files = "";

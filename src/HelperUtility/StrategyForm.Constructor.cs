@@ -156,7 +156,7 @@ namespace HelperUtility
             this.ApplyButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.StartButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.StopButton.BackColor = Constants.MODULE_BACK_COLOR;
-            this.ftXPIP53Bsj.BackColor = Constants.MODULE_BACK_COLOR;
+            this.loadStudiesButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.RefreshButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.ExportButton.BackColor = Constants.MODULE_BACK_COLOR;
             this.UncheckAllButton.BackColor = Constants.MODULE_BACK_COLOR;

@@ -11,7 +11,7 @@ namespace HelperUtility
         private System.Windows.Forms.CheckBox downloadHistoryCheckBox;
         private System.Windows.Forms.CheckBox ch_SelectedRecords;
         private System.Windows.Forms.Button publishButton;
-        private System.Windows.Forms.Button ftXPIP53Bsj;
+        private System.Windows.Forms.Button loadStudiesButton;
         private System.Windows.Forms.ProgressBar loadProgressBar;
         private System.Windows.Forms.ProgressBar BulkStagePgbar;
         private System.Windows.Forms.ProgressBar downloadProgressBar;
@@ -28,7 +28,7 @@ namespace HelperUtility
             this.LoadWorker = new System.ComponentModel.BackgroundWorker();
             this.toolbarPanel = new System.Windows.Forms.Panel();
             this.cb_strtgytype = new System.Windows.Forms.ComboBox();
-            this.ftXPIP53Bsj = new System.Windows.Forms.Button();
+            this.loadStudiesButton = new System.Windows.Forms.Button();
             this.ResetButton = new System.Windows.Forms.Button();
             this.LoadButton2 = new System.Windows.Forms.Button();
             this.CloseButton = new System.Windows.Forms.Button();
@@ -387,7 +387,7 @@ namespace HelperUtility
             this.toolbarPanel.Controls.Add(this.CloseButton);
             this.toolbarPanel.Controls.Add(this.LoadButton2);
             this.toolbarPanel.Controls.Add(this.ResetButton);
-            this.toolbarPanel.Controls.Add(this.ftXPIP53Bsj);
+            this.toolbarPanel.Controls.Add(this.loadStudiesButton);
             this.toolbarPanel.Controls.Add(this.cb_strtgytype);
             this.toolbarPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.toolbarPanel.Size = new System.Drawing.Size(1000, 90);
@@ -405,13 +405,13 @@ namespace HelperUtility
             this.cb_strtgytype.Size = new System.Drawing.Size(130, 21);
             this.cb_strtgytype.Name = "cb_strtgytype";
             // 
-            // ftXPIP53Bsj
+            // loadStudiesButton
             // 
-            this.ftXPIP53Bsj.Text = "Load studies";
-            this.ftXPIP53Bsj.Location = new System.Drawing.Point(142, 6);
-            this.ftXPIP53Bsj.Size = new System.Drawing.Size(100, 24);
-            this.ftXPIP53Bsj.Name = "ftXPIP53Bsj";
-            this.ftXPIP53Bsj.Click += new System.EventHandler(this.OnLoadStudiesClick);
+            this.loadStudiesButton.Text = "Load studies";
+            this.loadStudiesButton.Location = new System.Drawing.Point(142, 6);
+            this.loadStudiesButton.Size = new System.Drawing.Size(100, 24);
+            this.loadStudiesButton.Name = "loadStudiesButton";
+            this.loadStudiesButton.Click += new System.EventHandler(this.OnLoadStudiesClick);
             // 
             // ResetButton
             // 
