@@ -109,7 +109,7 @@ namespace HelperUtility
         Y10 = 11
     }
 
-    // TNewStudies is declared once, in HelperUtility.cs.
+    // TNewStudies is declared once, in StudyAndRequestRecords.cs.
 
     public enum TNewMSReportType
     {
