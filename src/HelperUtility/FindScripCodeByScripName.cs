@@ -184,7 +184,7 @@ namespace HelperUtility
             // txtFilePath
             // 
             this.txtFilePath.Location = new System.Drawing.Point(12, 12);
-            this.txtFilePath.Name = "zQ7yeIb38W";
+            this.txtFilePath.Name = "txtFilePath";
             this.txtFilePath.Size = new System.Drawing.Size(227, 20);
             this.txtFilePath.TabIndex = 0;
             this.txtFilePath.TextChanged += new System.EventHandler(this.textBox3_TextChanged);
@@ -192,7 +192,7 @@ namespace HelperUtility
             // btnGetFile
             // 
             this.btnGetFile.Location = new System.Drawing.Point(250, 10);
-            this.btnGetFile.Name = "owOyjLZPZ6";
+            this.btnGetFile.Name = "btnGetFile";
             this.btnGetFile.Size = new System.Drawing.Size(60, 23);
             this.btnGetFile.TabIndex = 1;
             this.btnGetFile.Text = "Get File";
@@ -202,7 +202,7 @@ namespace HelperUtility
             // btnExport
             // 
             this.btnExport.Location = new System.Drawing.Point(316, 9);
-            this.btnExport.Name = "KF8yVsqcgy";
+            this.btnExport.Name = "btnExport";
             this.btnExport.Size = new System.Drawing.Size(86, 23);
             this.btnExport.TabIndex = 2;
             this.btnExport.Text = "Export To Excel";
@@ -213,7 +213,7 @@ namespace HelperUtility
             // 
             this.dgvScripCodes.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvScripCodes.Location = new System.Drawing.Point(12, 53);
-            this.dgvScripCodes.Name = "x0SyWUj7d3";
+            this.dgvScripCodes.Name = "dgvScripCodes";
             this.dgvScripCodes.ReadOnly = true;
             this.dgvScripCodes.Size = new System.Drawing.Size(260, 192);
             this.dgvScripCodes.TabIndex = 3;
