@@ -13,23 +13,23 @@ namespace HelperUtility
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
         private void SubscribeShownIndices()
         {
-            System.Int32 a = 0;
-            for (; a < Constants.IndicesSetiings.Length; a += 1)
+            System.Int32 index = 0;
+            for (; index < Constants.IndicesSetiings.Length; index += 1)
             {
-                if (Constants.IndicesSetiings[a].ShowIndexOnChart)
+                if (Constants.IndicesSetiings[index].ShowIndexOnChart)
                 {
                     // The exchange is found through ExchPos into ExchData, so ExchPos must be a
                     // valid index there for every shown entry.
-                    broadCastConverter.SendScripCodeToIQSIfSelective(broadCastConverter.ExchData[Constants.IndicesSetiings[a].ExchPos].Exch, Constants.IndicesSetiings[a].IndexCode, false);
+                    broadCastConverter.SendScripCodeToIQSIfSelective(broadCastConverter.ExchData[Constants.IndicesSetiings[index].ExchPos].Exch, Constants.IndicesSetiings[index].IndexCode, false);
                 }
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private System.Boolean IsValidIndexNumber( System.Int32 a )
+        private System.Boolean IsValidIndexNumber( System.Int32 number )
         {
             // The range is inclusive at both ends: 1 and 13 pass, 0 and 14 fail.
-            if (a >= 1 && a <= 13)
+            if (number >= 1 && number <= 13)
             {
                 return true;
             }
@@ -37,27 +37,27 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void SetIndexDefaults( System.Int32 a, System.Int32 b, System.Int32 c, ScripData_Record d )
+        private void SetIndexDefaults( System.Int32 index, System.Int32 exchPos, System.Int32 scripPos, ScripData_Record scrip )
         {
             // The defaults and the live fields get the same values, so a later reset returns
             // exactly to this state. This method also always turns the index on for the chart.
-            Constants.IndicesSetiings[a].DefaultIndexCode = d.Code;
+            Constants.IndicesSetiings[index].DefaultIndexCode = scrip.Code;
             // Only the first DescLength characters of Desc are copied. A DescLength larger than
             // the array throws ArgumentOutOfRangeException.
-            Constants.IndicesSetiings[a].DefaultIndexName = new System.String( d.Desc, 0, ( System.Int32 )d.DescLength );
-            Constants.IndicesSetiings[a].DefaultExchPos = b;
-            Constants.IndicesSetiings[a].DefaultScripPos = c;
-            Constants.IndicesSetiings[a].DefaultInstType = d.OFISType;
-            Constants.IndicesSetiings[a].DefaultULToken = d.ULToken;
-            Constants.IndicesSetiings[a].DefaultExpiryDate = d.ExpiryDate;
-            Constants.IndicesSetiings[a].IndexCode = d.Code;
-            Constants.IndicesSetiings[a].IndexName = new System.String( d.Desc, 0, ( System.Int32 )d.DescLength );
-            Constants.IndicesSetiings[a].ExchPos = b;
-            Constants.IndicesSetiings[a].ScripPos = c;
-            Constants.IndicesSetiings[a].InstType = d.OFISType;
-            Constants.IndicesSetiings[a].ULToken = d.ULToken;
-            Constants.IndicesSetiings[a].ExpiryDate = d.ExpiryDate;
-            Constants.IndicesSetiings[a].ShowIndexOnChart = true;
+            Constants.IndicesSetiings[index].DefaultIndexName = new System.String( scrip.Desc, 0, ( System.Int32 )scrip.DescLength );
+            Constants.IndicesSetiings[index].DefaultExchPos = exchPos;
+            Constants.IndicesSetiings[index].DefaultScripPos = scripPos;
+            Constants.IndicesSetiings[index].DefaultInstType = scrip.OFISType;
+            Constants.IndicesSetiings[index].DefaultULToken = scrip.ULToken;
+            Constants.IndicesSetiings[index].DefaultExpiryDate = scrip.ExpiryDate;
+            Constants.IndicesSetiings[index].IndexCode = scrip.Code;
+            Constants.IndicesSetiings[index].IndexName = new System.String( scrip.Desc, 0, ( System.Int32 )scrip.DescLength );
+            Constants.IndicesSetiings[index].ExchPos = exchPos;
+            Constants.IndicesSetiings[index].ScripPos = scripPos;
+            Constants.IndicesSetiings[index].InstType = scrip.OFISType;
+            Constants.IndicesSetiings[index].ULToken = scrip.ULToken;
+            Constants.IndicesSetiings[index].ExpiryDate = scrip.ExpiryDate;
+            Constants.IndicesSetiings[index].ShowIndexOnChart = true;
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
@@ -66,53 +66,53 @@ namespace HelperUtility
             // The label text is not cleared for each entry. If a shown entry has neither code
             // above zero, it reuses the name from the previous shown entry, or "" if it is the
             // first.
-            System.String a = "";
-            System.Int32 b = 0;
-            for (; b < Constants.IndicesSetiings.Length; b += 1)
+            System.String indexName = "";
+            System.Int32 index = 0;
+            for (; index < Constants.IndicesSetiings.Length; index += 1)
             {
-                if (Constants.IndicesSetiings[b].ShowIndexOnChart)
+                if (Constants.IndicesSetiings[index].ShowIndexOnChart)
                 {
-                    if (Constants.IndicesSetiings[b].IndexCode > 0)
+                    if (Constants.IndicesSetiings[index].IndexCode > 0)
                     {
-                        a = Constants.IndicesSetiings[b].IndexName;
+                        indexName = Constants.IndicesSetiings[index].IndexName;
                     }
-                    else if (Constants.IndicesSetiings[b].DefaultIndexCode > 0)
+                    else if (Constants.IndicesSetiings[index].DefaultIndexCode > 0)
                     {
-                        a = Constants.IndicesSetiings[b].DefaultIndexName;
+                        indexName = Constants.IndicesSetiings[index].DefaultIndexName;
                     }
                     // Only entries 0 to 5 have a textbox and checkbox. Later entries are walked
                     // through but change nothing on screen.
-                    switch (b)
+                    switch (index)
                     {
                         case 0:
-                            textBoxLegendColor.Text = a;
+                            textBoxLegendColor.Text = indexName;
                             chkShowIndex1.Checked = true;
                             break;
                         case 1:
-                            textBoxAxisColor.Text = a;
+                            textBoxAxisColor.Text = indexName;
                             chkShowIndex2.Checked = true;
                             break;
                         case 2:
-                            textBoxGridColor.Text = a;
+                            textBoxGridColor.Text = indexName;
                             chkShowIndex3.Checked = true;
                             break;
                         case 3:
-                            textBoxForeColor.Text = a;
+                            textBoxForeColor.Text = indexName;
                             chkShowIndex4.Checked = true;
                             break;
                         case 4:
-                            textBoxBackColor.Text = a;
+                            textBoxBackColor.Text = indexName;
                             chkShowIndex5.Checked = true;
                             break;
                         case 5:
-                            textBoxFontColor.Text = a;
+                            textBoxFontColor.Text = indexName;
                             chkShowIndex6.Checked = true;
                             break;
                     }
                 }
                 else
                 {
-                    switch (b)
+                    switch (index)
                     {
                         case 0:
                             chkShowIndex1.Checked = false;
@@ -144,20 +144,20 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnExchangeGridCellClick( System.Object a, System.Windows.Forms.DataGridViewCellEventArgs b )
+        private void OnExchangeGridCellClick( System.Object sender, System.Windows.Forms.DataGridViewCellEventArgs e )
         {
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnResetIndexClick( System.Object a, System.EventArgs b )
+        private void OnResetIndexClick( System.Object sender, System.EventArgs e )
         {
             try
             {
                 // Convert.ToInt32 turns a null Tag into 0, so an untagged button resets the first
                 // index. A non-numeric Tag or a value past the array end throws, and the catch
                 // below logs it. Buttons tagged -1 or lower do nothing.
-                System.Int32 c = System.Convert.ToInt32(((System.Windows.Forms.Button)a).Tag);
-                if (c > -1)
+                System.Int32 index = System.Convert.ToInt32(((System.Windows.Forms.Button)sender).Tag);
+                if (index > -1)
                 {
                     // This call has to run while the current codes are still in place, before the
                     // lines below overwrite them with the defaults. SubscribeVisibleIndices then
@@ -166,22 +166,22 @@ namespace HelperUtility
                     // Only the code, name, scrip position and exchange position go back to their
                     // defaults. InstType, ULToken, ExpiryDate and ShowIndexOnChart keep whatever
                     // they were.
-                    Constants.IndicesSetiings[c].IndexCode = Constants.IndicesSetiings[c].DefaultIndexCode;
-                    Constants.IndicesSetiings[c].IndexName = Constants.IndicesSetiings[c].DefaultIndexName;
-                    Constants.IndicesSetiings[c].ScripPos = Constants.IndicesSetiings[c].DefaultScripPos;
-                    Constants.IndicesSetiings[c].ExchPos = Constants.IndicesSetiings[c].DefaultExchPos;
+                    Constants.IndicesSetiings[index].IndexCode = Constants.IndicesSetiings[index].DefaultIndexCode;
+                    Constants.IndicesSetiings[index].IndexName = Constants.IndicesSetiings[index].DefaultIndexName;
+                    Constants.IndicesSetiings[index].ScripPos = Constants.IndicesSetiings[index].DefaultScripPos;
+                    Constants.IndicesSetiings[index].ExchPos = Constants.IndicesSetiings[index].DefaultExchPos;
                     SubscribeVisibleIndices();
                     RefreshIndexLabels();
                 }
             }
-            catch (System.Exception d)
+            catch (System.Exception ex)
             {
-                IntellectExtensions.Log(d);
+                IntellectExtensions.Log(ex);
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnTrendLineOptionChanged( System.Object a, System.EventArgs b )
+        private void OnTrendLineOptionChanged( System.Object sender, System.EventArgs e )
         {
             // With nothing selected, or with "Fix All" selected, the handler edits the global
             // trend-line defaults, not a placed tool.
@@ -214,11 +214,11 @@ namespace HelperUtility
             }
             // The tool number is the text before the first '.'. For example, "3. Trend Line" gives
             // 3. The cast to Byte keeps only the low 8 bits, so 300 becomes 44.
-            System.Byte a2 = (System.Byte)Convert.ToInt32(comboBoxTools.SelectedItem.ToString().Split(new Char[] { '.' })[0]);
-            Int32 al = 0;
-            for (; al < FrmChartNew.ToolsArray.Length; al += 1)
+            System.Byte toolNo = (System.Byte)Convert.ToInt32(comboBoxTools.SelectedItem.ToString().Split(new Char[] { '.' })[0]);
+            Int32 toolIndex = 0;
+            for (; toolIndex < FrmChartNew.ToolsArray.Length; toolIndex += 1)
             {
-                if (FrmChartNew.ToolsArray[al].isVisible && FrmChartNew.ToolsArray[al].ScripCode == chartForm.FCode && FrmChartNew.ToolsArray[al].ToolNo == a2)
+                if (FrmChartNew.ToolsArray[toolIndex].isVisible && FrmChartNew.ToolsArray[toolIndex].ScripCode == chartForm.FCode && FrmChartNew.ToolsArray[toolIndex].ToolNo == toolNo)
                 {
                     break;
                 }
@@ -237,42 +237,42 @@ namespace HelperUtility
             // exception while reading.
             if (System.IO.File.Exists(BroadCastConverterObj.SettingPath + "ExchTime.ini"))
             {
-                Ini.IniFile a = new Ini.IniFile(BroadCastConverterObj.SettingPath + "ExchTime.ini");
+                Ini.IniFile iniFile = new Ini.IniFile(BroadCastConverterObj.SettingPath + "ExchTime.ini");
                 // Only NCDEX_STARTTIME decides whether the file is used. When another key is
                 // missing or unparsable, TryParse writes DateTime.MinValue into its field, and the
                 // grid shows that session as 00:00.
-                if (a.KeyExists("Exchanges", "NCDEX_STARTTIME"))
+                if (iniFile.KeyExists("Exchanges", "NCDEX_STARTTIME"))
                 {
                     try
                     {
                         // Each read writes straight into the shared Constants array through out,
                         // so values parsed before a failure stay in place until
                         // ApplyDefaultSessionTimes overwrites them.
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "NCDEX_STARTTIME"), out Constants.ExchStartEndTime[0].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "NCDEX_ENDTIME"), out Constants.ExchStartEndTime[0].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "MCX_STARTTIME"), out Constants.ExchStartEndTime[1].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "MCX_ENDTIME"), out Constants.ExchStartEndTime[1].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "HKEX_STARTTIME"), out Constants.ExchStartEndTime[2].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "HKEX_ENDTIME"), out Constants.ExchStartEndTime[2].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "TSE_STARTTIME"), out Constants.ExchStartEndTime[3].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "TSE_ENDTIME"), out Constants.ExchStartEndTime[3].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "ICE_STARTTIME"), out Constants.ExchStartEndTime[4].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "ICE_ENDTIME"), out Constants.ExchStartEndTime[4].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "LME_STARTTIME"), out Constants.ExchStartEndTime[5].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "LME_ENDTIME"), out Constants.ExchStartEndTime[5].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "NYMEX_STARTTIME"), out Constants.ExchStartEndTime[7].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "NYMEX_ENDTIME"), out Constants.ExchStartEndTime[7].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "CBOT_STARTTIME"), out Constants.ExchStartEndTime[8].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "CBOT_ENDTIME"), out Constants.ExchStartEndTime[8].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "COMEX_STARTTIME"), out Constants.ExchStartEndTime[10].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "COMEX_ENDTIME"), out Constants.ExchStartEndTime[10].EndTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "MGBX_STARTTIME"), out Constants.ExchStartEndTime[11].StartTime);
-                        DateTime.TryParse(a.IniReadValue("Exchanges", "MGBX_ENDTIME"), out Constants.ExchStartEndTime[11].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "NCDEX_STARTTIME"), out Constants.ExchStartEndTime[0].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "NCDEX_ENDTIME"), out Constants.ExchStartEndTime[0].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "MCX_STARTTIME"), out Constants.ExchStartEndTime[1].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "MCX_ENDTIME"), out Constants.ExchStartEndTime[1].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "HKEX_STARTTIME"), out Constants.ExchStartEndTime[2].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "HKEX_ENDTIME"), out Constants.ExchStartEndTime[2].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "TSE_STARTTIME"), out Constants.ExchStartEndTime[3].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "TSE_ENDTIME"), out Constants.ExchStartEndTime[3].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "ICE_STARTTIME"), out Constants.ExchStartEndTime[4].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "ICE_ENDTIME"), out Constants.ExchStartEndTime[4].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "LME_STARTTIME"), out Constants.ExchStartEndTime[5].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "LME_ENDTIME"), out Constants.ExchStartEndTime[5].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "NYMEX_STARTTIME"), out Constants.ExchStartEndTime[7].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "NYMEX_ENDTIME"), out Constants.ExchStartEndTime[7].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "CBOT_STARTTIME"), out Constants.ExchStartEndTime[8].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "CBOT_ENDTIME"), out Constants.ExchStartEndTime[8].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "COMEX_STARTTIME"), out Constants.ExchStartEndTime[10].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "COMEX_ENDTIME"), out Constants.ExchStartEndTime[10].EndTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "MGBX_STARTTIME"), out Constants.ExchStartEndTime[11].StartTime);
+                        DateTime.TryParse(iniFile.IniReadValue("Exchanges", "MGBX_ENDTIME"), out Constants.ExchStartEndTime[11].EndTime);
                         RefreshExchangeGrid();
                     }
-                    catch (System.Exception b)
+                    catch (System.Exception ex)
                     {
-                        IntellectExtensions.Log(b);
+                        IntellectExtensions.Log(ex);
                         ApplyDefaultSessionTimes();
                     }
                 }
@@ -292,10 +292,10 @@ namespace HelperUtility
         {
             // Every slot starts hidden, so any slot past 11 never appears in the grid. The fixed
             // indices below require the array to hold at least 12 entries.
-            System.Int32 a = 0;
-            for (; a < Constants.ExchStartEndTime.Length; a += 1)
+            System.Int32 slot = 0;
+            for (; slot < Constants.ExchStartEndTime.Length; slot += 1)
             {
-                Constants.ExchStartEndTime[a].SkipExch = true;
+                Constants.ExchStartEndTime[slot].SkipExch = true;
             }
             Constants.ExchStartEndTime[0].DisplayExch = "NSE";
             Constants.ExchStartEndTime[0].SkipExch = false;
@@ -360,56 +360,56 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnGridValidateEditor( System.Object a, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs b )
+        private void OnGridValidateEditor( System.Object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e )
         {
-            DevExpress.XtraGrid.Views.Base.ColumnView c = a as DevExpress.XtraGrid.Views.Base.ColumnView;
-            DevExpress.XtraGrid.Columns.GridColumn d;
-            if (b is DevExpress.XtraGrid.Views.Grid.EditFormValidateEditorEventArgs)
+            DevExpress.XtraGrid.Views.Base.ColumnView view = sender as DevExpress.XtraGrid.Views.Base.ColumnView;
+            DevExpress.XtraGrid.Columns.GridColumn column;
+            if (e is DevExpress.XtraGrid.Views.Grid.EditFormValidateEditorEventArgs)
             {
-                d = ((b as DevExpress.XtraGrid.Views.Grid.EditFormValidateEditorEventArgs)).Column;
+                column = ((e as DevExpress.XtraGrid.Views.Grid.EditFormValidateEditorEventArgs)).Column;
             }
             else
             {
-                d = c.FocusedColumn;
+                column = view.FocusedColumn;
             }
             // Only the two time columns are handled here. All other columns pass through
             // unchanged.
-            if (d.Name != "Start_Time" && d.Name != "End_Time")
+            if (column.Name != "Start_Time" && column.Name != "End_Time")
             {
                 return;
             }
             // A cleared cell gets back the value it had before editing, so a time never becomes
             // empty.
-            if (b.Value == null)
+            if (e.Value == null)
             {
-                b.Value = c.ActiveEditor.OldEditValue;
+                e.Value = view.ActiveEditor.OldEditValue;
                 return;
             }
-            if (b.Value is System.DateTime)
+            if (e.Value is System.DateTime)
             {
-                DateTime e = (DateTime)b.Value;
+                DateTime time = (DateTime)e.Value;
                 // The TimeSpan is built from all of the ticks, not the time of day. Only a
                 // DateTime whose date is the minimum date gives a span under one day; any later
                 // date adds days to it.
-                b.Value = new TimeSpan(e.Ticks);
+                e.Value = new TimeSpan(time.Ticks);
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnGridInvalidValue( System.Object a, DevExpress.XtraEditors.Controls.InvalidValueExceptionEventArgs b )
+        private void OnGridInvalidValue( System.Object sender, DevExpress.XtraEditors.Controls.InvalidValueExceptionEventArgs e )
         {
-            DevExpress.XtraGrid.Views.Base.ColumnView c = a as DevExpress.XtraGrid.Views.Base.ColumnView;
-            if (c == null)
+            DevExpress.XtraGrid.Views.Base.ColumnView view = sender as DevExpress.XtraGrid.Views.Base.ColumnView;
+            if (view == null)
             {
                 return;
             }
             // Closing the editor drops the rejected value, and the cell keeps its previous
             // contents.
-            c.HideEditor();
+            view.HideEditor();
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnPrevLowCheckedChanged( System.Object a, System.EventArgs b )
+        private void OnPrevLowCheckedChanged( System.Object sender, System.EventArgs e )
         {
             // Each line toggle writes a static flag on FrmChartNew and then redraws every chart,
             // so the change applies to all open charts, not only this one.
@@ -425,7 +425,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnPrevHighCheckedChanged( System.Object a, System.EventArgs b )
+        private void OnPrevHighCheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxPHigh.Checked)
             {
@@ -439,7 +439,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnPrevOpenCheckedChanged( System.Object a, System.EventArgs b )
+        private void OnPrevOpenCheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxPOpen.Checked)
             {
@@ -453,7 +453,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnR1CheckedChanged( System.Object a, System.EventArgs b )
+        private void OnR1CheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxR1.Checked)
             {
@@ -467,7 +467,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnS1CheckedChanged( System.Object a, System.EventArgs b )
+        private void OnS1CheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxS1.Checked)
             {
@@ -481,7 +481,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnR2CheckedChanged( System.Object a, System.EventArgs b )
+        private void OnR2CheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxR2.Checked)
             {
@@ -495,7 +495,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnS2CheckedChanged( System.Object a, System.EventArgs b )
+        private void OnS2CheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxS2.Checked)
             {
@@ -509,7 +509,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnR3CheckedChanged( System.Object a, System.EventArgs b )
+        private void OnR3CheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxR3.Checked)
             {
@@ -523,7 +523,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnS3CheckedChanged( System.Object a, System.EventArgs b )
+        private void OnS3CheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxS3.Checked)
             {
@@ -537,7 +537,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnR4CheckedChanged( System.Object a, System.EventArgs b )
+        private void OnR4CheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxR4.Checked)
             {
@@ -551,7 +551,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnS4CheckedChanged( System.Object a, System.EventArgs b )
+        private void OnS4CheckedChanged( System.Object sender, System.EventArgs e )
         {
             if (checkBoxS4.Checked)
             {
@@ -565,7 +565,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnVolumeUpColorClick( System.Object a, System.EventArgs b )
+        private void OnVolumeUpColorClick( System.Object sender, System.EventArgs e )
         {
             // The dialog opens on the label's current colour. If it is cancelled, both the stored
             // colour and the label stay as they were.
@@ -582,7 +582,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnVolumeDownColorClick( System.Object a, System.EventArgs b )
+        private void OnVolumeDownColorClick( System.Object sender, System.EventArgs e )
         {
             colorDialog.Color = labelPivotHeader.BackColor;
             if (colorDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
@@ -597,16 +597,16 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnVolumeStyleChanged( System.Object a, System.EventArgs b )
+        private void OnVolumeStyleChanged( System.Object sender, System.EventArgs e )
         {
             // SelectedIndex is -1 when nothing is selected, and that value is passed on unchanged.
-            System.Int32 c = cmbVolStyle.SelectedIndex;
-            FrmChartNew.VolumeType = chartForm.VolumeStyle(c);
+            System.Int32 styleIndex = cmbVolStyle.SelectedIndex;
+            FrmChartNew.VolumeType = chartForm.VolumeStyle(styleIndex);
             RefreshAllCharts();
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnVolumeUpColorChanged( System.Object a, System.EventArgs b )
+        private void OnVolumeUpColorChanged( System.Object sender, System.EventArgs e )
         {
             // This reads the colour from the label, so any change to the label's BackColor, not
             // only one made through the dialog, reaches the charts.
@@ -615,7 +615,7 @@ namespace HelperUtility
         }
 
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
-        private void OnVolumeDownColorChanged( System.Object a, System.EventArgs b )
+        private void OnVolumeDownColorChanged( System.Object sender, System.EventArgs e )
         {
             Constants.VolumeBarsDownColor = labelPivotHeader.BackColor;
             RefreshAllCharts();
@@ -627,14 +627,14 @@ namespace HelperUtility
             // The rows are rebuilt from scratch on every refresh, so edits still in the table and
             // not yet in Constants are lost.
             dataTable.Rows.Clear();
-            System.Int32 a = 0;
-            for (; a < Constants.ExchStartEndTime.Length; a += 1)
+            System.Int32 slot = 0;
+            for (; slot < Constants.ExchStartEndTime.Length; slot += 1)
             {
-                if (Constants.ExchStartEndTime[a].SkipExch == false)
+                if (Constants.ExchStartEndTime[slot].SkipExch == false)
                 {
                     // The fourth value keeps the array slot of each row. Hidden slots are skipped,
                     // so row numbers and slot numbers differ: the row for ICE holds slot 7.
-                    dataTable.Rows.Add(new System.Object[] { Constants.ExchStartEndTime[a].DisplayExch, Constants.ExchStartEndTime[a].StartTime.TimeOfDay, Constants.ExchStartEndTime[a].EndTime.TimeOfDay, a });
+                    dataTable.Rows.Add(new System.Object[] { Constants.ExchStartEndTime[slot].DisplayExch, Constants.ExchStartEndTime[slot].StartTime.TimeOfDay, Constants.ExchStartEndTime[slot].EndTime.TimeOfDay, slot });
                 }
             }
             gridControlTimings.DataSource = dataTable;
