@@ -65,7 +65,7 @@ namespace HelperUtility
 
         #region Events
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void btnAdd_Click(object a, EventArgs b)
+        private void btnAdd_Click(object sender, EventArgs e)
         {
                 // The caption AddStudy reads as "add" (any other caption modifies the selected study).
                 mSS.buttonAddStudy.Text = "&Add";
@@ -96,7 +96,7 @@ namespace HelperUtility
                 }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void butEdit_Click(object a, EventArgs b)
+        private void butEdit_Click(object sender, EventArgs e)
         {
                 mParent.DeleteMode = false;
                 int count = 0;
@@ -226,7 +226,7 @@ namespace HelperUtility
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void butHide_Click(object a, EventArgs b)
+        private void butHide_Click(object sender, EventArgs e)
         {
                 for (int i = 0; i <= StudyGrid.RowCount - 1; i++)
                 {
@@ -251,7 +251,7 @@ namespace HelperUtility
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void butClearAll_Click(object a, EventArgs b)
+        private void butClearAll_Click(object sender, EventArgs e)
         {
                 // Confirmation is asked only when Select All is checked, and answering No aborts.
                 // Without Select All, the checked rows are processed without asking.
@@ -294,30 +294,30 @@ namespace HelperUtility
 
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void StudyGrid_CellDoubleClick(object a, DataGridViewCellEventArgs b)
+        private void StudyGrid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
                 // A double click on the column header arrives with RowIndex -1 and is ignored.
-                if (b.RowIndex < 0)
+                if (e.RowIndex < 0)
                 {
                     return;
                 }
                 mParent.DeleteMode = false;
                 // Opens the study under the clicked row for editing without needing its checkbox
                 // ticked.
-                lSelectedInputId = Convert.ToInt32(StudyGrid[1, b.RowIndex].Value);
+                lSelectedInputId = Convert.ToInt32(StudyGrid[1, e.RowIndex].Value);
                 mSS.tabControlStudySel.SelectedTab = mSS.tabControlStudySel.TabPages[1];
                 mParent.ModifyStudy1(lSelectedInputId);
                 mParent.MdiParent.Focus();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void StudyManager_Load(object a, EventArgs b)
+        private void StudyManager_Load(object sender, EventArgs e)
         {
                 ManageStudyArrayDisplay(mParent.Studies);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void chkSelectAll_Click(object a, EventArgs b)
+        private void chkSelectAll_Click(object sender, EventArgs e)
         {
                 updateCellsVisibility();
         }
@@ -344,7 +344,7 @@ namespace HelperUtility
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void btnClose_Click(object a, EventArgs b)
+        private void btnClose_Click(object sender, EventArgs e)
         {
                 mParent.SaveChartOnExitWithSaveDialogBox();
                 if (Owner != null)
@@ -354,7 +354,7 @@ namespace HelperUtility
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void butImport_Click(object a, EventArgs b)
+        private void butImport_Click(object sender, EventArgs e)
         {
                 // After importing, the panel is cleared and the grid rebuilt so newly loaded
                 // studies appear.
@@ -369,12 +369,12 @@ namespace HelperUtility
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnActivated(object a, EventArgs b)
+        private void OnActivated(object sender, EventArgs e)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void StudyManagerOnVisible(object a, EventArgs b)
+        private void StudyManagerOnVisible(object sender, EventArgs e)
         {
                 // VisibleChanged also fires when the dialog is hidden; checkboxes are resynced
                 // with Select All only when it is shown.
@@ -383,7 +383,7 @@ namespace HelperUtility
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void butUnhide_Click(object a, EventArgs b)
+        private void butUnhide_Click(object sender, EventArgs e)
         {
                 mParent.DeleteMode = false;
                 for (int i = 0; i <= StudyGrid.RowCount - 1; i++)
@@ -405,11 +405,11 @@ namespace HelperUtility
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void StudyGrid_CellContentClick(object a, DataGridViewCellEventArgs b)
+        private void StudyGrid_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
                 // Ticking a single row's checkbox turns Select All off, so a later refresh does
                 // not re-check every row.
-                if (b.ColumnIndex == 0 && Convert.ToBoolean(StudyGrid.Rows[b.RowIndex].Cells[0].Value))
+                if (e.ColumnIndex == 0 && Convert.ToBoolean(StudyGrid.Rows[e.RowIndex].Cells[0].Value))
                 {
                     chkSelectAll.Checked = false;
                 }
