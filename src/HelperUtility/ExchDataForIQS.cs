@@ -1112,86 +1112,86 @@ namespace HelperUtility
 		/// <summary>
 		/// Resets the scrip data at the given position.
 		/// </summary>
-		private void ResetScripData(int a)
+		private void ResetScripData(int scripPos)
 		{
-			ScripData[a].Today.Open = 0;
-			ScripData[a].Today.High = 0;
-			ScripData[a].Today.Low = 0;
-			ScripData[a].Today.Close = 0;
-			ScripData[a].Today.Trades = 0;
-			ScripData[a].Today.Value = 0;
-			ScripData[a].Today.Qty = 0;
-			ScripData[a].PrevDayClose = 0;
-			ScripData[a].LastRecTime = 0;
-			ScripData[a].LastTradeTime = 0;
-			ScripData[a].LastTickQty = 0;
-			ScripData[a].LastTickRate = 0;
-			ScripData[a].MDTime = 0;
-			ScripData[a].TickRateDiff = 0;
-			ScripData[a].AvgTradedPrice = 0;
-			ScripData[a].PrevTickDirection = ' ';
-			ScripData[a].PrevTickRate = 0;
-			ScripData[a].CumQty = 0;
-			ScripData[a].PercentChange = 0;
-			ScripData[a].HistoryRcvdUptoCnt = 0;
-			ScripData[a].HistoryTrades = null;
-			ScripData[a].HistoryRecCnt = -1;
-			ScripData[a].TradeArrayUpto = -1;
-			ScripData[a].TradeArray = null;
-			ScripData[a].TradeReceivedCount = 0;
-			ScripData[a].DifferenceData = 0;
-			ScripData[a].StartCumQty = 0;
-			ScripData[a].HistoryOpenIntrests = null;
-			ScripData[a].OIRcvdUptoCnt = 0;
-			ScripData[a].OIRecCnt = -1;
-			ScripData[a].CurrentOpenIntrests = null;
-			ScripData[a].CurrOIUpto = -1;
-			ScripData[a].CurrOIRecvdCnt = 0;
-			ScripData[a].MBPArray = new SH1Record[5];
+			ScripData[scripPos].Today.Open = 0;
+			ScripData[scripPos].Today.High = 0;
+			ScripData[scripPos].Today.Low = 0;
+			ScripData[scripPos].Today.Close = 0;
+			ScripData[scripPos].Today.Trades = 0;
+			ScripData[scripPos].Today.Value = 0;
+			ScripData[scripPos].Today.Qty = 0;
+			ScripData[scripPos].PrevDayClose = 0;
+			ScripData[scripPos].LastRecTime = 0;
+			ScripData[scripPos].LastTradeTime = 0;
+			ScripData[scripPos].LastTickQty = 0;
+			ScripData[scripPos].LastTickRate = 0;
+			ScripData[scripPos].MDTime = 0;
+			ScripData[scripPos].TickRateDiff = 0;
+			ScripData[scripPos].AvgTradedPrice = 0;
+			ScripData[scripPos].PrevTickDirection = ' ';
+			ScripData[scripPos].PrevTickRate = 0;
+			ScripData[scripPos].CumQty = 0;
+			ScripData[scripPos].PercentChange = 0;
+			ScripData[scripPos].HistoryRcvdUptoCnt = 0;
+			ScripData[scripPos].HistoryTrades = null;
+			ScripData[scripPos].HistoryRecCnt = -1;
+			ScripData[scripPos].TradeArrayUpto = -1;
+			ScripData[scripPos].TradeArray = null;
+			ScripData[scripPos].TradeReceivedCount = 0;
+			ScripData[scripPos].DifferenceData = 0;
+			ScripData[scripPos].StartCumQty = 0;
+			ScripData[scripPos].HistoryOpenIntrests = null;
+			ScripData[scripPos].OIRcvdUptoCnt = 0;
+			ScripData[scripPos].OIRecCnt = -1;
+			ScripData[scripPos].CurrentOpenIntrests = null;
+			ScripData[scripPos].CurrOIUpto = -1;
+			ScripData[scripPos].CurrOIRecvdCnt = 0;
+			ScripData[scripPos].MBPArray = new SH1Record[5];
 			for (int i = 1; i < 5; i++)
 			{
-				ScripData[a].MBPArray[i].BidQty = 0;
-				ScripData[a].MBPArray[i].BidRate = 0;
-				ScripData[a].MBPArray[i].BidOrder = 0;
-				ScripData[a].MBPArray[i].OfferQty = 0;
-				ScripData[a].MBPArray[i].OfferRate = 0;
-				ScripData[a].MBPArray[i].OfferOrder = 0;
+				ScripData[scripPos].MBPArray[i].BidQty = 0;
+				ScripData[scripPos].MBPArray[i].BidRate = 0;
+				ScripData[scripPos].MBPArray[i].BidOrder = 0;
+				ScripData[scripPos].MBPArray[i].OfferQty = 0;
+				ScripData[scripPos].MBPArray[i].OfferRate = 0;
+				ScripData[scripPos].MBPArray[i].OfferOrder = 0;
 			}
-			ScripData[a].TotalBuyQty = 0;
-			ScripData[a].TotalSellQty = 0;
-			ScripData[a].PrevBidRate = 0;
-			ScripData[a].PrevOfferRate = 0;
-			ScripData[a].ULToken = 0;
-			ScripData[a].OFISType = 0;
-			ScripData[a].CPType = 0;
-			ScripData[a].ExpiryDate = 0;
-			ScripData[a].StrikePrice = 0;
-			ScripData[a].CALevel = 0;
-			ScripData[a].MinimumLotQuantity = 0;
-			ScripData[a].OpenInterest = 0;
-			ScripData[a].OpenInterestHigh = 0;
-			ScripData[a].OpenInterestLow = 0;
-			ScripData[a].OpenInterestTime = 0;
-			ScripData[a].TradeToTrade = false;
-			ScripData[a].UpperCktLimit = 0;
-			ScripData[a].LowerCktLimit = 0;
-			ScripData[a].FreezeQty = 0;
-			ScripData[a].TGSStatus = new Byte[5];
-			for (int i = 0; i < ScripData[a].TGSStatus.Length; i++)
-				ScripData[a].TGSStatus[i] = 0;
-			ScripData[a].TGSStrikeRate = new Byte[5][];
-			for (int i = 0; i < ScripData[a].TGSStrikeRate.Length; i++)
+			ScripData[scripPos].TotalBuyQty = 0;
+			ScripData[scripPos].TotalSellQty = 0;
+			ScripData[scripPos].PrevBidRate = 0;
+			ScripData[scripPos].PrevOfferRate = 0;
+			ScripData[scripPos].ULToken = 0;
+			ScripData[scripPos].OFISType = 0;
+			ScripData[scripPos].CPType = 0;
+			ScripData[scripPos].ExpiryDate = 0;
+			ScripData[scripPos].StrikePrice = 0;
+			ScripData[scripPos].CALevel = 0;
+			ScripData[scripPos].MinimumLotQuantity = 0;
+			ScripData[scripPos].OpenInterest = 0;
+			ScripData[scripPos].OpenInterestHigh = 0;
+			ScripData[scripPos].OpenInterestLow = 0;
+			ScripData[scripPos].OpenInterestTime = 0;
+			ScripData[scripPos].TradeToTrade = false;
+			ScripData[scripPos].UpperCktLimit = 0;
+			ScripData[scripPos].LowerCktLimit = 0;
+			ScripData[scripPos].FreezeQty = 0;
+			ScripData[scripPos].TGSStatus = new Byte[5];
+			for (int i = 0; i < ScripData[scripPos].TGSStatus.Length; i++)
+				ScripData[scripPos].TGSStatus[i] = 0;
+			ScripData[scripPos].TGSStrikeRate = new Byte[5][];
+			for (int i = 0; i < ScripData[scripPos].TGSStrikeRate.Length; i++)
 			{
-				ScripData[a].TGSStrikeRate[i] = new Byte[2];
-				ScripData[a].TGSStrikeRate[i][0] = 0;
-				ScripData[a].TGSStrikeRate[i][1] = 0;
+				ScripData[scripPos].TGSStrikeRate[i] = new Byte[2];
+				ScripData[scripPos].TGSStrikeRate[i][0] = 0;
+				ScripData[scripPos].TGSStrikeRate[i][1] = 0;
 			}
-			ScripData[a].TGSStrikeTarget = new Byte[5][];
-			for (int i = 0; i < ScripData[a].TGSStrikeTarget.Length; i++)
+			ScripData[scripPos].TGSStrikeTarget = new Byte[5][];
+			for (int i = 0; i < ScripData[scripPos].TGSStrikeTarget.Length; i++)
 			{
-				ScripData[a].TGSStrikeTarget[i] = new Byte[2];
-				ScripData[a].TGSStrikeTarget[i][0] = 0;
-				ScripData[a].TGSStrikeTarget[i][1] = 0;
+				ScripData[scripPos].TGSStrikeTarget[i] = new Byte[2];
+				ScripData[scripPos].TGSStrikeTarget[i][0] = 0;
+				ScripData[scripPos].TGSStrikeTarget[i][1] = 0;
 			}
 		}
 
@@ -1262,58 +1262,58 @@ namespace HelperUtility
 			Array.Resize<TMArketSummaryIQSRecord>(ref ArrayMSData, 0);
 		}
 
-		private void SortByPercentChange(TMArketSummaryIQSRecord[] a, int b, int c)
+		private void SortByPercentChange(TMArketSummaryIQSRecord[] records, int start, int stop)
 		{
-			int val1 = b;
-			int index = c;
-			float PChg = a[(b + c) / 2].PChg;
-			while (val1 <= index)
+			int low = start;
+			int high = stop;
+			float PChg = records[(start + stop) / 2].PChg;
+			while (low <= high)
 			{
-				while ((double)a[val1].PChg > (double)PChg && val1 < c)
-					++val1;
-				while ((double)PChg > (double)a[index].PChg && index > b)
-					--index;
-				if (val1 <= index)
+				while ((double)records[low].PChg > (double)PChg && low < stop)
+					++low;
+				while ((double)PChg > (double)records[high].PChg && high > start)
+					--high;
+				if (low <= high)
 				{
-					TMArketSummaryIQSRecord temp = a[val1];
-					a[val1] = a[index];
-					a[index] = temp;
-					++val1;
-					--index;
+					TMArketSummaryIQSRecord temp = records[low];
+					records[low] = records[high];
+					records[high] = temp;
+					++low;
+					--high;
 				}
 			}
-			if (b < index)
-				this.SortByPercentChange(a, b, index);
-			if (val1 >= c)
+			if (start < high)
+				this.SortByPercentChange(records, start, high);
+			if (low >= stop)
 				return;
-			this.SortByPercentChange(a, val1, c);
+			this.SortByPercentChange(records, low, stop);
 		}
 
-		private void SortByTurnover(TMArketSummaryIQSRecord[] a, int b, int c)
+		private void SortByTurnover(TMArketSummaryIQSRecord[] records, int start, int stop)
 		{
-			int val1 = b;
-			int index = c;
-			float Turnover = a[(b + c) / 2].Turnover;
-			while (val1 <= index)
+			int low = start;
+			int high = stop;
+			float Turnover = records[(start + stop) / 2].Turnover;
+			while (low <= high)
 			{
-				while (a[val1].Turnover > Turnover && val1 < c)
-					++val1;
-				while (Turnover > a[index].Turnover && index > b)
-					--index;
-				if (val1 <= index)
+				while (records[low].Turnover > Turnover && low < stop)
+					++low;
+				while (Turnover > records[high].Turnover && high > start)
+					--high;
+				if (low <= high)
 				{
-					TMArketSummaryIQSRecord temp = a[val1];
-					a[val1] = a[index];
-					a[index] = temp;
-					++val1;
-					--index;
+					TMArketSummaryIQSRecord temp = records[low];
+					records[low] = records[high];
+					records[high] = temp;
+					++low;
+					--high;
 				}
 			}
-			if (b < index)
-				this.SortByTurnover(a, b, index);
-			if (val1 >= c)
+			if (start < high)
+				this.SortByTurnover(records, start, high);
+			if (low >= stop)
 				return;
-			this.SortByTurnover(a, val1, c);
+			this.SortByTurnover(records, low, stop);
 		}
 
 		/// <summary>
