@@ -1272,29 +1272,29 @@ namespace HelperUtility
         /// applies. Numeric and date columns are parsed on every comparison, and a value that does
         /// not parse throws.
         /// </summary>
-        private void ASGTickQuery_SortCompare(object a, DataGridViewSortCompareEventArgs b)
+        private void ASGTickQuery_SortCompare(object sender, DataGridViewSortCompareEventArgs e)
         {
-            if ((b.CellValue1.ToString() == "") || (b.CellValue2.ToString() == ""))
+            if ((e.CellValue1.ToString() == "") || (e.CellValue2.ToString() == ""))
                 return;
-            if ((b.Column.Index == 1) || (b.Column.Index >= 4 && b.Column.Index <= 9)) //sorting for decimals
+            if ((e.Column.Index == 1) || (e.Column.Index >= 4 && e.Column.Index <= 9)) //sorting for decimals
             {
-                if (double.Parse(b.CellValue1.ToString()) > double.Parse(b.CellValue2.ToString()))
-                    b.SortResult = 1;
-                else if (double.Parse(b.CellValue1.ToString()) < double.Parse(b.CellValue2.ToString()))
-                    b.SortResult = -1;
+                if (double.Parse(e.CellValue1.ToString()) > double.Parse(e.CellValue2.ToString()))
+                    e.SortResult = 1;
+                else if (double.Parse(e.CellValue1.ToString()) < double.Parse(e.CellValue2.ToString()))
+                    e.SortResult = -1;
                 else
-                    b.SortResult = 0;
-                b.Handled = true;
+                    e.SortResult = 0;
+                e.Handled = true;
             }
-            if (b.Column.Index == 2) //sorting for dates
+            if (e.Column.Index == 2) //sorting for dates
             {
-                if (DateTime.Parse(b.CellValue1.ToString()) > DateTime.Parse(b.CellValue2.ToString()))
-                    b.SortResult = 1;
-                else if (DateTime.Parse(b.CellValue1.ToString()) < DateTime.Parse(b.CellValue2.ToString()))
-                    b.SortResult = -1;
+                if (DateTime.Parse(e.CellValue1.ToString()) > DateTime.Parse(e.CellValue2.ToString()))
+                    e.SortResult = 1;
+                else if (DateTime.Parse(e.CellValue1.ToString()) < DateTime.Parse(e.CellValue2.ToString()))
+                    e.SortResult = -1;
                 else
-                    b.SortResult = 0;
-                b.Handled = true;
+                    e.SortResult = 0;
+                e.Handled = true;
             }
         }
 
