@@ -1269,9 +1269,9 @@ namespace HelperUtility
 			float PChg = records[(start + stop) / 2].PChg;
 			while (low <= high)
 			{
-				while ((double)records[low].PChg > (double)PChg && low < stop)
+				while (records[low].PChg > PChg && low < stop)
 					++low;
-				while ((double)PChg > (double)records[high].PChg && high > start)
+				while (PChg > records[high].PChg && high > start)
 					--high;
 				if (low <= high)
 				{
