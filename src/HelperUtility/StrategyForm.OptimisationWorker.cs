@@ -47,8 +47,7 @@ namespace HelperUtility
         {
             HelperUtility.TOptimisationRecord userState = (HelperUtility.TOptimisationRecord) e.UserState;
             DataGridViewCell cell = this.ResultsGrid[3, userState.RowPos];
-            object[] objArray1 = new object[] { userState.Iterations, "/", e.ProgressPercentage };
-            cell.Value = string.Concat(objArray1);
+            cell.Value = string.Concat(new object[] { userState.Iterations, "/", e.ProgressPercentage });
             // Integer division happens before Convert, so the percentage is truncated; Iterations
             // of zero throws DivideByZeroException.
             this.ResultsGrid[4, userState.RowPos].Value = Convert.ToInt32((e.ProgressPercentage * 100) / userState.Iterations);
@@ -64,14 +63,13 @@ namespace HelperUtility
             // Elapsed time uses local DateTime.Now, so StartTime must also be local time.
             TimeSpan span = DateTime.Now - r.StartTime;
             DataGridViewCell cell = this.ResultsGrid[6, r.RowPos];
-            object[] objArray1 = new object[] { span.Days, "д. ", span.Hours, "ч. ", span.Minutes, "мин. ", span.Seconds, "с." };
-            cell.Value = string.Concat(objArray1);
+            cell.Value = string.Concat(new object[] { span.Days, "д. ", span.Hours, "ч. ", span.Minutes, "мин. ", span.Seconds, "с." });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private List<string> GetMonthStartLabels(DateTime StartDate, DateTime EndDate)
         {
-            int num = 0;
+            int monthCount = 0;
             int month = 0;
             List<string> list = new List<string>();
             // Walks day by day, adding an entry whenever the month changes; an EndDate before
@@ -82,7 +80,7 @@ namespace HelperUtility
                 {
                     month = time.Month;
                     list.Add(time.ToString("dd.MM.yyyy"));
-                    num++;
+                    monthCount++;
                 }
             }
             return list;
@@ -91,18 +89,18 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private List<int> GetMonthKeys(DateTime StartDate, DateTime EndDate)
         {
-            int index = 0;
+            int month = 0;
             List<int> list = new List<int>();
             for (DateTime time = StartDate.Date; time <= EndDate.Date; time = time.AddDays(1.0))
             {
                 // Comparison is by month number alone, relying on the walk never skipping a whole
                 // year between consecutive days.
-                if (time.Month != index)
+                if (time.Month != month)
                 {
                     // Key is year*100+month, e.g. March 2024 gives 202403.
                     int item = (time.Year * 100) + time.Month;
                     list.Add(item);
-                    index = time.Month;
+                    month = time.Month;
                 }
             }
             return list;
@@ -111,47 +109,47 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private float AverageValidValues(float[] p)
         {
-            float num = 0f;
-            float num2 = 0f;
-            int num3 = 0;
+            float average = 0f;
+            float sum = 0f;
+            int count = 0;
             for (int i = 0; i < p.Length; i++)
             {
                 // Values of -1 or below are treated as missing; an input with none valid averages
                 // to 0.
                 if (p[i] > -1f)
                 {
-                    num2 += p[i];
-                    num3++;
+                    sum += p[i];
+                    count++;
                 }
             }
-            if (num3 > 0)
+            if (count > 0)
             {
-                num = num2 / num3;
+                average = sum / count;
             }
-            return num;
+            return average;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private float AverageForKeys(List<int> Sequence, Dictionary<int, float> Map)
         {
-            float num = 0f;
-            float num2 = 0f;
-            int num3 = 0;
+            float average = 0f;
+            float sum = 0f;
+            int count = 0;
             for (int i = 0; i < Sequence.Count; i++)
             {
-                float num5;
+                float value;
                 // Keys absent from Map are skipped rather than counted as zero.
-                if (Map.TryGetValue(Sequence[i], out num5))
+                if (Map.TryGetValue(Sequence[i], out value))
                 {
-                    num2 += num5;
-                    num3++;
+                    sum += value;
+                    count++;
                 }
             }
-            if (num3 > 0)
+            if (count > 0)
             {
-                num = num2 / num3;
+                average = sum / count;
             }
-            return num;
+            return average;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
