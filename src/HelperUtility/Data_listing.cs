@@ -412,57 +412,57 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void conditionComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int num = conditionComboBox.SelectedIndex;
+            int condition = conditionComboBox.SelectedIndex;
             // The text box accepts only digits by key press and is cleared on leave if it does not
             // parse, but it can still be empty or hold pasted text, so text that is not a whole
             // number leaves the grid as it is.
-            long num2;
-            if (!long.TryParse(volumeTextBox.Text, out num2))
+            long volume;
+            if (!long.TryParse(volumeTextBox.Text, out volume))
             {
                 return;
             }
-            int num3 = 0;
+            int row = 0;
             barIndex = chartForm.FNextRHSBarTick;
             // The first pass only counts matches so that RowCount can be set once before the
             // second pass writes cells by index. Both passes must use the same condition, or the
             // writes will overrun or underfill the rows.
             for (int i = 0; i <= chartForm.FNextRHSBarTick; i++)
             {
-                if ((num == 0 && chartForm.DataArray[barIndex].Qty > num2) || (num == 1 && chartForm.DataArray[barIndex].Qty >= num2) || (num == 2 && chartForm.DataArray[barIndex].Qty < num2) || (num == 3 && chartForm.DataArray[barIndex].Qty <= num2) || (num == 4 && chartForm.DataArray[barIndex].Qty != num2) || (num == 5 && chartForm.DataArray[barIndex].Qty == num2))
+                if ((condition == 0 && chartForm.DataArray[barIndex].Qty > volume) || (condition == 1 && chartForm.DataArray[barIndex].Qty >= volume) || (condition == 2 && chartForm.DataArray[barIndex].Qty < volume) || (condition == 3 && chartForm.DataArray[barIndex].Qty <= volume) || (condition == 4 && chartForm.DataArray[barIndex].Qty != volume) || (condition == 5 && chartForm.DataArray[barIndex].Qty == volume))
                 {
-                    num3++;
+                    row++;
                 }
                 barIndex--;
             }
-            dataGrid.RowCount = num3;
+            dataGrid.RowCount = row;
             barIndex = chartForm.FNextRHSBarTick;
-            num3 = 0;
+            row = 0;
             for (int i = 0; i <= chartForm.FNextRHSBarTick; i++)
             {
-                if ((num == 0 && chartForm.DataArray[barIndex].Qty > num2) || (num == 1 && chartForm.DataArray[barIndex].Qty >= num2) || (num == 2 && chartForm.DataArray[barIndex].Qty < num2) || (num == 3 && chartForm.DataArray[barIndex].Qty <= num2) || (num == 4 && chartForm.DataArray[barIndex].Qty != num2) || (num == 5 && chartForm.DataArray[barIndex].Qty == num2))
+                if ((condition == 0 && chartForm.DataArray[barIndex].Qty > volume) || (condition == 1 && chartForm.DataArray[barIndex].Qty >= volume) || (condition == 2 && chartForm.DataArray[barIndex].Qty < volume) || (condition == 3 && chartForm.DataArray[barIndex].Qty <= volume) || (condition == 4 && chartForm.DataArray[barIndex].Qty != volume) || (condition == 5 && chartForm.DataArray[barIndex].Qty == volume))
                 {
                     if (chartForm.FChartPeriod == 'I')
                     {
-                        dataGrid[0, num3].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(6434));
+                        dataGrid[0, row].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(6434));
                     }
                     else if (chartForm.FChartPeriod == '7')
                     {
-                        dataGrid[0, num3].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(51742));
+                        dataGrid[0, row].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(51742));
                     }
                     else
                     {
-                        dataGrid[0, num3].Value = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.KX0HrYNeb(38882));
+                        dataGrid[0, row].Value = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.KX0HrYNeb(38882));
                     }
                     // Columns 0 to 7 are written here. Prices use the fixed resource format,
                     // not the format stored by DataListing.
-                    dataGrid[1, num3].Value = chartForm.DataArray[barIndex].Open.ToString(StringResources.Strings.KX0HrYNeb(6898));
-                    dataGrid[2, num3].Value = chartForm.DataArray[barIndex].High.ToString(StringResources.Strings.KX0HrYNeb(6898));
-                    dataGrid[3, num3].Value = chartForm.DataArray[barIndex].Low.ToString(StringResources.Strings.KX0HrYNeb(6898));
-                    dataGrid[4, num3].Value = chartForm.DataArray[barIndex].Close.ToString(StringResources.Strings.KX0HrYNeb(6898));
-                    dataGrid[5, num3].Value = chartForm.DataArray[barIndex].Qty;
-                    dataGrid[6, num3].Value = chartForm.DataArray[barIndex].TradeDate;
-                    dataGrid[7, num3].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToOADate();
-                    num3++;
+                    dataGrid[1, row].Value = chartForm.DataArray[barIndex].Open.ToString(StringResources.Strings.KX0HrYNeb(6898));
+                    dataGrid[2, row].Value = chartForm.DataArray[barIndex].High.ToString(StringResources.Strings.KX0HrYNeb(6898));
+                    dataGrid[3, row].Value = chartForm.DataArray[barIndex].Low.ToString(StringResources.Strings.KX0HrYNeb(6898));
+                    dataGrid[4, row].Value = chartForm.DataArray[barIndex].Close.ToString(StringResources.Strings.KX0HrYNeb(6898));
+                    dataGrid[5, row].Value = chartForm.DataArray[barIndex].Qty;
+                    dataGrid[6, row].Value = chartForm.DataArray[barIndex].TradeDate;
+                    dataGrid[7, row].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToOADate();
+                    row++;
                 }
                 barIndex--;
             }
