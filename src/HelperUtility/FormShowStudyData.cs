@@ -35,8 +35,8 @@ namespace HelperUtility
 
         public void ShowStudyData(string Precision = "0.00")
         {
-            int num2;
-            StudyDefFixed fixed2 = default(StudyDefFixed);
+            int studyIndex;
+            StudyDefFixed studyDef = default(StudyDefFixed);
             // The grid is rebuilt from nothing on every call, so columns left over from an earlier
             // study set never remain.
             this.studyDataGridView.Rows.Clear();
@@ -45,8 +45,8 @@ namespace HelperUtility
             this.studyDataGridView.ColumnCount = 6;
             // There is one row per bar. The date and OHLCV cells are filled before the study loop.
             this.studyDataGridView.RowCount = this.chartForm.DataArray.Length;
-            // num counts the columns made so far. It starts at 6 for the date and OHLCV columns.
-            int num = 6;
+            // columnsMade counts the columns made so far. It starts at 6 for the date and OHLCV columns.
+            int columnsMade = 6;
             this.studyDataGridView.Columns[0].Name = "TradeDate";
             this.studyDataGridView.Columns[1].Name = "Open";
             this.studyDataGridView.Columns[2].Name = "High";
@@ -76,29 +76,29 @@ namespace HelperUtility
                 this.studyDataGridView[5, k].Value = this.chartForm.DataArray[k].Qty;
             }
             // The loop begins at index 2, so the first two entries in Studies are never listed.
-            for (num2 = 2; num2 < this.chartForm.Studies.Length; num2++)
+            for (studyIndex = 2; studyIndex < this.chartForm.Studies.Length; studyIndex++)
             {
                 // A study contributes columns only if it is assigned, visible and its OutputType
                 // is not 13.
-                if ((this.chartForm.Studies[num2].OutputType != 13) && this.chartForm.Studies[num2].isAssigned)
+                if ((this.chartForm.Studies[studyIndex].OutputType != 13) && this.chartForm.Studies[studyIndex].isAssigned)
                 {
-                    if (this.chartForm.Studies[num2].isVisible)
+                    if (this.chartForm.Studies[studyIndex].isVisible)
                     {
-                        fixed2 = this.chartForm.FStudyDefinition[this.chartForm.Studies[num2].UID];
-                        for (int i = 0; i < this.chartForm.StudyArrRec[num2].EndPos; i++)
+                        studyDef = this.chartForm.FStudyDefinition[this.chartForm.Studies[studyIndex].UID];
+                        for (int i = 0; i < this.chartForm.StudyArrRec[studyIndex].EndPos; i++)
                         {
-                            // num goes up in step with ColumnCount, so num - 1 is the index of the
+                            // columnsMade goes up in step with ColumnCount, so columnsMade - 1 is the index of the
                             // new column. For example, the first study output becomes "Col7" at
                             // index 6.
-                            num++;
+                            columnsMade++;
                             this.studyDataGridView.ColumnCount++;
-                            this.studyDataGridView.Columns[this.studyDataGridView.ColumnCount - 1].Name = "Col" + num.ToString();
+                            this.studyDataGridView.Columns[this.studyDataGridView.ColumnCount - 1].Name = "Col" + columnsMade.ToString();
                             // The header joins the study's short name with the description of this
                             // output, such as "Name-Desc".
-                            this.studyDataGridView.Columns[this.studyDataGridView.ColumnCount - 1].HeaderText = fixed2.ShortName + "-" + fixed2.OutDesc[i];
-                            for (int j = 0; j < this.chartForm.StudyArrRec[num2].StudyArr2[i].Data.Length; j++)
+                            this.studyDataGridView.Columns[this.studyDataGridView.ColumnCount - 1].HeaderText = studyDef.ShortName + "-" + studyDef.OutDesc[i];
+                            for (int j = 0; j < this.chartForm.StudyArrRec[studyIndex].StudyArr2[i].Data.Length; j++)
                             {
-                                this.studyDataGridView[num - 1, j].Value = this.chartForm.StudyArrRec[num2].StudyArr2[i].Data[j];
+                                this.studyDataGridView[columnsMade - 1, j].Value = this.chartForm.StudyArrRec[studyIndex].StudyArr2[i].Data[j];
                             }
                         }
                     }
