@@ -201,23 +201,23 @@ namespace HelperUtility
             // The writer is closed only at the end of the method, so an exception while building
             // lines leaves the file handle open until finalization.
             StreamWriter writer = new StreamWriter(FileName, false);
-            string str = "";
+            string headerLine = "";
             int columnCount = Dgv.ColumnCount;
             for (int i = 0; i < columnCount; i++)
             {
                 // The first header gets no leading separator. Empty header texts, like several
                 // signal columns, still produce an empty field after the first one.
-                if (str == "")
+                if (headerLine == "")
                 {
-                    str = Dgv.Columns[i].HeaderText;
+                    headerLine = Dgv.Columns[i].HeaderText;
                     continue;
                 }
-                str = str + ";" + Dgv.Columns[i].HeaderText;
+                headerLine = headerLine + ";" + Dgv.Columns[i].HeaderText;
             }
-            writer.WriteLine(str);
+            writer.WriteLine(headerLine);
             foreach (DataGridViewRow current in Dgv.Rows)
             {
-                string str2 = "";
+                string rowLine = "";
                 for (int j = 0; j < columnCount; j++)
                 {
                     // A null or empty cell becomes an empty field. For j > 0 only the separator is
@@ -230,7 +230,7 @@ namespace HelperUtility
                         // with an empty field.
                         if (j > 0)
                         {
-                            str2 = str2 + ";";
+                            rowLine = rowLine + ";";
                         }
                         continue;
                     }
@@ -238,12 +238,12 @@ namespace HelperUtility
                     {
                         // Assigning instead of appending is correct only because this is always
                         // the first field of the line.
-                        str2 = current.Cells[j].Value.ToString();
+                        rowLine = current.Cells[j].Value.ToString();
                         continue;
                     }
-                    str2 = str2 + ";" + current.Cells[j].Value.ToString();
+                    rowLine = rowLine + ";" + current.Cells[j].Value.ToString();
                 }
-                writer.WriteLine(str2);
+                writer.WriteLine(rowLine);
             }
             writer.Flush();
             writer.Close();
