@@ -248,13 +248,13 @@ namespace HelperUtility
 					}
 					return;
 				}
-				for (int num = shapes.Count - 1; num > 0; num--)
+				for (int i = shapes.Count - 1; i > 0; i--)
 				{
-					if (trainingRatingShapes[num].Tag.Equals(clicked.Tag))
+					if (trainingRatingShapes[i].Tag.Equals(clicked.Tag))
 					{
 						break;
 					}
-					shapes[num].BackColor = Color.White;
+					shapes[i].BackColor = Color.White;
 				}
 			}
 			catch (Exception ex)
@@ -268,27 +268,27 @@ namespace HelperUtility
 			// Scans from the highest dot down, so the rating is the position of the highest dot
 			// still in the selected colour. With dots 1 to 3 orange and 4 to 5 white, TrainingRate
 			// becomes 3. If no dot matches, the rate keeps its default of 5.
-			for (int num = trainingRatingShapes.Count - 1; num >= 0; num--)
+			for (int i = trainingRatingShapes.Count - 1; i >= 0; i--)
 			{
-				if (trainingRatingShapes[num].BackColor == selectedColor)
+				if (trainingRatingShapes[i].BackColor == selectedColor)
 				{
-					TrainingRate = num + 1;
+					TrainingRate = i + 1;
 					break;
 				}
 			}
-			for (int num2 = trainerRatingShapes.Count - 1; num2 >= 0; num2--)
+			for (int i = trainerRatingShapes.Count - 1; i >= 0; i--)
 			{
-				if (trainerRatingShapes[num2].BackColor == selectedColor)
+				if (trainerRatingShapes[i].BackColor == selectedColor)
 				{
-					TrainerRate = num2 + 1;
+					TrainerRate = i + 1;
 					break;
 				}
 			}
-			for (int num3 = feedbackRatingShapes.Count - 1; num3 >= 0; num3--)
+			for (int i = feedbackRatingShapes.Count - 1; i >= 0; i--)
 			{
-				if (feedbackRatingShapes[num3].BackColor == selectedColor)
+				if (feedbackRatingShapes[i].BackColor == selectedColor)
 				{
-					FeedbackRate = num3 + 1;
+					FeedbackRate = i + 1;
 					break;
 				}
 			}
