@@ -236,7 +236,7 @@ namespace HelperUtility
         {
             if (amb.CTDBInstances == 0 || amb.CT_Inst.Count > amb.CTDBInstances)
             {
-                l.flag = 4;
+                l.featureCode = 4;
                 BeginInvoke((MethodInvoker)Close);
                 return;
             }

@@ -173,7 +173,7 @@ namespace HelperUtility
             {
                 // The subscription flag is set before the close is queued, so the subscription is
                 // already marked when the window goes away.
-                s.flag = 1;
+                s.featureCode = 1;
                 // BeginInvoke defers Close until this handler returns, so the form is not closed
                 // while its own event is still running.
                 this.BeginInvoke((MethodInvoker)Close);

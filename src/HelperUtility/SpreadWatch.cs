@@ -215,14 +215,14 @@ namespace HelperUtility
 
         /// <summary>
         /// If no instance of this view is allowed, the form closes itself. The close is queued with
-        /// BeginInvoke, because closing directly from inside Load is not allowed. flag is set to 3
+        /// BeginInvoke, because closing directly from inside Load is not allowed. featureCode is set to 3
         /// first, for the Subscription form that is shown again when this form closes.
         /// </summary>
         private void SpreadWatchForm_Load(object sender, EventArgs e)
         {
             if (ServerObj.SWDBInstances == 0)
             {
-                FormSubscription.flag = 3;
+                FormSubscription.featureCode = 3;
                 this.BeginInvoke(new MethodInvoker(Close));
                 return;
             }

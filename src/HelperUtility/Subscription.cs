@@ -12,12 +12,12 @@ using System.Runtime.ConstrainedExecution;
 namespace HelperUtility
 {
     /// <summary>
-    /// Docked panel shown for a feature the user lacks; the value in flag picks both the image and
+    /// Docked panel shown for a feature the user lacks; the value in featureCode picks both the image and
     /// the code reported when the panel is clicked.
     /// </summary>
     class Subscription : WeifenLuo.WinFormsUI.Docking.DockContent
     {
-        internal int flag = 0;
+        internal int featureCode = 0;
         private BroadCastConverterObj BrastObj;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.PictureBox eventtracker;
@@ -31,21 +31,21 @@ namespace HelperUtility
 
         private void SetFormImage(object sender, EventArgs e)
         {
-            // Runs on Load, so flag must be set before the panel is shown; values other than 1, 3
+            // Runs on Load, so featureCode must be set before the panel is shown; values other than 1, 3
             // or 4 keep the designer's Tick_Watch image.
-            if (flag == 1)
+            if (featureCode == 1)
             { this.eventtracker.Image = new System.Drawing.Bitmap(Properties.Resources.Event_Tracker); }
-            if (flag == 3)
+            if (featureCode == 3)
             { this.eventtracker.Image = new System.Drawing.Bitmap(Properties.Resources.Spread_Watch); }
-            if (flag == 4)
+            if (featureCode == 4)
             { this.eventtracker.Image = new System.Drawing.Bitmap(Properties.Resources.Tick_Watch); }
         }
 
         void eventtracker_Click(object sender, EventArgs e)
         {
-            // The same flag goes out with FEATURE_NOT_ALLOWED, so the receiver can tell which
+            // The same featureCode goes out with FEATURE_NOT_ALLOWED, so the receiver can tell which
             // feature was refused.
-            BrastObj.RaiseOutMsgEventForTWS(TNewMsgTypeOut.FEATURE_NOT_ALLOWED, flag);
+            BrastObj.RaiseOutMsgEventForTWS(TNewMsgTypeOut.FEATURE_NOT_ALLOWED, featureCode);
             this.Close();
         }
 
