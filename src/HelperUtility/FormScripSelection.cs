@@ -88,8 +88,8 @@ namespace HelperUtility
         private void ExchangeSelected(object sender, EventArgs e)
         {
             var text = cmbExch.Text;
-            var num = (int) Enum.Parse(typeof (TNewExchangesIntellect), text);
-            OnExchangeChanged(num);
+            var exchPos = (int) Enum.Parse(typeof (TNewExchangesIntellect), text);
+            OnExchangeChanged(exchPos);
         }
 
         private static int GetCheckedRadioIndex(GroupBox group)
@@ -109,11 +109,11 @@ namespace HelperUtility
             // The combo holds enum names, so parsing gives the enum value, which is then used
             // directly as the index into exchData. The enum order and the exchData layout must
             // therefore stay aligned.
-            var num = (int) Enum.Parse(typeof (TNewExchangesIntellect), cmbExch.Text.Trim());
+            var exchPos = (int) Enum.Parse(typeof (TNewExchangesIntellect), cmbExch.Text.Trim());
             // Clearing the text drops any "text|code" chosen for the previous exchange, whose code
             // would not resolve in the new one.
             txtScrip.Text = "";
-            FExchPos = num;
+            FExchPos = exchPos;
             // CR exchanges offer only FUT and fill autocomplete from every scrip by name. They
             // return before the SelectedIndex = 0 at the end, so the type-filtered list never
             // replaces it.
