@@ -325,17 +325,17 @@ namespace HelperUtility
         public void SaveCsvFile(DataGridView Dgv, string FileName)
         {
             System.IO.StreamWriter writer = new System.IO.StreamWriter(FileName, false);
-            string text = "";
-            int num = Dgv.ColumnCount;
-            if (num >= 0)
+            string headerLine = "";
+            int columnCount = Dgv.ColumnCount;
+            if (columnCount >= 0)
             {
-                text = Dgv.Columns[0].HeaderText;
+                headerLine = Dgv.Columns[0].HeaderText;
             }
-            for (int i = 1; i < num; i++)
+            for (int i = 1; i < columnCount; i++)
             {
-                text = text + StringResources.Strings.KX0HrYNeb(1280) + Dgv.Columns[i].HeaderText;
+                headerLine = headerLine + StringResources.Strings.KX0HrYNeb(1280) + Dgv.Columns[i].HeaderText;
             }
-            writer.WriteLine(text);
+            writer.WriteLine(headerLine);
             foreach (DataGridViewRow row in Dgv.Rows)
             {
                 // AllowUserToAddRows is false, so no placeholder row is expected. The check still
@@ -344,7 +344,7 @@ namespace HelperUtility
                 {
                     string line = "";
                     line = row.Cells[0].Value.ToString();
-                    for (int i = 1; i < num; i++)
+                    for (int i = 1; i < columnCount; i++)
                     {
                         if (row.Cells[i].Value == null || row.Cells[i].Value.ToString() == "")
                         {
