@@ -105,8 +105,7 @@ namespace ApplicationModel
             {
                 // False until Connect has created a client; otherwise reflects the underlying
                 // socket's own flag, which only changes after a send or receive.
-                bool ReturnValue = ((client != null) && (client.InternalClient != null) ? client.InternalClient.Connected : false);
-                return ReturnValue;
+                return ((client != null) && (client.InternalClient != null) ? client.InternalClient.Connected : false);
             }
         }
         /// <summary>

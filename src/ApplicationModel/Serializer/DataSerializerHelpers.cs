@@ -37,8 +37,7 @@ namespace ApplicationModel.Serializer
             // as registered; the comparison is case-sensitive.
             string[] Modules = ModuleName.Split(',');
             bool isLiteModule = (Modules.Length > 0) && (Modules[0] == "OrionLiteApi" || Modules[0] == "OrionLiteServer" || Modules[0] == "OrionLiteClient");
-            bool IsPresent = (isLiteModule);
-            return IsPresent;
+            return isLiteModule;
         }
         
     }

@@ -459,8 +459,7 @@ namespace CoreFrameworkLibrary.Networking
                 NetworkStream s = InternalClient.GetStream();
                 try
                 {
-                    int i = s.Read(Buffer, 0, Length);
-                    return i;
+                    return s.Read(Buffer, 0, Length);
                 }
                 catch (Exception E)
                 {
