@@ -27,8 +27,8 @@ namespace OrionLiteApi
             this.ScripName = OrionLiteApi.CommonUtils.GetScripItemFromScripMasterByCode(((byte)pExchangeCode) + pScripCode.ToString()).ScripName;
             // Value is rounded to two decimals, e.g. 12.345 becomes 12.34 because Math.Round uses
             // banker's rounding. LTP is stored unrounded.
-            this.Value = (decimal)Math.Round((decimal)pValue, 2);
-            this.ChangePer = (decimal)Math.Round((decimal)pChangePer, 2);
+            this.Value = Math.Round(pValue, 2);
+            this.ChangePer = Math.Round(pChangePer, 2);
             this.LTP = pLTP;
         }
     }

@@ -85,9 +85,9 @@ namespace OrionLiteApi
             OrderNo = Utils.SanitizeString(currentOrder.Order.OrderNo).Trim(); // Remove REdundant and trim unwanted char.
             ClientCode = Utils.SanitizeString(currentOrder.Order.ClientCode).Trim();
             BuyOrSell = currentOrder.Order.BuyOrSell;
-            DisclosedQty = (int)currentOrder.Order.DisclosedQty;
-            TotalQtyRemaining = (int)currentOrder.Order.TotalQtyRemaining;
-            OrderQty = (int)currentOrder.Order.OrderQty;
+            DisclosedQty = currentOrder.Order.DisclosedQty;
+            TotalQtyRemaining = currentOrder.Order.TotalQtyRemaining;
+            OrderQty = currentOrder.Order.OrderQty;
             QtyTradedToday = currentOrder.Order.QtyTradedToday;
             // Raw prices are integers scaled by the header's decimal count, e.g. 12345 with
             // NumberOfDecimals 2 gives 123.45. TriggerPrice uses the same scale.

@@ -376,13 +376,13 @@ namespace OrionLiteApi
             // Trade time is sent as a count of seconds and converted to a DateTime here;
             // Convert.ToUInt32 throws OverflowException on a negative or too-large value.
             TradeDateTime = Utils.SecsToDateTime(Convert.ToUInt32(currentTrade.Trade.TradeDateTime));
-            OrderType = (Char)currentTrade.Trade.OrderType;
-            BookType = (char)currentTrade.Trade.BookType;
-            OrderLife = (char)currentTrade.Trade.OrderLife;
+            OrderType = currentTrade.Trade.OrderType;
+            BookType = currentTrade.Trade.BookType;
+            OrderLife = currentTrade.Trade.OrderLife;
             // Product code is parsed by name in the same way as the exchange code and throws on an
             // unknown value.
             ProductCode = (tyeProductType)Enum.Parse(typeof(tyeProductType), currentTrade.Trade.ProductCode.ToString().Trim(), true); 
-            ProductFlag = (Char)currentTrade.Trade.ProductFlag;
+            ProductFlag = currentTrade.Trade.ProductFlag;
             UniqueOrderId = Utils.SanitizeString(currentTrade.Trade.UniqueOrderId).Trim();
             UnifierId = currentTrade.Trade.ExchangeDispatcherID;
             OrderInitiatorID = Utils.SanitizeString(currentTrade.Trade.OrderInitiatorID).Trim();

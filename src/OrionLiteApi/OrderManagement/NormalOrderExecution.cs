@@ -436,12 +436,12 @@ namespace OrionLiteApi.OrderManagement
 
                 if (formtype == OrderType.SellDPHoldingBSE || formtype == OrderType.SellDPHoldingNSE)
                 {
-                    omsg.ProductCode = (int)this.productCode;
+                    omsg.ProductCode = this.productCode;
                     omsg.ProductFlag = 'D';
                 }
                 else
                 {
-                    omsg.ProductCode = (int)this.productCode;
+                    omsg.ProductCode = this.productCode;
                     omsg.ProductFlag = ' ';
                 }
                 omsg.QtyTradedToday = 0;
@@ -541,7 +541,7 @@ namespace OrionLiteApi.OrderManagement
                     obmsg.OrderType = this.realOrderBook.OrderType;
                     obmsg.ParticipantType = this.realOrderBook.ParticipantType;
                     obmsg.Price = Convert.ToInt32(this.orderPrice * Math.Pow(10, decimal1));
-                    obmsg.ProductCode = (int)this.productCode;
+                    obmsg.ProductCode = this.productCode;
                     // An order booked as sell-from-DP always carries flag D. Other orders keep
                     // their booked flag.
                     obmsg.ProductFlag = this.realOrderBook.ProductCode == APILibrary.tyeProductType.SellFromDP ? 'D' : this.realOrderBook.ProductFlag;
