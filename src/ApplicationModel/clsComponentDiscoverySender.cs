@@ -111,7 +111,7 @@ namespace ApplicationModel
         {
             clsComponentMessage message = new clsComponentMessage();
             message.IdentificationType = tyeIdentificationType.Discovery;
-            message.ComponentId = (uint)mCompManager.ComponentId;
+            message.ComponentId = mCompManager.ComponentId;
             message.Identifier = mCompManager.CurrentId;
             message.IPAddress = mCompManager.Properties.ApplicationIP;
             message.PortNo = mCompManager.Properties.ApplicationPort;

@@ -236,10 +236,10 @@ namespace CoreFrameworkLibrary.Networking
                 case 4:
                     {
                         //4 bytes size field, unsigned int 32 bit size
-                        ulPacketLen = (uint)(BitConverter.ToUInt32(RawBufTcpTmp, (int)LengthFieldPosition));
+                        ulPacketLen = BitConverter.ToUInt32(RawBufTcpTmp, (int)LengthFieldPosition);
                         if (IsByteSwapRequired)
                         {
-                            ulPacketLen = (uint)BitConverter.ToUInt32(BitConverter.GetBytes(ulPacketLen).Reverse().ToArray(), 0);
+                            ulPacketLen = BitConverter.ToUInt32(BitConverter.GetBytes(ulPacketLen).Reverse().ToArray(), 0);
                         }
                         ulPacketLen = ulPacketLen + OuterHeaderSize;
                         break;
