@@ -342,7 +342,7 @@ namespace FileTransfer
             uint num2 = state[1];
             uint num3 = state[2];
             uint num4 = state[3];
-            uint[] array = hwn1tnNGVoA(block);
+            uint[] array = ReadBlockWords(block);
             // Each MD5 step adds a per-step constant, rotates, then adds the next register; the
             // four rounds use shift sets 7/12/17/22, 5/9/14/20, 4/11/16/23 and 6/10/15/21.
             num += (((num2 & num3) | (~num2 & num4)) + array[0] + 3614090360u);

@@ -28,7 +28,7 @@ namespace FileTransfer
         }
 
         /// <summary>The sixteen little-endian words of a 64-byte block.</summary>
-        private static uint[] hwn1tnNGVoA(byte[] block)
+        private static uint[] ReadBlockWords(byte[] block)
         {
             uint[] words = new uint[16];
             for (int i = 0; i < 16; i++)
