@@ -160,10 +160,10 @@ namespace FileTransfer
         /// </summary>
         static ClientSession()
         {
-            f3a17navBaH = StringTable.StringLookup.KX0HrYNeb(370644);
-            // ByteSlotA is derived from f3a17navBaH, so the two must stay in step if either one
+            TextSlotA = StringTable.StringLookup.KX0HrYNeb(370644);
+            // ByteSlotA is derived from TextSlotA, so the two must stay in step if either one
             // changes.
-            ByteSlotA = Converter2.EncodeDefault(f3a17navBaH);
+            ByteSlotA = Converter2.EncodeDefault(TextSlotA);
             TextSlotB = StringTable.StringLookup.KX0HrYNeb(370680);
             TextSlotC = StringTable.StringLookup.KX0HrYNeb(370746);
             TextSlotD = StringTable.StringLookup.KX0HrYNeb(370814);
@@ -186,7 +186,7 @@ namespace FileTransfer
                 StringTable.StringLookup.KX0HrYNeb(363770)
             };
             ListSlotC = new string[] { TextSlotC, TextSlotC, TextSlotC };
-            g081fDpDbia = new string[]
+            ListSlotD = new string[]
             {
                 StringTable.StringLookup.KX0HrYNeb(363846),
                 StringTable.StringLookup.KX0HrYNeb(363770)
@@ -226,7 +226,7 @@ namespace FileTransfer
             };
             LabelA = StringTable.StringLookup.KX0HrYNeb(371672);
             LabelB = StringTable.StringLookup.KX0HrYNeb(371706);
-            GEW1flOLAUD = StringTable.StringLookup.KX0HrYNeb(371730);
+            LabelC = StringTable.StringLookup.KX0HrYNeb(371730);
             LabelD = StringTable.StringLookup.KX0HrYNeb(371752);
             LabelE = StringTable.StringLookup.KX0HrYNeb(371778);
             LabelF = StringTable.StringLookup.KX0HrYNeb(371830);
@@ -241,7 +241,7 @@ namespace FileTransfer
                 DefaultAllowedFirst,
                 LabelB,
                 DefaultAllowedSecond,
-                GEW1flOLAUD,
+                LabelC,
                 LabelD,
                 LabelE,
                 LabelF,

@@ -256,9 +256,9 @@ namespace FileTransfer
                         string scheme = session.LookupValue(StringTable.StringLookup.Get(297532));
                         string state = session.LookupValue(StringTable.StringLookup.Get(210492));
                         // Without explicit filters, an element is accepted when its scheme equals
-                        // authScheme and its state matches the fixed value. Elements lacking that
+                        // lastRequestId and its state matches the fixed value. Elements lacking that
                         // child frame are accepted outright.
-                        authorized = Converter2.EqualsIgnoreCase(scheme, authScheme)
+                        authorized = Converter2.EqualsIgnoreCase(scheme, lastRequestId)
                             && Converter2.EqualsIgnoreCase(state, StringTable.StringLookup.Get(47586));
                     }
                     else

@@ -15,40 +15,33 @@ namespace FileTransfer
     {
         #region Fixed texts
 
-        private static string f3a17navBaH;
+        private static string TextSlotA;
         private static byte[] ByteSlotA;
         private static string TextSlotB, TextSlotC, TextSlotD, TextSlotE, TextSlotF, TextSlotG, TextSlotH,
             TextSlotI, TextSlotJ, TextSlotK, TextSlotL, TextSlotM, TextSlotN, TextSlotO;
-        private static string[] ListSlotA, ListSlotB, ListSlotC, g081fDpDbia, ListSlotE, ListSlotF, ListSlotG,
+        private static string[] ListSlotA, ListSlotB, ListSlotC, ListSlotD, ListSlotE, ListSlotF, ListSlotG,
             ListSlotH, ListSlotI, ListSlotJ, ListSlotK;
         private static string[] DefaultMechanismsA, MechanismNames, EmptyStringList, Defaults;
         internal static string[] HeaderNames;
-        private static string LabelA, LabelB, GEW1flOLAUD, LabelD, LabelE, LabelF, LabelG;
+        private static string LabelA, LabelB, LabelC, LabelD, LabelE, LabelF, LabelG;
         private static string DefaultAllowedFirst, DefaultAllowedSecond;
 
-        // The same texts under the names other parts of the class read them by.
-        private static string q911f6USTjs { get { return TextSlotI; } }
-        private static string zS01fpWc0PN { get { return TextSlotH; } }
-        private static string HqL1fIoDxTj { get { return TextSlotD; } }
-        private static string z9j1fnhKHEW { get { return DefaultAllowedSecond; } }
-        private static string sv61fEgCnui { get { return DefaultAllowedFirst; } }
-
         // Feature namespaces of the stream.
-        private static readonly string wwa17z33CFq = "urn:ietf:params:xml:ns:xmpp-sasl";
-        private static readonly string y8r1ftT8ksJ = "http://jabber.org/features/iq-auth";
-        private static readonly string vtY1fPvtfxc = "urn:ietf:params:xml:ns:xmpp-session";
-        private static readonly string d1h17KBDbXq = "urn:ietf:params:xml:ns:xmpp-tls";
-        private static readonly string jOR1fJqZjEp = "http://jabber.org/features/compress";
+        private static readonly string SaslNamespace = "urn:ietf:params:xml:ns:xmpp-sasl";
+        private static readonly string IqAuthNamespace = "http://jabber.org/features/iq-auth";
+        private static readonly string SessionNamespace = "urn:ietf:params:xml:ns:xmpp-session";
+        private static readonly string TlsNamespace = "urn:ietf:params:xml:ns:xmpp-tls";
+        private static readonly string CompressNamespace = "http://jabber.org/features/compress";
 
         /// <summary>Presence show values and their descriptions, by presence code.</summary>
-        private static readonly string[] qVh1fZdKwpK = new string[] { "", "chat", "away", "xa", "dnd" };
-        private static readonly string[] ddm1fAsS3yJ = new string[] { "Offline", "Available", "Away", "Extended away", "Do not disturb" };
+        private static readonly string[] PresenceShows = new string[] { "", "chat", "away", "xa", "dnd" };
+        private static readonly string[] PresenceDescriptions = new string[] { "Offline", "Available", "Away", "Extended away", "Do not disturb" };
 
         // Expected-answer lists compared by reference: none (a plain iq result), and the two
         // after which a closed connection counts as the end of the exchange.
-        private static readonly string[] nB81fNjEAwu = new string[0];
-        private static readonly string[] RrX1fWgcaqm = new string[0];
-        private static readonly string[] oOS1f3N3lCS = new string[0];
+        private static readonly string[] NoAnswers = new string[0];
+        private static readonly string[] StreamEndAnswers = new string[0];
+        private static readonly string[] RemovalAnswers = new string[0];
 
         #endregion
 
@@ -57,31 +50,31 @@ namespace FileTransfer
         private IEventHost context;
         private MarkupScanner session;
         private TextCaptureWriter pipe;
-        private TextCaptureWriter zXZ179wSKJR;
+        private TextCaptureWriter outgoingWriter;
         private MarkupScanner elementContext;
         private TextBuffer textBuffer;
         private TextBuffer challengeBuffer;
         private bool insideScript;
         private IStreamTransform activeSession;
-        private IStreamTransform zHp1ZvKxy6f;
+        private IStreamTransform outgoingTransform;
         private ExtendedArrayList entryList;
         private ExtendedArrayList activeJobs;
         private ExtendedArrayList allowedList;
-        private ExtendedArrayList vkY1fBGWaAa;
+        private ExtendedArrayList compressionMethods;
         private Hashtable userInfo;
         private string hostList;
-        private string UOd1ZeqQWGH, BbW1Z0ItKKe, httpMethod;
-        private StreamWrapper Jvq1Zy1BpOr, UP21Zr7qXQR;
+        private string sourcePath, sourceName, httpMethod;
+        private StreamWrapper sourceStream, receiveWriter;
         private bool isCompleted;
-        private int Vw41f26v07J;
-        private string F1g1faEMEGD;
-        private QualifiedName Oul1fgbKn3y;
-        private int KaO1ZqtnVhc, Qv91ZNl2XhL;
-        private string vYX1ZL4UbXq;
+        private int presenceCode;
+        private string presenceStatus;
+        private QualifiedName boundJid;
+        private int requestCounter, secondaryCounter;
+        private string lastRequestId;
         private string[] allowedFrom, allowedTo;
         private bool filtersApplied;
         private int retryCount;
-        private bool PXC1fy9woVg, ydf1fePIFRe, MBa1fiJ5S9x, bch, d3A1Z87HvPo, duj1Zk78UZa;
+        private bool mechanismScanDone, bindOffered, sessionOffered, startTlsSupported, featuresRead, notifySubscriptionRequests;
         private string currentStatus, certificate, activeHost;
         private bool hasHeaders, initialized;
         private string authDomain, mechanismList, imServer, resource, serverDomain, userName, userDomain;
@@ -90,17 +83,8 @@ namespace FileTransfer
         private int messageType;
 
         // The same state under the names other parts of the class use.
-        private MarkupScanner B2P17Fl2sbx { get { return session; } }
-        private ExtendedArrayList R8a1ZgH1vDh { get { return activeJobs; } }
-        private ExtendedArrayList U5Y1fFik3Fh { get { return allowedList; } }
-        private StreamWrapper fallbackCredentials { get { return UP21Zr7qXQR; } }
         private object stateLock { get { return bbs; } }
         private bool bcf { get { return AutoRead; } }
-        private string authScheme { get { return vYX1ZL4UbXq; } }
-        private string[] IkC1ZHTiARm { get { return allowedFrom; } set { allowedFrom = value; } }
-        private string[] HGR1ZSqGjKA { get { return allowedTo; } set { allowedTo = value; } }
-        private bool uUc1ZD3uJs0 { get { return filtersApplied; } set { filtersApplied = value; } }
-        private int UX71fGTQslc { get { return retryCount; } }
         private string lastWrittenText { get { return textBuffer == null ? IEngineAccess.bbe : textBuffer.ToText(); } }
 
         /// <summary>A transform of the stream's bytes, such as stream compression (none is negotiated here).</summary>
@@ -118,20 +102,20 @@ namespace FileTransfer
             context = owner as IEventHost;
             session = new MarkupScanner(null, syncRoot);
             pipe = new TextCaptureWriter(this, syncRoot);
-            zXZ179wSKJR = new TextCaptureWriter(null, syncRoot);
+            outgoingWriter = new TextCaptureWriter(null, syncRoot);
             elementContext = new MarkupScanner(this, syncRoot);
             entryList = new ExtendedArrayList();
             activeJobs = new ExtendedArrayList();
             allowedList = new ExtendedArrayList();
-            vkY1fBGWaAa = new ExtendedArrayList();
+            compressionMethods = new ExtendedArrayList();
             userInfo = new Hashtable();
             hostList = IEngineAccess.bbe;
-            UOd1ZeqQWGH = BbW1Z0ItKKe = httpMethod = IEngineAccess.bbe;
-            Vw41f26v07J = 1;
-            F1g1faEMEGD = IEngineAccess.bbe;
-            Oul1fgbKn3y = new QualifiedName(IEngineAccess.bbe);
-            vYX1ZL4UbXq = IEngineAccess.bbe;
-            duj1Zk78UZa = true;
+            sourcePath = sourceName = httpMethod = IEngineAccess.bbe;
+            presenceCode = 1;
+            presenceStatus = IEngineAccess.bbe;
+            boundJid = new QualifiedName(IEngineAccess.bbe);
+            lastRequestId = IEngineAccess.bbe;
+            notifySubscriptionRequests = true;
             currentStatus = certificate = activeHost = IEngineAccess.bbe;
             authDomain = mechanismList = imServer = resource = serverDomain = userName = userDomain = IEngineAccess.bbe;
             imPort = 5222;
@@ -151,8 +135,8 @@ namespace FileTransfer
         public void ApplyDomainRule(string value) { imServer = Converter2.StringOrEmpty(value); }
         public string GetRequestMethod() { return httpMethod; }
         public void SetRequestMethod(string value) { httpMethod = Converter2.StringOrEmpty(value); }
-        public string GetRequestUri() { return UOd1ZeqQWGH; }
-        public void SetRequestUri(string value) { UOd1ZeqQWGH = Converter2.StringOrEmpty(value); }
+        public string GetRequestUri() { return sourcePath; }
+        public void SetRequestUri(string value) { sourcePath = Converter2.StringOrEmpty(value); }
         public string GetChallenge() { return messageHtml; }
         public void SetChallenge(string value) { messageHtml = Converter2.StringOrEmpty(value); }
         public string GetPendingData() { return messageOther; }
@@ -167,14 +151,14 @@ namespace FileTransfer
         public void SetRetryCount(int value) { messageType = value; }
         public string GetCertificate() { return certificate; }
         public void SetCertificate(string value) { certificate = Converter2.StringOrEmpty(value); }
-        public int GetSelectedIndex() { return Vw41f26v07J; }
-        public void SelectMechanism(int value) { Vw41f26v07J = value; }
+        public int GetSelectedIndex() { return presenceCode; }
+        public void SelectMechanism(int value) { presenceCode = value; }
         public string GetNonce() { return resource; }
         public void SetNonce(string value) { resource = Converter2.StringOrEmpty(value); }
         public string GetDomain() { return serverDomain.Length > 0 ? serverDomain : (userDomain.Length > 0 ? userDomain : imServer); }
         public void SetDomain(string value) { serverDomain = Converter2.StringOrEmpty(value); }
-        public string GetCurrentMechanism() { return F1g1faEMEGD; }
-        public void SetCurrentMechanism(string value) { F1g1faEMEGD = Converter2.StringOrEmpty(value); }
+        public string GetCurrentMechanism() { return presenceStatus; }
+        public void SetCurrentMechanism(string value) { presenceStatus = Converter2.StringOrEmpty(value); }
         public string GetUserName() { return userName; }
         public void SetUserName(string value) { userName = Converter2.StringOrEmpty(value); }
         public string GetRealm() { return userDomain; }
@@ -198,9 +182,9 @@ namespace FileTransfer
         /// <summary>Our address: user@domain/resource once bound, else as configured.</summary>
         private string GetOpaque()
         {
-            if (Oul1fgbKn3y.Key.Length > 0)
+            if (boundJid.Key.Length > 0)
             {
-                return Oul1fgbKn3y.ExpandedName;
+                return boundJid.ExpandedName;
             }
             string jid = userName + "@" + (userDomain.Length > 0 ? userDomain : GetDomain());
             return resource.Length > 0 ? jid + "/" + resource : jid;
@@ -224,7 +208,7 @@ namespace FileTransfer
             {
                 userName = Converter2.StringOrEmpty(user);
                 certificate = Converter2.StringOrEmpty(password);
-                Oul1fgbKn3y = new QualifiedName(IEngineAccess.bbe);
+                boundJid = new QualifiedName(IEngineAccess.bbe);
                 SetProxyHost(imServer.Length > 0 ? imServer : GetDomain());
                 SetProxyPort(imPort);
                 SetActive3(true);
@@ -240,8 +224,8 @@ namespace FileTransfer
                 if (HasMechanism("PLAIN"))
                 {
                     byte[] credentials = Converter2.EncodeDefault("\0" + userName + "\0" + certificate);
-                    ExecuteSingle("<auth xmlns='" + wwa17z33CFq + "' mechanism='PLAIN'>" + Convert.ToBase64String(credentials) + "</auth>",
-                        "success", wwa17z33CFq, false);
+                    ExecuteSingle("<auth xmlns='" + SaslNamespace + "' mechanism='PLAIN'>" + Convert.ToBase64String(credentials) + "</auth>",
+                        "success", SaslNamespace, false);
                     OpenStream();
                 }
                 else
@@ -249,14 +233,14 @@ namespace FileTransfer
                     ExecuteCommand("<iq type='set' id='" + NextRequestId() + "'><query xmlns='jabber:iq:auth'><username>" + EscapeXml(userName)
                         + "</username><digest>" + BuildToken() + "</digest><resource>" + EscapeXml(resource) + "</resource></query></iq>");
                 }
-                if (ydf1fePIFRe)
+                if (bindOffered)
                 {
-                    ExecuteCommand("<iq type='set' id='" + NextRequestId() + "'><bind xmlns='" + HqL1fIoDxTj + "'>"
+                    ExecuteCommand("<iq type='set' id='" + NextRequestId() + "'><bind xmlns='" + TextSlotD + "'>"
                         + (resource.Length > 0 ? "<resource>" + EscapeXml(resource) + "</resource>" : "") + "</bind></iq>");
                 }
-                if (MBa1fiJ5S9x)
+                if (sessionOffered)
                 {
-                    ExecuteCommand("<iq type='set' id='" + NextRequestId() + "'><session xmlns='" + vtY1fPvtfxc + "'/></iq>");
+                    ExecuteCommand("<iq type='set' id='" + NextRequestId() + "'><session xmlns='" + SessionNamespace + "'/></iq>");
                 }
                 SendPrintQueue();
             }
@@ -267,10 +251,10 @@ namespace FileTransfer
         {
             pipe.Reset();
             initialized = false;
-            d3A1Z87HvPo = false;
-            ydf1fePIFRe = MBa1fiJ5S9x = PXC1fy9woVg = false;
+            featuresRead = false;
+            bindOffered = sessionOffered = mechanismScanDone = false;
             allowedList.Clear();
-            vkY1fBGWaAa.Clear();
+            compressionMethods.Clear();
             ExecuteSingle("<?xml version='1.0'?><stream:stream to='" + EscapeXml(GetDomain()) + "' xmlns='jabber:client' xmlns:stream='"
                 + TextSlotF + "' version='1.0'>", StringTable.StringLookup.KX0HrYNeb(370438), TextSlotF, false);
         }
@@ -300,9 +284,9 @@ namespace FileTransfer
                 {
                     if (ResetState())
                     {
-                        OnError(0, f3a17navBaH);
-                        wJ(ByteSlotA);
-                        SetExpectedAnswers(RrX1fWgcaqm, RrX1fWgcaqm);
+                        OnError(0, TextSlotA);
+                        SendData(ByteSlotA);
+                        SetExpectedAnswers(StreamEndAnswers, StreamEndAnswers);
                         while (ResetState())
                         {
                             ((TraceRecorder)this).WaitRemaining();
@@ -361,13 +345,13 @@ namespace FileTransfer
         /// <summary>The bound address.</summary>
         private void UpdateCredentials(string jid, string unused1, string unused2)
         {
-            Oul1fgbKn3y = new QualifiedName(jid);
+            boundJid = new QualifiedName(jid);
         }
 
         /// <summary>An error answer to the request being waited for fails that request.</summary>
         private void CheckRemoteFolder()
         {
-            if (filtersApplied && Converter2.EqualsIgnoreCase(session.LookupValue(StringTable.StringLookup.KX0HrYNeb(297532)), authScheme))
+            if (filtersApplied && Converter2.EqualsIgnoreCase(session.LookupValue(StringTable.StringLookup.KX0HrYNeb(297532)), lastRequestId))
             {
                 try
                 {
@@ -382,17 +366,6 @@ namespace FileTransfer
         }
 
         private void SendCommand(string command) { Send(command); }
-
-        private void wJ(byte[] data)
-        {
-            SendData(data);
-        }
-
-        /// <summary>Hands an error to the component.</summary>
-        private void oJ(ProtocolException error)
-        {
-            HandleError(error);
-        }
 
         #endregion
 
@@ -448,7 +421,7 @@ namespace FileTransfer
         public void UpdateRecord(string jid, string name, string groups)
         {
             StringBuilder command = new StringBuilder();
-            command.Append("<iq type='set' id='").Append(NextRequestId()).Append("'><query xmlns='").Append(q911f6USTjs)
+            command.Append("<iq type='set' id='").Append(NextRequestId()).Append("'><query xmlns='").Append(TextSlotI)
                 .Append("'><item jid='").Append(EscapeXml(CreateCredential(jid).ExpandedName)).Append("'");
             if (!string.IsNullOrEmpty(name))
             {
@@ -470,7 +443,7 @@ namespace FileTransfer
         /// <summary>Asks for the roster.</summary>
         public void WriteReturnCode()
         {
-            ExecuteCommand("<iq type='get' id='" + NextRequestId() + "'><query xmlns='" + q911f6USTjs + "'/></iq>");
+            ExecuteCommand("<iq type='get' id='" + NextRequestId() + "'><query xmlns='" + TextSlotI + "'/></iq>");
         }
 
         #endregion
@@ -538,14 +511,14 @@ namespace FileTransfer
         /// <summary>Asks a server for its registration form.</summary>
         public void SendRaw(string server)
         {
-            ExecuteCommand("<iq type='get' to='" + EscapeXml(server) + "' id='" + NextRequestId() + "'><query xmlns='" + zS01fpWc0PN + "'/></iq>");
+            ExecuteCommand("<iq type='get' to='" + EscapeXml(server) + "' id='" + NextRequestId() + "'><query xmlns='" + TextSlotH + "'/></iq>");
         }
 
         /// <summary>Registers on a server with the user info fields.</summary>
         public void Broadcast(string server)
         {
             StringBuilder command = new StringBuilder();
-            command.Append("<iq type='set' to='").Append(EscapeXml(server)).Append("' id='").Append(NextRequestId()).Append("'><query xmlns='").Append(zS01fpWc0PN).Append("'>");
+            command.Append("<iq type='set' to='").Append(EscapeXml(server)).Append("' id='").Append(NextRequestId()).Append("'><query xmlns='").Append(TextSlotH).Append("'>");
             foreach (TextPair field in userInfo.Values)
             {
                 command.Append("<").Append(field.GetFirst()).Append(">").Append(EscapeXml(field.GetSecond())).Append("</").Append(field.GetFirst()).Append(">");
@@ -557,7 +530,7 @@ namespace FileTransfer
         /// <summary>Removes our account from the server.</summary>
         public void Announce()
         {
-            Execute("<iq type='set' id='" + NextRequestId() + "'><query xmlns='" + zS01fpWc0PN + "'><remove/></query></iq>", nB81fNjEAwu, oOS1f3N3lCS, false);
+            Execute("<iq type='set' id='" + NextRequestId() + "'><query xmlns='" + TextSlotH + "'><remove/></query></iq>", NoAnswers, RemovalAnswers, false);
         }
 
         /// <summary>Sends a command as it is.</summary>

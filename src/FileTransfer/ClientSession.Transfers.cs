@@ -292,7 +292,7 @@ namespace FileTransfer
 			{
 				try
 				{
-					task.AttachWriter(this.httpMethod, this.fallbackCredentials, this.isCompleted);
+					task.AttachWriter(this.httpMethod, this.receiveWriter, this.isCompleted);
 				}
 				catch (ProtocolException ex)
 				{

@@ -24,7 +24,7 @@ namespace FileTransfer
                     command.Append(StringTable.StringLookup.KX0HrYNeb(365246));
                     command.Append(NextRequestId());
                     command.Append(StringTable.StringLookup.KX0HrYNeb(361710));
-                    command.Append(q911f6USTjs);
+                    command.Append(TextSlotI);
                     command.Append(StringTable.StringLookup.KX0HrYNeb(365492));
                     command.Append(qualified.Key);
                     command.Append(StringTable.StringLookup.KX0HrYNeb(365522));
@@ -67,9 +67,9 @@ namespace FileTransfer
 			command.Append(StringTable.StringLookup.KX0HrYNeb(365246));
 			command.Append(NextRequestId());
 			command.Append(StringTable.StringLookup.KX0HrYNeb(361710));
-			command.Append(zS01fpWc0PN);
+			command.Append(TextSlotH);
 			command.Append(StringTable.StringLookup.KX0HrYNeb(362242));
-			command.Append(Oul1fgbKn3y.Prefix);
+			command.Append(boundJid.Prefix);
 			command.Append(StringTable.StringLookup.KX0HrYNeb(365602));
 			command.Append(value);
 			command.Append(StringTable.StringLookup.KX0HrYNeb(365648));
@@ -79,8 +79,8 @@ namespace FileTransfer
 
 		public void SelectOption(int queue, string domain)
 		{
-			Vw41f26v07J = queue;
-			F1g1faEMEGD = domain;
+			presenceCode = queue;
+			presenceStatus = domain;
 			// The queue and domain are always stored, but sent only while ResetState() is true.
 			if (ResetState())
 			{
@@ -95,7 +95,7 @@ namespace FileTransfer
 
 		public void DownloadFile(string name)
 		{
-			if ((Jvq1Zy1BpOr == null) && ((UOd1ZeqQWGH == null) || (UOd1ZeqQWGH.Length <= 0)))
+			if ((sourceStream == null) && ((sourcePath == null) || (sourcePath.Length <= 0)))
 			{
 				throw new ProtocolException(610, StringTable.StringLookup.KX0HrYNeb(365758));
 			}
@@ -111,7 +111,7 @@ namespace FileTransfer
                 task.Suffix = NextRequestId();
 				try
 				{
-					task.AttachSource(UOd1ZeqQWGH, Jvq1Zy1BpOr, BbW1Z0ItKKe);
+					task.AttachSource(sourcePath, sourceStream, sourceName);
 				}
 				catch (IOException e)
 				{
@@ -152,7 +152,7 @@ namespace FileTransfer
 						Send(command);
 						// The task is tracked only after Send succeeds, so ReleaseTasks at
 						// Terminate never closes a task whose command was not sent.
-						lock (bbs) { R8a1ZgH1vDh.Add(task); }
+						lock (bbs) { activeJobs.Add(task); }
 					}
 					catch (ProtocolException e)
 					{
@@ -178,20 +178,20 @@ namespace FileTransfer
 
 		public void SetCredentials(StreamWrapper source, string name)
 		{
-			Jvq1Zy1BpOr = source;
-			BbW1Z0ItKKe = name;
+			sourceStream = source;
+			sourceName = name;
 
-			// Giving a stream replaces UOd1ZeqQWGH with IEngineAccess.bbe. A null stream leaves it
+			// Giving a stream replaces sourcePath with IEngineAccess.bbe. A null stream leaves it
 			// unchanged.
-			if (Jvq1Zy1BpOr != null)
+			if (sourceStream != null)
 			{
-				UOd1ZeqQWGH = IEngineAccess.bbe;
+				sourcePath = IEngineAccess.bbe;
 			}
 		}
 
 		public void SetFallbackCredentials(StreamWrapper source)
 		{
-			UP21Zr7qXQR = source;
+			receiveWriter = source;
 		}
 
 		public override void Terminate()
@@ -203,30 +203,30 @@ namespace FileTransfer
 
 		private void ReleaseTasks()
 		{
-			for (int i = 0; i < R8a1ZgH1vDh.GetCount(); i++)
+			for (int i = 0; i < activeJobs.GetCount(); i++)
 			{
-				((DownloadTask)R8a1ZgH1vDh.ReadAt(i)).TryCloseStreams(bcf);
+				((DownloadTask)activeJobs.ReadAt(i)).TryCloseStreams(bcf);
 			}
 
-			R8a1ZgH1vDh.Clear();
+			activeJobs.Clear();
 		}
 
 		private void SetExpectedAnswers(string[] answers, string[] expected)
 		{
-			IkC1ZHTiARm = answers;
-			HGR1ZSqGjKA = expected;
-			uUc1ZD3uJs0 = true;
+			allowedFrom = answers;
+			allowedTo = expected;
+			filtersApplied = true;
 
 			((TraceRecorder)this).CaptureStartTicks();
 		}
 
         private void CheckMessages()
 		{
-            B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+            session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
 
 			if (MatchesTop(StringTable.StringLookup.KX0HrYNeb(361766)))
 			{
-				string status = B2P17Fl2sbx.LookupValue(StringTable.StringLookup.KX0HrYNeb(210492));
+				string status = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(210492));
 
 				if (!Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(47586)) && Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(6986)))
 				{
@@ -237,18 +237,18 @@ namespace FileTransfer
 
 		private string NextRequestId()
 		{ 
-			// Pre-increment, so the first id comes from 1. Both id methods overwrite vYX1ZL4UbXq,
+			// Pre-increment, so the first id comes from 1. Both id methods overwrite lastRequestId,
 			// so it holds whichever id was made last.
-			byte[] bytes = Converter2.IntToMinimalBytes(++KaO1ZqtnVhc);
+			byte[] bytes = Converter2.IntToMinimalBytes(++requestCounter);
 			string id = Converter2.DecodeDefault(Converter2.DecryptBytes(8, bytes));
-			return ( vYX1ZL4UbXq = id );
+			return ( lastRequestId = id );
 		}
 
 		private string NextSecondaryId()
 		{ 
-			byte[] bytes = Converter2.IntToMinimalBytes(++Qv91ZNl2XhL);
+			byte[] bytes = Converter2.IntToMinimalBytes(++secondaryCounter);
 			string id = Converter2.DecodeDefault(Converter2.DecryptBytes(8, bytes));
-			return ( vYX1ZL4UbXq = id );
+			return ( lastRequestId = id );
 		}
 
         private void ExecuteSingle(string command, string answer, string expected, bool silent)
@@ -270,19 +270,19 @@ namespace FileTransfer
 				// command on bbs cannot change the answer fields in between.
 				SetExpectedAnswers(answers, expected);
 				Send(command);
-				while (uUc1ZD3uJs0 && ResetState())
+				while (filtersApplied && ResetState())
 				{
 					((TraceRecorder)this).WaitRemaining();
 				}
 			}
 
             // The array tests compare references, not contents. The call counts as finished when
-            // ResetState() is true or answers is RrX1fWgcaqm; otherwise it finishes only when
-            // expected is oOS1f3N3lCS.
-            bool finished = (!ResetState() && answers != RrX1fWgcaqm) ? expected == oOS1f3N3lCS : true;
+            // ResetState() is true or answers is StreamEndAnswers; otherwise it finishes only when
+            // expected is RemovalAnswers.
+            bool finished = (!ResetState() && answers != StreamEndAnswers) ? expected == RemovalAnswers : true;
             if (!finished)
             {
-                B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+                session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
                 if (MatchesTop(StringTable.StringLookup.KX0HrYNeb(366848)))
                 {
                     HandleTimeout(true);
@@ -307,7 +307,7 @@ namespace FileTransfer
 
 		private void ExecuteCommand(string command)
 		{
-			Execute(command, nB81fNjEAwu, nB81fNjEAwu, false);
+			Execute(command, NoAnswers, NoAnswers, false);
 		}
 
         private void Send(string command)
@@ -316,15 +316,15 @@ namespace FileTransfer
 
             lock (bbs)
             {
-                // The finally resets zXZ179wSKJR even when FeedString throws, so the next command
+                // The finally resets outgoingWriter even when FeedString throws, so the next command
                 // does not start from leftover state.
                 try
                 {
-                    zXZ179wSKJR.FeedString(command);
+                    outgoingWriter.FeedString(command);
                 }
                 finally 
                 {
-                    zXZ179wSKJR.Reset();
+                    outgoingWriter.Reset();
                 }
 
                 if (ResetState())
@@ -333,15 +333,15 @@ namespace FileTransfer
 
                     CurrentLine = IEngineAccess.bbe;
 
-                    // When zHp1ZvKxy6f is set, the encoded command passes through its AP before
-                    // wJ.
-                    if (zHp1ZvKxy6f != null)
+                    // When outgoingTransform is set, the encoded command passes through its AP before
+                    // SendData.
+                    if (outgoingTransform != null)
                     {
-                        wJ(zHp1ZvKxy6f.AP(Codec.QE(command)));
+                        SendData(outgoingTransform.AP(Codec.QE(command)));
                     }
                     else
                     {
-                        wJ(Codec.QE(command));
+                        SendData(Codec.QE(command));
                     }
                 }
             }
@@ -349,34 +349,34 @@ namespace FileTransfer
 
 		private void SendPrintQueue()
 		{
-			// Vw41f26v07J indexes qVh1fZdKwpK directly, so an index outside the array throws.
-			Send(StringTable.StringLookup.KX0HrYNeb(366920) + qVh1fZdKwpK[Vw41f26v07J] + StringTable.StringLookup.KX0HrYNeb(366956) + F1g1faEMEGD + StringTable.StringLookup.KX0HrYNeb(366990));
+			// presenceCode indexes PresenceShows directly, so an index outside the array throws.
+			Send(StringTable.StringLookup.KX0HrYNeb(366920) + PresenceShows[presenceCode] + StringTable.StringLookup.KX0HrYNeb(366956) + presenceStatus + StringTable.StringLookup.KX0HrYNeb(366990));
 		}
 
 		private void HandleTimeout(bool refresh)
 		{
 			int code = 600;
 			string message = StringTable.StringLookup.KX0HrYNeb(367034);
-			B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+			session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
 
-			if (B2P17Fl2sbx.GetParentEntries().GetCount() > 0)
+			if (session.GetParentEntries().GetCount() > 0)
 			{
-				B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367078));
-				message = B2P17Fl2sbx.GetFrameName();
-				B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367078));
+				message = session.GetFrameName();
+				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
 			}
 
-			if (B2P17Fl2sbx.HasFrame(StringTable.StringLookup.KX0HrYNeb(367088)))
+			if (session.HasFrame(StringTable.StringLookup.KX0HrYNeb(367088)))
 			{
-				B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367088));
+				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367088));
 				// The separator is added only when there is already text, so a lone owner name is
 				// not prefixed.
-				message = (message.Length <= 0 ? "" : message + StringTable.StringLookup.KX0HrYNeb(12724)) + B2P17Fl2sbx.GetFrameOwnerName();
-				B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+				message = (message.Length <= 0 ? "" : message + StringTable.StringLookup.KX0HrYNeb(12724)) + session.GetFrameOwnerName();
+				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
 			}
 
 			x(new ProtocolException(code, message));
-			oJ(bbp);
+			HandleError(bbp);
 
 			if (refresh)
 			{
@@ -396,20 +396,20 @@ namespace FileTransfer
 
 			try
 			{
-				B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(6986));
-				string info = B2P17Fl2sbx.LookupValue(StringTable.StringLookup.KX0HrYNeb(276506));
+				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(6986));
+				string info = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(276506));
 
 				if (info.Length > 0)
 				{
 					message = message + StringTable.StringLookup.KX0HrYNeb(48470) + info + StringTable.StringLookup.KX0HrYNeb(19380);
 				}
 
-				if (B2P17Fl2sbx.HasFrame(StringTable.StringLookup.KX0HrYNeb(12678)))
+				if (session.HasFrame(StringTable.StringLookup.KX0HrYNeb(12678)))
 				{
-					B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(12678));
+					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(12678));
 				}
 
-				string text = B2P17Fl2sbx.GetFrameOwnerName();
+				string text = session.GetFrameOwnerName();
 
 				if (text.Length > 0)
 				{
@@ -428,7 +428,7 @@ namespace FileTransfer
 				error = new ProtocolException(e, 603, message);
 			}
 
-			// The same error is either thrown or handed to oJ, so HandleErrors can report it
+			// The same error is either thrown or handed to HandleError, so HandleErrors can report it
 			// without unwinding.
 			if (throwError)
 			{
@@ -436,70 +436,70 @@ namespace FileTransfer
 			}
 			else
 			{
-				oJ(error);
+				HandleError(error);
 			}
 		}
 
 		private void AnalyzeDisplays()
 		{
-			// Displays are scanned only when UX71fGTQslc is at least 1, but d3A1Z87HvPo is set
+			// Displays are scanned only when retryCount is at least 1, but featuresRead is set
 			// either way. Frame indices are 1-based.
-			if (UX71fGTQslc >= 1)
+			if (retryCount >= 1)
 			{
-				for (int display = 1; display <= B2P17Fl2sbx.GetParentEntries().GetCount(); display++)
+				for (int display = 1; display <= session.GetParentEntries().GetCount(); display++)
 				{
-					B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(106062) + display + StringTable.StringLookup.KX0HrYNeb(42262));
-					if (Matches(StringTable.StringLookup.KX0HrYNeb(367150), wwa17z33CFq))
+					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(106062) + display + StringTable.StringLookup.KX0HrYNeb(42262));
+					if (Matches(StringTable.StringLookup.KX0HrYNeb(367150), SaslNamespace))
 					{
-						// The row scan stops as soon as PXC1fy9woVg becomes set.
-						for (int row = 1; row <= B2P17Fl2sbx.GetParentEntries().GetCount() && !PXC1fy9woVg; row++)
+						// The row scan stops as soon as mechanismScanDone becomes set.
+						for (int row = 1; row <= session.GetParentEntries().GetCount() && !mechanismScanDone; row++)
 						{
-							B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367174) + row + StringTable.StringLookup.KX0HrYNeb(42262));
-							U5Y1fFik3Fh.Add(StringTable.StringLookup.KX0HrYNeb(367198) + B2P17Fl2sbx.GetFrameOwnerName());
-							B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+							session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367174) + row + StringTable.StringLookup.KX0HrYNeb(42262));
+							allowedList.Add(StringTable.StringLookup.KX0HrYNeb(367198) + session.GetFrameOwnerName());
+							session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
 						}
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(293360), y8r1ftT8ksJ))
+					else if (Matches(StringTable.StringLookup.KX0HrYNeb(293360), IqAuthNamespace))
 					{
-						U5Y1fFik3Fh.Add(z9j1fnhKHEW);
-						U5Y1fFik3Fh.Add(sv61fEgCnui);
+						allowedList.Add(DefaultAllowedSecond);
+						allowedList.Add(DefaultAllowedFirst);
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367212), HqL1fIoDxTj))
+					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367212), TextSlotD))
 					{
-						ydf1fePIFRe = true;
+						bindOffered = true;
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367224), vtY1fPvtfxc))
+					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367224), SessionNamespace))
 					{
-						MBa1fiJ5S9x = true;
+						sessionOffered = true;
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367242), d1h17KBDbXq))
+					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367242), TlsNamespace))
 					{
-						if (B2P17Fl2sbx.HasFrame(StringTable.StringLookup.KX0HrYNeb(367262)))
+						if (session.HasFrame(StringTable.StringLookup.KX0HrYNeb(367262)))
 						{
-							if (!bch)
+							if (!startTlsSupported)
 							{
-								// Error 605 is raised only when bch is false.
+								// Error 605 is raised only when startTlsSupported is false.
 								throw new ProtocolException(605, StringTable.StringLookup.KX0HrYNeb(367282));
 							}
 						}
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367402), jOR1fJqZjEp))
+					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367402), CompressNamespace))
 					{
-						for (int option = 1; option <= B2P17Fl2sbx.GetParentEntries().GetCount(); option++)
+						for (int option = 1; option <= session.GetParentEntries().GetCount(); option++)
 						{
-							B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367428) + option + StringTable.StringLookup.KX0HrYNeb(42262));
-							vkY1fBGWaAa.Add(B2P17Fl2sbx.GetFrameOwnerName());
-							B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+							session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367428) + option + StringTable.StringLookup.KX0HrYNeb(42262));
+							compressionMethods.Add(session.GetFrameOwnerName());
+							session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
 						}
 					}
 
 					// Steps back out of the display frame entered above, pairing each EnsureFrame
 					// into a child with this call before the next index.
-					B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
 				}
 			}
 
-			d3A1Z87HvPo = true;
+			featuresRead = true;
 		}
 
 		private bool MatchesTop(string frameName)
@@ -511,26 +511,26 @@ namespace FileTransfer
 		private bool Matches(string frameName, string frameKind)
 		{
 			// An empty frameKind skips the kind test; a null one throws on Length.
-			return ((frameKind.Length > 0 ? B2P17Fl2sbx.GetFrameKind().Equals(frameKind) : true) && (B2P17Fl2sbx.GetFrameName().Equals(frameName)));
+			return ((frameKind.Length > 0 ? session.GetFrameKind().Equals(frameKind) : true) && (session.GetFrameName().Equals(frameName)));
 		}
 
 		private bool MatchesDisplay(string frameKind)
 		{
-			bool result = B2P17Fl2sbx.GetFrameKind().Equals(frameKind);
+			bool result = session.GetFrameKind().Equals(frameKind);
 			return result;
 		}
 
 		private void HandleErrors()
 		{
-			string user = B2P17Fl2sbx.LookupValue(StringTable.StringLookup.KX0HrYNeb(330986));
-			string detail = B2P17Fl2sbx.LookupValue(StringTable.StringLookup.KX0HrYNeb(67480));
-			string status = B2P17Fl2sbx.LookupValue(StringTable.StringLookup.KX0HrYNeb(210492));
+			string user = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(330986));
+			string detail = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(67480));
+			string status = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(210492));
 
 			if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(6986)))
 			{
 				ReportMessageError(false);
 			}
-			else if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(367446)) && duj1Zk78UZa)
+			else if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(367446)) && notifySubscriptionRequests)
 			{
 				// exists[0] starts false, so if the handler leaves it unset, WriteDisabled runs.
 				bool[] exists = new bool[1];
@@ -545,48 +545,48 @@ namespace FileTransfer
 			{
 				// The default index is 1 when status is empty and 0 otherwise.
 				int index = status.Length <= 0 ? 1 : 0;
-				int count = B2P17Fl2sbx.GetParentEntries().GetCount();
+				int count = session.GetParentEntries().GetCount();
 				string name = IEngineAccess.bbe;
 
 				for (int display = 1; display <= count; display++)
 				{
-					B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(106062) + display + StringTable.StringLookup.KX0HrYNeb(42262));
+					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(106062) + display + StringTable.StringLookup.KX0HrYNeb(42262));
 
-					string frameName = B2P17Fl2sbx.GetFrameName();
+					string frameName = session.GetFrameName();
 
 					if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.KX0HrYNeb(367468)))
 					{
-						string value = B2P17Fl2sbx.GetFrameOwnerName();
+						string value = session.GetFrameOwnerName();
 
-						// qVh1fZdKwpK and ddm1fAsS3yJ are parallel arrays. The last matching entry
+						// PresenceShows and PresenceDescriptions are parallel arrays. The last matching entry
 						// sets index, but name takes only the first match, and a 367480 frame
 						// overwrites name.
-						for (int i = 0; i < qVh1fZdKwpK.Length; i++)
+						for (int i = 0; i < PresenceShows.Length; i++)
 						{
-							if (Converter2.EqualsIgnoreCase(value, qVh1fZdKwpK[i]))
+							if (Converter2.EqualsIgnoreCase(value, PresenceShows[i]))
 							{
 								index = i;
 
 								if (name.Length == 0)
 								{
-									name = ddm1fAsS3yJ[i];
+									name = PresenceDescriptions[i];
 								}
 							}
 						}
 					}
 					else if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.KX0HrYNeb(367480)))
 					{
-						name = B2P17Fl2sbx.GetFrameOwnerName();
+						name = session.GetFrameOwnerName();
 					}
 
-					B2P17Fl2sbx.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
 				}
 
 				// With no name found, for example an empty status and no matching frame, name
-				// becomes ddm1fAsS3yJ[1].
+				// becomes PresenceDescriptions[1].
 				if (name.Length == 0)
 				{
-					name = ddm1fAsS3yJ[index];
+					name = PresenceDescriptions[index];
 				}
 
 				NotifyPresence(user, index, name);
