@@ -1707,7 +1707,7 @@ namespace FileTransfer
                     data.AppendRange(buffer, 0, count);
                 }
 
-                input = Codec.QN(data.ToArray());
+                input = Codec.DecodeToString(data.ToArray());
                 toSink = true;
             }
 
@@ -1979,16 +1979,16 @@ namespace FileTransfer
                     while (written < total)
                     {
                         ChunkInfo partCrc = new ChunkInfo();
-                        sink.Write(Codec.QE(BuildYencHeader(part, yencLineLength, total, fileName) + IEngineAccess.bbf));
+                        sink.Write(Codec.EncodeToBytes(BuildYencHeader(part, yencLineLength, total, fileName) + IEngineAccess.bbf));
 
                         long length;
                         length = ((written + splitSize <= total) ? splitSize : total - written);
-                        sink.Write(Codec.QE(BuildYencPartHeader(written, length) + IEngineAccess.bbf));
+                        sink.Write(Codec.EncodeToBytes(BuildYencPartHeader(written, length) + IEngineAccess.bbf));
 
                         WriteYencData(length, partCrc, fileCrc);
 
                         string trailer = BuildYencPartTrailer(part, length, partCrc, ((written + length == total) ? fileCrc : null)) + IEngineAccess.bbf;
-                        sink.Write(Codec.QE(trailer));
+                        sink.Write(Codec.EncodeToBytes(trailer));
 
                         written += length;
                         part++;
@@ -1996,11 +1996,11 @@ namespace FileTransfer
                 }
                 else
                 {
-                    sink.Write(Codec.QE(BuildYencHeader(0, yencLineLength, total, fileName) + IEngineAccess.bbf));
+                    sink.Write(Codec.EncodeToBytes(BuildYencHeader(0, yencLineLength, total, fileName) + IEngineAccess.bbf));
                     WriteYencData(total, null, fileCrc);
 
                     string trailer = BuildYencTrailer(total, fileCrc);
-                    sink.Write(Codec.QE(trailer));
+                    sink.Write(Codec.EncodeToBytes(trailer));
                 }
             }
             catch (System.Exception ex)

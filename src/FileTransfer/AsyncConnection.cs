@@ -44,7 +44,6 @@ namespace FileTransfer
 
         /// <summary>The server's port (512 for rexec, 514 for rsh).</summary>
         public void SetRemotePort(int port) { SetProxyPort(port); }
-        public void oD(int port) { SetProxyPort(port); }
 
         /// <summary>The first user field sent (rexec: user; rsh: local user).</summary>
         public string GetHostHeader() { return firstUser; }

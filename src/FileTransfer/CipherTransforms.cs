@@ -23,8 +23,6 @@ namespace FileTransfer
         // The same two setters under the names the older cipher uses.
         public void U(byte[] key) { this.SetKey(key); }
 
-        public void k(byte[] iv) { this.SetIV(iv); }
-
         public override byte[] Key
         {
             get

@@ -337,11 +337,11 @@ namespace FileTransfer
                     // SendData.
                     if (outgoingTransform != null)
                     {
-                        SendData(outgoingTransform.AP(Codec.QE(command)));
+                        SendData(outgoingTransform.AP(Codec.EncodeToBytes(command)));
                     }
                     else
                     {
-                        SendData(Codec.QE(command));
+                        SendData(Codec.EncodeToBytes(command));
                     }
                 }
             }

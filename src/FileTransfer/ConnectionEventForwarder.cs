@@ -24,7 +24,7 @@ namespace FileTransfer
             // completes.
             try
             {
-                oD(514);
+                SetProxyPort(514);
             }
             catch (ProtocolException)
             {

@@ -10,9 +10,6 @@ namespace FileTransfer
 
         public abstract string Format(string userName, string password, string authorizationId);
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void Qk(int mode) { this.SetMode(mode); }
-
         public void SetMode(int mode)
         {
             this.Mode = mode;

@@ -646,7 +646,7 @@ namespace FileTransfer
         {
             // The IV length comes from the feedback size, 64 bits, which makes it 8 bytes, one
             // block.
-            k(CryptoHelper.GenerateRandomBytes(FeedbackSizeValue / 8));
+            SetIV(CryptoHelper.GenerateRandomBytes(FeedbackSizeValue / 8));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

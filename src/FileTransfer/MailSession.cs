@@ -1017,7 +1017,7 @@ namespace FileTransfer
 			}
 			else
 			{
-				result = Codec.QN(messageBody.ToArray());
+				result = Codec.DecodeToString(messageBody.ToArray());
 			}
 			return result;
 		}
@@ -1028,7 +1028,7 @@ namespace FileTransfer
 			// Setting the body text clears the stored charset, so GetBodyText then decodes with
 			// Codec.QN.
 			string text = (value != null) ? value : IEngineAccess.bbe;
-			messageBody.SetBytes(Codec.QE(text));
+			messageBody.SetBytes(Codec.EncodeToBytes(text));
 			bodyCharset = "";
 		}
 
@@ -1830,7 +1830,7 @@ namespace FileTransfer
 			else
 			{
 				transferCodec.SetProgressEnabled(false);
-				transferCodec.SetInputBytes(Codec.QE(text));
+				transferCodec.SetInputBytes(Codec.EncodeToBytes(text));
 				transferCodec.SetMode(mode);
 				try
 				{
@@ -1890,7 +1890,7 @@ namespace FileTransfer
 			// No decoding applied, so the raw line is stored as bytes.
 			if (array == null)
 			{
-				array = Codec.QE(line);
+				array = Codec.EncodeToBytes(line);
 			}
 			// Each stored line gets a line break added back, except base64 lines and soft-broken
 			// quoted-printable lines. Those decode into continuous bytes, and an added break would
@@ -2310,14 +2310,14 @@ namespace FileTransfer
 					{
 						Execute(StringTable.StringLookup.KX0HrYNeb(322730));
 						DelimitedFormatter formatter = new DelimitedFormatter();
-						formatter.Qk(1);
+						formatter.SetMode(1);
 						SendContinuation(formatter.Format(userName, password, authorizationId), true);
 						break;
 					}
 					case 5:
 					{
 						RequestBuilder builder = new RequestBuilder();
-						builder.Qk(1);
+						builder.SetMode(1);
 						builder.SetClient(StringTable.StringLookup.KX0HrYNeb(322770) + GetTagValue());
 						Execute(StringTable.StringLookup.KX0HrYNeb(322784));
 						builder.ParseInput(Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374)) + 1));
@@ -2778,7 +2778,7 @@ namespace FileTransfer
 				if (fold)
 				{
 					// With fold set, each header is folded at 72 columns, as it is when appending.
-					text = text + Codec.N(header.GetName() + StringTable.StringLookup.KX0HrYNeb(12724), header.GetValue(), 72) + StringTable.StringLookup.KX0HrYNeb(42034);
+					text = text + Codec.EncodeHeaderWithFolding(header.GetName() + StringTable.StringLookup.KX0HrYNeb(12724), header.GetValue(), 72) + StringTable.StringLookup.KX0HrYNeb(42034);
 				}
 				else
 				{
@@ -2799,7 +2799,7 @@ namespace FileTransfer
 			}
 			else if (decodeHeaders)
 			{
-				result = Codec.Qm(value);
+				result = Codec.DecodeHeader(value);
 			}
 			else
 			{

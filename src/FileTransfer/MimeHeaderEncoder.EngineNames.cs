@@ -11,13 +11,8 @@ namespace FileTransfer
     {
         internal String GetEncodingName() { return this.GetCharset(); }
 
-        internal String Qw() { return this.GetCharset(); }
-
         internal Byte[] Encode(String source) { return this.EncodeToBytes(source); }
 
-        internal Byte[] QE(String source) { return this.EncodeToBytes(source); }
-
-        internal String QN(Byte[] buffer) { return this.DecodeToString(buffer); }
         internal String Decode(Byte[] buffer) { return this.DecodeToString(buffer); }
         internal new String DecodeRange(Byte[] buffer, Int32 index, Int32 count) { return this.DecodeBytes(buffer, index, count); }
         internal void Qk(String key) { this.SetCharset(key); }
@@ -31,13 +26,9 @@ namespace FileTransfer
         /// <summary>Sets the charset used to encode text; null clears it.</summary>
         internal void QA(String key) { this.DefaultBytesOrEmpty(key); }
 
-        internal String N(String prefix, String source, Int32 wordMaximum) { return this.EncodeHeaderWithFolding(prefix, source, wordMaximum); }
-
         internal String FoldPrefixed(String prefix, String source, Int32 wordMaximum) { return this.EncodeHeaderWithFolding(prefix, source, wordMaximum); }
 
         internal String Fold(String source, Int32 wordMaximum) { return this.EncodeHeader(source, wordMaximum); }
-
-        internal String Qm(String source) { return this.DecodeHeader(source); }
 
         internal void Reset() { this.ResetEncodingMode(); }
 

@@ -148,7 +148,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void SendStringWithMode(string text, int mode)
 		{
-			this.WriteWithMode(Codec.QE(text), mode);
+			this.WriteWithMode(Codec.EncodeToBytes(text), mode);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -189,7 +189,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void SendStringToStream(string text, StreamWrapper target)
 		{
-			this.WriteToStream(Codec.QE(text), 1, target);
+			this.WriteToStream(Codec.EncodeToBytes(text), 1, target);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

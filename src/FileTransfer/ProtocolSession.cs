@@ -506,7 +506,7 @@ namespace FileTransfer
             if ( includeEncoding )
             {
                 this.WriteText(StringTable.StringLookup.KX0HrYNeb(359506));
-                this.WriteQuotedValue(Codec.Qw());
+                this.WriteQuotedValue(Codec.GetCharset());
             }
             if ( includeStandalone )
             {
@@ -913,7 +913,7 @@ namespace FileTransfer
             if ( y != null && 0 < y.Length )
             {
                 string spw = c? this.Escape(y): y;
-                this.WriteBytes(Codec.QE( spw));
+                this.WriteBytes(Codec.EncodeToBytes( spw));
             }
         }
 

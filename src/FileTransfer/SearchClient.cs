@@ -568,7 +568,7 @@ namespace FileTransfer
 				if (this.authToken == null)
 				{
 					this.requestBuilder = new RequestBuilder();
-					this.requestBuilder.Qk(1);
+					this.requestBuilder.SetMode(1);
 					this.requestBuilder.ParseInput(challenge);
 					response = this.requestBuilder.Format(this.GetQuery(), this.GetLanguage(), serviceName);
 				}
@@ -1307,10 +1307,10 @@ namespace FileTransfer
 					attribute = Converter2.SubstringRange(attribute, 0, separator);
 				}
 				TlvBuilder key = new TlvBuilder();
-				key.v(Codec.QE(attribute));
+				key.v(Codec.EncodeToBytes(attribute));
 				if (orderingRule != null)
 				{
-					key.A(Codec.QE(orderingRule), 128);
+					key.A(Codec.EncodeToBytes(orderingRule), 128);
 				}
 				key.o(reverse, 129);
 				key.oo();
@@ -1704,7 +1704,7 @@ namespace FileTransfer
 						{
 							this.uploadData = IEngineAccess.bbc;
 						}
-						this.OnExtendedResponse(messageId, this.serverMessage, this.resultCode, this.errorMessage, Codec.QN(this.uploadName), this.uploadData);
+						this.OnExtendedResponse(messageId, this.serverMessage, this.resultCode, this.errorMessage, Codec.DecodeToString(this.uploadName), this.uploadData);
 						if (this.Link != null)
 						{
 							this.Link.IsReady = true;

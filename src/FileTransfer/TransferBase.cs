@@ -310,9 +310,6 @@ namespace FileTransfer
         /// <summary>Opens (true) or closes (false) the connection to the URL's server.</summary>
         public void SetConnected(bool value) { this.SetActive3(value); }
 
-        /// <summary>Opens or closes the connection, waiting or not, as the socket layer does.</summary>
-        internal void E(bool connect, bool wait) { this.StartProtocol(connect, wait); }
-
         public void SetFirewall(ConnectionOptions options) { this.SetSettings(options); }
 
         public string GetOption() { return this.option; }
@@ -331,7 +328,6 @@ namespace FileTransfer
         public void SetDownloadStream(StreamWrapper stream) { this.SetOutputStream(stream); }
         public void oE(StreamWrapper stream) { this.SetDownloadStream(stream); }
         public void SetUploadStream(StreamWrapper stream) { this.SetInputStream(stream); }
-        public void oT(StreamWrapper stream) { this.SetUploadStream(stream); }
 
         #endregion
 

@@ -134,7 +134,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InitializeWith(StreamWrapper stream) {
-			oT(stream);
+			SetUploadStream(stream);
 			if (stream != null) {
 				this.statusMessage = "";
 			}
@@ -450,7 +450,7 @@ namespace FileTransfer {
 			// error 9999.
 			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(300596))) {
 				MarkupScanner scanner = new MarkupScanner(null, bbs);
-				scanner.Parse(Codec.QN(wP()), true);
+				scanner.Parse(Codec.DecodeToString(wP()), true);
 				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300606))) {
 					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300606));
 					lockKind = scanner.GetFrameValue();

@@ -204,7 +204,7 @@ internal sealed class TransferSession5 : TransferSession4
             {
                 session.RunFileWrite();
                 contentSuffix = session.GetRawValue();
-                this.SetContentBase64(string.Concat(IEngineAccess.bbf, StringTable.StringLookup.KX0HrYNeb(315082), IEngineAccess.bbf, IEngineAccess.bbf, Converter2.DecodeTextWithEncoding(session.ReadContent(), Codec.Qw())));
+                this.SetContentBase64(string.Concat(IEngineAccess.bbf, StringTable.StringLookup.KX0HrYNeb(315082), IEngineAccess.bbf, IEngineAccess.bbf, Converter2.DecodeTextWithEncoding(session.ReadContent(), Codec.GetCharset())));
             }
         }
         else
@@ -321,7 +321,7 @@ internal sealed class TransferSession5 : TransferSession4
     {
         try
         {
-            return Converter2.DecodeTextWithEncoding(session.GetItemContent(0), Codec.Qw());
+            return Converter2.DecodeTextWithEncoding(session.GetItemContent(0), Codec.GetCharset());
         }
         catch (ProtocolException)
         {
@@ -344,14 +344,14 @@ internal sealed class TransferSession5 : TransferSession4
 
         TResult charset = Converter2.SecondaryKey;
 
-        if (Converter2.EqualsIgnoreCase(charset, Codec.Qw()))
+        if (Converter2.EqualsIgnoreCase(charset, Codec.GetCharset()))
         {
             session.SetItemNumber(0, 0);
-            session.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.Qw() + StringTable.StringLookup.KX0HrYNeb(19306));
+            session.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.GetCharset() + StringTable.StringLookup.KX0HrYNeb(19306));
         }
-        else if (Codec.Qw().Length > 0)
+        else if (Codec.GetCharset().Length > 0)
         {
-            session.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.Qw() + StringTable.StringLookup.KX0HrYNeb(19306));
+            session.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.GetCharset() + StringTable.StringLookup.KX0HrYNeb(19306));
             session.SetItemNumber(0, itemNumber);
         }
         else
@@ -361,7 +361,7 @@ internal sealed class TransferSession5 : TransferSession4
 
         session.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
         // A null text stores IEngineAccess.bbc instead of encoding.
-        session.SetItemContent(0, (text != null) ? Codec.QE(text) : IEngineAccess.bbc);
+        session.SetItemContent(0, (text != null) ? Codec.EncodeToBytes(text) : IEngineAccess.bbc);
 
     }
 

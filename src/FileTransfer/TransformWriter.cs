@@ -178,15 +178,15 @@ using System.Runtime.CompilerServices;
 					body	=	new UploadSession(null, bbs);
 					body.GetItemList().Add(new LinkDescriptor());
 					body.GetItemList().Add(new LinkDescriptor());
-					body.g(((IEngineAccess)this).b());
+					body.SetCharset(((IEngineAccess)this).b());
 					body.SetPath(StringTable.StringLookup.KX0HrYNeb(320148));
-					body.SetItemContent(0, Codec.QE(plainText.ToText()));
+					body.SetItemContent(0, Codec.EncodeToBytes(plainText.ToText()));
 					body.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
 					body.SetItemNumber(0, contentEncoding);
-					body.SetItemContent(1, Codec.QE(htmlText.ToText()));
+					body.SetItemContent(1, Codec.EncodeToBytes(htmlText.ToText()));
 					body.SetItemNumber(1, contentEncoding);
 					body.SetItemName(1, StringTable.StringLookup.KX0HrYNeb(296368));
-					charset = Codec.Qw();
+					charset = Codec.GetCharset();
 					if (charset.Length > 0)
 					{
 						body.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + charset + StringTable.StringLookup.KX0HrYNeb(19306));
@@ -217,10 +217,10 @@ using System.Runtime.CompilerServices;
 				{
 					if (partCount > 1)
 					{
-						if (Codec.Qw().Length != 0)
+						if (Codec.GetCharset().Length != 0)
 						{
 							message.SetItemNumber(0, 0);
-							message.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.Qw() + StringTable.StringLookup.KX0HrYNeb(19306));
+							message.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.GetCharset() + StringTable.StringLookup.KX0HrYNeb(19306));
 						}
 						else
 						{
@@ -229,7 +229,7 @@ using System.Runtime.CompilerServices;
 						message.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
 						// The guard covers a null plain-text buffer by storing the fallback value
 						// instead of encoding text.
-						message.SetItemContent(0, plainText != null ? Codec.QE(plainText.ToText()) : IEngineAccess.bbc);
+						message.SetItemContent(0, plainText != null ? Codec.EncodeToBytes(plainText.ToText()) : IEngineAccess.bbc);
 					}
 					else
 					{

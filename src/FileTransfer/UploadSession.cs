@@ -75,9 +75,6 @@ namespace FileTransfer
         /// <summary>Boundary attributes are written quoted.</summary>
         public bool GetSuspended() { return false; }
 
-        /// <summary>The charset of the texts, as the mail engine that builds the message has it.</summary>
-        public void g(string charset) { SetCharset(charset); }
-
         #endregion
 
         #region Part settings

@@ -301,7 +301,7 @@ internal sealed class UploadSession2 : TransferBase
 							{
 								try
 								{
-									this.E(false, false);
+									this.StartProtocol(false, false);
 								}
 								catch (ProtocolException)
 								{

@@ -111,7 +111,7 @@ namespace FileTransfer
                 }
                 catch (ProtocolException ex)
                 {
-                    responseBytes = Codec.QE(ex.GetMessageText());
+                    responseBytes = Codec.EncodeToBytes(ex.GetMessageText());
                 }
             }
             return responseBytes;
@@ -445,7 +445,7 @@ namespace FileTransfer
                 oo(url);
                 // The reply is parsed into the spare document so the current document stays as it
                 // was; history is then cleared and holds only one entry built from the reply.
-                spareDocument.ParseString(Codec.QN(wP()));
+                spareDocument.ParseString(Codec.DecodeToString(wP()));
                 currentEntry = new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2());
                 history.Clear();
                 history.Add(new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2()));
@@ -476,7 +476,7 @@ namespace FileTransfer
                 currentEntry.WriteEntries(buffer);
                 wx(buffer.ToArray());
                 ow(url);
-                spareDocument.ParseString(Codec.QN(wP()));
+                spareDocument.ParseString(Codec.DecodeToString(wP()));
                 currentEntry = new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2());
                 history.Clear();
                 history.Add(new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2()));
@@ -579,7 +579,7 @@ namespace FileTransfer
             }
             else
             {
-                ParseResponse(Codec.QN(data));
+                ParseResponse(Codec.DecodeToString(data));
             }
         }
 
