@@ -349,7 +349,7 @@ internal sealed class DownloadSession : TransferBase
 	{
 		if ( listener != null )
 		{
-			listener.FireTransfer(U, o, bcu[U].oL(o), w);
+			listener.FireTransfer(U, o, bcu[U].ComputePercent(o), w);
 		}
 	}
 

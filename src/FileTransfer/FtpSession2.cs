@@ -1679,7 +1679,7 @@ internal sealed class FtpSession2: ProtocolChannel
 		} else {
 			if (listener != null) {
 				listener.FireTransfer(v, o, !(resumeAllowed) ? 0 : Segments[v]
-						.oL(o), data);
+						.ComputePercent(o), data);
 			}
 		}
 	}

@@ -2943,7 +2943,7 @@ namespace FileTransfer
 		{
 			if (events != null)
 			{
-				events.FireTransfer(direction, bytesTransferred, Segments[direction].oL(bytesTransferred), text);
+				events.FireTransfer(direction, bytesTransferred, Segments[direction].ComputePercent(bytesTransferred), text);
 			}
 		}
 

@@ -15,7 +15,6 @@ namespace FileTransfer
 
         internal String Decode(Byte[] buffer) { return this.DecodeToString(buffer); }
         internal new String DecodeRange(Byte[] buffer, Int32 index, Int32 count) { return this.DecodeBytes(buffer, index, count); }
-        internal void Qk(String key) { this.SetCharset(key); }
 
         internal String DecodeText(Byte[] buffer) { return this.DecodeToString(buffer); }
 

@@ -1281,7 +1281,7 @@ namespace FileTransfer
         {
             if (this.component != null)
             {
-                this.component.FireTransfer(direction, bytesTransferred, this.Segments[direction].oL(bytesTransferred), text);
+                this.component.FireTransfer(direction, bytesTransferred, this.Segments[direction].ComputePercent(bytesTransferred), text);
             }
         }
 

@@ -33,8 +33,6 @@ namespace FileTransfer
 
         public int GetProgress(long bytes) { return this.ComputePercent(bytes); }
 
-        public int oL(long bytes) { return this.ComputePercent(bytes); }
-
         public int ReadBytes(long bytes) { return this.ComputePercent(bytes); }
     }
 }

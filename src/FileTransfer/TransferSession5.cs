@@ -398,7 +398,7 @@ internal sealed class TransferSession5 : TransferSession4
         if (listener != null)
         {
             // Progress passed to the owner is taken from the segment for this direction.
-            listener.FireTransfer(direction, bytesTransferred, Segments[direction].oL(bytesTransferred));
+            listener.FireTransfer(direction, bytesTransferred, Segments[direction].ComputePercent(bytesTransferred));
         }
     }
 

@@ -911,7 +911,7 @@ using System.Runtime.CompilerServices;
 		{
 			if (owner != null)
 			{
-				owner.FireTransfer(direction, bytesTransferred, Segments[direction].oL(bytesTransferred));
+				owner.FireTransfer(direction, bytesTransferred, Segments[direction].ComputePercent(bytesTransferred));
 			}
 		}
 

@@ -407,7 +407,7 @@ internal sealed class UploadSession2 : TransferBase
 	{
 		if ( listener != null )
 		{
-			int n = bcu[U].oL(o);
+			int n = bcu[U].ComputePercent(o);
 			if ( U == 0 )
 			{
 				listener.FireUploadProgress(n);

@@ -51,7 +51,7 @@ namespace FileTransfer
             Qm(0L);
             currentDocument = new MarkupScanner(this, context);
             spareDocument = new MarkupScanner(this, context);
-            Codec.Qk(StringTable.StringLookup.KX0HrYNeb(212234));
+            Codec.SetCharset(StringTable.StringLookup.KX0HrYNeb(212234));
             // A ProtocolException from the first reset is ignored so construction still succeeds;
             // both documents exist before Reset runs because Reset uses them.
             try
@@ -705,7 +705,7 @@ namespace FileTransfer
             {
                 // The transfer index reaches the per-direction array, so direction must be a valid
                 // index into it.
-                component.FireTransfer(direction, bytesTransferred, bcu[direction].oL(bytesTransferred), text);
+                component.FireTransfer(direction, bytesTransferred, bcu[direction].ComputePercent(bytesTransferred), text);
             }
         }
 
