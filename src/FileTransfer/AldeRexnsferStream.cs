@@ -9,7 +9,7 @@ namespace FileTransfer
         static string Md5AlgorithmName = StringTable.StringLookup.KX0HrYNeb(282332);
         static string Sha1AlgorithmName = StringTable.StringLookup.KX0HrYNeb(282342);
 
-        byte[] keyBytes = IEngineAccess.bbc;
+        byte[] keyBytes = IEngineAccess.EmptyBytes;
         string digestName = Sha1AlgorithmName;
         int activeOperation = 0;
         internal StreamWrapper source;
@@ -26,10 +26,10 @@ namespace FileTransfer
 
         string fileMode = StringTable.StringLookup.KX0HrYNeb(328146);
 
-        byte[] encodedBytes = IEngineAccess.bbc;
-        byte[] decodedBytes = IEngineAccess.bbc;
-        string encodedPath = IEngineAccess.bbe;
-        string decodedPath = IEngineAccess.bbe;
+        byte[] encodedBytes = IEngineAccess.EmptyBytes;
+        byte[] decodedBytes = IEngineAccess.EmptyBytes;
+        string encodedPath = IEngineAccess.Empty;
+        string decodedPath = IEngineAccess.Empty;
 
         StreamWrapper pendingSource = null;
         StreamWrapper pendingSink = null;
@@ -102,7 +102,7 @@ namespace FileTransfer
             if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(328156)))
             {
                 if (option.IsFlag())
-                    return IEngineAccess.bbe + GetSourceLength();
+                    return IEngineAccess.Empty + GetSourceLength();
 
                 SetSourceLength(option.ValueAsLong());
             }
@@ -137,7 +137,7 @@ namespace FileTransfer
             else
                 return base.ProcessCommand(option);
 
-            return IEngineAccess.bbe;
+            return IEngineAccess.Empty;
         }
 
 
@@ -145,8 +145,8 @@ namespace FileTransfer
         {
             pendingSource = null;
             pendingSink = null;
-            encodedBytes = decodedBytes = IEngineAccess.bbc;
-            encodedPath = decodedPath = IEngineAccess.bbe;
+            encodedBytes = decodedBytes = IEngineAccess.EmptyBytes;
+            encodedPath = decodedPath = IEngineAccess.Empty;
         }
 
         public void Begin()
@@ -181,7 +181,7 @@ namespace FileTransfer
 
         public void SetResultText(string value)
         {
-            fileName = ((value != null) ? value : IEngineAccess.bbe);
+            fileName = ((value != null) ? value : IEngineAccess.Empty);
         }
 
         public void SetOutputBytes(byte[] value)
@@ -294,7 +294,7 @@ namespace FileTransfer
         public void SetHexBytes(string value)
         {
             if ((value == null) || (value.Length == 0))
-                keyBytes = IEngineAccess.bbc;
+                keyBytes = IEngineAccess.EmptyBytes;
             else
             {
                 keyBytes = Converter2.EncodeDefault(value);
@@ -321,7 +321,7 @@ namespace FileTransfer
 
         public void SetHeaderName(string value)
         {
-            fileMode = ((value != null) ? value : IEngineAccess.bbe);
+            fileMode = ((value != null) ? value : IEngineAccess.Empty);
         }
 
         public bool IsUrlSafe()
@@ -495,7 +495,7 @@ namespace FileTransfer
 
         void RunCore(int operation)
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 if (activeOperation != 0)
                     throw new ProtocolException(9, StringTable.StringLookup.KX0HrYNeb(328458));
@@ -530,7 +530,7 @@ namespace FileTransfer
 
                         if (sink == null)
                         {
-                            string nameFolder = IEngineAccess.bbe;
+                            string nameFolder = IEngineAccess.Empty;
                             if (this.mode == 0)
                             {
                                 if (fileName.EndsWith(IEngineAccess.Y))
@@ -817,8 +817,8 @@ namespace FileTransfer
                     column += 4;
                     if (column == lineWidth)
                     {
-                        output.Write(IEngineAccess.bbg);
-                        output.Write(IEngineAccess.bbh);
+                        output.Write(IEngineAccess.CarriageReturn);
+                        output.Write(IEngineAccess.LineFeed);
                         column = 0;
                     }
                 }
@@ -988,7 +988,7 @@ namespace FileTransfer
         {
             int count, bits;
 
-            sink.Write(Converter2.EncodeDefault(StringTable.StringLookup.KX0HrYNeb(328300) + fileMode + StringTable.StringLookup.KX0HrYNeb(6374) + fileName + IEngineAccess.bbf));
+            sink.Write(Converter2.EncodeDefault(StringTable.StringLookup.KX0HrYNeb(328300) + fileMode + StringTable.StringLookup.KX0HrYNeb(6374) + fileName + IEngineAccess.CrLf));
             while ((count = source.ReadBlock(workBuffer, 0, 45)) != -1)
             {
                 UpdateProgress();
@@ -1842,7 +1842,7 @@ namespace FileTransfer
             }
             else
             {
-                return IEngineAccess.bbc;
+                return IEngineAccess.EmptyBytes;
             }
         }
 
@@ -1952,7 +1952,7 @@ namespace FileTransfer
                 if (count >= yencLineLength)
                 {
                     sink.WriteBlock(line, 0, count);
-                    sink.Write(IEngineAccess.bbi);
+                    sink.Write(IEngineAccess.CrLfBytes);
                     count = 0;
                 }
 
@@ -1962,7 +1962,7 @@ namespace FileTransfer
             if (count > 0)
             {
                 sink.WriteBlock(line, 0, count);
-                sink.Write(IEngineAccess.bbi);
+                sink.Write(IEngineAccess.CrLfBytes);
             }
         }
 
@@ -1979,15 +1979,15 @@ namespace FileTransfer
                     while (written < total)
                     {
                         ChunkInfo partCrc = new ChunkInfo();
-                        sink.Write(Codec.EncodeToBytes(BuildYencHeader(part, yencLineLength, total, fileName) + IEngineAccess.bbf));
+                        sink.Write(Codec.EncodeToBytes(BuildYencHeader(part, yencLineLength, total, fileName) + IEngineAccess.CrLf));
 
                         long length;
                         length = ((written + splitSize <= total) ? splitSize : total - written);
-                        sink.Write(Codec.EncodeToBytes(BuildYencPartHeader(written, length) + IEngineAccess.bbf));
+                        sink.Write(Codec.EncodeToBytes(BuildYencPartHeader(written, length) + IEngineAccess.CrLf));
 
                         WriteYencData(length, partCrc, fileCrc);
 
-                        string trailer = BuildYencPartTrailer(part, length, partCrc, ((written + length == total) ? fileCrc : null)) + IEngineAccess.bbf;
+                        string trailer = BuildYencPartTrailer(part, length, partCrc, ((written + length == total) ? fileCrc : null)) + IEngineAccess.CrLf;
                         sink.Write(Codec.EncodeToBytes(trailer));
 
                         written += length;
@@ -1996,7 +1996,7 @@ namespace FileTransfer
                 }
                 else
                 {
-                    sink.Write(Codec.EncodeToBytes(BuildYencHeader(0, yencLineLength, total, fileName) + IEngineAccess.bbf));
+                    sink.Write(Codec.EncodeToBytes(BuildYencHeader(0, yencLineLength, total, fileName) + IEngineAccess.CrLf));
                     WriteYencData(total, null, fileCrc);
 
                     string trailer = BuildYencTrailer(total, fileCrc);

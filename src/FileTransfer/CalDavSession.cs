@@ -560,7 +560,7 @@ namespace FileTransfer
         /// <summary>Each response of a multistatus reply: its values are taken and EventDetails fires.</summary>
         private void ReadMultistatus()
         {
-            MarkupScanner scanner = new MarkupScanner(null, this.bbs);
+            MarkupScanner scanner = new MarkupScanner(null, this.engineLock);
             scanner.Parse(Converter2.DecodeDefault(this.GetTransferredData()), true);
             RouteNode root = scanner.TopFrame;
             while (root != null && root.GetParent() != null)

@@ -83,9 +83,9 @@ namespace FileTransfer
         private int messageType;
 
         // The same state under the names other parts of the class use.
-        private object stateLock { get { return bbs; } }
+        private object stateLock { get { return engineLock; } }
         private bool bcf { get { return AutoRead; } }
-        private string lastWrittenText { get { return textBuffer == null ? IEngineAccess.bbe : textBuffer.ToText(); } }
+        private string lastWrittenText { get { return textBuffer == null ? IEngineAccess.Empty : textBuffer.ToText(); } }
 
         /// <summary>A transform of the stream's bytes, such as stream compression (none is negotiated here).</summary>
         internal interface IStreamTransform
@@ -109,17 +109,17 @@ namespace FileTransfer
             allowedList = new ExtendedArrayList();
             compressionMethods = new ExtendedArrayList();
             userInfo = new Hashtable();
-            hostList = IEngineAccess.bbe;
-            sourcePath = sourceName = httpMethod = IEngineAccess.bbe;
+            hostList = IEngineAccess.Empty;
+            sourcePath = sourceName = httpMethod = IEngineAccess.Empty;
             presenceCode = 1;
-            presenceStatus = IEngineAccess.bbe;
-            boundJid = new QualifiedName(IEngineAccess.bbe);
-            lastRequestId = IEngineAccess.bbe;
+            presenceStatus = IEngineAccess.Empty;
+            boundJid = new QualifiedName(IEngineAccess.Empty);
+            lastRequestId = IEngineAccess.Empty;
             notifySubscriptionRequests = true;
-            currentStatus = certificate = activeHost = IEngineAccess.bbe;
-            authDomain = mechanismList = imServer = resource = serverDomain = userName = userDomain = IEngineAccess.bbe;
+            currentStatus = certificate = activeHost = IEngineAccess.Empty;
+            authDomain = mechanismList = imServer = resource = serverDomain = userName = userDomain = IEngineAccess.Empty;
             imPort = 5222;
-            messageHtml = messageOther = messageSubject = messageText = messageThread = IEngineAccess.bbe;
+            messageHtml = messageOther = messageSubject = messageText = messageThread = IEngineAccess.Empty;
             SetInitialPayload(IEngineAccess.EmptyBytes);
         }
 
@@ -204,11 +204,11 @@ namespace FileTransfer
 
         public void Connect(string user, string password)
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 userName = Converter2.StringOrEmpty(user);
                 certificate = Converter2.StringOrEmpty(password);
-                boundJid = new QualifiedName(IEngineAccess.bbe);
+                boundJid = new QualifiedName(IEngineAccess.Empty);
                 SetProxyHost(imServer.Length > 0 ? imServer : GetDomain());
                 SetProxyPort(imPort);
                 SetActive3(true);
@@ -218,7 +218,7 @@ namespace FileTransfer
                 }
                 if (!ResetState())
                 {
-                    throw bbp ?? new ProtocolException(32000, "Connection failed.");
+                    throw Pending ?? new ProtocolException(32000, "Connection failed.");
                 }
                 OpenStream();
                 if (HasMechanism("PLAIN"))
@@ -278,7 +278,7 @@ namespace FileTransfer
         /// <summary>Ends the stream and waits for the server to close the connection.</summary>
         public void Disconnect()
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 try
                 {
@@ -360,7 +360,7 @@ namespace FileTransfer
                 catch (ProtocolException error)
                 {
                     x(error);
-                    NetworkHelpers.PulseAll(bbs);
+                    NetworkHelpers.PulseAll(engineLock);
                 }
             }
         }
@@ -469,7 +469,7 @@ namespace FileTransfer
         {
             string id = NextSecondaryId();
             string text = messageText;
-            string html = IEngineAccess.bbe;
+            string html = IEngineAccess.Empty;
             if (messageHtml.Length > 0)
             {
                 textBuffer = new TextBuffer();

@@ -26,7 +26,7 @@ namespace FileTransfer
 				}
 				num2++;
 			}
-			string text5 = IEngineAccess.bbe;
+			string text5 = IEngineAccess.Empty;
 			// Index 4 marks an error reply. Its code and text are raised through FireError before
 			// the host filter below is checked.
 			if (num == 4)
@@ -88,12 +88,12 @@ namespace FileTransfer
 				}
 			}
 			// activeHost is set to CurrentLine only while NotifyMessageIn runs, under the same
-			// lock as activeJobs, and reset to bbe afterwards.
-			lock (bbs)
+			// lock as activeJobs, and reset to Empty afterwards.
+			lock (engineLock)
 			{
 				this.activeHost = CurrentLine;
 				this.NotifyMessageIn(text3, text, num, text7, text8, text9, text10, tt.ToText());
-				this.activeHost = IEngineAccess.bbe;
+				this.activeHost = IEngineAccess.Empty;
 			}
 		}
 
@@ -138,7 +138,7 @@ namespace FileTransfer
 					else if (this.IsNameMatch(StringTable.StringLookup.KX0HrYNeb(367212), ClientSession.TextSlotD))
 					{
 						this.session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367534));
-						this.UpdateCredentials(this.session.GetFrameOwnerName(), IEngineAccess.bbe, IEngineAccess.bbe);
+						this.UpdateCredentials(this.session.GetFrameOwnerName(), IEngineAccess.Empty, IEngineAccess.Empty);
 					}
 					else if (this.IsNameMatch(StringTable.StringLookup.KX0HrYNeb(367520), ClientSession.TextSlotM))
 					{
@@ -227,7 +227,7 @@ namespace FileTransfer
 						bool[] array2 = new bool[1];
 						// The host can cancel before the chunk goes out; cancelling closes the
 						// task as failed.
-						this.NotifyTransfer(task.ChunkSize, task.Suffix, task.FileName, task.BytesTransferred, task.GetProgressPercent(), IEngineAccess.bbc, array2);
+						this.NotifyTransfer(task.ChunkSize, task.Suffix, task.FileName, task.BytesTransferred, task.GetProgressPercent(), IEngineAccess.EmptyBytes, array2);
 						if (array2[0])
 						{
 							this.CompleteTransfer(task, userName, false, true);
@@ -306,9 +306,9 @@ namespace FileTransfer
 			{
 				byte[] data = Converter2.FromBase64(this.session.GetFrameOwnerName());
 				bool[] cancel = new bool[1];
-				// The progress event gets bbc instead of the bytes when the task has a Sink, so
+				// The progress event gets EmptyBytes instead of the bytes when the task has a Sink, so
 				// the host receives the raw data only when nothing else will store it.
-				this.NotifyTransfer(task.ChunkSize, task.Suffix, task.FileName, task.BytesTransferred + data.Length, task.ComputePercent(task.BytesTransferred + data.Length), (task.Sink != null) ? IEngineAccess.bbc : data, cancel);
+				this.NotifyTransfer(task.ChunkSize, task.Suffix, task.FileName, task.BytesTransferred + data.Length, task.ComputePercent(task.BytesTransferred + data.Length), (task.Sink != null) ? IEngineAccess.EmptyBytes : data, cancel);
 				if (cancel[0])
 				{
 					this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(368040));
@@ -396,7 +396,7 @@ namespace FileTransfer
 					// transferred; a stream close failure forces false.
 					bool flag = succeeded && task.BytesTransferred >= task.TotalBytes;
 					this.NotifyEndTransfer(chunkSize, suffix, fileName, flag);
-					lock (bbs)
+					lock (engineLock)
 					{
 						if (this.activeJobs.Contains(task))
 						{
@@ -441,7 +441,7 @@ namespace FileTransfer
 					task.Suffix = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(297532));
 					if (!this.session.TryEnterFrame(StringTable.StringLookup.KX0HrYNeb(368244)))
 					{
-						this.ReportFailure(requestId, userName, IEngineAccess.bbe);
+						this.ReportFailure(requestId, userName, IEngineAccess.Empty);
 					}
 					else
 					{
@@ -454,7 +454,7 @@ namespace FileTransfer
 						if (flag3)
 						{
 							this.FireError(611, StringTable.StringLookup.KX0HrYNeb(368356));
-							this.ReportFailure(requestId, userName, IEngineAccess.bbe);
+							this.ReportFailure(requestId, userName, IEngineAccess.Empty);
 						}
 						else
 						{
@@ -504,7 +504,7 @@ namespace FileTransfer
 										StringTable.StringLookup.KX0HrYNeb(368704)
 									});
 									this.SendCommand(text);
-									lock (bbs)
+									lock (engineLock)
 									{
 										// The task is registered only after the acceptance is
 										// sent, so FindTransfer cannot see a transfer that was

@@ -152,7 +152,7 @@ namespace FileTransfer
 						Send(command);
 						// The task is tracked only after Send succeeds, so ReleaseTasks at
 						// Terminate never closes a task whose command was not sent.
-						lock (bbs) { activeJobs.Add(task); }
+						lock (engineLock) { activeJobs.Add(task); }
 					}
 					catch (ProtocolException e)
 					{
@@ -181,11 +181,11 @@ namespace FileTransfer
 			sourceStream = source;
 			sourceName = name;
 
-			// Giving a stream replaces sourcePath with IEngineAccess.bbe. A null stream leaves it
+			// Giving a stream replaces sourcePath with IEngineAccess.Empty. A null stream leaves it
 			// unchanged.
 			if (sourceStream != null)
 			{
-				sourcePath = IEngineAccess.bbe;
+				sourcePath = IEngineAccess.Empty;
 			}
 		}
 
@@ -264,10 +264,10 @@ namespace FileTransfer
 
 		private void Execute(string command, string[] answers, string[] expected, bool silent)
 		{
-			lock (bbs)
+			lock (engineLock)
 			{
 				// The lock covers arming the expected answers, sending and waiting, so another
-				// command on bbs cannot change the answer fields in between.
+				// command on engineLock cannot change the answer fields in between.
 				SetExpectedAnswers(answers, expected);
 				Send(command);
 				while (filtersApplied && ResetState())
@@ -314,7 +314,7 @@ namespace FileTransfer
         {
             ((IEngineAccess)this).GetOutputPath();
 
-            lock (bbs)
+            lock (engineLock)
             {
                 // The finally resets outgoingWriter even when FeedString throws, so the next command
                 // does not start from leftover state.
@@ -331,7 +331,7 @@ namespace FileTransfer
                 {
                     OnError(0, command);
 
-                    CurrentLine = IEngineAccess.bbe;
+                    CurrentLine = IEngineAccess.Empty;
 
                     // When outgoingTransform is set, the encoded command passes through its AP before
                     // SendData.
@@ -376,7 +376,7 @@ namespace FileTransfer
 			}
 
 			x(new ProtocolException(code, message));
-			HandleError(bbp);
+			HandleError(Pending);
 
 			if (refresh)
 			{
@@ -504,7 +504,7 @@ namespace FileTransfer
 
 		private bool MatchesTop(string frameName)
 		{
-			bool result = Matches(frameName, IEngineAccess.bbe);
+			bool result = Matches(frameName, IEngineAccess.Empty);
 			return result;
 		}
 
@@ -546,7 +546,7 @@ namespace FileTransfer
 				// The default index is 1 when status is empty and 0 otherwise.
 				int index = status.Length <= 0 ? 1 : 0;
 				int count = session.GetParentEntries().GetCount();
-				string name = IEngineAccess.bbe;
+				string name = IEngineAccess.Empty;
 
 				for (int display = 1; display <= count; display++)
 				{

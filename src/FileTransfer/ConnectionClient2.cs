@@ -142,7 +142,7 @@ namespace FileTransfer {
   
     // Methods
     internal void SendHandshake(String host, String address) {
-      DnsResolverBase resolver = new DnsResolverBase(null, bbs);
+      DnsResolverBase resolver = new DnsResolverBase(null, engineLock);
 
       // six 0xff bytes followed by 16 copies of the address
       byte[] packet = new byte[102];
@@ -166,7 +166,7 @@ namespace FileTransfer {
 
     internal void Connect(String host) {
       try {
-        remoteHost = IEngineAccess.bbe;
+        remoteHost = IEngineAccess.Empty;
         if (host == null || host.Length == 0) {
             this.SetActive2(false);
             return;
@@ -226,7 +226,7 @@ namespace FileTransfer {
         }
     
         // run the loop until data arrives
-        lock(bbs) {
+        lock(engineLock) {
           // RaiseDataIn deactivates the socket once a matching reply comes in, which ends this
           // wait.
           while (this.IsActive()) {
@@ -351,8 +351,8 @@ namespace FileTransfer {
     }
     
     public void RaiseResponse(int id, string address, string description, int time) {
-      // The response is only raised when both events and bbp are set.
-      if ((events != null) && (bbp != null)) {
+      // The response is only raised when both events and Pending are set.
+      if ((events != null) && (Pending != null)) {
         events.FireResponse(id, address, description, time);
       }
     }

@@ -50,7 +50,7 @@ namespace FileTransfer
 				ReportFailure();
 			else
 			{
-				lock(bbs){
+				lock(engineLock){
 					if(state != 0)
 						throw new ProtocolException(531, StringTable.StringLookup.KX0HrYNeb(309594));
 					// The busy check and the switch to state 1 share one lock, so two callers
@@ -65,12 +65,12 @@ namespace FileTransfer
 					if(activeHost.Length == 0)
 					{
 						SetProxyHost(defaultHost);
-						lock(bbs){
+						lock(engineLock){
 							StartProtocol(true, true);
 						}
 						// The referral request is the query with a fixed prefix and the line
 						// terminator, sent to the default host.
-						SendData(Converter2.EncodeDefault(StringTable.StringLookup.KX0HrYNeb(359106) + query + IEngineAccess.bbf));
+						SendData(Converter2.EncodeDefault(StringTable.StringLookup.KX0HrYNeb(359106) + query + IEngineAccess.CrLf));
 
 						//-- Read lines until the referral has been found
 						while(activeHost.Length == 0)
@@ -107,7 +107,7 @@ namespace FileTransfer
 								activeHost = Converter2.SubstringRange(CurrentLine, referralStart, referralEnd);
 							}
 						}
-						lock(bbs){
+						lock(engineLock){
 							StartProtocol(false, true);
 						}
 					}
@@ -120,7 +120,7 @@ namespace FileTransfer
 
 					GetOutputPath();
 
-					SendData(Converter2.EncodeDefault(query + IEngineAccess.bbf));
+					SendData(Converter2.EncodeDefault(query + IEngineAccess.CrLf));
 					try
 					{
 						// Every reply line is kept with a line terminator added; error code 32000
@@ -128,7 +128,7 @@ namespace FileTransfer
 						while(ResetState())
 						{
 							ProcessPending();
-							response.Append(CurrentLine).Append(IEngineAccess.bbf);
+							response.Append(CurrentLine).Append(IEngineAccess.CrLf);
 						}
 					}
 					catch(ProtocolException e)
@@ -139,7 +139,7 @@ namespace FileTransfer
 				}
 				finally
 				{
-					lock(bbs){
+					lock(engineLock){
 						try
 						{
 							StartProtocol(false, true);
@@ -175,12 +175,12 @@ namespace FileTransfer
 
 		public void SetActiveHost(String host)
 		{
-			lock(bbs){
+			lock(engineLock){
 				if(state != 0)
 					throw new ProtocolException(531, StringTable.StringLookup.KX0HrYNeb(309594));
 				// Null is stored as the engine's default string, so later Length checks never see
 				// null.
-				this.activeHost = (host == null) ? IEngineAccess.bbe : host;
+				this.activeHost = (host == null) ? IEngineAccess.Empty : host;
 			}
 		}
 
@@ -191,10 +191,10 @@ namespace FileTransfer
 
 		public void SetDefaultHost(String host)
 		{
-			lock(bbs){
+			lock(engineLock){
 				if(state != 0)
 					throw new ProtocolException(531, StringTable.StringLookup.KX0HrYNeb(309594));
-				this.defaultHost = (host == null) ? IEngineAccess.bbe : host;
+				this.defaultHost = (host == null) ? IEngineAccess.Empty : host;
 			}
 		}
 

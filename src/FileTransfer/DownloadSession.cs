@@ -126,7 +126,7 @@ internal sealed class DownloadSession : TransferBase
 		{
 			// The busy check and the claim of busyStage happen under one lock, so a second Reset
 			// or Continue throws instead of running beside the first.
-			object thisLock = this.bbs;
+			object thisLock = this.engineLock;
 			System.Threading.Monitor.Enter(thisLock);
 			try
 			{
@@ -177,7 +177,7 @@ internal sealed class DownloadSession : TransferBase
 							// added to the encoder's list, so the change stays on the stored item.
 							item.SetContent(Converter2.EncodeDefault(item.Label()));
 							item.SetTypeIndex(0);
-							item.LoadEntries(StringTable.StringLookup.KX0HrYNeb(358624) + item.Path2() + "\"" + IEngineAccess.bbf);
+							item.LoadEntries(StringTable.StringLookup.KX0HrYNeb(358624) + item.Path2() + "\"" + IEngineAccess.CrLf);
 							parts.Add(item);
 						}
 						encoder.RunOperation(4);
@@ -200,7 +200,7 @@ internal sealed class DownloadSession : TransferBase
 			{
 				// busyStage is released on every exit, including exceptions and the early return
 				// after Reset.
-				thisLock = this.bbs;
+				thisLock = this.engineLock;
 				System.Threading.Monitor.Enter(thisLock);
 				try
 				{
@@ -322,8 +322,8 @@ internal sealed class DownloadSession : TransferBase
 
 	public override void OnHeader(string U, string o)
 	{
-		// Header and cookie events are passed on only while bbp is set.
-		if ( listener != null && bbp != null )
+		// Header and cookie events are passed on only while Pending is set.
+		if ( listener != null && Pending != null )
 		{
 			listener.FireHeader(U, o);
 		}
@@ -331,7 +331,7 @@ internal sealed class DownloadSession : TransferBase
 
 	public override void OnSetCookie(string U, string o, string w, string Q, string k, bool A)
 	{
-		if ( listener != null && bbp != null )
+		if ( listener != null && Pending != null )
 		{
 			listener.FireSetCookie(U, o, w, Q, k, A);
 		}

@@ -41,8 +41,8 @@ namespace FileTransfer
 
 		public Endpoint2(string name, MarkupScanner scanner) : base(name, scanner)
 		{
-			this.endpointName = IEngineAccess.bbe;
-			this.endpointSource = IEngineAccess.bbe;
+			this.endpointName = IEngineAccess.Empty;
+			this.endpointSource = IEngineAccess.Empty;
 			this.kind = 0;
 			this.flag = 0;
 			string text = scanner.GetLocation();

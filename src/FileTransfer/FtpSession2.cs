@@ -92,7 +92,7 @@ internal sealed class FtpSession2: ProtocolChannel
 		useExtendedActive = false;
 		waitForDataConnection = false;
 		useControlHost = true;
-		portCommand = IEngineAccess.bbe;
+		portCommand = IEngineAccess.Empty;
 		maxEntries = -1;
 		timeFormat = Strings.KX0HrYNeb(315964);
 		listingParser = null;
@@ -127,12 +127,12 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	private void InitializeSession()
 	{
-		deferred = new DeferredCommand(this, bbs);
-		dataSession = new TransferSession3(this, bbs);
+		deferred = new DeferredCommand(this, engineLock);
+		dataSession = new TransferSession3(this, engineLock);
 		dataSession.SetProtocolBuffer(262144);
 		dataSession.SetProtocolLength(262144);
 		SetProxyPort(21);
-		SetLastResponse(IEngineAccess.bbe);
+		SetLastResponse(IEngineAccess.Empty);
 		((ProxySocketClient)this).SetConnecting(true);
 		currentOperation = 0;
 		ConnectionMode = 0;
@@ -232,7 +232,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	{
 		SetInputStream(U);
 		if (U != null) {
-			OutputPath = IEngineAccess.bbe;
+			OutputPath = IEngineAccess.Empty;
 		}
 	}
 
@@ -240,7 +240,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	{
 		SetOutputStream(U);
 		if (U != null) {
-			OutputPath = IEngineAccess.bbe;
+			OutputPath = IEngineAccess.Empty;
 		}
 	}
 
@@ -248,7 +248,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	{
 		if (U.MatchesName(Strings.KX0HrYNeb(316008)) || U.MatchesName(Strings.KX0HrYNeb(316048))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + GetWaitForDataConnection();
+				return IEngineAccess.Empty + GetWaitForDataConnection();
 			}
 			SetWaitForDataConnection(U.IsTruthy());
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316080))) {
@@ -263,42 +263,42 @@ internal sealed class FtpSession2: ProtocolChannel
 			fallbackValue = U.GetRawValue();
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316142))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + ((SocketServer2)dataSession).IsPumpDisabled();
+				return IEngineAccess.Empty + ((SocketServer2)dataSession).IsPumpDisabled();
 			}
 			dataSession.SetPortRange(U.GetRawValue());
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316164))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + useControlHost;
+				return IEngineAccess.Empty + useControlHost;
 			}
 			useControlHost = U.IsTruthy();
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316228))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + portCommand;
+				return IEngineAccess.Empty + portCommand;
 			}
 			portCommand = U.GetValue();
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316274))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + maxEntries;
+				return IEngineAccess.Empty + maxEntries;
 			}
 			maxEntries = U.ValueAsInt();
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316304))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + useExtendedPassive;
+				return IEngineAccess.Empty + useExtendedPassive;
 			}
 			useExtendedPassive = U.IsTruthy();
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316322))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + useExtendedActive;
+				return IEngineAccess.Empty + useExtendedActive;
 			}
 			useExtendedActive = U.IsTruthy();
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316340))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + expectPreliminaryReply;
+				return IEngineAccess.Empty + expectPreliminaryReply;
 			}
 			expectPreliminaryReply = U.IsTruthy();
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316394))) {
 			if (U.IsFlag()) {
-				return listingParser == null ? IEngineAccess.bbe : listingParser.GetSource();
+				return listingParser == null ? IEngineAccess.Empty : listingParser.GetSource();
 			}
 			listingParser = new ListingParser(U.GetValue());
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316426))) {
@@ -313,7 +313,7 @@ internal sealed class FtpSession2: ProtocolChannel
 			skippedPrefixes = Converter2.SplitText(U.GetValue(), ",", true, false);
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316490))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + marshalEvents;
+				return IEngineAccess.Empty + marshalEvents;
 			}
 			marshalEvents = U.IsTruthy();
 		} else if (U.MatchesName(Strings.KX0HrYNeb(316532))) {
@@ -369,7 +369,7 @@ internal sealed class FtpSession2: ProtocolChannel
 		} else {
 			return base.ProcessCommand(U);
 		}
-		return IEngineAccess.bbe;
+		return IEngineAccess.Empty;
 	}
 
 	public void SetUserName(String U)
@@ -407,12 +407,12 @@ internal sealed class FtpSession2: ProtocolChannel
 	}
 
 	/// <summary>
-	/// Held under bbs so the data session and the control session always see the same attempt
+	/// Held under engineLock so the data session and the control session always see the same attempt
 	/// count.
 	/// </summary>
 	public override void SetAttempts(int U)
 	{
-		Object a = bbs;
+		Object a = engineLock;
 		lock (a) {
 			bool c;
 			if (dataSession != null) {
@@ -430,7 +430,7 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	public override void SetProtocolBuffer(int U)
 	{
-		Object a = bbs;
+		Object a = engineLock;
 		lock (a) {
 			base.SetProtocolBuffer(U);
 			dataSession.SetProtocolBuffer(U);
@@ -439,7 +439,7 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	public override void SetProtocolLength(int U)
 	{
-		Object a = bbs;
+		Object a = engineLock;
 		lock (a) {
 			base.SetProtocolLength(U);
 			dataSession.SetProtocolLength(U);
@@ -448,7 +448,7 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	private void ResetPaths()
 	{
-		lastCommand = pendingText = OutputPath = lastResponse = sessionMessage = currentDirectory = IEngineAccess.bbe;
+		lastCommand = pendingText = OutputPath = lastResponse = sessionMessage = currentDirectory = IEngineAccess.Empty;
 		resumeAllowed = true;
 	}
 
@@ -565,7 +565,7 @@ internal sealed class FtpSession2: ProtocolChannel
 		}
 		OnError(0, line);
 		replyComplete = false;
-		SendString(line + IEngineAccess.bbf);
+		SendString(line + IEngineAccess.CrLf);
 		if (f) {
 			ReadReply(d);
 		}
@@ -674,7 +674,7 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	public void SetCurrentDirectory(String U)
 	{
-		currentDirectory = U == null ? IEngineAccess.bbe : U;
+		currentDirectory = U == null ? IEngineAccess.Empty : U;
 	}
 
 	public String GetCurrentDirectory()
@@ -685,7 +685,7 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	public void SetSessionMessage(String U)
 	{
-		sessionMessage = U == null ? IEngineAccess.bbe : U;
+		sessionMessage = U == null ? IEngineAccess.Empty : U;
 	}
 
 	public String GetSessionMessage()
@@ -696,7 +696,7 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	public void SetLastResponse(String U)
 	{
-		lastResponse = U == null ? IEngineAccess.bbe : U;
+		lastResponse = U == null ? IEngineAccess.Empty : U;
 	}
 
 	public String GetLastResponse()
@@ -725,7 +725,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	/// </summary>
 	public String ReadReplyText()
 	{
-		pendingText = IEngineAccess.bbe;
+		pendingText = IEngineAccess.Empty;
 		if (ResetState()) {
 			IssueCommand("MDTM:");
 			int i = 0;
@@ -748,7 +748,7 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	public void SetLastCommand(String U)
 	{
-		lastCommand = U == null ? IEngineAccess.bbe : U;
+		lastCommand = U == null ? IEngineAccess.Empty : U;
 	}
 
 	public String GetLastCommand()
@@ -775,7 +775,7 @@ internal sealed class FtpSession2: ProtocolChannel
 		try {
 			b = ReadModifiedTime();
 		} catch (Exception) {
-			b = IEngineAccess.bbe;
+			b = IEngineAccess.Empty;
 		}
 		return b;
 	}
@@ -1054,13 +1054,13 @@ internal sealed class FtpSession2: ProtocolChannel
 	/// </summary>
 	private void WaitForDispatch()
 	{
-		Object a = bbs;
+		Object a = engineLock;
 		lock (a) {
-			NetworkHelpers.PulseAll(bbs);
+			NetworkHelpers.PulseAll(engineLock);
 			while (!deferred.IsIdle()) {
-				NetworkHelpers.WaitMonitor(bbs, 20);
+				NetworkHelpers.WaitMonitor(engineLock, 20);
 			}
-			NetworkHelpers.PulseAll(bbs);
+			NetworkHelpers.PulseAll(engineLock);
 		}
 	}
 
@@ -1132,7 +1132,7 @@ internal sealed class FtpSession2: ProtocolChannel
 
 	public void SetPendingCommand(String U)
 	{
-		pendingCommand = U == null ? IEngineAccess.bbe : U;
+		pendingCommand = U == null ? IEngineAccess.Empty : U;
 		RunOperation(17);
 	}
 
@@ -1143,13 +1143,13 @@ internal sealed class FtpSession2: ProtocolChannel
 	}
 
 	/// <summary>
-	/// Runs one numbered operation under the bbs lock. Only one operation may be in progress: while
+	/// Runs one numbered operation under the engineLock lock. Only one operation may be in progress: while
 	/// currentOperation is non-zero, any code other than 0 or 1 throws error 143, and codes 0 and 1
 	/// act on the running operation instead of starting a new one.
 	/// </summary>
 	private void RunOperation(int a)
 	{
-		Object a2 = bbs;
+		Object a2 = engineLock;
 		lock (a2) {
 			if (currentOperation != 0) {
 				if (a != 1 && a != 0) {
@@ -1182,7 +1182,7 @@ internal sealed class FtpSession2: ProtocolChannel
 						dataSession.StartProtocol(false, false);
 					}
 					if (b) {
-						NetworkHelpers.PulseAll(bbs);
+						NetworkHelpers.PulseAll(engineLock);
 						DateValue start = new DateValue();
 						// Waits for the running operation to clear currentOperation. The limit is
 						// Attempts times PollInterval, or 10000 ms when Attempts is zero or less;
@@ -1195,7 +1195,7 @@ internal sealed class FtpSession2: ProtocolChannel
 								throw new ProtocolException(201,
 										Strings.KX0HrYNeb(285796));
 							}
-							NetworkHelpers.WaitMonitor(bbs, 20);
+							NetworkHelpers.WaitMonitor(engineLock, 20);
 						}
 					}
 					// Reads the ABOR reply only after the interrupted operation has finished, so
@@ -1253,7 +1253,7 @@ internal sealed class FtpSession2: ProtocolChannel
 		dataSession.SetBytesTransferred(offset);
 		ProtocolException error = null;
 		try {
-			lock (bbs) {
+			lock (engineLock) {
 				switch (a) {
 					case 2:
 					case 16:
@@ -1492,7 +1492,7 @@ internal sealed class FtpSession2: ProtocolChannel
 		}
 		x(null);
 		try {
-			lock (bbs) {
+			lock (engineLock) {
 				while (dataSession.IsHandshaking()) {
 					((TraceRecorder)this).WaitRemaining();
 				}

@@ -130,12 +130,12 @@ namespace FileTransfer
                     i = length + 2;
                     // Stops at a CRLF that ends the text or is followed by a non-blank character.
                     // For "A: 1\r\n 2\r\nB: 3" the first pass yields "A: 1", then
-                    // IEngineAccess.bbf, then " 2".
+                    // IEngineAccess.CrLf, then " 2".
                     if ((i == o.Length) || !IsWhitespace(o[i]))
                     {
                         break;
                     }
-                    str3 = str3 + IEngineAccess.bbf;
+                    str3 = str3 + IEngineAccess.CrLf;
                 }
                 // Blank lines produce no entry. Lines without a colon are dropped further down.
                 if (str3.Length == 0)

@@ -51,13 +51,13 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	protected internal override string ProcessCommand(OptionSpec U) {
 		if (U.MatchesName(StringTable.StringLookup.KX0HrYNeb(373094))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + GetMaxThreads();
+				return IEngineAccess.Empty + GetMaxThreads();
 			}
 			SetMaxThreads(U.ValueAsInt());
 		}
 		 else if (U.MatchesName(StringTable.StringLookup.KX0HrYNeb(373120))) {
 			if (U.IsFlag()) {
-				return IEngineAccess.bbe + legacyAdapterMode;
+				return IEngineAccess.Empty + legacyAdapterMode;
 			}
 			legacyAdapterMode = U.IsTruthy();
 			RefreshAdapters();
@@ -71,7 +71,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		 else {
 			return base.ProcessCommand(U);
 		}
-		return IEngineAccess.bbe;
+		return IEngineAccess.Empty;
 	}
 
 	public bool IsProxyEnabled() {
@@ -284,7 +284,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	}
 
 	public void SetMaxThreads(int U) {
-		lock (bbs) {
+		lock (engineLock) {
 			if (pendingRequests.Count > 0) {
 				throw new ProtocolException(132, StringTable.StringLookup.KX0HrYNeb(373500));
 			}
@@ -350,7 +350,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// </summary>
 	private string QueueLookup(string U, int o, bool w) {
 		System.Object dummyLockVariable;
-		lock ((dummyLockVariable = bbs)) {
+		lock ((dummyLockVariable = engineLock)) {
 			LookupRequest job;
 			if ((pendingRequests.Count == maxThreads)) {
 				throw new ProtocolException(131, StringTable.StringLookup.KX0HrYNeb(373982));
@@ -436,9 +436,9 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		}
 		string addresslist = aliasSb.ToString();
 		string aliaslist = string.Join(StringTable.StringLookup.KX0HrYNeb(6374), resolved.Aliases);
-		// The shared fields are written under bbs so that the getters never see a half-updated
+		// The shared fields are written under engineLock so that the getters never see a half-updated
 		// set.
-		lock (bbs) {
+		lock (engineLock) {
 			this.HostName = hostname;
 			this.Address = hostaddr;
 			this.Aliases = aliaslist;
@@ -469,7 +469,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		}
 		{
 			System.Object dummyLockVariable;
-			lock ((dummyLockVariable = bbs)) {
+			lock ((dummyLockVariable = engineLock)) {
 				pendingRequests.Remove(U);
 			}
 		}
@@ -487,13 +487,13 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	}
 
 	internal string GetLookupAddress() {
-		lock (bbs) {
+		lock (engineLock) {
 			return Address;
 		}
 	}
 
 	internal string GetAliases() {
-		lock (bbs) {
+		lock (engineLock) {
 			return Aliases;
 		}
 	}
@@ -503,7 +503,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	}
 
 	internal string GetHostName() {
-		lock (bbs) {
+		lock (engineLock) {
 			return this.HostName;
 		}
 	}
@@ -521,7 +521,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	}
 
 	internal string GetAddressList() {
-		lock (bbs) {
+		lock (engineLock) {
 			return AddressList;
 		}
 	}
@@ -533,7 +533,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		if ((U < 0)) {
 			U = 0;
 		}
-		lock (bbs) {
+		lock (engineLock) {
 			while ((pendingRequests.Count > U)) {
 				pendingRequests.RemoveAt(0);
 			}
@@ -541,13 +541,13 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	}
 
 	internal int GetPendingCount() {
-		lock (bbs) {
+		lock (engineLock) {
 			return pendingRequests.Count;
 		}
 	}
 
 	internal int GetRequestCount() {
-		lock (bbs) {
+		lock (engineLock) {
 			return requestCounter;
 		}
 	}
@@ -562,14 +562,14 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 
 	/// <summary>
 	/// The lookup is filtered by the current protocol, which is then replaced with the protocol
-	/// that was found, or bbe when that is null.
+	/// that was found, or Empty when that is null.
 	/// </summary>
 	internal void SetServiceName(string U) {
 			serviceName = U;
 		nsoftware.Sys.Internal.Public.servent srv = nsoftware.Sys.Internal.Public.Ws2_32.GetServiceByName(U, serviceProtocol);
 		serviceAliases = nsoftware.Sys.Internal.Public.Ws2_32.GetAliases(srv);
 		servicePort = srv.port;
-		serviceProtocol = ((srv.protocol != null) ? srv.protocol : IEngineAccess.bbe);
+		serviceProtocol = ((srv.protocol != null) ? srv.protocol : IEngineAccess.Empty);
 	}
 
 	internal int GetServicePort() {
@@ -583,8 +583,8 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		servicePort = U;
 		nsoftware.Sys.Internal.Public.servent srv = nsoftware.Sys.Internal.Public.Ws2_32.GetServiceByPort(U, serviceProtocol);
 		serviceAliases = nsoftware.Sys.Internal.Public.Ws2_32.GetAliases(srv);
-		serviceName = ((srv.name != null) ? srv.name : IEngineAccess.bbe);
-		serviceProtocol = ((srv.protocol != null) ? srv.protocol : IEngineAccess.bbe);
+		serviceName = ((srv.name != null) ? srv.name : IEngineAccess.Empty);
+		serviceProtocol = ((srv.protocol != null) ? srv.protocol : IEngineAccess.Empty);
 	}
 
 	internal string GetServiceProtocol() {
@@ -596,10 +596,10 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	}
 
 	/// <summary>
-	/// Raised only when a component is attached and bbp is null. Success is reported with code 0.
+	/// Raised only when a component is attached and Pending is null. Success is reported with code 0.
 	/// </summary>
 	internal void NotifyRequestComplete(int U, ProtocolException o) {
-		if (((component != null) && (bbp == null))) {
+		if (((component != null) && (Pending == null))) {
 			if ((o != null)) {
 				component.FireRequestComplete(U, o.GetErrorCode(), o.GetMessageText());
 			}

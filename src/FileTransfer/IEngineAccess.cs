@@ -15,12 +15,8 @@ namespace FileTransfer
     {
         #region Constants
 
-        internal static readonly string bbe = "";
-        internal static readonly byte[] bbc = new byte[0];
-        internal static readonly string bbf = "\r\n";
-        internal static readonly char bbg = '\r';
-        internal static readonly char bbh = '\n';
-        internal static readonly byte[] bbi = new byte[] { 13, 10 };
+        internal static readonly char CarriageReturn = '\r';
+        internal static readonly char LineFeed = '\n';
         internal static readonly string Empty = "";
         internal static readonly string EmptyText = "";
         internal static readonly string EmptyString = "";
@@ -88,13 +84,12 @@ namespace FileTransfer
         #endregion
 
         /// <summary>The lock the engine shares with its component.</summary>
-        protected internal object bbs;
+        protected internal object engineLock;
 
         /// <summary>An error an engine thread raised, thrown at the caller's next check.</summary>
         protected internal ProtocolException Pending;
 
         // The same pending error under the names the engines read it by.
-        protected internal ProtocolException bbp { get { return this.Pending; } set { this.Pending = value; } }
         protected internal ProtocolException LastError { get { return this.Pending; } set { this.Pending = value; } }
         protected internal ProtocolException PendingError { get { return this.Pending; } set { this.Pending = value; } }
         protected internal ProtocolException ControlChannel { get { return this.Pending; } set { this.Pending = value; } }
@@ -111,7 +106,7 @@ namespace FileTransfer
 
         protected IEngineAccess(object syncRoot)
         {
-            this.bbs = syncRoot ?? new object();
+            this.engineLock = syncRoot ?? new object();
             this.Pending = null;
             this.Ready = true;
             this.Codec = new MimeHeaderEncoder();
@@ -120,20 +115,20 @@ namespace FileTransfer
 
         public object SyncRoot
         {
-            get { return this.bbs; }
-            set { this.bbs = value; }
+            get { return this.engineLock; }
+            set { this.engineLock = value; }
         }
 
-        public object GetSyncRoot() { return this.bbs; }
-        public void SetSyncRoot(object value) { this.bbs = value; }
-        public object getSyncRoot() { return this.bbs; }
-        public object GetSyncObject() { return this.bbs; }
-        public void SetSyncObject(object value) { this.bbs = value; }
-        public object getSyncObject() { return this.bbs; }
-        public void setSyncObject(object value) { this.bbs = value; }
-        public void setSyncRoot(object value) { this.bbs = value; }
-        public object C() { return this.bbs; }
-        public void ok(object value) { this.bbs = value; }
+        public object GetSyncRoot() { return this.engineLock; }
+        public void SetSyncRoot(object value) { this.engineLock = value; }
+        public object getSyncRoot() { return this.engineLock; }
+        public object GetSyncObject() { return this.engineLock; }
+        public void SetSyncObject(object value) { this.engineLock = value; }
+        public object getSyncObject() { return this.engineLock; }
+        public void setSyncObject(object value) { this.engineLock = value; }
+        public void setSyncRoot(object value) { this.engineLock = value; }
+        public object C() { return this.engineLock; }
+        public void ok(object value) { this.engineLock = value; }
 
         /// <summary>The charset of the engine's texts; empty means the system default.</summary>
         public string GetCharset() { return this.Codec.GetCharset(); }
@@ -155,7 +150,7 @@ namespace FileTransfer
         /// </summary>
         public string Config(string configurationString)
         {
-            lock (this.bbs)
+            lock (this.engineLock)
             {
                 return this.ProcessCommand(new OptionSpec(configurationString, true));
             }
@@ -177,20 +172,20 @@ namespace FileTransfer
         /// <summary>Keeps the first error raised until a caller checks for it.</summary>
         internal void RaiseError(ProtocolException error)
         {
-            lock (this.bbs)
+            lock (this.engineLock)
             {
                 if (this.Pending == null)
                 {
                     this.Pending = error;
                 }
-                NetworkHelpers.PulseAll(this.bbs);
+                NetworkHelpers.PulseAll(this.engineLock);
             }
         }
 
         /// <summary>Sets the pending error (null clears it).</summary>
         internal void SetLastError(Exception error)
         {
-            lock (this.bbs)
+            lock (this.engineLock)
             {
                 this.Pending = (error == null || error is ProtocolException) ? (ProtocolException) error : new ProtocolException(error);
             }
@@ -229,7 +224,7 @@ namespace FileTransfer
         /// <summary>Takes the pending error, if any, leaving none.</summary>
         internal ProtocolException H()
         {
-            lock (this.bbs)
+            lock (this.engineLock)
             {
                 ProtocolException error = this.Pending;
                 this.Pending = null;

@@ -8,7 +8,7 @@ namespace FileTransfer {
 
   /// <summary>
   /// ICMP over a raw socket, or through the Windows echo service when external mode is on. Raw
-  /// sends hold the lock on bbs while waiting for a reply.
+  /// sends hold the lock on engineLock while waiting for a reply.
   /// </summary>
   internal class IcmpSocket : UdpSocket {
     private byte type;
@@ -42,20 +42,20 @@ namespace FileTransfer {
     protected internal override string ProcessCommand(OptionSpec option) {
       if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(372616))) {
         if (option.IsFlag())
-          return Defaults2.bbe + IsActive2();
+          return Defaults2.Empty + IsActive2();
         SetActive4(option.IsTruthy());
       } else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(372640))) {
         if (option.IsFlag())
-          return Defaults2.bbe + GetAttempts();
+          return Defaults2.Empty + GetAttempts();
         SetAttempts(option.ValueAsInt());
       } else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(372672))) {
         if (option.IsFlag())
-          return Defaults2.bbe + GetMaxPayloadSize();
+          return Defaults2.Empty + GetMaxPayloadSize();
         SetPacketSize(option.ValueAsInt());
       } else {
         return base.ProcessCommand(option);
       }
-      return Defaults2.bbe;
+      return Defaults2.Empty;
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ namespace FileTransfer {
     internal override void SendTo(byte[] data, int of, int length) {
       if (data == null || length == 0)
       	return;
-      lock (bbs) {
+      lock (engineLock) {
         dataReceived = false;
         // Only raw sends wait here. In external mode IcmpSendEcho blocks on its own timeout.
         bool bac = GetAttempts() > 0 && !IsActive2();
@@ -173,7 +173,7 @@ namespace FileTransfer {
     internal void BuildAndSend(byte[] data, int of, int length) {
       if (data == null || length == 0)
       	return;
-      lock (bbs) {
+      lock (engineLock) {
         if (IsActive2()) {
           if (UseIPv6)
             throw new ProtocolException(702, StringTable.StringLookup.KX0HrYNeb(372760));
@@ -390,8 +390,8 @@ namespace FileTransfer {
     }
 
     public virtual void RaiseDataIn(int type, int code, byte[] data, bool checksumValid, string remoteHost) {
-      // Events are raised only when a host is set and bbp is null.
-      if(!(engineHost == null || bbp != null))engineHost.FireDataIn(type, code, data, checksumValid?1:0, remoteHost);
+      // Events are raised only when a host is set and Pending is null.
+      if(!(engineHost == null || Pending != null))engineHost.FireDataIn(type, code, data, checksumValid?1:0, remoteHost);
     }
 
     public override void FireError(int errorCode, string message) {

@@ -194,11 +194,11 @@ namespace FileTransfer
 			autoDecode = false;
 			decodeHeaders = true;
 			requestUid = false;
-			uidValidity = IEngineAccess.bbe;
+			uidValidity = IEngineAccess.Empty;
 			searchOnly = false;
 			authorizationId = "";
-			partTransferEncoding = IEngineAccess.bbe;
-			partBodyCharset = IEngineAccess.bbe;
+			partTransferEncoding = IEngineAccess.Empty;
+			partBodyCharset = IEngineAccess.Empty;
 			tagCounter = 0;
 			events = null;
 			maxParts = -1;
@@ -216,7 +216,7 @@ namespace FileTransfer
 			{
 				events = (ClientEvents)owner;
 			}
-			SetInitialPayload(IEngineAccess.bbi);
+			SetInitialPayload(IEngineAccess.CrLfBytes);
 			transferCodec.SetUrlSafe(true);
 			try
 			{
@@ -269,7 +269,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override string ProcessCommand(OptionSpec option)
 		{
-			string result = IEngineAccess.bbe;
+			string result = IEngineAccess.Empty;
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321358)))
 			{
 				if (!option.IsFlag())
@@ -278,7 +278,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + requestUid;
+					result = IEngineAccess.Empty + requestUid;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321394)))
@@ -318,7 +318,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + maxParts;
+					result = IEngineAccess.Empty + maxParts;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321530)))
@@ -329,7 +329,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + maxMessages;
+					result = IEngineAccess.Empty + maxMessages;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321566)))
@@ -340,7 +340,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + maxMailboxes;
+					result = IEngineAccess.Empty + maxMailboxes;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321594)))
@@ -351,7 +351,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + maxHeaders;
+					result = IEngineAccess.Empty + maxHeaders;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321620)))
@@ -362,7 +362,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + allowEmptyHeaderName;
+					result = IEngineAccess.Empty + allowEmptyHeaderName;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321670)))
@@ -373,7 +373,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + authorizationId;
+					result = IEngineAccess.Empty + authorizationId;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321716)))
@@ -384,7 +384,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + IsDecodeText();
+					result = IEngineAccess.Empty + IsDecodeText();
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321754)))
@@ -396,7 +396,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + !searchOnly;
+					result = IEngineAccess.Empty + !searchOnly;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321790)))
@@ -407,7 +407,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + reportedSize;
+					result = IEngineAccess.Empty + reportedSize;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321824)))
@@ -421,7 +421,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe;
+					result = IEngineAccess.Empty;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321882)))
@@ -432,7 +432,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = IEngineAccess.bbe + encodeMailboxNames;
+					result = IEngineAccess.Empty + encodeMailboxNames;
 				}
 			}
 			else
@@ -527,14 +527,14 @@ namespace FileTransfer
 				int num = searchResponse.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374));
 				if (num == -1)
 				{
-					result = IEngineAccess.bbe;
+					result = IEngineAccess.Empty;
 				}
 				else
 				{
 					num = searchResponse.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374), num + 1);
 					if (num == -1)
 					{
-						result = IEngineAccess.bbe;
+						result = IEngineAccess.Empty;
 					}
 					else
 					{
@@ -576,8 +576,8 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void GetProtocolPosition()
 		{
-			partCharset = IEngineAccess.bbe;
-			partBodyCharset = IEngineAccess.bbe;
+			partCharset = IEngineAccess.Empty;
+			partBodyCharset = IEngineAccess.Empty;
 			SetState(19);
 		}
 
@@ -599,8 +599,8 @@ namespace FileTransfer
 			// transfer encoding and charset are known before the body fetch.
 			if (autoDecode)
 			{
-				partTransferEncoding = IEngineAccess.bbe;
-				partBodyCharset = IEngineAccess.bbe;
+				partTransferEncoding = IEngineAccess.Empty;
+				partBodyCharset = IEngineAccess.Empty;
 				SetState(50);
 			}
 			SetState(22);
@@ -667,7 +667,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetTargetPath(string value)
 		{
-			searchCriteria = ((value != null) ? value : IEngineAccess.bbe);
+			searchCriteria = ((value != null) ? value : IEngineAccess.Empty);
 			SetState(9);
 		}
 
@@ -708,7 +708,7 @@ namespace FileTransfer
 			SetOutputStream(stream);
 			if (OutputStream != null)
 			{
-				OutputPath = IEngineAccess.bbe;
+				OutputPath = IEngineAccess.Empty;
 			}
 		}
 
@@ -760,7 +760,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetFolderName(string value)
 		{
-			customCommand = ((value != null) ? value : IEngineAccess.bbe);
+			customCommand = ((value != null) ? value : IEngineAccess.Empty);
 			// The custom command runs as the idle command only when idle is enabled and the text
 			// matches the idle keyword case-insensitively.
 			if (!idleSupported || !Converter2.EqualsIgnoreCase(value, StringTable.StringLookup.KX0HrYNeb(321918)))
@@ -783,7 +783,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetAccountName(string value)
 		{
-			mailbox = ((value != null) ? value : IEngineAccess.bbe);
+			mailbox = ((value != null) ? value : IEngineAccess.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -913,7 +913,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetMessageSender(string value)
 		{
-			messageFlags = ((value != null) ? value : IEngineAccess.bbe);
+			messageFlags = ((value != null) ? value : IEngineAccess.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -988,7 +988,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetSearchCriteria(string value)
 		{
-			messageSet = ((value != null) ? value : IEngineAccess.bbe);
+			messageSet = ((value != null) ? value : IEngineAccess.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1027,7 +1027,7 @@ namespace FileTransfer
 		{
 			// Setting the body text clears the stored charset, so GetBodyText then decodes with
 			// Codec.QN.
-			string text = (value != null) ? value : IEngineAccess.bbe;
+			string text = (value != null) ? value : IEngineAccess.Empty;
 			messageBody.SetBytes(Codec.EncodeToBytes(text));
 			bodyCharset = "";
 		}
@@ -1074,7 +1074,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetSearchToken(string value)
 		{
-			partId = ((value != null) ? value : IEngineAccess.bbe);
+			partId = ((value != null) ? value : IEngineAccess.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1087,7 +1087,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetFilterText(string value)
 		{
-			password = ((value != null) ? value : IEngineAccess.bbe);
+			password = ((value != null) ? value : IEngineAccess.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1168,7 +1168,7 @@ namespace FileTransfer
 					value += StringTable.StringLookup.KX0HrYNeb(19306);
 				}
 			}
-			userName = ((value != null) ? value : IEngineAccess.bbe);
+			userName = ((value != null) ? value : IEngineAccess.Empty);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1209,7 +1209,7 @@ namespace FileTransfer
 					// example, a line ending in "{120}" gives 120.
 					int start = CurrentLine.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(106078)) + 1;
 					int num = int.Parse(Converter2.SubstringRange(CurrentLine, start, CurrentLine.Length - 1));
-					buffer.Append(IEngineAccess.bbf);
+					buffer.Append(IEngineAccess.CrLf);
 					// The expected length is recorded on the inbound segment so transfer events
 					// can report progress against it.
 					Segments[1].U = num;
@@ -1222,10 +1222,10 @@ namespace FileTransfer
 					OnStatus(1);
 					// The initial payload is switched for the duration of the raw read and
 					// switched back after the loop ends.
-					SetInitialPayload(IEngineAccess.bbc);
+					SetInitialPayload(IEngineAccess.EmptyBytes);
 					// The raw read holds the shared lock so no other command can consume the
 					// receive buffer at the same time.
-					lock (bbs)
+					lock (engineLock)
 					{
 						for (int num2 = 0; num2 < num; )
 						{
@@ -1251,7 +1251,7 @@ namespace FileTransfer
 					}
 					OnFinished(1);
 					Protocol.SetMaxReadSize(0);
-					SetInitialPayload(IEngineAccess.bbi);
+					SetInitialPayload(IEngineAccess.CrLfBytes);
 				}
 				// The joined text, with literals inlined, replaces CurrentLine for the caller.
 				CurrentLine = buffer.ToText();
@@ -1838,7 +1838,7 @@ namespace FileTransfer
 				}
 				catch (ProtocolException)
 				{
-					result = IEngineAccess.bbc;
+					result = IEngineAccess.EmptyBytes;
 					return result;
 				}
 				result = transferCodec.GetOutputBytes();
@@ -1853,7 +1853,7 @@ namespace FileTransfer
 			bool flag = true;
 			try
 			{
-				string text = IEngineAccess.bbe;
+				string text = IEngineAccess.Empty;
 				if (autoDecode)
 				{
 					text = ((currentCommand != 21) ? partTransferEncoding : partEncoding);
@@ -1899,9 +1899,9 @@ namespace FileTransfer
 			{
 				byte[] array2 = new byte[array.Length + 2];
 				Utilities.CopyArray(array, 0, array2, 0, array.Length);
-				Utilities.CopyArray(IEngineAccess.bbi, 0, array2, array.Length, 2);
+				Utilities.CopyArray(IEngineAccess.CrLfBytes, 0, array2, array.Length, 2);
 				array = array2;
-				line += IEngineAccess.bbf;
+				line += IEngineAccess.CrLf;
 			}
 			// When flushing is on, bytes go to the output target. Otherwise they collect in
 			// messageBody for GetBodyText and GetBodyBytes.
@@ -1909,7 +1909,7 @@ namespace FileTransfer
 			{
 				try
 				{
-					WriteChunk(array, IEngineAccess.bbc);
+					WriteChunk(array, IEngineAccess.EmptyBytes);
 				}
 				catch (ProtocolException ex2)
 				{
@@ -2023,7 +2023,7 @@ namespace FileTransfer
 		private void SendContinuation(string line, bool expectTagged)
 		{
 			OnError(0, line);
-			SendCommand(line, IEngineAccess.bbf);
+			SendCommand(line, IEngineAccess.CrLf);
 			OnError(1, CurrentLine);
 			// When a tagged reply is expected, it must carry the current tag and the success
 			// marker, or an exception is thrown.
@@ -2060,13 +2060,13 @@ namespace FileTransfer
 			}
 			string text2 = buffer.ToText();
 			OnError(0, text2);
-			SendCommand(text2, IEngineAccess.bbf);
+			SendCommand(text2, IEngineAccess.CrLf);
 			if (literal != null)
 			{
 				OnError(1, CurrentLine);
 				OnError(0, literal);
 				SendString(literal);
-				WriteBytesAndFlush(IEngineAccess.bbi);
+				WriteBytesAndFlush(IEngineAccess.CrLfBytes);
 			}
 			while (true)
 			{
@@ -2234,7 +2234,7 @@ namespace FileTransfer
 				r();
 				return;
 			}
-			lock (bbs)
+			lock (engineLock)
 			{
 				// Only one command runs at a time. The one exception is the idle command 52, which
 				// may be interrupted.
@@ -2247,7 +2247,7 @@ namespace FileTransfer
 				// not run.
 				if (currentCommand == 52)
 				{
-					SendString(string.Concat(StringTable.StringLookup.KX0HrYNeb(322552), IEngineAccess.bbf));
+					SendString(string.Concat(StringTable.StringLookup.KX0HrYNeb(322552), IEngineAccess.CrLf));
 					OnError(0, StringTable.StringLookup.KX0HrYNeb(322552));
 					return;
 				}
@@ -2356,7 +2356,7 @@ namespace FileTransfer
 					// Counters are reset before the select so stale values never survive if the
 					// response lacks them.
 					recentCount = (messageCount = 0);
-					uidValidity = IEngineAccess.bbe;
+					uidValidity = IEngineAccess.Empty;
 					Execute(StringTable.StringLookup.KX0HrYNeb(322990), EncodeMailboxName(mailbox));
 					mailboxSelected = true;
 					break;
@@ -2412,8 +2412,8 @@ namespace FileTransfer
 					// with fetchItems.
 					if (searchOnly)
 					{
-						internalDate = (envelopeDate = (messageReplyTo = (messageSender = (messageFrom = (messageFlags = (messageId = (inReplyTo = (messageNumber = (partEncoding = (partContentType = (messageSubject = IEngineAccess.bbe)))))))))));
-						SetBodyText(IEngineAccess.bbe);
+						internalDate = (envelopeDate = (messageReplyTo = (messageSender = (messageFrom = (messageFlags = (messageId = (inReplyTo = (messageNumber = (partEncoding = (partContentType = (messageSubject = IEngineAccess.Empty)))))))))));
+						SetBodyText(IEngineAccess.Empty);
 						messageSize = 0L;
 						headers.Clear();
 						addresses.Clear();
@@ -2426,9 +2426,9 @@ namespace FileTransfer
 						while ((number = reader.ReadNext()).Length > 0)
 						{
 							messageNumber = number;
-							AddMessageInfo(messageNumber, IEngineAccess.bbe, IEngineAccess.bbe, IEngineAccess.bbe, IEngineAccess.bbe, 0L);
+							AddMessageInfo(messageNumber, IEngineAccess.Empty, IEngineAccess.Empty, IEngineAccess.Empty, IEngineAccess.Empty, 0L);
 						}
-						messageNumber = IEngineAccess.bbe;
+						messageNumber = IEngineAccess.Empty;
 					}
 					else
 					{
@@ -2452,7 +2452,7 @@ namespace FileTransfer
 					RequireSelected();
 					// The appended message is the folded header block plus a blank line, then the
 					// body. With no headers, only the body is sent.
-					string message = string.Concat((headers.GetCount() > 0) ? (BuildHeaderText(true) + IEngineAccess.bbf) : IEngineAccess.bbe, GetBodyText());
+					string message = string.Concat((headers.GetCount() > 0) ? (BuildHeaderText(true) + IEngineAccess.CrLf) : IEngineAccess.Empty, GetBodyText());
 					ExecuteCommand(StringTable.StringLookup.KX0HrYNeb(323128), EncodeMailboxName(mailbox), (messageFlags.Length > 0) ? WrapInParentheses(messageFlags) : null, message);
 					break;
 				}
@@ -2654,14 +2654,14 @@ namespace FileTransfer
 			{
 				// The command slot is always freed, even after an exception, so the next request
 				// is not rejected as busy.
-				lock (bbs)
+				lock (engineLock)
 				{
 					currentCommand = 0;
 					((ProxySocketClient)this).AttachCurrentThread();
 					commandPhase = 0;
-					if (bbp != null)
+					if (Pending != null)
 					{
-						if (bbp.wD() == 201)
+						if (Pending.wD() == 201)
 						{
 							try
 							{
@@ -2958,7 +2958,7 @@ namespace FileTransfer
 			}
 			else
 			{
-				result = IEngineAccess.bbe;
+				result = IEngineAccess.Empty;
 			}
 			return result;
 		}

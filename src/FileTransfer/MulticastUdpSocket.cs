@@ -28,7 +28,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal bool GetMulticastLoopback()
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 if (BaseSocket != null)
                 {
@@ -48,7 +48,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void SetMulticastLoopback(bool enabled)
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 // Cached value is set before the socket call, so it holds the requested setting
                 // even if applying it throws.
@@ -84,7 +84,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void SetGroup(string host)
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 localHost = host;
             }
@@ -92,7 +92,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal string GetGroup()
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 return localHost;
             }
@@ -100,7 +100,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void SetInterface(string address)
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 multicastInterface = address;
                 if (BaseSocket != null)
@@ -128,7 +128,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal string GetInterface()
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 if (BaseSocket != null)
                 {
@@ -148,7 +148,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void ChangeMembership(string group)
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 if (group == null || group.Length == 0)
                 {

@@ -142,7 +142,7 @@ namespace FileTransfer
         /// <summary>Replaces the feed with the one the RSS text holds.</summary>
         public void SetContent(string text)
         {
-            MarkupScanner scanner = new MarkupScanner(null, this.bbs);
+            MarkupScanner scanner = new MarkupScanner(null, this.engineLock);
             scanner.Parse(text ?? "", true);
             RouteNode root = Top(scanner);
             this.channel = new StringList();
@@ -226,7 +226,7 @@ namespace FileTransfer
         /// <summary>Reads an OPML file: OPMLHeader for each header value, OPMLOutline for each outline.</summary>
         public void StoreValue(string opmlFile)
         {
-            MarkupScanner scanner = new MarkupScanner(null, this.bbs);
+            MarkupScanner scanner = new MarkupScanner(null, this.engineLock);
             scanner.Parse(ReadText(opmlFile), true);
             RouteNode root = Top(scanner);
             RouteNode head = Find(root, "head");

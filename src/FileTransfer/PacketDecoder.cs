@@ -48,7 +48,7 @@ namespace FileTransfer
             DateTime now = DateTime.Now;
             string timestamp = now.ToString("MMM ", CultureInfo.InvariantCulture) + now.Day.ToString().PadLeft(2) + now.ToString(" HH:mm:ss", CultureInfo.InvariantCulture);
             string packet = "<" + (facility * 8 + severity) + ">" + timestamp + " " + NetworkHelpers.GetHostName() + " " + message;
-            lock (bbs)
+            lock (engineLock)
             {
                 if (!IsActive())
                 {

@@ -222,7 +222,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void GetOutputPath()
 		{
-			lock (this.bbs)
+			lock (this.engineLock)
 			{
 				// Reception is restarted only when the state check reports false. The receive
 				// buffer is cleared first, so no stale bytes mix with new replies.
@@ -238,7 +238,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void GetAttempts()
 		{
-			lock (this.bbs)
+			lock (this.engineLock)
 			{
 				this.SetAutoReceive(true);
 				// This waits under the lock until the state check reports false.
@@ -262,27 +262,27 @@ namespace FileTransfer
 		{
 			if (url == null || url.Length == 0)
 			{
-				return IEngineAccess.bbe;
+				return IEngineAccess.Empty;
 			}
 			int length;
 			string text;
 			if (!url.EndsWith("/"))
 			{
-				text = url + IEngineAccess.bbe;
+				text = url + IEngineAccess.Empty;
 			}
 			else
 			{
 				text = url + "/";
 			}
 			url = text;
-			length = url.IndexOf(IEngineAccess.bbe);
+			length = url.IndexOf(IEngineAccess.Empty);
 			return Converter2.SubstringRange(url, 0, length + 2);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal byte[] ComputeSignature(byte[] data, string user, string key)
 		{
-			AldeRexnsferStream stream = new AldeRexnsferStream(null, this.bbs);
+			AldeRexnsferStream stream = new AldeRexnsferStream(null, this.engineLock);
 			stream.mode = 1;
 			stream.SetEmitLineBreaks(false);
 			stream.SetInputBytes(data);
@@ -291,7 +291,7 @@ namespace FileTransfer
 			// The key is signed over the encoded output of the stream, not over the raw data
 			// bytes.
 			byte[] array = signer.ComputeSignature(stream.GetOutputBytes());
-			string text = IEngineAccess.bbe;
+			string text = IEngineAccess.Empty;
 			for (int i = 0; i < array.Length; i++)
 			{
 				string text2 = Converter2.FormatInt(array[i] & 0xFF).ToLower();
@@ -625,7 +625,7 @@ namespace FileTransfer
 			{
 				if (!this.ResetState())
 				{
-					throw this.bbp ?? new ProtocolException(32000, "Unidentified error");
+					throw this.Pending ?? new ProtocolException(32000, "Unidentified error");
 				}
 				((TraceRecorder)this).WaitRemaining();
 			}
@@ -634,7 +634,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual void GetPayload()
 		{
-			lock (this.bbs)
+			lock (this.engineLock)
 			{
 				((IEngineAccess)this).oU();
 				this.CurrentLine = null;
@@ -693,7 +693,7 @@ namespace FileTransfer
 		public override void OnRawData(int count, byte[] data)
 		{
 			// The byte count stops advancing once an error is stored.
-			if (this.bbp == null)
+			if (this.Pending == null)
 			{
 				this.ReceivedBytes += count;
 				this.OnDataBlock(0, this.ReceivedBytes, data);

@@ -69,7 +69,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string AccessExtensionFlag(OptionSpec option, uint flag)
 		{
-			string err = IEngineAccess.bbe;
+			string err = IEngineAccess.Empty;
 			if (option.IsFlag())
 			{
 				err += ((dialExtensionOptions & flag) == flag);
@@ -96,36 +96,36 @@ namespace FileTransfer
 			{
 				if (option.IsFlag())
 				{
-					return IEngineAccess.bbe + ((useDialDialog) ? StringTable.StringLookup.KX0HrYNeb(56540) : StringTable.StringLookup.KX0HrYNeb(106290));
+					return IEngineAccess.Empty + ((useDialDialog) ? StringTable.StringLookup.KX0HrYNeb(56540) : StringTable.StringLookup.KX0HrYNeb(106290));
 				}
 				else
 				{
 					useDialDialog = option.IsTruthy();
-					return IEngineAccess.bbe;
+					return IEngineAccess.Empty;
 				}
 			}
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374534)))
 			{
 				if (option.IsFlag())
 				{
-					return IEngineAccess.bbe + this.GetVpnType();
+					return IEngineAccess.Empty + this.GetVpnType();
 				}
 				else
 				{
 					this.SetVpnType(option.ValueAsInt());
-					return IEngineAccess.bbe;
+					return IEngineAccess.Empty;
 				}
 			}
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374552)))
 			{
 				if (option.IsFlag())
 				{
-					return IEngineAccess.bbe + overwriteEntry;
+					return IEngineAccess.Empty + overwriteEntry;
 				}
 				else
 				{
 					overwriteEntry = option.IsTruthy();
-					return IEngineAccess.bbe;
+					return IEngineAccess.Empty;
 				}
 			}
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374592)))
@@ -139,7 +139,7 @@ namespace FileTransfer
 				{
 					// Bit 1 of the entry options is read or written directly. SaveEntry later
 					// rebuilds dwfOptions, so this value does not survive a save.
-					return IEngineAccess.bbe + ((entry.dwfOptions & 1) != 0);
+					return IEngineAccess.Empty + ((entry.dwfOptions & 1) != 0);
 				}
 				else
 				{
@@ -151,7 +151,7 @@ namespace FileTransfer
 					{
 						entry.dwfOptions &= ~1;
 					}
-					return IEngineAccess.bbe;
+					return IEngineAccess.Empty;
 				}
 			}
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374640)))
@@ -163,12 +163,12 @@ namespace FileTransfer
 
 				if (option.IsFlag())
 				{
-					return IEngineAccess.bbe + entry.dwCountryCode;
+					return IEngineAccess.Empty + entry.dwCountryCode;
 				}
 				else
 				{
 					entry.dwCountryCode = option.ValueAsInt();
-					return IEngineAccess.bbe;
+					return IEngineAccess.Empty;
 				}
 			}
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374666)))
@@ -185,31 +185,31 @@ namespace FileTransfer
 				else
 				{
 					entry.dwAreaCode = option.GetValue();
-					return IEngineAccess.bbe;
+					return IEngineAccess.Empty;
 				}
 			}
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374686)))
 			{
 				if (option.IsFlag())
 				{
-					return IEngineAccess.bbe + overrideDialParams;
+					return IEngineAccess.Empty + overrideDialParams;
 				}
 				else
 				{
 					overrideDialParams = option.IsTruthy();
-					return IEngineAccess.bbe;
+					return IEngineAccess.Empty;
 				}
 			}
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374730)))
 			{
 				if (option.IsFlag())
 				{
-					return IEngineAccess.bbe + useRemoteDefaultGateway;
+					return IEngineAccess.Empty + useRemoteDefaultGateway;
 				}
 				else
 				{
 					useRemoteDefaultGateway = option.IsTruthy();
-					return IEngineAccess.bbe;
+					return IEngineAccess.Empty;
 				}
 			}
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374780)))
@@ -247,7 +247,7 @@ namespace FileTransfer
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(58652)))
 			{
 				ResetProperties();
-				return IEngineAccess.bbe;
+				return IEngineAccess.Empty;
 			}
 			return base.ProcessCommand(option);
 		}
@@ -545,7 +545,7 @@ namespace FileTransfer
         		throw new ProtocolException(143, "Busy performing another method");
 			}
 
-			bbp = null;
+			Pending = null;
 			try
 			{
 				ResetState();
@@ -934,9 +934,9 @@ namespace FileTransfer
 					err = Ras.RasSetEntryDialParams(PhoneBook(), (IntPtr)(StructBase)rasDialParams, false);
 					// A failure here is recorded only if nothing earlier has been recorded. The
 					// finally block would otherwise create the same exception.
-					if (err != 0 && bbp == null)
+					if (err != 0 && Pending == null)
 					{
-						bbp = new ProtocolException(err, GetErrorMessage(err));
+						Pending = new ProtocolException(err, GetErrorMessage(err));
 					}
 	
 					break;
@@ -972,9 +972,9 @@ namespace FileTransfer
 				// earlier error was already recorded.
 				currentAction = 0;
 
-				if (err != 0 && bbp == null)
+				if (err != 0 && Pending == null)
 				{
-					bbp = new ProtocolException(err, GetErrorMessage(err));
+					Pending = new ProtocolException(err, GetErrorMessage(err));
 				}
 
 				PopThread();
@@ -1081,7 +1081,7 @@ namespace FileTransfer
 		{
 			// The callback runs on a RAS thread, so it takes the same lock as the rest of the
 			// component while it changes dial state.
-			lock(bbs)
+			lock(engineLock)
 			{
 				// Only notifications carrying this message value are handled; all others are
 				// ignored.
@@ -1795,35 +1795,35 @@ namespace FileTransfer
 		{
 			// All events are suppressed once an error is pending for the current action, and also
 			// when no event sink was supplied.
-			if (eventSink != null && bbp == null)
+			if (eventSink != null && Pending == null)
 				eventSink.FireConnectedEntry(handle, name, deviceName, deviceType, status);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RaiseDevice(string deviceName, string deviceType)
 		{
-			if (eventSink != null && bbp == null)
+			if (eventSink != null && Pending == null)
 				eventSink.FireDevice(deviceName, deviceType);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void FireError(int code, string description)
 		{
-			if (eventSink != null && bbp == null)
+			if (eventSink != null && Pending == null)
 				eventSink.FireError(code, description);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RaisePhonebookEntry(string name)
 		{
-			if (eventSink != null && bbp == null)
+			if (eventSink != null && Pending == null)
 				eventSink.FirePhonebookEntry(name);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RaiseStatus(int state, int code, string description, string stateDescription)
 		{
-			if (eventSink != null && bbp == null)
+			if (eventSink != null && Pending == null)
 				eventSink.FireStatus(state, code, description, stateDescription);
 		}
 		#endregion

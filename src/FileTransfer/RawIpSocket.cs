@@ -14,7 +14,7 @@ namespace FileTransfer
         {
             // Between packets the buffer is reset to this shared value so the last packet is not
             // held.
-            packetBuffer = IEngineAccess.bbc;
+            packetBuffer = IEngineAccess.EmptyBytes;
             receiveMode = 1;
             host = null;
             // A sink of any other type leaves host null, and then packets and addresses are
@@ -38,10 +38,10 @@ namespace FileTransfer
             // applied.
             if (option.IsFlag())
             {
-                return IEngineAccess.bbe + this.GetTimeToLive2();
+                return IEngineAccess.Empty + this.GetTimeToLive2();
             }
             this.SetTimeToLive2(option.ValueAsInt());
-            return IEngineAccess.bbe;
+            return IEngineAccess.Empty;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal byte[] GetReceiveBuffer()
@@ -51,7 +51,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal int GetTimeToLive2()
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 return receiveMode;
             }
@@ -59,7 +59,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void SetTimeToLive2(int mode)
         {
-            lock (bbs)
+            lock (engineLock)
             {
                 try
                 {
@@ -68,7 +68,7 @@ namespace FileTransfer
                         // Mode is sent as a 4-byte integer in machine byte order, e.g. 1 becomes
                         // 01 00 00 00 on little-endian hosts.
                         byte[] optionIn = System.BitConverter.GetBytes(mode);
-                        BaseSocket.IOControl(-1744830463, optionIn, IEngineAccess.bbc);
+                        BaseSocket.IOControl(-1744830463, optionIn, IEngineAccess.EmptyBytes);
                     }
                     receiveMode = mode;
                 }
@@ -126,7 +126,7 @@ namespace FileTransfer
             // The buffer points at the received packet only while it is parsed, then is reset.
             packetBuffer = data;
             ParsePacket();
-            packetBuffer = IEngineAccess.bbc;
+            packetBuffer = IEngineAccess.EmptyBytes;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string ReadAddress(int offset)
@@ -143,7 +143,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void FireIpAddress(string address)
         {
-            if (host != null && bbp != null)
+            if (host != null && Pending != null)
             {
                 host.FireIPAddress(address);
             }
@@ -151,7 +151,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ParsePacket()
         {
-            if (host == null || bbp == null)
+            if (host == null || Pending == null)
             {
                 return;
             }

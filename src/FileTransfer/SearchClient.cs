@@ -126,14 +126,14 @@ namespace FileTransfer
 			this.searchType = 2;
 			this.minScore = 0;
 			this.maxScore = 0;
-			this.receiveBuffer = new TlvBuilder(IEngineAccess.bbc);
-			this.sortKeys = IEngineAccess.bbe;
+			this.receiveBuffer = new TlvBuilder(IEngineAccess.EmptyBytes);
+			this.sortKeys = IEngineAccess.Empty;
 			this.sortControl = new TlvBuilder();
 			this.pageRequestSize = 0;
-			this.pageCookie = IEngineAccess.bbc;
+			this.pageCookie = IEngineAccess.EmptyBytes;
 			this.pagingControl = new TlvBuilder();
-			this.uploadName = IEngineAccess.bbc;
-			this.uploadData = IEngineAccess.bbc;
+			this.uploadName = IEngineAccess.EmptyBytes;
+			this.uploadData = IEngineAccess.EmptyBytes;
 			this.filterBySequence = false;
 			this.responseControlNames = new ExtendedArrayList();
 			this.responseControlValues = new ExtendedArrayList();
@@ -177,7 +177,7 @@ namespace FileTransfer
 					return Converter2.DecodeDefault(((Envelope)this.results.GetAt(index)).GetData());
 				}
 			}
-			return IEngineAccess.bbe;
+			return IEngineAccess.Empty;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -241,7 +241,7 @@ namespace FileTransfer
 			}
 			finally
 			{
-				this.newParent = IEngineAccess.bbe;
+				this.newParent = IEngineAccess.Empty;
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace FileTransfer
 			// delimiter pair unless it already starts and ends with them.
 			if (value == null)
 			{
-				this.filter = IEngineAccess.bbe;
+				this.filter = IEngineAccess.Empty;
 			}
 			else if (value.StartsWith(StringTable.StringLookup.KX0HrYNeb(19336)) && value.EndsWith(StringTable.StringLookup.KX0HrYNeb(19380)))
 			{
@@ -300,11 +300,11 @@ namespace FileTransfer
 				if (!option.IsFlag())
 				{
 					this.filterBySequence = option.IsTruthy();
-					result = IEngineAccess.bbe;
+					result = IEngineAccess.Empty;
 				}
 				else
 				{
-					result = IEngineAccess.bbe + this.filterBySequence;
+					result = IEngineAccess.Empty + this.filterBySequence;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(324922)))
@@ -312,7 +312,7 @@ namespace FileTransfer
 				if (!option.IsFlag())
 				{
 					this.EncodeParameters(option.GetRawValue(), this.requestControlNames, this.requestControlValues);
-					result = IEngineAccess.bbe;
+					result = IEngineAccess.Empty;
 				}
 				else
 				{
@@ -324,7 +324,7 @@ namespace FileTransfer
 				if (!option.IsFlag())
 				{
 					this.EncodeParameters(option.GetRawValue(), this.responseControlNames, this.responseControlValues);
-					result = IEngineAccess.bbe;
+					result = IEngineAccess.Empty;
 				}
 				else
 				{
@@ -336,11 +336,11 @@ namespace FileTransfer
 				if (!option.IsFlag())
 				{
 					this.maxEntries = option.ValueAsInt();
-					result = IEngineAccess.bbe;
+					result = IEngineAccess.Empty;
 				}
 				else
 				{
-					result = IEngineAccess.bbe + this.maxEntries;
+					result = IEngineAccess.Empty + this.maxEntries;
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(325022)) || option.MatchesName(StringTable.StringLookup.KX0HrYNeb(305854)))
@@ -348,11 +348,11 @@ namespace FileTransfer
 				if (!option.IsFlag())
 				{
 					this.SetMode(option.ValueAsInt());
-					result = IEngineAccess.bbe;
+					result = IEngineAccess.Empty;
 				}
 				else
 				{
-					result = IEngineAccess.bbe + this.IsTracking();
+					result = IEngineAccess.Empty + this.IsTracking();
 				}
 			}
 			else
@@ -368,7 +368,7 @@ namespace FileTransfer
 			this.SetAutoReceive(value);
 			if (this.CaptureStartTicks())
 			{
-				this.NotifyDataIn(IEngineAccess.bbc, false);
+				this.NotifyDataIn(IEngineAccess.EmptyBytes, false);
 			}
 		}
 
@@ -397,7 +397,7 @@ namespace FileTransfer
 		}
 
 		/// <summary>
-		/// Runs one operation under the lock on bbs. While another operation is active, a second
+		/// Runs one operation under the lock on engineLock. While another operation is active, a second
 		/// call throws error 334 instead of queueing. Operation 0 only reports a failure and never
 		/// takes the lock.
 		/// </summary>
@@ -409,7 +409,7 @@ namespace FileTransfer
 				this.ReportFailure();
 				return;
 			}
-			object syncRoot = bbs;
+			object syncRoot = engineLock;
 			Monitor.Enter(syncRoot);
 			try
 			{
@@ -441,7 +441,7 @@ namespace FileTransfer
 			this.serverMessage = "";
 			this.errorMessage = "";
 			this.resultCode = 0;
-			this.pageCookie = IEngineAccess.bbc;
+			this.pageCookie = IEngineAccess.EmptyBytes;
 			try
 			{
 				switch (operation)
@@ -499,19 +499,19 @@ namespace FileTransfer
 			finally
 			{
 				// Cleanup runs under the lock whatever the outcome. currentOperation is reset in
-				// an inner finally so that a failure while reporting bbp cannot leave the client
+				// an inner finally so that a failure while reporting Pending cannot leave the client
 				// stuck in a busy state.
-				syncRoot = bbs;
+				syncRoot = engineLock;
 				Monitor.Enter(syncRoot);
 				try
 				{
 					try
 					{
-						if (bbp != null)
+						if (Pending != null)
 						{
 							// After error 201 the protocol is restarted quietly. Errors from that
 							// restart are dropped so that the original error is the one reported.
-							if (bbp.GetErrorCode() == 201)
+							if (Pending.GetErrorCode() == 201)
 							{
 								try
 								{
@@ -556,7 +556,7 @@ namespace FileTransfer
 			}
 			else
 			{
-				token = IEngineAccess.bbc;
+				token = IEngineAccess.EmptyBytes;
 			}
 			string challenge = Converter2.DecodeToText(token);
 			string serviceName = StringTable.StringLookup.KX0HrYNeb(325052) + this.GetQuery();
@@ -960,7 +960,7 @@ namespace FileTransfer
 					throw;
 				}
 				TlvBuilder valueList = item.T(1);
-				byte[] firstValue = IEngineAccess.bbc;
+				byte[] firstValue = IEngineAccess.EmptyBytes;
 				try
 				{
 					firstValue = valueList.x(0);
@@ -999,7 +999,7 @@ namespace FileTransfer
 						}
 						if (!limitReached)
 						{
-							this.results.Add(new Envelope(IEngineAccess.bbe, valueList.x(position++), 0));
+							this.results.Add(new Envelope(IEngineAccess.Empty, valueList.x(position++), 0));
 						}
 						else
 						{
@@ -1061,7 +1061,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetQuery(string value)
 		{
-			this.query = (value != null) ? value : IEngineAccess.bbe;
+			this.query = (value != null) ? value : IEngineAccess.Empty;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1097,7 +1097,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetLanguage(string value)
 		{
-			this.language = (value != null) ? value : IEngineAccess.bbe;
+			this.language = (value != null) ? value : IEngineAccess.Empty;
 		}
 
 		/// <summary>
@@ -1225,14 +1225,14 @@ namespace FileTransfer
 		public void EncodeParameters(string text, ExtendedArrayList names, ExtendedArrayList values)
 		{
 			TokenReader reader = new TokenReader(text);
-			AldeRexnsferStream codec = new AldeRexnsferStream(null, bbs);
+			AldeRexnsferStream codec = new AldeRexnsferStream(null, engineLock);
 			codec.SetMode(8);
 			names.ResizeTo(0);
 			values.ResizeTo(0);
 			while (reader.HasNext())
 			{
 				string name = reader.NextToken();
-				byte[] value = IEngineAccess.bbc;
+				byte[] value = IEngineAccess.EmptyBytes;
 				if (reader.HasNext())
 				{
 					codec.SetInputBytes(Converter2.EncodePlatform(reader.NextToken()));
@@ -1248,7 +1248,7 @@ namespace FileTransfer
 		public string EncodeHeaderPairs(ExtendedArrayList names, ExtendedArrayList values)
 		{
 			TextBuffer buffer = new TextBuffer();
-			AldeRexnsferStream codec = new AldeRexnsferStream(null, bbs);
+			AldeRexnsferStream codec = new AldeRexnsferStream(null, engineLock);
 			codec.SetMode(8);
 			for (int index = 0; index < names.GetCount(); index++)
 			{
@@ -1360,7 +1360,7 @@ namespace FileTransfer
 		public void SetReferenceCountAndReset(int value)
 		{
 			this.pageRequestSize = value;
-			this.pageCookie = IEngineAccess.bbc;
+			this.pageCookie = IEngineAccess.EmptyBytes;
 			this.BuildTrailer();
 		}
 
@@ -1516,7 +1516,7 @@ namespace FileTransfer
 						{
 						}
 					}
-					data = (value == null) ? IEngineAccess.bbc : control.x(position);
+					data = (value == null) ? IEngineAccess.EmptyBytes : control.x(position);
 				}
 				catch (ProtocolException)
 				{
@@ -1694,7 +1694,7 @@ namespace FileTransfer
 						}
 						catch (ProtocolException)
 						{
-							this.uploadName = IEngineAccess.bbc;
+							this.uploadName = IEngineAccess.EmptyBytes;
 						}
 						try
 						{
@@ -1702,7 +1702,7 @@ namespace FileTransfer
 						}
 						catch (ProtocolException)
 						{
-							this.uploadData = IEngineAccess.bbc;
+							this.uploadData = IEngineAccess.EmptyBytes;
 						}
 						this.OnExtendedResponse(messageId, this.serverMessage, this.resultCode, this.errorMessage, Codec.DecodeToString(this.uploadName), this.uploadData);
 						if (this.Link != null)
@@ -1716,7 +1716,7 @@ namespace FileTransfer
 						this.resultCode = 336;
 						this.errorMessage = StringTable.StringLookup.KX0HrYNeb(326672) + response.g() + StringTable.StringLookup.KX0HrYNeb(2440);
 						this.x(new ProtocolException(336, StringTable.StringLookup.KX0HrYNeb(326722) + this.errorMessage));
-						this.oJ(bbp);
+						this.oJ(Pending);
 						break;
 					}
 					switch (tag)
@@ -1736,7 +1736,7 @@ namespace FileTransfer
 						}
 						break;
 					case 101:
-						this.pageCookie = IEngineAccess.bbc;
+						this.pageCookie = IEngineAccess.EmptyBytes;
 						try
 						{
 							this.ParseSessionResponse(message.T(2));

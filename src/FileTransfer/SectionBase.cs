@@ -16,20 +16,20 @@ namespace FileTransfer
 
 		public SectionBase()
 		{
-			this.name = IEngineAccess.bbe;
-			this.source = IEngineAccess.bbe;
-			this.label = IEngineAccess.bbe;
-			this.description = IEngineAccess.bbe;
+			this.name = IEngineAccess.Empty;
+			this.source = IEngineAccess.Empty;
+			this.label = IEngineAccess.Empty;
+			this.description = IEngineAccess.Empty;
 		}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
 		public SectionBase(string name, MarkupScanner scanner)
 		{
-			this.name = IEngineAccess.bbe;
-			this.source = IEngineAccess.bbe;
-			this.label = IEngineAccess.bbe;
-			this.description = IEngineAccess.bbe;
+			this.name = IEngineAccess.Empty;
+			this.source = IEngineAccess.Empty;
+			this.label = IEngineAccess.Empty;
+			this.description = IEngineAccess.Empty;
 			// The defaults set above are overwritten here, so name is the caller's value and the
 			// other three remain defaults only when their lookups find nothing.
 			this.name = name;

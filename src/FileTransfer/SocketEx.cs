@@ -39,13 +39,13 @@ namespace FileTransfer
 			syncRoot=null;
 			pendingKind=0;
 			code=0;
-			entryName=IEngineAccess.bbe;
-			entryLine=IEngineAccess.bbe;
+			entryName=IEngineAccess.Empty;
+			entryLine=IEngineAccess.Empty;
 			entryIsDirectory=false;
 			entrySize=0;
 			blockOffset=0;
-			blockData=IEngineAccess.bbc;
-			entryTime=IEngineAccess.bbe;
+			blockData=IEngineAccess.EmptyBytes;
+			entryTime=IEngineAccess.Empty;
 			owner = U;
 			syncRoot = o;
 		}
@@ -139,7 +139,7 @@ namespace FileTransfer
 			this.isListening = false;
 			this.allowDefaultHost = false;
 			this.allowFallback = false;
-			portRange = IEngineAccess.bbe;
+			portRange = IEngineAccess.Empty;
 			currentPort = - 1;
 		}
 		
@@ -152,24 +152,24 @@ namespace FileTransfer
 			{
 				if (U.IsFlag())
 				{
-					return IEngineAccess.bbe + this.CloseQuietly();
+					return IEngineAccess.Empty + this.CloseQuietly();
 				}
 				this.SetNagle(U.IsTruthy());
 			}
 			else if (U.MatchesName("263") && U.IsFlag())
 			{
-				return (listenSocket == null || listenSocket.Handle == System.IntPtr.Zero) ? IEngineAccess.bbe : listenSocket.Handle.ToString();
+				return (listenSocket == null || listenSocket.Handle == System.IntPtr.Zero) ? IEngineAccess.Empty : listenSocket.Handle.ToString();
 			}
 			else
 			{
 				return base.ProcessCommand(U);
 			}
-			return IEngineAccess.bbe;
+			return IEngineAccess.Empty;
 		}
 		public override void  SetTimeout(System.Int32 U)
 		{
 			bool lockWasTaken = false;
-			System.Object lockObject = bbs;
+			System.Object lockObject = engineLock;
 			try
 			{
 				System.Threading.Monitor.Enter(lockObject, ref lockWasTaken);
@@ -192,7 +192,7 @@ namespace FileTransfer
 		public override System.Int32 GetTimeout()
 		{
 			bool lockWasTaken = false;
-			System.Object lockObject = bbs;
+			System.Object lockObject = engineLock;
 			try
 			{
 				System.Threading.Monitor.Enter(lockObject, ref lockWasTaken);
@@ -217,7 +217,7 @@ namespace FileTransfer
 		public override void  SetRemoteHost(System.String U)
 		{
 			bool lockWasTaken = false;
-			System.Object lockObject = bbs;
+			System.Object lockObject = engineLock;
 			try
 			{
 				System.Threading.Monitor.Enter(lockObject, ref lockWasTaken);
@@ -242,7 +242,7 @@ namespace FileTransfer
 		public override System.String GetRemoteHost()
 		{
 			bool lockWasTaken = false;
-			System.Object lockObject = bbs;
+			System.Object lockObject = engineLock;
 			try
 			{
 				System.Threading.Monitor.Enter(lockObject, ref lockWasTaken);
@@ -303,7 +303,7 @@ namespace FileTransfer
 		public  void  SetPortRange(System.String U)
 		{
 			currentPort = - 1;
-			portRange = (U != null)?U:IEngineAccess.bbe;
+			portRange = (U != null)?U:IEngineAccess.Empty;
 		}
 		
 		public  bool WaitBriefly()
@@ -559,7 +559,7 @@ namespace FileTransfer
 		protected internal virtual void  CloseSocket(bool U)
 		{
 			bool lockWasTaken = false;
-			System.Object lockObject = bbs;
+			System.Object lockObject = engineLock;
 			try
 			{
 				System.Threading.Monitor.Enter(lockObject, ref lockWasTaken);
@@ -594,7 +594,7 @@ namespace FileTransfer
 				
 				// Wakes the listener thread if it is waiting for CanAccept, so it sees isListening
 				// is false and leaves.
-				NetworkHelpers.PulseAll(bbs);
+				NetworkHelpers.PulseAll(engineLock);
 
 
 				// With U true this waits until the listener thread clears listenerThread on exit.
@@ -630,13 +630,13 @@ namespace FileTransfer
 			// blocked Accept throw.
 			while (this.isListening)
 			{
-				lock (bbs)
+				lock (engineLock)
 				{
 					// Waits under the lock until the subclass can take a client, so Accept is not
 					// called while it cannot.
 					while (!this.CanAccept() && this.isListening)
 					{
-						NetworkHelpers.WaitMonitor(bbs, 0);
+						NetworkHelpers.WaitMonitor(engineLock, 0);
 					}
 					
 					
@@ -654,7 +654,7 @@ namespace FileTransfer
 					
 					t = listenSocket.Accept();
 					
-					lock (bbs)
+					lock (engineLock)
 					{
 						try
 						{
@@ -718,10 +718,10 @@ namespace FileTransfer
 			
 			// Clears the socket and wakes waiters before listenerThread is cleared, which the
 			// close wait depends on.
-			lock (bbs)
+			lock (engineLock)
 			{
 				listenSocket = null;
-				NetworkHelpers.PulseAll(bbs);
+				NetworkHelpers.PulseAll(engineLock);
 			}
 			
 			this.listenerThread = null;

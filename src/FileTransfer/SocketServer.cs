@@ -73,7 +73,7 @@ namespace FileTransfer
                 return false;
             }
             string id = (++lastId).ToString();
-            ClientChannel channel = new ClientChannel(this, socket, id, bbs);
+            ClientChannel channel = new ClientChannel(this, socket, id, engineLock);
             channel.SetInitialPayload(defaultEol);
             channel.SetBufferSize(defaultMaxLineLength);
             channel.SetConnecting(defaultSingleLineMode);

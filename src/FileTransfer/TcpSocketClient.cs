@@ -65,7 +65,7 @@ namespace FileTransfer
 
         public string RemoteHost()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (ActiveSocket != null && ActiveSocket.RemoteEndPoint != null) {
                     try {
                         return ((IPEndPoint)ActiveSocket.RemoteEndPoint).Address.ToString();
@@ -80,7 +80,7 @@ namespace FileTransfer
 
         public void RemoteHost (string name)
         {
-            lock (bbs) {
+            lock (engineLock) {
                 // Peer and local settings can be changed only while no socket exists.
                 if (ActiveSocket != null) throw new ProtocolException (101, "_");
                 mHostname = (name == null) ? "" : name;
@@ -95,7 +95,7 @@ namespace FileTransfer
                     try {
                         Owner.ResetState ();
                         ThreadPool.QueueUserWorkItem(DNSLookupHostCB, DNSLookupHost);
-                        while ((HostAddr == null) && (Owner.bbp == null)) Owner.WaitRemaining ();
+                        while ((HostAddr == null) && (Owner.Pending == null)) Owner.WaitRemaining ();
                     }
                     finally {
                         DNSLookupHost = null;
@@ -106,7 +106,7 @@ namespace FileTransfer
 
         public int RemotePort()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (ActiveSocket != null && ActiveSocket.RemoteEndPoint != null) {
                     try {
                         return ((IPEndPoint)ActiveSocket.RemoteEndPoint).Port;
@@ -125,7 +125,7 @@ namespace FileTransfer
          */
         public void RemotePort (int p)
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (ActiveSocket != null) throw new ProtocolException (100, "_");
                 mPort = p;
             }
@@ -137,7 +137,7 @@ namespace FileTransfer
          */
         public string LocalHost()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (ActiveSocket != null && ActiveSocket.LocalEndPoint != null) {
                     try {
                         return ((IPEndPoint)ActiveSocket.LocalEndPoint).Address.ToString();
@@ -176,7 +176,7 @@ namespace FileTransfer
          */
         public void LocalHost (string n)
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (ActiveSocket != null) throw new ProtocolException (1119, "_");
                 if (n == null) n = "";
                 mBindName = n;
@@ -186,7 +186,7 @@ namespace FileTransfer
                     try {
                         Owner.ResetState ();
                         ThreadPool.QueueUserWorkItem(DNSLookupBindCB, DNSLookupBind);
-                        while ((BindAddr == null) && (Owner.bbp == null)) Owner.WaitRemaining ();
+                        while ((BindAddr == null) && (Owner.Pending == null)) Owner.WaitRemaining ();
                     }
                     finally {
                         DNSLookupBind = null;
@@ -201,7 +201,7 @@ namespace FileTransfer
          */
         public int LocalPort ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (ActiveSocket != null && ActiveSocket.LocalEndPoint != null) {
                     try {
                         return ((IPEndPoint)ActiveSocket.LocalEndPoint).Port;
@@ -220,7 +220,7 @@ namespace FileTransfer
          */
         public void LocalPort (int p)
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (ActiveSocket != null) throw new ProtocolException (106, "_");
                 mBindPort = p;
             }
@@ -232,7 +232,7 @@ namespace FileTransfer
          */
         public void ReceiveBufferSize (int n)
         {
-            lock (bbs) {
+            lock (engineLock) {
                 // Applies to a connected socket only above 2048; the value is stored either way
                 // and used by SetupSock on the next connect.
                 if ((ActiveSocket != null) && ActiveSocket.Connected && (n > 2048)) {
@@ -245,7 +245,7 @@ namespace FileTransfer
         }
         public int ReceiveBufferSize ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 return mRecvBuf;
             }
         }
@@ -255,7 +255,7 @@ namespace FileTransfer
          * @param n = new buffer size (0: system default); applied to a connected socket if above 2048
          */
         public void SendBufferSize (int n) {
-            lock (bbs) {
+            lock (engineLock) {
                 if ((ActiveSocket != null) && ActiveSocket.Connected && (n > 2048)) {
                     try {
                         ActiveSocket.SetSocketOption (SocketOptionLevel.Socket, SocketOptionName.SendBuffer, n);
@@ -266,7 +266,7 @@ namespace FileTransfer
         }
         public int SendBufferSize ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 return mSendBuf;
             }
         }
@@ -278,7 +278,7 @@ namespace FileTransfer
         public void ExclusiveAddress (bool b) {
             string s;
 
-            lock (bbs) {
+            lock (engineLock) {
                 if (this.IsReadPending ()) try {
                         ActiveSocket.SetSocketOption (SocketOptionLevel.Socket, SocketOptionName.OutOfBandInline, b ? 1 : 0);
                     } catch (Exception e) {
@@ -294,7 +294,7 @@ namespace FileTransfer
          */
         public bool OutOfBandInline ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (this.IsReadPending ()) {
                     return ((int)ActiveSocket.GetSocketOption (SocketOptionLevel.Socket, SocketOptionName.OutOfBandInline) != 0);
                 }
@@ -308,7 +308,7 @@ namespace FileTransfer
          *            false: linger with zero time (send RST on close())
          */
         public void LingerEnabled (bool b) {
-            lock (bbs) {
+            lock (engineLock) {
                 if ((ActiveSocket != null) && ActiveSocket.Connected) {
                     try {
                         LingerOption opt = null;
@@ -330,7 +330,7 @@ namespace FileTransfer
         }
         public bool Linger ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 return mLingerOn;
             }
         }
@@ -347,7 +347,7 @@ namespace FileTransfer
         }
         public int LingerTime ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 return mLinger;
             }
         }
@@ -357,7 +357,7 @@ namespace FileTransfer
          * @param b = true: keep-alive on; false: keep-alive off
          */
         public void KeepAlive (bool b) {
-            lock (bbs) {
+            lock (engineLock) {
                 if ((ActiveSocket != null) && ActiveSocket.Connected) {
                     try {
                         // Custom times need the IOControl; plain on or off uses the socket option.
@@ -380,7 +380,7 @@ namespace FileTransfer
         }
         public bool KeepAlive ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 return mKeepAlive;
             }
         }
@@ -391,7 +391,7 @@ namespace FileTransfer
          */
         public void KeepAliveTime (int n)
         {
-            lock (bbs) {
+            lock (engineLock) {
                 mKeepAliveTimeout = n;
                 // Setting a time turns keep-alive on; a time of 0 or less leaves it as it was
                 // unless the other value is set.
@@ -400,7 +400,7 @@ namespace FileTransfer
         }
         public int KeepAliveTime ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 return mKeepAliveTimeout;
             }
         }
@@ -411,14 +411,14 @@ namespace FileTransfer
          */
         public void KeepAliveInterval (int n)
         {
-            lock (bbs) {
+            lock (engineLock) {
                 mKeepAliveInterv = n;
                 this.KeepAlive ((mKeepAliveTimeout > 0) || (mKeepAliveInterv > 0) || mKeepAlive);
             }
         }
         public int KeepAliveInterval ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 return mKeepAliveInterv;
             }
         }
@@ -428,7 +428,7 @@ namespace FileTransfer
          * @param b = true: enable debug mode; false: disable debug mode
          */
         public void Debug (bool b) {
-            lock (bbs) {
+            lock (engineLock) {
                 if ((ActiveSocket != null) && ActiveSocket.Connected) {
                     try {
                         ActiveSocket.SetSocketOption (SocketOptionLevel.Tcp, SocketOptionName.Debug, b);
@@ -439,7 +439,7 @@ namespace FileTransfer
         }
         public bool Debug ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 return mDebug;
             }
         }
@@ -450,7 +450,7 @@ namespace FileTransfer
          */
         public void Blocking (bool b)
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (this.IsReadPending ()) ActiveSocket.Blocking = b;
                 flushOnWrite = b;
             }
@@ -462,7 +462,7 @@ namespace FileTransfer
          */
         public bool Blocking ()
         {
-            lock (bbs) {
+            lock (engineLock) {
                 if (ActiveSocket != null) return ActiveSocket.Blocking;
                 return flushOnWrite;
             }
@@ -551,7 +551,7 @@ namespace FileTransfer
                     /*
                      * Wait for write-ready. Don't write if there is an error set.
                      */
-                    lock (bbs) {
+                    lock (engineLock) {
                         // Waits for write readiness only while the same socket stays active and no
                         // error is pending; a replaced or closed socket ends the wait and is
                         // rejected below.
@@ -590,7 +590,7 @@ namespace FileTransfer
                         pendingBytes += sent;
                         offset += sent;
                         count -= sent;
-                        lock (bbs) {
+                        lock (engineLock) {
                             windowStart = Utilities.GetUnixTimeMilliseconds ();
                             bytesSinceSample = bytesSinceSample + sent;
                         }
@@ -605,7 +605,7 @@ namespace FileTransfer
                          */
                         if (!((j is System.Net.Sockets.SocketException) && (((System.Net.Sockets.SocketException)j).ErrorCode == 10035))) {
                             error = new ProtocolException (j);
-                            lock (bbs) {
+                            lock (engineLock) {
                                 IsClosing = false;
                                 if ((ActiveSocket != null) && ActiveSocket.Connected) {
                                     ResetState ();
@@ -618,7 +618,7 @@ namespace FileTransfer
                         /*
                          * The write would block: start a thread that waits for write-ready.
                          */
-                        lock (bbs) {
+                        lock (engineLock) {
                             // The poller gets the current socket and the wait flag, so it can stop
                             // when the socket changes and knows whether anyone is still waiting.
                             state = new SendState (ActiveSocket, wait);
@@ -657,7 +657,7 @@ namespace FileTransfer
         protected override void PrepareClose ()
         {
             // Clears any earlier error so it cannot end the new connect at once.
-            Owner.bbp = null;                            // start no exceptions
+            Owner.Pending = null;                            // start no exceptions
 
             ReadPosition = DataStart = WriteIndex = 0;
             ReadState = 0;
@@ -794,7 +794,7 @@ namespace FileTransfer
          */
         private void DNSLookupBindCompleted(object a)
         {
-            object x = bbs;
+            object x = engineLock;
             lock (x) {
 
                 if (a == DNSLookupBind)
@@ -803,7 +803,7 @@ namespace FileTransfer
                     try
                     {
                         string sss = mBindName;
-                        // Throws if the name cannot be resolved; the error goes to Owner.bbp so
+                        // Throws if the name cannot be resolved; the error goes to Owner.Pending so
                         // the waiting setter stops.
                         IPHostEntry ih = Dns.GetHostEntry(sss);
                         // The first address is the fallback; the loop swaps in the first address
@@ -820,14 +820,14 @@ namespace FileTransfer
                     }
                     catch (Exception e)
                     {
-                        this.Owner.bbp = new ProtocolException(e);
+                        this.Owner.Pending = new ProtocolException(e);
                     }
                     /*
                      * We have completed, let wait() in main thread return.
                      */
                     DNSLookupBind = null;
                     // Wakes the thread waiting in LocalHost(string).
-                    NetworkHelpers.PulseAll (bbs);
+                    NetworkHelpers.PulseAll (engineLock);
                 }
             }
         }
@@ -837,7 +837,7 @@ namespace FileTransfer
         */
         private void DNSLookupHostCompleteted(object a)
         {
-            object x = bbs;
+            object x = engineLock;
             lock (x) {
 
                 if (a == DNSLookupHost)
@@ -860,12 +860,12 @@ namespace FileTransfer
                     }
                     catch (Exception e)
                     {
-                        this.Owner.bbp = new ProtocolException(e);
+                        this.Owner.Pending = new ProtocolException(e);
                     }
                     /*
                      * We have completed, let wait() in main thread return.
                      */
-                    NetworkHelpers.PulseAll (bbs);
+                    NetworkHelpers.PulseAll (engineLock);
                 }
             }
         }
@@ -873,7 +873,7 @@ namespace FileTransfer
            some data to receive through this method */
         private void ReceiveCompleted(IAsyncResult a)
         {
-            object x = bbs;
+            object x = engineLock;
             lock (x) {
                 // Completions from a socket that has since been closed or replaced are ignored, so
                 // they cannot write into the buffer of the current connection.
@@ -909,7 +909,7 @@ namespace FileTransfer
             SendState state = (SendState)obj;
             Object socget = state.Connection;
 
-            object x = bbs;
+            object x = engineLock;
             lock (x)
             {
                 while (!awaitingSend)
@@ -922,7 +922,7 @@ namespace FileTransfer
                         // Polls for up to 1000 microseconds, then waits up to 10 ms on the lock so
                         // other threads can take it between polls.
                         awaitingSend = ActiveSocket.Poll(1000,System.Net.Sockets.SelectMode.SelectWrite);
-                        NetworkHelpers.WaitMonitor(bbs, 10);
+                        NetworkHelpers.WaitMonitor(engineLock, 10);
                         // If the sender has given up or does not block, this thread keeps polling
                         // at a slower pace and on success signals the owner through
                         // NotifyComplete.
@@ -945,7 +945,7 @@ namespace FileTransfer
                 {
                     this.NotifyComplete();
                 }
-                NetworkHelpers.PulseAll (bbs);
+                NetworkHelpers.PulseAll (engineLock);
             }
         }
 
@@ -953,7 +953,7 @@ namespace FileTransfer
         /** @brief Binds the socket and connects it to the remote host. */
         private void BeginConnectCBM(object x)
         {
-            object y = bbs;
+            object y = engineLock;
             lock (y) {
                 // The socket passed in must still be the active one; if it was closed or replaced
                 // before this pool item ran, this attempt is dropped.
@@ -1035,7 +1035,7 @@ namespace FileTransfer
         private void ConnectCompleted (object obj)
         {
             try {
-                object x = bbs;
+                object x = engineLock;
                 lock (x)
                 {
                     mConnecting = false;
@@ -1065,7 +1065,7 @@ namespace FileTransfer
                         // error.
                         PendingError = null;
                     }
-                    NetworkHelpers.PulseAll (bbs);
+                    NetworkHelpers.PulseAll (engineLock);
                 }
             }
             catch { }

@@ -26,7 +26,7 @@ namespace FileTransfer
             {
                 this.listener = (ISnppComponent)owner;
             }
-            this.SetInitialPayload(IEngineAccess.bbi);
+            this.SetInitialPayload(IEngineAccess.CrLfBytes);
             base.SetConnecting(true);
             // A ProtocolException while setting the default port is ignored so construction still
             // finishes.
@@ -64,7 +64,7 @@ namespace FileTransfer
                 flag = !option.IsFlag();
                 if (!flag)
                 {
-                    return IEngineAccess.bbe + Conversions.ToString(this.singleLineMessage);
+                    return IEngineAccess.Empty + Conversions.ToString(this.singleLineMessage);
                 }
                 this.singleLineMessage = option.IsTruthy();
             }
@@ -85,7 +85,7 @@ namespace FileTransfer
                     return base.ProcessCommand(option);
                 }
             }
-            text = IEngineAccess.bbe;
+            text = IEngineAccess.Empty;
             return text;
         }
 
@@ -123,7 +123,7 @@ namespace FileTransfer
             {
                 this.OnError(0, command);
             }
-            this.SendCommand(command, IEngineAccess.bbf);
+            this.SendCommand(command, IEngineAccess.CrLf);
             // Reads replies until a final one. A reply starting with '1', or with '2' plus the
             // prefix tested on that line, is intermediate, so the next pending line is processed
             // and the loop repeats. Other '2' replies and '3', '8' or '9' end the command.
@@ -299,7 +299,7 @@ namespace FileTransfer
             }
             else
             {
-                object obj = bbs;
+                object obj = engineLock;
                 Monitor.Enter(obj);
                 try
                 {
@@ -320,7 +320,7 @@ namespace FileTransfer
                 try
                 {
                     // Each action runs outside the lock, so the protocol exchange is not
-                    // serialized by bbs; only the guard on state and the reset below are.
+                    // serialized by engineLock; only the guard on state and the reset below are.
                     switch (action)
                     {
                     case 1:
@@ -351,16 +351,16 @@ namespace FileTransfer
                 }
                 finally
                 {
-                    obj = bbs;
+                    obj = engineLock;
                     Monitor.Enter(obj);
                     try
                     {
                         try
                         {
-                            flag = bbp != null;
+                            flag = Pending != null;
                             if (flag)
                             {
-                                flag = bbp.wD() == 201;
+                                flag = Pending.wD() == 201;
                                 if (flag)
                                 {
                                     try
@@ -437,10 +437,10 @@ namespace FileTransfer
         {
             TrailSession session = this;
             string text;
-            // Null is stored as IEngineAccess.bbe so later Length checks never see null.
+            // Null is stored as IEngineAccess.Empty so later Length checks never see null.
             if (value == null)
             {
-                text = IEngineAccess.bbe;
+                text = IEngineAccess.Empty;
             }
             else
             {
@@ -462,7 +462,7 @@ namespace FileTransfer
             string text;
             if (value == null)
             {
-                text = IEngineAccess.bbe;
+                text = IEngineAccess.Empty;
             }
             else
             {
@@ -484,7 +484,7 @@ namespace FileTransfer
             string text;
             if (value == null)
             {
-                text = IEngineAccess.bbe;
+                text = IEngineAccess.Empty;
             }
             else
             {
@@ -500,7 +500,7 @@ namespace FileTransfer
             string text;
             if (value == null)
             {
-                text = IEngineAccess.bbe;
+                text = IEngineAccess.Empty;
             }
             else
             {

@@ -128,9 +128,9 @@ namespace FileTransfer
         #region Shared names of the engine's state
 
         /// <summary>The lock the engine shares with its component, for the parsers it creates.</summary>
-        protected internal object Engine { get { return this.bbs; } }
+        protected internal object Engine { get { return this.engineLock; } }
 
-        protected internal object Owner { get { return this.bbs; } }
+        protected internal object Owner { get { return this.engineLock; } }
 
         /// <summary>Progress of the upload (0) and the download (1).</summary>
         protected internal TransferProgress[] bcu { get { return this.Segments; } }
@@ -506,7 +506,7 @@ namespace FileTransfer
 
         private void Execute(int method)
         {
-            lock (this.bbs)
+            lock (this.engineLock)
             {
                 if (this.busy)
                 {
@@ -554,7 +554,7 @@ namespace FileTransfer
             }
             finally
             {
-                lock (this.bbs)
+                lock (this.engineLock)
                 {
                     this.busy = false;
                     this.readingBody = false;
@@ -653,7 +653,7 @@ namespace FileTransfer
         /// <summary>Opens the connection, or keeps the one the last response left open to the same place.</summary>
         private void Connect(string host, int port)
         {
-            lock (this.bbs)
+            lock (this.engineLock)
             {
                 if (this.ResetState() && (!this.keepAlive || host != this.connectedHost || port != this.connectedPort))
                 {
@@ -772,7 +772,7 @@ namespace FileTransfer
             }
             if (!this.keepAlive)
             {
-                lock (this.bbs)
+                lock (this.engineLock)
                 {
                     if (this.ResetState())
                     {
@@ -854,7 +854,7 @@ namespace FileTransfer
                     this.ReceiveBuffer.Reset();
                     this.ConsumeBody(early, 0, early.Length);
                 }
-                lock (this.bbs)
+                lock (this.engineLock)
                 {
                     this.readingBody = true;
                     this.SetInitialPayload(IEngineAccess.EmptyBytes);
@@ -868,7 +868,7 @@ namespace FileTransfer
                         {
                             break;
                         }
-                        throw this.bbp ?? new ProtocolException(32000, "Connection closed before the response was complete.");
+                        throw this.Pending ?? new ProtocolException(32000, "Connection closed before the response was complete.");
                     }
                     ((TraceRecorder)this).WaitRemaining();
                 }
@@ -876,7 +876,7 @@ namespace FileTransfer
             }
             finally
             {
-                lock (this.bbs)
+                lock (this.engineLock)
                 {
                     this.readingBody = false;
                     this.SetAutoReceive(false);

@@ -127,7 +127,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetStatusMessage(string value) {
-			lock (bbs) {
+			lock (engineLock) {
 				this.statusMessage = Converter2.StringOrEmpty(value);
 			}
 		}
@@ -150,9 +150,9 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetFileName(string value) {
-			// A null lock token is stored as IEngineAccess.bbe, so the Length checks in the
+			// A null lock token is stored as IEngineAccess.Empty, so the Length checks in the
 			// request builders never meet a null.
-			lockToken = value == null ? IEngineAccess.bbe : value;
+			lockToken = value == null ? IEngineAccess.Empty : value;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -163,7 +163,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetRemoteName(string value) {
-			lockScope = value == null ? IEngineAccess.bbe : value;
+			lockScope = value == null ? IEngineAccess.Empty : value;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -174,7 +174,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetGroupName(string value) {
-			lockKind = value == null ? IEngineAccess.bbe : value;
+			lockKind = value == null ? IEngineAccess.Empty : value;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -185,7 +185,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetModifiedText(string value) {
-			lockOwner = value == null ? IEngineAccess.bbe : value;
+			lockOwner = value == null ? IEngineAccess.Empty : value;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -316,10 +316,10 @@ namespace FileTransfer {
 			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(300470))) {
 				if (!option.IsFlag()) {
 					maxListing = option.ValueAsInt();
-					result = IEngineAccess.bbe;
+					result = IEngineAccess.Empty;
 				}
 				else {
-					result = IEngineAccess.bbe + maxListing;
+					result = IEngineAccess.Empty + maxListing;
 				}
 			}
 			else {
@@ -344,7 +344,7 @@ namespace FileTransfer {
 		public int FindEmptyItemIndex() {
 			for (int index = 0; index < items.GetCount(); index++) {
 				int found;
-				if (Converter2.EqualsIgnoreCase(IEngineAccess.bbe, GetItem(index).GetTitle())) {
+				if (Converter2.EqualsIgnoreCase(IEngineAccess.Empty, GetItem(index).GetTitle())) {
 					found = index;
 					return found;
 				}
@@ -363,7 +363,7 @@ namespace FileTransfer {
 					if (emptyIndex == -1) {
 						break;
 					}
-					if (GetItem(emptyIndex).GetLocation().Equals(IEngineAccess.bbe)) {
+					if (GetItem(emptyIndex).GetLocation().Equals(IEngineAccess.Empty)) {
 						position = emptyIndex;
 						break;
 					}
@@ -409,7 +409,7 @@ namespace FileTransfer {
 			self.lockKind =
 			self.lockOwner =
 			self.timeoutValue = 
-				this.statusMessage = IEngineAccess.bbe;
+				this.statusMessage = IEngineAccess.Empty;
 			lockKind = DefaultKindValue;
 			depthMode = 0;
 			overwriteFlag = false;
@@ -422,10 +422,10 @@ namespace FileTransfer {
 			TextBuffer headers = CreateTextBuilder();
 			AppendDepthHeader(headers);
 			if (timeoutValue.Length > 0) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(300538)).Append(timeoutValue).Append(IEngineAccess.bbf);
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(300538)).Append(timeoutValue).Append(IEngineAccess.CrLf);
 			}
 			if (lockToken.Length > 0) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.bbf);
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.CrLf);
 			}
 			ApplyRequestSettings();
 			base.wJ(url);
@@ -443,37 +443,37 @@ namespace FileTransfer {
 			}
 			finally {
 				QT("");
-				wx(IEngineAccess.bbc);
+				wx(IEngineAccess.EmptyBytes);
 			}
 			// On the expected status, each lock field is overwritten from the reply and set to
 			// empty when absent. A reply without a token throws error 476. Any other status throws
 			// error 9999.
 			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(300596))) {
-				MarkupScanner scanner = new MarkupScanner(null, bbs);
+				MarkupScanner scanner = new MarkupScanner(null, engineLock);
 				scanner.Parse(Codec.DecodeToString(wP()), true);
 				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300606))) {
 					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300606));
 					lockKind = scanner.GetFrameValue();
 				} else {
-					lockKind = IEngineAccess.bbe;
+					lockKind = IEngineAccess.Empty;
 				}
 				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300696))) {
 					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300696));
 					lockScope = scanner.GetFrameValue();
 				} else {
-					lockScope = IEngineAccess.bbe;
+					lockScope = IEngineAccess.Empty;
 				}
 				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300788))) {
 					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300788));
 					lockOwner = scanner.GetFrameOwnerName();
 				} else {
-					lockOwner = IEngineAccess.bbe;
+					lockOwner = IEngineAccess.Empty;
 				}
 				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300874))) {
 					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300874));
 					timeoutValue = scanner.GetFrameOwnerName();
 				} else {
-					timeoutValue = IEngineAccess.bbe;
+					timeoutValue = IEngineAccess.Empty;
 				}
 				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300954))) {
 					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300954));
@@ -490,7 +490,7 @@ namespace FileTransfer {
 		public void AppendFile(string url) {
 			TextBuffer headers = CreateTextBuilder();
 			if (lockToken.Length > 0) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(301188)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(19524) + IEngineAccess.bbf);
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(301188)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(19524) + IEngineAccess.CrLf);
 			}
 			ApplyRequestSettings();
 			Qk(headers.ToText());
@@ -533,7 +533,7 @@ namespace FileTransfer {
 				wA(1);
 			}
 			finally {
-				ok(IEngineAccess.bbe);
+				ok(IEngineAccess.Empty);
 			}
 		}
 
@@ -546,7 +546,7 @@ namespace FileTransfer {
 				base.oo(url);
 			}
 			finally {
-				wx(IEngineAccess.bbc);
+				wx(IEngineAccess.EmptyBytes);
 			}
 		}
 
@@ -559,7 +559,7 @@ namespace FileTransfer {
 				base.ow(url);
 			}
 			finally {
-				oY(IEngineAccess.bbe);
+				oY(IEngineAccess.Empty);
 			}
 		}
 
@@ -613,7 +613,7 @@ namespace FileTransfer {
 		public void ListDirectoryQuick(string url) {
 			isFastListing = true;
 			listing.Clear();
-			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301334), IEngineAccess.bbe);
+			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301334), IEngineAccess.Empty);
 			isFastListing = false;
 		}
 
@@ -621,7 +621,7 @@ namespace FileTransfer {
 		protected internal TextBuffer CreateTextBuilder() {
 			TextBuffer buffer = new TextBuffer(extraHeaders);
 			if (base.oF().GetHost().Length > 0) {
-				buffer.Append(StringTable.StringLookup.KX0HrYNeb(301376) + IEngineAccess.bbf);
+				buffer.Append(StringTable.StringLookup.KX0HrYNeb(301376) + IEngineAccess.CrLf);
 			}
 			return buffer;
 		}
@@ -629,13 +629,13 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SendRelocateCommand(string method, string source, string destination) {
 			TextBuffer headers = CreateTextBuilder();
-			headers.Append(StringTable.StringLookup.KX0HrYNeb(301426)).Append(destination).Append(IEngineAccess.bbf);
+			headers.Append(StringTable.StringLookup.KX0HrYNeb(301426)).Append(destination).Append(IEngineAccess.CrLf);
 			AppendDepthHeader(headers);
 			if (overwriteFlag) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(301456)).Append(StringTable.StringLookup.KX0HrYNeb(26964)).Append(IEngineAccess.bbf);
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(301456)).Append(StringTable.StringLookup.KX0HrYNeb(26964)).Append(IEngineAccess.CrLf);
 			}
 			if (lockToken.Length > 0) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.bbf);
+				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.CrLf);
 			}
 			if (requestBody.Length > 0) {
 				wx(Converter2.EncodePlatform(requestBody));
@@ -743,7 +743,7 @@ namespace FileTransfer {
 				string result = entry.GetPrefix() + StringTable.StringLookup.KX0HrYNeb(1324);
 				return result;
 			}
-			return IEngineAccess.bbe;
+			return IEngineAccess.Empty;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -806,7 +806,7 @@ namespace FileTransfer {
 				wA(2);
 			}
 			finally {
-				wx(IEngineAccess.bbc);
+				wx(IEngineAccess.EmptyBytes);
 				QT("");
 				captureMode = 0;
 			}
@@ -875,8 +875,8 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void OnHeader(string field, string value) {
-			// Header and cookie events go to the component only while bbp is null.
-			if (component != null && bbp == null) {
+			// Header and cookie events go to the component only while Pending is null.
+			if (component != null && Pending == null) {
 				component.FireHeader(field, value);
 			}
 		}
@@ -918,7 +918,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void OnSetCookie(string name, string value, string expires, string domain, string path, bool secure) {
-			if (component != null && bbp == null) {
+			if (component != null && Pending == null) {
 				component.FireSetCookie(name, value, expires, domain, path, secure);
 			}
 		}

@@ -99,7 +99,7 @@ namespace FileTransfer
 			outputStream = stream;
 			if (stream != null)
 			{
-				fileName = Defaults2.bbe;
+				fileName = Defaults2.Empty;
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace FileTransfer
 			inputStream = stream;
 			if (stream != null)
 			{
-				fileName = Defaults2.bbe;
+				fileName = Defaults2.Empty;
 			}
 		}
 
@@ -122,23 +122,23 @@ namespace FileTransfer
 				if (!option.IsFlag())
 				{
 					closeStreams = option.IsTruthy();
-					result = Defaults2.bbe;
+					result = Defaults2.Empty;
 				}
 				else
 				{
-					result = string.Concat(Defaults2.bbe, closeStreams);
+					result = string.Concat(Defaults2.Empty, closeStreams);
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(356356)))
 			{
 				if (option.IsFlag())
 				{
-					result = string.Concat(Defaults2.bbe, GetVariant());
+					result = string.Concat(Defaults2.Empty, GetVariant());
 				}
 				else
 				{
 					SetVariant(option.ValueAsInt());
-					result = Defaults2.bbe;
+					result = Defaults2.Empty;
 				}
 			}
 			else
@@ -169,7 +169,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetRemoteName(string value)
 		{
-			remoteName = value == null ? Defaults2.bbe : value;
+			remoteName = value == null ? Defaults2.Empty : value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -262,7 +262,7 @@ namespace FileTransfer
 				return;
 			}
 
-			lock (bbs)
+			lock (engineLock)
 			{
 				// Only one transfer at a time: a second Start while state is non-zero throws
 				// instead of queueing.
@@ -317,7 +317,7 @@ namespace FileTransfer
 					{
 						throw new ProtocolException(123, StringTable.StringLookup.KX0HrYNeb(356550));
 					}
-					lock (bbs)
+					lock (engineLock)
 					{
 						RaiseStartTransfer(1);
 					}
@@ -331,7 +331,7 @@ namespace FileTransfer
 							try
 							{
 								writer.WriteBlock(receiveBuffer, 4, length);
-								data = Defaults2.bbc;
+								data = Defaults2.EmptyBytes;
 							}
 							catch (IOException ex)
 							{
@@ -343,7 +343,7 @@ namespace FileTransfer
 							data = new byte[length];
 							Utilities.CopyArray(receiveBuffer, 4, data, 0, data.Length);
 						}
-						lock (bbs)
+						lock (engineLock)
 						{
 							// Byte count assumes every earlier block was full: block 3 holding 200
 							// bytes gives 2 * 512 + 200 = 1224.
@@ -364,7 +364,7 @@ namespace FileTransfer
 							throw new ProtocolException(123, StringTable.StringLookup.KX0HrYNeb(356550));
 						}
 					}
-					lock (bbs)
+					lock (engineLock)
 					{
 						RaiseEndTransfer(1);
 					}
@@ -408,7 +408,7 @@ namespace FileTransfer
 					{
 						throw new ProtocolException(125, StringTable.StringLookup.KX0HrYNeb(356304));
 					}
-					lock (bbs)
+					lock (engineLock)
 					{
 						RaiseStartTransfer(0);
 					}
@@ -451,7 +451,7 @@ namespace FileTransfer
 						}
 						byte[] data = new byte[count];
 						Utilities.CopyArray(sendBuffer, 4, data, 0, data.Length);
-						lock (bbs)
+						lock (engineLock)
 						{
 							long sent = (blockNumber - 1) * 512 + count;
 							int percent;
@@ -470,7 +470,7 @@ namespace FileTransfer
 						}
 						blockNumber = blockNumber + 1;
 					}
-					lock (bbs)
+					lock (engineLock)
 					{
 						RaiseEndTransfer(0);
 					}
@@ -506,7 +506,7 @@ namespace FileTransfer
 				// Runs even when the transfer throws, so state returns to 0 and a new transfer can
 				// start.
 				SetActive2(false);
-				lock (bbs)
+				lock (engineLock)
 				{
 					state = 0;
 					((IEngineAccess)this).oU();
@@ -601,9 +601,9 @@ namespace FileTransfer
 				while (!replyReceived && retries > 0)
 				{
 					((IEngineAccess)this).oU();
-					lock (bbs)
+					lock (engineLock)
 					{
-						// Waits on bbs, which OnDataReceived pulses, so a reply ends the wait
+						// Waits on engineLock, which OnDataReceived pulses, so a reply ends the wait
 						// early.
 						WaitMilliseconds(timeoutSeconds * 1000 + 1);
 					}
@@ -672,7 +672,7 @@ namespace FileTransfer
 			if (replyReceived)
 			{
 				SetReceiving(false);
-				NetworkHelpers.PulseAll(bbs);
+				NetworkHelpers.PulseAll(engineLock);
 			}
 		}
 

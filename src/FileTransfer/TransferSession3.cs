@@ -90,11 +90,11 @@ namespace FileTransfer
 			 case 2:
 			 case 3:
 				this.SetConnecting(false);
-				this.SetInitialPayload(IEngineAccess.bbc);
+				this.SetInitialPayload(IEngineAccess.EmptyBytes);
 				break;
 			 case 4:
 			 case 5:
-				this.SetInitialPayload(IEngineAccess.bbi);
+				this.SetInitialPayload(IEngineAccess.CrLfBytes);
 				this.SetConnecting(true);
 				break;
 			}
@@ -109,7 +109,7 @@ namespace FileTransfer
 				// gives 3.
 				filter.As((int)(level / 9d * 6d));
 				this.SetConnecting(false);
-				this.SetInitialPayload(IEngineAccess.bbc);
+				this.SetInitialPayload(IEngineAccess.EmptyBytes);
 				// A partial line from before the filter was enabled is dropped.
 				this.leftOverLine	= null;
 			}
@@ -148,13 +148,13 @@ namespace FileTransfer
 			// With a filter, pass the received text on line by line.
 			if(this.filter	!= null)
 			{
-				string[]	full_lines	= Converter2.SplitTextPlain(received_data, IEngineAccess.bbf);
+				string[]	full_lines	= Converter2.SplitTextPlain(received_data, IEngineAccess.CrLf);
 				
 				for(int U = 0; U < full_lines.Length; U++)
 				{
 					// The last piece is kept as a partial line only when the text does not end
 					// with the separator; it is joined with the next portion.
-					if((U == full_lines.Length-1) && !received_data.EndsWith(IEngineAccess.bbf))
+					if((U == full_lines.Length-1) && !received_data.EndsWith(IEngineAccess.CrLf))
 					{
 						if(U == 0 && leftOverLine != null) leftOverLine	= leftOverLine + full_lines[U];
 						else leftOverLine	= full_lines[U];
@@ -246,7 +246,7 @@ namespace FileTransfer
 								
 								// With an unknown total length, -1 is reported in place of the
 								// position.
-								ownObject.OnDataBlock(0, lengthUnknown ? -1L : transferPos, IEngineAccess.bbc);
+								ownObject.OnDataBlock(0, lengthUnknown ? -1L : transferPos, IEngineAccess.EmptyBytes);
 								// Each sent block restarts the idle deadline, so waiting ends only
 								// after idleSeconds with no new data.
 								deadline	= new DateValue().ShiftSeconds(idleSeconds);
@@ -324,7 +324,7 @@ namespace FileTransfer
 				try
 				{
 					writeStream.WriteBlock(byte_buffer, 0, byte_buffer.Length);
-					ownObject.OnDataBlock(1, transferPos, IEngineAccess.bbc);
+					ownObject.OnDataBlock(1, transferPos, IEngineAccess.EmptyBytes);
 				}
 				catch(System.IO.IOException ee)
 				{

@@ -15,7 +15,7 @@ internal sealed class TransferSession5 : TransferSession4
     {
         state = 0;
 
-        contentSuffix = IEngineAccess.bbe;
+        contentSuffix = IEngineAccess.Empty;
         prepared = false;
         tempFile = null;
 
@@ -71,7 +71,7 @@ internal sealed class TransferSession5 : TransferSession4
         {
             if (option.IsFlag())
             {
-                return IEngineAccess.bbe + itemNumber;
+                return IEngineAccess.Empty + itemNumber;
             }
 
             itemNumber = option.ValueAsInt();
@@ -80,7 +80,7 @@ internal sealed class TransferSession5 : TransferSession4
         {
             if (option.IsFlag())
             {
-                return IEngineAccess.bbe + this.WaitRemaining();
+                return IEngineAccess.Empty + this.WaitRemaining();
             }
 
             this.SetCompressed(option.IsTruthy());
@@ -91,7 +91,7 @@ internal sealed class TransferSession5 : TransferSession4
             return base.ProcessCommand(option);
         }
 
-        return IEngineAccess.bbe;
+        return IEngineAccess.Empty;
     }
 
 
@@ -197,20 +197,20 @@ internal sealed class TransferSession5 : TransferSession4
                 session.RunOperation(3);
 
                 contentSuffix = session.GetRawValue();
-                this.SetContentBase64(string.Concat(IEngineAccess.bbf, StringTable.StringLookup.KX0HrYNeb(315082), IEngineAccess.bbf, IEngineAccess.bbf));
+                this.SetContentBase64(string.Concat(IEngineAccess.CrLf, StringTable.StringLookup.KX0HrYNeb(315082), IEngineAccess.CrLf, IEngineAccess.CrLf));
                 this.SetInputPath(tempFile.GetPathOrOriginal());
             }
             else
             {
                 session.RunFileWrite();
                 contentSuffix = session.GetRawValue();
-                this.SetContentBase64(string.Concat(IEngineAccess.bbf, StringTable.StringLookup.KX0HrYNeb(315082), IEngineAccess.bbf, IEngineAccess.bbf, Converter2.DecodeTextWithEncoding(session.ReadContent(), Codec.GetCharset())));
+                this.SetContentBase64(string.Concat(IEngineAccess.CrLf, StringTable.StringLookup.KX0HrYNeb(315082), IEngineAccess.CrLf, IEngineAccess.CrLf, Converter2.DecodeTextWithEncoding(session.ReadContent(), Codec.GetCharset())));
             }
         }
         else
         {
             this.SetContentBase64(this.OpenFile());
-            this.SetInputPath(IEngineAccess.bbe);
+            this.SetInputPath(IEngineAccess.Empty);
         }
 
         prepared = true;
@@ -231,7 +231,7 @@ internal sealed class TransferSession5 : TransferSession4
         {
             // The state check and the state set happen under one lock, so a second concurrent
             // Reset throws instead of starting a second run.
-            lock (bbs)
+            lock (engineLock)
             {
                 if (state != 0)
                 {
@@ -264,7 +264,7 @@ internal sealed class TransferSession5 : TransferSession4
                     tempFile = null;
                 }
 
-                lock (bbs)
+                lock (engineLock)
                 {
                     state = 0;
                 }
@@ -360,8 +360,8 @@ internal sealed class TransferSession5 : TransferSession4
         }
 
         session.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
-        // A null text stores IEngineAccess.bbc instead of encoding.
-        session.SetItemContent(0, (text != null) ? Codec.EncodeToBytes(text) : IEngineAccess.bbc);
+        // A null text stores IEngineAccess.EmptyBytes instead of encoding.
+        session.SetItemContent(0, (text != null) ? Codec.EncodeToBytes(text) : IEngineAccess.EmptyBytes);
 
     }
 

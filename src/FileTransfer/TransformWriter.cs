@@ -26,11 +26,11 @@ using System.Runtime.CompilerServices;
 		protected internal	FileHandle	OutputFile	=	null;
 		private	TextBuffer	plainText			=	null;
 		private	TextBuffer	htmlText			=	null;
-		private	string		encodedMessage		=	IEngineAccess.bbe;
-		private	string		baseDirectory		=	IEngineAccess.bbe;
-		private	string		htmlFile			=	IEngineAccess.bbe;
-		private	string		htmlSource			=	IEngineAccess.bbe;
-		private	string		outputPath			=	IEngineAccess.bbe;
+		private	string		encodedMessage		=	IEngineAccess.Empty;
+		private	string		baseDirectory		=	IEngineAccess.Empty;
+		private	string		htmlFile			=	IEngineAccess.Empty;
+		private	string		htmlSource			=	IEngineAccess.Empty;
+		private	string		outputPath			=	IEngineAccess.Empty;
 		private	int			contentEncoding		=	1;
 		private	string		contentType			=	"";
 		private	StreamWrapper	inputStream		=	null;
@@ -153,7 +153,7 @@ using System.Runtime.CompilerServices;
 			try
 			{
 			body	=	null;
-			message	=	new UploadSession(null, bbs);
+			message	=	new UploadSession(null, engineLock);
 			// Part count is one slot for the body plus one per image, attachment and resource. For
 			// example, 2 images, 1 attachment and 0 resources give 4 parts, so any nonzero list
 			// makes the message multipart.
@@ -175,7 +175,7 @@ using System.Runtime.CompilerServices;
 				}
 				if (htmlText.GetLength() > 0)
 				{
-					body	=	new UploadSession(null, bbs);
+					body	=	new UploadSession(null, engineLock);
 					body.GetItemList().Add(new LinkDescriptor());
 					body.GetItemList().Add(new LinkDescriptor());
 					body.SetCharset(((IEngineAccess)this).b());
@@ -206,7 +206,7 @@ using System.Runtime.CompilerServices;
 					{
 						body.SetOutputStream(stream);
 						encodedMessage	=	body.GetRawValue();
-						this.SetContentBase64(IEngineAccess.bbf + StringTable.StringLookup.KX0HrYNeb(315082) + IEngineAccess.bbf + IEngineAccess.bbf);
+						this.SetContentBase64(IEngineAccess.CrLf + StringTable.StringLookup.KX0HrYNeb(315082) + IEngineAccess.CrLf + IEngineAccess.CrLf);
 						if (this.IsPumpDisabled())
 						{
 							this.SetInputPath(OutputFile.GetPathOrOriginal());
@@ -229,7 +229,7 @@ using System.Runtime.CompilerServices;
 						message.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
 						// The guard covers a null plain-text buffer by storing the fallback value
 						// instead of encoding text.
-						message.SetItemContent(0, plainText != null ? Codec.EncodeToBytes(plainText.ToText()) : IEngineAccess.bbc);
+						message.SetItemContent(0, plainText != null ? Codec.EncodeToBytes(plainText.ToText()) : IEngineAccess.EmptyBytes);
 					}
 					else
 					{
@@ -312,7 +312,7 @@ using System.Runtime.CompilerServices;
 					}
 					message.SetOutputStream(stream);
 					encodedMessage	=	message.GetRawValue();
-					this.SetContentBase64(IEngineAccess.bbf + StringTable.StringLookup.KX0HrYNeb(315082) + IEngineAccess.bbf + IEngineAccess.bbf);
+					this.SetContentBase64(IEngineAccess.CrLf + StringTable.StringLookup.KX0HrYNeb(315082) + IEngineAccess.CrLf + IEngineAccess.CrLf);
 					if (this.IsPumpDisabled())
 					{
 						this.SetInputPath(OutputFile.GetPathOrOriginal());
@@ -349,7 +349,7 @@ using System.Runtime.CompilerServices;
 			}
 			else if (mode == 1)
 			{
-				lock (bbs)
+				lock (engineLock)
 				{
 					// Only one transfer may run at a time. A second start while one is active
 					// throws error 166 inside the lock.
@@ -390,7 +390,7 @@ using System.Runtime.CompilerServices;
 					}
 					// The active mode is released under the same lock that guarded the start, so a
 					// new transfer can begin afterwards.
-					lock (bbs)
+					lock (engineLock)
 					{
 						activeMode = 0;
 						((ProxySocketClient)this).AttachCurrentThread();
@@ -446,7 +446,7 @@ using System.Runtime.CompilerServices;
 				if (option.IsFlag())
 				{
 					// Concatenating with the empty value turns the boolean into its string form.
-					return IEngineAccess.bbe + this.CloseFile();
+					return IEngineAccess.Empty + this.CloseFile();
 				}
 				this.SetAutoResolve(option.IsTruthy());
 			}
@@ -465,7 +465,7 @@ using System.Runtime.CompilerServices;
 			{
 				if (option.IsFlag())
 				{
-					return IEngineAccess.bbe + contentEncoding;
+					return IEngineAccess.Empty + contentEncoding;
 				}
 				contentEncoding	=	option.ValueAsInt();
 			}
@@ -483,7 +483,7 @@ using System.Runtime.CompilerServices;
 				}
 				return base.ProcessCommand(option);
 			}
-			return IEngineAccess.bbe;
+			return IEngineAccess.Empty;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -66,45 +66,45 @@ namespace FileTransfer {
       QosHandle = IntPtr.Zero;
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]protected internal override string ProcessCommand(OptionSpec command) {
-      string retVal = Defaults2.bbe;
+      string retVal = Defaults2.Empty;
        
         // In every branch a flag command queries the value and any other command sets it. For set
         // commands, an empty string is returned.
         if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307548))) {
           if(!command.IsFlag()) SetBufferSize(command.ValueAsInt());
-          else retVal = Defaults2.bbe + IsPumpDisabled();
+          else retVal = Defaults2.Empty + IsPumpDisabled();
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286224))) {
           if(!command.IsFlag()) SetReceiveBufferSize(command.ValueAsInt());
-          else retVal = Defaults2.bbe + OpenFile();
+          else retVal = Defaults2.Empty + OpenFile();
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286252))) {
           if(!command.IsFlag()) SetSendBufferSize(command.ValueAsInt());
-          else retVal = Defaults2.bbe + CloseFile();
+          else retVal = Defaults2.Empty + CloseFile();
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(285308))) {
           if(!command.IsFlag()) SetActive2(command.IsTruthy());
-          else retVal = Defaults2.bbe + GetActive();
+          else retVal = Defaults2.Empty + GetActive();
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307578))) {
           if(!command.IsFlag()) SetTimeToLive(command.ValueAsInt());
-          else retVal = Defaults2.bbe + GetTimeToLive();
+          else retVal = Defaults2.Empty + GetTimeToLive();
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307602))) {
           if(!command.IsFlag()) SetTypeOfService(command.ValueAsInt());
-          else retVal = Defaults2.bbe + GetTypeOfService();
+          else retVal = Defaults2.Empty + GetTypeOfService();
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307622))) {
           if(!command.IsFlag()) SetAllowAddressReuse(command.IsTruthy());
-          else retVal = Defaults2.bbe + WaitRemaining();
+          else retVal = Defaults2.Empty + WaitRemaining();
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307654))) {
           if(!command.IsFlag()) SetSocket((object)command.GetValue());
-          else retVal = Defaults2.bbe + ResetState();
+          else retVal = Defaults2.Empty + ResetState();
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286494))) {
           if (!command.IsFlag()) UseIPv6 = command.IsTruthy();
-          else retVal = Defaults2.bbe + UseIPv6;
+          else retVal = Defaults2.Empty + UseIPv6;
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307682))) {
           if (command.IsFlag()) retVal = "" + FirewallType;
@@ -132,18 +132,18 @@ namespace FileTransfer {
           if (command.IsFlag()) retVal = GetLocalAddress(); else SetRemoteHost(command.GetValue());
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286082))) {
-          if (command.IsFlag()) retVal = Defaults2.bbe + GetLocalPort();
+          if (command.IsFlag()) retVal = Defaults2.Empty + GetLocalPort();
           else SetLocalPort(command.ValueAsInt());
         }
         else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307934))) {
-          if (command.IsFlag()) retVal = Defaults2.bbe + (int)_addressFamily;
+          if (command.IsFlag()) retVal = Defaults2.Empty + (int)_addressFamily;
           else _addressFamily = (AddressFamily)command.ValueAsInt();
         }
         else return base.ProcessCommand(command);
         return retVal;
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetSocket(Object soc) {
-      lock(bbs) {
+      lock(engineLock) {
         if(_active) { CloseSocket(); _active = false; }
         BaseSocket = (Socket)soc;
       }
@@ -198,7 +198,7 @@ namespace FileTransfer {
     internal override void ReportFailure() {
       // The socket is closed under the same lock as the base failure handling so callbacks see a
       // consistent state.
-      lock(bbs) {
+      lock(engineLock) {
         base.ReportFailure();
 
         CloseSocket();
@@ -206,7 +206,7 @@ namespace FileTransfer {
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetActive2(bool value) {
       // _active is assigned only after Open succeeds. Activating twice raises error 104.
-      lock(bbs) {
+      lock(engineLock) {
         if(value) {
           if(IsActive()) {
             throw new ProtocolException(104, StringTable.StringLookup.KX0HrYNeb(308070));
@@ -222,7 +222,7 @@ namespace FileTransfer {
       }
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal virtual bool IsActive() {
-      lock(bbs) {
+      lock(engineLock) {
         return _active;
       }
     }
@@ -427,7 +427,7 @@ namespace FileTransfer {
       _readyToSend = false;
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetConnectToRemote(bool value) {
-      lock(bbs) {
+      lock(engineLock) {
         if(_active) throw new ProtocolException(117, StringTable.StringLookup.KX0HrYNeb(308484));
         _connectToRemote = value;
       }
@@ -439,7 +439,7 @@ namespace FileTransfer {
     /// The receive buffer size is fixed while active because _databuf is allocated only in Open.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetBufferSize(int size) {
-      lock(bbs) {
+      lock(engineLock) {
         if(_active) throw new ProtocolException(112, StringTable.StringLookup.KX0HrYNeb(308590));
         _bufsize = size;
       }
@@ -453,7 +453,7 @@ namespace FileTransfer {
       // index/count range is left for Socket.SendTo to check.
       if (dataBuf == null || count == 0) return;
 
-      lock(bbs) {
+      lock(engineLock) {
         // _readyToSend works as a one-send-at-a-time gate. It is cleared just before the send and
         // set again when the send completes or fails, or later by WaitForWritable after a would-block.
         if (!_readyToSend)  throw new ProtocolException(135, StringTable.StringLookup.KX0HrYNeb(308706));
@@ -494,7 +494,7 @@ namespace FileTransfer {
         // The socket identity is checked again under the lock because CloseSocket may have run
         // between the poll and here. OnWritable is raised only for the live socket, and its
         // exceptions are swallowed.
-        lock(bbs) {
+        lock(engineLock) {
           if (state != (object)BaseSocket) return;
           _readyToSend = true;
           try {OnWritable();}catch{}
@@ -507,7 +507,7 @@ namespace FileTransfer {
       SendTo(dataBuf, 0, dataBuf.Length);
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetDontRoute(bool value) {
-      lock(bbs) {
+      lock(engineLock) {
         if (_active) {
           try {
             BaseSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontRoute, value);
@@ -536,7 +536,7 @@ namespace FileTransfer {
       _allowAddressReuse = value;
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetReceiveBufferSize(int recBufSize) {
-      lock(bbs) {
+      lock(engineLock) {
         if (_active) {
           try {  
             if (recBufSize > 2048)
@@ -553,7 +553,7 @@ namespace FileTransfer {
       return _recBufSize;
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetSendBufferSize(int sndBufSize) {
-      lock(bbs) {
+      lock(engineLock) {
         if (_active) {
           try {  
             if (sndBufSize > 2048)
@@ -574,7 +574,7 @@ namespace FileTransfer {
     /// literal IP is parsed directly, and anything else is resolved by DNS.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetRemoteHost(string localaddress) {
-      lock(bbs) {
+      lock(engineLock) {
         if (_active) throw new ProtocolException(107, StringTable.StringLookup.KX0HrYNeb(309018));
         // Bumping the id makes any lookup still in flight be ignored when it completes.
         _resolveId++;
@@ -586,15 +586,15 @@ namespace FileTransfer {
         }
 
         base.ResetState();
-        bbp = null;
+        Pending = null;
         Dns.BeginGetHostEntry(_localaddr, _hostResolvedCallback, _resolveId);
-        // Waits until the callback sets BindAddress or stores its error in bbp.
-        while (BindAddress == null && bbp == null)
+        // Waits until the callback sets BindAddress or stores its error in Pending.
+        while (BindAddress == null && Pending == null)
           WaitMilliseconds(100);
       }
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void OnHostResolved(System.IAsyncResult ar) {
-      lock(bbs) {
+      lock(engineLock) {
         if (_resolveId.Equals(ar.AsyncState)) { // Ignore resolve complete if the host has been reset
           try {
             IPHostEntry he = Dns.EndGetHostEntry(ar);
@@ -611,29 +611,29 @@ namespace FileTransfer {
             _localaddr = BindAddress.ToString();
           }
           catch(Exception ex) {
-            bbp = new ProtocolException(ex);
+            Pending = new ProtocolException(ex);
           }
           finally {
-            NetworkHelpers.PulseAll(bbs);
+            NetworkHelpers.PulseAll(engineLock);
           }
         }
       }
     }
 
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal string GetLocalAddress() {
-      lock(bbs) {
+      lock(engineLock) {
         if (_active) return ((IPEndPoint)BaseSocket.LocalEndPoint).Address.ToString();
         else return GetLocalHostName();
       }
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal int GetLocalPort() {
-      lock(bbs) {
+      lock(engineLock) {
         if (_active) return ((IPEndPoint)BaseSocket.LocalEndPoint).Port;
         else return _localport;
       }
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetLocalPort(int localport) {
-      lock(bbs) {
+      lock(engineLock) {
         if (_active) throw new ProtocolException(106, StringTable.StringLookup.KX0HrYNeb(287478));
         LocalEndPoint = null;
         _localport = localport;
@@ -641,7 +641,7 @@ namespace FileTransfer {
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public virtual void SetRemoteHostName(string destaddress) {
-      lock(bbs) {
+      lock(engineLock) {
         // The remote host can be changed while active only in connected mode.
         if (_active && !_connectToRemote) throw new ProtocolException(101, StringTable.StringLookup.KX0HrYNeb(287622));
 
@@ -649,7 +649,7 @@ namespace FileTransfer {
 
         RemoteAddress = null;
         RemoteEndPoint = null;
-        _destaddr = destaddress == null ? Defaults2.bbe : destaddress;
+        _destaddr = destaddress == null ? Defaults2.Empty : destaddress;
         if(_destaddr.Length == 0) {
           return;
         }
@@ -671,14 +671,14 @@ namespace FileTransfer {
           return;
         }
 
-        bbp = null;
+        Pending = null;
         Dns.BeginGetHostEntry(_destaddr, _addressResolvedCallback, _resolveId);
-        while (RemoteAddress == null && bbp == null)
+        while (RemoteAddress == null && Pending == null)
           WaitMilliseconds(100);
       }
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void OnAddressResolved(System.IAsyncResult ar) {
-      lock(bbs) {
+      lock(engineLock) {
         if (_resolveId.Equals(ar.AsyncState)) { // Ignore resolve complete if the host has been reset
           try {
             IPHostEntry he = Dns.EndGetHostEntry(ar);
@@ -700,10 +700,10 @@ namespace FileTransfer {
             _destaddr = RemoteAddress.ToString();
           }
           catch(Exception ex) {
-            bbp = new ProtocolException(ex);
+            Pending = new ProtocolException(ex);
           }
           finally {
-            NetworkHelpers.PulseAll(bbs);
+            NetworkHelpers.PulseAll(engineLock);
           }
         }
       }
@@ -712,7 +712,7 @@ namespace FileTransfer {
       return _destaddr;
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetRemotePort(int destport) {
-      lock(bbs) {
+      lock(engineLock) {
         if (_active && !_connectToRemote) throw new ProtocolException(100, StringTable.StringLookup.KX0HrYNeb(287768));
         RemoteEndPoint = null;
         _destport = destport;
@@ -723,10 +723,10 @@ namespace FileTransfer {
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetReceiving(bool receiving) {
       // The pulse wakes a receive callback that is waiting for receiving to resume.
-      lock(bbs) {
+      lock(engineLock) {
         _receiving = receiving;
 
-        NetworkHelpers.PulseAll(bbs);
+        NetworkHelpers.PulseAll(engineLock);
       }
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal bool IsReceiving() {
@@ -764,7 +764,7 @@ namespace FileTransfer {
       }
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]private void OnReceiveCompleted(IAsyncResult ar) {
-      lock (bbs) {
+      lock (engineLock) {
         // A completion started on a socket that has since been closed or replaced carries the old
         // socket as AsyncState. It is dropped without re-arming a receive.
         if (ar.AsyncState != (object)BaseSocket) return;
@@ -785,7 +785,7 @@ namespace FileTransfer {
           // pulses the monitor to resume. The 100 ms timeout lets the loop notice that the socket
           // was closed in the meantime.
           while(!_receiving) {
-            NetworkHelpers.WaitMonitor(bbs, 100);
+            NetworkHelpers.WaitMonitor(engineLock, 100);
             if (ar.AsyncState != (object)BaseSocket) return;
           }
 

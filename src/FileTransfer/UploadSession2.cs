@@ -197,7 +197,7 @@ internal sealed class UploadSession2 : TransferBase
 		}
 		else
 		{
-			object thisLock = this.bbs;
+			object thisLock = this.engineLock;
 			System.Threading.Monitor.Enter(thisLock);
 			try
 			{
@@ -287,17 +287,17 @@ internal sealed class UploadSession2 : TransferBase
 						this.oJ(new ProtocolException(304, StringTable.StringLookup.KX0HrYNeb(315168) + saveToRef.GetName() + "' not allowed."));
 					}
 				}
-				thisLock = this.bbs;
+				thisLock = this.engineLock;
 				System.Threading.Monitor.Enter(thisLock);
 				try
 				{
 					try
 					{
-						if ( bbp != null )
+						if ( Pending != null )
 						{
 							// A status of 201 leads to an E(false, false) call whose
 							// ProtocolException is ignored so that cleanup continues.
-							if ( bbp.wD() == 201)
+							if ( Pending.wD() == 201)
 							{
 								try
 								{
@@ -370,7 +370,7 @@ internal sealed class UploadSession2 : TransferBase
 
 	public override void OnHeader(string U, string o)
 	{
-		if ( listener != null && bbp != null )
+		if ( listener != null && Pending != null )
 		{
 			listener.FireHeader(U, o);
 		}
@@ -378,7 +378,7 @@ internal sealed class UploadSession2 : TransferBase
 
 	public override void OnSetCookie(string U, string o, string w, string Q, string k, bool A)
 	{
-		if ( listener != null && bbp != null )
+		if ( listener != null && Pending != null )
 		{
 			listener.FireSetCookie(U, o, w, Q, k, A);
 		}

@@ -34,13 +34,13 @@ namespace FileTransfer
             cookieManager = new SettingsStore();
             history = null;
             currentEntry = new ConfigFile();
-            responseBytes = IEngineAccess.bbc;
+            responseBytes = IEngineAccess.EmptyBytes;
             currentDocument = null;
             spareDocument = null;
-            currentUrl = IEngineAccess.bbe;
-            referrer = IEngineAccess.bbe;
-            postData = IEngineAccess.bbe;
-            targetFrame = IEngineAccess.bbe;
+            currentUrl = IEngineAccess.Empty;
+            referrer = IEngineAccess.Empty;
+            postData = IEngineAccess.Empty;
+            targetFrame = IEngineAccess.Empty;
             // -1 means the number of history entries taken from a document is not limited.
             entryLimit = -1;
             component = null;
@@ -81,7 +81,7 @@ namespace FileTransfer
             cookieManager = new SettingsStore();
             history = new SyncedArrayList(cookieManager.GetRootSection());
             currentEntry = new ConfigFile();
-            responseBytes = IEngineAccess.bbc;
+            responseBytes = IEngineAccess.EmptyBytes;
             headers.Clear();
             currentDocument.ResetParser();
             currentDocument.SetParsingDocument(true);
@@ -228,7 +228,7 @@ namespace FileTransfer
                 {
                     // Reading the flag form returns the limit as text, -1 when unset; a valued
                     // option sets the limit and returns empty text.
-                    return IEngineAccess.bbe + entryLimit;
+                    return IEngineAccess.Empty + entryLimit;
                 }
                 entryLimit = option.ValueAsInt();
             }
@@ -236,7 +236,7 @@ namespace FileTransfer
             {
                 return base.ResolveValue(option);
             }
-            return IEngineAccess.bbe;
+            return IEngineAccess.Empty;
         }
 
         public void AddHeader(string name, string value)
@@ -248,7 +248,7 @@ namespace FileTransfer
         {
             BuildRequestHeaders();
             wr(targetFrame);
-            wx(IEngineAccess.bbc);
+            wx(IEngineAccess.EmptyBytes);
             oJ(url);
         }
 
@@ -258,7 +258,7 @@ namespace FileTransfer
             if (referrer.Length > 0)
             {
                 // The referrer is appended only when non-empty, after the post data.
-                buffer.Append(StringTable.StringLookup.KX0HrYNeb(296218) + referrer + IEngineAccess.bbf);
+                buffer.Append(StringTable.StringLookup.KX0HrYNeb(296218) + referrer + IEngineAccess.CrLf);
             }
             Qk(buffer.ToText());
         }
@@ -427,7 +427,7 @@ namespace FileTransfer
                     throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(296548) + currentUrl + StringTable.StringLookup.KX0HrYNeb(285300));
                 }
                 oY(currentUrl);
-                wx(IEngineAccess.bbc);
+                wx(IEngineAccess.EmptyBytes);
                 oo(url);
                 // The local file name is cleared after sending so the next request does not upload
                 // it again.
@@ -464,7 +464,7 @@ namespace FileTransfer
                     throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(296548) + currentUrl + StringTable.StringLookup.KX0HrYNeb(285300));
                 }
                 oY(currentUrl);
-                wx(IEngineAccess.bbc);
+                wx(IEngineAccess.EmptyBytes);
                 ow(url);
                 oY("");
             }
@@ -540,7 +540,7 @@ namespace FileTransfer
                     // keep their node position.
                     if (entryLimit == -1 || history.GetCount() < entryLimit)
                     {
-                        history.AddUntracked(new ConfigFile(node, currentDocument.TopFrame, index, IEngineAccess.bbe));
+                        history.AddUntracked(new ConfigFile(node, currentDocument.TopFrame, index, IEngineAccess.Empty));
                     }
                 }
                 node = node.GetNextSibling();
@@ -595,7 +595,7 @@ namespace FileTransfer
             {
                 currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(296738));
                 history = new SyncedArrayList(currentDocument.TopFrame);
-                history.AddUntracked(new ConfigFile(currentDocument.TopFrame, currentDocument.TopFrame, 0, IEngineAccess.bbe));
+                history.AddUntracked(new ConfigFile(currentDocument.TopFrame, currentDocument.TopFrame, 0, IEngineAccess.Empty));
             }
             else
             {
@@ -609,7 +609,7 @@ namespace FileTransfer
                     {
                         if (entryLimit == -1 || history.GetCount() < entryLimit)
                         {
-                            history.AddUntracked(new ConfigFile(node, currentDocument.TopFrame, index, IEngineAccess.bbe));
+                            history.AddUntracked(new ConfigFile(node, currentDocument.TopFrame, index, IEngineAccess.Empty));
                         }
                     }
                     node = node.GetNextSibling();
