@@ -7,7 +7,7 @@ System.String;
 
 /// <summary>
 /// Proxy settings. Every setter throws error 211 once the options are locked, and a null string is
-/// stored as Constants2.bak.
+/// stored as Constants2.Empty.
 /// </summary>
 internal class ConnectionOptions : ConfigBase
 {
@@ -81,7 +81,7 @@ internal class ConnectionOptions : ConfigBase
             throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315282));
         }
 
-        authorization = (value != null) ? value : Constants2.bak;
+        authorization = (value != null) ? value : Constants2.Empty;
     }
 
 
@@ -92,7 +92,7 @@ internal class ConnectionOptions : ConfigBase
             throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315392));
         }
 
-        server = (value != null) ? value : Constants2.bak;
+        server = (value != null) ? value : Constants2.Empty;
     }
 
 
@@ -104,7 +104,7 @@ internal class ConnectionOptions : ConfigBase
         }
 
         // Changing the password or the user rebuilds the authorization value from both fields.
-        password = (value != null) ? value : Constants2.bak;
+        password = (value != null) ? value : Constants2.Empty;
         UpdateAuthorization();
     }
 
@@ -144,7 +144,7 @@ internal class ConnectionOptions : ConfigBase
             throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315768));
         }
 
-        user = (value != null) ? value : Constants2.bak;
+        user = (value != null) ? value : Constants2.Empty;
         UpdateAuthorization();
     }
 
@@ -162,13 +162,13 @@ internal class ConnectionOptions : ConfigBase
 
     /// <summary>
     /// Encodes the user and password joined by a separator with the transfer encoder (mode 1). When
-    /// both fields are empty, Constants2.bak is stored instead.
+    /// both fields are empty, Constants2.Empty is stored instead.
     /// </summary>
     private void UpdateAuthorization()
     {
         if (user.Length == 0 && password.Length == 0)
         {
-            authorization = Constants2.bak;
+            authorization = Constants2.Empty;
         }
         else
         {

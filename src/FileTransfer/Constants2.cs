@@ -5,21 +5,19 @@ namespace FileTransfer
     /// <summary>The text and byte constants of the converters and the MIME header encoder.</summary>
     internal class Constants2
     {
-        internal static readonly string bak = "";
         internal static readonly string Empty = "";
         internal static readonly string EmptyString = "";
         internal static readonly string NotFound = "";
         internal static readonly string LineTerminator = "";
         internal static readonly byte[] EmptyBytes = new byte[0];
-        internal static readonly byte[] U = new byte[0];
         /// <summary>A space and a tab, where a header line may be folded.</summary>
-        internal static readonly byte[] ban = new byte[] { 32 };
-        internal static readonly byte[] bao = new byte[] { 9 };
+        internal static readonly byte[] SpaceBytes = new byte[] { 32 };
+        internal static readonly byte[] TabBytes = new byte[] { 9 };
         /// <summary>The line break a folded header line ends with.</summary>
-        internal static readonly byte[] A = new byte[] { 13, 10 };
+        internal static readonly byte[] CrLfBytes = new byte[] { 13, 10 };
 
         /// <summary>The major version of the operating system.</summary>
-        internal static int g()
+        internal static int GetOsMajorVersion()
         {
             return Environment.OSVersion.Version.Major;
         }

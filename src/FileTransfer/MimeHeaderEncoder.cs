@@ -147,7 +147,7 @@ namespace FileTransfer
 		internal String GetCharsetWithLanguage()
 		{
 			// Initialize
-			String encoding = (this.readEncoding != null ? this.readEncoding : Constants2.bak);
+			String encoding = (this.readEncoding != null ? this.readEncoding : Constants2.Empty);
 			// The written charset is appended only if it is non-empty and differs from the read
 			// charset, so equal values appear once.
 			Boolean isWritten = (this.writtenEncoding != null && this.writtenEncoding.Length > 0 &&
@@ -179,7 +179,7 @@ namespace FileTransfer
 			// Initialize
 			if(encodingParts == null)
 			{
-				encodingParts = Constants2.bak;
+				encodingParts = Constants2.Empty;
 			}
 			// Without the separator, both fields get the whole string.
 			Int32 position = encodingParts.IndexOf(StringTable.StringLookup.KX0HrYNeb(19546));
@@ -196,7 +196,7 @@ namespace FileTransfer
 		internal String GetCharset()
 		{
 			// Return read
-			String returnKey = (this.readEncoding != null) ? this.readEncoding : Constants2.bak;
+			String returnKey = (this.readEncoding != null) ? this.readEncoding : Constants2.Empty;
 			return returnKey;
 		}
 		
@@ -217,7 +217,7 @@ namespace FileTransfer
 		internal void DefaultBytesOrEmpty(String key)
 		{
 			// Set key
-			this.writtenEncoding = (key != null) ? key : Constants2.bak;
+			this.writtenEncoding = (key != null) ? key : Constants2.Empty;
 		}
 
 		/// <summary>
@@ -227,7 +227,7 @@ namespace FileTransfer
 		internal String GetLanguage()
 		{
 			// Return write
-			String returnKey = (this.writtenEncoding != null) ? this.writtenEncoding : Constants2.bak;
+			String returnKey = (this.writtenEncoding != null) ? this.writtenEncoding : Constants2.Empty;
 			return returnKey;
 		}
 
@@ -290,7 +290,7 @@ namespace FileTransfer
 			if(index > wordEnd)
 			{
 				// Set position
-				Int32 maxPosition = Math.Max(buffer.LastIndexOf(Constants2.ban), buffer.LastIndexOf(Constants2.bao));
+				Int32 maxPosition = Math.Max(buffer.LastIndexOf(Constants2.SpaceBytes), buffer.LastIndexOf(Constants2.TabBytes));
 				if(maxPosition < 0)
 				{
 					return index;
@@ -327,7 +327,7 @@ namespace FileTransfer
 				Byte[] whitespace = buffer.SliceFrom(maxPosition);
 
 				// Add fold and set index
-				buffer.RemoveFrom(maxPosition).Append(Constants2.A).Append(whitespace);
+				buffer.RemoveFrom(maxPosition).Append(Constants2.CrLfBytes).Append(whitespace);
 				// The column restarts at the length of the moved tail, which includes the leading
 				// blank.
 				index = whitespace.Length;
@@ -350,7 +350,7 @@ namespace FileTransfer
 		{
 
 			// Set position
-			Int32 fold = buffer.LastIndexOf(Constants2.A) + 2;
+			Int32 fold = buffer.LastIndexOf(Constants2.CrLfBytes) + 2;
 			// Otherwise the column starts just past the two-byte line break.
 			if(fold == 1)
 			{
@@ -383,7 +383,7 @@ namespace FileTransfer
 							position = FoldBuffer(buffer, Converter2.EncodePlatform(chunks.ToText()), position, wordMaximum);
 							// The blank itself starts the next chunk, so folding happens before a
 							// blank and never after it.
-							chunks = new TextBuffer(glyph + Constants2.bak);
+							chunks = new TextBuffer(glyph + Constants2.Empty);
 							break;
 
 						default:
@@ -429,7 +429,7 @@ namespace FileTransfer
 			else
 			{
 				// Add space
-				chunk.SetBytes(Constants2.ban);
+				chunk.SetBytes(Constants2.SpaceBytes);
 			}
 
 			// Set content
@@ -457,7 +457,7 @@ namespace FileTransfer
 					if(wordSize < 16)
 					{
 						// Make word size maximum
-						Int32 value = Math.Max(buffer.LastIndexOf(Constants2.ban), buffer.LastIndexOf(Constants2.bao));
+						Int32 value = Math.Max(buffer.LastIndexOf(Constants2.SpaceBytes), buffer.LastIndexOf(Constants2.TabBytes));
 						wordSize = wordMaximum - (buffer.Length() - value);
 					}
 
@@ -497,7 +497,7 @@ namespace FileTransfer
 					if(wordCount < source.Length)
 					{
 						// Newline
-						chunk.AppendRange(Constants2.A, 0, Constants2.A.Length);
+						chunk.AppendRange(Constants2.CrLfBytes, 0, Constants2.CrLfBytes.Length);
 					}
 
 					// Write fold		
@@ -507,7 +507,7 @@ namespace FileTransfer
 					index = wordCount;
 
 					// Start next word
-					chunk.SetBytes(Constants2.ban);
+					chunk.SetBytes(Constants2.SpaceBytes);
 				}
 				catch(System.Exception){ break; }
 			}		
@@ -529,8 +529,8 @@ namespace FileTransfer
 			buffer.AppendText(prefix);
 
 			// Line out
-			String stringParts = Constants2.bak;
-			String line = Constants2.bak;
+			String stringParts = Constants2.Empty;
+			String line = Constants2.Empty;
 			String wordCharset = Converter2.EmptyText;
 			String charset = Converter2.EmptyText;
 			String previousCharset = Converter2.EmptyText;
@@ -560,7 +560,7 @@ namespace FileTransfer
 
 						// Add to phrase
 						stringParts = stringParts + line;
-						line = glyph + Constants2.bak;
+						line = glyph + Constants2.Empty;
 						wordCharset = Converter2.EmptyText;
 						break;
 
@@ -581,12 +581,12 @@ namespace FileTransfer
 							}
 
 							// Reset string parts
-							stringParts = Constants2.bak;
+							stringParts = Constants2.Empty;
 							FoldString(buffer, StringTable.StringLookup.KX0HrYNeb(19306), Converter2.EmptyText, charset, wordMaximum);
 
 							// No longer encoding
 							previousCharset = charset = wordCharset = Converter2.EmptyText;
-							line = Constants2.bak;
+							line = Constants2.Empty;
 						}
 						else
 						{
@@ -620,7 +620,7 @@ namespace FileTransfer
 								}
 
 								// Reset string parts
-								stringParts = Constants2.bak;
+								stringParts = Constants2.Empty;
 
 								// Set new charset
 								previousCharset = charset;
@@ -638,7 +638,7 @@ namespace FileTransfer
 								}
 
 								// Reset string parts
-								stringParts = Constants2.bak;
+								stringParts = Constants2.Empty;
 
 								// Set new charset
 								previousCharset = charset;
@@ -722,7 +722,7 @@ namespace FileTransfer
 		internal String DecodeHeader(String source)
 		{
 			// Return value
-			String returnString  = Constants2.bak;
+			String returnString  = Constants2.Empty;
 			Int32 index		= 0;
 			Int32 where;
 			Int32 end;
@@ -825,7 +825,7 @@ namespace FileTransfer
 			returnString = returnString + Converter2.SubstringFrom(source, index);
 
 			// Decode the second stage
-			String decodedText = Constants2.bak;
+			String decodedText = Constants2.Empty;
 			#region Do-While
 			// A second pass decodes runs between the start and end markers with SecondaryKey. Text
 			// outside those runs is kept as it is.
