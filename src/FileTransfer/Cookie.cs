@@ -217,9 +217,9 @@ namespace FileTransfer
 		}
 		
 		// Sets a new value for 'name'.
-		public void SetName(string U)
+		public void SetName(string value)
 		{
-			this.name	= U;
+			this.name	= value;
 		}
 
 		public string GetName()
@@ -227,9 +227,9 @@ namespace FileTransfer
 			return this.name;
 		}
 
-		public void SetValue(string U)
+		public void SetValue(string value)
 		{
-			this.value	= U;
+			this.value	= value;
 		}
 
 		public string GetValue()

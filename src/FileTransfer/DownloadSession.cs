@@ -15,26 +15,26 @@ internal sealed class DownloadSession : TransferBase
 
 
 
-	public DownloadSession(object U, object o) : base(U, o)
+	public DownloadSession(object owner, object context) : base(owner, context)
 	{
 		
-		if ( U is IDownloadListener )
+		if ( owner is IDownloadListener )
 		{
-			listener = (IDownloadListener) U;
+			listener = (IDownloadListener) owner;
 		}
 		// Helper used only to build the multipart body; it gets no listener, so its own events are
 		// not passed on.
-		encoder = new UploadSession(null, o);
+		encoder = new UploadSession(null, context);
 		encoder.SetMaxItems(-1);
 	}
 
-	public override void Dispose(bool U)
+	public override void Dispose(bool disposing)
 	{
 		if ( encoder != null )
 		{
 			encoder.Dispose();
 		}
-		base.Dispose(U);
+		base.Dispose(disposing);
 	}
 
 	public void AddHeader(string U, string o)
@@ -94,12 +94,12 @@ internal sealed class DownloadSession : TransferBase
 	/// The form content type is reported only when the flag is set; otherwise the value is an empty
 	/// string.
 	/// </summary>
-	protected internal override string ResolveValue(OptionSpec U)
+	protected internal override string ResolveValue(OptionSpec option)
 	{
 		string result;
-		if ( U.MatchesName(StringTable.StringLookup.KX0HrYNeb(358578)) )
+		if ( option.MatchesName(StringTable.StringLookup.KX0HrYNeb(358578)) )
 		{
-			if ( U.IsFlag() )
+			if ( option.IsFlag() )
 			{
 				result = "application/x-www-form-urlencoded";
 			}
@@ -110,7 +110,7 @@ internal sealed class DownloadSession : TransferBase
 		}
 		else
 		{
-			result = base.ResolveValue(U);
+			result = base.ResolveValue(option);
 		}
 		return result;
 	}
@@ -218,9 +218,9 @@ internal sealed class DownloadSession : TransferBase
 	/// Setting the sub-state also sets a matching header at once, so call this before Continue; any
 	/// value other than 0, 1 or 2 stores the state but leaves the header unchanged.
 	/// </summary>
-	public void SetSubState(int U)
+	public void SetSubState(int value)
 	{
-		subState = U;
+		subState = value;
 		int num;
 
 		num = subState;
@@ -251,10 +251,10 @@ internal sealed class DownloadSession : TransferBase
 		return result;
 	}
 
-	public TextPart GetItem(int U)
+	public TextPart GetItem(int index)
 	{
-		this.EnsureItem(U);
-		TextPart result = (TextPart)items.GetAt(U);
+		this.EnsureItem(index);
+		TextPart result = (TextPart)items.GetAt(index);
 		return result;
 	}
 
@@ -262,16 +262,16 @@ internal sealed class DownloadSession : TransferBase
 	/// An index outside the list throws; an index whose slot is null gets an empty part, so GetItem
 	/// never returns null.
 	/// </summary>
-	internal void EnsureItem(int U)
+	internal void EnsureItem(int index)
 	{
-		if ( U < 0 || U >= items.GetCount() )
+		if ( index < 0 || index >= items.GetCount() )
 		{
 			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358882));
 		}
-		if ( items.GetAt(U) == null )
+		if ( items.GetAt(index) == null )
 		{
 
-			items.SetAt(new TextPart(), U);
+			items.SetAt(new TextPart(), index);
 		}
 	}
 
@@ -287,77 +287,77 @@ internal sealed class DownloadSession : TransferBase
 		return result;
 	}
 
-	public override void OnConnected(int U, string o)
+	public override void OnConnected(int statusCode, string description)
 	{
 		if ( listener != null )
 		{
-			listener.FireConnected(U, o);
+			listener.FireConnected(statusCode, description);
 		}
 	}
 
-	public override void OnConnectionStatus(string U, int o, string w, string Q)
+	public override void OnConnectionStatus(string connectionEvent, int statusCode, string description, string extra)
 	{
 		if ( listener != null )
 		{
-			listener.FireConnectionStatus(U, o, w);
+			listener.FireConnectionStatus(connectionEvent, statusCode, description);
 		}
 	}
 
-	public override void OnRedirect(string U, bool[] o)
+	public override void OnRedirect(string location, bool[] accept)
 	{
 		if ( listener != null )
 		{
-			listener.FireRedirect(U, o);
+			listener.FireRedirect(location, accept);
 		}
 	}
 
-	public override void OnDisconnected(int U, string o)
+	public override void OnDisconnected(int statusCode, string description)
 	{
-		base.OnDisconnected(U, o);
+		base.OnDisconnected(statusCode, description);
 		if ( listener != null )
 		{
-			listener.FireDisconnected(U, o);
+			listener.FireDisconnected(statusCode, description);
 		}
 	}
 
-	public override void OnHeader(string U, string o)
+	public override void OnHeader(string field, string value)
 	{
 		// Header and cookie events are passed on only while Pending is set.
 		if ( listener != null && Pending != null )
 		{
-			listener.FireHeader(U, o);
+			listener.FireHeader(field, value);
 		}
 	}
 
-	public override void OnSetCookie(string U, string o, string w, string Q, string k, bool A)
+	public override void OnSetCookie(string name, string value, string expires, string domain, string path, bool secure)
 	{
 		if ( listener != null && Pending != null )
 		{
-			listener.FireSetCookie(U, o, w, Q, k, A);
+			listener.FireSetCookie(name, value, expires, domain, path, secure);
 		}
 	}
 
-	public override void OnStartTransfer(int U)
+	public override void OnStartTransfer(int direction)
 	{
 		if ( listener != null )
 		{
-			listener.FireStartTransfer(U);
+			listener.FireStartTransfer(direction);
 		}
 	}
 
-	public override void OnTransfer(int U, long o, byte[] w)
+	public override void OnTransfer(int direction, long bytesTransferred, byte[] text)
 	{
 		if ( listener != null )
 		{
-			listener.FireTransfer(U, o, bcu[U].ComputePercent(o), w);
+			listener.FireTransfer(direction, bytesTransferred, bcu[direction].ComputePercent(bytesTransferred), text);
 		}
 	}
 
-	public override void OnEndTransfer(int U)
+	public override void OnEndTransfer(int direction)
 	{
 		if ( listener != null )
 		{
-			listener.FireEndTransfer(U);
+			listener.FireEndTransfer(direction);
 		}
 	}
 

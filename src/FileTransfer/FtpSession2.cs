@@ -66,7 +66,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	private bool dataEncrypted;
 	private int protectionLevel;
 
-	public FtpSession2(object U, object o) : base(U, o)
+	public FtpSession2(object context, object state) : base(context, state)
 	{
 		pendingCommand = "";
 		dataSession = null;
@@ -113,16 +113,16 @@ internal sealed class FtpSession2: ProtocolChannel
 		resumeAllowed = true;
 		dataEncrypted = false;
 		protectionLevel = 7;
-		SetListener(U);
+		SetListener(context);
 		InitializeSession();
 	}
 
-	public override void SetListener(object U)
+	public override void SetListener(object value)
 	{
-		if (U is ITransferListener) {
-			listener = (ITransferListener) U;
+		if (value is ITransferListener) {
+			listener = (ITransferListener) value;
 		}
-		base.SetListener(U);
+		base.SetListener(value);
 	}
 
 	private void InitializeSession()
@@ -244,137 +244,137 @@ internal sealed class FtpSession2: ProtocolChannel
 		}
 	}
 
-	protected internal override String ProcessCommand(OptionSpec U)
+	protected internal override String ProcessCommand(OptionSpec option)
 	{
-		if (U.MatchesName(Strings.KX0HrYNeb(316008)) || U.MatchesName(Strings.KX0HrYNeb(316048))) {
-			if (U.IsFlag()) {
+		if (option.MatchesName(Strings.KX0HrYNeb(316008)) || option.MatchesName(Strings.KX0HrYNeb(316048))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + GetWaitForDataConnection();
 			}
-			SetWaitForDataConnection(U.IsTruthy());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316080))) {
-			if (U.IsFlag()) {
+			SetWaitForDataConnection(option.IsTruthy());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316080))) {
+			if (option.IsFlag()) {
 				return "" + skipNonNumericLines;
 			}
-			skipNonNumericLines = U.IsTruthy();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316114))) {
-			if (U.IsFlag()) {
+			skipNonNumericLines = option.IsTruthy();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316114))) {
+			if (option.IsFlag()) {
 				return fallbackValue;
 			}
-			fallbackValue = U.GetRawValue();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316142))) {
-			if (U.IsFlag()) {
+			fallbackValue = option.GetRawValue();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316142))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + ((SocketServer2)dataSession).IsPumpDisabled();
 			}
-			dataSession.SetPortRange(U.GetRawValue());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316164))) {
-			if (U.IsFlag()) {
+			dataSession.SetPortRange(option.GetRawValue());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316164))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + useControlHost;
 			}
-			useControlHost = U.IsTruthy();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316228))) {
-			if (U.IsFlag()) {
+			useControlHost = option.IsTruthy();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316228))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + portCommand;
 			}
-			portCommand = U.GetValue();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316274))) {
-			if (U.IsFlag()) {
+			portCommand = option.GetValue();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316274))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + maxEntries;
 			}
-			maxEntries = U.ValueAsInt();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316304))) {
-			if (U.IsFlag()) {
+			maxEntries = option.ValueAsInt();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316304))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + useExtendedPassive;
 			}
-			useExtendedPassive = U.IsTruthy();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316322))) {
-			if (U.IsFlag()) {
+			useExtendedPassive = option.IsTruthy();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316322))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + useExtendedActive;
 			}
-			useExtendedActive = U.IsTruthy();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316340))) {
-			if (U.IsFlag()) {
+			useExtendedActive = option.IsTruthy();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316340))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + expectPreliminaryReply;
 			}
-			expectPreliminaryReply = U.IsTruthy();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316394))) {
-			if (U.IsFlag()) {
+			expectPreliminaryReply = option.IsTruthy();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316394))) {
+			if (option.IsFlag()) {
 				return listingParser == null ? IEngineAccess.Empty : listingParser.GetSource();
 			}
-			listingParser = new ListingParser(U.GetValue());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316426))) {
-			if (U.IsFlag()) {
+			listingParser = new ListingParser(option.GetValue());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316426))) {
+			if (option.IsFlag()) {
 				return GetProtocolLength();
 			}
-			SetProxyHost(U.GetValue());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316460))) {
-			if (U.IsFlag()) {
+			SetProxyHost(option.GetValue());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316460))) {
+			if (option.IsFlag()) {
 				return Converter2.JoinWithSeparatorEach(skippedPrefixes, ",");
 			}
-			skippedPrefixes = Converter2.SplitText(U.GetValue(), ",", true, false);
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316490))) {
-			if (U.IsFlag()) {
+			skippedPrefixes = Converter2.SplitText(option.GetValue(), ",", true, false);
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316490))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + marshalEvents;
 			}
-			marshalEvents = U.IsTruthy();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316532))) {
-			if (U.IsFlag()) {
+			marshalEvents = option.IsTruthy();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316532))) {
+			if (option.IsFlag()) {
 				return "" + GetProtocolSecure();
 			}
-			SetResumeAllowed(U.IsTruthy());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316576))) {
-			if (U.IsFlag()) {
+			SetResumeAllowed(option.IsTruthy());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316576))) {
+			if (option.IsFlag()) {
 				return timeFormat;
 			}
-			timeFormat = U.GetValue();
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316608))) {
-			if (U.IsFlag()) {
+			timeFormat = option.GetValue();
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316608))) {
+			if (option.IsFlag()) {
 				return "" + NotifyReadyToSend();
 			}
-			SetDataEncrypted(U.IsTruthy());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316628))) {
-			if (U.IsFlag()) {
+			SetDataEncrypted(option.IsTruthy());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316628))) {
+			if (option.IsFlag()) {
 				return "" + GetProtectionLevel();
 			}
-			SetProtectionLevel(U.ValueAsInt());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316674))) {
-			if (U.IsFlag()) {
+			SetProtectionLevel(option.ValueAsInt());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316674))) {
+			if (option.IsFlag()) {
 				return "" + ((ProxySocketClient)dataSession).OpenFile();
 			}
-			dataSession.SetProtocolOption(U.IsTruthy());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316694))) {
-			if (U.IsFlag()) {
+			dataSession.SetProtocolOption(option.IsTruthy());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316694))) {
+			if (option.IsFlag()) {
 				return "" + dataSession.CloseFile();
 			}
-			dataSession.SetProtocolLimit(U.ValueAsInt());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316722))) {
-			if (U.IsFlag()) {
+			dataSession.SetProtocolLimit(option.ValueAsInt());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316722))) {
+			if (option.IsFlag()) {
 				return "" + ((ProxySocketClient)dataSession).WaitBriefly();
 			}
-			dataSession.SetBufferSize(U.ValueAsInt());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316756))) {
-			if (U.IsFlag()) {
+			dataSession.SetBufferSize(option.ValueAsInt());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316756))) {
+			if (option.IsFlag()) {
 				return "" + dataSession.IsPumpDisabled();
 			}
-			dataSession.SetLengthUnknown(U.IsTruthy());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(316788))) {
-			if (U.IsFlag()) {
+			dataSession.SetLengthUnknown(option.IsTruthy());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(316788))) {
+			if (option.IsFlag()) {
 				return "" + dataSession.WaitBriefly();
 			}
-			dataSession.SetLevel(U.ValueAsInt());
-		} else if (U.MatchesName(Strings.KX0HrYNeb(286512))) {
-			if (U.IsFlag()) {
+			dataSession.SetLevel(option.ValueAsInt());
+		} else if (option.MatchesName(Strings.KX0HrYNeb(286512))) {
+			if (option.IsFlag()) {
 				return "" + dataSession.GetProtocolPosition();
 			}
-			dataSession.SetProtocolPosition(U.ValueAsLong());
+			dataSession.SetProtocolPosition(option.ValueAsLong());
 		} else {
-			return base.ProcessCommand(U);
+			return base.ProcessCommand(option);
 		}
 		return IEngineAccess.Empty;
 	}
 
-	public void SetUserName(String U)
+	public void SetUserName(String value)
 	{
-		SetOutputPath2(U);
+		SetOutputPath2(value);
 		if (OutputPath.Length != 0) {
 			InputStream = null;
 		}
@@ -391,9 +391,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SetResumeAllowed(bool U)
+	public void SetResumeAllowed(bool value)
 	{
-		resumeAllowed = U;
+		resumeAllowed = value;
 	}
 
 	private bool GetWaitForDataConnection()
@@ -410,7 +410,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	/// Held under engineLock so the data session and the control session always see the same attempt
 	/// count.
 	/// </summary>
-	public override void SetAttempts(int U)
+	public override void SetAttempts(int value)
 	{
 		Object a = engineLock;
 		lock (a) {
@@ -422,27 +422,27 @@ internal sealed class FtpSession2: ProtocolChannel
 			}
 			bool b = c;
 			if (b) {
-				dataSession.SetAttempts(U);
+				dataSession.SetAttempts(value);
 			}
-			base.SetAttempts(U);
+			base.SetAttempts(value);
 		}
 	}
 
-	public override void SetProtocolBuffer(int U)
+	public override void SetProtocolBuffer(int value)
 	{
 		Object a = engineLock;
 		lock (a) {
-			base.SetProtocolBuffer(U);
-			dataSession.SetProtocolBuffer(U);
+			base.SetProtocolBuffer(value);
+			dataSession.SetProtocolBuffer(value);
 		}
 	}
 
-	public override void SetProtocolLength(int U)
+	public override void SetProtocolLength(int value)
 	{
 		Object a = engineLock;
 		lock (a) {
-			base.SetProtocolLength(U);
-			dataSession.SetProtocolLength(U);
+			base.SetProtocolLength(value);
+			dataSession.SetProtocolLength(value);
 		}
 	}
 
@@ -452,9 +452,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		resumeAllowed = true;
 	}
 
-	public void SetKeepAlive(bool U)
+	public void SetKeepAlive(bool value)
 	{
-		keepAlive = U;
+		keepAlive = value;
 	}
 
 	public bool GetProtocolBuffer()
@@ -474,20 +474,20 @@ internal sealed class FtpSession2: ProtocolChannel
 	/// directory marker after the type, then a separator and the pattern itself. A null or empty
 	/// value turns the custom matcher off.
 	/// </summary>
-	public void SetProxyHost(String U)
+	public void SetProxyHost(String value)
 	{
 		int a;
 		bool b;
-		if (U != null) {
-			b = !(U.Length == 0);
+		if (value != null) {
+			b = !(value.Length == 0);
 		} else {
 			b = false;
 		}
 		if (!b) {
 			customMatcher = null;
 		} else {
-			a = U.IndexOf(Strings.KX0HrYNeb(9092));
-			String[] c = Converter2.SplitTextTrim(Converter2.SubstringRange(U, 0, a), ",", true);
+			a = value.IndexOf(Strings.KX0HrYNeb(9092));
+			String[] c = Converter2.SplitTextTrim(Converter2.SubstringRange(value, 0, a), ",", true);
 			nameGroup = int.Parse(c[0]);
 			sizeGroup = int.Parse(c[1]);
 			dateGroup = int.Parse(c[2]);
@@ -498,9 +498,9 @@ internal sealed class FtpSession2: ProtocolChannel
 			if (d.Length > 1) {
 				directoryMarker = d[1];
 			}
-			customMatcher = new PatternMatcher(Converter2.SubstringFrom(U, a + 1), 5);
+			customMatcher = new PatternMatcher(Converter2.SubstringFrom(value, a + 1), 5);
 		}
-		customPattern = U;
+		customPattern = value;
 	}
 
 	/// <summary>
@@ -672,9 +672,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		}
 	}
 
-	public void SetCurrentDirectory(String U)
+	public void SetCurrentDirectory(String value)
 	{
-		currentDirectory = U == null ? IEngineAccess.Empty : U;
+		currentDirectory = value == null ? IEngineAccess.Empty : value;
 	}
 
 	public String GetCurrentDirectory()
@@ -683,9 +683,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SetSessionMessage(String U)
+	public void SetSessionMessage(String value)
 	{
-		sessionMessage = U == null ? IEngineAccess.Empty : U;
+		sessionMessage = value == null ? IEngineAccess.Empty : value;
 	}
 
 	public String GetSessionMessage()
@@ -694,9 +694,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SetLastResponse(String U)
+	public void SetLastResponse(String value)
 	{
-		lastResponse = U == null ? IEngineAccess.Empty : U;
+		lastResponse = value == null ? IEngineAccess.Empty : value;
 	}
 
 	public String GetLastResponse()
@@ -746,9 +746,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		return pendingText;
 	}
 
-	public void SetLastCommand(String U)
+	public void SetLastCommand(String value)
 	{
-		lastCommand = U == null ? IEngineAccess.Empty : U;
+		lastCommand = value == null ? IEngineAccess.Empty : value;
 	}
 
 	public String GetLastCommand()
@@ -806,9 +806,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SetTransferActive(bool U)
+	public void SetTransferActive(bool value)
 	{
-		transferActive = U;
+		transferActive = value;
 	}
 
 	public bool IsTransferActive()
@@ -817,16 +817,16 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SetTransferMode(int U)
+	public void SetTransferMode(int value)
 	{
 		if (ResetState()) {
-			if (U == 1) {
+			if (value == 1) {
 				RunOperation(14);
-			} else if (U == 2) {
+			} else if (value == 2) {
 				RunOperation(15);
 			}
 		}
-		ConnectionMode = U;
+		ConnectionMode = value;
 	}
 
 	public int GetTransferMode()
@@ -835,12 +835,12 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SetDataEncrypted(bool U)
+	public void SetDataEncrypted(bool value)
 	{
 		if (ResetState()) {
-			RunOperation(U ? 20 : 21);
+			RunOperation(value ? 20 : 21);
 		}
-		dataEncrypted = U;
+		dataEncrypted = value;
 	}
 
 	public bool NotifyReadyToSend()
@@ -849,9 +849,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SetProtectionLevel(int U)
+	public void SetProtectionLevel(int value)
 	{
-		protectionLevel = U;
+		protectionLevel = value;
 		if (ResetState()) {
 			RunOperation(22);
 		}
@@ -869,10 +869,10 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SetRestartOffset(String U)
+	public void SetRestartOffset(String value)
 	{
 		// A null or empty offset is stored as "0", so later code can parse it without a check.
-		restartOffset = U != null && U.Length != 0 ? U : "0";
+		restartOffset = value != null && value.Length != 0 ? value : "0";
 	}
 
 	/// <summary>
@@ -1117,22 +1117,22 @@ internal sealed class FtpSession2: ProtocolChannel
 		loggedOn = true;
 	}
 
-	public void SetOnline(bool U) {
-		if (U) {
+	public void SetOnline(bool value) {
+		if (value) {
 			if (!ResetState()) {
 				OnError(2, "Abort original file transfer (2)");
 				SetProtocolSecure(true);
 				FinishAbort();
 			}
 		} else {
-			SetActive3(U);
+			SetActive3(value);
 			dataSession.StartProtocol(false, false);
 		}
 	}
 
-	public void SetPendingCommand(String U)
+	public void SetPendingCommand(String value)
 	{
-		pendingCommand = U == null ? IEngineAccess.Empty : U;
+		pendingCommand = value == null ? IEngineAccess.Empty : value;
 		RunOperation(17);
 	}
 
@@ -1657,29 +1657,29 @@ internal sealed class FtpSession2: ProtocolChannel
 		}
 	}
 
-	public override void OnStatus(int U)
+	public override void OnStatus(int status)
 	{
 		// Events raised off the session's thread are queued and handed to the listener on that
 		// thread, and the caller blocks until they have been delivered.
 		if ((marshalEvents && CurrentThread != null && NetworkHelpers.CurrentThread() != CurrentThread)) {
-			deferred.QueueSingle(U);
+			deferred.QueueSingle(status);
 			WaitForDispatch();
 		} else {
 			if (listener != null) {
-				listener.FireStartTransfer(U);
+				listener.FireStartTransfer(status);
 			}
 		}
 	}
 
-	public override void OnDataBlock(int v, long o, byte[] data)
+	public override void OnDataBlock(int index, long position, byte[] data)
 	{
 		if ((marshalEvents && CurrentThread != null && NetworkHelpers.CurrentThread() != CurrentThread)) {
-			deferred.QueueChunk(v, o, data);
+			deferred.QueueChunk(index, position, data);
 			WaitForDispatch();
 		} else {
 			if (listener != null) {
-				listener.FireTransfer(v, o, !(resumeAllowed) ? 0 : Segments[v]
-						.ComputePercent(o), data);
+				listener.FireTransfer(index, position, !(resumeAllowed) ? 0 : Segments[index]
+						.ComputePercent(position), data);
 			}
 		}
 	}

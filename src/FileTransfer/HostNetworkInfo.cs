@@ -48,28 +48,28 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// A flag argument returns the current value; otherwise the value is set. Changing
 	/// legacyAdapterMode reloads the adapters, because the fetch depends on it.
 	/// </summary>
-	protected internal override string ProcessCommand(OptionSpec U) {
-		if (U.MatchesName(StringTable.StringLookup.KX0HrYNeb(373094))) {
-			if (U.IsFlag()) {
+	protected internal override string ProcessCommand(OptionSpec option) {
+		if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(373094))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + GetMaxThreads();
 			}
-			SetMaxThreads(U.ValueAsInt());
+			SetMaxThreads(option.ValueAsInt());
 		}
-		 else if (U.MatchesName(StringTable.StringLookup.KX0HrYNeb(373120))) {
-			if (U.IsFlag()) {
+		 else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(373120))) {
+			if (option.IsFlag()) {
 				return IEngineAccess.Empty + legacyAdapterMode;
 			}
-			legacyAdapterMode = U.IsTruthy();
+			legacyAdapterMode = option.IsTruthy();
 			RefreshAdapters();
 		}
-		 else if (U.MatchesName(StringTable.StringLookup.KX0HrYNeb(373142))) {
-			if (U.IsFlag()) {
+		 else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(373142))) {
+			if (option.IsFlag()) {
 				return macLookupOption;
 			}
-			macLookupOption = U.GetRawValue();
+			macLookupOption = option.GetRawValue();
 		}
 		 else {
-			return base.ProcessCommand(U);
+			return base.ProcessCommand(option);
 		}
 		return IEngineAccess.Empty;
 	}
@@ -283,12 +283,12 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		RefreshAdapters();
 	}
 
-	public void SetMaxThreads(int U) {
+	public void SetMaxThreads(int value) {
 		lock (engineLock) {
 			if (pendingRequests.Count > 0) {
 				throw new ProtocolException(132, StringTable.StringLookup.KX0HrYNeb(373500));
 			}
-			maxThreads = U;
+			maxThreads = value;
 		}
 	}
 
@@ -564,9 +564,9 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// The lookup is filtered by the current protocol, which is then replaced with the protocol
 	/// that was found, or Empty when that is null.
 	/// </summary>
-	internal void SetServiceName(string U) {
-			serviceName = U;
-		nsoftware.Sys.Internal.Public.servent srv = nsoftware.Sys.Internal.Public.Ws2_32.GetServiceByName(U, serviceProtocol);
+	internal void SetServiceName(string value) {
+			serviceName = value;
+		nsoftware.Sys.Internal.Public.servent srv = nsoftware.Sys.Internal.Public.Ws2_32.GetServiceByName(value, serviceProtocol);
 		serviceAliases = nsoftware.Sys.Internal.Public.Ws2_32.GetAliases(srv);
 		servicePort = srv.port;
 		serviceProtocol = ((srv.protocol != null) ? srv.protocol : IEngineAccess.Empty);
@@ -579,9 +579,9 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// <summary>
 	/// Same as SetServiceName but keyed by port; the name is refreshed from the result too.
 	/// </summary>
-	internal void SetServicePort(int U) {
-		servicePort = U;
-		nsoftware.Sys.Internal.Public.servent srv = nsoftware.Sys.Internal.Public.Ws2_32.GetServiceByPort(U, serviceProtocol);
+	internal void SetServicePort(int value) {
+		servicePort = value;
+		nsoftware.Sys.Internal.Public.servent srv = nsoftware.Sys.Internal.Public.Ws2_32.GetServiceByPort(value, serviceProtocol);
 		serviceAliases = nsoftware.Sys.Internal.Public.Ws2_32.GetAliases(srv);
 		serviceName = ((srv.name != null) ? srv.name : IEngineAccess.Empty);
 		serviceProtocol = ((srv.protocol != null) ? srv.protocol : IEngineAccess.Empty);
@@ -591,8 +591,8 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		return serviceProtocol;
 	}
 
-	internal void SetServiceProtocol(string U) {
-		serviceProtocol = U;
+	internal void SetServiceProtocol(string value) {
+		serviceProtocol = value;
 	}
 
 	/// <summary>
@@ -609,9 +609,9 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		}
 	}
 
-	public override void FireError(int U, string o) {
+	public override void FireError(int errorCode, string description) {
 			if ((component != null)) {
-				component.FireError(U, o);
+				component.FireError(errorCode, description);
 			}
 	}
 

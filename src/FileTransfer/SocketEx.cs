@@ -130,7 +130,7 @@ namespace FileTransfer
 		protected internal abstract bool  CanAccept();
 		
 		protected internal abstract bool  HandleClient(System.Net.Sockets.Socket U);
-		internal SocketServer2(System.Object U, System.Object o):base(U, o)
+		internal SocketServer2(System.Object listener, System.Object context):base(listener, context)
 		{
 			this.listenerThread = null;
 			listenSocket = null;
@@ -146,27 +146,27 @@ namespace FileTransfer
 		internal SocketServer2(System.Object U):this(null, U)
 		{
 		}
-		protected internal override  System.String ProcessCommand(OptionSpec U)
+		protected internal override  System.String ProcessCommand(OptionSpec option)
 		{
-			if (U.MatchesName("259"))
+			if (option.MatchesName("259"))
 			{
-				if (U.IsFlag())
+				if (option.IsFlag())
 				{
 					return IEngineAccess.Empty + this.CloseQuietly();
 				}
-				this.SetNagle(U.IsTruthy());
+				this.SetNagle(option.IsTruthy());
 			}
-			else if (U.MatchesName("263") && U.IsFlag())
+			else if (option.MatchesName("263") && option.IsFlag())
 			{
 				return (listenSocket == null || listenSocket.Handle == System.IntPtr.Zero) ? IEngineAccess.Empty : listenSocket.Handle.ToString();
 			}
 			else
 			{
-				return base.ProcessCommand(U);
+				return base.ProcessCommand(option);
 			}
 			return IEngineAccess.Empty;
 		}
-		public override void  SetTimeout(System.Int32 U)
+		public override void  SetTimeout(System.Int32 value)
 		{
 			bool lockWasTaken = false;
 			System.Object lockObject = engineLock;
@@ -179,7 +179,7 @@ namespace FileTransfer
 					throw new ProtocolException(106, "The change can not be made while socket is connected");
 				
 				
-				base.SetTimeout(U);
+				base.SetTimeout(value);
 			}
 			finally
 			{
@@ -214,7 +214,7 @@ namespace FileTransfer
 			}
 		}
 		
-		public override void  SetRemoteHost(System.String U)
+		public override void  SetRemoteHost(System.String value)
 		{
 			bool lockWasTaken = false;
 			System.Object lockObject = engineLock;
@@ -227,8 +227,8 @@ namespace FileTransfer
 					throw new ProtocolException(107, "The change can not be made while socket is connected");
 				
 				
-				RemoteHost = U;
-				Protocol.RemoteHost(Converter2.StringOrEmpty(U));
+				RemoteHost = value;
+				Protocol.RemoteHost(Converter2.StringOrEmpty(value));
 			}
 			finally
 			{
@@ -275,9 +275,9 @@ namespace FileTransfer
 			return NetworkHelpers.GetHostName();
 		}
 		
-		public  void  SetBacklog(System.Int32 U)
+		public  void  SetBacklog(System.Int32 value)
 		{
-			backlog = (U <= 0)?0:U;
+			backlog = (value <= 0)?0:value;
 		}
 		
 		public  System.Int32 GetInitialPayload()
@@ -285,9 +285,9 @@ namespace FileTransfer
 			return backlog;
 		}
 		
-		public  void  SetNagle(bool U)
+		public  void  SetNagle(bool value)
 		{
-			useNagle = U;
+			useNagle = value;
 		}
 		
 		public  bool CloseQuietly()
@@ -300,10 +300,10 @@ namespace FileTransfer
 			return portRange;
 		}
 		
-		public  void  SetPortRange(System.String U)
+		public  void  SetPortRange(System.String value)
 		{
 			currentPort = - 1;
-			portRange = (U != null)?U:IEngineAccess.Empty;
+			portRange = (value != null)?value:IEngineAccess.Empty;
 		}
 		
 		public  bool WaitBriefly()
@@ -311,9 +311,9 @@ namespace FileTransfer
 			return this.isListening;
 		}
 		
-		public virtual void  SetListening(bool U)
+		public virtual void  SetListening(bool listening)
 		{
-			if (U)
+			if (listening)
 			{
 				// A second start first closes the existing listener and waits for its thread
 				// before a new socket is created.

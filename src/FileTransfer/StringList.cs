@@ -233,9 +233,9 @@ namespace FileTransfer
         /// 指属性BillCreatorName的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void SetValue(string U)
+        public void SetValue(string value)
         {
-            this.SetValueAt(BillCreatorNameKey, U);
+            this.SetValueAt(BillCreatorNameKey, value);
         }
 
         /// <summary>

@@ -35,19 +35,19 @@ namespace FileTransfer
 		}
 
 
-		public void SetLabel(string U)
+		public void SetLabel(string value)
 		{
-			this.label	= U;
+			this.label	= value;
 		}
 
-		public void SetSource(string U)
+		public void SetSource(string value)
 		{
-			this.source	= U;
+			this.source	= value;
 		}
 
-		public void SetTarget(string U)
+		public void SetTarget(string value)
 		{
-			this.target	= U;
+			this.target	= value;
 		}
 		
 		// Copy constructor.

@@ -182,13 +182,13 @@ namespace FileTransfer
 		}
 		
 		// Takes over the accepted socket.
-		protected internal override bool HandleClient(Socket U)
+		protected internal override bool HandleClient(Socket socket)
 		{
-			this.SetProxyHost(NetworkHelpers.GetRemoteIP(U));
-			this.SetProxyPort(NetworkHelpers.GetRemotePort(U));
+			this.SetProxyHost(NetworkHelpers.GetRemoteIP(socket));
+			this.SetProxyPort(NetworkHelpers.GetRemotePort(socket));
 			// Closes the listening socket before taking over the accepted one.
 			this.CloseSocket(false);
-			this.SetSocket(U);
+			this.SetSocket(socket);
 			this.StartProtocol(true, false);
 			
 			return true;
@@ -349,10 +349,10 @@ namespace FileTransfer
 			ownObject.FireError(errcode, StringTable.StringLookup.KX0HrYNeb(319952) + str);
 		}
 		
-		public override void RefreshTimer(int U)
+		public override void RefreshTimer(int value)
 		{
-			ownObject.RefreshTimer(U);
-			base.RefreshTimer(U);
+			ownObject.RefreshTimer(value);
+			base.RefreshTimer(value);
 		}
 	}
 }

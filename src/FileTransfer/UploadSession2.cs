@@ -14,41 +14,41 @@ internal sealed class UploadSession2 : TransferBase
 	private IUploadEngine listener = null;
 
 
-	public UploadSession2(object U, object o) : base(U, o)
+	public UploadSession2(object owner, object context) : base(owner, context)
 	{
 		
 		busyStage = 0;
-		if ( U is IUploadEngine )
+		if ( owner is IUploadEngine )
 		{
-			listener = (IUploadEngine) U;
+			listener = (IUploadEngine) owner;
 		}
-		engine = new UploadSession(null, o);
+		engine = new UploadSession(null, context);
 		// Progress reporting on the helper is off; upload progress reaches the listener through
 		// this session's transfer events for index 0.
 		engine.SetReportProgress(false);
 		engine.SetMaxItems(-1);
 	}
 
-	public override void Dispose(bool U)
+	public override void Dispose(bool disposing)
 	{
 		if ( engine != null )
 		{
 			engine.Dispose();
 		}
-		base.Dispose(U);
+		base.Dispose(disposing);
 	}
 
-	protected internal override string ResolveValue(OptionSpec U)
+	protected internal override string ResolveValue(OptionSpec option)
 	{
 		string result;
 
-		if ( U.MatchesName(StringTable.StringLookup.KX0HrYNeb(327146)) )
+		if ( option.MatchesName(StringTable.StringLookup.KX0HrYNeb(327146)) )
 		{
-			result = engine.ProcessCommand(U);
+			result = engine.ProcessCommand(option);
 		}
 		else
 		{
-			result = base.ResolveValue(U);
+			result = base.ResolveValue(option);
 		}
 
 		return result;
@@ -327,36 +327,36 @@ internal sealed class UploadSession2 : TransferBase
 		}
 	}
 
-	public override void OnConnected(int U, string o)
+	public override void OnConnected(int statusCode, string description)
 	{
 		if ( listener != null )
 		{
-			listener.FireConnected(U, o);
+			listener.FireConnected(statusCode, description);
 		}
 	}
 
-	public override void OnConnectionStatus(string U, int o, string w, string Q)
+	public override void OnConnectionStatus(string connectionEvent, int statusCode, string description, string extra)
 	{
 		if ( listener != null )
 		{
-			listener.FireConnectionStatus(U, o, w);
+			listener.FireConnectionStatus(connectionEvent, statusCode, description);
 		}
 	}
 
-	public override void OnRedirect(string U, bool[] o)
+	public override void OnRedirect(string location, bool[] accept)
 	{
 		if ( listener != null )
 		{
-			listener.FireRedirect(U, o);
+			listener.FireRedirect(location, accept);
 		}
 	}
 
-	public override void OnDisconnected(int U, string o)
+	public override void OnDisconnected(int statusCode, string description)
 	{
-		base.OnDisconnected(U, o);
+		base.OnDisconnected(statusCode, description);
 		if ( listener != null )
 		{
-			listener.FireDisconnected(U, o);
+			listener.FireDisconnected(statusCode, description);
 		}
 	}
 
@@ -368,19 +368,19 @@ internal sealed class UploadSession2 : TransferBase
 		}
 	}
 
-	public override void OnHeader(string U, string o)
+	public override void OnHeader(string field, string value)
 	{
 		if ( listener != null && Pending != null )
 		{
-			listener.FireHeader(U, o);
+			listener.FireHeader(field, value);
 		}
 	}
 
-	public override void OnSetCookie(string U, string o, string w, string Q, string k, bool A)
+	public override void OnSetCookie(string name, string value, string expires, string domain, string path, bool secure)
 	{
 		if ( listener != null && Pending != null )
 		{
-			listener.FireSetCookie(U, o, w, Q, k, A);
+			listener.FireSetCookie(name, value, expires, domain, path, secure);
 		}
 	}
 
@@ -388,48 +388,48 @@ internal sealed class UploadSession2 : TransferBase
 	/// Index 0 is the request body: its start, transfer and end map to upload progress 0, the
 	/// computed percentage and 100; other indexes go to the ordinary transfer events.
 	/// </summary>
-	public override void OnStartTransfer(int U)
+	public override void OnStartTransfer(int direction)
 	{
 		if ( listener != null )
 		{
-			if ( U == 0 )
+			if ( direction == 0 )
 			{
 				listener.FireUploadProgress(0);
 			}
 			else
 			{
-				listener.FireStartTransfer(U);
+				listener.FireStartTransfer(direction);
 			}
 		}
 	}
 
-	public override void OnTransfer(int U, long o, byte[] w)
+	public override void OnTransfer(int direction, long bytesTransferred, byte[] text)
 	{
 		if ( listener != null )
 		{
-			int n = bcu[U].ComputePercent(o);
-			if ( U == 0 )
+			int n = bcu[direction].ComputePercent(bytesTransferred);
+			if ( direction == 0 )
 			{
 				listener.FireUploadProgress(n);
 			}
 			else
 			{
-				listener.FireTransfer(U, o, n, w);
+				listener.FireTransfer(direction, bytesTransferred, n, text);
 			}
 		}
 	}
 
-	public override void OnEndTransfer(int U)
+	public override void OnEndTransfer(int direction)
 	{
 		if ( listener != null )
 		{
-			if ( U == 0 )
+			if ( direction == 0 )
 			{
 				listener.FireUploadProgress(100);
 			}
 			else
 			{
-				listener.FireEndTransfer(U);
+				listener.FireEndTransfer(direction);
 			}
 		}
 	}
