@@ -12,12 +12,12 @@ namespace FileTransfer
 		#region Interface Methods
 
 		// Constructor.
-		public ConnectionInfo2 (string U, int o, int w, bool Q)
+		public ConnectionInfo2 (string address, int port, int timeout, bool secure)
 		{
-			address		= U;
-			port		= o;
-			timeout		= w;
-			secure		= Q;
+			this.address		= address;
+			this.port		= port;
+			this.timeout		= timeout;
+			this.secure		= secure;
 		}
 		
 		public ConnectionInfo2 ()

@@ -18,26 +18,26 @@ namespace FileTransfer
 		/// Returns the characters from o up to w, optionally trimming whitespace and then one quote
 		/// at each end; an empty result is returned when nothing is left.
 		/// </summary>
-		private static string Extract(char[] U, int o, int w, bool Q, bool e)
+		private static string Extract(char[] chars, int start, int end, bool trim, bool unquote)
 		{
 			// Check if trimming must take place.
-			if(Q)
+			if(trim)
 			{
-				for(;o < U.Length && char.IsWhiteSpace(U[o]); o++)
+				for(;start < chars.Length && char.IsWhiteSpace(chars[start]); start++)
 				{
 				}
-				for(;w > o && char.IsWhiteSpace(U[w-1]);			w--)
+				for(;end > start && char.IsWhiteSpace(chars[end-1]);			end--)
 				{
 				}
 			}
 			// Check if quote removal must take place.
-			if(e)
+			if(unquote)
 			{
 				// Only one quote is removed at each end, and only after trimming.
-				if(o < w && U[o]		== '"') o++;
-				if(o < w && U[w-1]	== '"') w--;
+				if(start < end && chars[start]		== '"') start++;
+				if(start < end && chars[end-1]	== '"') end--;
 			}
-			return new string(U, o, w-o);
+			return new string(chars, start, end-start);
 		}
 		
 		#endregion
@@ -45,13 +45,13 @@ namespace FileTransfer
 		#region Public methods
 
 		// Parses parameters separated by semicolons.
-		public static ExtendedArrayList ParseCookies(string U)
+		public static ExtendedArrayList ParseCookies(string text)
 		{  
-			return Tokenize(U, ';');
+			return Tokenize(text, ';');
 		}
 		
 		// Parses parameters separated by the given character.
-		public static ExtendedArrayList Tokenize(string U, char o)
+		public static ExtendedArrayList Tokenize(string text, char separator)
 		{
 			ExtendedArrayList results	= new ExtendedArrayList();
 			int parseState	= 0;
@@ -62,7 +62,7 @@ namespace FileTransfer
 			bool quoteState	= false;
 			// Using arrays since stupid C# does not allow pointer arithmentic on strings.
 			char[] arr		= new char[0];
-			if(U != null && U.Length > 0) arr = U.ToCharArray();
+			if(text != null && text.Length > 0) arr = text.ToCharArray();
 			for(codePos = cookiesStart = 0; codePos < arr.Length; codePos++)
 			{
 				char	temp_char	= arr[codePos];
@@ -93,7 +93,7 @@ namespace FileTransfer
 						if(temp_char == '"') // Toggle quoted string state.
 						    quoteState = !quoteState;
 						
-						else if(temp_char == o && !quoteState)
+						else if(temp_char == separator && !quoteState)
 						{
 							value	= Cookie.Extract(arr, cookiesStart, codePos, true, true);
 							results.Append(new Cookie(name, value));
@@ -185,35 +185,35 @@ namespace FileTransfer
 		
 		
 		// Checks for a name in a list.
-		public static bool ContainsName(ExtendedArrayList a, string U)
+		public static bool ContainsName(ExtendedArrayList list, string name)
 		{
-			for(int o = 0; o < a.GetCount(); o++)
+			for(int index = 0; index < list.GetCount(); index++)
 			{
-				Cookie	theCookie	= (Cookie)a.GetAt(o);
+				Cookie	theCookie	= (Cookie)list.GetAt(index);
 				
-				if(theCookie.NameEquals(U))
+				if(theCookie.NameEquals(name))
 					return true;
 			}
 			return false;
 		}
 		
 		// Gets a value for a given name from a list.
-		public static string FindValue(ExtendedArrayList a, string U)
+		public static string FindValue(ExtendedArrayList list, string name)
 		{
-			for(int o = 0; o < a.GetCount(); o++)
+			for(int index = 0; index < list.GetCount(); index++)
 			{
-				Cookie	theCookie	= (Cookie)a.GetAt(o);
-				if(theCookie.NameEquals(U))
+				Cookie	theCookie	= (Cookie)list.GetAt(index);
+				if(theCookie.NameEquals(name))
 					return theCookie.GetValue();
 			}
 			return "";
 		}
 		
 		// Constructor.
-		public Cookie (string U, string o)
+		public Cookie (string name, string value)
 		{
-			this.name	= U;
-			this.value	= o;
+			this.name	= name;
+			this.value	= value;
 		}
 		
 		// Sets a new value for 'name'.

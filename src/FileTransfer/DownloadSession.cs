@@ -37,9 +37,9 @@ internal sealed class DownloadSession : TransferBase
 		base.Dispose(disposing);
 	}
 
-	public void AddHeader(string U, string o)
+	public void AddHeader(string name, string value)
 	{
-		items.Add(new TextPart( U, o));
+		items.Add(new TextPart( name, value));
 	}
 
 	public void Start()
@@ -57,9 +57,9 @@ internal sealed class DownloadSession : TransferBase
 		this.RunStage(1);
 	}
 
-	public void ContinueWith(string U)
+	public void ContinueWith(string url)
 	{
-		this.wJ(U);
+		this.wJ(url);
 		this.RunStage(1);
 	}
 
@@ -85,9 +85,9 @@ internal sealed class DownloadSession : TransferBase
 		return result;
 	}
 
-	public void RunStage(int U)
+	public void RunStage(int stage)
 	{
-		this.ExecuteStage(U);
+		this.ExecuteStage(stage);
 	}
 
 	/// <summary>
@@ -361,11 +361,11 @@ internal sealed class DownloadSession : TransferBase
 		}
 	}
 
-	public override void FireError(int U, string o)
+	public override void FireError(int errorCode, string description)
 	{
 		if ( listener != null )
 		{
-			listener.FireError(U, o);
+			listener.FireError(errorCode, description);
 		}
 	}
 }

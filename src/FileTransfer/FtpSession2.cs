@@ -146,12 +146,12 @@ internal sealed class FtpSession2: ProtocolChannel
 		ResetPaths();
 	}
 
-	public override void HandleStateChange(bool U)
+	public override void HandleStateChange(bool value)
 	{
 		if (dataSession != null) {
 			dataSession.Dispose();
 		}
-		base.HandleStateChange(U);
+		base.HandleStateChange(value);
 	}
 
 	public void CaptureStartTicks()
@@ -164,9 +164,9 @@ internal sealed class FtpSession2: ProtocolChannel
 		RunOperation(12);
 	}
 
-	public void ListDirectory(String U)
+	public void ListDirectory(String path)
 	{
-		SetLastCommand(U);
+		SetLastCommand(path);
 		RunOperation(6);
 	}
 
@@ -200,21 +200,21 @@ internal sealed class FtpSession2: ProtocolChannel
 		RunOperation(2);
 	}
 
-	public void MakeDirectory(String U)
+	public void MakeDirectory(String path)
 	{
-		SetLastCommand(U);
+		SetLastCommand(path);
 		RunOperation(10);
 	}
 
-	public void ChangeDirectory(String U)
+	public void ChangeDirectory(String path)
 	{
-		SetLastCommand(U);
+		SetLastCommand(path);
 		RunOperation(11);
 	}
 
-	public void RenameFile(String U)
+	public void RenameFile(String newName)
 	{
-		renameTarget = U;
+		renameTarget = newName;
 		RunOperation(7);
 	}
 
@@ -228,18 +228,18 @@ internal sealed class FtpSession2: ProtocolChannel
 		RunOperation(5);
 	}
 
-	public void ConnectTo(StreamWrapper U)
+	public void ConnectTo(StreamWrapper stream)
 	{
-		SetInputStream(U);
-		if (U != null) {
+		SetInputStream(stream);
+		if (stream != null) {
 			OutputPath = IEngineAccess.Empty;
 		}
 	}
 
-	public void ConnectWithRoute(StreamWrapper U)
+	public void ConnectWithRoute(StreamWrapper stream)
 	{
-		SetOutputStream(U);
-		if (U != null) {
+		SetOutputStream(stream);
+		if (stream != null) {
 			OutputPath = IEngineAccess.Empty;
 		}
 	}
@@ -705,15 +705,15 @@ internal sealed class FtpSession2: ProtocolChannel
 		return a;
 	}
 
-	public void SendText(String U)
+	public void SendText(String text)
 	{
 		if (currentOperation != 0) {
 			throw new ProtocolException(143, Strings.KX0HrYNeb(309594));
 		}
-		if (U == null) {
-			U = "";
+		if (text == null) {
+			text = "";
 		}
-		pendingText = U;
+		pendingText = text;
 		if (ResetState()) {
 			RunOperation(16);
 		}
@@ -1036,10 +1036,10 @@ internal sealed class FtpSession2: ProtocolChannel
 		}
 	}
 
-	internal override void WaitMilliseconds(int U)
+	internal override void WaitMilliseconds(int milliseconds)
 	{
 		try {
-			base.WaitMilliseconds(U);
+			base.WaitMilliseconds(milliseconds);
 		} finally {
 			// Deferred events are dispatched only on the session's own thread, after every wait.
 			if (NetworkHelpers.CurrentThread() == CurrentThread && !deferred.IsIdle()) {
@@ -1581,16 +1581,16 @@ internal sealed class FtpSession2: ProtocolChannel
 	/// no matcher accepts is passed on with empty fields, and a parse failure reports the whole
 	/// line as its name with size 0.
 	/// </summary>
-	public void ParseListingLine(String U, bool o)
+	public void ParseListingLine(String line, bool parse)
 	{
 		int a;
 		for (a = 0; a < skippedPrefixes.Length; a++) {
-			if (U.ToLower().StartsWith(skippedPrefixes[a].ToLower())) {
+			if (line.ToLower().StartsWith(skippedPrefixes[a].ToLower())) {
 				return;
 			}
 		}
 		try {
-			if (U.ToLower().StartsWith("sup")) {
+			if (line.ToLower().StartsWith("sup")) {
 				return;
 			}
 			String a2 = "";
@@ -1598,10 +1598,10 @@ internal sealed class FtpSession2: ProtocolChannel
 			long c = 0;
 			bool d = false;
 			MatchEnumerator e = null;
-			if (!o) {
-				a2 = U;
+			if (!parse) {
+				a2 = line;
 			} else if (customMatcher != null
-					&& (e = customMatcher.MatchInput(U)).IsMatched()) {
+					&& (e = customMatcher.MatchInput(line)).IsMatched()) {
 				if (typeGroup != -1) {
 					d = e.GetGroupValue(typeGroup).Equals(directoryMarker);
 				}
@@ -1618,24 +1618,24 @@ internal sealed class FtpSession2: ProtocolChannel
 					a2 = e.GetGroupValue(nameGroup);
 				}
 			} else if (listingParser != null) {
-				listingParser.ParseFacts(U);
+				listingParser.ParseFacts(line);
 				d = listingParser.IsValid();
 				c = listingParser.GetSize();
 				b = listingParser.GetFeatures();
 				a2 = listingParser.GetTimestamp();
-			} else if ((e = firstMatcher.MatchInput(U)).IsMatched()) {
+			} else if ((e = firstMatcher.MatchInput(line)).IsMatched()) {
 				d = Converter2.EqualsIgnoreCase(e.GetGroupValue(1), "type=dir;");
 				c = long.Parse(e.GetGroupValue(2));
 				b = e.GetGroupValue(3);
 				a2 = e.GetGroupValue(4);
-			} else if ((e = secondMatcher.MatchInput(U)).IsMatched()) {
+			} else if ((e = secondMatcher.MatchInput(line)).IsMatched()) {
 				b = e.GetGroupValue(1);
 				d = Converter2.EqualsIgnoreCase(e.GetGroupValue(2), "<DIR>");
 				if (!d) {
 					c = long.Parse(PatternMatcher.ReplaceMatches(e.GetGroupValue(2), ",", ""));
 				}
 				a2 = e.GetGroupValue(3);
-			} else if ((e = thirdMatcher.MatchInput(U)).IsMatched()) {
+			} else if ((e = thirdMatcher.MatchInput(line)).IsMatched()) {
 				a2 = e.GetGroupValue(3);
 				String s;
 				if ((s = e.GetGroupValue(1)) != null && (s.Length > 0)) {
@@ -1644,9 +1644,9 @@ internal sealed class FtpSession2: ProtocolChannel
 				b = e.GetGroupValue(2);
 				d = false;
 			}
-			OnDirListItem(U, a2, d, c, b);
+			OnDirListItem(line, a2, d, c, b);
 		} catch (Exception) {
-			OnDirListItem(U, U, false, 0, "");
+			OnDirListItem(line, line, false, 0, "");
 		}
 	}
 
@@ -1703,28 +1703,28 @@ internal sealed class FtpSession2: ProtocolChannel
 		}
 	}
 
-	public override void OnError(int U, String o)
+	public override void OnError(int direction, String message)
 	{
 		if (listener != null) {
-			listener.FirePITrail(U, o);
+			listener.FirePITrail(direction, message);
 		}
 	}
 
-	public void OnDirListItem(String U, String o, bool w, long Q, String k)
+	public void OnDirListItem(String dirEntry, String fileName, bool isDir, long fileSize, String fileTime)
 	{
 		if ((marshalEvents && CurrentThread != null && NetworkHelpers.CurrentThread() != CurrentThread)) {
-			deferred.QueueRecord(U, o, w, Q, k);
+			deferred.QueueRecord(dirEntry, fileName, isDir, fileSize, fileTime);
 			WaitForDispatch();
 		} else {
 			FileEntry c;
 			// maxEntries of -1 means no limit. A value of 0 or less than -1 stores no entries at
 			// all, but the listener still receives every line.
 			if (maxEntries == -1 || (maxEntries > 0 && entries.GetCount() < maxEntries)) {
-				c = new FileEntry(U, o, w, Q, k);
+				c = new FileEntry(dirEntry, fileName, isDir, fileSize, fileTime);
 				entries.Append(c);
 			}
 			if (listener != null) {
-				listener.FireDirList(U, o, w, Q, k);
+				listener.FireDirList(dirEntry, fileName, isDir, fileSize, fileTime);
 			}
 		}
 	}

@@ -101,37 +101,37 @@ namespace FileTransfer
             }
             return true;
         }
-        public static void ParseHeaders(ExtendedArrayList u1, String o)
+        public static void ParseHeaders(ExtendedArrayList list, String text)
         {
             int length;
             String str2;
-            u1.Clear();
-            if ((o == null) || (o.Length == 0))
+            list.Clear();
+            if ((text == null) || (text.Length == 0))
             {
                 return;
             }
             int i = 0;
-            while (i < o.Length)
+            while (i < text.Length)
             {
                 String str3 = "";
                 // Gathers one logical line: each physical line ending in CRLF continues into the
                 // next when that line starts with a space or tab.
-                while (i < o.Length)
+                while (i < text.Length)
                 {
-                    length = o.IndexOf("\r\n", i);
+                    length = text.IndexOf("\r\n", i);
                     if (length == -1)
                     {
                         int num2 = i;
-                        i = o.Length;
-                        str3 = str3 + Converter2.SubstringFrom(o, num2);
+                        i = text.Length;
+                        str3 = str3 + Converter2.SubstringFrom(text, num2);
                         break;
                     }
-                    str3 = str3 + Converter2.SubstringRange(o, i, length);
+                    str3 = str3 + Converter2.SubstringRange(text, i, length);
                     i = length + 2;
                     // Stops at a CRLF that ends the text or is followed by a non-blank character.
                     // For "A: 1\r\n 2\r\nB: 3" the first pass yields "A: 1", then
                     // IEngineAccess.CrLf, then " 2".
-                    if ((i == o.Length) || !IsWhitespace(o[i]))
+                    if ((i == text.Length) || !IsWhitespace(text[i]))
                     {
                         break;
                     }
@@ -161,11 +161,11 @@ namespace FileTransfer
                     // previous header. This needs at least one earlier header in the list.
                     if (sValue.Length == 0)
                     {
-                        ((NameValue)(u1.PeekLast())).AppendValue(str2);
+                        ((NameValue)(list.PeekLast())).AppendValue(str2);
                     }
                     else
                     {
-                        u1.Append(new NameValue(sValue, str2));
+                        list.Append(new NameValue(sValue, str2));
                     }
                 }
             }
@@ -185,30 +185,30 @@ namespace FileTransfer
             }
             return str;
         }
-        public static bool ContainsName(ExtendedArrayList u1, String o)
+        public static bool ContainsName(ExtendedArrayList list, String name)
         {
-            for (int i = 0; i < u1.GetCount(); i++)
+            for (int i = 0; i < list.GetCount(); i++)
             {
-                NameValue item = (NameValue)u1.GetAt(i);
+                NameValue item = (NameValue)list.GetAt(i);
                 // Returns on the first match, so with duplicate names only the earliest entry
                 // counts.
-                if (item.NameEquals(o))
+                if (item.NameEquals(name))
                 {
                     return true;
                 }
             }
             return false;
         }
-        public static NameValue FindByName(ExtendedArrayList u1, String o)
+        public static NameValue FindByName(ExtendedArrayList list, String name)
         {
-            if (u1 == null)
+            if (list == null)
             {
                 return null;
             }
-            for (int i = 0; i < u1.GetCount(); i++)
+            for (int i = 0; i < list.GetCount(); i++)
             {
-                NameValue item = (NameValue)u1.GetAt(i);
-                if (item.NameEquals(o))
+                NameValue item = (NameValue)list.GetAt(i);
+                if (item.NameEquals(name))
                 {
                     return item;
                 }

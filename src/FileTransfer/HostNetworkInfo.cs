@@ -30,10 +30,10 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// True on OS major version 5 or lower, and on WinCE for later versions.
 	/// </summary>
 	private bool legacyAdapterMode = (Environment.OSVersion.Version.Major > 5) ? (Environment.OSVersion.Platform == PlatformID.WinCE) : true;
-	internal HostNetworkInfo(object U, object o) : base(o) {
+	internal HostNetworkInfo(object owner, object syncRoot) : base(syncRoot) {
 		lookupCallback = new System.Threading.WaitCallback(ResolveLookup);
-		if (U is INetworkComponent) {
-			component = (INetworkComponent) U;
+		if (owner is INetworkComponent) {
+			component = (INetworkComponent) owner;
 		}
 		// A ProtocolException while loading state is ignored so that construction still succeeds.
 		try {
@@ -124,12 +124,12 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		return adapters.GetCount();
 	}
 
-	public void SelectAdapter(int U) {
-		if (!((U >= 0) && (U < adapters.GetCount()))) {
+	public void SelectAdapter(int index) {
+		if (!((index >= 0) && (index < adapters.GetCount()))) {
 			throw new ProtocolException(310, StringTable.StringLookup.KX0HrYNeb(373260));
 		}
-		selectedAdapterIndex = U;
-		selectedAdapter = (NetworkAdapterInfo) adapters.GetAt(U);
+		selectedAdapterIndex = index;
+		selectedAdapter = (NetworkAdapterInfo) adapters.GetAt(index);
 	}
 
 	public int GetSelectedAdapterIndex() {
@@ -322,24 +322,24 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		ReselectAdapterByMac();
 	}
 
-	public string ResolveMacAddress(string U) {
+	public string ResolveMacAddress(string address) {
 		try {
 			if ((IEngineAccess.I())) {
 				throw new ProtocolException(702, StringTable.StringLookup.KX0HrYNeb(373318));
 			}
-			return nsoftware.Sys.Internal.Public.SystemIPHlpAPI.GetMacAddress(U, macLookupOption);
+			return nsoftware.Sys.Internal.Public.SystemIPHlpAPI.GetMacAddress(address, macLookupOption);
 		}
 		 catch (nsoftware.Sys.Internal.Public.CSystemException e) {
 			throw new ProtocolException(700, e.Message);
 		}
 	}
 
-	internal string LookupHostAddress(string U) {
-		return QueueLookup(U, 1, true);
+	internal string LookupHostAddress(string hostName) {
+		return QueueLookup(hostName, 1, true);
 	}
 
-	internal string LookupHostName(string U) {
-		return QueueLookup(U, 2, true);
+	internal string LookupHostName(string address) {
+		return QueueLookup(address, 2, true);
 	}
 
 	/// <summary>
@@ -348,17 +348,17 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// blocks until the worker marks the job complete; with w false it returns at once, before
 	/// Result is set.
 	/// </summary>
-	private string QueueLookup(string U, int o, bool w) {
+	private string QueueLookup(string host, int kind, bool wait) {
 		System.Object dummyLockVariable;
 		lock ((dummyLockVariable = engineLock)) {
 			LookupRequest job;
 			if ((pendingRequests.Count == maxThreads)) {
 				throw new ProtocolException(131, StringTable.StringLookup.KX0HrYNeb(373982));
 			}
-			job = new LookupRequest(U, o, System.Threading.Interlocked.Increment(ref requestCounter), w);
+			job = new LookupRequest(host, kind, System.Threading.Interlocked.Increment(ref requestCounter), wait);
 			pendingRequests.Add(job);
 			System.Threading.ThreadPool.QueueUserWorkItem(lookupCallback, job);
-			if (w) {
+			if (wait) {
 				while ((!(job.IsComplete))) {
 					WaitRemaining();
 				}
@@ -372,8 +372,8 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// Cuts the text at the separator only when it appears after the first character, so an index
 	/// of 0 or no match returns the full text.
 	/// </summary>
-	private static string StripZoneIndex(System.Net.IPAddress U) {
-		string short_ = U.ToString();
+	private static string StripZoneIndex(System.Net.IPAddress address) {
+		string short_ = address.ToString();
 		int sepIdx = short_.IndexOf(StringTable.StringLookup.KX0HrYNeb(19552));
 		if ((sepIdx > 0)) {
 			short_ = short_.Substring(0, sepIdx);
@@ -385,8 +385,8 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// Thread-pool worker. A job no longer in pendingRequests, for example one dropped by
 	/// TrimPendingRequests, is skipped without resolving or firing a completion.
 	/// </summary>
-	private void ResolveLookup(object o) {
-		LookupRequest job = (LookupRequest) o;
+	private void ResolveLookup(object state) {
+		LookupRequest job = (LookupRequest) state;
 		if ((!(pendingRequests.Contains(job)))) {
 			return;
 		}
@@ -463,27 +463,27 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// Removal from pendingRequests comes before the event, and IsComplete is set last. A caller
 	/// waiting in QueueLookup therefore sees the final pending count and the result once it wakes.
 	/// </summary>
-	private void CompleteLookup(LookupRequest U, ProtocolException o) {
-		if ((o != null)) {
-			oJ(o);
+	private void CompleteLookup(LookupRequest job, ProtocolException error) {
+		if ((error != null)) {
+			oJ(error);
 		}
 		{
 			System.Object dummyLockVariable;
 			lock ((dummyLockVariable = engineLock)) {
-				pendingRequests.Remove(U);
+				pendingRequests.Remove(job);
 			}
 		}
-		NotifyRequestComplete(U.SequenceNumber, o);
+		NotifyRequestComplete(job.SequenceNumber, error);
 		// Errors go to x only for requests flagged IsAsync; every error still goes to oJ and the
 		// completion event.
-		if (((o != null) && U.IsAsync)) {
-			x(o);
+		if (((error != null) && job.IsAsync)) {
+			x(error);
 		}
-		U.IsComplete = true;
+		job.IsComplete = true;
 	}
 
-	internal void BeginHostAddressLookup(string U) {
-		QueueLookup(U, 1, false);
+	internal void BeginHostAddressLookup(string hostName) {
+		QueueLookup(hostName, 1, false);
 	}
 
 	internal string GetLookupAddress() {
@@ -498,8 +498,8 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		}
 	}
 
-	internal void BeginHostNameLookup(string U) {
-		QueueLookup(U, 2, false);
+	internal void BeginHostNameLookup(string address) {
+		QueueLookup(address, 2, false);
 	}
 
 	internal string GetHostName() {
@@ -529,12 +529,12 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// <summary>
 	/// Drops the oldest requests first until at most U remain; a negative U is treated as 0.
 	/// </summary>
-	internal void TrimPendingRequests(int U) {
-		if ((U < 0)) {
-			U = 0;
+	internal void TrimPendingRequests(int maxCount) {
+		if ((maxCount < 0)) {
+			maxCount = 0;
 		}
 		lock (engineLock) {
-			while ((pendingRequests.Count > U)) {
+			while ((pendingRequests.Count > maxCount)) {
 				pendingRequests.RemoveAt(0);
 			}
 		}
@@ -598,13 +598,13 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// <summary>
 	/// Raised only when a component is attached and Pending is null. Success is reported with code 0.
 	/// </summary>
-	internal void NotifyRequestComplete(int U, ProtocolException o) {
+	internal void NotifyRequestComplete(int requestId, ProtocolException error) {
 		if (((component != null) && (Pending == null))) {
-			if ((o != null)) {
-				component.FireRequestComplete(U, o.GetErrorCode(), o.GetMessageText());
+			if ((error != null)) {
+				component.FireRequestComplete(requestId, error.GetErrorCode(), error.GetMessageText());
 			}
 			 else {
-				component.FireRequestComplete(U, 0, StringTable.StringLookup.KX0HrYNeb(2320));
+				component.FireRequestComplete(requestId, 0, StringTable.StringLookup.KX0HrYNeb(2320));
 			}
 		}
 	}
@@ -628,11 +628,11 @@ internal sealed class LookupRequest {
 	public bool IsAsync = false;
 	public string Result;
 	public bool IsComplete = false;
-	public LookupRequest(string U, int o, int w, bool Q) {
-		HostName = U;
-		this.LookupKind = o;
-		this.SequenceNumber = w;
-		IsAsync = Q;
+	public LookupRequest(string hostName, int lookupKind, int sequenceNumber, bool isAsync) {
+		HostName = hostName;
+		this.LookupKind = lookupKind;
+		this.SequenceNumber = sequenceNumber;
+		IsAsync = isAsync;
 	}
 
 }

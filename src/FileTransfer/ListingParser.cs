@@ -15,7 +15,7 @@ namespace FileTransfer
 		private string	timestamp;
 		
 		// Constructor.
-		internal ListingParser(string U)
+		internal ListingParser(string text)
 		{
 			lines		= null;
 			source		= null;
@@ -24,7 +24,7 @@ namespace FileTransfer
 			this.features	= "";
 			this.timestamp	= "";
 			
-			ParseLines(U);
+			ParseLines(text);
 		}
 		
 		public string GetSource()

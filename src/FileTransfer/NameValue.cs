@@ -17,10 +17,10 @@ namespace FileTransfer
 		{
 		}
 		
-		public NameValue (string U, string o)
+		public NameValue (string name, string value)
 		{
-			this.name	= U;
-			this.value	= o;
+			this.name	= name;
+			this.value	= value;
 		}		
 
 		public void SetName(string newName)

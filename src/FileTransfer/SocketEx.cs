@@ -33,7 +33,7 @@ namespace FileTransfer
 		
 		private   System.String entryTime;
 		
-		internal DeferredCommand(FtpSession2 U, System.Object o)
+		internal DeferredCommand(FtpSession2 session, System.Object lockObject)
 		{
 			owner=null;
 			syncRoot=null;
@@ -46,8 +46,8 @@ namespace FileTransfer
 			blockOffset=0;
 			blockData=IEngineAccess.EmptyBytes;
 			entryTime=IEngineAccess.Empty;
-			owner = U;
-			syncRoot = o;
+			owner = session;
+			syncRoot = lockObject;
 		}
 		internal void  Dispatch()
 		{
@@ -81,33 +81,33 @@ namespace FileTransfer
 			return pendingKind == 0;
 		}
 		
-		internal  void  QueueSingle(System.Int32 U)
+		internal  void  QueueSingle(System.Int32 value)
 		{
-			code = U;
+			code = value;
 			pendingKind = 1;
 		}
 		
-		internal  void  QueueRecord(System.String U, System.String o, System.Boolean w, System.Int64 Q, System.String k)
+		internal  void  QueueRecord(System.String dirEntry, System.String fileName, System.Boolean isDir, System.Int64 fileSize, System.String fileTime)
 		{
-			entryName = U;
-			entryLine = o;
-			entryIsDirectory = w;
-			entrySize = Q;
-			entryTime = k;
+			entryName = dirEntry;
+			entryLine = fileName;
+			entryIsDirectory = isDir;
+			entrySize = fileSize;
+			entryTime = fileTime;
 			pendingKind = 2;
 		}
 		
-		internal  void  QueueChunk(System.Int32 U, System.Int64 o, byte[] w)
+		internal  void  QueueChunk(System.Int32 direction, System.Int64 offset, byte[] data)
 		{
-			code = U;
-			blockOffset = o;
-			blockData = w;
+			code = direction;
+			blockOffset = offset;
+			blockData = data;
 			pendingKind = 3;
 		}
 		
-		internal  void  QueueRelease(System.Int32 U)
+		internal  void  QueueRelease(System.Int32 value)
 		{
-			code = U;
+			code = value;
 			pendingKind = 4;
 		}
 	}	
@@ -129,7 +129,7 @@ namespace FileTransfer
 		private   System.Int32 currentPort;
 		protected internal abstract bool  CanAccept();
 		
-		protected internal abstract bool  HandleClient(System.Net.Sockets.Socket U);
+		protected internal abstract bool  HandleClient(System.Net.Sockets.Socket socket);
 		internal SocketServer2(System.Object listener, System.Object context):base(listener, context)
 		{
 			this.listenerThread = null;
@@ -143,7 +143,7 @@ namespace FileTransfer
 			currentPort = - 1;
 		}
 		
-		internal SocketServer2(System.Object U):this(null, U)
+		internal SocketServer2(System.Object context):this(null, context)
 		{
 		}
 		protected internal override  System.String ProcessCommand(OptionSpec option)
@@ -556,7 +556,7 @@ namespace FileTransfer
 			this.CloseSocket(true);
 		}
 		
-		protected internal virtual void  CloseSocket(bool U)
+		protected internal virtual void  CloseSocket(bool wait)
 		{
 			bool lockWasTaken = false;
 			System.Object lockObject = engineLock;
@@ -597,8 +597,8 @@ namespace FileTransfer
 				NetworkHelpers.PulseAll(engineLock);
 
 
-				// With U true this waits until the listener thread clears listenerThread on exit.
-				if (U)
+				// With wait true this waits until the listener thread clears listenerThread on exit.
+				if (wait)
 				{
 					while (this.listenerThread != null)
 					{

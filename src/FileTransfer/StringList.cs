@@ -212,21 +212,21 @@ namespace FileTransfer
         /// 指属性BillCreator的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void CountKeys(string U)
+        public void CountKeys(string value)
         {
             // Each setter in this region overwrites the value under one key with the given text.
             // The getter that reads that value may have a different name, so look up which key the
             // getter uses rather than relying on the name.
-            this.SetValueAt(BillCreatorKey, U);
+            this.SetValueAt(BillCreatorKey, value);
         }
 
         /// <summary>
         /// 指属性BillModifyTime的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void GetValueAt(string U)
+        public void GetValueAt(string value)
         {
-            this.SetValueAt(BillModifyTimeKey, U);
+            this.SetValueAt(BillModifyTimeKey, value);
         }
 
         /// <summary>
@@ -242,175 +242,175 @@ namespace FileTransfer
         /// 指属性Id的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void GetAttribute(string U)
+        public void GetAttribute(string value)
         {
-            this.SetValueAt(IdKey, U);
+            this.SetValueAt(IdKey, value);
         }
 
         /// <summary>
         /// 指属性BillParamSource的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot05(string U)
+        public void Slot05(string value)
         {
-            this.SetValueAt(BillParamSourceKey, U);
+            this.SetValueAt(BillParamSourceKey, value);
         }
 
         /// <summary>
         /// 指属性BillId的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot06(string U)
+        public void Slot06(string value)
         {
-            this.SetValueAt(BillIdKey, U);
+            this.SetValueAt(BillIdKey, value);
         }
 
         /// <summary>
         /// 指属性BillModifier的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void FindChild(string U)
+        public void FindChild(string value)
         {
-            this.SetValueAt(BillModifierKey, U);
+            this.SetValueAt(BillModifierKey, value);
         }
 
         /// <summary>
         /// 指属性BillCode的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot08(string U)
+        public void Slot08(string value)
         {
-            this.SetValueAt(BillCodeKey, U);
+            this.SetValueAt(BillCodeKey, value);
         }
 
         /// <summary>
         /// 指属性BillCreateTime的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot09(string U)
+        public void Slot09(string value)
         {
-            this.SetValueAt(BillCreateTimeKey, U);
+            this.SetValueAt(BillCreateTimeKey, value);
         }
 
         /// <summary>
         /// 指属性BillName的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot10(string U)
+        public void Slot10(string value)
         {
-            this.SetValueAt(BillNameKey, U);
+            this.SetValueAt(BillNameKey, value);
         }
 
         /// <summary>
         /// 指属性BillType的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot11(string U)
+        public void Slot11(string value)
         {
-            this.SetValueAt(BillTypeKey, U);
+            this.SetValueAt(BillTypeKey, value);
         }
 
         /// <summary>
         /// 指属性ParentBillCode的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot12(string U)
+        public void Slot12(string value)
         {
-            this.SetValueAt(ParentBillCodeKey, U);
+            this.SetValueAt(ParentBillCodeKey, value);
         }
 
         /// <summary>
         /// 指属性ParentBillIds的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot13(string U)
+        public void Slot13(string value)
         {
-            this.SetValueAt(ParentBillIdsKey, U);
+            this.SetValueAt(ParentBillIdsKey, value);
         }
 
         /// <summary>
         /// 指属性ParentBillId的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot14(string U)
+        public void Slot14(string value)
         {
-            this.SetValueAt(ParentBillIdKey, U);
+            this.SetValueAt(ParentBillIdKey, value);
         }
 
         /// <summary>
         /// 指属性ParentBillTypes的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot15(string U)
+        public void Slot15(string value)
         {
-            this.SetValueAt(ParentBillTypesKey, U);
+            this.SetValueAt(ParentBillTypesKey, value);
         }
 
         /// <summary>
         /// 指属性ParentBillType的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot16(string U)
+        public void Slot16(string value)
         {
-            this.SetValueAt(ParentBillTypeKey, U);
+            this.SetValueAt(ParentBillTypeKey, value);
         }
 
         /// <summary>
         /// 指属性BillTypes的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot17(string U)
+        public void Slot17(string value)
         {
-            this.SetValueAt(BillTypesKey, U);
+            this.SetValueAt(BillTypesKey, value);
         }
 
         /// <summary>
         /// 指属性BillClass的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot18(string U)
+        public void Slot18(string value)
         {
-            this.SetValueAt(BillClassKey, U);
+            this.SetValueAt(BillClassKey, value);
         }
 
         /// <summary>
         /// 指属性BillState的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot19(string U)
+        public void Slot19(string value)
         {
-            this.SetValueAt(BillStateKey, U);
+            this.SetValueAt(BillStateKey, value);
         }
 
         /// <summary>
         /// 指属性ArchiverName的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot23(string U)
+        public void Slot23(string value)
         {
             // This setter writes ARCHIVERNAME, while the getter of the same name reads BASEFEE. A
             // value set here is read back through the getter that reads ARCHIVERNAME.
-            this.SetValueAt(ArchiverNameKey, U);
+            this.SetValueAt(ArchiverNameKey, value);
         }
 
         /// <summary>
         /// 指属性ArchiveId的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot24(string U)
+        public void Slot24(string value)
         {
             // This setter writes ARCHIVEID, which the footer block does not read.
-            this.SetValueAt(ArchiveIdKey, U);
+            this.SetValueAt(ArchiveIdKey, value);
         }
 
         /// <summary>
         /// 指属性ArchiveRea的值
         /// </summary>
         /// <param name="U">输入属性值</param>
-        public void Slot25(string U)
+        public void Slot25(string value)
         {
             // This setter writes ARCHIVEREA.
-            this.SetValueAt(ArchiveReaKey, U);
+            this.SetValueAt(ArchiveReaKey, value);
         }
         #endregion
 
@@ -418,7 +418,7 @@ namespace FileTransfer
         /// 输出单据信息列表项
         /// </summary>
         /// <param name="U">输出流</param>
-        public void WriteHeaderBlock(TextBuffer U)
+        public void WriteHeaderBlock(TextBuffer buffer)
         {
             // The block is written only when all three of these fields are non-empty. Otherwise
             // nothing at all is appended, including the optional items below.
@@ -426,26 +426,26 @@ namespace FileTransfer
             {
                 // Each value is HTML-encoded before it is placed in the markup, so a value such as
                 // "A&B" is written as "A&amp;B" and a "<" in a value cannot open a tag.
-                U.Append("<li>发起单位：" + WebUtility.HtmlEncode(Slot10()) + "</li>");
-                U.Append("<li>人员姓名：" + WebUtility.HtmlEncode(Slot11()) + "</li>");
-                U.Append("<li>人员代码：" + WebUtility.HtmlEncode(Slot09()) + "</li>");
+                buffer.Append("<li>发起单位：" + WebUtility.HtmlEncode(Slot10()) + "</li>");
+                buffer.Append("<li>人员姓名：" + WebUtility.HtmlEncode(Slot11()) + "</li>");
+                buffer.Append("<li>人员代码：" + WebUtility.HtmlEncode(Slot09()) + "</li>");
                 // The next three items are optional. Each is written only when its own field is
                 // non-empty, and always in this order.
                 if (Slot07().Length > 0)
                 {
-                    U.Append("<li>工程编号：" + WebUtility.HtmlEncode(Slot07()) + "</li>");
+                    buffer.Append("<li>工程编号：" + WebUtility.HtmlEncode(Slot07()) + "</li>");
                 }
                 if (Slot08().Length > 0)
                 {
-                    U.Append("<li>工程名称：" + WebUtility.HtmlEncode(Slot08()) + "</li>");
+                    buffer.Append("<li>工程名称：" + WebUtility.HtmlEncode(Slot08()) + "</li>");
                 }
                 if (Slot12().Length > 0)
                 {
-                    U.Append("<li>数量：" + WebUtility.HtmlEncode(Slot12()) + "</li>");
+                    buffer.Append("<li>数量：" + WebUtility.HtmlEncode(Slot12()) + "</li>");
                 }
                 // This closing tag is appended only inside the guarded branch, so it is missing
                 // from the output whenever the three required fields are not all filled.
-                U.Append("</ul>");
+                buffer.Append("</ul>");
             }
         }
 
@@ -453,7 +453,7 @@ namespace FileTransfer
         /// 输出原因单信息列表项
         /// </summary>
         /// <param name="U">输出流</param>
-        public void WriteFooterBlock(TextBuffer U)
+        public void WriteFooterBlock(TextBuffer buffer)
         {
             // The reason-slip items are written only when all four fields are non-empty. If any
             // one is empty, the method appends nothing.
@@ -461,10 +461,10 @@ namespace FileTransfer
             {
                 // The four items always appear together and in this order, each value HTML-encoded
                 // like the header items.
-                U.Append("<li>原因单名称：" + WebUtility.HtmlEncode(Slot20()) + "</li>");
-                U.Append("<li>人员代码：" + WebUtility.HtmlEncode(Slot21()) + "</li>");
-                U.Append("<li>附件：" + WebUtility.HtmlEncode(Slot22()) + "</li>");
-                U.Append("<li>基础费用：" + WebUtility.HtmlEncode(Slot23()) + "</li>");
+                buffer.Append("<li>原因单名称：" + WebUtility.HtmlEncode(Slot20()) + "</li>");
+                buffer.Append("<li>人员代码：" + WebUtility.HtmlEncode(Slot21()) + "</li>");
+                buffer.Append("<li>附件：" + WebUtility.HtmlEncode(Slot22()) + "</li>");
+                buffer.Append("<li>基础费用：" + WebUtility.HtmlEncode(Slot23()) + "</li>");
             }
         }
         #region ICloneable 成员

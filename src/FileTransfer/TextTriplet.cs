@@ -12,11 +12,11 @@ namespace FileTransfer
 		{
 		}
 		
-		public TextTriplet (string U, string o, string w)
+		public TextTriplet (string label, string source, string target)
 		{
-			this.label	= U;
-			this.source	= o;
-			this.target	= w;
+			this.label	= label;
+			this.source	= source;
+			this.target	= target;
 		}
 		
 		public string GetLabel()

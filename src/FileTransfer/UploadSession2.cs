@@ -54,14 +54,14 @@ internal sealed class UploadSession2 : TransferBase
 		return result;
 	}
 
-	public void AddFile(string U, string o)
+	public void AddFile(string name, string fileName)
 	{
-		files.Add(new MimePart(U, o, (StreamWrapper) null, (byte[]) null));
+		files.Add(new MimePart(name, fileName, (StreamWrapper) null, (byte[]) null));
 	}
 
-	public void AddField(string U, string o)
+	public void AddField(string name, string value)
 	{
-		fields.Add(new TextPart(U, o));
+		fields.Add(new TextPart(name, value));
 	}
 
 	public void Start()
@@ -79,28 +79,28 @@ internal sealed class UploadSession2 : TransferBase
 		this.RunStage(1);
 	}
 
-	public void ContinueWith(string U)
+	public void ContinueWith(string url)
 	{
-		this.wJ(U);
+		this.wJ(url);
 		this.RunStage(1);
 	}
 
-	public TextPart GetField(int U)
+	public TextPart GetField(int index)
 	{
-		this.EnsureField(U);
-		TextPart result = (TextPart)fields.GetAt(U);
+		this.EnsureField(index);
+		TextPart result = (TextPart)fields.GetAt(index);
 		return result;
 	}
 
-	internal void EnsureField(int U)
+	internal void EnsureField(int index)
 	{
-		if ( U < 0 || U >= fields.GetCount() )
+		if ( index < 0 || index >= fields.GetCount() )
 		{
 			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358882));
 		}
-		if ( fields.GetAt(U) == null )
+		if ( fields.GetAt(index) == null )
 		{
-			fields.SetAt(new TextPart(), U);
+			fields.SetAt(new TextPart(), index);
 		}
 	}
 
@@ -128,23 +128,23 @@ internal sealed class UploadSession2 : TransferBase
 		fields.ResizeTo(a);
 	}
 
-	public MimePart GetFile(int U)
+	public MimePart GetFile(int index)
 	{
-		this.EnsureFile(U);
-		MimePart result = (MimePart)files.GetAt(U);
+		this.EnsureFile(index);
+		MimePart result = (MimePart)files.GetAt(index);
 		return result;
 	}
 
-	internal void EnsureFile(int U)
+	internal void EnsureFile(int index)
 	{
-		if ( U < 0 || U >= files.GetCount() )
+		if ( index < 0 || index >= files.GetCount() )
 		{
 			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358974));
 		}
-		if ( files.GetAt(U) == null )
+		if ( files.GetAt(index) == null )
 		{
 
-			files.SetAt(new MimePart(), U);
+			files.SetAt(new MimePart(), index);
 		}
 	}
 
@@ -360,11 +360,11 @@ internal sealed class UploadSession2 : TransferBase
 		}
 	}
 
-	public override void FireError(int U, string o)
+	public override void FireError(int errorCode, string description)
 	{
 		if ( listener != null )
 		{
-			listener.FireError(U, o);
+			listener.FireError(errorCode, description);
 		}
 	}
 
