@@ -68,11 +68,6 @@ namespace FileTransfer
         protected internal bool CanReuseTransformValue;
         protected internal bool CanTransformMultipleBlocksValue;
 
-        // The same state under the names the older cipher uses.
-        protected internal byte[] azz { get { return this.WorkBlock; } }
-        protected internal bool azv { get { return this.CanReuseTransformValue; } set { this.CanReuseTransformValue = value; } }
-        protected internal bool azw { get { return this.CanTransformMultipleBlocksValue; } set { this.CanTransformMultipleBlocksValue = value; } }
-
         protected CipherTransformCore(byte[] iv, int blockSize, int feedbackSize, CipherMode mode, PaddingMode padding, bool decrypting)
         {
             this.blockSize = blockSize;
@@ -358,12 +353,12 @@ namespace FileTransfer
     }
 
     /// <summary>
-    /// The RC2 cipher (64-bit blocks, 8 to 128-bit keys): E keeps the key, A encrypts and D
+    /// The RC2 cipher (64-bit blocks, 8 to 128-bit keys): CopyKey keeps the key, Encrypt encrypts and Decrypt
     /// decrypts one block in place through the framework's RC2, whose key is at least 40 bits.
     /// </summary>
     internal sealed class CipherCore : LegacyBlockCipher
     {
-        internal static int[] E(byte[] key)
+        internal static int[] CopyKey(byte[] key)
         {
             int[] kept = new int[key.Length];
             for (int i = 0; i < key.Length; i++)
@@ -373,12 +368,12 @@ namespace FileTransfer
             return kept;
         }
 
-        internal static void A(byte[] block, int[] key)
+        internal static void Encrypt(byte[] block, int[] key)
         {
             Run(block, key, true);
         }
 
-        internal static void D(byte[] block, int[] key)
+        internal static void Decrypt(byte[] block, int[] key)
         {
             Run(block, key, false);
         }
@@ -412,7 +407,7 @@ namespace FileTransfer
 
         internal CipherDecryptor(byte[] key, byte[] iv, CipherMode mode, PaddingMode padding) : base(iv, 8, 8, mode, padding)
         {
-            this.expandedKey = CipherCore.E(key);
+            this.expandedKey = CipherCore.CopyKey(key);
             this.CanReuseTransformValue = true;
             this.CanTransformMultipleBlocksValue = true;
         }
@@ -422,10 +417,10 @@ namespace FileTransfer
             // CFB and OFB run the forward cipher in both directions.
             if (this.CipherModeValue == CipherMode.CFB || this.CipherModeValue == CipherMode.OFB)
             {
-                CipherCore.A(this.WorkBlock, this.expandedKey);
+                CipherCore.Encrypt(this.WorkBlock, this.expandedKey);
                 return;
             }
-            CipherCore.D(this.WorkBlock, this.expandedKey);
+            CipherCore.Decrypt(this.WorkBlock, this.expandedKey);
         }
     }
 }

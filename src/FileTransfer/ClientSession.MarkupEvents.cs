@@ -19,9 +19,9 @@ namespace FileTransfer
 
             // Attributes are written in the order elementContext.entries holds them, and
             // duplicates are written as many times as they occur.
-            for (int index = 0; index < elementContext.entries.e(); index++)
+            for (int index = 0; index < elementContext.entries.GetCount(); index++)
             {
-                EntryRecord attribute = (EntryRecord)elementContext.entries.oN(index);
+                EntryRecord attribute = (EntryRecord)elementContext.entries.GetAt(index);
                 string name = attribute.GetName();
                 string value = attribute.GetDetail();
                 AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(6374) + name);

@@ -575,13 +575,13 @@ namespace FileTransfer
         private int headerBytesSkipped;
 
         /// <summary>Sets the compression level (1 to 6).</summary>
-        public void As(int level)
+        public void SetCompressionLevel(int level)
         {
             this.compressor.SetCompressionLevel(level);
         }
 
         /// <summary>Compresses the bytes and returns all output they give, header first.</summary>
-        public byte[] wC(byte[] data, int offset, int count)
+        public byte[] Compress(byte[] data, int offset, int count)
         {
             MemoryStream output = new MemoryStream();
             if (!this.headerSent)
@@ -601,7 +601,7 @@ namespace FileTransfer
         }
 
         /// <summary>Decompresses the bytes, returning what can be decoded so far.</summary>
-        public byte[] wb(byte[] data, int offset, int count)
+        public byte[] Decompress(byte[] data, int offset, int count)
         {
             while (this.headerBytesSkipped < 2 && count > 0)
             {
@@ -614,7 +614,7 @@ namespace FileTransfer
         }
 
         /// <summary>Ends the filter.</summary>
-        public void QF()
+        public void Reset()
         {
             this.compressor.Reset();
         }

@@ -74,18 +74,6 @@ namespace FileTransfer
 			this[index] = value;
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		/// <summary>The count and the item at an index, under the names the XMPP engine uses.</summary>
-		internal int e()
-		{
-			return this.GetCount();
-		}
-
-		internal object oN(int index)
-		{
-			return this.GetAt(index);
-		}
-
 		internal object PeekLast()
 		{
 			// An empty list throws rather than returning null, because null is a legal stored

@@ -677,15 +677,15 @@ namespace FileTransfer
         {
             // The key is expanded a single time here, so each block encryption reuses the schedule
             // rather than building it again.
-            expandedKey = CipherCore.E(key);
-            azv = true;
-            azw = true;
+            expandedKey = CipherCore.CopyKey(key);
+            CanReuseTransformValue = true;
+            CanTransformMultipleBlocksValue = true;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void EncryptBlock()
         {
-            CipherCore.A(azz, expandedKey);
+            CipherCore.Encrypt(WorkBlock, expandedKey);
         }
     }
 }

@@ -107,7 +107,7 @@ namespace FileTransfer
 				this.filter	= new ResponseBuffer();
 				// Maps a level on a 0 to 9 scale onto 0 to 6, truncating: level 9 gives 6, level 5
 				// gives 3.
-				filter.As((int)(level / 9d * 6d));
+				filter.SetCompressionLevel((int)(level / 9d * 6d));
 				this.SetConnecting(false);
 				this.SetInitialPayload(IEngineAccess.EmptyBytes);
 				// A partial line from before the filter was enabled is dropped.
@@ -115,7 +115,7 @@ namespace FileTransfer
 			}
 			else
 			{
-				if(filter != null) filter.QF();
+				if(filter != null) filter.Reset();
 				this.filter	= null;
 			}
 		}
@@ -235,7 +235,7 @@ namespace FileTransfer
 									// The filter returns a new array, so its own length is sent
 									// rather than the read count; the next read keeps using the
 									// original buffer.
-									byte[]	filtered_buffer	= filter.wC(transfer_buffer, 0, NewReadBytesNum);
+									byte[]	filtered_buffer	= filter.Compress(transfer_buffer, 0, NewReadBytesNum);
 									WriteBlock(filtered_buffer, 0, filtered_buffer.Length, 3);
 								}
 								else WriteBlock(transfer_buffer, 0, NewReadBytesNum, 3);
@@ -296,7 +296,7 @@ namespace FileTransfer
 			}
 			if(filter != null)
 			{
-				filter.QF();
+				filter.Reset();
 				this.filter	= null;
 			}
 			// Resetting to 0 makes later incoming data match no stage and be ignored.
@@ -307,7 +307,7 @@ namespace FileTransfer
 		{
 			// Incoming data is passed through the filter before counting, so the position counts
 			// filtered bytes.
-			if(filter != null) byte_buffer	= filter.wb(byte_buffer, 0, byte_buffer.Length);
+			if(filter != null) byte_buffer	= filter.Decompress(byte_buffer, 0, byte_buffer.Length);
 			
 			transferPos			= transferPos + byte_buffer.Length;
 			

@@ -11,7 +11,7 @@ namespace NativeInterop
         /// Opens the key container of the named provider (of the given type) into the handle; with
         /// option 1 the container is created when missing.
         /// </summary>
-        internal static void a(string container, string providerName, uint flags, int option, uint providerType, nint handle)
+        internal static void AcquireProviderContext(string container, string providerName, uint flags, int option, uint providerType, nint handle)
         {
             IntPtr provider = IntPtr.Zero;
             if (!WinSSL.CryptAcquireContext(ref provider, container, providerName, providerType, flags)

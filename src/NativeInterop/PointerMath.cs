@@ -9,7 +9,7 @@ namespace NativeInterop
     {
       // The provider type is looked up by reference before the call, so providerName as passed on
       // may differ from what the caller gave.
-      NativeInterop.PointerMath.a(name, providerName, flags, option, nsoftware.Sys.SMIMECryptProv.GetProvType(ref providerName), handle);
+      NativeInterop.PointerMath.AcquireProviderContext(name, providerName, flags, option, nsoftware.Sys.SMIMECryptProv.GetProvType(ref providerName), handle);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
