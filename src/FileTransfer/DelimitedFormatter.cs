@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace FileTransfer
 {
-    internal sealed class DelimitedFormatter : Formatter2
+    internal sealed class DelimitedFormatter : LoginAnswerFormatter
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override string Format(string userName, string password, string authorizationId)

@@ -4,7 +4,7 @@ namespace FileTransfer
     /// This is the base class for building login answers. Subclasses produce the answer text from
     /// the user name, password and authorization id.
     /// </summary>
-    internal abstract class Formatter2
+    internal abstract class LoginAnswerFormatter
     {
         protected internal int Mode;
 
@@ -16,7 +16,7 @@ namespace FileTransfer
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected Formatter2()
+        protected LoginAnswerFormatter()
         {
             // A Mode of -1 means no extra transform is applied to the built answer.
             Mode = -1;

@@ -4,7 +4,7 @@ using System.IO;
 namespace FileTransfer
 {
     /// <summary>The callbacks the rcp engine makes on its component (Rcp).</summary>
-    internal interface EvtaTiaComponent
+    internal interface IRcpComponent
     {
         void FireConnected(int statusCode, string description);
         void FireConnectionStatus(string connectionEvent, int statusCode, string description);
@@ -19,9 +19,9 @@ namespace FileTransfer
     /// "C&lt;mode&gt; &lt;size&gt; &lt;name&gt;" line, the bytes, and a zero byte acknowledging
     /// each step; a byte 1 or 2 starts an error line.
     /// </summary>
-    internal sealed class TransferSession2 : AsyncConnection
+    internal sealed class RcpSession : AsyncConnection
     {
-        private EvtaTiaComponent events;
+        private IRcpComponent events;
         private string fileMode;
         private string localFile;
         private string password;
@@ -40,9 +40,9 @@ namespace FileTransfer
         private long size;
         private long done;
 
-        public TransferSession2(object owner, object syncRoot) : base(syncRoot)
+        public RcpSession(object owner, object syncRoot) : base(syncRoot)
         {
-            events = owner as EvtaTiaComponent;
+            events = owner as IRcpComponent;
             fileMode = localFile = password = remoteFile = user = IEngineAccess.EmptyText;
             line = new ByteBuffer2();
         }

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace FileTransfer
 {
-    internal sealed class RequestBuilder : Formatter2
+    internal sealed class RequestBuilder : LoginAnswerFormatter
     {
         /// <summary>
         /// A single byte 58, the ASCII colon, separates the fields of each digest input.

@@ -12,8 +12,8 @@ using FileTransfer;
 namespace nsoftware.BribeNex {
 [LicenseProvider(typeof(RcpExtraValues))]
 [DefaultEvent("OnProgress")]
-public class Rcp : Component, EvtaTiaComponent {
-  private protected TransferSession2 _rcp;
+public class Rcp : Component, IRcpComponent {
+  private protected RcpSession _rcp;
 
   internal object _lockObj;
 
@@ -53,7 +53,7 @@ public class Rcp : Component, EvtaTiaComponent {
 	if (container != null) container.Add(this);
 	try {
 		_lockObj = new object();
-		_rcp = new TransferSession2(this, _lockObj);
+		_rcp = new RcpSession(this, _lockObj);
 		_rcp.SetTarget(StringTable.StringTable.Get(336924));
 		_rcp.SetLocalFile("");
 		_rcp.SetResponseText("");
