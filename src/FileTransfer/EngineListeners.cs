@@ -36,7 +36,7 @@ namespace FileTransfer
         void FireTransfer(int direction, long bytesTransferred, int percentDone);
     }
 
-    /// <summary>The file mailer's owner, through TransferSession5.</summary>
+    /// <summary>The file mailer's owner, through FileMailerSession.</summary>
     internal interface IMailComponent3
     {
         void FireConnectionStatus(string connectionEvent, int statusCode, string description);

@@ -9,9 +9,9 @@ System.String;
 /// Session that queues recipients, builds the encoded message body once per run and forwards
 /// transfer events to the owner when the owner implements IMailComponent3.
 /// </summary>
-internal sealed class TransferSession5 : TransferSession4
+internal sealed class FileMailerSession : SmtpSession
 {
-    public TransferSession5(object parent, object context) : base(parent, context)
+    public FileMailerSession(object parent, object context) : base(parent, context)
     {
         state = 0;
 

@@ -4,7 +4,7 @@ using Strings = StringTable.StringTable;
 
 namespace FileTransfer
 {
-internal sealed class FtpSession2: ProtocolChannel
+internal sealed class FtpControlSession: ProtocolChannel
 {
 	static String Separator = Strings.KX0HrYNeb(318548);
 	static String LineTail = Strings.KX0HrYNeb(318558);
@@ -27,7 +27,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	static String SecondSize = Strings.KX0HrYNeb(319030);
 	static String SecondListPattern = SecondPrefix + Separator + SecondSize + Separator + LineTail;
 	static String ThirdListPattern = Strings.KX0HrYNeb(319056);
-	String pendingCommand;TransferSession3 dataSession;int currentOperation;internal int ConnectionMode;String restartOffset;
+	String pendingCommand;FtpDataSession dataSession;int currentOperation;internal int ConnectionMode;String restartOffset;
 	String[] skippedPrefixes;
 	String[] acceptedReplyCodes;
 	bool skipNonNumericLines;
@@ -66,7 +66,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	private bool dataEncrypted;
 	private int protectionLevel;
 
-	public FtpSession2(object context, object state) : base(context, state)
+	public FtpControlSession(object context, object state) : base(context, state)
 	{
 		pendingCommand = "";
 		dataSession = null;
@@ -128,7 +128,7 @@ internal sealed class FtpSession2: ProtocolChannel
 	private void InitializeSession()
 	{
 		deferred = new DeferredCommand(this, engineLock);
-		dataSession = new TransferSession3(this, engineLock);
+		dataSession = new FtpDataSession(this, engineLock);
 		dataSession.SetProtocolBuffer(262144);
 		dataSession.SetProtocolLength(262144);
 		SetProxyPort(21);

@@ -5,10 +5,10 @@ using System.Net.Sockets;
 namespace FileTransfer
 {
 	// Data connection helper that moves file contents and listings for the owning session.
-	internal sealed class TransferSession3 : SocketServer2
+	internal sealed class FtpDataSession : SocketServer2
 	{
 		// Session state.
-		private FtpSession2		ownObject		= null;		// Owning session that receives the events.
+		private FtpControlSession		ownObject		= null;		// Owning session that receives the events.
 		private long			transferPos		= 0;		// Already transferred data size in bytes.
 		private int				state			= 0;		// Transfer stage: 0 = none, 1 to 5 = active stages.
 		private StreamWrapper	readStream		= null;		// Stream read when data is sent.
@@ -20,7 +20,7 @@ namespace FileTransfer
 		private int				idleSeconds		= 1;		// Seconds to keep waiting for more data when the length is unknown.
 
 
-		public TransferSession3(FtpSession2 owner, object listener) : base(listener)
+		public FtpDataSession(FtpControlSession owner, object listener) : base(listener)
 		{
 			this.ownObject	= owner;
 			SetConnecting(true);

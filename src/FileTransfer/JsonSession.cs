@@ -7,14 +7,14 @@ namespace FileTransfer
     /// Client that fetches a response, parses it as JSON into a tree and forwards connection and
     /// parser events to the owner when it implements IComponentEngine2.
     /// </summary>
-    internal sealed class ConnectionClient : TransferBase, IJsonHandler
+    internal sealed class JsonSession : TransferBase, IJsonHandler
     {
         private JsonParser parser;
         private IComponentEngine2 eventSink;
         private String pendingPath;
         private bool paused;
 
-        public ConnectionClient(object owner, object state)
+        public JsonSession(object owner, object state)
             : base(owner, state)
         {
             paused = false;

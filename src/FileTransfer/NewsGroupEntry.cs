@@ -1,7 +1,7 @@
 namespace FileTransfer
 {
 	// Connection details.
-	internal class ConnectionInfo2: ConfigBase
+	internal class NewsGroupEntry: ConfigBase
 	{
 		// Private members.
 		private string			address		= "";
@@ -12,7 +12,7 @@ namespace FileTransfer
 		#region Interface Methods
 
 		// Constructor.
-		public ConnectionInfo2 (string address, int port, int timeout, bool secure)
+		public NewsGroupEntry (string address, int port, int timeout, bool secure)
 		{
 			this.address		= address;
 			this.port		= port;
@@ -20,7 +20,7 @@ namespace FileTransfer
 			this.secure		= secure;
 		}
 		
-		public ConnectionInfo2 ()
+		public NewsGroupEntry ()
 		{
 			address		= "";
 			port		= 0;

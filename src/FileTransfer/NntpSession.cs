@@ -2,14 +2,14 @@ using System;
 
 namespace FileTransfer
 {
-	internal sealed class FtpSession : ProtocolChannel
+	internal sealed class NntpSession : ProtocolChannel
 	{
 		public bool IsIdle2()
 		{
 			return this.currentAction == 0;
 		}
 
-		public FtpSession(object owner, object context) : base(owner, context)
+		public NntpSession(object owner, object context) : base(owner, context)
 		{
 			this.bytesTransferred = 0;
 			this.currentAction = 0;
@@ -1424,7 +1424,7 @@ namespace FileTransfer
 		{
 			if (this.maxGroups == -1 || this.groups.GetCount() < this.maxGroups)
 			{
-				ConnectionInfo2 entry = new ConnectionInfo2(group, first, last, canPost);
+				NewsGroupEntry entry = new NewsGroupEntry(group, first, last, canPost);
 				this.groups.Append(entry);
 			}
 			if (this.host != null)

@@ -6,7 +6,7 @@ namespace FileTransfer {
   /// Sends echo requests stamped with an id and send time, then matches replies by that id to
   /// report the responder, round-trip time and an error text.
   /// </summary>
-  internal sealed class ConnectionClient2 : IcmpSocket {
+  internal sealed class PingSession : IcmpSocket {
     /* Private Instance Fields */
 
     private static long countsPerMillisecond;
@@ -19,7 +19,7 @@ namespace FileTransfer {
     private ClientEvents2 events = null;  // the control for firing events
 
     // static constructor
-    static ConnectionClient2() {
+    static PingSession() {
       countsPerMillisecond = 0;
       {
         Boolean hasFrequency = NSSystem.QueryPerformanceFrequency(ref countsPerMillisecond);
@@ -33,7 +33,7 @@ namespace FileTransfer {
     }
     
     // constructor
-    internal ConnectionClient2(object creator, object sink) : base(null, sink) {
+    internal PingSession(object creator, object sink) : base(null, sink) {
       if (creator is ClientEvents2) {
         events = (ClientEvents2)creator;
       }

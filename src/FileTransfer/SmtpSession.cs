@@ -1,6 +1,6 @@
 namespace FileTransfer {
 
-	internal class TransferSession4 : ProtocolChannel {
+	internal class SmtpSession : ProtocolChannel {
 
 		protected internal static byte[] HeaderBytes = Converter2.EncodePlatform(StringTable.StringLookup.Get(314954));
 
@@ -60,7 +60,7 @@ namespace FileTransfer {
 
 		private string headerText;
 
-		public TransferSession4(object owner, object context) : base(owner, context) {
+		public SmtpSession(object owner, object context) : base(owner, context) {
 			currentCommand = 0;
 			lineWidth = 72;
 			tryExtendedHello = true;

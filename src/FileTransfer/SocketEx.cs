@@ -11,7 +11,7 @@ namespace FileTransfer
 	/// </summary>
 	internal sealed class DeferredCommand
 	{
-		private FtpSession2 owner;
+		private FtpControlSession owner;
 		
 		private  System.Object syncRoot;
 		
@@ -33,7 +33,7 @@ namespace FileTransfer
 		
 		private   System.String entryTime;
 		
-		internal DeferredCommand(FtpSession2 session, System.Object lockObject)
+		internal DeferredCommand(FtpControlSession session, System.Object lockObject)
 		{
 			owner=null;
 			syncRoot=null;

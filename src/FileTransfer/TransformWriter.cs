@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 	#region TransformWriter.cs
 
-	internal sealed class TransformWriter : TransferSession4, ContentHandler
+	internal sealed class TransformWriter : SmtpSession, ContentHandler
 	{
 	#region Fields
 

@@ -5,7 +5,7 @@ namespace FileTransfer
 /// Session that uploads fields and files as one multipart request, built first in a temporary
 /// boundary file.
 /// </summary>
-internal sealed class UploadSession2 : TransferBase
+internal sealed class WebUploadSession : TransferBase
 {
 	private int busyStage = 0;
 	private ExtendedArrayList files = new ExtendedArrayList();
@@ -14,7 +14,7 @@ internal sealed class UploadSession2 : TransferBase
 	private IUploadEngine listener = null;
 
 
-	public UploadSession2(object owner, object context) : base(owner, context)
+	public WebUploadSession(object owner, object context) : base(owner, context)
 	{
 		
 		busyStage = 0;

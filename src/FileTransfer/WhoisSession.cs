@@ -10,7 +10,7 @@ namespace FileTransfer
 	/// Runs one query at a time; state is 0 when idle and 1 while a query is in progress, and the
 	/// host setters refuse changes while it is not 0.
 	/// </summary>
-	internal sealed class ConnectionClient3:ProtocolChannel
+	internal sealed class WhoisSession:ProtocolChannel
 	{
 		private int 
 			state;
@@ -22,7 +22,7 @@ namespace FileTransfer
 		private IComponentEngine 
 			listener = null;
 
-		public ConnectionClient3(Object owner, Object context):base(owner, context)
+		public WhoisSession(Object owner, Object context):base(owner, context)
 		{
 			if(owner is IComponentEngine)
 				listener = (IComponentEngine) (owner);

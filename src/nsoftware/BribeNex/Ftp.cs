@@ -17,7 +17,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
     /// the session as its listener, so the Fire methods run on whatever thread the session calls
     /// them from.
     /// </summary>
-    internal FtpSession2 session = null;
+    internal FtpControlSession session = null;
     /// <summary>
     /// Held while an event is marshalled to InvokeThrough's thread. The same object is given to the
     /// session, so event dispatch and the session share one monitor.
@@ -91,7 +91,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
         // attributes to decide what to serialize.
         try {
             sessionLock = new Object();
-            session = new FtpSession2(this, sessionLock);
+            session = new FtpControlSession(this, sessionLock);
             
             session.SetLastResponse("");
             session.SetUserName("");
@@ -109,7 +109,7 @@ public class Ftp : System.ComponentModel.Component, ITransferListener {
         }
 
         // A ProtocolException from the setup calls above is swallowed, leaving the remaining
-        // defaults unset. If the FtpSession2 constructor itself threw, session stays null. License
+        // defaults unset. If the FtpControlSession constructor itself threw, session stays null. License
         // resolution then runs in this order: an already licensed engine, then an explicit key,
         // then the runtime host context, otherwise standard LicenseManager validation.
         if (IEngineAccess.IsLicensed()) {

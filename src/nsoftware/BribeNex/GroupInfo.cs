@@ -14,22 +14,22 @@ public class GroupInfo : ICloneable, IDisposable, IDescriptiveProps
 	/// <summary>
 	/// The inner object is shared with whoever built this wrapper through the internal constructor.
 	/// </summary>
-	private ConnectionInfo2 inner;
+	private NewsGroupEntry inner;
 
 	public GroupInfo()
 	{
 		inner = null;
-		inner = new ConnectionInfo2();
+		inner = new NewsGroupEntry();
 	}
 
-	internal GroupInfo(ConnectionInfo2 obj)
+	internal GroupInfo(NewsGroupEntry obj)
 	{
 		inner = null;
 		inner = obj;
 	}
 	
 	
-	internal ConnectionInfo2 Unwrap()
+	internal NewsGroupEntry Unwrap()
 	{
 		return inner;
 	}
@@ -128,7 +128,7 @@ public class GroupInfo : ICloneable, IDisposable, IDescriptiveProps
 
     public object Clone()
 	{
-		return new GroupInfo((ConnectionInfo2)inner.Clone());
+		return new GroupInfo((NewsGroupEntry)inner.Clone());
 	}
 
 	#endregion

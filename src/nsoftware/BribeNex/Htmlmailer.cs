@@ -72,7 +72,7 @@ namespace nsoftware.BribeNex {
         this.syncLock = new object();
         this.engine = new FileTransfer.TransformWriter(this, this.syncLock);
         this.engine.SetMode((int)HtmlmailerAuthMechanisms.amUserPassword);
-        ((FileTransfer.TransferSession4)this.engine).SetArg2("");
+        ((FileTransfer.SmtpSession)this.engine).SetArg2("");
         this.engine.SetArg1("");
         this.engine.SetHashValue("");
         this.engine.SetHostName("");
@@ -552,7 +552,7 @@ namespace nsoftware.BribeNex {
       get {
         try {
           // A new wrapper is returned on every read.
-          return new MessageRecipientList(((FileTransfer.TransferSession4)engine).GetProtocolLength(), false);
+          return new MessageRecipientList(((FileTransfer.SmtpSession)engine).GetProtocolLength(), false);
         }catch(FileTransfer.ProtocolException exc) {
           throw new BribeNexException(exc);
         }
@@ -598,7 +598,7 @@ namespace nsoftware.BribeNex {
       }
       set {
         try {
-          ((FileTransfer.TransferSession4)engine).SetArg2(value);
+          ((FileTransfer.SmtpSession)engine).SetArg2(value);
         }catch(FileTransfer.ProtocolException exc) {
           throw new BribeNexHtmlmailerException(exc);
         }
@@ -761,7 +761,7 @@ namespace nsoftware.BribeNex {
       get {
         try {
           // Idle is read-only; the value comes from the engine and is not stored in the component.
-          return ((FileTransfer.TransferSession4)engine).GetProtocolBuffer();
+          return ((FileTransfer.SmtpSession)engine).GetProtocolBuffer();
         }catch(FileTransfer.ProtocolException exc) {
           throw new BribeNexHtmlmailerException(exc);
         }
@@ -1033,14 +1033,14 @@ namespace nsoftware.BribeNex {
     public string Password{
       get {
         try {
-          return ((FileTransfer.TransferSession4)engine).GetTargetDir();
+          return ((FileTransfer.SmtpSession)engine).GetTargetDir();
         }catch(FileTransfer.ProtocolException exc) {
           throw new BribeNexHtmlmailerException(exc);
         }
       }
       set {
         try {
-          ((FileTransfer.TransferSession4)engine).SetTargetDir(value);
+          ((FileTransfer.SmtpSession)engine).SetTargetDir(value);
         }catch(FileTransfer.ProtocolException exc) {
           throw new BribeNexHtmlmailerException(exc);
         }
@@ -1219,14 +1219,14 @@ namespace nsoftware.BribeNex {
     public string User{
       get {
         try {
-          return ((FileTransfer.TransferSession4)engine).GetProtocolPosition();
+          return ((FileTransfer.SmtpSession)engine).GetProtocolPosition();
         }catch(FileTransfer.ProtocolException exc) {
           throw new BribeNexHtmlmailerException(exc);
         }
       }
       set {
         try {
-          ((FileTransfer.TransferSession4)engine).SetSourceDir(value);
+          ((FileTransfer.SmtpSession)engine).SetSourceDir(value);
         }catch(FileTransfer.ProtocolException exc) {
           throw new BribeNexHtmlmailerException(exc);
         }
@@ -1304,7 +1304,7 @@ namespace nsoftware.BribeNex {
       licenseChecked = true;
     }
     try {
-        ((FileTransfer.TransferSession4)engine).CaptureStartTicks();
+        ((FileTransfer.SmtpSession)engine).CaptureStartTicks();
       }catch(FileTransfer.ProtocolException exc) {
         throw new BribeNexHtmlmailerException(exc);
       }
@@ -1373,7 +1373,7 @@ namespace nsoftware.BribeNex {
     }
     try {
         // The return value is the path of the queued file inside queueDir.
-        return ((FileTransfer.TransferSession4)engine).GetUniqueFileName(queueDir);
+        return ((FileTransfer.SmtpSession)engine).GetUniqueFileName(queueDir);
       }catch(FileTransfer.ProtocolException exc) {
         throw new BribeNexHtmlmailerException(exc);
       }
@@ -1389,7 +1389,7 @@ namespace nsoftware.BribeNex {
       licenseChecked = true;
     }
     try {
-        ((FileTransfer.TransferSession4)engine).GetInitialPayload();
+        ((FileTransfer.SmtpSession)engine).GetInitialPayload();
       }catch(FileTransfer.ProtocolException exc) {
         throw new BribeNexHtmlmailerException(exc);
       }

@@ -20,7 +20,7 @@ namespace nsoftware.BribeNex
 	{
 
 
-		private ConnectionClient m_JsonControl;
+		private JsonSession m_JsonControl;
 		private object inv;
 		private string runtimeLicense;
 		private bool selected;
@@ -86,7 +86,7 @@ namespace nsoftware.BribeNex
 			try 
 			{
 				inv = new object();
-				m_JsonControl = new ConnectionClient(this,inv);
+				m_JsonControl = new JsonSession(this,inv);
 				// Defaults go through the same engine setters the public properties use, so any
 				// checks in those setters apply here as well.
 				m_JsonControl.wL("");
@@ -517,7 +517,7 @@ else
 							IAsyncResult iar = invokeControl.BeginInvoke(m_OnCharactersHandler, new object[] {this, e});
 							// The wait on inv lasts 10 ms per pass and loops until the UI thread
 							// finishes the handler. inv is the same object handed to
-							// ConnectionClient, so the engine can pulse it to end a wait early. If
+							// JsonSession, so the engine can pulse it to end a wait early. If
 							// the UI thread never pumps messages, this loop never exits.
 							while (!iar.IsCompleted) { NetworkHelpers.WaitMonitor(inv,10); }
 							// EndInvoke rethrows any exception the handler raised on the UI

@@ -46,7 +46,7 @@ namespace nsoftware.BribeNex {
 
 			try {
 				fObj = new object();
-				lPI = new FileTransfer.ConnectionClient2(this, fObj);
+				lPI = new FileTransfer.PingSession(this, fObj);
 				lPI.ResizeBuffer(64);
 				lPI.SetRemoteHostName("");
 				lPI.SetAttempts(60);
@@ -681,7 +681,7 @@ namespace nsoftware.BribeNex {
 		#region Member Fields
 
 		private static readonly object licManagerLockObject = new object();
-		private FileTransfer.ConnectionClient2 lPI;
+		private FileTransfer.PingSession lPI;
 		private object fObj;
 		private string rtkValue;
 		private bool pInvoked;

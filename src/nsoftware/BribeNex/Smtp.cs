@@ -9,7 +9,7 @@ namespace nsoftware.BribeNex
     [DefaultEvent("OnTransfer")]
     public class Smtp : Component, ISmtpEngine
     {
-        private TransferSession4 session;
+        private SmtpSession session;
         private object syncLock;
         private string runtimeLicense;
         private bool licenseChecked;
@@ -47,7 +47,7 @@ namespace nsoftware.BribeNex
             try
             {
                 syncLock = new object();
-                session = new TransferSession4(this, syncLock);
+                session = new SmtpSession(this, syncLock);
                 session.SetMode(0);
                 session.SetArg2("");
                 session.SetArg1("");

@@ -16,7 +16,7 @@ namespace nsoftware.BribeNex {
         /// Created once in the constructor and disposed in ReleaseResources; every property and
         /// method assumes it is not null.
         /// </summary>
-        private UploadSession2 session;
+        private WebUploadSession session;
         /// <summary>
         /// Shared with the session and used as the monitor for marshalled event calls, so the same
         /// object must be passed to the session and locked in the Fire methods.
@@ -106,7 +106,7 @@ namespace nsoftware.BribeNex {
                 // The lock object is created before the session because the session takes it in
                 // its constructor.
                 eventLock = new Object();
-                session = new UploadSession2(this, eventLock);
+                session = new WebUploadSession(this, eventLock);
                 // These calls set the initial state of the session to match the DefaultValue
                 // attributes on the properties, for example a timeout of 60 and no transfer limit
                 // (0).

@@ -16,7 +16,7 @@ namespace nsoftware.BribeNex {
 		/// All properties and methods forward to this client; it is shared with the event paths
 		/// through syncLock.
 		/// </summary>
-		private ConnectionClient3 client;
+		private WhoisSession client;
 		private object syncLock;
 		private string runtimeLicense;
 		private bool licenseChecked;
@@ -57,7 +57,7 @@ namespace nsoftware.BribeNex {
 			// still be built; client may then be null, which ReleaseResources allows for.
 			try {
 				this.syncLock = new Object();
-				this.client = new ConnectionClient3(this, syncLock);
+				this.client = new WhoisSession(this, syncLock);
 				this.client.SetDefaultHost(StringTable.StringTable.Get(359066));
 				// An empty active host is the starting state; Server reads and writes this value.
 				this.client.SetActiveHost("");
