@@ -1,51 +1,51 @@
 namespace FileTransfer
 {
-	// Connection details.
+	// A newsgroup: its name, first and last article numbers and whether posting is allowed.
 	internal class NewsGroupEntry: ConfigBase
 	{
 		// Private members.
-		private string			address		= "";
-		private int				port		= 0;
-		private int				timeout		= 0;
-		private bool			secure		= false;
+		private string			group		= "";
+		private int				firstArticle		= 0;
+		private int				lastArticle		= 0;
+		private bool			canPost		= false;
 		
 		#region Interface Methods
 
 		// Constructor.
-		public NewsGroupEntry (string address, int port, int timeout, bool secure)
+		public NewsGroupEntry (string group, int firstArticle, int lastArticle, bool canPost)
 		{
-			this.address		= address;
-			this.port		= port;
-			this.timeout		= timeout;
-			this.secure		= secure;
+			this.group		= group;
+			this.firstArticle		= firstArticle;
+			this.lastArticle		= lastArticle;
+			this.canPost		= canPost;
 		}
 		
 		public NewsGroupEntry ()
 		{
-			address		= "";
-			port		= 0;
-			timeout		= 0;
-			secure		= false;
+			group		= "";
+			firstArticle		= 0;
+			lastArticle		= 0;
+			canPost		= false;
 		}
 		
-		public string GetAddress()
+		public string GetGroup()
 		{
-			return this.address;
+			return this.group;
 		}
 
-		public int GetPort()
+		public int GetFirstArticle()
 		{
-			return this.port;
+			return this.firstArticle;
 		}
 		
-		public int GetTimeout()
+		public int GetLastArticle()
 		{
-			return this.timeout;
+			return this.lastArticle;
 		}
 
-		public bool IsSecure()
+		public bool CanPost()
 		{
-			return this.secure;
+			return this.canPost;
 		}
 
 		#endregion

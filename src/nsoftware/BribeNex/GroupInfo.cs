@@ -44,7 +44,7 @@ public class GroupInfo : ICloneable, IDisposable, IDescriptiveProps
 		{
 			try
 			{
-				return inner.IsSecure();
+				return inner.CanPost();
 			}
 			catch (ProtocolException ye)
 			{
@@ -63,7 +63,7 @@ public class GroupInfo : ICloneable, IDisposable, IDescriptiveProps
 		{
 			try
 			{
-				return inner.GetPort();
+				return inner.GetFirstArticle();
 			}
 			catch (ProtocolException ye)
 			{
@@ -79,7 +79,7 @@ public class GroupInfo : ICloneable, IDisposable, IDescriptiveProps
 		{
 			try
 			{
-				return inner.GetAddress();
+				return inner.GetGroup();
 			}
 			catch (ProtocolException ye)
 			{
@@ -98,7 +98,7 @@ public class GroupInfo : ICloneable, IDisposable, IDescriptiveProps
 		{
 			try
 			{
-				return inner.GetTimeout();
+				return inner.GetLastArticle();
 			}
 			catch (ProtocolException ye)
 			{
