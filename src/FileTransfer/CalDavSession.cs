@@ -165,14 +165,14 @@ namespace FileTransfer
             Line(text, "BEGIN", "VCALENDAR");
             Line(text, "VERSION", "2.0");
             Line(text, "PRODID", "-//FileTransfer//CalDAV//EN");
-            if (this.timezone.GetHost().Length > 0)
+            if (this.timezone.GetTimezoneId().Length > 0)
             {
                 Line(text, "BEGIN", "VTIMEZONE");
-                Line(text, "TZID", this.timezone.GetHost());
-                Line(text, "TZURL", this.timezone.GetOrigin());
-                Line(text, "LAST-MODIFIED", this.timezone.GetPath());
-                Zone(text, "STANDARD", this.timezone.GetUsername(), this.timezone.GetDomain(), this.timezone.GetToken(), this.timezone.GetPassword(), this.timezone.GetEmail());
-                Zone(text, "DAYLIGHT", this.timezone.GetCompany(), this.timezone.GetAddress(), this.timezone.GetCity(), this.timezone.GetPhone(), this.timezone.GetCountry());
+                Line(text, "TZID", this.timezone.GetTimezoneId());
+                Line(text, "TZURL", this.timezone.GetURL());
+                Line(text, "LAST-MODIFIED", this.timezone.GetLastModified());
+                Zone(text, "STANDARD", this.timezone.GetStdStart(), this.timezone.GetStdOffsetFrom(), this.timezone.GetStdOffsetTo(), this.timezone.GetStdRule(), this.timezone.GetStdName());
+                Zone(text, "DAYLIGHT", this.timezone.GetDSTStart(), this.timezone.GetDSTOffsetFrom(), this.timezone.GetDSTOffsetTo(), this.timezone.GetDSTRule(), this.timezone.GetDSTName());
                 Line(text, "END", "VTIMEZONE");
             }
             string type = EventTypes[(this.eventType >= 0 && this.eventType < EventTypes.Length) ? this.eventType : 0];
@@ -352,14 +352,14 @@ namespace FileTransfer
             bool daylight = block == "DAYLIGHT";
             switch (name)
             {
-                case "TZID": this.timezone.SetHost(value); break;
-                case "TZURL": this.timezone.SetOrigin(value); break;
-                case "LAST-MODIFIED": this.timezone.SetPath(value); break;
-                case "DTSTART": if (daylight) this.timezone.SetCompany(value); else this.timezone.SetUsername(value); break;
-                case "TZOFFSETFROM": if (daylight) this.timezone.SetAddress(value); else this.timezone.SetDomain(value); break;
-                case "TZOFFSETTO": if (daylight) this.timezone.SetCity(value); else this.timezone.SetToken(value); break;
-                case "RRULE": if (daylight) this.timezone.SetPhone(value); else this.timezone.SetPassword(value); break;
-                case "TZNAME": if (daylight) this.timezone.SetCountry(value); else this.timezone.SetEmail(value); break;
+                case "TZID": this.timezone.SetTimezoneId(value); break;
+                case "TZURL": this.timezone.SetURL(value); break;
+                case "LAST-MODIFIED": this.timezone.SetLastModified(value); break;
+                case "DTSTART": if (daylight) this.timezone.SetDSTStart(value); else this.timezone.SetStdStart(value); break;
+                case "TZOFFSETFROM": if (daylight) this.timezone.SetDSTOffsetFrom(value); else this.timezone.SetStdOffsetFrom(value); break;
+                case "TZOFFSETTO": if (daylight) this.timezone.SetDSTOffsetTo(value); else this.timezone.SetStdOffsetTo(value); break;
+                case "RRULE": if (daylight) this.timezone.SetDSTRule(value); else this.timezone.SetStdRule(value); break;
+                case "TZNAME": if (daylight) this.timezone.SetDSTName(value); else this.timezone.SetStdName(value); break;
             }
         }
 
@@ -441,11 +441,11 @@ namespace FileTransfer
         public new void ListDirectory(string resourceUri)
         {
             string body = "";
-            if (this.displayName.Length + this.description.Length + this.timezone.GetHost().Length > 0)
+            if (this.displayName.Length + this.description.Length + this.timezone.GetTimezoneId().Length > 0)
             {
                 body = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<C:mkcalendar xmlns:D=\"DAV:\" xmlns:C=\"urn:ietf:params:xml:ns:caldav\"><D:set><D:prop>"
                     + XmlElement("D:displayname", this.displayName) + XmlElement("C:calendar-description", this.description)
-                    + XmlElement("C:calendar-timezone", (this.timezone.GetHost().Length > 0) ? this.GetRawPayload() : "")
+                    + XmlElement("C:calendar-timezone", (this.timezone.GetTimezoneId().Length > 0) ? this.GetRawPayload() : "")
                     + "</D:prop></D:set></C:mkcalendar>";
             }
             base.ExecuteTransfer(resourceUri, "MKCALENDAR", body);
@@ -461,32 +461,32 @@ namespace FileTransfer
         public void ExecuteQuery(string resourceUri)
         {
             ConfigReader filter = this.reportFilter;
-            string type = EventTypes[(filter.GetLevel() >= 0 && filter.GetLevel() < EventTypes.Length) ? filter.GetLevel() : 0];
+            string type = EventTypes[(filter.GetEventType() >= 0 && filter.GetEventType() < EventTypes.Length) ? filter.GetEventType() : 0];
             StringBuilder body = new StringBuilder();
             body.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<C:calendar-query xmlns:D=\"DAV:\" xmlns:C=\"urn:ietf:params:xml:ns:caldav\"><D:prop><D:getetag/>");
-            if (filter.GetEnabled())
+            if (filter.GetReturnCalendarData())
             {
-                body.Append((filter.GetSummary().Length > 0) ? "<C:calendar-data><C:expand" + Range(filter.GetSummary(), filter.GetLocation()) + "/></C:calendar-data>" : "<C:calendar-data/>");
+                body.Append((filter.GetRecurStart().Length > 0) ? "<C:calendar-data><C:expand" + Range(filter.GetRecurStart(), filter.GetRecurEnd()) + "/></C:calendar-data>" : "<C:calendar-data/>");
             }
             body.Append("</D:prop><C:filter>");
-            if (filter.GetOwner().Length > 0)
+            if (filter.GetCustomFilter().Length > 0)
             {
-                body.Append(filter.GetOwner());
+                body.Append(filter.GetCustomFilter());
             }
             else
             {
                 body.Append("<C:comp-filter name=\"VCALENDAR\"><C:comp-filter name=\"").Append(type).Append("\">");
-                if (filter.GetTag().Length + filter.GetRevision().Length > 0)
+                if (filter.GetStartDate().Length + filter.GetEndDate().Length > 0)
                 {
-                    body.Append("<C:time-range").Append(Range(filter.GetTag(), filter.GetRevision())).Append("/>");
+                    body.Append("<C:time-range").Append(Range(filter.GetStartDate(), filter.GetEndDate())).Append("/>");
                 }
-                if (filter.GetRemark().Length > 0)
+                if (filter.GetUID().Length > 0)
                 {
-                    body.Append("<C:prop-filter name=\"UID\"><C:text-match>").Append(WebUtility.HtmlEncode(filter.GetRemark())).Append("</C:text-match></C:prop-filter>");
+                    body.Append("<C:prop-filter name=\"UID\"><C:text-match>").Append(WebUtility.HtmlEncode(filter.GetUID())).Append("</C:text-match></C:prop-filter>");
                 }
-                if (filter.GetTitle().Length + filter.GetAuthor().Length > 0)
+                if (filter.GetAlarmStart().Length + filter.GetAlarmEnd().Length > 0)
                 {
-                    body.Append("<C:comp-filter name=\"VALARM\"><C:time-range").Append(Range(filter.GetTitle(), filter.GetAuthor())).Append("/></C:comp-filter>");
+                    body.Append("<C:comp-filter name=\"VALARM\"><C:time-range").Append(Range(filter.GetAlarmStart(), filter.GetAlarmEnd())).Append("/></C:comp-filter>");
                 }
                 body.Append("</C:comp-filter></C:comp-filter>");
             }
@@ -499,7 +499,7 @@ namespace FileTransfer
         public void ExecuteUpdate(string resourceUri)
         {
             string body = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<C:free-busy-query xmlns:C=\"urn:ietf:params:xml:ns:caldav\"><C:time-range"
-                + Range(this.reportFilter.GetTag(), this.reportFilter.GetRevision()) + "/></C:free-busy-query>";
+                + Range(this.reportFilter.GetStartDate(), this.reportFilter.GetEndDate()) + "/></C:free-busy-query>";
             base.ExecuteTransfer(resourceUri, "REPORT", body);
             this.freeBusy = new ExtendedArrayList();
             string unfolded = Converter2.DecodeDefault(this.GetTransferredData()).Replace("\r\n ", "").Replace("\n ", "");

@@ -30,61 +30,61 @@ namespace FileTransfer
         private int fTitleTextType = (int) nsoftware.BribeNex.ChannelTitleTextTypes.ttText;
         private string fUpdated = "";
 
-        public string ReadAlpha() { return this.fAuthorEmail; }
-        public void WriteAlpha(string value) { this.fAuthorEmail = value; }
-        public string ReadBravo() { return this.fAuthorName; }
-        public void WriteBravo(string value) { this.fAuthorName = value; }
-        public string ReadCharlie() { return this.fAuthorUri; }
-        public void WriteCharlie(string value) { this.fAuthorUri = value; }
-        public string ReadDelta() { return this.fCategoryLabel; }
-        public void WriteDelta(string value) { this.fCategoryLabel = value; }
-        public string ReadEcho() { return this.fCategoryScheme; }
-        public void WriteEcho(string value) { this.fCategoryScheme = value; }
-        public string ReadFoxtrot() { return this.fCategoryTerm; }
-        public void WriteFoxtrot(string value) { this.fCategoryTerm = value; }
-        public string ReadHotel() { return this.fContributorEmail; }
-        public void WriteHotel(string value) { this.fContributorEmail = value; }
-        public string ReadIndia() { return this.fContributorName; }
-        public void WriteIndia(string value) { this.fContributorName = value; }
-        public string ReadJuliet() { return this.fContributorUri; }
-        public void WriteJuliet(string value) { this.fContributorUri = value; }
-        public string ReadKilo() { return this.fGenerator; }
-        public void WriteKilo(string value) { this.fGenerator = value; }
-        public string ReadLima() { return this.fIcon; }
-        public void WriteLima(string value) { this.fIcon = value; }
-        public string ReadMike() { return this.fId; }
-        public void WriteMike(string value) { this.fId = value; }
-        public string ReadNovember() { return this.fLinkHref; }
-        public void WriteNovember(string value) { this.fLinkHref = value; }
-        public string ReadOscar() { return this.fLinkHrefLang; }
-        public void WriteOscar(string value) { this.fLinkHrefLang = value; }
-        public string ReadPapa() { return this.fLinkLength; }
-        public void WritePapa(string value) { this.fLinkLength = value; }
-        public string ReadQuebec() { return this.fLinkRel; }
-        public void WriteQuebec(string value) { this.fLinkRel = value; }
-        public string ReadRomeo() { return this.fLinkTitle; }
-        public void WriteRomeo(string value) { this.fLinkTitle = value; }
-        public string ReadSierra() { return this.fLinkType; }
-        public void WriteSierra(string value) { this.fLinkType = value; }
-        public string ReadTango() { return this.fLogo; }
-        public void WriteTango(string value) { this.fLogo = value; }
-        public string ReadUniform() { return this.fRights; }
-        public void WriteUniform(string value) { this.fRights = value; }
-        public int ReadVictor() { return this.fRightsTextType; }
-        public void WriteVictor(int value) { this.fRightsTextType = value; }
-        public string ReadWhiskey() { return this.fSubtitle; }
-        public void WriteWhiskey(string value) { this.fSubtitle = value; }
-        public int ReadXray() { return this.fSubtitleTextType; }
-        public void WriteXray(int value) { this.fSubtitleTextType = value; }
-        public string ReadYankee() { return this.fTitle; }
-        public void WriteYankee(string value) { this.fTitle = value; }
-        public int ReadZulu() { return this.fTitleTextType; }
-        public void WriteZulu(int value) { this.fTitleTextType = value; }
-        public string ReadAurora() { return this.fUpdated; }
-        public void WriteAurora(string value) { this.fUpdated = value; }
+        public string GetAuthorEmail() { return this.fAuthorEmail; }
+        public void SetAuthorEmail(string value) { this.fAuthorEmail = value; }
+        public string GetAuthorName() { return this.fAuthorName; }
+        public void SetAuthorName(string value) { this.fAuthorName = value; }
+        public string GetAuthorUri() { return this.fAuthorUri; }
+        public void SetAuthorUri(string value) { this.fAuthorUri = value; }
+        public string GetCategoryLabel() { return this.fCategoryLabel; }
+        public void SetCategoryLabel(string value) { this.fCategoryLabel = value; }
+        public string GetCategoryScheme() { return this.fCategoryScheme; }
+        public void SetCategoryScheme(string value) { this.fCategoryScheme = value; }
+        public string GetCategoryTerm() { return this.fCategoryTerm; }
+        public void SetCategoryTerm(string value) { this.fCategoryTerm = value; }
+        public string GetContributorEmail() { return this.fContributorEmail; }
+        public void SetContributorEmail(string value) { this.fContributorEmail = value; }
+        public string GetContributorName() { return this.fContributorName; }
+        public void SetContributorName(string value) { this.fContributorName = value; }
+        public string GetContributorUri() { return this.fContributorUri; }
+        public void SetContributorUri(string value) { this.fContributorUri = value; }
+        public string GetGenerator() { return this.fGenerator; }
+        public void SetGenerator(string value) { this.fGenerator = value; }
+        public string GetIcon() { return this.fIcon; }
+        public void SetIcon(string value) { this.fIcon = value; }
+        public string GetId() { return this.fId; }
+        public void SetId(string value) { this.fId = value; }
+        public string GetLinkHref() { return this.fLinkHref; }
+        public void SetLinkHref(string value) { this.fLinkHref = value; }
+        public string GetLinkHrefLang() { return this.fLinkHrefLang; }
+        public void SetLinkHrefLang(string value) { this.fLinkHrefLang = value; }
+        public string GetLinkLength() { return this.fLinkLength; }
+        public void SetLinkLength(string value) { this.fLinkLength = value; }
+        public string GetLinkRel() { return this.fLinkRel; }
+        public void SetLinkRel(string value) { this.fLinkRel = value; }
+        public string GetLinkTitle() { return this.fLinkTitle; }
+        public void SetLinkTitle(string value) { this.fLinkTitle = value; }
+        public string GetLinkType() { return this.fLinkType; }
+        public void SetLinkType(string value) { this.fLinkType = value; }
+        public string GetLogo() { return this.fLogo; }
+        public void SetLogo(string value) { this.fLogo = value; }
+        public string GetRights() { return this.fRights; }
+        public void SetRights(string value) { this.fRights = value; }
+        public int GetRightsTextType() { return this.fRightsTextType; }
+        public void SetRightsTextType(int value) { this.fRightsTextType = value; }
+        public string GetSubtitle() { return this.fSubtitle; }
+        public void SetSubtitle(string value) { this.fSubtitle = value; }
+        public int GetSubtitleTextType() { return this.fSubtitleTextType; }
+        public void SetSubtitleTextType(int value) { this.fSubtitleTextType = value; }
+        public string GetTitle() { return this.fTitle; }
+        public void SetTitle(string value) { this.fTitle = value; }
+        public int GetTitleTextType() { return this.fTitleTextType; }
+        public void SetTitleTextType(int value) { this.fTitleTextType = value; }
+        public string GetUpdated() { return this.fUpdated; }
+        public void SetUpdated(string value) { this.fUpdated = value; }
     }
 
-    /// <summary>A calendar time zone definition, under the accessor names its item calls.</summary>
+    /// <summary>A calendar time zone definition.</summary>
     internal class UserProfile : ConfigBase
     {
         private string fDSTName = "";
@@ -101,37 +101,37 @@ namespace FileTransfer
         private string fTimezoneId = "";
         private string fURL = "";
 
-        public string GetCountry() { return this.fDSTName; }
-        public void SetCountry(string value) { this.fDSTName = value; }
-        public string GetAddress() { return this.fDSTOffsetFrom; }
-        public void SetAddress(string value) { this.fDSTOffsetFrom = value; }
-        public string GetCity() { return this.fDSTOffsetTo; }
-        public void SetCity(string value) { this.fDSTOffsetTo = value; }
-        public string GetPhone() { return this.fDSTRule; }
-        public void SetPhone(string value) { this.fDSTRule = value; }
-        public string GetCompany() { return this.fDSTStart; }
-        public void SetCompany(string value) { this.fDSTStart = value; }
-        public string GetPath() { return this.fLastModified; }
-        public void SetPath(string value) { this.fLastModified = value; }
-        public string GetEmail() { return this.fStdName; }
-        public void SetEmail(string value) { this.fStdName = value; }
-        public string GetDomain() { return this.fStdOffsetFrom; }
-        public void SetDomain(string value) { this.fStdOffsetFrom = value; }
-        public string GetToken() { return this.fStdOffsetTo; }
-        public void SetToken(string value) { this.fStdOffsetTo = value; }
-        public string GetPassword() { return this.fStdRule; }
-        public void SetPassword(string value) { this.fStdRule = value; }
-        public string GetUsername() { return this.fStdStart; }
-        public void SetUsername(string value) { this.fStdStart = value; }
-        public string GetHost() { return this.fTimezoneId; }
-        public void SetHost(string value) { this.fTimezoneId = value; }
-        public string GetOrigin() { return this.fURL; }
-        public void SetOrigin(string value) { this.fURL = value; }
+        public string GetDSTName() { return this.fDSTName; }
+        public void SetDSTName(string value) { this.fDSTName = value; }
+        public string GetDSTOffsetFrom() { return this.fDSTOffsetFrom; }
+        public void SetDSTOffsetFrom(string value) { this.fDSTOffsetFrom = value; }
+        public string GetDSTOffsetTo() { return this.fDSTOffsetTo; }
+        public void SetDSTOffsetTo(string value) { this.fDSTOffsetTo = value; }
+        public string GetDSTRule() { return this.fDSTRule; }
+        public void SetDSTRule(string value) { this.fDSTRule = value; }
+        public string GetDSTStart() { return this.fDSTStart; }
+        public void SetDSTStart(string value) { this.fDSTStart = value; }
+        public string GetLastModified() { return this.fLastModified; }
+        public void SetLastModified(string value) { this.fLastModified = value; }
+        public string GetStdName() { return this.fStdName; }
+        public void SetStdName(string value) { this.fStdName = value; }
+        public string GetStdOffsetFrom() { return this.fStdOffsetFrom; }
+        public void SetStdOffsetFrom(string value) { this.fStdOffsetFrom = value; }
+        public string GetStdOffsetTo() { return this.fStdOffsetTo; }
+        public void SetStdOffsetTo(string value) { this.fStdOffsetTo = value; }
+        public string GetStdRule() { return this.fStdRule; }
+        public void SetStdRule(string value) { this.fStdRule = value; }
+        public string GetStdStart() { return this.fStdStart; }
+        public void SetStdStart(string value) { this.fStdStart = value; }
+        public string GetTimezoneId() { return this.fTimezoneId; }
+        public void SetTimezoneId(string value) { this.fTimezoneId = value; }
+        public string GetURL() { return this.fURL; }
+        public void SetURL(string value) { this.fURL = value; }
 
         public object Duplicate() { return this.Clone(); }
     }
 
-    /// <summary>A calendar report filter, under the accessor names its item calls.</summary>
+    /// <summary>A calendar report filter.</summary>
     internal class ConfigReader : ConfigBase
     {
         private string fAlarmEnd = "";
@@ -146,27 +146,27 @@ namespace FileTransfer
         private string fStartDate = "";
         private string fUID = "";
 
-        public string GetAuthor() { return this.fAlarmEnd; }
-        public void SetAuthor(string value) { this.fAlarmEnd = value; }
-        public string GetTitle() { return this.fAlarmStart; }
-        public void SetTitle(string value) { this.fAlarmStart = value; }
-        public string GetOwner() { return this.fCustomFilter; }
-        public void SetOwner(string value) { this.fCustomFilter = value; }
-        public string GetRevision() { return this.fEndDate; }
-        public void SetRevision(string value) { this.fEndDate = value; }
-        public int GetLevel() { return this.fEventType; }
-        public void SetLevel(int value) { this.fEventType = value; }
-        public string GetSource() { return this.fProperty; }
-        public void SetSource(string value) { this.fProperty = value; }
-        public string GetLocation() { return this.fRecurEnd; }
-        public void SetLocation(string value) { this.fRecurEnd = value; }
-        public string GetSummary() { return this.fRecurStart; }
-        public void SetSummary(string value) { this.fRecurStart = value; }
-        public bool GetEnabled() { return this.fReturnCalendarData; }
-        public void SetEnabled(bool value) { this.fReturnCalendarData = value; }
-        public string GetTag() { return this.fStartDate; }
-        public void SetTag(string value) { this.fStartDate = value; }
-        public string GetRemark() { return this.fUID; }
-        public void SetRemark(string value) { this.fUID = value; }
+        public string GetAlarmEnd() { return this.fAlarmEnd; }
+        public void SetAlarmEnd(string value) { this.fAlarmEnd = value; }
+        public string GetAlarmStart() { return this.fAlarmStart; }
+        public void SetAlarmStart(string value) { this.fAlarmStart = value; }
+        public string GetCustomFilter() { return this.fCustomFilter; }
+        public void SetCustomFilter(string value) { this.fCustomFilter = value; }
+        public string GetEndDate() { return this.fEndDate; }
+        public void SetEndDate(string value) { this.fEndDate = value; }
+        public int GetEventType() { return this.fEventType; }
+        public void SetEventType(int value) { this.fEventType = value; }
+        public string GetProperty() { return this.fProperty; }
+        public void SetProperty(string value) { this.fProperty = value; }
+        public string GetRecurEnd() { return this.fRecurEnd; }
+        public void SetRecurEnd(string value) { this.fRecurEnd = value; }
+        public string GetRecurStart() { return this.fRecurStart; }
+        public void SetRecurStart(string value) { this.fRecurStart = value; }
+        public bool GetReturnCalendarData() { return this.fReturnCalendarData; }
+        public void SetReturnCalendarData(bool value) { this.fReturnCalendarData = value; }
+        public string GetStartDate() { return this.fStartDate; }
+        public void SetStartDate(string value) { this.fStartDate = value; }
+        public string GetUID() { return this.fUID; }
+        public void SetUID(string value) { this.fUID = value; }
     }
 }

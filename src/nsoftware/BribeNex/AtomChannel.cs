@@ -71,7 +71,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadAlpha();
+					return m_inner.GetAuthorEmail();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -79,7 +79,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteAlpha(value);
+					m_inner.SetAuthorEmail(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -95,7 +95,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadBravo();
+					return m_inner.GetAuthorName();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -103,7 +103,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteBravo(value);
+					m_inner.SetAuthorName(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -119,7 +119,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadCharlie();
+					return m_inner.GetAuthorUri();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -127,7 +127,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteCharlie(value);
+					m_inner.SetAuthorUri(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -143,7 +143,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadDelta();
+					return m_inner.GetCategoryLabel();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -151,7 +151,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteDelta(value);
+					m_inner.SetCategoryLabel(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -167,7 +167,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadEcho();
+					return m_inner.GetCategoryScheme();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -175,7 +175,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteEcho(value);
+					m_inner.SetCategoryScheme(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -191,7 +191,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadFoxtrot();
+					return m_inner.GetCategoryTerm();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -199,7 +199,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteFoxtrot(value);
+					m_inner.SetCategoryTerm(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -215,7 +215,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadHotel();
+					return m_inner.GetContributorEmail();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -223,7 +223,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteHotel(value);
+					m_inner.SetContributorEmail(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -239,7 +239,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadIndia();
+					return m_inner.GetContributorName();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -247,7 +247,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteIndia(value);
+					m_inner.SetContributorName(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -263,7 +263,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadJuliet();
+					return m_inner.GetContributorUri();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -271,7 +271,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteJuliet(value);
+					m_inner.SetContributorUri(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -287,7 +287,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadKilo();
+					return m_inner.GetGenerator();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -295,7 +295,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteKilo(value);
+					m_inner.SetGenerator(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -311,7 +311,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadLima();
+					return m_inner.GetIcon();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -319,7 +319,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteLima(value);
+					m_inner.SetIcon(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -335,7 +335,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadMike();
+					return m_inner.GetId();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -343,7 +343,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteMike(value);
+					m_inner.SetId(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -359,7 +359,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadNovember();
+					return m_inner.GetLinkHref();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -367,7 +367,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteNovember(value);
+					m_inner.SetLinkHref(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -383,7 +383,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadOscar();
+					return m_inner.GetLinkHrefLang();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -391,7 +391,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteOscar(value);
+					m_inner.SetLinkHrefLang(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -409,7 +409,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadPapa();
+					return m_inner.GetLinkLength();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -417,7 +417,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WritePapa(value);
+					m_inner.SetLinkLength(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -433,7 +433,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadQuebec();
+					return m_inner.GetLinkRel();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -441,7 +441,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteQuebec(value);
+					m_inner.SetLinkRel(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -457,7 +457,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadRomeo();
+					return m_inner.GetLinkTitle();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -465,7 +465,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteRomeo(value);
+					m_inner.SetLinkTitle(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -481,7 +481,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadSierra();
+					return m_inner.GetLinkType();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -489,7 +489,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteSierra(value);
+					m_inner.SetLinkType(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -505,7 +505,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadTango();
+					return m_inner.GetLogo();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -513,7 +513,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteTango(value);
+					m_inner.SetLogo(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -529,7 +529,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadUniform();
+					return m_inner.GetRights();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -537,7 +537,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteUniform(value);
+					m_inner.SetRights(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -556,7 +556,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return (ChannelRightsTextTypes) m_inner.ReadVictor();
+					return (ChannelRightsTextTypes) m_inner.GetRightsTextType();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -566,7 +566,7 @@ namespace nsoftware.BribeNex {
 				try {
 					// Writes the enum's underlying int, so the store and the enum must agree on
 					// numbering.
-					m_inner.WriteVictor((int) value);
+					m_inner.SetRightsTextType((int) value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -582,7 +582,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadWhiskey();
+					return m_inner.GetSubtitle();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -590,7 +590,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteWhiskey(value);
+					m_inner.SetSubtitle(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -608,7 +608,7 @@ namespace nsoftware.BribeNex {
 				try {
 					// Unchecked cast, as with RightsTextType: an out-of-range stored int yields an
 					// unnamed ChannelSubtitleTextTypes value.
-					return (ChannelSubtitleTextTypes) m_inner.ReadXray();
+					return (ChannelSubtitleTextTypes) m_inner.GetSubtitleTextType();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -616,7 +616,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteXray((int) value);
+					m_inner.SetSubtitleTextType((int) value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -632,7 +632,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadYankee();
+					return m_inner.GetTitle();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -640,7 +640,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteYankee(value);
+					m_inner.SetTitle(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -658,7 +658,7 @@ namespace nsoftware.BribeNex {
 				try {
 					// Unchecked cast, as with RightsTextType: an out-of-range stored int yields an
 					// unnamed ChannelTitleTextTypes value.
-					return (ChannelTitleTextTypes) m_inner.ReadZulu();
+					return (ChannelTitleTextTypes) m_inner.GetTitleTextType();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -666,7 +666,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteZulu((int) value);
+					m_inner.SetTitleTextType((int) value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -684,7 +684,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get {
 				try {
-					return m_inner.ReadAurora();
+					return m_inner.GetUpdated();
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}
@@ -692,7 +692,7 @@ namespace nsoftware.BribeNex {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
 				try {
-					m_inner.WriteAurora(value);
+					m_inner.SetUpdated(value);
 				} catch(ProtocolException Ex) {
 					throw new BribeNexException(Ex);
 				}

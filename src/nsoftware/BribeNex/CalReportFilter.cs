@@ -47,7 +47,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetAuthor();
+        retval = m_wrapped.GetAlarmEnd();
       }catch (ProtocolException _e) {
         // Every accessor turns a ProtocolException into an BribeNexException, so callers only ever
         // catch the library's own exception type. Other exception types pass through unchanged.
@@ -57,7 +57,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetAuthor(value);
+        m_wrapped.SetAlarmEnd(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -71,7 +71,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetTitle();
+        retval = m_wrapped.GetAlarmStart();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -79,7 +79,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetTitle(value);
+        m_wrapped.SetAlarmStart(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -93,7 +93,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetOwner();
+        retval = m_wrapped.GetCustomFilter();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -101,7 +101,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetOwner(value);
+        m_wrapped.SetCustomFilter(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -117,7 +117,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetRevision();
+        retval = m_wrapped.GetEndDate();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -125,7 +125,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetRevision(value);
+        m_wrapped.SetEndDate(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -142,7 +142,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       VEventTypes retval;
       try {
-        retval = (VEventTypes)m_wrapped.GetLevel();
+        retval = (VEventTypes)m_wrapped.GetEventType();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -150,7 +150,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetLevel((int)value);
+        m_wrapped.SetEventType((int)value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -164,7 +164,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetSource();
+        retval = m_wrapped.GetProperty();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -172,7 +172,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetSource(value);
+        m_wrapped.SetProperty(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -186,7 +186,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetLocation();
+        retval = m_wrapped.GetRecurEnd();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -194,7 +194,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetLocation(value);
+        m_wrapped.SetRecurEnd(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -208,7 +208,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetSummary();
+        retval = m_wrapped.GetRecurStart();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -216,7 +216,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetSummary(value);
+        m_wrapped.SetRecurStart(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -229,7 +229,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       bool retval;
       try {
-        retval = m_wrapped.GetEnabled();
+        retval = m_wrapped.GetReturnCalendarData();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -237,7 +237,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetEnabled(value);
+        m_wrapped.SetReturnCalendarData(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -250,7 +250,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetTag();
+        retval = m_wrapped.GetStartDate();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -258,7 +258,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetTag(value);
+        m_wrapped.SetStartDate(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -272,7 +272,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     get {
       string retval;
       try {
-        retval = m_wrapped.GetRemark();
+        retval = m_wrapped.GetUID();
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }
@@ -280,7 +280,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
     }
     set {
       try {
-        m_wrapped.SetRemark(value);
+        m_wrapped.SetUID(value);
       }catch (ProtocolException _e) {
         throw new BribeNexException(_e);
       }

@@ -46,14 +46,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
 			// same pattern applies to every property below.
 			get { 
 				try {
-					return f.GetCountry();
+					return f.GetDSTName();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetCountry(value);
+					f.SetDSTName(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -70,14 +70,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
 			// check is made here.
 			get { 
 				try {
-					return f.GetAddress();
+					return f.GetDSTOffsetFrom();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetAddress(value);
+					f.SetDSTOffsetFrom(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -92,14 +92,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
         public string DSTOffsetTo {
 			get { 
 				try {
-					return f.GetCity();
+					return f.GetDSTOffsetTo();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetCity(value);
+					f.SetDSTOffsetTo(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -114,14 +114,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
         public string DSTRule {
 			get { 
 				try {
-					return f.GetPhone();
+					return f.GetDSTRule();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetPhone(value);
+					f.SetDSTRule(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -138,14 +138,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
 			// no parsing is done here.
 			get { 
 				try {
-					return f.GetCompany();
+					return f.GetDSTStart();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetCompany(value);
+					f.SetDSTStart(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -161,14 +161,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
 			// Stored as plain text; this class does no date conversion.
 			get { 
 				try {
-					return f.GetPath();
+					return f.GetLastModified();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetPath(value);
+					f.SetLastModified(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -183,14 +183,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
         public string StdName {
 			get { 
 				try {
-					return f.GetEmail();
+					return f.GetStdName();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetEmail(value);
+					f.SetStdName(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -205,14 +205,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
         public string StdOffsetFrom {
 			get { 
 				try {
-					return f.GetDomain();
+					return f.GetStdOffsetFrom();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetDomain(value);
+					f.SetStdOffsetFrom(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -227,14 +227,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
         public string StdOffsetTo {
 			get { 
 				try {
-					return f.GetToken();
+					return f.GetStdOffsetTo();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetToken(value);
+					f.SetStdOffsetTo(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -250,14 +250,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
 			// Stored as plain text; any recurrence syntax is passed through unchecked.
 			get { 
 				try {
-					return f.GetPassword();
+					return f.GetStdRule();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetPassword(value);
+					f.SetStdRule(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -272,14 +272,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
         public string StdStart {
 			get { 
 				try {
-					return f.GetUsername();
+					return f.GetStdStart();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetUsername(value);
+					f.SetStdStart(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -295,14 +295,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
 			// Empty by default per the DefaultValue attribute; no uniqueness is enforced here.
 			get { 
 				try {
-					return f.GetHost();
+					return f.GetTimezoneId();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetHost(value);
+					f.SetTimezoneId(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
@@ -317,14 +317,14 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
         public string URL {
 			get { 
 				try {
-					return f.GetOrigin();
+					return f.GetURL();
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
 			} 
 			set { 
 				try {
-					f.SetOrigin(value);
+					f.SetURL(value);
 				} catch (FileTransfer.ProtocolException ex) {
 					throw new BribeNexException(ex);
 				}
