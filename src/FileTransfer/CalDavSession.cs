@@ -25,8 +25,8 @@ namespace FileTransfer
         private int eventType, priority, sequence;
         private ExtendedArrayList alarms, customProperties, freeBusy;
         private TextRecord recurrence;
-        private ConfigReader reportFilter;
-        private UserProfile timezone;
+        private ReportFilterRecord reportFilter;
+        private TimezoneRecord timezone;
 
         public CalDavSession(object owner, object context) : base(owner, context)
         {
@@ -55,8 +55,8 @@ namespace FileTransfer
             this.customProperties = new ExtendedArrayList();
             this.freeBusy = new ExtendedArrayList();
             this.recurrence = new TextRecord();
-            this.reportFilter = new ConfigReader();
-            this.timezone = new UserProfile();
+            this.reportFilter = new ReportFilterRecord();
+            this.timezone = new TimezoneRecord();
         }
 
         #region Event values
@@ -144,10 +144,10 @@ namespace FileTransfer
 
         public new TextRecord GetPassword() { return this.recurrence; }
         public void SetResourceInfo(TextRecord value) { this.recurrence = value ?? new TextRecord(); }
-        public new ConfigReader GetUserName() { return this.reportFilter; }
-        public void SetQueryState(ConfigReader value) { this.reportFilter = value ?? new ConfigReader(); }
-        public new UserProfile GetStatusMessage() { return this.timezone; }
-        public void SetRequest(UserProfile value) { this.timezone = value ?? new UserProfile(); }
+        public new ReportFilterRecord GetUserName() { return this.reportFilter; }
+        public void SetQueryState(ReportFilterRecord value) { this.reportFilter = value ?? new ReportFilterRecord(); }
+        public new TimezoneRecord GetStatusMessage() { return this.timezone; }
+        public void SetRequest(TimezoneRecord value) { this.timezone = value ?? new TimezoneRecord(); }
 
         private static string Text(string value)
         {
@@ -460,7 +460,7 @@ namespace FileTransfer
         /// <summary>Reports the events the filter selects; EventDetails fires for each.</summary>
         public void ExecuteQuery(string resourceUri)
         {
-            ConfigReader filter = this.reportFilter;
+            ReportFilterRecord filter = this.reportFilter;
             string type = EventTypes[(filter.GetEventType() >= 0 && filter.GetEventType() < EventTypes.Length) ? filter.GetEventType() : 0];
             StringBuilder body = new StringBuilder();
             body.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<C:calendar-query xmlns:D=\"DAV:\" xmlns:C=\"urn:ietf:params:xml:ns:caldav\"><D:prop><D:getetag/>");

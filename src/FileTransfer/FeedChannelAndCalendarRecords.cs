@@ -1,7 +1,7 @@
 namespace FileTransfer
 {
     /// <summary>A feed channel: author, category, contributor, generator, icon, id, link, logo, rights, subtitle, title and updated values.</summary>
-    internal partial class SettingsStore : ConfigBase
+    internal partial class FeedChannelRecord : ConfigBase
     {
         private string fAuthorEmail = "";
         private string fAuthorName = "";
@@ -85,7 +85,7 @@ namespace FileTransfer
     }
 
     /// <summary>A calendar time zone definition.</summary>
-    internal class UserProfile : ConfigBase
+    internal class TimezoneRecord : ConfigBase
     {
         private string fDSTName = "";
         private string fDSTOffsetFrom = "";
@@ -132,7 +132,7 @@ namespace FileTransfer
     }
 
     /// <summary>A calendar report filter.</summary>
-    internal class ConfigReader : ConfigBase
+    internal class ReportFilterRecord : ConfigBase
     {
         private string fAlarmEnd = "";
         private string fAlarmStart = "";

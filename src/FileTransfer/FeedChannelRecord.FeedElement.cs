@@ -8,7 +8,7 @@ namespace FileTransfer
     /// feed's element tree (its entries among its children), the values set by element path, the
     /// text written for the feed's children, and whether anything changed since.
     /// </summary>
-    internal partial class SettingsStore
+    internal partial class FeedChannelRecord
     {
         private RouteNode root;
 

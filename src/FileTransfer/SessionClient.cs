@@ -10,7 +10,7 @@ namespace FileTransfer
 		private string rootPath, currentFolder, pathSuffix, extraValueOne;
 		private string extraValueTwo, extraValueThree, extraValueFour, extraValueFive, fileNameField;
 		private int nodeIndex, itemIndex, fieldIndex, attributeIndex, setIndex;
-		private SettingsStore requestState;
+		private FeedChannelRecord requestState;
 		private int entryIndex;
 		private ExtendedArrayList entries;
 		private int pageMode;
@@ -37,7 +37,7 @@ namespace FileTransfer
 			fieldIndex = 0;
 			attributeIndex = 0;
 			setIndex = 0;
-			requestState = new SettingsStore();
+			requestState = new FeedChannelRecord();
 			entryIndex = 0;
 			entries = new ExtendedArrayList();
 			pageMode = 0;
@@ -86,12 +86,12 @@ namespace FileTransfer
 			return fileNameField;
 		}
 
-		public SettingsStore GetRequestState()
+		public FeedChannelRecord GetRequestState()
 		{
 			return requestState;
 		}
 
-		public void SetRequestState(SettingsStore value)
+		public void SetRequestState(FeedChannelRecord value)
 		{
 			requestState = value;
 		}
@@ -677,7 +677,7 @@ namespace FileTransfer
 			attributeIndex = 0;
 			setIndex = 0;
 			requestUrl = "";
-			requestState = new SettingsStore();
+			requestState = new FeedChannelRecord();
 			currentEntry = new ConfigSection();
 			entryIndex = 0;
 			entries.Clear();

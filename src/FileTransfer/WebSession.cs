@@ -14,7 +14,7 @@ namespace FileTransfer
         private static string defaultPrefix = StringTable.StringLookup.KX0HrYNeb(296894);
         private static string defaultLocalName = StringTable.StringLookup.KX0HrYNeb(296908);
         private ExtendedArrayList headers;
-        private SettingsStore cookieManager;
+        private FeedChannelRecord cookieManager;
         private SyncedArrayList history;
         private ConfigFile currentEntry;
         private byte[] responseBytes;
@@ -31,7 +31,7 @@ namespace FileTransfer
 			: base(owner, context)
         {
             headers = new ExtendedArrayList();
-            cookieManager = new SettingsStore();
+            cookieManager = new FeedChannelRecord();
             history = null;
             currentEntry = new ConfigFile();
             responseBytes = IEngineAccess.EmptyBytes;
@@ -78,7 +78,7 @@ namespace FileTransfer
 
         public void Reset()
         {
-            cookieManager = new SettingsStore();
+            cookieManager = new FeedChannelRecord();
             history = new SyncedArrayList(cookieManager.GetRootSection());
             currentEntry = new ConfigFile();
             responseBytes = IEngineAccess.EmptyBytes;
@@ -151,12 +151,12 @@ namespace FileTransfer
             return headers;
         }
 
-        public SettingsStore GetCookieManager()
+        public FeedChannelRecord GetCookieManager()
         {
             return cookieManager;
         }
 
-        public void SetCookieManager(SettingsStore manager)
+        public void SetCookieManager(FeedChannelRecord manager)
         {
             cookieManager = manager;
             // A newly supplied cookie store is marked modified so the next GetResponseBytes

@@ -683,7 +683,7 @@ namespace nsoftware.BribeNex {
 				try {
 					// Each read wraps the engine object in a new AtomChannel. Two reads give
 					// distinct wrappers over the same engine object.
-					SettingsStore TheProxyRes = m_TheProxy.GetCookieManager();
+					FeedChannelRecord TheProxyRes = m_TheProxy.GetCookieManager();
 					if (TheProxyRes == null) return null;
 					AtomChannel retObj = new AtomChannel(TheProxyRes);
 

@@ -26,7 +26,7 @@ namespace nsoftware.BribeNex {
 		/// All state lives in this store and the wrapper keeps no copy. Two wrappers over one store
 		/// therefore see each other's writes. After Dispose this is null.
 		/// </summary>
-		private SettingsStore m_inner;
+		private FeedChannelRecord m_inner;
 
         /// <summary>
         /// A wrapper built this way owns a new store of its own.
@@ -34,14 +34,14 @@ namespace nsoftware.BribeNex {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public AtomChannel() {
 			m_inner = null;
-            m_inner=new SettingsStore();
+            m_inner=new FeedChannelRecord();
 		}
         /// <summary>
         /// Wraps the given store as is, without copying. Disposing this wrapper disposes that store
         /// too, if it is disposable, even when other holders still use it.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal AtomChannel(SettingsStore obj) {
+        internal AtomChannel(FeedChannelRecord obj) {
 			m_inner = null;
             m_inner=obj;
 		}
@@ -53,7 +53,7 @@ namespace nsoftware.BribeNex {
         /// wrapper. Returns null after Dispose.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal SettingsStore Unwrap() {
+		internal FeedChannelRecord Unwrap() {
 			return m_inner;
         }
 
@@ -715,10 +715,10 @@ namespace nsoftware.BribeNex {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public object Clone() {
-			// The cast requires the store's Clone to return a SettingsStore, otherwise it throws
+			// The cast requires the store's Clone to return a FeedChannelRecord, otherwise it throws
 			// InvalidCastException. After Dispose this line throws NullReferenceException. How
 			// deep the copy goes is decided by the store.
-			return new AtomChannel((SettingsStore)m_inner.Clone());
+			return new AtomChannel((FeedChannelRecord)m_inner.Clone());
 		}
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

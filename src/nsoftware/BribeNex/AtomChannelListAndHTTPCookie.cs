@@ -161,7 +161,7 @@ namespace nsoftware.BribeNex {
             }
             else
             {
-                return new AtomChannel((FileTransfer.SettingsStore)obj);
+                return new AtomChannel((FileTransfer.FeedChannelRecord)obj);
             }
         }
 
@@ -171,9 +171,9 @@ namespace nsoftware.BribeNex {
         /// </summary>
         static object RUnwrap(object obj)
         {
-            if (obj is FileTransfer.SettingsStore)
+            if (obj is FileTransfer.FeedChannelRecord)
             {
-                return (FileTransfer.SettingsStore)obj;
+                return (FileTransfer.FeedChannelRecord)obj;
             }
             else
             {

@@ -9,32 +9,32 @@ using System.ComponentModel;
 
 
 /// <summary>
-/// Facade over one ConfigReader whose getters and setters are mapped to filter properties by
-/// position. The ConfigReader method names do not match the properties they back.
+/// Facade over one ReportFilterRecord whose getters and setters are mapped to filter properties by
+/// position. The ReportFilterRecord method names do not match the properties they back.
 /// </summary>
 [TypeConverter(typeof(ExpandableObjectConverter))]
 public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
   /// <summary>An instance of the underlying wrapped class.</summary>
-  private ConfigReader m_wrapped;
+  private ReportFilterRecord m_wrapped;
 
 
   
   public CalReportFilter() {
     m_wrapped = null;
-    m_wrapped = new ConfigReader();
+    m_wrapped = new ReportFilterRecord();
   }
   
   /// <summary>
   /// The given reader is shared, not copied, so changes made through this filter are visible to any
   /// other holder of the reader.
   /// </summary>
-  internal CalReportFilter(ConfigReader obj) {
+  internal CalReportFilter(ReportFilterRecord obj) {
     m_wrapped = null;
     m_wrapped = obj;
   }
 
-  internal ConfigReader Unwrap() {
-    ConfigReader retval = m_wrapped;
+  internal ReportFilterRecord Unwrap() {
+    ReportFilterRecord retval = m_wrapped;
     return retval;
   }
 
@@ -304,7 +304,7 @@ public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
   public object Clone() {
     // The clone owns a separate copy of the reader, so disposing one filter leaves the other
     // usable. This throws if the filter has already been disposed.
-    object retval = new CalReportFilter((ConfigReader)m_wrapped.Clone());
+    object retval = new CalReportFilter((ReportFilterRecord)m_wrapped.Clone());
     return retval;
   }
   

@@ -3,7 +3,7 @@ namespace nsoftware.BribeNex {
 using System;
 
 /// <summary>
-/// Stores raw FileTransfer.ConfigReader items in the underlying list and hands them out as
+/// Stores raw FileTransfer.ReportFilterRecord items in the underlying list and hands them out as
 /// CalReportFilter wrappers, so every read wraps and every write, lookup and removal unwraps first.
 /// </summary>
 public sealed class CalReportFilterList : System.Collections.Generic.IList<CalReportFilter>, System.Collections.IList, ICloneable {
@@ -74,7 +74,7 @@ public sealed class CalReportFilterList : System.Collections.Generic.IList<CalRe
 
 	public System.Collections.Generic.IEnumerator<CalReportFilter> GetEnumerator() {
 		// Each enumerated item is wrapped through the static wrap method, so callers never see the
-		// stored ConfigReader objects.
+		// stored ReportFilterRecord objects.
 		return new CalReportFilterEnumerator(data.GetEnumerator(), new FileTransfer.ItemWrapper(wrap));
 	}
 
@@ -136,23 +136,23 @@ public sealed class CalReportFilterList : System.Collections.Generic.IList<CalRe
 	}
 
 	/// <summary>
-	/// Items already wrapped pass through unchanged; anything else must be a ConfigReader, or the
+	/// Items already wrapped pass through unchanged; anything else must be a ReportFilterRecord, or the
 	/// cast throws InvalidCastException.
 	/// </summary>
 	private static System.Object wrap (System.Object o) {
 		if (o is CalReportFilter) { 
 			return o;
 		} else {
-			return new CalReportFilter((FileTransfer.ConfigReader)o);
+			return new CalReportFilter((FileTransfer.ReportFilterRecord)o);
 		}
 	}
 
 	/// <summary>
-	/// The mirror of wrap: a raw ConfigReader passes through, anything else must be a
+	/// The mirror of wrap: a raw ReportFilterRecord passes through, anything else must be a
 	/// CalReportFilter, or the cast throws.
 	/// </summary>
 	private static System.Object unwrap (System.Object o) {
-		if (o is FileTransfer.ConfigReader) { 
+		if (o is FileTransfer.ReportFilterRecord) { 
 			return o;
 		} else {
 			return ((CalReportFilter)o).Unwrap();

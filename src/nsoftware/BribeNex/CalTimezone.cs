@@ -9,22 +9,22 @@ using System;
 public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescriptiveProps {
 
 	/// <summary>
-	/// Backing FileTransfer.UserProfile object; every property reads or writes one of its fields,
+	/// Backing FileTransfer.TimezoneRecord object; every property reads or writes one of its fields,
 	/// and it is null after Dispose.
 	/// </summary>
-	FileTransfer.UserProfile f;
+	FileTransfer.TimezoneRecord f;
 
 	public CalTimezone() : base() {
 		f = null;
 
-		f = new FileTransfer.UserProfile();
+		f = new FileTransfer.TimezoneRecord();
 	}
 
 	/// <summary>
 	/// Wraps an existing object without copying it, so changes through this instance are seen by
 	/// every other holder of obj.
 	/// </summary>
-	internal CalTimezone(FileTransfer.UserProfile obj) : base() {
+	internal CalTimezone(FileTransfer.TimezoneRecord obj) : base() {
 		f = null;
 
 		f = obj;
@@ -33,7 +33,7 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
 	/// <summary>
 	/// Returns the live backing object, not a copy; this is how lists store the timezone raw.
 	/// </summary>
-	internal FileTransfer.UserProfile Unwrap () {
+	internal FileTransfer.TimezoneRecord Unwrap () {
 		return f;
 	}
 
@@ -353,7 +353,7 @@ public class CalTimezone : ICloneable, System.IDisposable, FileTransfer.IDescrip
 	public object Clone() {
 		// Duplicates the backing object, so the clone shares no state with this instance; this
 		// throws if called after Dispose.
-		return new CalTimezone((FileTransfer.UserProfile)f.Duplicate());
+		return new CalTimezone((FileTransfer.TimezoneRecord)f.Duplicate());
 	}
 
 	/// <summary>

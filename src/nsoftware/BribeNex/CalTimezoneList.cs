@@ -10,7 +10,7 @@ namespace nsoftware.BribeNex {
     /// </summary>
     public sealed class CalTimezoneList : IList<CalTimezone>, IList, ICloneable {
         /// <summary>
-        /// The backing list holds raw FileTransfer.UserProfile items or CalTimezone wrappers. Raw
+        /// The backing list holds raw FileTransfer.TimezoneRecord items or CalTimezone wrappers. Raw
         /// items are wrapped on every read, so each read of a raw entry returns a new CalTimezone
         /// object.
         /// </summary>
@@ -110,7 +110,7 @@ namespace nsoftware.BribeNex {
         }
         /// <summary>
         /// Non-generic IList members take object. A value that is neither CalTimezone nor
-        /// FileTransfer.UserProfile fails with InvalidCastException inside UnwrapItem.
+        /// FileTransfer.TimezoneRecord fails with InvalidCastException inside UnwrapItem.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public int Add(object value) {
@@ -175,7 +175,7 @@ namespace nsoftware.BribeNex {
             if (o_a is CalTimezone) {
                 o_b = o_a;
             } else {
-                o_b = new CalTimezone((FileTransfer.UserProfile)o_a);
+                o_b = new CalTimezone((FileTransfer.TimezoneRecord)o_a);
             }
             return o_b;
         }
@@ -184,7 +184,7 @@ namespace nsoftware.BribeNex {
             Object o_b;
             // This mirrors WrapItem: raw items pass through, and wrappers are reduced to their
             // inner object.
-            if (o_a is FileTransfer.UserProfile) {
+            if (o_a is FileTransfer.TimezoneRecord) {
                 o_b = o_a;
             } else {
                 o_b = ((CalTimezone)o_a).Unwrap();

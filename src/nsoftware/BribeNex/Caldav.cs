@@ -961,7 +961,7 @@ namespace nsoftware.BribeNex {
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
          get {
             try {
-               FileTransfer.ConfigReader inner = m_Caldav.GetUserName();
+               FileTransfer.ReportFilterRecord inner = m_Caldav.GetUserName();
                return inner == null ? null : new CalReportFilter(inner);
             } catch (FileTransfer.ProtocolException e) { throw new BribeNexCaldavException(e); }
          }
@@ -989,7 +989,7 @@ namespace nsoftware.BribeNex {
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
          get {
             try {
-               FileTransfer.UserProfile inner = m_Caldav.GetStatusMessage();
+               FileTransfer.TimezoneRecord inner = m_Caldav.GetStatusMessage();
                return inner == null ? null : new CalTimezone(inner);
             } catch (FileTransfer.ProtocolException e) { throw new BribeNexCaldavException(e); }
          }
