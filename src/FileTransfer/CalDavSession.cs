@@ -525,13 +525,13 @@ namespace FileTransfer
         private void Send(string resourceUri, string method, int code, string type, byte[] body, string extra = "")
         {
             base.ApplyRequestSettings();
-            this.Qk(base.CreateTextBuilder().ToText() + extra);
+            this.SetOtherHeaders(base.CreateTextBuilder().ToText() + extra);
             if (type != null)
             {
                 this.wr(type);
             }
-            this.QT(method);
-            this.wJ(resourceUri);
+            this.SetHttpMethod(method);
+            this.SetUrl(resourceUri);
             this.wx(body ?? IEngineAccess.EmptyBytes);
             try
             {
@@ -539,7 +539,7 @@ namespace FileTransfer
             }
             finally
             {
-                this.QT("");
+                this.SetHttpMethod("");
                 this.wx(IEngineAccess.EmptyBytes);
             }
         }

@@ -205,17 +205,9 @@ internal class ConnectionOptions : ConfigBase
     public void SetHost(TResult value) { SetServer(value); }
     public bool AutoDetect() { return GetOptionFlag(); }
     public void SetAutoDetect(bool value) { SetOptionFlag(value); }
-    public bool oD() { return GetOptionFlag(); }
     public void oI(bool value) { SetOptionFlag(value); }
-    public int ob() { return GetProxyType(); }
-    public void oP(int value) { SetProxyType(value); }
     public TResult os() { return GetServer(); }
-    public void or(TResult value) { SetServer(value); }
     public TResult oI() { return GetPassword(); }
-    public void oF(TResult value) { SetPassword(value); }
-    public int oC() { return GetPort(); }
-    public void ov(int value) { SetPort(value); }
-    public TResult oL() { return GetUser(); }
     public void os(TResult value) { SetUser(value); }
 
     private bool locked;

@@ -59,7 +59,7 @@ internal sealed class DownloadSession : TransferBase
 
 	public void ContinueWith(string url)
 	{
-		this.wJ(url);
+		this.SetUrl(url);
 		this.RunStage(1);
 	}
 
@@ -190,7 +190,7 @@ internal sealed class DownloadSession : TransferBase
 					{
 						// Sub-state 2 sends no body; the pairs are appended to the current URL
 						// instead.
-						this.wJ(this.oE() + StringTable.StringLookup.KX0HrYNeb(19492) + BuildQueryString());
+						this.SetUrl(this.oE() + StringTable.StringLookup.KX0HrYNeb(19492) + BuildQueryString());
 						this.wA(1);
 						break;
 					}

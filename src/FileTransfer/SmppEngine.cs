@@ -54,7 +54,6 @@ namespace FileTransfer
         #region Settings
 
         public ConnectionOptions oA() { return GetSettings(); }
-        public void ob(ConnectionOptions value) { SetSettings(value); }
         public IList Qs() { return recipients; }
         public bool ox() { return bound && ResetState(); }
         public bool Qo() { return !waiting; }

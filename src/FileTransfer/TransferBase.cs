@@ -157,7 +157,6 @@ namespace FileTransfer
         }
 
         public string oE() { return this.GetUrl(); }
-        public void wJ(string value) { this.SetUrl(value); }
         public string GetURL() { return this.GetUrl(); }
         public void SetURL(string value) { this.SetUrl(value); }
 
@@ -189,8 +188,6 @@ namespace FileTransfer
 
         public string GetAccept() { return this.accept; }
         public void SetAccept(string value) { this.accept = Converter2.StringOrEmpty(value); }
-        public string ww() { return this.GetAccept(); }
-        public void wL(string value) { this.SetAccept(value); }
         public void SetAcceptType(string value) { this.SetAccept(value); }
 
         public bool GetAllowHttpCompression() { return this.allowCompression; }
@@ -198,19 +195,15 @@ namespace FileTransfer
 
         public string GetAuthorization() { return this.authorization; }
         public void SetAuthorization(string value) { this.authorization = Converter2.StringOrEmpty(value); }
-        public string oL() { return this.GetAuthorization(); }
-        public void wC(string value) { this.SetAuthorization(value); }
 
         /// <summary>0 sends the user and password as basic credentials; other schemes send only Authorization.</summary>
         public int GetAuthScheme() { return this.authScheme; }
         public void SetAuthScheme(int value) { this.authScheme = value; }
         public int wo() { return this.GetAuthScheme(); }
-        public void wb(int value) { this.SetAuthScheme(value); }
 
         /// <summary>The content type of the body sent.</summary>
         public string GetContentType() { return this.contentType; }
         public void SetContentType(string value) { this.contentType = Converter2.StringOrEmpty(value); }
-        public string oP() { return this.GetContentType(); }
         public void wr(string value) { this.SetContentType(value); }
         public void SetRequestLine(string value) { this.SetContentType(value); }
         public new string CaptureStartTicks() { return this.GetReplyContentType(); }
@@ -220,26 +213,19 @@ namespace FileTransfer
 
         public string GetFrom() { return this.from; }
         public void SetFrom(string value) { this.from = Converter2.StringOrEmpty(value); }
-        public string wQ() { return this.GetFrom(); }
-        public void wH(string value) { this.SetFrom(value); }
 
         /// <summary>A method name that replaces the one the request would use; empty for none.</summary>
         public string GetHttpMethod() { return this.customMethod; }
         public void SetHttpMethod(string value) { this.customMethod = Converter2.StringOrEmpty(value); }
-        public string wv() { return this.GetHttpMethod(); }
-        public void QT(string value) { this.SetHttpMethod(value); }
         public void SetCustomMethod(string value) { this.SetHttpMethod(value); }
 
         public string GetIfModifiedSince() { return this.ifModifiedSince; }
         public void SetIfModifiedSince(string value) { this.ifModifiedSince = Converter2.StringOrEmpty(value); }
         public string wA() { return this.GetIfModifiedSince(); }
-        public void wz(string value) { this.SetIfModifiedSince(value); }
 
         /// <summary>Header lines added to each request as given.</summary>
         public string GetOtherHeaders() { return this.otherHeaders; }
         public void SetOtherHeaders(string value) { this.otherHeaders = Converter2.StringOrEmpty(value); }
-        public string wm() { return this.GetOtherHeaders(); }
-        public void Qk(string value) { this.SetOtherHeaders(value); }
         public string GetExtraHeaders() { return this.GetOtherHeaders(); }
         public void SetExtraHeaders(string value) { this.SetOtherHeaders(value); }
 
@@ -250,7 +236,6 @@ namespace FileTransfer
 
         public string GetUser() { return this.user; }
         public void SetUser(string value) { this.user = Converter2.StringOrEmpty(value); }
-        public string oz() { return this.GetUser(); }
         public void ws(string value) { this.SetUser(value); }
 
         public byte[] GetPostData() { return this.postData; }
@@ -272,8 +257,6 @@ namespace FileTransfer
 
         public string GetReferer() { return this.referer; }
         public void SetReferer(string value) { this.referer = Converter2.StringOrEmpty(value); }
-        public string wY() { return this.GetReferer(); }
-        public void QU(string value) { this.SetReferer(value); }
         public string GetRefererUrl() { return this.GetReferer(); }
         public void SetRefererUrl(string value) { this.SetReferer(value); }
 
@@ -281,12 +264,10 @@ namespace FileTransfer
         public int GetFollowRedirects() { return this.followRedirects; }
         public void SetFollowRedirects(int value) { this.followRedirects = value; }
         public int wg() { return this.GetFollowRedirects(); }
-        public void QJ(int value) { this.SetFollowRedirects(value); }
 
         /// <summary>The HTTP proxy requests go through; null or an empty host for none.</summary>
         public ConnectionSettings GetProxy() { return this.proxy; }
         public void SetProxy(ConnectionSettings value) { this.proxy = value; }
-        public ConnectionSettings oF() { return this.GetProxy(); }
         public void wg(ConnectionSettings value) { this.SetProxy(value); }
         public ConnectionSettings GetProxySettings() { return this.GetProxy(); }
         public void SetProxySettings(ConnectionSettings value) { this.SetProxy(value); }
@@ -295,7 +276,6 @@ namespace FileTransfer
         public long GetTransferredDataLimit() { return this.transferredDataLimit; }
         public void SetTransferredDataLimit(long value) { this.transferredDataLimit = value; }
         public long wx() { return this.GetTransferredDataLimit(); }
-        public void Qm(long value) { this.SetTransferredDataLimit(value); }
         public long GetTransferLimit() { return this.GetTransferredDataLimit(); }
         public void SetTransferLimit(long value) { this.SetTransferredDataLimit(value); }
 
@@ -370,7 +350,6 @@ namespace FileTransfer
         #region Response
 
         public string GetStatusLine() { return this.statusLine; }
-        public string wN() { return this.GetStatusLine(); }
 
         /// <summary>The status code of a status line, as text ("" when there is none).</summary>
         public string wU(string line)
@@ -390,12 +369,10 @@ namespace FileTransfer
         public string ws() { return this.GetTransferredHeaders(); }
 
         public ExtendedArrayList GetParsedHeaders() { return this.parsedHeaders; }
-        public ExtendedArrayList bde() { return this.GetParsedHeaders(); }
         public ExtendedArrayList GetHeaders() { return this.GetParsedHeaders(); }
 
         /// <summary>The body of the last response, unless it went to a file or stream.</summary>
         public byte[] GetTransferredData() { return this.transferredData.ToArray(); }
-        public byte[] wP() { return this.GetTransferredData(); }
         public byte[] GetResponseBody() { return this.GetTransferredData(); }
         public byte[] GetResponseBytes() { return this.GetTransferredData(); }
         public byte[] GetIncomingData() { return this.GetTransferredData(); }
@@ -408,12 +385,9 @@ namespace FileTransfer
             this.transferredData.Write(data, 0, data.Length);
         }
 
-        public void Qg(byte[] value) { this.SetTransferredData(value); }
-
         /// <summary>True while no request is running.</summary>
         public bool GetIdle() { return !this.busy; }
         public bool GetIdleState() { return this.GetIdle(); }
-        public bool oN() { return this.GetIdle(); }
         public new bool ResetProtocol() { return this.GetIdle(); }
 
         #endregion
@@ -426,11 +400,9 @@ namespace FileTransfer
         public virtual void SendUser(string url) { this.Get(url); }
 
         public void Post(string url) { this.SendWith(url, MethodPost); }
-        public void oo(string url) { this.Post(url); }
         public virtual void SendPassword(string url) { this.Post(url); }
 
         public void Put(string url) { this.SendWith(url, MethodPut); }
-        public void ow(string url) { this.Put(url); }
         public virtual void SendCommand(string url) { this.Put(url); }
 
         public void Delete(string url) { this.SendWith(url, MethodDelete); }

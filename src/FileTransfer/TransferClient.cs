@@ -42,7 +42,7 @@ namespace FileTransfer {
 			}
 			catch (ProtocolException) {
 			}
-			Qm(0L);
+			SetTransferredDataLimit(0L);
 			parser = new StreamParser(this, context);
 		}
 
@@ -61,7 +61,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal void SendCommand(string value) {
-			Qk(value);
+			SetOtherHeaders(value);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -428,9 +428,9 @@ namespace FileTransfer {
 				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.CrLf);
 			}
 			ApplyRequestSettings();
-			base.wJ(url);
-			QT(StringTable.StringLookup.KX0HrYNeb(300584));
-			Qk(headers.ToText());
+			base.SetUrl(url);
+			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(300584));
+			SetOtherHeaders(headers.ToText());
 			// The body is built here, before the send, from the current lock scope, kind and owner
 			// fields.
 			if (lockToken.Length == 0) {
@@ -442,15 +442,15 @@ namespace FileTransfer {
 				wA(2);
 			}
 			finally {
-				QT("");
+				SetHttpMethod("");
 				wx(IEngineAccess.EmptyBytes);
 			}
 			// On the expected status, each lock field is overwritten from the reply and set to
 			// empty when absent. A reply without a token throws error 476. Any other status throws
 			// error 9999.
-			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(300596))) {
+			if (wU(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(300596))) {
 				MarkupScanner scanner = new MarkupScanner(null, engineLock);
-				scanner.Parse(Codec.DecodeToString(wP()), true);
+				scanner.Parse(Codec.DecodeToString(GetTransferredData()), true);
 				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300606))) {
 					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300606));
 					lockKind = scanner.GetFrameValue();
@@ -482,7 +482,7 @@ namespace FileTransfer {
 					throw new ProtocolException(476, StringTable.StringLookup.KX0HrYNeb(301048));
 				}
 			} else {
-				throw new ProtocolException(9999, StringTable.StringLookup.KX0HrYNeb(301134) + wN() + StringTable.StringLookup.KX0HrYNeb(2440));
+				throw new ProtocolException(9999, StringTable.StringLookup.KX0HrYNeb(301134) + GetStatusLine() + StringTable.StringLookup.KX0HrYNeb(2440));
 			}
 		}
 
@@ -493,33 +493,33 @@ namespace FileTransfer {
 				headers.Append(StringTable.StringLookup.KX0HrYNeb(301188)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(19524) + IEngineAccess.CrLf);
 			}
 			ApplyRequestSettings();
-			Qk(headers.ToText());
-			base.wJ(url);
-			QT(StringTable.StringLookup.KX0HrYNeb(301218));
+			SetOtherHeaders(headers.ToText());
+			base.SetUrl(url);
+			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(301218));
 			try {
 				wA(2);
 			}
 			finally {
-				QT("");
+				SetHttpMethod("");
 			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ExecuteCommand(string url) {
 			ApplyRequestSettings();
-			Qk(CreateTextBuilder().ToText());
-			base.wJ(url);
-			QT(StringTable.StringLookup.KX0HrYNeb(301234));
+			SetOtherHeaders(CreateTextBuilder().ToText());
+			base.SetUrl(url);
+			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(301234));
 			try {
 				wA(2);
 			}
 			finally {
-				QT("");
+				SetHttpMethod("");
 			}
 			// ExecuteCommand, RemoveFile and SendRelocateCommand all treat this one status value
 			// as failure and raise error 471 with that status.
-			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
-				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + wN());
+			if (wU(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
 			}
 		}
 
@@ -528,8 +528,8 @@ namespace FileTransfer {
 			try {
 				ApplyRequestSettings();
 				ok(this.statusMessage);
-				Qk(CreateTextBuilder().ToText());
-				base.wJ(url);
+				SetOtherHeaders(CreateTextBuilder().ToText());
+				base.SetUrl(url);
 				wA(1);
 			}
 			finally {
@@ -541,9 +541,9 @@ namespace FileTransfer {
 		public void UploadBytes(string url, byte[] data) {
 			ApplyRequestSettings();
 			wx(data);
-			Qk(CreateTextBuilder().ToText());
+			SetOtherHeaders(CreateTextBuilder().ToText());
 			try {
-				base.oo(url);
+				base.Post(url);
 			}
 			finally {
 				wx(IEngineAccess.EmptyBytes);
@@ -555,8 +555,8 @@ namespace FileTransfer {
 			try {
 				ApplyRequestSettings();
 				oY(this.statusMessage);
-				Qk(CreateTextBuilder().ToText());
-				base.ow(url);
+				SetOtherHeaders(CreateTextBuilder().ToText());
+				base.Put(url);
 			}
 			finally {
 				oY(IEngineAccess.Empty);
@@ -576,17 +576,17 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void RemoveFile(string url) {
 			ApplyRequestSettings();
-			Qk(CreateTextBuilder().ToText());
-			base.wJ(url);
-			QT(StringTable.StringLookup.KX0HrYNeb(294328));
+			SetOtherHeaders(CreateTextBuilder().ToText());
+			base.SetUrl(url);
+			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(294328));
 			try {
 				wA(2);
 			}
 			finally {
-				QT("");
+				SetHttpMethod("");
 			}
-			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
-				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + wN());
+			if (wU(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
 			}
 		}
 
@@ -620,7 +620,7 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal TextBuffer CreateTextBuilder() {
 			TextBuffer buffer = new TextBuffer(extraHeaders);
-			if (base.oF().GetHost().Length > 0) {
+			if (base.GetProxy().GetHost().Length > 0) {
 				buffer.Append(StringTable.StringLookup.KX0HrYNeb(301376) + IEngineAccess.CrLf);
 			}
 			return buffer;
@@ -641,17 +641,17 @@ namespace FileTransfer {
 				wx(Converter2.EncodePlatform(requestBody));
 			}
 			ApplyRequestSettings();
-			QT(method);
-			base.wJ(source);
-			Qk(headers.ToText());
+			SetHttpMethod(method);
+			base.SetUrl(source);
+			SetOtherHeaders(headers.ToText());
 			try {
 				wA(2);
 			}
 			finally {
-				QT("");
+				SetHttpMethod("");
 			}
-			if (wU(wN()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
-				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + wN());
+			if (wU(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
 			}
 		}
 
@@ -793,10 +793,10 @@ namespace FileTransfer {
 			ApplyRequestSettings();
 			TextBuffer headers = CreateTextBuilder();
 			AppendDepthHeader(headers);
-			Qk(headers.ToText());
+			SetOtherHeaders(headers.ToText());
 			wr(StringTable.StringLookup.KX0HrYNeb(301642));
-			QT(method);
-			base.wJ(url);
+			SetHttpMethod(method);
+			base.SetUrl(url);
 			wx(Converter2.EncodePlatform(body));
 			captureMode = 1;
 			items.ResizeTo(0);
@@ -807,7 +807,7 @@ namespace FileTransfer {
 			}
 			finally {
 				wx(IEngineAccess.EmptyBytes);
-				QT("");
+				SetHttpMethod("");
 				captureMode = 0;
 			}
 		}
@@ -816,7 +816,7 @@ namespace FileTransfer {
 		protected internal void ApplyRequestSettings() {
 			ConnectionSettings settings = null;
 			try {
-				settings = (ConnectionSettings)base.oF().Clone();
+				settings = (ConnectionSettings)base.GetProxy().Clone();
 			}
 			catch (System.Exception) {
 			}
@@ -836,7 +836,7 @@ namespace FileTransfer {
 					// Only incoming data, and only while capture is on, reaches the parser, and
 					// only when the status does not start with the fixed prefix. A parse error is
 					// passed to oJ, and any ProtocolException raised from there is swallowed.
-					if (direction == 1 && captureMode == 1 && !wU(wN()).StartsWith(StringTable.StringLookup.KX0HrYNeb(10366))) {
+					if (direction == 1 && captureMode == 1 && !wU(GetStatusLine()).StartsWith(StringTable.StringLookup.KX0HrYNeb(10366))) {
 						try {
 							string text = Converter2.DecodeUtf8Trimmed(data);
 							parser.kk(text);

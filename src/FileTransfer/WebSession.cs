@@ -48,7 +48,7 @@ namespace FileTransfer
             {
                 component = (IAtomComponent)owner;
             }
-            Qm(0L);
+            SetTransferredDataLimit(0L);
             currentDocument = new MarkupScanner(this, context);
             spareDocument = new MarkupScanner(this, context);
             Codec.SetCharset(StringTable.StringLookup.KX0HrYNeb(212234));
@@ -260,7 +260,7 @@ namespace FileTransfer
                 // The referrer is appended only when non-empty, after the post data.
                 buffer.Append(StringTable.StringLookup.KX0HrYNeb(296218) + referrer + IEngineAccess.CrLf);
             }
-            Qk(buffer.ToText());
+            SetOtherHeaders(buffer.ToText());
         }
 
         public string FetchPage(string path)
@@ -349,7 +349,7 @@ namespace FileTransfer
             BuildRequestHeaders();
             wr(targetFrame);
             oU(url);
-            responseBytes = wP();
+            responseBytes = GetTransferredData();
             for (int i = 0; i < bdd.GetCount(); i++)
             {
                 NameValue item = (NameValue)bdd.GetAt(i);
@@ -358,7 +358,7 @@ namespace FileTransfer
                 // times.
                 if (item != null && Converter2.EqualsIgnoreCase(item.GetName(), StringTable.StringLookup.KX0HrYNeb(293634)) && Converter2.EqualsIgnoreCase(item.GetValue(), StringTable.StringLookup.KX0HrYNeb(296314)))
                 {
-                    ProcessResponse(wP());
+                    ProcessResponse(GetTransferredData());
                 }
             }
         }
@@ -428,7 +428,7 @@ namespace FileTransfer
                 }
                 oY(currentUrl);
                 wx(IEngineAccess.EmptyBytes);
-                oo(url);
+                Post(url);
                 // The local file name is cleared after sending so the next request does not upload
                 // it again.
                 oY("");
@@ -442,15 +442,15 @@ namespace FileTransfer
                 ByteBuffer2 buffer = new ByteBuffer2();
                 currentEntry.WriteEntries(buffer);
                 wx(buffer.ToArray());
-                oo(url);
+                Post(url);
                 // The reply is parsed into the spare document so the current document stays as it
                 // was; history is then cleared and holds only one entry built from the reply.
-                spareDocument.ParseString(Codec.DecodeToString(wP()));
+                spareDocument.ParseString(Codec.DecodeToString(GetTransferredData()));
                 currentEntry = new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2());
                 history.Clear();
                 history.Add(new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2()));
             }
-            responseBytes = wP();
+            responseBytes = GetTransferredData();
         }
 
         public void NavigateGet(string url)
@@ -465,7 +465,7 @@ namespace FileTransfer
                 }
                 oY(currentUrl);
                 wx(IEngineAccess.EmptyBytes);
-                ow(url);
+                Put(url);
                 oY("");
             }
             else
@@ -475,13 +475,13 @@ namespace FileTransfer
                 ByteBuffer2 buffer = new ByteBuffer2();
                 currentEntry.WriteEntries(buffer);
                 wx(buffer.ToArray());
-                ow(url);
-                spareDocument.ParseString(Codec.DecodeToString(wP()));
+                Put(url);
+                spareDocument.ParseString(Codec.DecodeToString(GetTransferredData()));
                 currentEntry = new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2());
                 history.Clear();
                 history.Add(new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2()));
             }
-            responseBytes = wP();
+            responseBytes = GetTransferredData();
         }
 
         public void SetCookie(string name, string value)
@@ -553,14 +553,14 @@ namespace FileTransfer
             BuildRequestHeaders();
             wr(targetFrame);
             oU(url);
-            responseBytes = wP();
+            responseBytes = GetTransferredData();
             // A matching status text (case ignored) throws error 230 after responseBytes has
             // already been replaced by the reply.
             if (Converter2.EqualsIgnoreCase(os(), StringTable.StringLookup.KX0HrYNeb(296648)))
             {
                 throw new ProtocolException(230, StringTable.StringLookup.KX0HrYNeb(296690));
             }
-            ProcessResponse(wP());
+            ProcessResponse(GetTransferredData());
         }
 
         protected internal void ProcessResponse(byte[] data)

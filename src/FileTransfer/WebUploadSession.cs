@@ -81,7 +81,7 @@ internal sealed class WebUploadSession : TransferBase
 
 	public void ContinueWith(string url)
 	{
-		this.wJ(url);
+		this.SetUrl(url);
 		this.RunStage(1);
 	}
 

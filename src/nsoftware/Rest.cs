@@ -77,16 +77,16 @@ namespace BribeNex
 			try {
 				syncLock = new Object();
 				session = new EventRelaySession(this, syncLock);
-				session.wL((String)(""));
-				session.wC((String)(""));
-				session.wb((int)(0));
+				session.SetAccept((String)(""));
+				session.SetAuthorization((String)(""));
+				session.SetAuthScheme((int)(0));
 				session.SetMode((bool)(true));
-				session.QJ((int)(0));
+				session.SetFollowRedirects((int)(0));
 				session.SetOutputPath2((String)(""));
 				session.wI((String)(""));
 				session.SetAttempts((int)(60));
-				session.Qm((long)(0));
-				session.wJ((String)(""));
+				session.SetTransferredDataLimit((long)(0));
+				session.SetUrl((String)(""));
 				session.ws((String)(""));
 				session.SetFlag((bool)(true));
 				session.SetPendingName((String)(""));
@@ -1044,7 +1044,7 @@ namespace BribeNex
 		public HeaderList ParsedHeaders {
 			get {
 				try {
-					return new HeaderList(session.bde(), true);
+					return new HeaderList(session.GetParsedHeaders(), true);
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexException(e);
@@ -1061,7 +1061,7 @@ namespace BribeNex
 		public Proxy Proxy {
 			get {
 				try {
-					FileTransfer.ConnectionSettings val = session.oF();
+					FileTransfer.ConnectionSettings val = session.GetProxy();
 					// Null is passed through both ways, as with Firewall.
 					return (val == null) ? null : new Proxy(val);
 				} catch (ProtocolException e) {
@@ -1127,14 +1127,14 @@ namespace BribeNex
 		public string Accept {
 			get { 
 				try {
-			        return session.ww();
+			        return session.GetAccept();
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
 			}
 			set {
 				try {
-			        session.wL(value);
+			        session.SetAccept(value);
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1150,14 +1150,14 @@ namespace BribeNex
 		public string Authorization {
 			get { 
 				try {
-			        return session.oL();
+			        return session.GetAuthorization();
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
 			}
 			set {
 				try {
-			        session.wC(value);
+			        session.SetAuthorization(value);
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1180,7 +1180,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-			        session.wb((int) value);
+			        session.SetAuthScheme((int) value);
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1247,7 +1247,7 @@ namespace BribeNex
 		public string ContentType {
 			get { 
 				try {
-					return session.oP();
+					return session.GetContentType();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1279,7 +1279,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.QJ((int)(value));
+					session.SetFollowRedirects((int)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1296,7 +1296,7 @@ namespace BribeNex
 		public string From {
 			get { 
 				try {
-					return session.wQ();
+					return session.GetFrom();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1304,7 +1304,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.wH((string)(value));
+					session.SetFrom((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1321,7 +1321,7 @@ namespace BribeNex
 		public string HTTPMethod {
 			get { 
 				try {
-					return session.wv();
+					return session.GetHttpMethod();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1329,7 +1329,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.QT((string)(value));
+					session.SetHttpMethod((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1372,7 +1372,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.wz((string)(value));
+					session.SetIfModifiedSince((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1438,7 +1438,7 @@ namespace BribeNex
 		public string OtherHeaders {
 			get { 
 				try {
-					return session.wm();
+					return session.GetOtherHeaders();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1446,7 +1446,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					((TransferBase)session).Qk((string)(value));
+					((TransferBase)session).SetOtherHeaders((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1551,7 +1551,7 @@ namespace BribeNex
 		public string Referer {
 			get { 
 				try {
-					return session.wY();
+					return session.GetReferer();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1559,7 +1559,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.QU((string)(value));
+					session.SetReferer((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1577,7 +1577,7 @@ namespace BribeNex
 		public string StatusLine {
 			get { 
 				try {
-					return session.wN();
+					return session.GetStatusLine();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1618,7 +1618,7 @@ namespace BribeNex
 		public byte[] TransferredDataB {
 			get { 
 				try {
-			        return session.wP();
+			        return session.GetTransferredData();
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1635,7 +1635,7 @@ namespace BribeNex
 			get { 
 				try {
 					// Same charset rule as PostData. The byte form is TransferredDataB.
-					return FileTransfer.TextCodec.DecodeText(session.wP(), ((IEngineAccess)session).L());
+					return FileTransfer.TextCodec.DecodeText(session.GetTransferredData(), ((IEngineAccess)session).L());
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1659,7 +1659,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-			        session.Qm(value);
+			        session.SetTransferredDataLimit(value);
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1701,7 +1701,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.wJ((string)(value));
+					session.SetUrl((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1717,7 +1717,7 @@ namespace BribeNex
 		public string User {
 			get { 
 				try {
-					return session.oz();
+					return session.GetUser();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);

@@ -40,7 +40,7 @@ namespace nsoftware.BribeNex {
 				// Internal ProtocolException errors are rethrown as BribeNexException, so callers
 				// only need to handle the library's public exception type.
 				try {
-					ret = this.impl.oD();
+					ret = this.impl.GetOptionFlag();
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -68,7 +68,7 @@ namespace nsoftware.BribeNex {
 				try {
 					// The stored value is an integer that is cast to the enum. A value with no
 					// matching FirewallTypes member still comes back as an unnamed enum value.
-					ret = (FirewallTypes)this.impl.ob();
+					ret = (FirewallTypes)this.impl.GetProxyType();
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -80,7 +80,7 @@ namespace nsoftware.BribeNex {
 				try {
 					// The enum is stored as its integer value; the setter does not check whether
 					// the value is a defined member.
-					this.impl.oP((int)value);
+					this.impl.SetProxyType((int)value);
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -106,7 +106,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				try {
-					this.impl.or(value);
+					this.impl.SetServer(value);
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -132,7 +132,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				try {
-					this.impl.oF(value);
+					this.impl.SetPassword(value);
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -148,7 +148,7 @@ namespace nsoftware.BribeNex {
 			get {
 				int ret;
 				try {
-					ret = this.impl.oC();
+					ret = this.impl.GetPort();
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -158,7 +158,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				try {
-					this.impl.ov(value);
+					this.impl.SetPort(value);
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -174,7 +174,7 @@ namespace nsoftware.BribeNex {
 			get {
 				string ret;
 				try {
-					ret = this.impl.oL();
+					ret = this.impl.GetUser();
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);

@@ -89,16 +89,16 @@ namespace nsoftware.BribeNex
 				m_JsonControl = new JsonSession(this,inv);
 				// Defaults go through the same engine setters the public properties use, so any
 				// checks in those setters apply here as well.
-				m_JsonControl.wL("");
-				m_JsonControl.wC("");
-				m_JsonControl.wb(0);
+				m_JsonControl.SetAccept("");
+				m_JsonControl.SetAuthorization("");
+				m_JsonControl.SetAuthScheme(0);
 				m_JsonControl.Qm(true);
-				m_JsonControl.QJ(0);
+				m_JsonControl.SetFollowRedirects(0);
 				m_JsonControl.SetOutputPath2("");
 				m_JsonControl.wI("");
 				m_JsonControl.SetAttempts(60);
-				((TransferBase) m_JsonControl).Qm(0L);
-				m_JsonControl.wJ("");
+				((TransferBase) m_JsonControl).SetTransferredDataLimit(0L);
+				m_JsonControl.SetUrl("");
 				m_JsonControl.ws("");
 				m_JsonControl.SetPendingPath("");
 				m_JsonControl.SetTarget("");
@@ -1002,7 +1002,7 @@ else
 		{ get {
 			// A new HeaderList wrapper is built on every read, so headers from a later request
 			// appear without re-reading the reference.
-			try{ return new nsoftware.BribeNex.HeaderList(m_JsonControl.bde(), true);}
+			try{ return new nsoftware.BribeNex.HeaderList(m_JsonControl.GetParsedHeaders(), true);}
 			catch(ProtocolException e) {throw new BribeNexException(e);}
 		} }
 
@@ -1021,7 +1021,7 @@ else
 			{
 				try
 				{
-					ConnectionSettings co = m_JsonControl.oF();
+					ConnectionSettings co = m_JsonControl.GetProxy();
 					return co == null ? null : new nsoftware.BribeNex.Proxy(co);
 				}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
@@ -1077,13 +1077,13 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.ww();}
+				try{ return m_JsonControl.GetAccept();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wL(value);}
+				try{ m_JsonControl.SetAccept(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1101,13 +1101,13 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.oL();}
+				try{ return m_JsonControl.GetAuthorization();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wC(value);}
+				try{ m_JsonControl.SetAuthorization(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1134,7 +1134,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wb((int) value);}
+				try{ m_JsonControl.SetAuthScheme((int) value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1207,7 +1207,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.oP();}
+				try{ return m_JsonControl.GetContentType();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1237,7 +1237,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.QJ((int) value);}
+				try{ m_JsonControl.SetFollowRedirects((int) value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1256,13 +1256,13 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wQ();}
+				try{ return m_JsonControl.GetFrom();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wH(value);}
+				try{ m_JsonControl.SetFrom(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1281,13 +1281,13 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wv();}
+				try{ return m_JsonControl.GetHttpMethod();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.QT(value);}
+				try{ m_JsonControl.SetHttpMethod(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1307,7 +1307,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.oN();}
+				try{ return m_JsonControl.GetIdle();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1332,7 +1332,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wz(value);}
+				try{ m_JsonControl.SetIfModifiedSince(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1405,14 +1405,14 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wm();}
+				try{ return m_JsonControl.GetOtherHeaders();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				// The TransferBase cast selects the Qk overload taking a string.
-				try{ ((TransferBase) m_JsonControl).Qk(value);}
+				try{ ((TransferBase) m_JsonControl).SetOtherHeaders(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1528,13 +1528,13 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wY();}
+				try{ return m_JsonControl.GetReferer();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.QU(value);}
+				try{ m_JsonControl.SetReferer(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1554,7 +1554,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wN();}
+				try{ return m_JsonControl.GetStatusLine();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1597,7 +1597,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wP();}
+				try{ return m_JsonControl.GetTransferredData();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1605,7 +1605,7 @@ else
 			{
 				// The array is cloned so the caller's later changes do not reach the stored
 				// response; null is passed through.
-				try{ m_JsonControl.Qg(value == null ? null : (byte[])value.Clone());}
+				try{ m_JsonControl.SetTransferredData(value == null ? null : (byte[])value.Clone());}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 
@@ -1624,7 +1624,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return TextCodec.DecodeText(m_JsonControl.wP(), ((IEngineAccess) m_JsonControl).L());}
+				try{ return TextCodec.DecodeText(m_JsonControl.GetTransferredData(), ((IEngineAccess) m_JsonControl).L());}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1632,7 +1632,7 @@ else
 			{
 				// TransferredData and TransferredDataB share one buffer and are encoded with the
 				// engine's charset, as PostData is.
-				try{ m_JsonControl.Qg(TextCodec.EncodeText(value, ((IEngineAccess) m_JsonControl).L()));}
+				try{ m_JsonControl.SetTransferredData(TextCodec.EncodeText(value, ((IEngineAccess) m_JsonControl).L()));}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1648,7 +1648,7 @@ else
 		public void SetTransferredData(byte[] value, Int32 offset, Int32 length)
 		{
 			// Only length bytes starting at offset are stored, as in SetPostData.
-			try{ m_JsonControl.Qg(Converter2.SafeSubarray(value, offset, length));}
+			try{ m_JsonControl.SetTransferredData(Converter2.SafeSubarray(value, offset, length));}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}
 		/// <summary>
@@ -1671,7 +1671,7 @@ else
 			{
 				// The long is sent to the TransferBase overload of Qm. The constructor's matching
 				// call sets the default to 0, in line with DefaultValue(0L).
-				try{ ((TransferBase) m_JsonControl).Qm(value);}
+				try{ ((TransferBase) m_JsonControl).SetTransferredDataLimit(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1715,7 +1715,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wJ(value);}
+				try{ m_JsonControl.SetUrl(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1733,7 +1733,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.oz();}
+				try{ return m_JsonControl.GetUser();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -2043,7 +2043,7 @@ else
 				LicenseStore.U(68, typeof(Json), runtimeLicense);
 				selected = true;
 			}
-			try{ m_JsonControl.oo(URL);}
+			try{ m_JsonControl.Post(URL);}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}
 		/// <summary>
@@ -2058,7 +2058,7 @@ else
 				LicenseStore.U(68, typeof(Json), runtimeLicense);
 				selected = true;
 			}
-			try{ m_JsonControl.ow(URL);}
+			try{ m_JsonControl.Put(URL);}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}
 		/// <summary>

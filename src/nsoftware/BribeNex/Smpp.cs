@@ -596,7 +596,7 @@ namespace nsoftware.BribeNex
 			set
 			{
 				// Assigning null passes null through to the engine instead of a wrapped value.
-				try { bribenex.ob((value == null ? null : value.Unwrap())); }
+				try { bribenex.SetSettings((value == null ? null : value.Unwrap())); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
