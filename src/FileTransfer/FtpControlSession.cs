@@ -1567,7 +1567,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 			SetOnline(false);
 		}
 		x(error);
-		((IEngineAccess)this).oU();
+		((IEngineAccess)this).CheckEvents();
 	}
 
 	public ExtendedArrayList GetDirectoryEntries()

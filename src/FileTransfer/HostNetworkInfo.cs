@@ -362,7 +362,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 				while ((!(job.IsComplete))) {
 					WaitRemaining();
 				}
-				((IEngineAccess) this).oU();
+				((IEngineAccess) this).CheckEvents();
 			}
 			return job.Result;
 		}

@@ -137,12 +137,9 @@ namespace FileTransfer
             this.Codec.SetCharset(value);
             this.Codec.DefaultBytesOrEmpty(value);
         }
-        public void oA(string value) { this.SetCharset(value); }
         public string getCharset() { return this.GetCharset(); }
         public string get_charset() { return this.GetCharset(); }
         public string GetCodePage() { return this.GetCharset(); }
-        public string L() { return this.GetCharset(); }
-        public string b() { return this.GetCharset(); }
 
         /// <summary>
         /// Applies one "name=value" setting, or reads one when only a name is given, through
@@ -158,7 +155,6 @@ namespace FileTransfer
 
         public string ApplyConfig(string configurationString) { return this.Config(configurationString); }
         public string QueryConfig(string configurationString) { return this.Config(configurationString); }
-        public string oY(string configurationString) { return this.Config(configurationString); }
         public string Configure(string configurationString) { return this.Config(configurationString); }
         public string GetConfig(string configurationString) { return this.Config(configurationString); }
         public string config(string configurationString) { return this.Config(configurationString); }
@@ -241,8 +237,6 @@ namespace FileTransfer
                 throw error;
             }
         }
-
-        internal void oU() { this.CheckEvents(); }
 
         internal void CompleteOperation() { this.CheckEvents(); }
 

@@ -2387,7 +2387,7 @@ namespace FileTransfer
 					// supplied.
 					if (sortCriteria.Length > 0)
 					{
-						string charset = ((IEngineAccess)this).L();
+						string charset = ((IEngineAccess)this).GetCharset();
 						if (charset.Length == 0)
 						{
 							charset = StringTable.StringLookup.KX0HrYNeb(212234);
@@ -2671,7 +2671,7 @@ namespace FileTransfer
 							{
 							}
 						}
-						((IEngineAccess)this).oU();
+						((IEngineAccess)this).CheckEvents();
 					}
 					// Body fetches end with one more reply read.
 					switch (command)
@@ -2748,7 +2748,7 @@ namespace FileTransfer
 				string text = sortCriteria;
 				string str2 = (!GetRemoteAddress().EndsWith(StringTable.StringLookup.KX0HrYNeb(19380))) ? StringTable.StringLookup.KX0HrYNeb(19380) : "";
 				string str3 = str + text + str2;
-				string text2 = (((IEngineAccess)this).L().Length > 0) ? ((IEngineAccess)this).L() : StringTable.StringLookup.KX0HrYNeb(212234);
+				string text2 = (((IEngineAccess)this).GetCharset().Length > 0) ? ((IEngineAccess)this).GetCharset() : StringTable.StringLookup.KX0HrYNeb(212234);
 				string text3;
 				if (GetSearchCriteria().Length > 0)
 				{

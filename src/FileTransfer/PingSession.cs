@@ -254,7 +254,7 @@ namespace FileTransfer {
         if ((this.GetAttempts() != 0) && (this.IsActive()) && !this.CaptureStartTicks()) {
             this.SetActive2(false);
         }
-        ((IEngineAccess)this).oU();
+        ((IEngineAccess)this).CheckEvents();
       }
     
     }

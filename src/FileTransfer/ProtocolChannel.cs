@@ -610,7 +610,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual void ProcessPending()
 		{
-			((IEngineAccess)this).oU();
+			((IEngineAccess)this).CheckEvents();
 			this.CurrentLine = null;
 			// Any complete line already buffered is answered without touching the socket.
 			if (this.ReceiveBuffer.Length() > 0 && this.GetSettings())
@@ -636,7 +636,7 @@ namespace FileTransfer
 		{
 			lock (this.engineLock)
 			{
-				((IEngineAccess)this).oU();
+				((IEngineAccess)this).CheckEvents();
 				this.CurrentLine = null;
 				if (this.ReceiveBuffer.Length() > 0 && this.GetSettings())
 				{

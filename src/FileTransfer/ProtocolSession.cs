@@ -107,7 +107,7 @@ namespace FileTransfer
             {
                 this.errorSink = ( IXmlwComponent )owner;
             }
-            this.oA(StringTable.StringLookup.KX0HrYNeb(324650));
+            this.SetCharset(StringTable.StringLookup.KX0HrYNeb(324650));
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace FileTransfer
             {
                 FireIpAddress(addresses[index].ToString());
             }
-            ((IEngineAccess)this).oU();
+            ((IEngineAccess)this).CheckEvents();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override System.Net.Sockets.SocketType GetSocketType()

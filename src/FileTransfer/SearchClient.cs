@@ -521,7 +521,7 @@ namespace FileTransfer
 								{
 								}
 							}
-							((IEngineAccess)this).oU();
+							((IEngineAccess)this).CheckEvents();
 						}
 					}
 					finally

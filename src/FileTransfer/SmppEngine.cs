@@ -53,7 +53,6 @@ namespace FileTransfer
 
         #region Settings
 
-        public ConnectionOptions oA() { return GetSettings(); }
         public IList Qs() { return recipients; }
         public bool ox() { return bound && ResetState(); }
         public bool Qo() { return !waiting; }

@@ -37,7 +37,7 @@ namespace FileTransfer
                 capture.Append(c);
             }
             base.AppendChar(c);
-            ((IEngineAccess)this).oU();
+            ((IEngineAccess)this).CheckEvents();
         }
 
         public override void Reset()

@@ -298,9 +298,6 @@ namespace FileTransfer
         /// <summary>The request mode kept with the engine (ProtocolChannel's mode), without sending.</summary>
         public void SetRequestMode(int value) { base.SetMode(value); }
 
-        /// <summary>The file whose contents are sent after PostData.</summary>
-        public new void oY(string path) { this.SetInputPath(path); }
-
         /// <summary>The file the response body is written to.</summary>
         public void ok(string path) { this.SetOutputPath2(path); }
         public void SetLocalFile(string path) { this.SetOutputPath2(path); }
@@ -395,7 +392,6 @@ namespace FileTransfer
         #region Requests
 
         public void Get(string url) { this.SendWith(url, MethodGet); }
-        public void oU(string url) { this.Get(url); }
         public virtual void SendRequest(string url) { this.Get(url); }
         public virtual void SendUser(string url) { this.Get(url); }
 

@@ -554,12 +554,12 @@ namespace FileTransfer {
 		public void SendCommandLine(string url) {
 			try {
 				ApplyRequestSettings();
-				oY(this.statusMessage);
+				SetInputPath(this.statusMessage);
 				SetOtherHeaders(CreateTextBuilder().ToText());
 				base.Put(url);
 			}
 			finally {
-				oY(IEngineAccess.Empty);
+				SetInputPath(IEngineAccess.Empty);
 			}
 		}
 

@@ -509,7 +509,7 @@ namespace FileTransfer
 				lock (engineLock)
 				{
 					state = 0;
-					((IEngineAccess)this).oU();
+					((IEngineAccess)this).CheckEvents();
 				}
 				if (closeError != null)
 				{
@@ -600,7 +600,7 @@ namespace FileTransfer
 				long deadline = Utilities.GetUnixTimeMilliseconds() + timeoutSeconds * 1000;
 				while (!replyReceived && retries > 0)
 				{
-					((IEngineAccess)this).oU();
+					((IEngineAccess)this).CheckEvents();
 					lock (engineLock)
 					{
 						// Waits on engineLock, which OnDataReceived pulses, so a reply ends the wait

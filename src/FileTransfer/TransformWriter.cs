@@ -51,7 +51,7 @@ using System.Runtime.CompilerServices;
 			plainText = new TextBuffer();
 			htmlText = new TextBuffer();
 			scanner = new MarkupScanner(this, settings);
-			scanner.oY(StringTable.StringLookup.KX0HrYNeb(320024));
+			scanner.Config(StringTable.StringLookup.KX0HrYNeb(320024));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -167,7 +167,7 @@ using System.Runtime.CompilerServices;
 			}
 			else
 			{
-				message.oY(StringTable.StringLookup.KX0HrYNeb(320126) + partCount + 3);
+				message.Config(StringTable.StringLookup.KX0HrYNeb(320126) + partCount + 3);
 				message.GetItemList().Clear();
 				for (index = 0; index < partCount; index = index + 1)
 				{
@@ -178,7 +178,7 @@ using System.Runtime.CompilerServices;
 					body	=	new UploadSession(null, engineLock);
 					body.GetItemList().Add(new LinkDescriptor());
 					body.GetItemList().Add(new LinkDescriptor());
-					body.SetCharset(((IEngineAccess)this).b());
+					body.SetCharset(((IEngineAccess)this).GetCharset());
 					body.SetPath(StringTable.StringLookup.KX0HrYNeb(320148));
 					body.SetItemContent(0, Codec.EncodeToBytes(plainText.ToText()));
 					body.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
@@ -394,7 +394,7 @@ using System.Runtime.CompilerServices;
 					{
 						activeMode = 0;
 						((ProxySocketClient)this).AttachCurrentThread();
-						((IEngineAccess)this).oU();
+						((IEngineAccess)this).CheckEvents();
 					}
 				}
 			}
@@ -583,7 +583,7 @@ using System.Runtime.CompilerServices;
 			htmlText.Truncate(0);
 			preserveWhitespace	=	false;
 			scanner.Reset();
-			scanner.oA(((IEngineAccess)this).L());
+			scanner.SetCharset(((IEngineAccess)this).GetCharset());
 			TextReader	reader;
 			int	count;
 			char[]	buffer = new char[4096];
@@ -950,7 +950,7 @@ using System.Runtime.CompilerServices;
 					lastWasSpace = true;
 				}
 			}
-			text = Converter2.DecodeTextWithEncoding(data, ((IEngineAccess)this).L());
+			text = Converter2.DecodeTextWithEncoding(data, ((IEngineAccess)this).GetCharset());
 			for (int index = 0; index < text.Length; index = index + 1)
 			{
 				ch	=	text[index];

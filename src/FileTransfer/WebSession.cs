@@ -348,7 +348,7 @@ namespace FileTransfer
         {
             BuildRequestHeaders();
             wr(targetFrame);
-            oU(url);
+            Get(url);
             responseBytes = GetTransferredData();
             for (int i = 0; i < bdd.GetCount(); i++)
             {
@@ -426,12 +426,12 @@ namespace FileTransfer
                 {
                     throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(296548) + currentUrl + StringTable.StringLookup.KX0HrYNeb(285300));
                 }
-                oY(currentUrl);
+                SetInputPath(currentUrl);
                 wx(IEngineAccess.EmptyBytes);
                 Post(url);
                 // The local file name is cleared after sending so the next request does not upload
                 // it again.
-                oY("");
+                SetInputPath("");
             }
             else
             {
@@ -463,10 +463,10 @@ namespace FileTransfer
                 {
                     throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(296548) + currentUrl + StringTable.StringLookup.KX0HrYNeb(285300));
                 }
-                oY(currentUrl);
+                SetInputPath(currentUrl);
                 wx(IEngineAccess.EmptyBytes);
                 Put(url);
-                oY("");
+                SetInputPath("");
             }
             else
             {
@@ -552,7 +552,7 @@ namespace FileTransfer
         {
             BuildRequestHeaders();
             wr(targetFrame);
-            oU(url);
+            Get(url);
             responseBytes = GetTransferredData();
             // A matching status text (case ignored) throws error 230 after responseBytes has
             // already been replaced by the reply.

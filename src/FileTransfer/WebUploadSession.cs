@@ -258,7 +258,7 @@ internal sealed class WebUploadSession : TransferBase
 							// the helper's target name.
 							engine.RunOperation(3);
 							this.wr(StringTable.StringLookup.KX0HrYNeb(358704) + engine.GetTargetName() + "\"");
-							this.oY(saveToRef.GetFullName());
+							this.SetInputPath(saveToRef.GetFullName());
 						}
 						this.wA(2);
 						break;
@@ -307,7 +307,7 @@ internal sealed class WebUploadSession : TransferBase
 								{
 								}
 							}
-							((IEngineAccess)this).oU();
+							((IEngineAccess)this).CheckEvents();
 						}
 					}
 					finally

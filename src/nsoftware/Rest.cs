@@ -332,7 +332,7 @@ namespace BribeNex
 		public void FireCharacters(byte[] text) {
 			if (OnCharacters != null) {
 				RestCharactersEventArgs args = new RestCharactersEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._TextB = text;
 				try {
 					// Handlers are marshalled to the InvokeThrough control's thread only when the
@@ -378,7 +378,7 @@ namespace BribeNex
 		public void FireComment(string text) {
 			if (OnComment != null) {
 				RestCommentEventArgs args = new RestCommentEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Text = text;
 				try {
 					if ((this.invokeThrough != null) && this.invokeThrough.InvokeRequired) {
@@ -409,7 +409,7 @@ namespace BribeNex
 		public void FireConnected(int statusCode, string description) {
 			if (OnConnected != null) {
 				RestConnectedEventArgs args = new RestConnectedEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._StatusCode = statusCode;
 				args._Description = description;
 				try {
@@ -441,7 +441,7 @@ namespace BribeNex
 		public void FireConnectionStatus(string connectionEvent, int statusCode, string description) {
 			if (OnConnectionStatus != null) {
 				RestConnectionStatusEventArgs args = new RestConnectionStatusEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._ConnectionEvent = connectionEvent;
 				args._StatusCode = statusCode;
 				args._Description = description;
@@ -474,7 +474,7 @@ namespace BribeNex
 		public void FireDisconnected(int statusCode, string description) {
 			if (OnDisconnected != null) {
 				RestDisconnectedEventArgs args = new RestDisconnectedEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._StatusCode = statusCode;
 				args._Description = description;
 				try {
@@ -506,7 +506,7 @@ namespace BribeNex
 		public void FireEndElement(string nameSpace, string element, string QName, bool isEmpty) {
 			if (OnEndElement != null) {
 				RestEndElementEventArgs args = new RestEndElementEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Namespace = nameSpace;
 				args._Element = element;
 				args._QName = QName;
@@ -540,7 +540,7 @@ namespace BribeNex
 		public void FireEndPrefixMapping(string prefix) {
 			if (OnEndPrefixMapping != null) {
 				RestEndPrefixMappingEventArgs args = new RestEndPrefixMappingEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Prefix = prefix;
 				try {
 					if ((this.invokeThrough != null) && this.invokeThrough.InvokeRequired) {
@@ -571,7 +571,7 @@ namespace BribeNex
 		public void FireError(int errorCode, string description) {
 			if (OnError != null) {
 				RestErrorEventArgs args = new RestErrorEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._ErrorCode = errorCode;
 				args._Description = description;
 				try {
@@ -602,7 +602,7 @@ namespace BribeNex
 		public void FireEvalEntity(string entity, string[] value) {
 			if (OnEvalEntity != null) {
 				RestEvalEntityEventArgs args = new RestEvalEntityEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Entity = entity;
 				// The value is passed in and out through a one-element array. The caller must
 				// supply a non-null array of at least one element, or this throws before any
@@ -641,7 +641,7 @@ namespace BribeNex
 		public void FireHeader(string field, string value) {
 			if (OnHeader != null) {
 				RestHeaderEventArgs args = new RestHeaderEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Field = field;
 				args._Value = value;
 				try {
@@ -673,7 +673,7 @@ namespace BribeNex
 		public void FireIgnorableWhitespace(string text) {
 			if (OnIgnorableWhitespace != null) {
 				RestIgnorableWhitespaceEventArgs args = new RestIgnorableWhitespaceEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Text = text;
 				try {
 					if ((this.invokeThrough != null) && this.invokeThrough.InvokeRequired) {
@@ -704,7 +704,7 @@ namespace BribeNex
 		public void FireMeta(string text) {
 			if (OnMeta != null) {
 				RestMetaEventArgs args = new RestMetaEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Text = text;
 				try {
 					if ((this.invokeThrough != null) && this.invokeThrough.InvokeRequired) {
@@ -735,7 +735,7 @@ namespace BribeNex
 		public void FirePI(string text) {
 			if (OnPI != null) {
 				RestPIEventArgs args = new RestPIEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Text = text;
 				try {
 					if ((this.invokeThrough != null) && this.invokeThrough.InvokeRequired) {
@@ -766,7 +766,7 @@ namespace BribeNex
 		public void FireRedirect(string location, bool[] accept) {
 			if (OnRedirect != null) {
 				RestRedirectEventArgs args = new RestRedirectEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Location = location;
 				// Same one-element in/out convention as FireEvalEntity. A null or empty array
 				// throws here.
@@ -803,7 +803,7 @@ namespace BribeNex
 		public void FireSetCookie(string name, string value, string expires, string domain, string path, bool secure) {
 			if (OnSetCookie != null) {
 				RestSetCookieEventArgs args = new RestSetCookieEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Name = name;
 				args._Value = value;
 				args._Expires = expires;
@@ -839,7 +839,7 @@ namespace BribeNex
 		public void FireSpecialSection(string sectionId, string text) {
 			if (OnSpecialSection != null) {
 				RestSpecialSectionEventArgs args = new RestSpecialSectionEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._SectionId = sectionId;
 				args._Text = text;
 				try {
@@ -871,7 +871,7 @@ namespace BribeNex
 		public void FireStartElement(string nameSpace, string element, string QName, bool isEmpty) {
 			if (OnStartElement != null) {
 				RestStartElementEventArgs args = new RestStartElementEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Namespace = nameSpace;
 				args._Element = element;
 				args._QName = QName;
@@ -905,7 +905,7 @@ namespace BribeNex
 		public void FireStartPrefixMapping(string prefix, string URI) {
 			if (OnStartPrefixMapping != null) {
 				RestStartPrefixMappingEventArgs args = new RestStartPrefixMappingEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._Prefix = prefix;
 				args._URI = URI;
 				try {
@@ -937,7 +937,7 @@ namespace BribeNex
 		public void FireStatus(string HTTPVersion, int statusCode, string description) {
 			if (OnStatus != null) {
 				RestStatusEventArgs args = new RestStatusEventArgs();
-				args.Charset = ((IEngineAccess)session).L();
+				args.Charset = ((IEngineAccess)session).GetCharset();
 				args._HTTPVersion = HTTPVersion;
 				args._StatusCode = statusCode;
 				args._Description = description;
@@ -1514,7 +1514,7 @@ namespace BribeNex
 				try {
 					// Text is decoded with the session's charset, the same one used for event
 					// args. Changing it changes how existing bytes read back.
-					return FileTransfer.TextCodec.DecodeText(session.ov(), ((IEngineAccess)session).L());
+					return FileTransfer.TextCodec.DecodeText(session.ov(), ((IEngineAccess)session).GetCharset());
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1523,7 +1523,7 @@ namespace BribeNex
 			set {
 				try {
 					// Encoded with the current charset at the moment of assignment.
-					session.wx(FileTransfer.TextCodec.EncodeText(value, ((IEngineAccess)session).L()));
+					session.wx(FileTransfer.TextCodec.EncodeText(value, ((IEngineAccess)session).GetCharset()));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1635,7 +1635,7 @@ namespace BribeNex
 			get { 
 				try {
 					// Same charset rule as PostData. The byte form is TransferredDataB.
-					return FileTransfer.TextCodec.DecodeText(session.GetTransferredData(), ((IEngineAccess)session).L());
+					return FileTransfer.TextCodec.DecodeText(session.GetTransferredData(), ((IEngineAccess)session).GetCharset());
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1961,7 +1961,7 @@ namespace BribeNex
 			if (configurationString == "")
 				return ConfigDefaults.U();
 			try {
-				return ((IEngineAccess)session).oY(configurationString);
+				return ((IEngineAccess)session).Config(configurationString);
 			}
 			catch (ProtocolException e) {
 				throw new BribeNexRestException(e);

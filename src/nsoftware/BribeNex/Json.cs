@@ -497,7 +497,7 @@ else
 				JsonCharactersEventArgs e = new JsonCharactersEventArgs();
 				// The charset comes from the engine, so text decoded from _TextB uses the same
 				// encoding as PostData and TransferredData.
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._TextB = text;
 				try 
 				{
@@ -552,7 +552,7 @@ else
 			if (m_OnConnectedHandler != null)
 			{
 				JsonConnectedEventArgs e = new JsonConnectedEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._StatusCode = statusCode;
 				e._Description = description;
 				try 
@@ -586,7 +586,7 @@ else
 			if (m_OnConnectionStatusHandler != null)
 			{
 				JsonConnectionStatusEventArgs e = new JsonConnectionStatusEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._ConnectionEvent = connectionEvent;
 				e._StatusCode = statusCode;
 				e._Description = description;
@@ -621,7 +621,7 @@ else
 			if (m_OnDisconnectedHandler != null)
 			{
 				JsonDisconnectedEventArgs e = new JsonDisconnectedEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._StatusCode = statusCode;
 				e._Description = description;
 				try 
@@ -655,7 +655,7 @@ else
 			if (m_OnEndElementHandler != null)
 			{
 				JsonEndElementEventArgs e = new JsonEndElementEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._Element = element;
 				try 
 				{
@@ -688,7 +688,7 @@ else
 			if (m_OnErrorHandler != null)
 			{
 				JsonErrorEventArgs e = new JsonErrorEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._ErrorCode = errorCode;
 				e._Description = description;
 				try 
@@ -720,7 +720,7 @@ else
 			if (m_OnHeaderHandler != null)
 			{
 				JsonHeaderEventArgs e = new JsonHeaderEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._Field = field;
 				e._Value = value;
 				try 
@@ -754,7 +754,7 @@ else
 			if (m_OnIgnorableWhitespaceHandler != null)
 			{
 				JsonIgnorableWhitespaceEventArgs e = new JsonIgnorableWhitespaceEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._Text = text;
 				try 
 				{
@@ -787,7 +787,7 @@ else
 			if (m_OnRedirectHandler != null)
 			{
 				JsonRedirectEventArgs e = new JsonRedirectEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._Location = location;
 				// accept must be non-null and hold at least one element. Element 0 carries the
 				// redirect decision into the handler and back out to the caller.
@@ -825,7 +825,7 @@ else
 			if (m_OnSetCookieHandler != null)
 			{
 				JsonSetCookieEventArgs e = new JsonSetCookieEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._Name = name;
 				e._Value = value;
 				e._Expires = expires;
@@ -863,7 +863,7 @@ else
 			if (m_OnStartElementHandler != null)
 			{
 				JsonStartElementEventArgs e = new JsonStartElementEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._Element = element;
 				try 
 				{
@@ -896,7 +896,7 @@ else
 			if (m_OnStatusHandler != null)
 			{
 				JsonStatusEventArgs e = new JsonStatusEventArgs();
-				e.Charset = ((IEngineAccess) m_JsonControl).L();
+				e.Charset = ((IEngineAccess) m_JsonControl).GetCharset();
 				e._HTTPVersion = HTTPVersion;
 				e._StatusCode = statusCode;
 				e._Description = description;
@@ -1489,13 +1489,13 @@ else
 				// PostData and PostDataB share one byte buffer. The string form is decoded with
 				// the engine's charset, so text that does not fit that charset may not read back
 				// unchanged.
-				try{ return TextCodec.DecodeText(m_JsonControl.ov(), ((IEngineAccess) m_JsonControl).L());}
+				try{ return TextCodec.DecodeText(m_JsonControl.ov(), ((IEngineAccess) m_JsonControl).GetCharset());}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wx(TextCodec.EncodeText(value, ((IEngineAccess) m_JsonControl).L()));}
+				try{ m_JsonControl.wx(TextCodec.EncodeText(value, ((IEngineAccess) m_JsonControl).GetCharset()));}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1624,7 +1624,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return TextCodec.DecodeText(m_JsonControl.GetTransferredData(), ((IEngineAccess) m_JsonControl).L());}
+				try{ return TextCodec.DecodeText(m_JsonControl.GetTransferredData(), ((IEngineAccess) m_JsonControl).GetCharset());}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1632,7 +1632,7 @@ else
 			{
 				// TransferredData and TransferredDataB share one buffer and are encoded with the
 				// engine's charset, as PostData is.
-				try{ m_JsonControl.SetTransferredData(TextCodec.EncodeText(value, ((IEngineAccess) m_JsonControl).L()));}
+				try{ m_JsonControl.SetTransferredData(TextCodec.EncodeText(value, ((IEngineAccess) m_JsonControl).GetCharset()));}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1914,7 +1914,7 @@ else
 
 			// Every other configuration string is passed to the engine unchanged; both setting and
 			// querying go through the same call.
-			try{ return ((IEngineAccess) m_JsonControl).oY(configurationString);
+			try{ return ((IEngineAccess) m_JsonControl).Config(configurationString);
 			}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}

@@ -270,7 +270,7 @@ namespace nsoftware.BribeNex
 			// nothing is allocated and nothing is marshalled.
 			if (OnError != null) {
 				e = new MxErrorEventArgs();
-				e.Charset = ((FileTransfer.IEngineAccess)dnsResolver).L();
+				e.Charset = ((FileTransfer.IEngineAccess)dnsResolver).GetCharset();
 				
 				e._ErrorCode = errorCode;
 				e._Description = description;
@@ -314,7 +314,7 @@ namespace nsoftware.BribeNex
 
 			if (OnResponse != null) {
 				e = new MxResponseEventArgs();
-				e.Charset = ((FileTransfer.IEngineAccess)dnsResolver).L();
+				e.Charset = ((FileTransfer.IEngineAccess)dnsResolver).GetCharset();
 				
 				e._RequestId = requestId;
 				e._Domain = domain;
@@ -559,7 +559,7 @@ namespace nsoftware.BribeNex
 				
 				
 				try {
-					return dnsResolver.oY(configurationString);
+					return dnsResolver.Config(configurationString);
 				}  catch (FileTransfer.ProtocolException e) {
 					throw new BribeNexMxException(e);
 				}

@@ -233,7 +233,7 @@ namespace nsoftware.BribeNex {
 			if (OnDataIn != null) {
 				McastDataInEventArgs e = new McastDataInEventArgs();
 
-				e.Charset = ((IEngineAccess)socket).L();
+				e.Charset = ((IEngineAccess)socket).GetCharset();
 				e._DatagramB = datagram;
 				e._SourceAddress = sourceAddress;
 				e._SourcePort = sourcePort;
@@ -269,7 +269,7 @@ namespace nsoftware.BribeNex {
 		public void FireError(int errorCode, string description) {
 			if (OnError != null) {
 				McastErrorEventArgs e = new McastErrorEventArgs();
-				e.Charset = ((IEngineAccess)socket).L();
+				e.Charset = ((IEngineAccess)socket).GetCharset();
 				e._ErrorCode = errorCode;
 				e._Description = description;
 				try {
@@ -296,7 +296,7 @@ namespace nsoftware.BribeNex {
 		public void FireReadyToSend() {
 			if (OnReadyToSend != null) {
 				McastReadyToSendEventArgs e = new McastReadyToSendEventArgs();
-				e.Charset = ((IEngineAccess)socket).L();
+				e.Charset = ((IEngineAccess)socket).GetCharset();
 				try {
 					if (invokeThrough != null && invokeThrough.InvokeRequired) {
 				lock (eventLock) {
@@ -410,7 +410,7 @@ namespace nsoftware.BribeNex {
 				try {
 					// Text is encoded with the socket's current charset, the same one handed to
 					// event args as Charset.
-					socket.Send(TextCodec.EncodeText(value, ((IEngineAccess)socket).L()));
+					socket.Send(TextCodec.EncodeText(value, ((IEngineAccess)socket).GetCharset()));
 				} catch (ProtocolException e) {
 					throw new BribeNexMcastException(e);
 				}
@@ -642,7 +642,7 @@ namespace nsoftware.BribeNex {
 				return ConfigDefaults.U();
 			}
 			try {
-				return socket.oY(configurationString);
+				return socket.Config(configurationString);
 			} catch (ProtocolException e) {
 				throw new BribeNexMcastException(e);
 			}

@@ -166,7 +166,7 @@ using System.Windows.Forms;
                         RexecConnectedEventArgs e = new RexecConnectedEventArgs();
                         // Charset is copied onto the args so the args can decode text fields the
                         // same way the session encodes them.
-                        e.Charset = ((FileTransfer.IEngineAccess)session).L();
+                        e.Charset = ((FileTransfer.IEngineAccess)session).GetCharset();
                         e._StatusCode = statusCode;
                         e._Description = description;
                                 
@@ -205,7 +205,7 @@ using System.Windows.Forms;
         public void FireConnectionStatus(string connectionEvent, int statusCode, string description) {
                 if ( OnConnectionStatus != null ) {
                         RexecConnectionStatusEventArgs e = new RexecConnectionStatusEventArgs();
-                        e.Charset = ((FileTransfer.IEngineAccess)session).L();
+                        e.Charset = ((FileTransfer.IEngineAccess)session).GetCharset();
                         e._ConnectionEvent = connectionEvent;
                         e._StatusCode = statusCode;
                         e._Description = description;
@@ -232,7 +232,7 @@ using System.Windows.Forms;
         public void FireDisconnected(int statusCode, string description) {
                 if ( OnDisconnected != null ) {
                         RexecDisconnectedEventArgs e = new RexecDisconnectedEventArgs();
-                        e.Charset = ((FileTransfer.IEngineAccess)session).L();
+                        e.Charset = ((FileTransfer.IEngineAccess)session).GetCharset();
                         e._StatusCode = statusCode;
                         e._Description = description;
                                 
@@ -259,7 +259,7 @@ using System.Windows.Forms;
         public void FireError(int errorCode, string description) {
                 if ( OnError != null ) {
                         RexecErrorEventArgs e = new RexecErrorEventArgs();
-                        e.Charset = ((FileTransfer.IEngineAccess)session).L();
+                        e.Charset = ((FileTransfer.IEngineAccess)session).GetCharset();
                         e._ErrorCode = errorCode;
                         e._Description = description;
                                 
@@ -282,7 +282,7 @@ using System.Windows.Forms;
         public void FireStderr(byte[] text, bool EOL) {
                 if ( OnStderr != null ) {
                         RexecStderrEventArgs e = new RexecStderrEventArgs();
-                        e.Charset = ((FileTransfer.IEngineAccess)session).L();
+                        e.Charset = ((FileTransfer.IEngineAccess)session).GetCharset();
                         e._TextB = text;
                         e._EOL = EOL;
                                 
@@ -307,7 +307,7 @@ using System.Windows.Forms;
         public void FireStdout(byte[] text, bool EOL) {
                 if ( OnStdout != null ) {
                         RexecStdoutEventArgs e = new RexecStdoutEventArgs();
-                        e.Charset = ((FileTransfer.IEngineAccess)session).L();
+                        e.Charset = ((FileTransfer.IEngineAccess)session).GetCharset();
                         e._TextB = text;
                         e._EOL = EOL;
                                 
@@ -537,12 +537,12 @@ using System.Windows.Forms;
                 // The text form and the byte form share one separator. Conversion uses the session
                 // charset, so a multi-byte separator depends on that charset.
                 get {
-                        try { ;return FileTransfer.TextCodec.DecodeText(session.GetInitialPayload(), ((FileTransfer.IEngineAccess)session).L());
+                        try { ;return FileTransfer.TextCodec.DecodeText(session.GetInitialPayload(), ((FileTransfer.IEngineAccess)session).GetCharset());
                         }
                         catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
                 }
                 set {
-                        try { ;session.SetInitialPayload(FileTransfer.TextCodec.EncodeText(value, ((FileTransfer.IEngineAccess)session).L()));
+                        try { ;session.SetInitialPayload(FileTransfer.TextCodec.EncodeText(value, ((FileTransfer.IEngineAccess)session).GetCharset()));
                         }
                         catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
                 }
@@ -586,12 +586,12 @@ using System.Windows.Forms;
         public string ErrEOL {
                 // Stored as bytes and encoded with the session charset, as EOL is.
                 get {
-                        try { ;return FileTransfer.TextCodec.DecodeText(session.GetPendingData(), ((FileTransfer.IEngineAccess)session).L());
+                        try { ;return FileTransfer.TextCodec.DecodeText(session.GetPendingData(), ((FileTransfer.IEngineAccess)session).GetCharset());
                         }
                         catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
                 }
                 set {
-                        try { ;session.SetPendingData(FileTransfer.TextCodec.EncodeText(value, ((FileTransfer.IEngineAccess)session).L()));
+                        try { ;session.SetPendingData(FileTransfer.TextCodec.EncodeText(value, ((FileTransfer.IEngineAccess)session).GetCharset()));
                         }
                         catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
                 }
@@ -757,7 +757,7 @@ using System.Windows.Forms;
         public string Stderr {
                 // Decoded with the session charset, so non-ASCII output depends on that setting.
                 get {
-                        try { ;return FileTransfer.TextCodec.DecodeText(session.GetOutputBuffer(), ((FileTransfer.IEngineAccess)session).L());
+                        try { ;return FileTransfer.TextCodec.DecodeText(session.GetOutputBuffer(), ((FileTransfer.IEngineAccess)session).GetCharset());
                         }
                         catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
                 }
@@ -799,7 +799,7 @@ using System.Windows.Forms;
                 // The text is encoded with the session charset before sending. The resulting byte
                 // count, not the character count, is what BytesSent reports.
                 set {
-                        try { ;session.SendBytes2(FileTransfer.TextCodec.EncodeText(value, ((FileTransfer.IEngineAccess)session).L()));
+                        try { ;session.SendBytes2(FileTransfer.TextCodec.EncodeText(value, ((FileTransfer.IEngineAccess)session).GetCharset()));
                         }
                         catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
                 }
@@ -837,7 +837,7 @@ using System.Windows.Forms;
         public string Stdout {
                 // Decoded with the session charset.
                 get {
-                        try { ;return FileTransfer.TextCodec.DecodeText(session.GetInputBuffer(), ((FileTransfer.IEngineAccess)session).L());
+                        try { ;return FileTransfer.TextCodec.DecodeText(session.GetInputBuffer(), ((FileTransfer.IEngineAccess)session).GetCharset());
                         }
                         catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
                 }
@@ -871,7 +871,7 @@ using System.Windows.Forms;
                 // reaching the session. Every other string is handled by the session.
                 if (configurationString == StringTable.StringTable.KX0HrYNeb(411942)) return (FileTransfer.ConfigDefaults.U());
                 
-                try { return ((FileTransfer.IEngineAccess)session).oY(configurationString); 
+                try { return ((FileTransfer.IEngineAccess)session).Config(configurationString); 
                 }
                 catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
         }

@@ -279,7 +279,7 @@ namespace nsoftware.BribeNex
 			// With no subscribers, no event args are built and the engine charset is never read.
 			if (OnConnected == null) return;
 			SmppConnectedEventArgs e = new SmppConnectedEventArgs();
-			e.Charset = ((FileTransfer.IEngineAccess)bribenex).L();
+			e.Charset = ((FileTransfer.IEngineAccess)bribenex).GetCharset();
 			e._StatusCode = statusCode;
 			e._Description = description;
 			try
@@ -321,7 +321,7 @@ namespace nsoftware.BribeNex
 		{
 			if (OnConnectionStatus == null) return;
 			SmppConnectionStatusEventArgs e = new SmppConnectionStatusEventArgs();
-			e.Charset = ((FileTransfer.IEngineAccess)bribenex).L();
+			e.Charset = ((FileTransfer.IEngineAccess)bribenex).GetCharset();
 			e._ConnectionEvent = connectionEvent;
 			e._StatusCode = statusCode;
 			e._Description = description;
@@ -357,7 +357,7 @@ namespace nsoftware.BribeNex
 		{
 			if (OnDisconnected == null) return;
 			SmppDisconnectedEventArgs e = new SmppDisconnectedEventArgs();
-			e.Charset = ((FileTransfer.IEngineAccess)bribenex).L();
+			e.Charset = ((FileTransfer.IEngineAccess)bribenex).GetCharset();
 			e._StatusCode = statusCode;
 			e._Description = description;
 			try
@@ -392,7 +392,7 @@ namespace nsoftware.BribeNex
 		{
 			if (OnError == null) return;
 			SmppErrorEventArgs e = new SmppErrorEventArgs();
-			e.Charset = ((FileTransfer.IEngineAccess)bribenex).L();
+			e.Charset = ((FileTransfer.IEngineAccess)bribenex).GetCharset();
 			e._ErrorCode = errorCode;
 			e._Description = description;
 			try
@@ -423,7 +423,7 @@ namespace nsoftware.BribeNex
 		{
 			if (OnMessageIn == null) return;
 			SmppMessageInEventArgs e = new SmppMessageInEventArgs();
-			e.Charset = ((FileTransfer.IEngineAccess)bribenex).L();
+			e.Charset = ((FileTransfer.IEngineAccess)bribenex).GetCharset();
 			e._SourceAddress = sourceAddress;
 			e._ScheduleDeliveryTime = scheduleDeliveryTime;
 			e._ValidityPeriod = validityPeriod;
@@ -471,7 +471,7 @@ namespace nsoftware.BribeNex
 		{
 			if (OnMessageStatus == null) return;
 			SmppMessageStatusEventArgs e = new SmppMessageStatusEventArgs();
-			e.Charset = ((FileTransfer.IEngineAccess)bribenex).L();
+			e.Charset = ((FileTransfer.IEngineAccess)bribenex).GetCharset();
 			e._MessageId = messageId;
 			e._MessageState = messageState;
 			e._MessageError = messageError;
@@ -508,7 +508,7 @@ namespace nsoftware.BribeNex
 		{
 			if (OnPITrail == null) return;
 			SmppPITrailEventArgs e = new SmppPITrailEventArgs();
-			e.Charset = ((FileTransfer.IEngineAccess)bribenex).L();
+			e.Charset = ((FileTransfer.IEngineAccess)bribenex).GetCharset();
 			e._Direction = direction;
 			e._PDUB = PDU;
 			e._CommandLength = commandLength;
@@ -548,7 +548,7 @@ namespace nsoftware.BribeNex
 		{
 			if (OnReadyToSend == null) return;
 			SmppReadyToSendEventArgs e = new SmppReadyToSendEventArgs();
-			e.Charset = ((FileTransfer.IEngineAccess)bribenex).L();
+			e.Charset = ((FileTransfer.IEngineAccess)bribenex).GetCharset();
 			try
 			{
 				if (invokeControl != null && invokeControl.InvokeRequired)
@@ -586,7 +586,7 @@ namespace nsoftware.BribeNex
 			{
 				try
 				{
-					FileTransfer.ConnectionOptions options = bribenex.oA();
+					FileTransfer.ConnectionOptions options = bribenex.GetSettings();
 					// A new wrapper is created on every read, so identity comparisons between two
 					// reads fail.
 					return (options == null ? null : new Firewall(options));
@@ -997,7 +997,7 @@ namespace nsoftware.BribeNex
 			if (configurationString == "")
 				return FileTransfer.ConfigDefaults.U();
 			else
-				try { return bribenex.oY(configurationString); }
+				try { return bribenex.Config(configurationString); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
