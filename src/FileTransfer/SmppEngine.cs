@@ -53,47 +53,44 @@ namespace FileTransfer
 
         #region Settings
 
-        public IList Qs() { return recipients; }
-        public bool ox() { return bound && ResetState(); }
-        public bool Qo() { return !waiting; }
-        public string F() { return GetRemoteHost(); }
-        public void I(string value) { SetRemoteHost(value); }
-        public void F(int value) { SetAttempts(value); }
-        public string Qg() { return expiration; }
-        public void Qr(string value) { expiration = Converter2.StringOrEmpty(value); }
-        public string QF() { return messageId; }
-        public void QF(string value) { scheduled = Converter2.StringOrEmpty(value); }
-        public string Qx() { return scheduled; }
-        public int Qr() { return priority; }
-        public void Qv(int value) { priority = value; }
-        public int Qv() { return serviceType; }
-        public void QP(int value) { serviceType = value; }
-        public string QP() { return systemType; }
-        public void Qs(string value) { systemType = Converter2.StringOrEmpty(value); }
-        public string QQ() { return password; }
-        public void QA(string value) { password = Converter2.StringOrEmpty(value); }
-        public int QA() { return port; }
-        public void QJ(int value) { port = value; }
-        public int kA() { return protocol; }
-        public void kJ(int value) { protocol = value; }
-        public string QH() { return sender; }
-        public void Qz(string value) { sender = Converter2.StringOrEmpty(value); }
-        public string Qk() { return server; }
-        public void QY(string value) { server = Converter2.StringOrEmpty(value); }
-        public string Qw() { return userId; }
-        public void Qk(string value) { userId = Converter2.StringOrEmpty(value); }
-        public int Qm() { return version; }
-        public void QE(int value) { version = value; }
+        public IList GetRecipients() { return recipients; }
+        public bool IsConnected() { return bound && ResetState(); }
+        public bool IsNotWaiting() { return !waiting; }
+        public string GetExpiration() { return expiration; }
+        public void SetExpiration(string value) { expiration = Converter2.StringOrEmpty(value); }
+        public string GetMessageId() { return messageId; }
+        public void SetScheduled(string value) { scheduled = Converter2.StringOrEmpty(value); }
+        public string GetScheduled() { return scheduled; }
+        public int GetPriority() { return priority; }
+        public void SetPriority(int value) { priority = value; }
+        public int GetServiceType() { return serviceType; }
+        public void SetServiceType(int value) { serviceType = value; }
+        public string GetSystemType() { return systemType; }
+        public void SetSystemType(string value) { systemType = Converter2.StringOrEmpty(value); }
+        public string GetPassword() { return password; }
+        public void SetPassword(string value) { password = Converter2.StringOrEmpty(value); }
+        public int GetPort() { return port; }
+        public void SetPort(int value) { port = value; }
+        public int GetProtocol() { return protocol; }
+        public void SetProtocol(int value) { protocol = value; }
+        public string GetSender() { return sender; }
+        public void SetSender(string value) { sender = Converter2.StringOrEmpty(value); }
+        public string GetServer() { return server; }
+        public void SetServer(string value) { server = Converter2.StringOrEmpty(value); }
+        public string GetUserId() { return userId; }
+        public void SetUserId(string value) { userId = Converter2.StringOrEmpty(value); }
+        public int GetVersion() { return version; }
+        public void SetVersion(int value) { version = value; }
 
         /// <summary>Adds a recipient (type 0 an address, 1 a distribution list).</summary>
-        public void C(int recipientType, string address) { recipients.Append(new NamedLevel(address, recipientType)); }
+        public void AddRecipient(int recipientType, string address) { recipients.Append(new NamedLevel(address, recipientType)); }
 
         #endregion
 
         #region Operations
 
         /// <summary>Connects to the SMSC and binds as a transceiver.</summary>
-        public void b(string user, string secret)
+        public void Connect(string user, string secret)
         {
             userId = Converter2.StringOrEmpty(user);
             password = Converter2.StringOrEmpty(secret);
@@ -131,7 +128,7 @@ namespace FileTransfer
         }
 
         /// <summary>Unbinds and disconnects.</summary>
-        public void km()
+        public void Disconnect()
         {
             lock (SyncRoot)
             {
@@ -151,7 +148,7 @@ namespace FileTransfer
         }
 
         /// <summary>Sends a message to the recipients; returns its id.</summary>
-        public string km(string message)
+        public string SendMessage(string message)
         {
             if (recipients.GetCount() == 0)
             {
@@ -195,7 +192,7 @@ namespace FileTransfer
         }
 
         /// <summary>Sends data to the first recipient with data_sm; returns the message id.</summary>
-        public string kE(byte[] data)
+        public string SendDataMessage(byte[] data)
         {
             if (recipients.GetCount() == 0)
             {
@@ -213,7 +210,7 @@ namespace FileTransfer
         }
 
         /// <summary>Asks the state of a message; the answer comes as a message status.</summary>
-        public void kg(string id)
+        public void QueryMessage(string id)
         {
             ByteBuffer2 body = new ByteBuffer2();
             CString(body, id);
@@ -232,7 +229,7 @@ namespace FileTransfer
         }
 
         /// <summary>Cancels a message sent to the first recipient.</summary>
-        public void kx(string id)
+        public void CancelMessage(string id)
         {
             ByteBuffer2 body = new ByteBuffer2();
             CString(body, ServiceType());
@@ -245,7 +242,7 @@ namespace FileTransfer
         }
 
         /// <summary>Replaces the text of a message not yet delivered.</summary>
-        public void oo(string id, string message)
+        public void ReplaceMessage(string id, string message)
         {
             ByteBuffer2 body = new ByteBuffer2();
             CString(body, id);
@@ -264,10 +261,10 @@ namespace FileTransfer
         }
 
         /// <summary>Checks that the link is alive.</summary>
-        public void kN() { Request(EnquireLink, IEngineAccess.EmptyBytes); }
+        public void CheckLink() { Request(EnquireLink, IEngineAccess.EmptyBytes); }
 
         /// <summary>Sends any command; returns the body of its response.</summary>
-        public byte[] L(int commandId, byte[] payload) { return Request((uint)commandId, Converter2.CopyOrEmpty(payload)); }
+        public byte[] SendCommand(int commandId, byte[] payload) { return Request((uint)commandId, Converter2.CopyOrEmpty(payload)); }
 
         #endregion
 

@@ -64,21 +64,21 @@ namespace nsoftware.BribeNex
 			{
 				syncobj = new object();
 				bribenex = new FileTransfer.SmppEngine(this,syncobj);
-				bribenex.Qr("");
-				bribenex.Qv(1);
-				bribenex.QA("");
-				bribenex.kJ(0);
-				bribenex.QF("");
-				bribenex.Qz("");
-				bribenex.QP(0);
+				bribenex.SetExpiration("");
+				bribenex.SetPriority(1);
+				bribenex.SetPassword("");
+				bribenex.SetProtocol(0);
+				bribenex.SetScheduled("");
+				bribenex.SetSender("");
+				bribenex.SetServiceType(0);
 				// 2775 matches the DefaultValue of SMPPPort, and the 60 passed to F below matches
 				// the Timeout default. Keep each attribute and its initializer in step.
-				bribenex.QJ(2775);
-				bribenex.QY("");
-				bribenex.QE(0);
-				bribenex.Qs("");
-				bribenex.F(60);
-				bribenex.Qk("");
+				bribenex.SetPort(2775);
+				bribenex.SetServer("");
+				bribenex.SetVersion(0);
+				bribenex.SetSystemType("");
+				bribenex.SetAttempts(60);
+				bribenex.SetUserId("");
 			}
 			catch (FileTransfer.ProtocolException)
 			{
@@ -615,7 +615,7 @@ namespace nsoftware.BribeNex
 				// This getter wraps engine errors in BribeNexException, while every other member
 				// uses BribeNexSmppException. Callers that catch only the SMPP type will miss
 				// these.
-				try { return new SMPPRecipientList(bribenex.Qs(),false); }
+				try { return new SMPPRecipientList(bribenex.GetRecipients(),false); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexException(e); }
 			}
 		}
@@ -630,7 +630,7 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.ox(); }
+				try { return bribenex.IsConnected(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -646,7 +646,7 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.Qo(); }
+				try { return bribenex.IsNotWaiting(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -661,12 +661,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.F(); }
+				try { return bribenex.GetRemoteHost(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.I(value); }
+				try { bribenex.SetRemoteHost(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -679,12 +679,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.Qg(); }
+				try { return bribenex.GetExpiration(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.Qr(value); }
+				try { bribenex.SetExpiration(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -700,7 +700,7 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.QF(); }
+				try { return bribenex.GetMessageId(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -716,12 +716,12 @@ namespace nsoftware.BribeNex
 			{
 				// The raw engine integer is cast straight to the enum, so a value outside the
 				// defined members passes through unchecked.
-				try { return (SmppMessagePriorities)bribenex.Qr(); }
+				try { return (SmppMessagePriorities)bribenex.GetPriority(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.Qv((int)value); }
+				try { bribenex.SetPriority((int)value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -735,12 +735,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.QQ(); }
+				try { return bribenex.GetPassword(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.QA(value); }
+				try { bribenex.SetPassword(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -753,12 +753,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return (SmppProtocols)bribenex.kA(); }
+				try { return (SmppProtocols)bribenex.GetProtocol(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.kJ((int)value); }
+				try { bribenex.SetProtocol((int)value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -772,12 +772,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.Qx(); }
+				try { return bribenex.GetScheduled(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.QF(value); }
+				try { bribenex.SetScheduled(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -790,12 +790,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.QH(); }
+				try { return bribenex.GetSender(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.Qz(value); }
+				try { bribenex.SetSender(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -809,12 +809,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return (SmppServiceTypes)bribenex.Qv(); }
+				try { return (SmppServiceTypes)bribenex.GetServiceType(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.QP((int)value); }
+				try { bribenex.SetServiceType((int)value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -828,12 +828,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.QA(); }
+				try { return bribenex.GetPort(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.QJ(value); }
+				try { bribenex.SetPort(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -846,12 +846,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.Qk(); }
+				try { return bribenex.GetServer(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.QY(value); }
+				try { bribenex.SetServer(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -865,12 +865,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return (SmppSMPPVersions)bribenex.Qm(); }
+				try { return (SmppSMPPVersions)bribenex.GetVersion(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.QE((int)value); }
+				try { bribenex.SetVersion((int)value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -883,12 +883,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.QP(); }
+				try { return bribenex.GetSystemType(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.Qs(value); }
+				try { bribenex.SetSystemType(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -909,7 +909,7 @@ namespace nsoftware.BribeNex
 			}
 			set
 			{
-				try { bribenex.F(value); }
+				try { bribenex.SetAttempts(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -923,12 +923,12 @@ namespace nsoftware.BribeNex
 		{
 			get
 			{
-				try { return bribenex.Qw(); }
+				try { return bribenex.GetUserId(); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 			set
 			{
-				try { bribenex.Qk(value); }
+				try { bribenex.SetUserId(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 			}
 		}
@@ -944,7 +944,7 @@ namespace nsoftware.BribeNex
 				validated = true;
 			}
 
-			try { bribenex.C(recipientType, recipientAddress); }
+			try { bribenex.AddRecipient(recipientType, recipientAddress); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -956,7 +956,7 @@ namespace nsoftware.BribeNex
 				validated = true;
 			}
 
-			try { bribenex.kx(messageId); }
+			try { bribenex.CancelMessage(messageId); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -968,7 +968,7 @@ namespace nsoftware.BribeNex
 				validated = true;
 			}
 
-			try { bribenex.kN(); }
+			try { bribenex.CheckLink(); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -980,7 +980,7 @@ namespace nsoftware.BribeNex
 				validated = true;
 			}
 
-			try { bribenex.kg(messageId); }
+			try { bribenex.QueryMessage(messageId); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -1009,7 +1009,7 @@ namespace nsoftware.BribeNex
 				validated = true;
 			}
 
-			try { bribenex.b(userId, password); }
+			try { bribenex.Connect(userId, password); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -1021,7 +1021,7 @@ namespace nsoftware.BribeNex
 				validated = true;
 			}
 
-			try { bribenex.km(); }
+			try { bribenex.Disconnect(); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -1059,7 +1059,7 @@ namespace nsoftware.BribeNex
 				validated = true;
 			}
 
-			try { bribenex.oo(messageId, newMessage); }
+			try { bribenex.ReplaceMessage(messageId, newMessage); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -1073,7 +1073,7 @@ namespace nsoftware.BribeNex
 
 			// The engine's reply bytes are returned as is. Failures come back as
 			// BribeNexSmppException.
-			try { return bribenex.L(commandId, payload); }
+			try { return bribenex.SendCommand(commandId, payload); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -1085,7 +1085,7 @@ namespace nsoftware.BribeNex
 				validated = true;
 			}
 
-			try { return bribenex.kE(data); }
+			try { return bribenex.SendDataMessage(data); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
@@ -1100,7 +1100,7 @@ namespace nsoftware.BribeNex
 			// The engine overload that takes a string sends the message, while the overload
 			// without arguments is what Disconnect calls. Check the argument list when changing
 			// either method.
-			try { return bribenex.km(message); }
+			try { return bribenex.SendMessage(message); }
 			catch(FileTransfer.ProtocolException e) { throw new BribeNexSmppException(e); }
 		}
 
