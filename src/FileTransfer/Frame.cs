@@ -393,18 +393,18 @@ namespace FileTransfer {
 		// Writes the number right-aligned with '0' padding to the given width.
 		private void WritePaddedNumber(int value, int width) {
 			TextBuilder d = new TextBuilder();
-			d.T(value);
+			d.AppendNumber(value);
 			// A negative difference means the number is wider than the field.
-			int num = width - d.x();
+			int num = width - d.GetLength();
 			if (num > 0) {
-				d.g();
-				d.w(num, '0');
-				d.T(value);
+				d.Clear();
+				d.AppendRepeated(num, '0');
+				d.AppendNumber(value);
 			} else if (num < 0) {
 				// Here the excess characters are removed, so the value is cut to the field width.
-				d.s(-num);
+				d.RemoveStart(-num);
 			}
-			byte[] padded = d.T();
+			byte[] padded = d.GetBytes();
 			this.WriteRange(padded, 0, padded.Length);
 		}
 

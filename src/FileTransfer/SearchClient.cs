@@ -629,15 +629,15 @@ namespace FileTransfer
 			TlvBuilder list = new TlvBuilder();
 			// The id written here is the same number the pending marker was created with in
 			// SendOperation. NotifyDataIn matches replies against that number.
-			message.P(this.sequence++);
+			message.AppendInteger(this.sequence++);
 			switch (operation)
 			{
 			case 1:
-				body.P(this.protocolVersion);
-				body.v(Converter2.EncodeDefault(this.query));
+				body.AppendInteger(this.protocolVersion);
+				body.AppendOctetString(Converter2.EncodeDefault(this.query));
 				if (this.IsTracking() == 0)
 				{
-					body.A(Converter2.EncodeDefault(this.language), 128);
+					body.AppendWithTag(Converter2.EncodeDefault(this.language), 128);
 				}
 				else
 				{
@@ -655,30 +655,30 @@ namespace FileTransfer
 						mechanism = StringTable.StringLookup.KX0HrYNeb(325122);
 						break;
 					}
-					credentials.v(Converter2.EncodeDefault(mechanism));
+					credentials.AppendOctetString(Converter2.EncodeDefault(mechanism));
 					if (this.authToken != null)
 					{
-						credentials.v(this.authToken);
+						credentials.AppendOctetString(this.authToken);
 					}
-					body.w(credentials.oQ(), 163);
+					body.AppendConstructed(credentials.GetEncoding(), 163);
 				}
-				body.F(96);
+				body.WrapWithTag(96);
 				break;
 			case 2:
-				body.C(66);
+				body.MakeEmpty(66);
 				break;
 			case 3:
 			{
-				body.v(Converter2.EncodeDefault(this.query));
-				body.I(this.searchType);
-				body.I(this.pageSize);
-				body.P(this.minScore);
-				body.P(this.maxScore);
+				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendEnumerated(this.searchType);
+				body.AppendEnumerated(this.pageSize);
+				body.AppendInteger(this.minScore);
+				body.AppendInteger(this.maxScore);
 				// The flag written is the inverse of filterEnabled, so the default (true) sends
 				// false.
-				body.s(!this.filterEnabled);
+				body.AppendBoolean(!this.filterEnabled);
 				ExpressionParser parser = new ExpressionParser(Converter2.EncodeDefault(this.filter), 0);
-				body.b(parser.GetParsed());
+				body.AppendElement(parser.GetParsed());
 				// On a follow-up page request the attribute names saved from the first page are
 				// reused. This matters because results have been replaced by entry data by then.
 				// The names are only saved when paging is active (pageRequestSize > 0).
@@ -686,14 +686,14 @@ namespace FileTransfer
 				{
 					for (int index = 0; index < this.requestedAttributes.GetCount(); index++)
 					{
-						list.v(Converter2.EncodeDefault((string)this.requestedAttributes.ReadAt(index)));
+						list.AppendOctetString(Converter2.EncodeDefault((string)this.requestedAttributes.ReadAt(index)));
 					}
 				}
 				else
 				{
 					for (int index = 0; index < this.GetResultCount(); index++)
 					{
-						list.v(Converter2.EncodeDefault(this.GetResult(index).GetName()));
+						list.AppendOctetString(Converter2.EncodeDefault(this.GetResult(index).GetName()));
 					}
 					if (this.pageRequestSize > 0)
 					{
@@ -704,64 +704,64 @@ namespace FileTransfer
 						}
 					}
 				}
-				list.oo();
-				body.b(list);
-				body.F(99);
+				list.WrapAsSequence();
+				body.AppendElement(list);
+				body.WrapWithTag(99);
 				break;
 			}
 			case 4:
-				body.v(Converter2.EncodeDefault(this.query));
-				body.b(this.BuildAttributeList(true));
-				body.F(102);
+				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendElement(this.BuildAttributeList(true));
+				body.WrapWithTag(102);
 				break;
 			case 5:
-				body.v(Converter2.EncodeDefault(this.query));
-				body.v(Converter2.EncodeDefault(this.newName));
-				body.s(this.includeAll);
+				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendOctetString(Converter2.EncodeDefault(this.newName));
+				body.AppendBoolean(this.includeAll);
 				if (this.newParent.Length != 0)
 				{
-					body.A(Converter2.EncodeDefault(this.newParent), 128);
+					body.AppendWithTag(Converter2.EncodeDefault(this.newParent), 128);
 				}
-				body.F(108);
+				body.WrapWithTag(108);
 				break;
 			case 6:
-				body.v(Converter2.EncodeDefault(this.query));
-				body.b(this.BuildAttributeList(false));
-				body.F(104);
+				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendElement(this.BuildAttributeList(false));
+				body.WrapWithTag(104);
 				break;
 			case 7:
-				body.A(Converter2.EncodeDefault(this.query), 74);
+				body.AppendWithTag(Converter2.EncodeDefault(this.query), 74);
 				break;
 			case 8:
 				// Uses the first result as the name and value pair. With no results, GetResult(0)
 				// throws error 202 from CheckIndex.
-				list.v(Converter2.EncodeDefault(this.GetResult(0).GetName()));
-				list.v(this.GetResult(0).GetData());
-				list.oo();
-				body.v(Converter2.EncodeDefault(this.query));
-				body.b(list);
-				body.F(110);
+				list.AppendOctetString(Converter2.EncodeDefault(this.GetResult(0).GetName()));
+				list.AppendOctetString(this.GetResult(0).GetData());
+				list.WrapAsSequence();
+				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendElement(list);
+				body.WrapWithTag(110);
 				break;
 			case 9:
-				body.Q(this.targetMessageId, 80);
+				body.AppendIntegerWithTag(this.targetMessageId, 80);
 				break;
 			// Unlike the other cases, the body tag is written before the name and value are added.
 			case 10:
-				body.F(119);
-				body.v(this.uploadName);
-				body.v(this.uploadData);
+				body.WrapWithTag(119);
+				body.AppendOctetString(this.uploadName);
+				body.AppendOctetString(this.uploadData);
 				break;
 			}
-			message.b(body);
+			message.AppendElement(body);
 			TlvBuilder controls = null;
 			// The paging and sort controls apply only to searches (operation 3). They are added
 			// only when at least one of them has content. User request controls, when present, are
 			// added to every operation.
-			if (operation == 3 && (this.pagingControl.g() != 0 || this.sortControl.g() != 0))
+			if (operation == 3 && (this.pagingControl.GetTag() != 0 || this.sortControl.GetTag() != 0))
 			{
 				controls = new TlvBuilder();
-				controls.b(this.pagingControl);
-				controls.b(this.sortControl);
+				controls.AppendElement(this.pagingControl);
+				controls.AppendElement(this.sortControl);
 			}
 			if (this.requestControlNames.GetCount() > 0)
 			{
@@ -772,25 +772,25 @@ namespace FileTransfer
 				for (int index = 0; index < this.requestControlNames.GetCount(); index++)
 				{
 					TlvBuilder control = new TlvBuilder();
-					control.v((byte[])this.requestControlNames.GetAt(index));
-					control.s(false);
+					control.AppendOctetString((byte[])this.requestControlNames.GetAt(index));
+					control.AppendBoolean(false);
 					byte[] value = (byte[])this.requestControlValues.GetAt(index);
 					// A control whose value is empty is sent with only its name and criticality.
 					if (value.Length > 0)
 					{
-						control.v(value);
+						control.AppendOctetString(value);
 					}
-					control.oo();
-					controls.b(control);
+					control.WrapAsSequence();
+					controls.AppendElement(control);
 				}
 			}
 			if (controls != null)
 			{
-				controls.F(160);
-				message.b(controls);
+				controls.WrapWithTag(160);
+				message.AppendElement(controls);
 			}
-			message.oo();
-			this.WriteEscaped(message.oQ());
+			message.WrapAsSequence();
+			this.WriteEscaped(message.GetEncoding());
 			// Start (2) never waits for a reply. Other operations with a marker block until
 			// NotifyDataIn sets IsReady. If the connection drops while waiting, error 336 is
 			// thrown.
@@ -835,27 +835,27 @@ namespace FileTransfer
 				{
 					if (values != null)
 					{
-						values.ow();
-						attribute.b(values);
-						attribute.oo();
+						values.WrapAsSet();
+						attribute.AppendElement(values);
+						attribute.WrapAsSequence();
 						if (operationCode != -1)
 						{
 							modification = new TlvBuilder();
-							modification.Q(operationCode, 10);
-							modification.b(attribute);
-							modification.oo();
-							attributes.b(modification);
+							modification.AppendIntegerWithTag(operationCode, 10);
+							modification.AppendElement(attribute);
+							modification.WrapAsSequence();
+							attributes.AppendElement(modification);
 						}
 						else
 						{
-							attributes.b(attribute);
+							attributes.AppendElement(attribute);
 						}
 					}
 					attribute = new TlvBuilder();
 					values = new TlvBuilder();
 					if (index < this.GetResultCount())
 					{
-						attribute.v(Converter2.EncodeDefault(this.GetResult(index).GetName()));
+						attribute.AppendOctetString(Converter2.EncodeDefault(this.GetResult(index).GetName()));
 						// When includeOperation is true, each result's version is sent as the
 						// operation code and the attribute is wrapped with it. Otherwise the
 						// attribute is written bare.
@@ -878,11 +878,11 @@ namespace FileTransfer
 					}
 					if (!skip)
 					{
-						values.v(data);
+						values.AppendOctetString(data);
 					}
 				}
 			}
-			attributes.oo();
+			attributes.WrapAsSequence();
 			return attributes;
 		}
 
@@ -949,7 +949,7 @@ namespace FileTransfer
 				TlvBuilder item;
 				try
 				{
-					item = entry.T(index);
+					item = entry.GetChild(index);
 				}
 				catch (ProtocolException ex)
 				{
@@ -959,11 +959,11 @@ namespace FileTransfer
 					}
 					throw;
 				}
-				TlvBuilder valueList = item.T(1);
+				TlvBuilder valueList = item.GetChild(1);
 				byte[] firstValue = IEngineAccess.EmptyBytes;
 				try
 				{
-					firstValue = valueList.x(0);
+					firstValue = valueList.GetChildBytes(0);
 				}
 				catch (ProtocolException)
 				{
@@ -982,7 +982,7 @@ namespace FileTransfer
 				}
 				if (!limitReached)
 				{
-					this.results.Add(new Envelope(Converter2.DecodeDefault(item.x(0)), firstValue, 0));
+					this.results.Add(new Envelope(Converter2.DecodeDefault(item.GetChildBytes(0)), firstValue, 0));
 				}
 				int position = 1;
 				for (;;)
@@ -999,11 +999,11 @@ namespace FileTransfer
 						}
 						if (!limitReached)
 						{
-							this.results.Add(new Envelope(IEngineAccess.Empty, valueList.x(position++), 0));
+							this.results.Add(new Envelope(IEngineAccess.Empty, valueList.GetChildBytes(position++), 0));
 						}
 						else
 						{
-							valueList.x(position++);
+							valueList.GetChildBytes(position++);
 						}
 					}
 					catch (ProtocolException ex)
@@ -1307,20 +1307,20 @@ namespace FileTransfer
 					attribute = Converter2.SubstringRange(attribute, 0, separator);
 				}
 				TlvBuilder key = new TlvBuilder();
-				key.v(Codec.EncodeToBytes(attribute));
+				key.AppendOctetString(Codec.EncodeToBytes(attribute));
 				if (orderingRule != null)
 				{
-					key.A(Codec.EncodeToBytes(orderingRule), 128);
+					key.AppendWithTag(Codec.EncodeToBytes(orderingRule), 128);
 				}
-				key.o(reverse, 129);
-				key.oo();
-				keys.b(key);
+				key.AppendBooleanWithTag(reverse, 129);
+				key.WrapAsSequence();
+				keys.AppendElement(key);
 			}
-			keys.oo();
-			this.sortControl.v(sortControlOid);
-			this.sortControl.s(false);
-			this.sortControl.v(keys.oQ());
-			this.sortControl.oo();
+			keys.WrapAsSequence();
+			this.sortControl.AppendOctetString(sortControlOid);
+			this.sortControl.AppendBoolean(false);
+			this.sortControl.AppendOctetString(keys.GetEncoding());
+			this.sortControl.WrapAsSequence();
 		}
 
 		/// <summary>
@@ -1337,13 +1337,13 @@ namespace FileTransfer
 				return;
 			}
 			TlvBuilder value = new TlvBuilder();
-			value.P(this.pageRequestSize);
-			value.v(this.pageCookie);
-			value.oo();
-			this.pagingControl.v(pagingControlOid);
-			this.pagingControl.s(false);
-			this.pagingControl.v(value.oQ());
-			this.pagingControl.oo();
+			value.AppendInteger(this.pageRequestSize);
+			value.AppendOctetString(this.pageCookie);
+			value.WrapAsSequence();
+			this.pagingControl.AppendOctetString(pagingControlOid);
+			this.pagingControl.AppendBoolean(false);
+			this.pagingControl.AppendOctetString(value.GetEncoding());
+			this.pagingControl.WrapAsSequence();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1496,27 +1496,27 @@ namespace FileTransfer
 				byte[] data;
 				try
 				{
-					control = controls.T(index);
-					oid = control.x(0);
+					control = controls.GetChild(index);
+					oid = control.GetChildBytes(0);
 					int position = 1;
 					try
 					{
-						value = control.T(position);
+						value = control.GetChild(position);
 					}
 					catch (ProtocolException)
 					{
 					}
-					if (value != null && value.x() == 1)
+					if (value != null && value.GetTag() == 1)
 					{
 						try
 						{
-							value = control.T(++position);
+							value = control.GetChild(++position);
 						}
 						catch (ProtocolException)
 						{
 						}
 					}
-					data = (value == null) ? IEngineAccess.EmptyBytes : control.x(position);
+					data = (value == null) ? IEngineAccess.EmptyBytes : control.GetChildBytes(position);
 				}
 				catch (ProtocolException)
 				{
@@ -1526,9 +1526,9 @@ namespace FileTransfer
 				{
 					if (ByteBuffer2.SequenceEquals(oid, pagingControlOid))
 					{
-						value.P();
-						this.pageCookie = value.x(1);
-						if (this.pagingControl.g() != 0)
+						value.ReadContentAsElement();
+						this.pageCookie = value.GetChildBytes(1);
+						if (this.pagingControl.GetTag() != 0)
 						{
 							continue;
 						}
@@ -1555,7 +1555,7 @@ namespace FileTransfer
 				this.pendingResults.Clear();
 				for (int index = 0; ; index++)
 				{
-					string reference = Converter2.DecodeDefault(references.x(index));
+					string reference = Converter2.DecodeDefault(references.GetChildBytes(index));
 					this.pendingResults.Add(new TextNode(reference));
 					if (kind == 115)
 					{
@@ -1596,17 +1596,17 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void NotifyDataIn(byte[] data, bool final)
 		{
-			this.receiveBuffer.E(data);
+			this.receiveBuffer.AddReceived(data);
 			try
 			{
-				while (this.receiveBuffer.F())
+				while (this.receiveBuffer.HasElement())
 				{
 					if (!this.CaptureStartTicks())
 					{
 						return;
 					}
-					TlvBuilder message = this.receiveBuffer.s();
-					int messageId = message.g(0);
+					TlvBuilder message = this.receiveBuffer.TakeElement();
+					int messageId = message.GetChildInteger(0);
 					bool accept;
 					// With filterBySequence set, only the reply to the current pending request is
 					// accepted. The first other message stops processing for this call.
@@ -1622,8 +1622,8 @@ namespace FileTransfer
 					{
 						return;
 					}
-					TlvBuilder response = message.T(1);
-					int tag = response.g();
+					TlvBuilder response = message.GetChild(1);
+					int tag = response.GetTag();
 					switch (tag)
 					{
 					case 97:
@@ -1633,9 +1633,9 @@ namespace FileTransfer
 					case 107:
 					case 109:
 					case 111:
-						this.resultCode = response.g(0);
-						this.serverMessage = this.DecodeResponseText(response.x(1));
-						this.errorMessage = this.DecodeResponseText(response.x(2));
+						this.resultCode = response.GetChildInteger(0);
+						this.serverMessage = this.DecodeResponseText(response.GetChildBytes(1));
+						this.errorMessage = this.DecodeResponseText(response.GetChildBytes(2));
 						if (this.errorMessage.Length == 0)
 						{
 							this.errorMessage = SearchClient.DescribeStatusCode(this.resultCode);
@@ -1644,7 +1644,7 @@ namespace FileTransfer
 						// round, and the waiting request is released without a result event.
 						if (this.resultCode == 14)
 						{
-							this.authToken = response.x(3);
+							this.authToken = response.GetChildBytes(3);
 							if (this.Link != null)
 							{
 								this.Link.IsReady = true;
@@ -1654,7 +1654,7 @@ namespace FileTransfer
 						{
 							try
 							{
-								this.ProcessReferrals(101, response.T(3), messageId);
+								this.ProcessReferrals(101, response.GetChild(3), messageId);
 							}
 							catch (Exception)
 							{
@@ -1673,24 +1673,24 @@ namespace FileTransfer
 						}
 						break;
 					case 100:
-						this.serverMessage = this.DecodeResponseText(response.x(0));
-						this.ParseSearchEntry(response.T(1));
+						this.serverMessage = this.DecodeResponseText(response.GetChildBytes(0));
+						this.ParseSearchEntry(response.GetChild(1));
 						this.OnSearchResult(messageId, this.serverMessage);
 						break;
 					case 115:
 						this.ProcessReferrals(115, response, messageId);
 						break;
 					case 120:
-						this.resultCode = response.g(0);
-						this.serverMessage = this.DecodeResponseText(response.x(1));
-						this.errorMessage = this.DecodeResponseText(response.x(2));
+						this.resultCode = response.GetChildInteger(0);
+						this.serverMessage = this.DecodeResponseText(response.GetChildBytes(1));
+						this.errorMessage = this.DecodeResponseText(response.GetChildBytes(2));
 						if (this.errorMessage.Length == 0)
 						{
 							this.errorMessage = SearchClient.DescribeStatusCode(this.resultCode);
 						}
 						try
 						{
-							this.uploadName = response.x(3);
+							this.uploadName = response.GetChildBytes(3);
 						}
 						catch (ProtocolException)
 						{
@@ -1698,7 +1698,7 @@ namespace FileTransfer
 						}
 						try
 						{
-							this.uploadData = response.x(4);
+							this.uploadData = response.GetChildBytes(4);
 						}
 						catch (ProtocolException)
 						{
@@ -1714,7 +1714,7 @@ namespace FileTransfer
 						// An unknown response tag is reported as error 336, using the numeric tag
 						// in the message.
 						this.resultCode = 336;
-						this.errorMessage = StringTable.StringLookup.KX0HrYNeb(326672) + response.g() + StringTable.StringLookup.KX0HrYNeb(2440);
+						this.errorMessage = StringTable.StringLookup.KX0HrYNeb(326672) + response.GetTag() + StringTable.StringLookup.KX0HrYNeb(2440);
 						this.x(new ProtocolException(336, StringTable.StringLookup.KX0HrYNeb(326722) + this.errorMessage));
 						this.oJ(Pending);
 						break;
@@ -1729,7 +1729,7 @@ namespace FileTransfer
 					case 111:
 						try
 						{
-							this.ParseSessionResponse(message.T(2));
+							this.ParseSessionResponse(message.GetChild(2));
 						}
 						catch (ProtocolException)
 						{
@@ -1739,7 +1739,7 @@ namespace FileTransfer
 						this.pageCookie = IEngineAccess.EmptyBytes;
 						try
 						{
-							this.ParseSessionResponse(message.T(2));
+							this.ParseSessionResponse(message.GetChild(2));
 						}
 						catch (ProtocolException)
 						{
@@ -1753,7 +1753,7 @@ namespace FileTransfer
 							bool[] stop = new bool[1];
 							this.OnSearchPage(messageId, this.serverMessage, this.resultCode, this.errorMessage, stop);
 							bool finished;
-							if (this.pagingControl.g() != 0)
+							if (this.pagingControl.GetTag() != 0)
 							{
 								finished = stop[0];
 							}
@@ -1796,7 +1796,7 @@ namespace FileTransfer
 			{
 				this.oJ(ex);
 			}
-			this.receiveBuffer.v();
+			this.receiveBuffer.DropTaken();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

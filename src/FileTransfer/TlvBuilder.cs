@@ -79,50 +79,50 @@ namespace FileTransfer
         }
 
         /// <summary>Appends an INTEGER.</summary>
-        public void P(int value) { this.Append(2, IntegerBytes(value)); }
+        public void AppendInteger(int value) { this.Append(2, IntegerBytes(value)); }
 
         /// <summary>Appends an ENUMERATED value.</summary>
-        public void I(int value) { this.Append(10, IntegerBytes(value)); }
+        public void AppendEnumerated(int value) { this.Append(10, IntegerBytes(value)); }
 
         /// <summary>Appends an integer under the given tag.</summary>
-        public void Q(int value, int elementTag) { this.Append(elementTag, IntegerBytes(value)); }
+        public void AppendIntegerWithTag(int value, int elementTag) { this.Append(elementTag, IntegerBytes(value)); }
 
         /// <summary>Appends a BOOLEAN.</summary>
-        public void s(bool value) { this.Append(1, new byte[] { (byte) (value ? 0xff : 0) }); }
+        public void AppendBoolean(bool value) { this.Append(1, new byte[] { (byte) (value ? 0xff : 0) }); }
 
         /// <summary>Appends a boolean under the given tag.</summary>
-        public void o(bool value, int elementTag) { this.Append(elementTag, new byte[] { (byte) (value ? 0xff : 0) }); }
+        public void AppendBooleanWithTag(bool value, int elementTag) { this.Append(elementTag, new byte[] { (byte) (value ? 0xff : 0) }); }
 
         /// <summary>Appends an OCTET STRING.</summary>
-        public void v(byte[] value) { this.Append(4, value); }
+        public void AppendOctetString(byte[] value) { this.Append(4, value); }
 
         /// <summary>Appends bytes under the given tag.</summary>
-        public void A(byte[] value, int elementTag) { this.Append(elementTag, value); }
+        public void AppendWithTag(byte[] value, int elementTag) { this.Append(elementTag, value); }
 
         /// <summary>Appends encoded content wrapped with the given (constructed) tag.</summary>
-        public void w(byte[] value, int elementTag) { this.Append(elementTag, value); }
+        public void AppendConstructed(byte[] value, int elementTag) { this.Append(elementTag, value); }
 
         /// <summary>Appends another element.</summary>
-        public void b(TlvBuilder child) { this.content.AddRange(child.oQ()); }
+        public void AppendElement(TlvBuilder child) { this.content.AddRange(child.GetEncoding()); }
 
         /// <summary>Makes this an empty element with the given tag.</summary>
-        public void C(int elementTag)
+        public void MakeEmpty(int elementTag)
         {
             this.content.Clear();
             this.tag = elementTag;
         }
 
         /// <summary>Wraps what was appended with the given tag.</summary>
-        public void F(int elementTag) { this.tag = elementTag; }
+        public void WrapWithTag(int elementTag) { this.tag = elementTag; }
 
         /// <summary>Wraps what was appended as a SEQUENCE.</summary>
-        public void oo() { this.tag = 0x30; }
+        public void WrapAsSequence() { this.tag = 0x30; }
 
         /// <summary>Wraps what was appended as a SET.</summary>
-        public void ow() { this.tag = 0x31; }
+        public void WrapAsSet() { this.tag = 0x31; }
 
         /// <summary>The encoding: the whole element once wrapped, else the appended content.</summary>
-        public byte[] oQ()
+        public byte[] GetEncoding()
         {
             return (this.tag == 0) ? this.content.ToArray() : Encode(this.tag, this.content.ToArray());
         }
@@ -132,12 +132,10 @@ namespace FileTransfer
         #region Reading
 
         /// <summary>The tag (0 for an unwrapped builder).</summary>
-        public int g() { return this.tag; }
-
-        public int x() { return this.tag; }
+        public int GetTag() { return this.tag; }
 
         /// <summary>Reads the content as one element and takes its place (an OCTET STRING that holds BER).</summary>
-        public void P()
+        public void ReadContentAsElement()
         {
             int position = 0;
             TlvBuilder inner = Read(this.content.ToArray(), ref position);
@@ -152,7 +150,7 @@ namespace FileTransfer
         }
 
         /// <summary>The child at the index.</summary>
-        public TlvBuilder T(int index)
+        public TlvBuilder GetChild(int index)
         {
             if (this.children == null)
             {
@@ -173,12 +171,12 @@ namespace FileTransfer
         }
 
         /// <summary>The value bytes of the child at the index.</summary>
-        public byte[] x(int index) { return this.T(index).content.ToArray(); }
+        public byte[] GetChildBytes(int index) { return this.GetChild(index).content.ToArray(); }
 
         /// <summary>The integer value of the child at the index.</summary>
-        public int g(int index)
+        public int GetChildInteger(int index)
         {
-            byte[] value = this.x(index);
+            byte[] value = this.GetChildBytes(index);
             if (value.Length == 0)
             {
                 return 0;
@@ -225,10 +223,10 @@ namespace FileTransfer
         }
 
         /// <summary>Adds received bytes.</summary>
-        public void E(byte[] data) { this.received.AddRange(data); }
+        public void AddReceived(byte[] data) { this.received.AddRange(data); }
 
         /// <summary>True when a whole element has been received.</summary>
-        public bool F()
+        public bool HasElement()
         {
             byte[] bytes = this.received.GetRange(this.consumed, this.received.Count - this.consumed).ToArray();
             int position = 0;
@@ -236,7 +234,7 @@ namespace FileTransfer
         }
 
         /// <summary>Takes the next whole element received.</summary>
-        public TlvBuilder s()
+        public TlvBuilder TakeElement()
         {
             byte[] bytes = this.received.GetRange(this.consumed, this.received.Count - this.consumed).ToArray();
             int position = 0;
@@ -250,7 +248,7 @@ namespace FileTransfer
         }
 
         /// <summary>Drops the received bytes already taken.</summary>
-        public void v()
+        public void DropTaken()
         {
             this.received.RemoveRange(0, this.consumed);
             this.consumed = 0;
@@ -295,7 +293,7 @@ namespace FileTransfer
         private static TlvBuilder Present(string attribute)
         {
             TlvBuilder item = new TlvBuilder();
-            item.A(Encoding.UTF8.GetBytes(attribute), 0x87);
+            item.AppendWithTag(Encoding.UTF8.GetBytes(attribute), 0x87);
             return item;
         }
 
@@ -319,16 +317,16 @@ namespace FileTransfer
                 result = new TlvBuilder();
                 while (this.position < this.text.Length && this.text[this.position] == '(')
                 {
-                    result.b(this.Filter());
+                    result.AppendElement(this.Filter());
                 }
-                result.F(c == '&' ? 0xa0 : 0xa1);
+                result.WrapWithTag(c == '&' ? 0xa0 : 0xa1);
             }
             else if (c == '!')
             {
                 this.position++;
                 result = new TlvBuilder();
-                result.b(this.Filter());
-                result.F(0xa2);
+                result.AppendElement(this.Filter());
+                result.WrapWithTag(0xa2);
             }
             else
             {
@@ -381,9 +379,9 @@ namespace FileTransfer
             TlvBuilder result = new TlvBuilder();
             if (op == '>' || op == '<' || op == '~')
             {
-                result.v(Encoding.UTF8.GetBytes(attribute));
-                result.v(Value(value));
-                result.F(op == '>' ? 0xa5 : (op == '<' ? 0xa6 : 0xa8));
+                result.AppendOctetString(Encoding.UTF8.GetBytes(attribute));
+                result.AppendOctetString(Value(value));
+                result.WrapWithTag(op == '>' ? 0xa5 : (op == '<' ? 0xa6 : 0xa8));
                 return result;
             }
             if (value == "*")
@@ -392,9 +390,9 @@ namespace FileTransfer
             }
             if (value.IndexOf('*') < 0)
             {
-                result.v(Encoding.UTF8.GetBytes(attribute));
-                result.v(Value(value));
-                result.F(0xa3);
+                result.AppendOctetString(Encoding.UTF8.GetBytes(attribute));
+                result.AppendOctetString(Value(value));
+                result.WrapWithTag(0xa3);
                 return result;
             }
             // A value with stars is a substring match: initial, any and final parts.
@@ -407,12 +405,12 @@ namespace FileTransfer
                     continue;
                 }
                 int tag = (i == 0) ? 0x80 : (i == parts.Length - 1 ? 0x82 : 0x81);
-                substrings.A(Value(parts[i]), tag);
+                substrings.AppendWithTag(Value(parts[i]), tag);
             }
-            substrings.oo();
-            result.v(Encoding.UTF8.GetBytes(attribute));
-            result.b(substrings);
-            result.F(0xa4);
+            substrings.WrapAsSequence();
+            result.AppendOctetString(Encoding.UTF8.GetBytes(attribute));
+            result.AppendElement(substrings);
+            result.WrapWithTag(0xa4);
             return result;
         }
     }
