@@ -1898,7 +1898,7 @@ namespace FileTransfer
             string trailer = StringTable.StringLookup.KX0HrYNeb(329088) + size;
 
             if (crc != null)
-                trailer = trailer + StringTable.StringLookup.KX0HrYNeb(329114) + Converter2.LongToEncodedText(crc.wz(), 4, upperCaseHex);
+                trailer = trailer + StringTable.StringLookup.KX0HrYNeb(329114) + Converter2.LongToEncodedText(crc.GetCrc(), 4, upperCaseHex);
 
             return trailer;
         }
@@ -1910,9 +1910,9 @@ namespace FileTransfer
 
         string BuildYencPartTrailer(long part, long size, ChunkInfo partCrc, ChunkInfo fileCrc)
         {
-            string trailer = StringTable.StringLookup.KX0HrYNeb(329088) + size + StringTable.StringLookup.KX0HrYNeb(329024) + part + StringTable.StringLookup.KX0HrYNeb(329176) + Converter2.LongToEncodedText(partCrc.wz(), 4, upperCaseHex);
+            string trailer = StringTable.StringLookup.KX0HrYNeb(329088) + size + StringTable.StringLookup.KX0HrYNeb(329024) + part + StringTable.StringLookup.KX0HrYNeb(329176) + Converter2.LongToEncodedText(partCrc.GetCrc(), 4, upperCaseHex);
             if (fileCrc != null)
-                trailer = trailer + StringTable.StringLookup.KX0HrYNeb(329114) + Converter2.LongToEncodedText(fileCrc.wz(), 4, upperCaseHex);
+                trailer = trailer + StringTable.StringLookup.KX0HrYNeb(329114) + Converter2.LongToEncodedText(fileCrc.GetCrc(), 4, upperCaseHex);
 
             return trailer;
         }
@@ -1932,10 +1932,10 @@ namespace FileTransfer
                     throw new System.Exception();
 
                 if (partCrc != null)
-                    partCrc.e(value);
+                    partCrc.AddByte(value);
 
                 if (fileCrc != null)
-                    fileCrc.e(value);
+                    fileCrc.AddByte(value);
 
                 encoded = (byte)(value + 42);
 
@@ -2043,7 +2043,7 @@ namespace FileTransfer
 
         void VerifyCrc(string line, string key, ChunkInfo crc)
         {
-            if (ReadHexField(line, key) != (int)crc.wz())
+            if (ReadHexField(line, key) != (int)crc.GetCrc())
                 throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(329480));
         }
 
@@ -2058,9 +2058,9 @@ namespace FileTransfer
                     value -= 42;
 
                     sink.Write(value);
-                    partCrc.e(value);
+                    partCrc.AddByte(value);
                     if (fileCrc != null)
-                        fileCrc.e(value);
+                        fileCrc.AddByte(value);
                 }
                 catch (System.Exception ex)
                 {

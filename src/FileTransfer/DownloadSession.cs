@@ -120,7 +120,7 @@ internal sealed class DownloadSession : TransferBase
 		ExtendedArrayList parts;
 		if ( a == 0 )
 		{
-			this.r();
+			this.ReportFailure();
 		}
 		else
 		{

@@ -103,23 +103,23 @@ namespace FileTransfer
 		}
 
 		/// <summary>The name the content type is found from (the mailers' auto-detection).</summary>
-		public string oH()
+		public string GetTypeSourceName()
 		{
 			return this.Path2();
 		}
 
-		public void ob(string name)
+		public void SetTypeSourceName(string name)
 		{
 			this.ApplyKindName(name);
 		}
 
 		/// <summary>The attachment's content type.</summary>
-		public string os()
+		public string GetContentType()
 		{
 			return this.Scheme2();
 		}
 
-		public void oP(string contentType)
+		public void SetContentType(string contentType)
 		{
 			this.ParseScheme(contentType);
 		}

@@ -252,9 +252,9 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override void g(int mode)
+		public override void OnModeChanged(int mode)
 		{
-			base.g(mode);
+			base.OnModeChanged(mode);
 			if (mode == 0)
 			{
 				Codec.QA(null);
@@ -2231,7 +2231,7 @@ namespace FileTransfer
 		{
 			if (command == 0)
 			{
-				r();
+				ReportFailure();
 				return;
 			}
 			lock (engineLock)
@@ -2661,7 +2661,7 @@ namespace FileTransfer
 					commandPhase = 0;
 					if (Pending != null)
 					{
-						if (Pending.wD() == 201)
+						if (Pending.GetErrorCode() == 201)
 						{
 							try
 							{

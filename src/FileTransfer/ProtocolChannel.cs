@@ -43,7 +43,7 @@ namespace FileTransfer
 		}
 
 		/// <summary>Hook for a change of mode (0 clears it); the mail sessions reset their codec.</summary>
-		public virtual void g(int mode)
+		public virtual void OnModeChanged(int mode)
 		{
 		}
 

@@ -27,11 +27,6 @@ namespace FileTransfer
             return this.code;
         }
 
-        public int wD()
-        {
-            return this.code;
-        }
-
         public string GetMessageText()
         {
             return this.Message;

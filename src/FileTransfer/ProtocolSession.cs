@@ -789,9 +789,9 @@ namespace FileTransfer
         {
             TreeNode2 dm = ( TreeNode2 )this.elementStack.Peek();
             int h;
-            for ( h = 0; h < dm.children.e(); h++ )
+            for ( h = 0; h < dm.children.GetCount(); h++ )
             {
-                Label2 bs = ( Label2 )dm.children.oE( h);
+                Label2 bs = ( Label2 )dm.children.GetAt( h);
                 // The Optional flag marks a declaration as already written. It is set before
                 // writing so each binding is output at most once.
                 if ( !bs.IsOptional())

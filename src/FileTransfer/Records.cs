@@ -111,15 +111,15 @@ namespace FileTransfer
             this.otherHeaders = otherHeaders ?? "";
         }
 
-        public int g() { return this.number; }
-        public string x() { return this.subject; }
-        public string r() { return this.from; }
-        public string F() { return this.date; }
-        public string v() { return this.messageId; }
-        public string P() { return this.references; }
-        public int s() { return this.size; }
-        public int I() { return this.lines; }
-        public string C() { return this.otherHeaders; }
+        public int GetNumber() { return this.number; }
+        public string GetSubject() { return this.subject; }
+        public string GetFrom() { return this.from; }
+        public string GetDate() { return this.date; }
+        public string GetMessageId() { return this.messageId; }
+        public string GetReferences() { return this.references; }
+        public int GetSize() { return this.size; }
+        public int GetLines() { return this.lines; }
+        public string GetOtherHeaders() { return this.otherHeaders; }
     }
 
     /// <summary>A part of a mail message's structure.</summary>

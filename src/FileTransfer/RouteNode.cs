@@ -404,9 +404,9 @@ namespace FileTransfer
         /// <summary>The declaration of the prefix on this element, or null.</summary>
         public Label2 FindChild(string prefix)
         {
-            for (int i = 0; i < this.children.e(); i++)
+            for (int i = 0; i < this.children.GetCount(); i++)
             {
-                Label2 declaration = (Label2) this.children.oE(i);
+                Label2 declaration = (Label2) this.children.GetAt(i);
                 if (declaration.GetPrefix() == prefix)
                 {
                     return declaration;
@@ -417,9 +417,9 @@ namespace FileTransfer
 
         internal sealed class NamespaceList : ArrayList
         {
-            public int e() { return this.Count; }
+            public int GetCount() { return this.Count; }
 
-            public object oE(int index) { return this[index]; }
+            public object GetAt(int index) { return this[index]; }
         }
     }
 }

@@ -31,13 +31,13 @@ namespace FileTransfer
         }
 
         /// <summary>Adds a byte.</summary>
-        public void e(int value)
+        public void AddByte(int value)
         {
             this.crc = UpdateCrc(this.crc, (byte) value);
         }
 
         /// <summary>The CRC-32 of the bytes added so far.</summary>
-        public long wz()
+        public long GetCrc()
         {
             return this.crc ^ 0xffffffff;
         }

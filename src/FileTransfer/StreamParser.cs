@@ -43,7 +43,7 @@ namespace FileTransfer
 			SetValidateStructure(true);
 		}
 		/// <summary>Starts a new response: the scanner and the listing state are cleared.</summary>
-		internal void Qo()
+		internal void BeginResponse()
 		{
 			ResetParser();
 			level = 0;
@@ -52,7 +52,7 @@ namespace FileTransfer
 		}
 
 		/// <summary>Takes the next part of the response text.</summary>
-		internal void kk(string text)
+		internal void FeedResponse(string text)
 		{
 			FeedString(text);
 		}

@@ -254,11 +254,6 @@ namespace FileTransfer
             this.ReportFailure();
         }
 
-        internal void r()
-        {
-            this.ReportFailure();
-        }
-
         internal virtual void ReportFailure()
         {
             object syncRoot = base.SyncRoot;

@@ -360,7 +360,7 @@ namespace FileTransfer
                             flag = Pending != null;
                             if (flag)
                             {
-                                flag = Pending.wD() == 201;
+                                flag = Pending.GetErrorCode() == 201;
                                 if (flag)
                                 {
                                     try

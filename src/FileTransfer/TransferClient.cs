@@ -801,7 +801,7 @@ namespace FileTransfer {
 			captureMode = 1;
 			items.ResizeTo(0);
 			entries.Clear();
-			parser.Qo();
+			parser.BeginResponse();
 			try {
 				wA(2);
 			}
@@ -839,7 +839,7 @@ namespace FileTransfer {
 					if (direction == 1 && captureMode == 1 && !wU(GetStatusLine()).StartsWith(StringTable.StringLookup.KX0HrYNeb(10366))) {
 						try {
 							string text = Converter2.DecodeUtf8Trimmed(data);
-							parser.kk(text);
+							parser.FeedResponse(text);
 						}
 						catch (ProtocolException error) {
 							oJ(error);

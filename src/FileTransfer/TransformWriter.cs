@@ -279,7 +279,7 @@ using System.Runtime.CompilerServices;
 						// own state before it is placed in the message.
 						if (autoResolve)
 						{
-							attachment.ob(attachment.oH());
+							attachment.SetTypeSourceName(attachment.GetTypeSourceName());
 						}
 						items.SetAt(attachment, part);
 						part = part + 1;
@@ -457,9 +457,9 @@ using System.Runtime.CompilerServices;
 				index = option.GetIndex();
 				if (option.IsFlag())
 				{
-					return ((MailRecipient)attachments.ReadAt(index)).os();
+					return ((MailRecipient)attachments.ReadAt(index)).GetContentType();
 				}
-				((MailRecipient)attachments.ReadAt(index)).oP(option.GetValue());
+				((MailRecipient)attachments.ReadAt(index)).SetContentType(option.GetValue());
 			}
 			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(314994)))
 			{

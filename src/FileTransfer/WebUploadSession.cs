@@ -193,7 +193,7 @@ internal sealed class WebUploadSession : TransferBase
 		FileHandle saveToRef = null;
 		if ( a == 0 )
 		{
-			this.r();
+			this.ReportFailure();
 		}
 		else
 		{
@@ -297,7 +297,7 @@ internal sealed class WebUploadSession : TransferBase
 						{
 							// A status of 201 leads to an E(false, false) call whose
 							// ProtocolException is ignored so that cleanup continues.
-							if ( Pending.wD() == 201)
+							if ( Pending.GetErrorCode() == 201)
 							{
 								try
 								{

@@ -56,7 +56,7 @@ namespace nsoftware.BribeNex {
 				// Each getter turns a ProtocolException into BribeNexException, so callers of this
 				// public type see only the library's public exception.
 				try {
-					System.Int32 result = data.I();
+					System.Int32 result = data.GetLines();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
@@ -72,7 +72,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				try {
-					System.Int32 result = data.g();
+					System.Int32 result = data.GetNumber();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
@@ -88,7 +88,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				try {
-					System.Int32 result = data.s();
+					System.Int32 result = data.GetSize();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
@@ -104,7 +104,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				try {
-					System.String result = data.F();
+					System.String result = data.GetDate();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
@@ -120,7 +120,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				try {
-					System.String result = data.r();
+					System.String result = data.GetFrom();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
@@ -136,7 +136,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				try {
-					System.String result = data.v();
+					System.String result = data.GetMessageId();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
@@ -152,7 +152,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				try {
-					System.String result = data.C();
+					System.String result = data.GetOtherHeaders();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
@@ -168,7 +168,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				try {
-					System.String result = data.P();
+					System.String result = data.GetReferences();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
@@ -184,7 +184,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {
 				try {
-					System.String result = data.x();
+					System.String result = data.GetSubject();
 					return result;
 				}
 				catch (ProtocolException e)  { throw new BribeNexException(e); }
