@@ -78,7 +78,7 @@ namespace FileTransfer
         #endregion
 
         /// <summary>An error thrown by an event handler is kept until the caller's next check.</summary>
-        public void FireException(ProtocolException error) { this.x(error); }
+        public void FireException(ProtocolException error) { this.SetLastError(error); }
 
         /// <summary>Runs a command (the Command property).</summary>
         public void Open(string command) { SetTarget(command); }

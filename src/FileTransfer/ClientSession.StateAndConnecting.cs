@@ -173,7 +173,7 @@ namespace FileTransfer
         public void AddRosterEntry(string field, string value) { userInfo[field] = new TextPair(field, value); }
 
         /// <summary>An error thrown by an event handler is kept until the caller's next check.</summary>
-        public void SetError(ProtocolException error) { x(error); }
+        public void SetError(ProtocolException error) { SetLastError(error); }
 
         #endregion
 
@@ -313,7 +313,7 @@ namespace FileTransfer
         /// <summary>Ends the session with an error.</summary>
         private void Terminate(ProtocolException error)
         {
-            x(error);
+            SetLastError(error);
             Terminate();
         }
 
@@ -359,7 +359,7 @@ namespace FileTransfer
                 }
                 catch (ProtocolException error)
                 {
-                    x(error);
+                    SetLastError(error);
                     NetworkHelpers.PulseAll(engineLock);
                 }
             }

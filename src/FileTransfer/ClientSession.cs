@@ -375,7 +375,7 @@ namespace FileTransfer
 				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
 			}
 
-			x(new ProtocolException(code, message));
+			SetLastError(new ProtocolException(code, message));
 			HandleError(Pending);
 
 			if (refresh)

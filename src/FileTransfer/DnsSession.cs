@@ -240,6 +240,6 @@ namespace FileTransfer
         }
 
         /// <summary>An error thrown by an event handler is kept until the caller's next check.</summary>
-        public void ReportError(ProtocolException error) { this.x(error); }
+        public void ReportError(ProtocolException error) { this.SetLastError(error); }
     }
 }

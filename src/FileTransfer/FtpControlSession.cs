@@ -525,7 +525,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 			}
 		} catch (Exception) {
 		} finally {
-			x(null);
+			SetLastError(null);
 			entries.Clear();
 			maxEntries = savedMaxEntries;
 		}
@@ -1294,7 +1294,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 									OnError(2,
 											"Data port not opened for file retrieve");
 								}
-								x(f);
+								SetLastError(f);
 							} finally {
 								SetOnline(false);
 							}
@@ -1488,9 +1488,9 @@ internal sealed class FtpControlSession: ProtocolChannel
 		}
 		// Keeps the first error found; later steps only fill error while it is still null.
 		if (error == null) {
-			error = ((IEngineAccess)this).H();
+			error = ((IEngineAccess)this).TakePendingError();
 		}
-		x(null);
+		SetLastError(null);
 		try {
 			lock (engineLock) {
 				while (dataSession.IsHandshaking()) {
@@ -1540,9 +1540,9 @@ internal sealed class FtpControlSession: ProtocolChannel
 			}
 		}
 		if (error == null) {
-			error = ((IEngineAccess)this).H();
+			error = ((IEngineAccess)this).TakePendingError();
 		}
-		x(null);
+		SetLastError(null);
 		try {
 			// Reads any reply still pending so the next command does not pick up a stale line.
 			// When an error is already recorded, the reply's own failure is not turned into an
@@ -1566,7 +1566,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 		if (error != null && a == 2 && (ResetState())) {
 			SetOnline(false);
 		}
-		x(error);
+		SetLastError(error);
 		((IEngineAccess)this).CheckEvents();
 	}
 

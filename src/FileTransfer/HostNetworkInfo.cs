@@ -477,7 +477,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		// Errors go to x only for requests flagged IsAsync; every error still goes to oJ and the
 		// completion event.
 		if (((error != null) && job.IsAsync)) {
-			x(error);
+			SetLastError(error);
 		}
 		job.IsComplete = true;
 	}

@@ -127,8 +127,6 @@ namespace FileTransfer
         public object getSyncObject() { return this.engineLock; }
         public void setSyncObject(object value) { this.engineLock = value; }
         public void setSyncRoot(object value) { this.engineLock = value; }
-        public object C() { return this.engineLock; }
-        public void ok(object value) { this.engineLock = value; }
 
         /// <summary>The charset of the engine's texts; empty means the system default.</summary>
         public string GetCharset() { return this.Codec.GetCharset(); }
@@ -187,7 +185,6 @@ namespace FileTransfer
             }
         }
 
-        internal void x(Exception error) { this.SetLastError(error); }
         internal void _resulterror(Exception error) { this.SetLastError(error); }
         internal void SetEventException(Exception error) { this.SetLastError(error); }
         // A component's event handler failed: its error becomes the engine's pending one.
@@ -218,7 +215,7 @@ namespace FileTransfer
         internal void ReportWarning(ProtocolException error) { this.HandleError(error); }
 
         /// <summary>Takes the pending error, if any, leaving none.</summary>
-        internal ProtocolException H()
+        internal ProtocolException TakePendingError()
         {
             lock (this.engineLock)
             {
@@ -231,7 +228,7 @@ namespace FileTransfer
         /// <summary>Throws the pending error, if any.</summary>
         internal void CheckEvents()
         {
-            ProtocolException error = this.H();
+            ProtocolException error = this.TakePendingError();
             if (error != null)
             {
                 throw error;

@@ -1884,7 +1884,7 @@ namespace FileTransfer
 			catch (ProtocolException ex)
 			{
 				oJ(ex);
-				x(ex);
+				SetLastError(ex);
 				return;
 			}
 			// No decoding applied, so the raw line is stored as bytes.
@@ -1913,7 +1913,7 @@ namespace FileTransfer
 				}
 				catch (ProtocolException ex2)
 				{
-					x(ex2);
+					SetLastError(ex2);
 					oJ(ex2);
 				}
 			}
@@ -1949,7 +1949,7 @@ namespace FileTransfer
 					}
 					catch (ProtocolException ex)
 					{
-						x(ex);
+						SetLastError(ex);
 						oJ(ex);
 					}
 				}

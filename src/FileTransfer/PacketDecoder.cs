@@ -105,6 +105,6 @@ namespace FileTransfer
         }
 
         /// <summary>An error thrown by an event handler is kept until the caller's next check.</summary>
-        public void FireException(ProtocolException error) { this.x(error); }
+        public void FireException(ProtocolException error) { this.SetLastError(error); }
     }
 }

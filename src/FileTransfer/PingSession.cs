@@ -239,7 +239,7 @@ namespace FileTransfer {
             string errorText;
 
             errorText = DescribeError(errorCode);
-            this.x(new ProtocolException(127, errorText));
+            this.SetLastError(new ProtocolException(127, errorText));
         }
       }
       catch (Exception ex) {

@@ -783,7 +783,7 @@ namespace FileTransfer
 					}
 					else
 					{
-						x(new ProtocolException(202, "Unexpected error: " + err + " was returned by RasEnumEntries"));
+						SetLastError(new ProtocolException(202, "Unexpected error: " + err + " was returned by RasEnumEntries"));
 					}				
 	
 					tRasEntries.ptr = System.IntPtr.Zero;
@@ -958,7 +958,7 @@ namespace FileTransfer
 			{
 				// The exception is recorded instead of thrown. If it happened during a dial, the
 				// partly opened connection is hung up so no handle leaks.
-				x(e);
+				SetLastError(e);
 				if (mode == 1 && dialHandle != System.IntPtr.Zero)
 				{
 					Ras.RasHangUp(dialHandle);
@@ -1128,7 +1128,7 @@ namespace FileTransfer
 						{
 							temp = string.Format(temp, errorCode, statusErr);
 						}
-						x(new ProtocolException(303, temp));
+						SetLastError(new ProtocolException(303, temp));
 						Ras.RasHangUp(dialHandle);
 						dialHandle = System.IntPtr.Zero;
 						dialComplete = true;

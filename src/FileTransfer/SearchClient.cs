@@ -1715,7 +1715,7 @@ namespace FileTransfer
 						// in the message.
 						this.resultCode = 336;
 						this.errorMessage = StringTable.StringLookup.KX0HrYNeb(326672) + response.GetTag() + StringTable.StringLookup.KX0HrYNeb(2440);
-						this.x(new ProtocolException(336, StringTable.StringLookup.KX0HrYNeb(326722) + this.errorMessage));
+						this.SetLastError(new ProtocolException(336, StringTable.StringLookup.KX0HrYNeb(326722) + this.errorMessage));
 						this.oJ(Pending);
 						break;
 					}

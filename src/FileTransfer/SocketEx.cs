@@ -618,7 +618,7 @@ namespace FileTransfer
 		/// <summary>Reports a failure of the accept loop; the data channel hands it to its session.</summary>
 		public virtual void OnError(System.Exception error)
 		{
-			this.x(error);
+			this.SetLastError(error);
 		}
 
 		protected internal virtual void  OpenFile()

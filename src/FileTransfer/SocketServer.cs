@@ -122,7 +122,7 @@ namespace FileTransfer
         }
 
         /// <summary>An error thrown by an event handler is kept until the caller's next check.</summary>
-        public void ReportException(ProtocolException error) { this.x(error); }
+        public void ReportException(ProtocolException error) { this.SetLastError(error); }
 
         public override void HandleStateChange(bool disposing)
         {

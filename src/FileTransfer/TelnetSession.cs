@@ -190,6 +190,6 @@ namespace FileTransfer
         public override void FireError(int errorCode, string description) { if (events != null) { events.FireError(errorCode, description); } }
 
         /// <summary>An error thrown by an event handler is kept until the caller's next check.</summary>
-        public void ReportException(ProtocolException error) { this.x(error); }
+        public void ReportException(ProtocolException error) { this.SetLastError(error); }
     }
 }

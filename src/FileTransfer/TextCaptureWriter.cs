@@ -72,7 +72,7 @@ namespace FileTransfer
                       && Converter2.EqualsIgnoreCase(namespaceUri, streamNamespace)))
                 {
                     string message = StringTable.StringLookup.KX0HrYNeb(372058) + localName + StringTable.StringLookup.KX0HrYNeb(285300);
-                    this.x(new ProtocolException(603, message));
+                    this.SetLastError(new ProtocolException(603, message));
                 }
                 // BeginSession receives everything captured up to and including the opening tag,
                 // and the buffer is then emptied.
@@ -97,7 +97,7 @@ namespace FileTransfer
                       && Converter2.EqualsIgnoreCase(namespaceUri, streamNamespace)))
                 {
                     string message = StringTable.StringLookup.KX0HrYNeb(372180) + localName + StringTable.StringLookup.KX0HrYNeb(285300);
-                    this.x(new ProtocolException(603, message));
+                    this.SetLastError(new ProtocolException(603, message));
                 }
                 session.SendRequest(TakeCapturedText());
             }

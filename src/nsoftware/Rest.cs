@@ -320,8 +320,8 @@ namespace BribeNex
 		public object SyncRoot {
 			// Forwards to the session's own synchronization object, which is separate from
 			// syncLock used when firing events.
-			get { return ((IEngineAccess)session).C(); }
-			set { ((IEngineAccess)session).ok(value); }
+			get { return ((IEngineAccess)session).GetSyncRoot(); }
+			set { ((IEngineAccess)session).SetSyncRoot(value); }
 		}
 
 		#region FireEvent Methods
@@ -366,7 +366,7 @@ namespace BribeNex
 					}
 					// The wrapped error is always passed on to the session, whether or not an
 					// OnError handler exists.
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -397,7 +397,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -429,7 +429,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -462,7 +462,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -494,7 +494,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -528,7 +528,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -559,7 +559,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -590,7 +590,7 @@ namespace BribeNex
 					// This catch does not raise OnError again, so a throwing OnError handler
 					// cannot recurse into itself. The error goes to the session only.
 					ProtocolException yp = new ProtocolException(oee, -1,  ("Error in OnError event handler: " + oee.Message));
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -625,7 +625,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 				// Copied back even when the handler threw, so the caller receives whatever the
 				// handler assigned before failing. If the handler assigned nothing, the caller
@@ -661,7 +661,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -692,7 +692,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -723,7 +723,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -754,7 +754,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -788,7 +788,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 				// Written back after the catch, so a throwing handler's partial choice still takes
 				// effect.
@@ -827,7 +827,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -859,7 +859,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -893,7 +893,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -925,7 +925,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}
@@ -958,7 +958,7 @@ namespace BribeNex
 					if (OnError != null) {
 						FireError(yp.GetErrorCode(), yp.GetMessageText());
 					}
-					session.x(yp);
+					session.SetLastError(yp);
 				}
 			}
 		}

@@ -481,9 +481,9 @@ else
 		public object SyncRoot
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return ((IEngineAccess) m_JsonControl).C(); }
+			get { return ((IEngineAccess) m_JsonControl).GetSyncRoot(); }
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { ((IEngineAccess) m_JsonControl).ok(value); }
+			set { ((IEngineAccess) m_JsonControl).SetSyncRoot(value); }
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -540,7 +540,7 @@ else
 					}
 					// The wrapped failure is then handed to the engine through x, after any Error
 					// handler has seen it.
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -574,7 +574,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -609,7 +609,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -643,7 +643,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -676,7 +676,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -708,7 +708,7 @@ else
 					// In FireError a failing Error handler is not reported to itself again. That
 					// prevents endless re-entry; the failure goes only to the engine.
 					ProtocolException ex = new ProtocolException(ie, -1, "While firing event: " + ie.Message);
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -742,7 +742,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -775,7 +775,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -811,7 +811,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 				// The handler's decision is copied back after the try/catch. A handler that sets
 				// Accept and then throws still has its choice returned to the engine.
@@ -851,7 +851,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -884,7 +884,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}
@@ -919,7 +919,7 @@ else
 					{
 						FireError(ex.GetErrorCode(), ex.GetMessageText());
 					}
-					m_JsonControl.x(ex);
+					m_JsonControl.SetLastError(ex);
 				}
 
 			}

@@ -250,12 +250,12 @@ namespace nsoftware.BribeNex
 			get {
 				// Reads the resolver's synchronisation object; setting it replaces the object the
 				// resolver locks on.
-				object root = ((FileTransfer.IEngineAccess)dnsResolver).C();
+				object root = ((FileTransfer.IEngineAccess)dnsResolver).GetSyncRoot();
 				return root;
 			}
 			 [MethodImpl(MethodImplOptions.NoInlining)]
 			set {
-				dnsResolver.ok(value);
+				dnsResolver.SetSyncRoot(value);
 			}
 		}
 		
@@ -301,7 +301,7 @@ namespace nsoftware.BribeNex
 					// A handler exception is wrapped with code -1 and handed to the resolver,
 					// never rethrown to the code that raised the event.
 					FileTransfer.ProtocolException error = new FileTransfer.ProtocolException(ee, -1, StringTable.StringTable.KX0HrYNeb(411882) + ee.Message);
-					dnsResolver.x(error);
+					dnsResolver.SetLastError(error);
 				}
 			}
 		}
@@ -346,7 +346,7 @@ namespace nsoftware.BribeNex
 					if (OnError != null) {
 						FireError(error.GetErrorCode(), error.GetMessageText());
 					}
-					dnsResolver.x(error);
+					dnsResolver.SetLastError(error);
 				}
 			}
 		}

@@ -221,10 +221,10 @@ namespace nsoftware.BribeNex {
 		public object SyncRoot {
 			// The socket owns the synchronization object; getting and setting both go to it.
 			get {
-				return ((IEngineAccess)socket).C();
+				return ((IEngineAccess)socket).GetSyncRoot();
 			}
 			set {
-				socket.ok(value);
+				socket.SetSyncRoot(value);
 			}
 		}
 
@@ -259,7 +259,7 @@ namespace nsoftware.BribeNex {
 				        if (OnError != null) {
 					FireError(eo.GetErrorCode(), eo.GetMessageText());
 					}
-					socket.x(eo);
+					socket.SetLastError(eo);
 				}
 			}
 		}
@@ -286,7 +286,7 @@ namespace nsoftware.BribeNex {
 					}
 				} catch (System.Exception ex) {
 					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message);
-					socket.x(eo);
+					socket.SetLastError(eo);
 				}
 			}
 		}
@@ -317,7 +317,7 @@ namespace nsoftware.BribeNex {
 				        if (OnError != null) {
 					FireError(eo.GetErrorCode(), eo.GetMessageText());
 					}
-					socket.x(eo);
+					socket.SetLastError(eo);
 				}
 			}
 		}

@@ -151,8 +151,8 @@ using System.Windows.Forms;
         public object SyncRoot {
                 // The sync object is stored by the session rather than by this class. Reading or
                 // writing it requires a live session.
-                get { return ((FileTransfer.IEngineAccess)session).C();  } 
-                set { ((FileTransfer.IEngineAccess)session).ok( value ); }
+                get { return ((FileTransfer.IEngineAccess)session).GetSyncRoot();  } 
+                set { ((FileTransfer.IEngineAccess)session).SetSyncRoot( value ); }
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ using System.Windows.Forms;
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
-                                session.x(error);
+                                session.SetLastError(error);
                         }
                 }
         }
@@ -219,7 +219,7 @@ using System.Windows.Forms;
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
-                                session.x(error);
+                                session.SetLastError(error);
                         }
                 }
         }
@@ -245,7 +245,7 @@ using System.Windows.Forms;
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
-                                session.x(error);
+                                session.SetLastError(error);
                         }
                 }
         }
@@ -269,7 +269,7 @@ using System.Windows.Forms;
                         }
                         catch ( Exception ex ) {
                                 FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
-                                session.x(error);
+                                session.SetLastError(error);
                         }
                 }
         }
@@ -295,7 +295,7 @@ using System.Windows.Forms;
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
-                                session.x(error);
+                                session.SetLastError(error);
                         }
                 }
         }
@@ -320,7 +320,7 @@ using System.Windows.Forms;
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
-                                session.x(error);
+                                session.SetLastError(error);
                         }
                 }
         }

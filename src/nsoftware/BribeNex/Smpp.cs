@@ -268,8 +268,8 @@ namespace nsoftware.BribeNex
 		{
 			// The getter and setter go through different engine members, so reading the value back
 			// is not guaranteed to return the object that was assigned.
-			get { return ((FileTransfer.IEngineAccess)bribenex).C(); }
-			set { bribenex.ok(value); }
+			get { return ((FileTransfer.IEngineAccess)bribenex).GetSyncRoot(); }
+			set { bribenex.SetSyncRoot(value); }
 		}
 		#endregion
 
@@ -312,7 +312,7 @@ namespace nsoftware.BribeNex
 				{
 					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
-				bribenex.x(ix);
+				bribenex.SetLastError(ix);
 			}
 		}
 
@@ -348,7 +348,7 @@ namespace nsoftware.BribeNex
 				{
 					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
-				bribenex.x(ix);
+				bribenex.SetLastError(ix);
 			}
 		}
 
@@ -383,7 +383,7 @@ namespace nsoftware.BribeNex
 				{
 					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
-				bribenex.x(ix);
+				bribenex.SetLastError(ix);
 			}
 		}
 
@@ -414,7 +414,7 @@ namespace nsoftware.BribeNex
 			{
 				FileTransfer.ProtocolException ix = new FileTransfer.ProtocolException(ex, -1, 
 					"Unhandled Exception: " + ex.Message);
-				bribenex.x(ix);
+				bribenex.SetLastError(ix);
 			}
 		}
 
@@ -459,7 +459,7 @@ namespace nsoftware.BribeNex
 				{
 					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
-				bribenex.x(ix);
+				bribenex.SetLastError(ix);
 			}
 			// This copy-back runs even when the handler threw, so whatever value the handler set
 			// before the exception is still returned.
@@ -499,7 +499,7 @@ namespace nsoftware.BribeNex
 				{
 					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
-				bribenex.x(ix);
+				bribenex.SetLastError(ix);
 			}
 		}
 
@@ -539,7 +539,7 @@ namespace nsoftware.BribeNex
 				{
 					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
-				bribenex.x(ix);
+				bribenex.SetLastError(ix);
 			}
 		}
 
@@ -572,7 +572,7 @@ namespace nsoftware.BribeNex
 				{
 					FireError(ix.GetErrorCode(), ix.GetMessageText());
 				}
-				bribenex.x(ix);
+				bribenex.SetLastError(ix);
 			}
 		}
 
