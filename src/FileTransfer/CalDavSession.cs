@@ -528,14 +528,14 @@ namespace FileTransfer
             this.SetOtherHeaders(base.CreateTextBuilder().ToText() + extra);
             if (type != null)
             {
-                this.wr(type);
+                this.SetContentType(type);
             }
             this.SetHttpMethod(method);
             this.SetUrl(resourceUri);
             this.wx(body ?? IEngineAccess.EmptyBytes);
             try
             {
-                this.wA(code);
+                this.SetMethod(code);
             }
             finally
             {

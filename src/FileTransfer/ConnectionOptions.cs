@@ -205,10 +205,6 @@ internal class ConnectionOptions : ConfigBase
     public void SetHost(TResult value) { SetServer(value); }
     public bool AutoDetect() { return GetOptionFlag(); }
     public void SetAutoDetect(bool value) { SetOptionFlag(value); }
-    public void oI(bool value) { SetOptionFlag(value); }
-    public TResult os() { return GetServer(); }
-    public TResult oI() { return GetPassword(); }
-    public void os(TResult value) { SetUser(value); }
 
     private bool locked;
     private TResult authorization;

@@ -134,7 +134,7 @@ internal sealed class DownloadSession : TransferBase
 				{
 					throw new ProtocolException(143, StringTable.StringLookup.KX0HrYNeb(293858));
 				}
-				this.om();
+				this.StartOperationTimer();
 				busyStage = a;
 			}
 			finally
@@ -149,7 +149,7 @@ internal sealed class DownloadSession : TransferBase
 				{
 					items.Clear();
 					encoder.RunOperation(5);
-					this.wA(4);
+					this.SetMethod(4);
 					this.SetSubState(0);
 					return;
 				}
@@ -161,7 +161,7 @@ internal sealed class DownloadSession : TransferBase
 					{
 						// Sub-state 0 sends the joined pairs as the body.
 						this.wx(Converter2.EncodeDefault(BuildQueryString()));
-						this.wA(2);
+						this.SetMethod(2);
 						break;
 					}
 					case 1:
@@ -181,17 +181,17 @@ internal sealed class DownloadSession : TransferBase
 							parts.Add(item);
 						}
 						encoder.RunOperation(4);
-						this.wr(StringTable.StringLookup.KX0HrYNeb(358704) + encoder.GetTargetName() + "\"");
+						this.SetContentType(StringTable.StringLookup.KX0HrYNeb(358704) + encoder.GetTargetName() + "\"");
 						this.wx(encoder.ReadContent());
-						this.wA(2);
+						this.SetMethod(2);
 						break;
 					}
 					case 2:
 					{
 						// Sub-state 2 sends no body; the pairs are appended to the current URL
 						// instead.
-						this.SetUrl(this.oE() + StringTable.StringLookup.KX0HrYNeb(19492) + BuildQueryString());
-						this.wA(1);
+						this.SetUrl(this.GetUrl() + StringTable.StringLookup.KX0HrYNeb(19492) + BuildQueryString());
+						this.SetMethod(1);
 						break;
 					}
 				}
@@ -229,17 +229,17 @@ internal sealed class DownloadSession : TransferBase
 		{
 			case 0:
 			{
-				this.wr(StringTable.StringLookup.KX0HrYNeb(358770));
+				this.SetContentType(StringTable.StringLookup.KX0HrYNeb(358770));
 				break;
 			}
 			case 1:
 			{
-				this.wr(StringTable.StringLookup.KX0HrYNeb(358840));
+				this.SetContentType(StringTable.StringLookup.KX0HrYNeb(358840));
 				break;
 			}
 			case 2:
 			{
-				this.wr("");
+				this.SetContentType("");
 				break;
 			}
 		}

@@ -156,7 +156,6 @@ namespace FileTransfer
             this.url = Converter2.StringOrEmpty(value);
         }
 
-        public string oE() { return this.GetUrl(); }
         public string GetURL() { return this.GetUrl(); }
         public void SetURL(string value) { this.SetUrl(value); }
 
@@ -199,12 +198,10 @@ namespace FileTransfer
         /// <summary>0 sends the user and password as basic credentials; other schemes send only Authorization.</summary>
         public int GetAuthScheme() { return this.authScheme; }
         public void SetAuthScheme(int value) { this.authScheme = value; }
-        public int wo() { return this.GetAuthScheme(); }
 
         /// <summary>The content type of the body sent.</summary>
         public string GetContentType() { return this.contentType; }
         public void SetContentType(string value) { this.contentType = Converter2.StringOrEmpty(value); }
-        public void wr(string value) { this.SetContentType(value); }
         public void SetRequestLine(string value) { this.SetContentType(value); }
         public new string CaptureStartTicks() { return this.GetReplyContentType(); }
 
@@ -221,7 +218,6 @@ namespace FileTransfer
 
         public string GetIfModifiedSince() { return this.ifModifiedSince; }
         public void SetIfModifiedSince(string value) { this.ifModifiedSince = Converter2.StringOrEmpty(value); }
-        public string wA() { return this.GetIfModifiedSince(); }
 
         /// <summary>Header lines added to each request as given.</summary>
         public string GetOtherHeaders() { return this.otherHeaders; }
@@ -236,7 +232,6 @@ namespace FileTransfer
 
         public string GetUser() { return this.user; }
         public void SetUser(string value) { this.user = Converter2.StringOrEmpty(value); }
-        public void ws(string value) { this.SetUser(value); }
 
         public byte[] GetPostData() { return this.postData; }
         public void SetPostData(byte[] value) { this.postData = Converter2.CopyOrEmpty(value); }
@@ -263,12 +258,10 @@ namespace FileTransfer
         /// <summary>0 never follows a redirect, 1 always, 2 only to the same scheme; the Redirect event may decide otherwise.</summary>
         public int GetFollowRedirects() { return this.followRedirects; }
         public void SetFollowRedirects(int value) { this.followRedirects = value; }
-        public int wg() { return this.GetFollowRedirects(); }
 
         /// <summary>The HTTP proxy requests go through; null or an empty host for none.</summary>
         public ConnectionSettings GetProxy() { return this.proxy; }
         public void SetProxy(ConnectionSettings value) { this.proxy = value; }
-        public void wg(ConnectionSettings value) { this.SetProxy(value); }
         public ConnectionSettings GetProxySettings() { return this.GetProxy(); }
         public void SetProxySettings(ConnectionSettings value) { this.SetProxy(value); }
 
@@ -298,12 +291,9 @@ namespace FileTransfer
         /// <summary>The request mode kept with the engine (ProtocolChannel's mode), without sending.</summary>
         public void SetRequestMode(int value) { base.SetMode(value); }
 
-        /// <summary>The file the response body is written to.</summary>
-        public void ok(string path) { this.SetOutputPath2(path); }
         public void SetLocalFile(string path) { this.SetOutputPath2(path); }
 
         public void SetDownloadStream(StreamWrapper stream) { this.SetOutputStream(stream); }
-        public void oE(StreamWrapper stream) { this.SetDownloadStream(stream); }
         public void SetUploadStream(StreamWrapper stream) { this.SetInputStream(stream); }
 
         #endregion
@@ -349,21 +339,20 @@ namespace FileTransfer
         public string GetStatusLine() { return this.statusLine; }
 
         /// <summary>The status code of a status line, as text ("" when there is none).</summary>
-        public string wU(string line)
+        public string GetStatusCode(string line)
         {
             string[] parts = Converter2.StringOrEmpty(line).Split(new char[] { ' ' }, 3);
             return (parts.Length > 1) ? parts[1] : "";
         }
 
         /// <summary>The reason text of the last status line.</summary>
-        public string os()
+        public string GetStatusReason()
         {
             string[] parts = this.statusLine.Split(new char[] { ' ' }, 3);
             return (parts.Length > 2) ? parts[2] : "";
         }
 
         public string GetTransferredHeaders() { return this.transferredHeaders; }
-        public string ws() { return this.GetTransferredHeaders(); }
 
         public ExtendedArrayList GetParsedHeaders() { return this.parsedHeaders; }
         public ExtendedArrayList GetHeaders() { return this.GetParsedHeaders(); }
@@ -426,7 +415,6 @@ namespace FileTransfer
             this.Execute(method);
         }
 
-        public void wA(int method) { this.SetMethod(method); }
         public void SetTransferMode(int method) { this.SetMethod(method); }
         public void SendRequest(int method) { this.SetMethod(method); }
 
@@ -457,7 +445,6 @@ namespace FileTransfer
             this.SetOutputPath2("");
         }
 
-        public void ok() { this.ResetHeaders(); }
         public void ResetClient() { this.ResetHeaders(); }
 
         public void Interrupt() { this.Terminate(); }
@@ -536,7 +523,7 @@ namespace FileTransfer
         }
 
         /// <summary>Starts the timeout of an operation a subclass runs itself.</summary>
-        public void om() { this.ResetTimer(); }
+        public void StartOperationTimer() { this.ResetTimer(); }
 
         private void ResetTimer()
         {

@@ -142,7 +142,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ResetWith(StreamWrapper stream) {
-			oE(stream);
+			SetDownloadStream(stream);
 			if (bcr != null) {
 				this.statusMessage = "";
 			}
@@ -400,7 +400,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal void ResetState() {
-			base.ok();
+			base.ResetHeaders();
 			TransferClient self = this;
 			self.extraHeaders =
 			self.requestBody =
@@ -439,7 +439,7 @@ namespace FileTransfer {
 			// The finally block resets the method and the body even when the send throws, so a
 			// later request does not inherit them.
 			try {
-				wA(2);
+				SetMethod(2);
 			}
 			finally {
 				SetHttpMethod("");
@@ -448,7 +448,7 @@ namespace FileTransfer {
 			// On the expected status, each lock field is overwritten from the reply and set to
 			// empty when absent. A reply without a token throws error 476. Any other status throws
 			// error 9999.
-			if (wU(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(300596))) {
+			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(300596))) {
 				MarkupScanner scanner = new MarkupScanner(null, engineLock);
 				scanner.Parse(Codec.DecodeToString(GetTransferredData()), true);
 				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300606))) {
@@ -497,7 +497,7 @@ namespace FileTransfer {
 			base.SetUrl(url);
 			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(301218));
 			try {
-				wA(2);
+				SetMethod(2);
 			}
 			finally {
 				SetHttpMethod("");
@@ -511,14 +511,14 @@ namespace FileTransfer {
 			base.SetUrl(url);
 			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(301234));
 			try {
-				wA(2);
+				SetMethod(2);
 			}
 			finally {
 				SetHttpMethod("");
 			}
 			// ExecuteCommand, RemoveFile and SendRelocateCommand all treat this one status value
 			// as failure and raise error 471 with that status.
-			if (wU(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
 				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
 			}
 		}
@@ -527,13 +527,13 @@ namespace FileTransfer {
 		public void SendResumeCommand(string url) {
 			try {
 				ApplyRequestSettings();
-				ok(this.statusMessage);
+				SetOutputPath2(this.statusMessage);
 				SetOtherHeaders(CreateTextBuilder().ToText());
 				base.SetUrl(url);
-				wA(1);
+				SetMethod(1);
 			}
 			finally {
-				ok(IEngineAccess.Empty);
+				SetOutputPath2(IEngineAccess.Empty);
 			}
 		}
 
@@ -580,12 +580,12 @@ namespace FileTransfer {
 			base.SetUrl(url);
 			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(294328));
 			try {
-				wA(2);
+				SetMethod(2);
 			}
 			finally {
 				SetHttpMethod("");
 			}
-			if (wU(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
 				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
 			}
 		}
@@ -645,12 +645,12 @@ namespace FileTransfer {
 			base.SetUrl(source);
 			SetOtherHeaders(headers.ToText());
 			try {
-				wA(2);
+				SetMethod(2);
 			}
 			finally {
 				SetHttpMethod("");
 			}
-			if (wU(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
+			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
 				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
 			}
 		}
@@ -794,7 +794,7 @@ namespace FileTransfer {
 			TextBuffer headers = CreateTextBuilder();
 			AppendDepthHeader(headers);
 			SetOtherHeaders(headers.ToText());
-			wr(StringTable.StringLookup.KX0HrYNeb(301642));
+			SetContentType(StringTable.StringLookup.KX0HrYNeb(301642));
 			SetHttpMethod(method);
 			base.SetUrl(url);
 			wx(Converter2.EncodePlatform(body));
@@ -803,7 +803,7 @@ namespace FileTransfer {
 			entries.Clear();
 			parser.BeginResponse();
 			try {
-				wA(2);
+				SetMethod(2);
 			}
 			finally {
 				wx(IEngineAccess.EmptyBytes);
@@ -820,11 +820,11 @@ namespace FileTransfer {
 			}
 			catch (System.Exception) {
 			}
-			base.ok();
-			ws(userName);
+			base.ResetHeaders();
+			SetUser(userName);
 			wI(password);
 			if (settings != null) {
-				wg(settings);
+				SetProxy(settings);
 			}
 		}
 
@@ -836,7 +836,7 @@ namespace FileTransfer {
 					// Only incoming data, and only while capture is on, reaches the parser, and
 					// only when the status does not start with the fixed prefix. A parse error is
 					// passed to oJ, and any ProtocolException raised from there is swallowed.
-					if (direction == 1 && captureMode == 1 && !wU(GetStatusLine()).StartsWith(StringTable.StringLookup.KX0HrYNeb(10366))) {
+					if (direction == 1 && captureMode == 1 && !GetStatusCode(GetStatusLine()).StartsWith(StringTable.StringLookup.KX0HrYNeb(10366))) {
 						try {
 							string text = Converter2.DecodeUtf8Trimmed(data);
 							parser.FeedResponse(text);

@@ -247,7 +247,7 @@ namespace FileTransfer
         public void NavigateFrame(string url)
         {
             BuildRequestHeaders();
-            wr(targetFrame);
+            SetContentType(targetFrame);
             wx(IEngineAccess.EmptyBytes);
             oJ(url);
         }
@@ -347,7 +347,7 @@ namespace FileTransfer
         public void SubmitForm(string url)
         {
             BuildRequestHeaders();
-            wr(targetFrame);
+            SetContentType(targetFrame);
             Get(url);
             responseBytes = GetTransferredData();
             for (int i = 0; i < bdd.GetCount(); i++)
@@ -368,7 +368,7 @@ namespace FileTransfer
             // A non-empty target frame always wins over any type chosen from the file extension.
             if (targetFrame.Length > 0)
             {
-                wr(targetFrame);
+                SetContentType(targetFrame);
             }
             else if (currentUrl.Length > 0 && new FileHandle(currentUrl).ExistsAsFileOrDirectory())
             {
@@ -377,40 +377,40 @@ namespace FileTransfer
                 string extension = Converter2.SubstringFrom(currentUrl, currentUrl.LastIndexOf('.') + 1).ToLower();
                 if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296358)))
                 {
-                    wr(StringTable.StringLookup.KX0HrYNeb(296368));
+                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296368));
                 }
                 else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(51640)))
                 {
-                    wr(StringTable.StringLookup.KX0HrYNeb(258850));
+                    SetContentType(StringTable.StringLookup.KX0HrYNeb(258850));
                 }
                 else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296390)))
                 {
-                    wr(StringTable.StringLookup.KX0HrYNeb(296400));
+                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296400));
                 }
                 else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296422)))
                 {
-                    wr(StringTable.StringLookup.KX0HrYNeb(296432));
+                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296432));
                 }
                 else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(80956)))
                 {
-                    wr(StringTable.StringLookup.KX0HrYNeb(296454));
+                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296454));
                 }
                 else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296476)))
                 {
-                    wr(StringTable.StringLookup.KX0HrYNeb(296486));
+                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296486));
                 }
                 else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(224708)))
                 {
-                    wr(StringTable.StringLookup.KX0HrYNeb(296508));
+                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296508));
                 }
             }
             else if (currentUrl.Length > 0)
             {
-                wr(targetFrame);
+                SetContentType(targetFrame);
             }
             else
             {
-                wr(StringTable.StringLookup.KX0HrYNeb(296314));
+                SetContentType(StringTable.StringLookup.KX0HrYNeb(296314));
             }
         }
 
@@ -551,12 +551,12 @@ namespace FileTransfer
         public void SubmitChecked(string url)
         {
             BuildRequestHeaders();
-            wr(targetFrame);
+            SetContentType(targetFrame);
             Get(url);
             responseBytes = GetTransferredData();
             // A matching status text (case ignored) throws error 230 after responseBytes has
             // already been replaced by the reply.
-            if (Converter2.EqualsIgnoreCase(os(), StringTable.StringLookup.KX0HrYNeb(296648)))
+            if (Converter2.EqualsIgnoreCase(GetStatusReason(), StringTable.StringLookup.KX0HrYNeb(296648)))
             {
                 throw new ProtocolException(230, StringTable.StringLookup.KX0HrYNeb(296690));
             }

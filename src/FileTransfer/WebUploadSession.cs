@@ -205,7 +205,7 @@ internal sealed class WebUploadSession : TransferBase
 				{
 					throw new ProtocolException(532, StringTable.StringLookup.KX0HrYNeb(309594));
 				}
-				this.om();
+				this.StartOperationTimer();
 				busyStage = a;
 			}
 			finally
@@ -257,17 +257,17 @@ internal sealed class WebUploadSession : TransferBase
 							// then named as the upload source, and the content-type header uses
 							// the helper's target name.
 							engine.RunOperation(3);
-							this.wr(StringTable.StringLookup.KX0HrYNeb(358704) + engine.GetTargetName() + "\"");
+							this.SetContentType(StringTable.StringLookup.KX0HrYNeb(358704) + engine.GetTargetName() + "\"");
 							this.SetInputPath(saveToRef.GetFullName());
 						}
-						this.wA(2);
+						this.SetMethod(2);
 						break;
 					}
 					case 2:
 					{
 						this.SetFieldCount(0);
 						this.SetFileCount(0);
-						this.wA(4);
+						this.SetMethod(4);
 						break;
 					}
 				}

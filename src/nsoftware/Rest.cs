@@ -87,7 +87,7 @@ namespace BribeNex
 				session.SetAttempts((int)(60));
 				session.SetTransferredDataLimit((long)(0));
 				session.SetUrl((String)(""));
-				session.ws((String)(""));
+				session.SetUser((String)(""));
 				session.SetFlag((bool)(true));
 				session.SetPendingName((String)(""));
 				session.SetCurrent((String)(""));
@@ -1070,7 +1070,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.wg((value == null) ? null : value.Unwrap());
+					session.SetProxy((value == null) ? null : value.Unwrap());
 				} catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1173,7 +1173,7 @@ namespace BribeNex
 		public RestAuthSchemes AuthScheme {
 			get { 
 				try {
-			        return (RestAuthSchemes) session.wo();
+			        return (RestAuthSchemes) session.GetAuthScheme();
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1255,7 +1255,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.wr((string)(value));
+					session.SetContentType((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1271,7 +1271,7 @@ namespace BribeNex
 		public RestFollowRedirects FollowRedirects {
 			get { 
 				try {
-					return (RestFollowRedirects) session.wg();
+					return (RestFollowRedirects) session.GetFollowRedirects();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1364,7 +1364,7 @@ namespace BribeNex
 		public string IfModifiedSince {
 			get { 
 				try {
-					return session.wA();
+					return session.GetIfModifiedSince();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1677,7 +1677,7 @@ namespace BribeNex
 		public string TransferredHeaders {
 			get { 
 				try {
-			        return session.ws();
+			        return session.GetTransferredHeaders();
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}
@@ -1693,7 +1693,7 @@ namespace BribeNex
 		public string URL {
 			get { 
 				try {
-					return session.oE();
+					return session.GetUrl();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1725,7 +1725,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.ws((string)(value));
+					session.SetUser((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);

@@ -50,7 +50,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				try {
-					this.impl.oI(value);
+					this.impl.SetOptionFlag(value);
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -96,7 +96,7 @@ namespace nsoftware.BribeNex {
 			get {
 				string ret;
 				try {
-					ret = this.impl.os();
+					ret = this.impl.GetServer();
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -122,7 +122,7 @@ namespace nsoftware.BribeNex {
 			get {
 				string ret;
 				try {
-					ret = this.impl.oI();
+					ret = this.impl.GetPassword();
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);
@@ -184,7 +184,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				try {
-					this.impl.os(value);
+					this.impl.SetUser(value);
 				}
 				catch (ProtocolException ex) {
 					throw new BribeNexException(ex);

@@ -99,7 +99,7 @@ namespace nsoftware.BribeNex
 				m_JsonControl.SetAttempts(60);
 				((TransferBase) m_JsonControl).SetTransferredDataLimit(0L);
 				m_JsonControl.SetUrl("");
-				m_JsonControl.ws("");
+				m_JsonControl.SetUser("");
 				m_JsonControl.SetPendingPath("");
 				m_JsonControl.SetTarget("");
 			}
@@ -1032,7 +1032,7 @@ else
 			{
 				try
 				{
-					m_JsonControl.wg(value == null ? null : value.Unwrap() );
+					m_JsonControl.SetProxy(value == null ? null : value.Unwrap() );
 				}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
@@ -1128,7 +1128,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return (JsonAuthSchemes) m_JsonControl.wo();}
+				try{ return (JsonAuthSchemes) m_JsonControl.GetAuthScheme();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1213,7 +1213,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wr(value);}
+				try{ m_JsonControl.SetContentType(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1231,7 +1231,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return (JsonFollowRedirects) m_JsonControl.wg();}
+				try{ return (JsonFollowRedirects) m_JsonControl.GetFollowRedirects();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1326,7 +1326,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wA();}
+				try{ return m_JsonControl.GetIfModifiedSince();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1691,7 +1691,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.ws();}
+				try{ return m_JsonControl.GetTransferredHeaders();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1709,7 +1709,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.oE();}
+				try{ return m_JsonControl.GetUrl();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1739,7 +1739,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.ws(value);}
+				try{ m_JsonControl.SetUser(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
