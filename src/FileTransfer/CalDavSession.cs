@@ -713,7 +713,7 @@ namespace FileTransfer
         {
             if (this.component != null)
             {
-                this.component.FireTransfer(direction, bytesTransferred, this.bcu[direction].ComputePercent(bytesTransferred), data);
+                this.component.FireTransfer(direction, bytesTransferred, this.Segments[direction].ComputePercent(bytesTransferred), data);
             }
         }
 

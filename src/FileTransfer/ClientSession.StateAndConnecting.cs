@@ -84,7 +84,6 @@ namespace FileTransfer
 
         // The same state under the names other parts of the class use.
         private object stateLock { get { return engineLock; } }
-        private bool bcf { get { return AutoRead; } }
         private string lastWrittenText { get { return textBuffer == null ? IEngineAccess.Empty : textBuffer.ToText(); } }
 
         /// <summary>A transform of the stream's bytes, such as stream compression (none is negotiated here).</summary>

@@ -117,7 +117,7 @@ namespace FileTransfer
 				{
 					// Streams opened before the failure are closed first, then the IOException is
 					// reported as 611.
-					task.TryCloseStreams(bcf);
+					task.TryCloseStreams(AutoRead);
 					throw new ProtocolException(611, StringTable.StringLookup.KX0HrYNeb(365848) + e.Message);
 				}
 
@@ -205,7 +205,7 @@ namespace FileTransfer
 		{
 			for (int i = 0; i < activeJobs.GetCount(); i++)
 			{
-				((DownloadTask)activeJobs.ReadAt(i)).TryCloseStreams(bcf);
+				((DownloadTask)activeJobs.ReadAt(i)).TryCloseStreams(AutoRead);
 			}
 
 			activeJobs.Clear();

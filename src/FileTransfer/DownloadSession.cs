@@ -349,7 +349,7 @@ internal sealed class DownloadSession : TransferBase
 	{
 		if ( listener != null )
 		{
-			listener.FireTransfer(direction, bytesTransferred, bcu[direction].ComputePercent(bytesTransferred), text);
+			listener.FireTransfer(direction, bytesTransferred, Segments[direction].ComputePercent(bytesTransferred), text);
 		}
 	}
 

@@ -1326,11 +1326,11 @@ internal sealed class FtpControlSession: ProtocolChannel
 							}
 							// Segments[1].U keeps the value from the reply's fifth character
 							// onward. A failed query is ignored and leaves 0.
-							Segments[1].U = 0;
+							Segments[1].TotalBytes = 0;
 							if (resumeAllowed) {
 								try {
 									IssueCommand("MDTM", lastCommand);
-									Segments[1].U = long
+									Segments[1].TotalBytes = long
 											.Parse(Converter2.SubstringFrom(CurrentLine, 4));
 								} catch (ProtocolException) {
 								} catch (FormatException) {
@@ -1368,17 +1368,17 @@ internal sealed class FtpControlSession: ProtocolChannel
 										"No local data connection specified");
 							}
 							input = InputStream;
-							Segments[1].U = 0;
+							Segments[1].TotalBytes = 0;
 							if (input == null) {
 								input = new FileReadStream(localFile.GetFullName());
 								ownsStreams = true;
 								if (resumeAllowed) {
-									Segments[0].U = localFile.Size();
+									Segments[0].TotalBytes = localFile.Size();
 								}
 							} else {
 								if (resumeAllowed) {
 									try {
-										Segments[0].U = InputStream.RemainingLength();
+										Segments[0].TotalBytes = InputStream.RemainingLength();
 									} catch (IOException) {
 									}
 								}

@@ -1212,7 +1212,7 @@ namespace FileTransfer
 					buffer.Append(IEngineAccess.CrLf);
 					// The expected length is recorded on the inbound segment so transfer events
 					// can report progress against it.
-					Segments[1].U = num;
+					Segments[1].TotalBytes = num;
 					// A zero-length literal adds nothing, so the start and end transfer events are
 					// skipped for it.
 					if (num <= 0)
@@ -1953,7 +1953,7 @@ namespace FileTransfer
 						oJ(ex);
 					}
 				}
-				Segments[1].U = num;
+				Segments[1].TotalBytes = num;
 				OnStatus(1);
 				// A negative length means an inline body, stored as one line at position 0.
 				if (num < 0)

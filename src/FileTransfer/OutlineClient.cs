@@ -419,7 +419,7 @@ namespace FileTransfer
         {
             if (this.component != null)
             {
-                this.component.FireTransfer(direction, bytesTransferred, this.bcu[direction].ComputePercent(bytesTransferred), text);
+                this.component.FireTransfer(direction, bytesTransferred, this.Segments[direction].ComputePercent(bytesTransferred), text);
             }
         }
 

@@ -1746,7 +1746,7 @@ namespace FileTransfer
 		{
 			if ((direction == 1) && (listener != null))
 			{
-				listener.FireTransfer(direction, bytesTransferred, bcu[direction].ComputePercent(bytesTransferred), data);
+				listener.FireTransfer(direction, bytesTransferred, Segments[direction].ComputePercent(bytesTransferred), data);
 			}
 		}
 

@@ -132,18 +132,12 @@ namespace FileTransfer
 
         protected internal object Owner { get { return this.engineLock; } }
 
-        /// <summary>Progress of the upload (0) and the download (1).</summary>
-        protected internal TransferProgress[] bcu { get { return this.Segments; } }
-
         protected internal TransferProgress[] Channels { get { return this.Segments; } }
 
         /// <summary>The headers of the last response.</summary>
-        protected internal ExtendedArrayList bdd { get { return this.parsedHeaders; } }
+        protected internal ExtendedArrayList ParsedHeaders { get { return this.parsedHeaders; } }
 
         protected internal ExtendedArrayList ResponseHeaders { get { return this.parsedHeaders; } }
-
-        /// <summary>The stream the response body goes to, when one is set.</summary>
-        protected internal StreamWrapper bcr { get { return this.OutputStream; } }
 
         #endregion
 

@@ -143,7 +143,7 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ResetWith(StreamWrapper stream) {
 			SetDownloadStream(stream);
-			if (bcr != null) {
+			if (OutputStream != null) {
 				this.statusMessage = "";
 			}
 		}
@@ -831,7 +831,7 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void OnTransfer(int direction, long bytesTransferred, byte[] data) {
 			if (component != null) {
-				component.FireTransfer(direction, bytesTransferred, bcu[direction].ComputePercent(bytesTransferred), data);
+				component.FireTransfer(direction, bytesTransferred, Segments[direction].ComputePercent(bytesTransferred), data);
 				try {
 					// Only incoming data, and only while capture is on, reaches the parser, and
 					// only when the status does not start with the fixed prefix. A parse error is

@@ -11,7 +11,6 @@ namespace FileTransfer
         // The same total under the names the engines set it by.
         internal long TotalLength { get { return this.TotalBytes; } set { this.TotalBytes = value; } }
         internal long TotalSize { get { return this.TotalBytes; } set { this.TotalBytes = value; } }
-        internal long U { get { return this.TotalBytes; } set { this.TotalBytes = value; } }
 
         public void SetTotalBytes(long total)
         {

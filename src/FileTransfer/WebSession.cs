@@ -350,9 +350,9 @@ namespace FileTransfer
             SetContentType(targetFrame);
             Get(url);
             responseBytes = GetTransferredData();
-            for (int i = 0; i < bdd.GetCount(); i++)
+            for (int i = 0; i < ParsedHeaders.GetCount(); i++)
             {
-                NameValue item = (NameValue)bdd.GetAt(i);
+                NameValue item = (NameValue)ParsedHeaders.GetAt(i);
                 // The name and value comparisons ignore case; each matching header causes the
                 // current response to be parsed again, so several matches reprocess it several
                 // times.
@@ -705,7 +705,7 @@ namespace FileTransfer
             {
                 // The transfer index reaches the per-direction array, so direction must be a valid
                 // index into it.
-                component.FireTransfer(direction, bytesTransferred, bcu[direction].ComputePercent(bytesTransferred), text);
+                component.FireTransfer(direction, bytesTransferred, Segments[direction].ComputePercent(bytesTransferred), text);
             }
         }
 

@@ -407,7 +407,7 @@ internal sealed class WebUploadSession : TransferBase
 	{
 		if ( listener != null )
 		{
-			int n = bcu[direction].ComputePercent(bytesTransferred);
+			int n = Segments[direction].ComputePercent(bytesTransferred);
 			if ( direction == 0 )
 			{
 				listener.FireUploadProgress(n);
