@@ -10,7 +10,7 @@ using System.ComponentModel;
 
 /// <summary>
 /// Facade over one ReportFilterRecord whose getters and setters are mapped to filter properties by
-/// position. The ReportFilterRecord method names do not match the properties they back.
+/// position.
 /// </summary>
 [TypeConverter(typeof(ExpandableObjectConverter))]
 public class CalReportFilter : ICloneable, IDisposable, IDescriptiveProps {
