@@ -22,7 +22,7 @@ namespace Tests
     {
         private static string T(int id)
         {
-            return StringResources.Strings.KX0HrYNeb(id);
+            return StringResources.Strings.GetString(id);
         }
 
         /// <summary>

@@ -238,7 +238,7 @@ namespace Tests
                 PickNifty50(() => ((Button)StrategyClient.Get(tracker, "btnBrowse")).PerformClick());
                 // Any last price but 2500 gives 1; trades under 110 and prices outside 2555..3000
                 // are held back.
-                ((TextBox)StrategyClient.Get(tracker, "txtCondition")).Text = StringResources.Strings.KX0HrYNeb(47692) + "-2500 ? 1 : 0";
+                ((TextBox)StrategyClient.Get(tracker, "txtCondition")).Text = StringResources.Strings.GetString(47692) + "-2500 ? 1 : 0";
                 Click((CheckBox)StrategyClient.Get(tracker, "chkConditions"));
                 ((TextBox)StrategyClient.Get(tracker, "AdvEditQty")).Text = "110";
                 ((TextBox)StrategyClient.Get(tracker, "txtPCloseFrom")).Text = "2555";

@@ -6,8 +6,8 @@ namespace FileTransfer
 {
     sealed class AldeRexnsferStream : TraceRecorder
     {
-        static string Md5AlgorithmName = StringTable.StringLookup.KX0HrYNeb(282332);
-        static string Sha1AlgorithmName = StringTable.StringLookup.KX0HrYNeb(282342);
+        static string Md5AlgorithmName = StringTable.StringLookup.GetString(282332);
+        static string Sha1AlgorithmName = StringTable.StringLookup.GetString(282342);
 
         byte[] keyBytes = IEngineAccess.EmptyBytes;
         string digestName = Sha1AlgorithmName;
@@ -24,7 +24,7 @@ namespace FileTransfer
 
         string fileName = "";
 
-        string fileMode = StringTable.StringLookup.KX0HrYNeb(328146);
+        string fileMode = StringTable.StringLookup.GetString(328146);
 
         byte[] encodedBytes = IEngineAccess.EmptyBytes;
         byte[] decodedBytes = IEngineAccess.EmptyBytes;
@@ -99,35 +99,35 @@ namespace FileTransfer
 
         protected internal override string ProcessCommand(OptionSpec option)
         {
-            if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(328156)))
+            if (option.MatchesName(StringTable.StringLookup.GetString(328156)))
             {
                 if (option.IsFlag())
                     return IEngineAccess.Empty + GetSourceLength();
 
                 SetSourceLength(option.ValueAsLong());
             }
-            else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(328182)))
+            else if (option.MatchesName(StringTable.StringLookup.GetString(328182)))
             {
                 if (option.IsFlag())
                     return GetHexString();
 
                 SetHexBytes(option.GetValue());
             }
-            else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(328200)))
+            else if (option.MatchesName(StringTable.StringLookup.GetString(328200)))
             {
                 if (option.IsFlag())
                     return GetDigestName();
 
                 SetDigestName(option.GetValue());
             }
-            else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(328230)))
+            else if (option.MatchesName(StringTable.StringLookup.GetString(328230)))
             {
                 if (option.IsFlag())
                     return "" + GetLineWidth();
 
                 SetLineWidth(option.ValueAsInt());
             }
-            else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(328266)))
+            else if (option.MatchesName(StringTable.StringLookup.GetString(328266)))
             {
                 if (option.IsFlag())
                     return "" + IsUrlSafe();
@@ -357,7 +357,7 @@ namespace FileTransfer
                 switch (state - 1)
                 {
                     case 0:
-                        index = text.IndexOf(StringTable.StringLookup.KX0HrYNeb(328300));
+                        index = text.IndexOf(StringTable.StringLookup.GetString(328300));
                         if (index != -1)
                         {
                             state = 2;
@@ -369,11 +369,11 @@ namespace FileTransfer
                         {
                             text = ReadHeaderChunk(text.Length - 5, 5);
                             if (text.Length == 5)
-                                throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                                throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
                         }
                         break;
                     case 1:
-                        index = text.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374));
+                        index = text.IndexOf(StringTable.StringLookup.GetString(6374));
                         if (index != -1)
                         {
                             fileMode = Converter2.SubstringRange(text, 0, index);
@@ -387,13 +387,13 @@ namespace FileTransfer
                             state = 1;
                         break;
                     case 2:
-                        index = text.IndexOf(StringTable.StringLookup.KX0HrYNeb(15808));
+                        index = text.IndexOf(StringTable.StringLookup.GetString(15808));
                         if (index != -1)
                         {
                             rest = text.Length - (index + 1);
                             ReadHeaderChunk(index + 1, rest);
 
-                            if (text.IndexOf(StringTable.StringLookup.KX0HrYNeb(42034)) + 1 == index)
+                            if (text.IndexOf(StringTable.StringLookup.GetString(42034)) + 1 == index)
                                 index -= 1;
                             text = name.ToText() + Converter2.SubstringRange(text, 0, index);
                             if (fileName.EndsWith(IEngineAccess.Y))
@@ -410,7 +410,7 @@ namespace FileTransfer
 
                         text = ReadHeaderChunk(length - 1, 1);
                         if (text.Length == 1)
-                            throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                            throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
                         break;
                 }
             }
@@ -420,7 +420,7 @@ namespace FileTransfer
         {
             FileHandle file = new FileHandle(path);
             if (!overwrite && file.ExistsAsFileOrDirectory())
-                throw new ProtocolException(8, StringTable.StringLookup.KX0HrYNeb(328316) + path + StringTable.StringLookup.KX0HrYNeb(328332));
+                throw new ProtocolException(8, StringTable.StringLookup.GetString(328316) + path + StringTable.StringLookup.GetString(328332));
 
             if (!file.ExistsAsFileOrDirectory())
                 file.EnsureDirectory();
@@ -432,9 +432,9 @@ namespace FileTransfer
             catch (System.IO.IOException)
             {
                 if (file.ExistsAsFileOrDirectory())
-                    throw new ProtocolException(4, StringTable.StringLookup.KX0HrYNeb(290600) + path + StringTable.StringLookup.KX0HrYNeb(285300));
+                    throw new ProtocolException(4, StringTable.StringLookup.GetString(290600) + path + StringTable.StringLookup.GetString(285300));
 
-                throw new ProtocolException(3, StringTable.StringLookup.KX0HrYNeb(328414) + path + StringTable.StringLookup.KX0HrYNeb(285300));
+                throw new ProtocolException(3, StringTable.StringLookup.GetString(328414) + path + StringTable.StringLookup.GetString(285300));
             }
         }
 
@@ -498,7 +498,7 @@ namespace FileTransfer
             lock (engineLock)
             {
                 if (activeOperation != 0)
-                    throw new ProtocolException(9, StringTable.StringLookup.KX0HrYNeb(328458));
+                    throw new ProtocolException(9, StringTable.StringLookup.GetString(328458));
 
                 activeOperation = operation;
             }
@@ -546,7 +546,7 @@ namespace FileTransfer
                             else if (this.mode == 0 && fileName.Length > 0)
                             {
                                 if (!IsInsideFolder(nameFolder, fileName))
-                                    throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                                    throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
                                 OpenOutputFile(fileName);
                                 writingToFile = true;
                             }
@@ -564,7 +564,7 @@ namespace FileTransfer
                             }
                             catch (System.Exception)
                             {
-                                FireError(20, StringTable.StringLookup.KX0HrYNeb(328494));
+                                FireError(20, StringTable.StringLookup.GetString(328494));
                                 totalLength = 0;
                             }
                         }
@@ -602,7 +602,7 @@ namespace FileTransfer
                                 EncodeUtf7(null);
                                 break;
                             default:
-                                throw new ProtocolException(19, StringTable.StringLookup.KX0HrYNeb(328598));
+                                throw new ProtocolException(19, StringTable.StringLookup.GetString(328598));
                         }
 
                         if (source is RollingFileReader)
@@ -622,7 +622,7 @@ namespace FileTransfer
                                 }
                                 catch (System.IO.FileNotFoundException)
                                 {
-                                    throw new ProtocolException(4, StringTable.StringLookup.KX0HrYNeb(290600) + decodedPath + StringTable.StringLookup.KX0HrYNeb(285300));
+                                    throw new ProtocolException(4, StringTable.StringLookup.GetString(290600) + decodedPath + StringTable.StringLookup.GetString(285300));
                                 }
                             }
                             else
@@ -653,7 +653,7 @@ namespace FileTransfer
                             }
                             catch (System.Exception)
                             {
-                                FireError(20, StringTable.StringLookup.KX0HrYNeb(328494));
+                                FireError(20, StringTable.StringLookup.GetString(328494));
                                 totalLength = 0;
                             }
                         }
@@ -664,7 +664,7 @@ namespace FileTransfer
                                 if (writingToFile && fileName.Length == 0)
                                     fileName = encodedPath;
                                 else if (!writingToFile && fileName.Length == 0)
-                                    throw new ProtocolException(7, StringTable.StringLookup.KX0HrYNeb(328692));
+                                    throw new ProtocolException(7, StringTable.StringLookup.GetString(328692));
                                 EncodeUuencode();
                                 break;
                             case 1:
@@ -745,7 +745,7 @@ namespace FileTransfer
             }
             catch (System.IO.IOException)
             {
-                throw new ProtocolException(5, StringTable.StringLookup.KX0HrYNeb(328744));
+                throw new ProtocolException(5, StringTable.StringLookup.GetString(328744));
             }
         }
 
@@ -965,7 +965,7 @@ namespace FileTransfer
                 data.AppendRange(buffer, 0, count);
             }
 
-            sink.Write(Converter2.EncodeText(Converter2.DecodeDefault(data.ToArray()), StringTable.StringLookup.KX0HrYNeb(328808)));
+            sink.Write(Converter2.EncodeText(Converter2.DecodeDefault(data.ToArray()), StringTable.StringLookup.GetString(328808)));
         }
 
         internal void DecodeEscapedText()
@@ -981,14 +981,14 @@ namespace FileTransfer
                 data.AppendRange(buffer, 0, count);
             }
 
-            sink.Write(Converter2.EncodeDefault(Converter2.DecodeTextWithEncoding(data.ToArray(), StringTable.StringLookup.KX0HrYNeb(328808))));
+            sink.Write(Converter2.EncodeDefault(Converter2.DecodeTextWithEncoding(data.ToArray(), StringTable.StringLookup.GetString(328808))));
         }
 
         internal void EncodeUuencode()
         {
             int count, bits;
 
-            sink.Write(Converter2.EncodeDefault(StringTable.StringLookup.KX0HrYNeb(328300) + fileMode + StringTable.StringLookup.KX0HrYNeb(6374) + fileName + IEngineAccess.CrLf));
+            sink.Write(Converter2.EncodeDefault(StringTable.StringLookup.GetString(328300) + fileMode + StringTable.StringLookup.GetString(6374) + fileName + IEngineAccess.CrLf));
             while ((count = source.ReadBlock(workBuffer, 0, 45)) != -1)
             {
                 UpdateProgress();
@@ -1018,7 +1018,7 @@ namespace FileTransfer
                 sink.WriteBlock(currentBuffer, 0, writePosition);
             }
 
-            sink.Write(Converter2.EncodeDefault(StringTable.StringLookup.KX0HrYNeb(328834)));
+            sink.Write(Converter2.EncodeDefault(StringTable.StringLookup.GetString(328834)));
         }
 
         internal void DecodeUuLines()
@@ -1081,7 +1081,7 @@ namespace FileTransfer
             }
             catch (System.Exception)
             {
-                throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
             }
         }
 
@@ -1205,22 +1205,22 @@ namespace FileTransfer
                         int read = source.ReadInto(pair);
                         UpdateProgress();
                         if (read != 2)
-                            throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                            throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
 
                         if (pair[0] == 13 && pair[1] == 10)
                         {
                             if ((next = source.ReadNextByte()) == -1)
-                                throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                                throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
 
                             UpdateProgress();
                         }
                         else
-                            throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                            throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
                     }
 
                     pair[0] = (byte)next;
                     if ((next = source.ReadNextByte()) == -1)
-                        throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                        throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
 
                     pair[1] = (byte)next;
                     UpdateProgress();
@@ -1236,11 +1236,11 @@ namespace FileTransfer
                     {
                         if (lenient)
                         {
-                            sink.Write(Converter2.EncodePlatform(StringTable.StringLookup.KX0HrYNeb(19356)));
+                            sink.Write(Converter2.EncodePlatform(StringTable.StringLookup.GetString(19356)));
                             sink.Write(pair);
                         }
                         else
-                            throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(325138));
+                            throw new ProtocolException(1, StringTable.StringLookup.GetString(325138));
                     }
                 }
                 else
@@ -1368,7 +1368,7 @@ namespace FileTransfer
                 while ((count = input.ReadInto(buffer)) > 0)
                 {
                     if (count % 2 != 0)
-                        throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(328854));
+                        throw new ProtocolException(1, StringTable.StringLookup.GetString(328854));
 
                     if (owner != null)
                         owner.UpdateProgress();
@@ -1434,7 +1434,7 @@ namespace FileTransfer
                     {
                         string name = entity.ToText();
 
-                        if (name.StartsWith(StringTable.StringLookup.KX0HrYNeb(19374)))
+                        if (name.StartsWith(StringTable.StringLookup.GetString(19374)))
                         {
                             string digits = Converter2.SubstringFrom(name, 1);
                             if (digits.StartsWith("x") || digits.StartsWith("X"))
@@ -1442,23 +1442,23 @@ namespace FileTransfer
                             else
                                 result.Append((char)int.Parse(digits));
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(320786)))
+                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320786)))
                         {
                             result.Append('<');
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(320794)))
+                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320794)))
                         {
                             result.Append('>');
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(328908)))
+                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(328908)))
                         {
                             result.Append('\'');
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(320824)))
+                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320824)))
                         {
                             result.Append('"');
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(320802)))
+                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320802)))
                         {
                             result.Append('&');
                         }
@@ -1516,7 +1516,7 @@ namespace FileTransfer
                 char c = text[i];
                 if (c > 127)
                 {
-                    result.Append(StringTable.StringLookup.KX0HrYNeb(328920) + (int)c + StringTable.StringLookup.KX0HrYNeb(9420));
+                    result.Append(StringTable.StringLookup.GetString(328920) + (int)c + StringTable.StringLookup.GetString(9420));
                 }
                 else if (c == '\t' || c == '\n' || c == '\r')
                 {
@@ -1527,19 +1527,19 @@ namespace FileTransfer
                     switch (c)
                     {
                         case '<':
-                            result.Append(StringTable.StringLookup.KX0HrYNeb(297108));
+                            result.Append(StringTable.StringLookup.GetString(297108));
                             break;
                         case '>':
-                            result.Append(StringTable.StringLookup.KX0HrYNeb(297120));
+                            result.Append(StringTable.StringLookup.GetString(297120));
                             break;
                         case '&':
-                            result.Append(StringTable.StringLookup.KX0HrYNeb(297132));
+                            result.Append(StringTable.StringLookup.GetString(297132));
                             break;
                         case '"':
-                            result.Append(StringTable.StringLookup.KX0HrYNeb(297146));
+                            result.Append(StringTable.StringLookup.GetString(297146));
                             break;
                         case '\'':
-                            result.Append(StringTable.StringLookup.KX0HrYNeb(305644));
+                            result.Append(StringTable.StringLookup.GetString(305644));
                             break;
                         default:
                             result.Append(c);
@@ -1851,7 +1851,7 @@ namespace FileTransfer
             try
             {
                 KeyedHashAlgorithm hmac = null;
-                string[] parts = Converter2.SplitTextTrim(digestName, StringTable.StringLookup.KX0HrYNeb(19368), true);
+                string[] parts = Converter2.SplitTextTrim(digestName, StringTable.StringLookup.GetString(19368), true);
 
                 if (Converter2.EqualsIgnoreCase(Sha1AlgorithmName, parts[0]))
                 {
@@ -1863,7 +1863,7 @@ namespace FileTransfer
                 }
                 else
                 {
-                    throw new ProtocolException(19, StringTable.StringLookup.KX0HrYNeb(328928) + parts[0] + StringTable.StringLookup.KX0HrYNeb(328964));
+                    throw new ProtocolException(19, StringTable.StringLookup.GetString(328928) + parts[0] + StringTable.StringLookup.GetString(328964));
                 }
 
                 byte[] digest = hmac.ComputeHash(source);
@@ -1882,37 +1882,37 @@ namespace FileTransfer
 
         string BuildYencHeader(int part, int lineLength, long size, string name)
         {
-            TextBuffer header = new TextBuffer(StringTable.StringLookup.KX0HrYNeb(329006));
+            TextBuffer header = new TextBuffer(StringTable.StringLookup.GetString(329006));
             if (part > 0)
-                header.Append(StringTable.StringLookup.KX0HrYNeb(329024) + part);
-            header.Append(StringTable.StringLookup.KX0HrYNeb(329040) + lineLength);
-            header.Append(StringTable.StringLookup.KX0HrYNeb(329056) + size);
+                header.Append(StringTable.StringLookup.GetString(329024) + part);
+            header.Append(StringTable.StringLookup.GetString(329040) + lineLength);
+            header.Append(StringTable.StringLookup.GetString(329056) + size);
             if (name.Length > 0)
-                header.Append(StringTable.StringLookup.KX0HrYNeb(329072) + name);
+                header.Append(StringTable.StringLookup.GetString(329072) + name);
 
             return header.ToText();
         }
 
         string BuildYencTrailer(long size, ChunkInfo crc)
         {
-            string trailer = StringTable.StringLookup.KX0HrYNeb(329088) + size;
+            string trailer = StringTable.StringLookup.GetString(329088) + size;
 
             if (crc != null)
-                trailer = trailer + StringTable.StringLookup.KX0HrYNeb(329114) + Converter2.LongToEncodedText(crc.GetCrc(), 4, upperCaseHex);
+                trailer = trailer + StringTable.StringLookup.GetString(329114) + Converter2.LongToEncodedText(crc.GetCrc(), 4, upperCaseHex);
 
             return trailer;
         }
 
         string BuildYencPartHeader(long offset, long length)
         {
-            return StringTable.StringLookup.KX0HrYNeb(329132) + (offset + 1L) + StringTable.StringLookup.KX0HrYNeb(329162) + (offset + length);
+            return StringTable.StringLookup.GetString(329132) + (offset + 1L) + StringTable.StringLookup.GetString(329162) + (offset + length);
         }
 
         string BuildYencPartTrailer(long part, long size, ChunkInfo partCrc, ChunkInfo fileCrc)
         {
-            string trailer = StringTable.StringLookup.KX0HrYNeb(329088) + size + StringTable.StringLookup.KX0HrYNeb(329024) + part + StringTable.StringLookup.KX0HrYNeb(329176) + Converter2.LongToEncodedText(partCrc.GetCrc(), 4, upperCaseHex);
+            string trailer = StringTable.StringLookup.GetString(329088) + size + StringTable.StringLookup.GetString(329024) + part + StringTable.StringLookup.GetString(329176) + Converter2.LongToEncodedText(partCrc.GetCrc(), 4, upperCaseHex);
             if (fileCrc != null)
-                trailer = trailer + StringTable.StringLookup.KX0HrYNeb(329114) + Converter2.LongToEncodedText(fileCrc.GetCrc(), 4, upperCaseHex);
+                trailer = trailer + StringTable.StringLookup.GetString(329114) + Converter2.LongToEncodedText(fileCrc.GetCrc(), 4, upperCaseHex);
 
             return trailer;
         }
@@ -2013,7 +2013,7 @@ namespace FileTransfer
         void ExpectPrefix(string line, string prefix)
         {
             if (!line.StartsWith(prefix))
-                throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(329196) + prefix + StringTable.StringLookup.KX0HrYNeb(329232));
+                throw new ProtocolException(1, StringTable.StringLookup.GetString(329196) + prefix + StringTable.StringLookup.GetString(329232));
         }
 
         int ReadHexField(string line, string key)
@@ -2023,9 +2023,9 @@ namespace FileTransfer
             {
                 try
                 {
-                    int end = line.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374), start + key.Length);
+                    int end = line.IndexOf(StringTable.StringLookup.GetString(6374), start + key.Length);
                     if (end == -1)
-                        end = line.IndexOf(StringTable.StringLookup.KX0HrYNeb(47032), start + key.Length);
+                        end = line.IndexOf(StringTable.StringLookup.GetString(47032), start + key.Length);
                     if (end == -1)
                         end = line.Length;
 
@@ -2034,17 +2034,17 @@ namespace FileTransfer
                 }
                 catch (System.Exception)
                 {
-                    throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(329258) + key + StringTable.StringLookup.KX0HrYNeb(329362));
+                    throw new ProtocolException(1, StringTable.StringLookup.GetString(329258) + key + StringTable.StringLookup.GetString(329362));
                 }
             }
 
-            throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(329380) + key + StringTable.StringLookup.KX0HrYNeb(329362));
+            throw new ProtocolException(1, StringTable.StringLookup.GetString(329380) + key + StringTable.StringLookup.GetString(329362));
         }
 
         void VerifyCrc(string line, string key, ChunkInfo crc)
         {
             if (ReadHexField(line, key) != (int)crc.GetCrc())
-                throw new ProtocolException(1, StringTable.StringLookup.KX0HrYNeb(329480));
+                throw new ProtocolException(1, StringTable.StringLookup.GetString(329480));
         }
 
         void DecodeYencLine(byte[] line, int length, ChunkInfo partCrc, ChunkInfo fileCrc)
@@ -2112,20 +2112,20 @@ namespace FileTransfer
                 switch (state)
                 {
                     case 1:
-                        ExpectPrefix(text, StringTable.StringLookup.KX0HrYNeb(329568));
-                        int nameIndex = text.IndexOf(StringTable.StringLookup.KX0HrYNeb(329072));
+                        ExpectPrefix(text, StringTable.StringLookup.GetString(329568));
+                        int nameIndex = text.IndexOf(StringTable.StringLookup.GetString(329072));
                         fileName = ((nameIndex != -1) ? Converter2.SubstringFrom(text, nameIndex + 6) : "");
-                        state = ((text.IndexOf(StringTable.StringLookup.KX0HrYNeb(329024)) != -1) ? 2 : 3);
+                        state = ((text.IndexOf(StringTable.StringLookup.GetString(329024)) != -1) ? 2 : 3);
                         break;
                     case 2:
-                        ExpectPrefix(text, StringTable.StringLookup.KX0HrYNeb(329588));
+                        ExpectPrefix(text, StringTable.StringLookup.GetString(329588));
                         state = 3;
                         break;
                     case 3:
-                        if (text.StartsWith(StringTable.StringLookup.KX0HrYNeb(329606)))
+                        if (text.StartsWith(StringTable.StringLookup.GetString(329606)))
                         {
-                            if (text.IndexOf(StringTable.StringLookup.KX0HrYNeb(329024)) != -1)
-                                VerifyCrc(text, StringTable.StringLookup.KX0HrYNeb(329176), partCrc);
+                            if (text.IndexOf(StringTable.StringLookup.GetString(329024)) != -1)
+                                VerifyCrc(text, StringTable.StringLookup.GetString(329176), partCrc);
 
                             partCrc = new ChunkInfo();
                             trailer = text;
@@ -2147,7 +2147,7 @@ namespace FileTransfer
                 case 1:
                     try
                     {
-                        ReadHexField(trailer, StringTable.StringLookup.KX0HrYNeb(329114));
+                        ReadHexField(trailer, StringTable.StringLookup.GetString(329114));
                     }
                     catch (System.Exception)
                     {
@@ -2156,7 +2156,7 @@ namespace FileTransfer
                     break;
             }
 
-            VerifyCrc(trailer, StringTable.StringLookup.KX0HrYNeb(329114), fileCrc);
+            VerifyCrc(trailer, StringTable.StringLookup.GetString(329114), fileCrc);
         }
 
         public void NotifyProgress(int percent)

@@ -29,9 +29,9 @@ namespace FileTransfer
 			ExtendedArrayList values = new ExtendedArrayList();
 			// Names are collected until the first missing index; with none found, the names field
 			// stays null rather than an empty array.
-			for (int i = 1; scanner.TryEnterFrame(text + StringTable.StringLookup.KX0HrYNeb(334372) + i + StringTable.StringLookup.KX0HrYNeb(42262)); i++)
+			for (int i = 1; scanner.TryEnterFrame(text + StringTable.StringLookup.GetString(334372) + i + StringTable.StringLookup.GetString(42262)); i++)
 			{
-				values.Add(scanner.FindItemValue(StringTable.StringLookup.KX0HrYNeb(47400)));
+				values.Add(scanner.FindItemValue(StringTable.StringLookup.GetString(47400)));
 			}
 			if (values.GetCount() > 0)
 			{
@@ -43,7 +43,7 @@ namespace FileTransfer
 			}
 			// Records use the same 1-based, stop-at-first-gap numbering, read only after the
 			// scanner has left the names frames.
-			for (int i = 1; scanner.TryEnterFrame(text + StringTable.StringLookup.KX0HrYNeb(334410) + i + StringTable.StringLookup.KX0HrYNeb(42262)); i++)
+			for (int i = 1; scanner.TryEnterFrame(text + StringTable.StringLookup.GetString(334410) + i + StringTable.StringLookup.GetString(42262)); i++)
 			{
 				// The cast selects the base string name, since this class hides GetName with an
 				// array-returning version.

@@ -9,10 +9,10 @@ namespace FileTransfer
         /// </summary>
         public void FireStartElement(string namespaceUri, string element, string qualifiedName, bool isEmpty)
         {
-            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(19518) + qualifiedName);
+            AppendText(challengeBuffer, StringTable.StringLookup.GetString(19518) + qualifiedName);
             // The script flag is set after the tag name is written and before any attributes.
             // FireEndElement clears it only when the end tag has the same name.
-            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320870)))
+            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320870)))
             {
                 insideScript = true;
             }
@@ -24,7 +24,7 @@ namespace FileTransfer
                 EntryRecord attribute = (EntryRecord)elementContext.entries.GetAt(index);
                 string name = attribute.GetName();
                 string value = attribute.GetDetail();
-                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(6374) + name);
+                AppendText(challengeBuffer, StringTable.StringLookup.GetString(6374) + name);
                 // An attribute with an empty value is written as a bare name, with no equals sign
                 // and no quotes.
                 if (value.Length > 0)
@@ -33,8 +33,8 @@ namespace FileTransfer
                     // after the first position of the value. An index of -1 or 0 keeps the double
                     // quote, so a value that starts with that character is still wrapped in double
                     // quotes.
-                    char quote = value.IndexOf(StringTable.StringLookup.KX0HrYNeb(19306)) <= 0 ? '"' : '\'';
-                    AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(19356) + quote);
+                    char quote = value.IndexOf(StringTable.StringLookup.GetString(19306)) <= 0 ? '"' : '\'';
+                    AppendText(challengeBuffer, StringTable.StringLookup.GetString(19356) + quote);
                     // Control characters 1 through 5 in a value are swapped for fixed replacement
                     // text, and every other character is copied as it is. The value is not
                     // otherwise escaped here.
@@ -43,19 +43,19 @@ namespace FileTransfer
                         switch (c)
                         {
                             case '\u0001':
-                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(297108));
+                                AppendText(challengeBuffer, StringTable.StringLookup.GetString(297108));
                                 break;
                             case '\u0002':
-                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(297120));
+                                AppendText(challengeBuffer, StringTable.StringLookup.GetString(297120));
                                 break;
                             case '\u0003':
-                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(297132));
+                                AppendText(challengeBuffer, StringTable.StringLookup.GetString(297132));
                                 break;
                             case '\u0004':
-                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(320770));
+                                AppendText(challengeBuffer, StringTable.StringLookup.GetString(320770));
                                 break;
                             case '\u0005':
-                                AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(297146));
+                                AppendText(challengeBuffer, StringTable.StringLookup.GetString(297146));
                                 break;
                             default:
                                 AppendChar(challengeBuffer, c);
@@ -70,44 +70,44 @@ namespace FileTransfer
 
             // The tag is closed the same way whether or not isEmpty is set. The isEmpty argument
             // is not read anywhere in this method.
-            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(19524));
+            AppendText(challengeBuffer, StringTable.StringLookup.GetString(19524));
 
             // textBuffer receives different text for this one tag than for the block tags in the
             // list below. The two branches are exclusive, so a name gets at most one of them.
-            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(259040)))
+            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(259040)))
             {
-                AppendText(textBuffer, StringTable.StringLookup.KX0HrYNeb(290358));
+                AppendText(textBuffer, StringTable.StringLookup.GetString(290358));
             }
-            else if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320952))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320960))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320968))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320976))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320984))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320992))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321000))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321008))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321016))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321024))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321032))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321040))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321048))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321056))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321064))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321074))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321082)))
+            else if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320952))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320960))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320968))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320976))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320984))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320992))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321000))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321008))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321016))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321024))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321032))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321040))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321048))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321056))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321064))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321074))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321082)))
             {
-                AppendText(textBuffer, StringTable.StringLookup.KX0HrYNeb(42034));
+                AppendText(textBuffer, StringTable.StringLookup.GetString(42034));
             }
 
             // This check is separate from the chain above, so the three names that appear in both
             // lists get both pieces of text appended, in that order.
-            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321090))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(321098))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320960))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320968))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320976)))
+            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321090))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321098))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320960))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320968))
+                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320976)))
             {
-                AppendText(textBuffer, StringTable.StringLookup.KX0HrYNeb(78278));
+                AppendText(textBuffer, StringTable.StringLookup.GetString(78278));
             }
         }
 
@@ -117,11 +117,11 @@ namespace FileTransfer
         /// </summary>
         public void FireEndElement(string namespaceUri, string element, string qualifiedName, bool isEmpty)
         {
-            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.KX0HrYNeb(320870)))
+            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320870)))
             {
                 insideScript = false;
             }
-            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(296986) + qualifiedName + StringTable.StringLookup.KX0HrYNeb(19524));
+            AppendText(challengeBuffer, StringTable.StringLookup.GetString(296986) + qualifiedName + StringTable.StringLookup.GetString(19524));
         }
 
         /// <summary>
@@ -130,12 +130,12 @@ namespace FileTransfer
         /// </summary>
         public void FirePI(string text)
         {
-            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(321106) + text + StringTable.StringLookup.KX0HrYNeb(19524));
+            AppendText(challengeBuffer, StringTable.StringLookup.GetString(321106) + text + StringTable.StringLookup.GetString(19524));
         }
 
         public void FireComment(string text)
         {
-            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(321114) + text + StringTable.StringLookup.KX0HrYNeb(321126));
+            AppendText(challengeBuffer, StringTable.StringLookup.GetString(321114) + text + StringTable.StringLookup.GetString(321126));
         }
 
         /// <summary>
@@ -144,14 +144,14 @@ namespace FileTransfer
         public void FireSpecialSection(string sectionId, string text)
         {
             AppendText(challengeBuffer,
-                StringTable.StringLookup.KX0HrYNeb(321176) + sectionId
-                + StringTable.StringLookup.KX0HrYNeb(42244) + text
-                + StringTable.StringLookup.KX0HrYNeb(273626));
+                StringTable.StringLookup.GetString(321176) + sectionId
+                + StringTable.StringLookup.GetString(42244) + text
+                + StringTable.StringLookup.GetString(273626));
         }
 
         public void FireMeta(string text)
         {
-            AppendText(challengeBuffer, StringTable.StringLookup.KX0HrYNeb(321188) + text + StringTable.StringLookup.KX0HrYNeb(19524));
+            AppendText(challengeBuffer, StringTable.StringLookup.GetString(321188) + text + StringTable.StringLookup.GetString(19524));
         }
 
         /// <summary>
@@ -160,79 +160,79 @@ namespace FileTransfer
         /// </summary>
         static ClientSession()
         {
-            TextSlotA = StringTable.StringLookup.KX0HrYNeb(370644);
+            TextSlotA = StringTable.StringLookup.GetString(370644);
             // ByteSlotA is derived from TextSlotA, so the two must stay in step if either one
             // changes.
             ByteSlotA = Converter2.EncodeDefault(TextSlotA);
-            TextSlotB = StringTable.StringLookup.KX0HrYNeb(370680);
-            TextSlotC = StringTable.StringLookup.KX0HrYNeb(370746);
-            TextSlotD = StringTable.StringLookup.KX0HrYNeb(370814);
-            TextSlotE = StringTable.StringLookup.KX0HrYNeb(370882);
-            TextSlotF = StringTable.StringLookup.KX0HrYNeb(370956);
-            TextSlotG = StringTable.StringLookup.KX0HrYNeb(371024);
-            TextSlotH = StringTable.StringLookup.KX0HrYNeb(371056);
-            TextSlotI = StringTable.StringLookup.KX0HrYNeb(371096);
-            TextSlotJ = StringTable.StringLookup.KX0HrYNeb(371132);
-            TextSlotK = StringTable.StringLookup.KX0HrYNeb(371162);
-            TextSlotL = StringTable.StringLookup.KX0HrYNeb(371236);
-            TextSlotM = StringTable.StringLookup.KX0HrYNeb(371266);
-            TextSlotN = StringTable.StringLookup.KX0HrYNeb(371344);
-            TextSlotO = StringTable.StringLookup.KX0HrYNeb(371406);
+            TextSlotB = StringTable.StringLookup.GetString(370680);
+            TextSlotC = StringTable.StringLookup.GetString(370746);
+            TextSlotD = StringTable.StringLookup.GetString(370814);
+            TextSlotE = StringTable.StringLookup.GetString(370882);
+            TextSlotF = StringTable.StringLookup.GetString(370956);
+            TextSlotG = StringTable.StringLookup.GetString(371024);
+            TextSlotH = StringTable.StringLookup.GetString(371056);
+            TextSlotI = StringTable.StringLookup.GetString(371096);
+            TextSlotJ = StringTable.StringLookup.GetString(371132);
+            TextSlotK = StringTable.StringLookup.GetString(371162);
+            TextSlotL = StringTable.StringLookup.GetString(371236);
+            TextSlotM = StringTable.StringLookup.GetString(371266);
+            TextSlotN = StringTable.StringLookup.GetString(371344);
+            TextSlotO = StringTable.StringLookup.GetString(371406);
             ListSlotA = new string[0];
             ListSlotB = new string[]
             {
-                StringTable.StringLookup.KX0HrYNeb(363846),
-                StringTable.StringLookup.KX0HrYNeb(363190),
-                StringTable.StringLookup.KX0HrYNeb(363770)
+                StringTable.StringLookup.GetString(363846),
+                StringTable.StringLookup.GetString(363190),
+                StringTable.StringLookup.GetString(363770)
             };
             ListSlotC = new string[] { TextSlotC, TextSlotC, TextSlotC };
             ListSlotD = new string[]
             {
-                StringTable.StringLookup.KX0HrYNeb(363846),
-                StringTable.StringLookup.KX0HrYNeb(363770)
+                StringTable.StringLookup.GetString(363846),
+                StringTable.StringLookup.GetString(363770)
             };
             ListSlotE = new string[] { TextSlotC, TextSlotC };
             ListSlotF = new string[]
             {
-                StringTable.StringLookup.KX0HrYNeb(363846),
-                StringTable.StringLookup.KX0HrYNeb(363190),
-                StringTable.StringLookup.KX0HrYNeb(363770)
+                StringTable.StringLookup.GetString(363846),
+                StringTable.StringLookup.GetString(363190),
+                StringTable.StringLookup.GetString(363770)
             };
             ListSlotG = new string[] { TextSlotC, TextSlotC, TextSlotC };
             ListSlotH = new string[]
             {
-                StringTable.StringLookup.KX0HrYNeb(363846),
-                StringTable.StringLookup.KX0HrYNeb(363190),
-                StringTable.StringLookup.KX0HrYNeb(363770)
+                StringTable.StringLookup.GetString(363846),
+                StringTable.StringLookup.GetString(363190),
+                StringTable.StringLookup.GetString(363770)
             };
             ListSlotI = new string[] { TextSlotC, TextSlotC, TextSlotC };
-            ListSlotJ = new string[] { StringTable.StringLookup.KX0HrYNeb(366848) };
+            ListSlotJ = new string[] { StringTable.StringLookup.GetString(366848) };
             ListSlotK = new string[] { TextSlotF };
             DefaultMechanismsA = new string[]
             {
-                StringTable.StringLookup.KX0HrYNeb(371470),
-                StringTable.StringLookup.KX0HrYNeb(371488),
-                StringTable.StringLookup.KX0HrYNeb(371500),
-                StringTable.StringLookup.KX0HrYNeb(371512),
-                StringTable.StringLookup.KX0HrYNeb(371520)
+                StringTable.StringLookup.GetString(371470),
+                StringTable.StringLookup.GetString(371488),
+                StringTable.StringLookup.GetString(371500),
+                StringTable.StringLookup.GetString(371512),
+                StringTable.StringLookup.GetString(371520)
             };
             MechanismNames = new string[]
             {
-                StringTable.StringLookup.KX0HrYNeb(371530),
-                StringTable.StringLookup.KX0HrYNeb(371550),
-                StringTable.StringLookup.KX0HrYNeb(371592),
-                StringTable.StringLookup.KX0HrYNeb(371606),
-                StringTable.StringLookup.KX0HrYNeb(371638)
+                StringTable.StringLookup.GetString(371530),
+                StringTable.StringLookup.GetString(371550),
+                StringTable.StringLookup.GetString(371592),
+                StringTable.StringLookup.GetString(371606),
+                StringTable.StringLookup.GetString(371638)
             };
-            LabelA = StringTable.StringLookup.KX0HrYNeb(371672);
-            LabelB = StringTable.StringLookup.KX0HrYNeb(371706);
-            LabelC = StringTable.StringLookup.KX0HrYNeb(371730);
-            LabelD = StringTable.StringLookup.KX0HrYNeb(371752);
-            LabelE = StringTable.StringLookup.KX0HrYNeb(371778);
-            LabelF = StringTable.StringLookup.KX0HrYNeb(371830);
-            LabelG = StringTable.StringLookup.KX0HrYNeb(371880);
-            DefaultAllowedFirst = StringTable.StringLookup.KX0HrYNeb(371910);
-            DefaultAllowedSecond = StringTable.StringLookup.KX0HrYNeb(371940);
+            LabelA = StringTable.StringLookup.GetString(371672);
+            LabelB = StringTable.StringLookup.GetString(371706);
+            LabelC = StringTable.StringLookup.GetString(371730);
+            LabelD = StringTable.StringLookup.GetString(371752);
+            LabelE = StringTable.StringLookup.GetString(371778);
+            LabelF = StringTable.StringLookup.GetString(371830);
+            LabelG = StringTable.StringLookup.GetString(371880);
+            DefaultAllowedFirst = StringTable.StringLookup.GetString(371910);
+            DefaultAllowedSecond = StringTable.StringLookup.GetString(371940);
             // This list reuses label fields assigned just above in a set interleaved order, so
             // those assignments have to stay ahead of it.
             EmptyStringList = new string[]
@@ -249,19 +249,19 @@ namespace FileTransfer
             };
             Defaults = new string[]
             {
-                StringTable.StringLookup.KX0HrYNeb(371976),
-                StringTable.StringLookup.KX0HrYNeb(67480),
-                StringTable.StringLookup.KX0HrYNeb(330986),
-                StringTable.StringLookup.KX0HrYNeb(371988),
-                StringTable.StringLookup.KX0HrYNeb(301960)
+                StringTable.StringLookup.GetString(371976),
+                StringTable.StringLookup.GetString(67480),
+                StringTable.StringLookup.GetString(330986),
+                StringTable.StringLookup.GetString(371988),
+                StringTable.StringLookup.GetString(301960)
             };
             HeaderNames = new string[]
             {
-                StringTable.StringLookup.KX0HrYNeb(372000),
-                StringTable.StringLookup.KX0HrYNeb(371488),
-                StringTable.StringLookup.KX0HrYNeb(372016),
-                StringTable.StringLookup.KX0HrYNeb(372038),
-                StringTable.StringLookup.KX0HrYNeb(6986)
+                StringTable.StringLookup.GetString(372000),
+                StringTable.StringLookup.GetString(371488),
+                StringTable.StringLookup.GetString(372016),
+                StringTable.StringLookup.GetString(372038),
+                StringTable.StringLookup.GetString(6986)
             };
         }
     }
@@ -310,7 +310,7 @@ namespace FileTransfer
             // The namespace is taken from everything after the first separator, so later
             // separators stay inside Namespace. If there is no separator, defaultNamespace is
             // used.
-            int position = text.IndexOf(StringTable.StringLookup.KX0HrYNeb(19546));
+            int position = text.IndexOf(StringTable.StringLookup.GetString(19546));
             if (position >= 0)
             {
                 Namespace = Converter2.SubstringFrom(text, position + 1);
@@ -325,7 +325,7 @@ namespace FileTransfer
             // Within the remaining text, the first separator divides prefix from local name. With
             // no separator the whole text is treated as the prefix and defaultLocalName fills in
             // the local name.
-            position = Prefix.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286));
+            position = Prefix.IndexOf(StringTable.StringLookup.GetString(78286));
             if (position >= 0)
             {
                 LocalName = Converter2.SubstringFrom(Prefix, position + 1);
@@ -348,7 +348,7 @@ namespace FileTransfer
             }
             else
             {
-                Key = Prefix + StringTable.StringLookup.KX0HrYNeb(78286) + LocalName;
+                Key = Prefix + StringTable.StringLookup.GetString(78286) + LocalName;
             }
 
             if (Namespace.Length == 0)
@@ -357,7 +357,7 @@ namespace FileTransfer
             }
             else
             {
-                ExpandedName = Key + StringTable.StringLookup.KX0HrYNeb(19546) + Namespace;
+                ExpandedName = Key + StringTable.StringLookup.GetString(19546) + Namespace;
             }
         }
 

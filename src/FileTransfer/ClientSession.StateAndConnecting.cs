@@ -255,7 +255,7 @@ namespace FileTransfer
             allowedList.Clear();
             compressionMethods.Clear();
             ExecuteSingle("<?xml version='1.0'?><stream:stream to='" + EscapeXml(GetDomain()) + "' xmlns='jabber:client' xmlns:stream='"
-                + TextSlotF + "' version='1.0'>", StringTable.StringLookup.KX0HrYNeb(370438), TextSlotF, false);
+                + TextSlotF + "' version='1.0'>", StringTable.StringLookup.GetString(370438), TextSlotF, false);
         }
 
         private bool HasMechanism(string name)
@@ -350,7 +350,7 @@ namespace FileTransfer
         /// <summary>An error answer to the request being waited for fails that request.</summary>
         private void CheckRemoteFolder()
         {
-            if (filtersApplied && Converter2.EqualsIgnoreCase(session.LookupValue(StringTable.StringLookup.KX0HrYNeb(297532)), lastRequestId))
+            if (filtersApplied && Converter2.EqualsIgnoreCase(session.LookupValue(StringTable.StringLookup.GetString(297532)), lastRequestId))
             {
                 try
                 {
@@ -382,10 +382,10 @@ namespace FileTransfer
             int count = session.GetParentEntries().GetCount();
             for (int i = 1; i <= count; i++)
             {
-                session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(106062) + i + StringTable.StringLookup.KX0HrYNeb(42262));
+                session.EnsureFrame(StringTable.StringLookup.GetString(106062) + i + StringTable.StringLookup.GetString(42262));
                 string field = session.GetFrameName();
                 userInfo[field] = new TextPair(field, session.GetFrameOwnerName());
-                session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+                session.EnsureFrame(StringTable.StringLookup.GetString(317818));
             }
         }
 

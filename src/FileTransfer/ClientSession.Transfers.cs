@@ -9,10 +9,10 @@ namespace FileTransfer
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void RunSession() {
-			string text = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(330986));
-			string text2 = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(67480));
-			string text3 = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(297532));
-			string text4 = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(210492));
+			string text = this.session.LookupValue(StringTable.StringLookup.GetString(330986));
+			string text2 = this.session.LookupValue(StringTable.StringLookup.GetString(67480));
+			string text3 = this.session.LookupValue(StringTable.StringLookup.GetString(297532));
+			string text4 = this.session.LookupValue(StringTable.StringLookup.GetString(210492));
 			int num = 0;
 			int num2 = 0;
 			// Linear search; a type that matches no entry in HeaderNames leaves num at 0, the same
@@ -31,20 +31,20 @@ namespace FileTransfer
 			// the host filter below is checked.
 			if (num == 4)
 			{
-				this.session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(6986));
+				this.session.EnsureFrame(StringTable.StringLookup.GetString(6986));
 				// Fallback code used when the code attribute is not a decimal integer; only
 				// FormatException is swallowed, so other parse failures still propagate.
 				int num3 = 700;
 				try
 				{
-					num3 = int.Parse(this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(276506)));
+					num3 = int.Parse(this.session.LookupValue(StringTable.StringLookup.GetString(276506)));
 				}
 				catch (FormatException)
 				{
 				}
 				string text6 = this.session.GetFrameText2();
 				this.FireError(num3, text6);
-				text5 = StringTable.StringLookup.KX0HrYNeb(1280) + num3 + StringTable.StringLookup.KX0HrYNeb(1280);
+				text5 = StringTable.StringLookup.GetString(1280) + num3 + StringTable.StringLookup.GetString(1280);
 			}
 			// An error reply whose bracketed code is not listed in hostList is dropped here, after
 			// FireError has already run, so the host sees the error but no message event.
@@ -62,21 +62,21 @@ namespace FileTransfer
 			// inclusive.
 			for (int num5 = 1; num5 <= num4; num5++)
 			{
-				this.session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367496) + num5 + StringTable.StringLookup.KX0HrYNeb(42262));
+				this.session.EnsureFrame(StringTable.StringLookup.GetString(367496) + num5 + StringTable.StringLookup.GetString(42262));
 				string text11 = this.session.GetFrameName();
-				if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.KX0HrYNeb(335840)))
+				if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(335840)))
 				{
 					text9 = this.session.GetFrameOwnerName();
 				}
-				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.KX0HrYNeb(259154)))
+				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(259154)))
 				{
 					text8 = this.session.GetFrameOwnerName();
 				}
-				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.KX0HrYNeb(297162)))
+				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(297162)))
 				{
 					text10 = this.session.GetFrameText1();
 				}
-				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.KX0HrYNeb(331094)))
+				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(331094)))
 				{
 					text7 = this.session.GetFrameOwnerName();
 				}
@@ -102,9 +102,9 @@ namespace FileTransfer
 			string text = "";
 			string text2 = "";
 			string text3 = "";
-			text = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(297532));
-			text2 = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(210492));
-			text3 = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(330986));
+			text = this.session.LookupValue(StringTable.StringLookup.GetString(297532));
+			text2 = this.session.LookupValue(StringTable.StringLookup.GetString(210492));
+			text3 = this.session.LookupValue(StringTable.StringLookup.GetString(330986));
 			// A one-element array acts as an out flag that the event handler can set.
 			bool[] array = new bool[1];
 			this.NotifyIQ(CurrentLine, text, text3, text2, array);
@@ -112,7 +112,7 @@ namespace FileTransfer
 			{
 				return;
 			}
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(6986)))
+			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(6986)))
 			{
 				// With a null task (no match on request id) CompleteTransfer does nothing, so only
 				// CheckRemoteFolder has an effect then.
@@ -126,40 +126,40 @@ namespace FileTransfer
 			{
 				if (this.session.GetParentEntries().GetCount() > 0)
 				{
-					this.session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367078));
-					if (this.IsNameMatch(StringTable.StringLookup.KX0HrYNeb(367520), ClientSession.TextSlotI))
+					this.session.EnsureFrame(StringTable.StringLookup.GetString(367078));
+					if (this.IsNameMatch(StringTable.StringLookup.GetString(367520), ClientSession.TextSlotI))
 					{
 						this.RefreshEntries(text2);
 					}
-					else if (this.IsNameMatch(StringTable.StringLookup.KX0HrYNeb(367520), ClientSession.TextSlotH))
+					else if (this.IsNameMatch(StringTable.StringLookup.GetString(367520), ClientSession.TextSlotH))
 					{
 						this.LoadRoster();
 					}
-					else if (this.IsNameMatch(StringTable.StringLookup.KX0HrYNeb(367212), ClientSession.TextSlotD))
+					else if (this.IsNameMatch(StringTable.StringLookup.GetString(367212), ClientSession.TextSlotD))
 					{
-						this.session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367534));
+						this.session.EnsureFrame(StringTable.StringLookup.GetString(367534));
 						this.UpdateCredentials(this.session.GetFrameOwnerName(), IEngineAccess.Empty, IEngineAccess.Empty);
 					}
-					else if (this.IsNameMatch(StringTable.StringLookup.KX0HrYNeb(367520), ClientSession.TextSlotM))
+					else if (this.IsNameMatch(StringTable.StringLookup.GetString(367520), ClientSession.TextSlotM))
 					{
 						this.DeleteRemoteFile(text, text2, text3);
 					}
-					else if (this.IsNameMatch(StringTable.StringLookup.KX0HrYNeb(367544), ClientSession.TextSlotL))
+					else if (this.IsNameMatch(StringTable.StringLookup.GetString(367544), ClientSession.TextSlotL))
 					{
 						flag = true;
 						string[] array2 = new string[7];
-						array2[0] = StringTable.StringLookup.KX0HrYNeb(365222);
+						array2[0] = StringTable.StringLookup.GetString(365222);
 						array2[1] = this.GetOpaque();
-						array2[2] = StringTable.StringLookup.KX0HrYNeb(361694);
+						array2[2] = StringTable.StringLookup.GetString(361694);
 						// An empty user name is replaced by GetDomain, the same rule used by the
 						// other outgoing commands.
 						array2[3] = ((text3.Length <= 0) ? this.GetDomain() : text3);
-						array2[4] = StringTable.StringLookup.KX0HrYNeb(361958);
+						array2[4] = StringTable.StringLookup.GetString(361958);
 						array2[5] = text;
-						array2[6] = StringTable.StringLookup.KX0HrYNeb(367556);
+						array2[6] = StringTable.StringLookup.GetString(367556);
 						this.SendCommand(string.Concat(array2));
 					}
-					else if (this.IsNameMatch(StringTable.StringLookup.KX0HrYNeb(367594), ClientSession.TextSlotN))
+					else if (this.IsNameMatch(StringTable.StringLookup.GetString(367594), ClientSession.TextSlotN))
 					{
 						flag = true;
 						this.CreateTransfer(text, text2, text3);
@@ -173,24 +173,24 @@ namespace FileTransfer
 			}
 			catch (Exception)
 			{
-				if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(301950)) && text.Length > 0)
+				if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(301950)) && text.Length > 0)
 				{
 					this.SendCommand(string.Concat(new string[]
 					{
-						StringTable.StringLookup.KX0HrYNeb(365222),
+						StringTable.StringLookup.GetString(365222),
 						this.GetOpaque(),
-						StringTable.StringLookup.KX0HrYNeb(361694),
+						StringTable.StringLookup.GetString(361694),
 						this.GetDomain(),
-						StringTable.StringLookup.KX0HrYNeb(361958),
+						StringTable.StringLookup.GetString(361958),
 						text,
-						StringTable.StringLookup.KX0HrYNeb(367602)
+						StringTable.StringLookup.GetString(367602)
 					}));
 				}
 				return;
 			}
 			// For this type, and when no branch above answered, the next chunk of a matching
 			// chunk-size-0 transfer is sent.
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(47586)))
+			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(47586)))
 			{
 				if (!flag)
 				{
@@ -201,17 +201,17 @@ namespace FileTransfer
 					}
 				}
 			}
-			else if (!flag && Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(301950)) && text.Length > 0)
+			else if (!flag && Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(301950)) && text.Length > 0)
 			{
 				this.SendCommand(string.Concat(new string[]
 				{
-					StringTable.StringLookup.KX0HrYNeb(365222),
+					StringTable.StringLookup.GetString(365222),
 					this.GetOpaque(),
-					StringTable.StringLookup.KX0HrYNeb(361694),
+					StringTable.StringLookup.GetString(361694),
 					this.GetDomain(),
-					StringTable.StringLookup.KX0HrYNeb(361958),
+					StringTable.StringLookup.GetString(361958),
 					text,
-					StringTable.StringLookup.KX0HrYNeb(367556)
+					StringTable.StringLookup.GetString(367556)
 				}));
 			}
 		}
@@ -239,19 +239,19 @@ namespace FileTransfer
 							task.Directory = this.NextRequestId();
 							string text = string.Concat(new object[]
 							{
-								StringTable.StringLookup.KX0HrYNeb(365222),
+								StringTable.StringLookup.GetString(365222),
 								this.GetOpaque(),
-								StringTable.StringLookup.KX0HrYNeb(361694),
+								StringTable.StringLookup.GetString(361694),
 								(userName.Length <= 0) ? this.GetDomain() : userName,
-								StringTable.StringLookup.KX0HrYNeb(361958),
+								StringTable.StringLookup.GetString(361958),
 								task.Directory,
-								StringTable.StringLookup.KX0HrYNeb(367638),
+								StringTable.StringLookup.GetString(367638),
 								task.Suffix,
-								StringTable.StringLookup.KX0HrYNeb(367768),
+								StringTable.StringLookup.GetString(367768),
 								task.Attempts,
-								StringTable.StringLookup.KX0HrYNeb(362684),
+								StringTable.StringLookup.GetString(362684),
 								Converter2.DecodeDefault(Converter2.RunCodec(array, 0, num, false)),
-								StringTable.StringLookup.KX0HrYNeb(367786)
+								StringTable.StringLookup.GetString(367786)
 							});
 							// Attempts is incremented after it is written into the command, so the
 							// first chunk carries the value the task started with.
@@ -270,7 +270,7 @@ namespace FileTransfer
 				// close failure raises ProtocolException from CompleteTransfer, and FireError is
 				// then skipped.
 				this.CompleteTransfer(task, userName, false, true);
-				this.FireError(611, StringTable.StringLookup.KX0HrYNeb(367814) + ProtocolException.MessageOf(ex));
+				this.FireError(611, StringTable.StringLookup.GetString(367814) + ProtocolException.MessageOf(ex));
 			}
 		}
 
@@ -281,14 +281,14 @@ namespace FileTransfer
 			{
 				userName = this.GetDomain();
 			}
-			DownloadTask task = this.FindTransfer(this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(367852)), true, 1);
+			DownloadTask task = this.FindTransfer(this.session.LookupValue(StringTable.StringLookup.GetString(367852)), true, 1);
 			if (task == null)
 			{
-				this.FireError(612, StringTable.StringLookup.KX0HrYNeb(367862));
-				this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(367996));
+				this.FireError(612, StringTable.StringLookup.GetString(367862));
+				this.ReportFailure(requestId, userName, StringTable.StringLookup.GetString(367996));
 				return;
 			}
-			if (this.IsCurrentDirectory(StringTable.StringLookup.KX0HrYNeb(368028)))
+			if (this.IsCurrentDirectory(StringTable.StringLookup.GetString(368028)))
 			{
 				try
 				{
@@ -296,13 +296,13 @@ namespace FileTransfer
 				}
 				catch (ProtocolException ex)
 				{
-					this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(368040));
+					this.ReportFailure(requestId, userName, StringTable.StringLookup.GetString(368040));
 					this.CompleteTransfer(task, userName, false, false);
 					this.FireError(ex.GetErrorCode(), ex.GetMessageText());
 					return;
 				}
 			}
-			else if (this.IsCurrentDirectory(StringTable.StringLookup.KX0HrYNeb(198222)))
+			else if (this.IsCurrentDirectory(StringTable.StringLookup.GetString(198222)))
 			{
 				byte[] data = Converter2.FromBase64(this.session.GetFrameOwnerName());
 				bool[] cancel = new bool[1];
@@ -311,7 +311,7 @@ namespace FileTransfer
 				this.NotifyTransfer(task.ChunkSize, task.Suffix, task.FileName, task.BytesTransferred + data.Length, task.ComputePercent(task.BytesTransferred + data.Length), (task.Sink != null) ? IEngineAccess.EmptyBytes : data, cancel);
 				if (cancel[0])
 				{
-					this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(368040));
+					this.ReportFailure(requestId, userName, StringTable.StringLookup.GetString(368040));
 					this.CompleteTransfer(task, userName, false, false);
 					return;
 				}
@@ -321,26 +321,26 @@ namespace FileTransfer
 				}
 				catch (IOException ex)
 				{
-					this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(368040));
+					this.ReportFailure(requestId, userName, StringTable.StringLookup.GetString(368040));
 					this.CompleteTransfer(task, userName, false, false);
-					this.FireError(611, StringTable.StringLookup.KX0HrYNeb(368072) + ProtocolException.MessageOf(ex));
+					this.FireError(611, StringTable.StringLookup.GetString(368072) + ProtocolException.MessageOf(ex));
 					return;
 				}
 			}
-			else if (this.IsCurrentDirectory(StringTable.StringLookup.KX0HrYNeb(293844)))
+			else if (this.IsCurrentDirectory(StringTable.StringLookup.GetString(293844)))
 			{
 				// The task is finished here, yet the acknowledgement below is still sent.
 				this.CompleteTransfer(task, userName, true, true);
 			}
 			string text = string.Concat(new string[]
 			{
-				StringTable.StringLookup.KX0HrYNeb(365222),
+				StringTable.StringLookup.GetString(365222),
 				this.GetOpaque(),
-				StringTable.StringLookup.KX0HrYNeb(361694),
+				StringTable.StringLookup.GetString(361694),
 				userName,
-				StringTable.StringLookup.KX0HrYNeb(361958),
+				StringTable.StringLookup.GetString(361958),
 				requestId,
-				StringTable.StringLookup.KX0HrYNeb(367556)
+				StringTable.StringLookup.GetString(367556)
 			});
 			this.SendCommand(text);
 		}
@@ -359,15 +359,15 @@ namespace FileTransfer
 						task.Directory = NextRequestId();
 						string text = string.Concat(new string[]
 						{ 
-							StringTable.StringLookup.KX0HrYNeb(365222),
+							StringTable.StringLookup.GetString(365222),
 							this.GetOpaque(),
-							StringTable.StringLookup.KX0HrYNeb(361694),
+							StringTable.StringLookup.GetString(361694),
 							((userName.Length <= 0) ? this.GetDomain() : userName),
-							StringTable.StringLookup.KX0HrYNeb(361958),
+							StringTable.StringLookup.GetString(361958),
 							task.Directory,
-							StringTable.StringLookup.KX0HrYNeb(368112),
+							StringTable.StringLookup.GetString(368112),
 							task.Suffix,
-							StringTable.StringLookup.KX0HrYNeb(361746)
+							StringTable.StringLookup.GetString(361746)
 						});
 						SendCommand(text);
 					}
@@ -434,26 +434,26 @@ namespace FileTransfer
 				}
 				DownloadTask task = null;
 				string text = "";
-				bool flag2 = Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.KX0HrYNeb(301950));
+				bool flag2 = Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(301950));
 				if (flag2)
 				{
 					task = new DownloadTask(1);
-					task.Suffix = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(297532));
-					if (!this.session.TryEnterFrame(StringTable.StringLookup.KX0HrYNeb(368244)))
+					task.Suffix = this.session.LookupValue(StringTable.StringLookup.GetString(297532));
+					if (!this.session.TryEnterFrame(StringTable.StringLookup.GetString(368244)))
 					{
 						this.ReportFailure(requestId, userName, IEngineAccess.Empty);
 					}
 					else
 					{
-						this.session.HasFrame(StringTable.StringLookup.KX0HrYNeb(368270));
-						task.FileName = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(194726));
-						task.LastModified = this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(258946));
+						this.session.HasFrame(StringTable.StringLookup.GetString(368270));
+						task.FileName = this.session.LookupValue(StringTable.StringLookup.GetString(194726));
+						task.LastModified = this.session.LookupValue(StringTable.StringLookup.GetString(258946));
 						task.Directory = requestId;
-						task.TotalBytes = Converter2.ParseDecimalLong(this.session.LookupValue(StringTable.StringLookup.KX0HrYNeb(210422)));
-						bool flag3 = !this.session.TryEnterFrame(StringTable.StringLookup.KX0HrYNeb(368308));
+						task.TotalBytes = Converter2.ParseDecimalLong(this.session.LookupValue(StringTable.StringLookup.GetString(210422)));
+						bool flag3 = !this.session.TryEnterFrame(StringTable.StringLookup.GetString(368308));
 						if (flag3)
 						{
-							this.FireError(611, StringTable.StringLookup.KX0HrYNeb(368356));
+							this.FireError(611, StringTable.StringLookup.GetString(368356));
 							this.ReportFailure(requestId, userName, IEngineAccess.Empty);
 						}
 						else
@@ -461,8 +461,8 @@ namespace FileTransfer
 							bool flag4 = this.session.GetFrameText1().IndexOf(ClientSession.TextSlotO) < 0;
 							if (flag4)
 							{
-								this.FireError(611, StringTable.StringLookup.KX0HrYNeb(368468));
-								this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(368594));
+								this.FireError(611, StringTable.StringLookup.GetString(368468));
+								this.ReportFailure(requestId, userName, StringTable.StringLookup.GetString(368594));
 							}
 							else
 							{
@@ -481,27 +481,27 @@ namespace FileTransfer
 								bool flag5 = !array2[0] || task.FileName == null || task.FileName.Length <= 0;
 								if (flag5)
 								{
-									this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(368040));
+									this.ReportFailure(requestId, userName, StringTable.StringLookup.GetString(368040));
 									this.CompleteTransfer(task, userName, false, false);
 									// After the refusal is reported, an empty file name is also
 									// raised as a ProtocolException.
 									bool flag6 = task.FileName == null || task.FileName.Length <= 0;
 									if (flag6)
 									{
-										throw new ProtocolException(611, StringTable.StringLookup.KX0HrYNeb(365888));
+										throw new ProtocolException(611, StringTable.StringLookup.GetString(365888));
 									}
 								}
 								else
 								{
 									text = string.Concat(new string[]
 									{
-										StringTable.StringLookup.KX0HrYNeb(368636),
+										StringTable.StringLookup.GetString(368636),
 										requestId,
-										StringTable.StringLookup.KX0HrYNeb(361694),
+										StringTable.StringLookup.GetString(361694),
 										userName,
-										StringTable.StringLookup.KX0HrYNeb(368684),
+										StringTable.StringLookup.GetString(368684),
 										this.GetOpaque(),
-										StringTable.StringLookup.KX0HrYNeb(368704)
+										StringTable.StringLookup.GetString(368704)
 									});
 									this.SendCommand(text);
 									lock (engineLock)
@@ -516,22 +516,22 @@ namespace FileTransfer
 						}
 					}
 				}
-				else if (Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.KX0HrYNeb(47586)))
+				else if (Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(47586)))
 				{
 					task = this.FindTransfer(requestId, false, 0);
 					bool flag7 = task == null;
 					if (flag7)
 					{
-						this.FireError(612, StringTable.StringLookup.KX0HrYNeb(367862));
-						this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(367996));
+						this.FireError(612, StringTable.StringLookup.GetString(367862));
+						this.ReportFailure(requestId, userName, StringTable.StringLookup.GetString(367996));
 					}
 					else
 					{
-						bool flag8 = this.session.TryEnterFrame(StringTable.StringLookup.KX0HrYNeb(368308)) && this.session.GetFrameText1().IndexOf(ClientSession.TextSlotO) >= 0;
+						bool flag8 = this.session.TryEnterFrame(StringTable.StringLookup.GetString(368308)) && this.session.GetFrameText1().IndexOf(ClientSession.TextSlotO) >= 0;
 						if (!flag8)
 						{
-							this.ReportFailure(requestId, userName, StringTable.StringLookup.KX0HrYNeb(368594));
-							this.FireError(611, StringTable.StringLookup.KX0HrYNeb(369194));
+							this.ReportFailure(requestId, userName, StringTable.StringLookup.GetString(368594));
+							this.FireError(611, StringTable.StringLookup.GetString(369194));
 							this.CompleteTransfer(task, userName, false, true);
 						}
 						else
@@ -539,17 +539,17 @@ namespace FileTransfer
 							task.Directory = this.NextRequestId();
 							text = string.Concat(new object[]
 							{
-								StringTable.StringLookup.KX0HrYNeb(362080),
+								StringTable.StringLookup.GetString(362080),
 								task.Directory,
-								StringTable.StringLookup.KX0HrYNeb(361694),
+								StringTable.StringLookup.GetString(361694),
 								userName,
-								StringTable.StringLookup.KX0HrYNeb(368684),
+								StringTable.StringLookup.GetString(368684),
 								this.GetOpaque(),
-								StringTable.StringLookup.KX0HrYNeb(369268),
+								StringTable.StringLookup.GetString(369268),
 								task.Suffix,
-								StringTable.StringLookup.KX0HrYNeb(369376),
+								StringTable.StringLookup.GetString(369376),
 								this.bufferSize,
-								StringTable.StringLookup.KX0HrYNeb(361746)
+								StringTable.StringLookup.GetString(361746)
 							});
 							this.SendCommand(text);
 							// Marks the task so that CompleteTransfer later sends the close
@@ -564,23 +564,23 @@ namespace FileTransfer
 		private void ReportFailure(string requestId, string userName, string reason) {
 			string text = string.Concat(new string[]
 			{
-				StringTable.StringLookup.KX0HrYNeb(365222),
+				StringTable.StringLookup.GetString(365222),
 				this.GetOpaque(),
-				StringTable.StringLookup.KX0HrYNeb(361694),
+				StringTable.StringLookup.GetString(361694),
 				userName,
-				StringTable.StringLookup.KX0HrYNeb(361958),
+				StringTable.StringLookup.GetString(361958),
 				requestId,
-				StringTable.StringLookup.KX0HrYNeb(369408)
+				StringTable.StringLookup.GetString(369408)
 			});
 			// The reason element is added only when reason is non-empty; a null or empty reason
 			// gives a bare failure reply.
 			if (reason != null && reason.Length > 0)
 			{
-				text += StringTable.StringLookup.KX0HrYNeb(369442);
+				text += StringTable.StringLookup.GetString(369442);
 				text += reason;
-				text += StringTable.StringLookup.KX0HrYNeb(369490);
+				text += StringTable.StringLookup.GetString(369490);
 			}
-			text += StringTable.StringLookup.KX0HrYNeb(362982);
+			text += StringTable.StringLookup.GetString(362982);
 			SendCommand(text);
 		}
 
@@ -588,17 +588,17 @@ namespace FileTransfer
 		private void DeleteRemoteFile(string requestId, string requestType, string userName)
 		{
 			// Only requests of the 105778 type get an answer; every other type is ignored.
-			if (Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.KX0HrYNeb(105778)))
+			if (Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(105778)))
 			{
 				string text = string.Concat(new string[]
 				{
-					StringTable.StringLookup.KX0HrYNeb(368636),
+					StringTable.StringLookup.GetString(368636),
 					requestId,
-					StringTable.StringLookup.KX0HrYNeb(361694),
+					StringTable.StringLookup.GetString(361694),
 					(userName.Length <= 0) ? this.GetDomain() : userName,
-					StringTable.StringLookup.KX0HrYNeb(368684),
+					StringTable.StringLookup.GetString(368684),
 					this.GetOpaque(),
-					StringTable.StringLookup.KX0HrYNeb(369602)
+					StringTable.StringLookup.GetString(369602)
 				});
 				SendCommand(text);
 			}

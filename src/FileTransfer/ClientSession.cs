@@ -19,24 +19,24 @@ namespace FileTransfer
                 if (values == null || values.Length == 0)
                 {
                     StringBuilder command = new StringBuilder();
-                    command.Append(StringTable.StringLookup.KX0HrYNeb(365466));
+                    command.Append(StringTable.StringLookup.GetString(365466));
                     command.Append(GetOpaque());
-                    command.Append(StringTable.StringLookup.KX0HrYNeb(365246));
+                    command.Append(StringTable.StringLookup.GetString(365246));
                     command.Append(NextRequestId());
-                    command.Append(StringTable.StringLookup.KX0HrYNeb(361710));
+                    command.Append(StringTable.StringLookup.GetString(361710));
                     command.Append(TextSlotI);
-                    command.Append(StringTable.StringLookup.KX0HrYNeb(365492));
+                    command.Append(StringTable.StringLookup.GetString(365492));
                     command.Append(qualified.Key);
-                    command.Append(StringTable.StringLookup.KX0HrYNeb(365522));
+                    command.Append(StringTable.StringLookup.GetString(365522));
                     string text = command.ToString();
                     ExecuteCommand(text);
                 }
                 else
                 {
                     string[] current;
-                    current = Converter2.SplitTextPlain(item.GetName(), StringTable.StringLookup.KX0HrYNeb(1280));
+                    current = Converter2.SplitTextPlain(item.GetName(), StringTable.StringLookup.GetString(1280));
                     string[] removed;
-                    removed = Converter2.SplitTextPlain(values, StringTable.StringLookup.KX0HrYNeb(1280));
+                    removed = Converter2.SplitTextPlain(values, StringTable.StringLookup.GetString(1280));
                     ExtendedArrayList remaining;
                     remaining = new ExtendedArrayList();
                     // Collapse duplicates, keeping the order of first appearance. A single Remove
@@ -53,7 +53,7 @@ namespace FileTransfer
                     {
                         remaining.Remove(removed[i]);
                     }
-                    item.Name = Converter2.JoinWithSeparatorEach((string[])remaining.ToArray(typeof(string)), StringTable.StringLookup.KX0HrYNeb(1280));
+                    item.Name = Converter2.JoinWithSeparatorEach((string[])remaining.ToArray(typeof(string)), StringTable.StringLookup.GetString(1280));
                     WriteRecord(item);
                 }
             }
@@ -62,17 +62,17 @@ namespace FileTransfer
 		public void DeleteItem(string value)
 		{
 			StringBuilder command = new StringBuilder();
-			command.Append(StringTable.StringLookup.KX0HrYNeb(365222));
+			command.Append(StringTable.StringLookup.GetString(365222));
 			command.Append(GetOpaque());
-			command.Append(StringTable.StringLookup.KX0HrYNeb(365246));
+			command.Append(StringTable.StringLookup.GetString(365246));
 			command.Append(NextRequestId());
-			command.Append(StringTable.StringLookup.KX0HrYNeb(361710));
+			command.Append(StringTable.StringLookup.GetString(361710));
 			command.Append(TextSlotH);
-			command.Append(StringTable.StringLookup.KX0HrYNeb(362242));
+			command.Append(StringTable.StringLookup.GetString(362242));
 			command.Append(boundJid.Prefix);
-			command.Append(StringTable.StringLookup.KX0HrYNeb(365602));
+			command.Append(StringTable.StringLookup.GetString(365602));
 			command.Append(value);
-			command.Append(StringTable.StringLookup.KX0HrYNeb(365648));
+			command.Append(StringTable.StringLookup.GetString(365648));
 			string text = command.ToString();
 			ExecuteCommand(text);
 		}
@@ -90,19 +90,19 @@ namespace FileTransfer
 
 		public void ReportItem(string name)
 		{
-			Send(StringTable.StringLookup.KX0HrYNeb(365700) + CreateCredential(name).ExpandedName + StringTable.StringLookup.KX0HrYNeb(363290));
+			Send(StringTable.StringLookup.GetString(365700) + CreateCredential(name).ExpandedName + StringTable.StringLookup.GetString(363290));
 		}
 
 		public void DownloadFile(string name)
 		{
 			if ((sourceStream == null) && ((sourcePath == null) || (sourcePath.Length <= 0)))
 			{
-				throw new ProtocolException(610, StringTable.StringLookup.KX0HrYNeb(365758));
+				throw new ProtocolException(610, StringTable.StringLookup.GetString(365758));
 			}
 			else
 			{
-				string source = StringTable.StringLookup.KX0HrYNeb(364690) + CreateCredential(name).ExpandedName + StringTable.StringLookup.KX0HrYNeb(19320);
-				string target = StringTable.StringLookup.KX0HrYNeb(364704) + GetOpaque() + StringTable.StringLookup.KX0HrYNeb(19320);
+				string source = StringTable.StringLookup.GetString(364690) + CreateCredential(name).ExpandedName + StringTable.StringLookup.GetString(19320);
+				string target = StringTable.StringLookup.GetString(364704) + GetOpaque() + StringTable.StringLookup.GetString(19320);
 
 				DownloadTask task = new DownloadTask(0);
                 // Each NextRequestId call advances the counter, so Directory and Suffix always get
@@ -118,7 +118,7 @@ namespace FileTransfer
 					// Streams opened before the failure are closed first, then the IOException is
 					// reported as 611.
 					task.TryCloseStreams(AutoRead);
-					throw new ProtocolException(611, StringTable.StringLookup.KX0HrYNeb(365848) + e.Message);
+					throw new ProtocolException(611, StringTable.StringLookup.GetString(365848) + e.Message);
 				}
 
 				// The one-element arrays are out-parameters. The NotifyStartTransfer handler may
@@ -136,17 +136,17 @@ namespace FileTransfer
 
 				if (accepted[0] && task.FileName != null && task.FileName.Length > 0)
 				{
-					string options = StringTable.StringLookup.KX0HrYNeb(365978);
-					options = options + StringTable.StringLookup.KX0HrYNeb(365378) + EscapeXml(task.FileName) + StringTable.StringLookup.KX0HrYNeb(19320);
+					string options = StringTable.StringLookup.GetString(365978);
+					options = options + StringTable.StringLookup.GetString(365378) + EscapeXml(task.FileName) + StringTable.StringLookup.GetString(19320);
 
 					if (task.LastModified != null && task.LastModified.Length > 0)
 					{
-						options = options + StringTable.StringLookup.KX0HrYNeb(366112) + task.LastModified + StringTable.StringLookup.KX0HrYNeb(19320);
+						options = options + StringTable.StringLookup.GetString(366112) + task.LastModified + StringTable.StringLookup.GetString(19320);
 					}
 
-					options = options + StringTable.StringLookup.KX0HrYNeb(366130) + task.TotalBytes + StringTable.StringLookup.KX0HrYNeb(363290);
+					options = options + StringTable.StringLookup.GetString(366130) + task.TotalBytes + StringTable.StringLookup.GetString(363290);
 
-					string command = StringTable.StringLookup.KX0HrYNeb(362080) + task.Directory + StringTable.StringLookup.KX0HrYNeb(19320) + source + target + StringTable.StringLookup.KX0HrYNeb(366148) + task.Suffix + StringTable.StringLookup.KX0HrYNeb(366246) + options + StringTable.StringLookup.KX0HrYNeb(366378);
+					string command = StringTable.StringLookup.GetString(362080) + task.Directory + StringTable.StringLookup.GetString(19320) + source + target + StringTable.StringLookup.GetString(366148) + task.Suffix + StringTable.StringLookup.GetString(366246) + options + StringTable.StringLookup.GetString(366378);
 					try
 					{
 						Send(command);
@@ -170,7 +170,7 @@ namespace FileTransfer
 
 					if (task.FileName == null || task.FileName.Length <= 0)
 					{
-						throw new ProtocolException(611, StringTable.StringLookup.KX0HrYNeb(365888));
+						throw new ProtocolException(611, StringTable.StringLookup.GetString(365888));
 					}
 				}
 			}
@@ -222,13 +222,13 @@ namespace FileTransfer
 
         private void CheckMessages()
 		{
-            session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+            session.EnsureFrame(StringTable.StringLookup.GetString(19546));
 
-			if (MatchesTop(StringTable.StringLookup.KX0HrYNeb(361766)))
+			if (MatchesTop(StringTable.StringLookup.GetString(361766)))
 			{
-				string status = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(210492));
+				string status = session.LookupValue(StringTable.StringLookup.GetString(210492));
 
-				if (!Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(47586)) && Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(6986)))
+				if (!Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(47586)) && Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(6986)))
 				{
 					ThrowMessageError();
 				}
@@ -282,8 +282,8 @@ namespace FileTransfer
             bool finished = (!ResetState() && answers != StreamEndAnswers) ? expected == RemovalAnswers : true;
             if (!finished)
             {
-                session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
-                if (MatchesTop(StringTable.StringLookup.KX0HrYNeb(366848)))
+                session.EnsureFrame(StringTable.StringLookup.GetString(19546));
+                if (MatchesTop(StringTable.StringLookup.GetString(366848)))
                 {
                     HandleTimeout(true);
                 }
@@ -299,7 +299,7 @@ namespace FileTransfer
                 }
                 else
                 {
-                    throw new ProtocolException(601, StringTable.StringLookup.KX0HrYNeb(366876));
+                    throw new ProtocolException(601, StringTable.StringLookup.GetString(366876));
                 }
             }
             StartTicks = 0;
@@ -350,29 +350,29 @@ namespace FileTransfer
 		private void SendPrintQueue()
 		{
 			// presenceCode indexes PresenceShows directly, so an index outside the array throws.
-			Send(StringTable.StringLookup.KX0HrYNeb(366920) + PresenceShows[presenceCode] + StringTable.StringLookup.KX0HrYNeb(366956) + presenceStatus + StringTable.StringLookup.KX0HrYNeb(366990));
+			Send(StringTable.StringLookup.GetString(366920) + PresenceShows[presenceCode] + StringTable.StringLookup.GetString(366956) + presenceStatus + StringTable.StringLookup.GetString(366990));
 		}
 
 		private void HandleTimeout(bool refresh)
 		{
 			int code = 600;
-			string message = StringTable.StringLookup.KX0HrYNeb(367034);
-			session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+			string message = StringTable.StringLookup.GetString(367034);
+			session.EnsureFrame(StringTable.StringLookup.GetString(19546));
 
 			if (session.GetParentEntries().GetCount() > 0)
 			{
-				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367078));
+				session.EnsureFrame(StringTable.StringLookup.GetString(367078));
 				message = session.GetFrameName();
-				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+				session.EnsureFrame(StringTable.StringLookup.GetString(317818));
 			}
 
-			if (session.HasFrame(StringTable.StringLookup.KX0HrYNeb(367088)))
+			if (session.HasFrame(StringTable.StringLookup.GetString(367088)))
 			{
-				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367088));
+				session.EnsureFrame(StringTable.StringLookup.GetString(367088));
 				// The separator is added only when there is already text, so a lone owner name is
 				// not prefixed.
-				message = (message.Length <= 0 ? "" : message + StringTable.StringLookup.KX0HrYNeb(12724)) + session.GetFrameOwnerName();
-				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+				message = (message.Length <= 0 ? "" : message + StringTable.StringLookup.GetString(12724)) + session.GetFrameOwnerName();
+				session.EnsureFrame(StringTable.StringLookup.GetString(317818));
 			}
 
 			SetLastError(new ProtocolException(code, message));
@@ -391,40 +391,40 @@ namespace FileTransfer
 
 		private void ReportMessageError(bool throwError)
 		{
-			string message = StringTable.StringLookup.KX0HrYNeb(367108);
+			string message = StringTable.StringLookup.GetString(367108);
 			ProtocolException error = null;
 
 			try
 			{
-				session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(6986));
-				string info = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(276506));
+				session.EnsureFrame(StringTable.StringLookup.GetString(6986));
+				string info = session.LookupValue(StringTable.StringLookup.GetString(276506));
 
 				if (info.Length > 0)
 				{
-					message = message + StringTable.StringLookup.KX0HrYNeb(48470) + info + StringTable.StringLookup.KX0HrYNeb(19380);
+					message = message + StringTable.StringLookup.GetString(48470) + info + StringTable.StringLookup.GetString(19380);
 				}
 
-				if (session.HasFrame(StringTable.StringLookup.KX0HrYNeb(12678)))
+				if (session.HasFrame(StringTable.StringLookup.GetString(12678)))
 				{
-					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(12678));
+					session.EnsureFrame(StringTable.StringLookup.GetString(12678));
 				}
 
 				string text = session.GetFrameOwnerName();
 
 				if (text.Length > 0)
 				{
-					message = message + StringTable.StringLookup.KX0HrYNeb(12724) + text;
+					message = message + StringTable.StringLookup.GetString(12724) + text;
 				}
 				else
 				{
-					message = message + StringTable.StringLookup.KX0HrYNeb(2440);
+					message = message + StringTable.StringLookup.GetString(2440);
 				}
 
 				error = new ProtocolException(600, message);
 			}
 			catch (ProtocolException e)
 			{
-				message = StringTable.StringLookup.KX0HrYNeb(361850) + ProtocolException.MessageOf(e);
+				message = StringTable.StringLookup.GetString(361850) + ProtocolException.MessageOf(e);
 				error = new ProtocolException(e, 603, message);
 			}
 
@@ -448,54 +448,54 @@ namespace FileTransfer
 			{
 				for (int display = 1; display <= session.GetParentEntries().GetCount(); display++)
 				{
-					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(106062) + display + StringTable.StringLookup.KX0HrYNeb(42262));
-					if (Matches(StringTable.StringLookup.KX0HrYNeb(367150), SaslNamespace))
+					session.EnsureFrame(StringTable.StringLookup.GetString(106062) + display + StringTable.StringLookup.GetString(42262));
+					if (Matches(StringTable.StringLookup.GetString(367150), SaslNamespace))
 					{
 						// The row scan stops as soon as mechanismScanDone becomes set.
 						for (int row = 1; row <= session.GetParentEntries().GetCount() && !mechanismScanDone; row++)
 						{
-							session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367174) + row + StringTable.StringLookup.KX0HrYNeb(42262));
-							allowedList.Add(StringTable.StringLookup.KX0HrYNeb(367198) + session.GetFrameOwnerName());
-							session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+							session.EnsureFrame(StringTable.StringLookup.GetString(367174) + row + StringTable.StringLookup.GetString(42262));
+							allowedList.Add(StringTable.StringLookup.GetString(367198) + session.GetFrameOwnerName());
+							session.EnsureFrame(StringTable.StringLookup.GetString(317818));
 						}
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(293360), IqAuthNamespace))
+					else if (Matches(StringTable.StringLookup.GetString(293360), IqAuthNamespace))
 					{
 						allowedList.Add(DefaultAllowedSecond);
 						allowedList.Add(DefaultAllowedFirst);
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367212), TextSlotD))
+					else if (Matches(StringTable.StringLookup.GetString(367212), TextSlotD))
 					{
 						bindOffered = true;
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367224), SessionNamespace))
+					else if (Matches(StringTable.StringLookup.GetString(367224), SessionNamespace))
 					{
 						sessionOffered = true;
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367242), TlsNamespace))
+					else if (Matches(StringTable.StringLookup.GetString(367242), TlsNamespace))
 					{
-						if (session.HasFrame(StringTable.StringLookup.KX0HrYNeb(367262)))
+						if (session.HasFrame(StringTable.StringLookup.GetString(367262)))
 						{
 							if (!startTlsSupported)
 							{
 								// Error 605 is raised only when startTlsSupported is false.
-								throw new ProtocolException(605, StringTable.StringLookup.KX0HrYNeb(367282));
+								throw new ProtocolException(605, StringTable.StringLookup.GetString(367282));
 							}
 						}
 					}
-					else if (Matches(StringTable.StringLookup.KX0HrYNeb(367402), CompressNamespace))
+					else if (Matches(StringTable.StringLookup.GetString(367402), CompressNamespace))
 					{
 						for (int option = 1; option <= session.GetParentEntries().GetCount(); option++)
 						{
-							session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(367428) + option + StringTable.StringLookup.KX0HrYNeb(42262));
+							session.EnsureFrame(StringTable.StringLookup.GetString(367428) + option + StringTable.StringLookup.GetString(42262));
 							compressionMethods.Add(session.GetFrameOwnerName());
-							session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+							session.EnsureFrame(StringTable.StringLookup.GetString(317818));
 						}
 					}
 
 					// Steps back out of the display frame entered above, pairing each EnsureFrame
 					// into a child with this call before the next index.
-					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+					session.EnsureFrame(StringTable.StringLookup.GetString(317818));
 				}
 			}
 
@@ -522,15 +522,15 @@ namespace FileTransfer
 
 		private void HandleErrors()
 		{
-			string user = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(330986));
-			string detail = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(67480));
-			string status = session.LookupValue(StringTable.StringLookup.KX0HrYNeb(210492));
+			string user = session.LookupValue(StringTable.StringLookup.GetString(330986));
+			string detail = session.LookupValue(StringTable.StringLookup.GetString(67480));
+			string status = session.LookupValue(StringTable.StringLookup.GetString(210492));
 
-			if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(6986)))
+			if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(6986)))
 			{
 				ReportMessageError(false);
 			}
-			else if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.KX0HrYNeb(367446)) && notifySubscriptionRequests)
+			else if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(367446)) && notifySubscriptionRequests)
 			{
 				// exists[0] starts false, so if the handler leaves it unset, WriteDisabled runs.
 				bool[] exists = new bool[1];
@@ -550,11 +550,11 @@ namespace FileTransfer
 
 				for (int display = 1; display <= count; display++)
 				{
-					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(106062) + display + StringTable.StringLookup.KX0HrYNeb(42262));
+					session.EnsureFrame(StringTable.StringLookup.GetString(106062) + display + StringTable.StringLookup.GetString(42262));
 
 					string frameName = session.GetFrameName();
 
-					if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.KX0HrYNeb(367468)))
+					if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.GetString(367468)))
 					{
 						string value = session.GetFrameOwnerName();
 
@@ -574,12 +574,12 @@ namespace FileTransfer
 							}
 						}
 					}
-					else if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.KX0HrYNeb(367480)))
+					else if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.GetString(367480)))
 					{
 						name = session.GetFrameOwnerName();
 					}
 
-					session.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(317818));
+					session.EnsureFrame(StringTable.StringLookup.GetString(317818));
 				}
 
 				// With no name found, for example an empty status and no matching frame, name

@@ -78,7 +78,7 @@ internal class ConnectionOptions : ConfigBase
     {
         if (locked)
         {
-            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315282));
+            throw new ProtocolException(211, StringTable.StringLookup.GetString(315282));
         }
 
         authorization = (value != null) ? value : Constants2.Empty;
@@ -89,7 +89,7 @@ internal class ConnectionOptions : ConfigBase
     {
         if (locked)
         {
-            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315392));
+            throw new ProtocolException(211, StringTable.StringLookup.GetString(315392));
         }
 
         server = (value != null) ? value : Constants2.Empty;
@@ -100,7 +100,7 @@ internal class ConnectionOptions : ConfigBase
     {
         if (locked)
         {
-            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315484));
+            throw new ProtocolException(211, StringTable.StringLookup.GetString(315484));
         }
 
         // Changing the password or the user rebuilds the authorization value from both fields.
@@ -113,7 +113,7 @@ internal class ConnectionOptions : ConfigBase
     {
         if (locked)
         {
-            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315584));
+            throw new ProtocolException(211, StringTable.StringLookup.GetString(315584));
         }
 
         port = value;
@@ -124,7 +124,7 @@ internal class ConnectionOptions : ConfigBase
     {
         if (locked)
         {
-            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315676));
+            throw new ProtocolException(211, StringTable.StringLookup.GetString(315676));
         }
 
         proxyType = value;
@@ -141,7 +141,7 @@ internal class ConnectionOptions : ConfigBase
     {
         if (locked)
         {
-            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315768));
+            throw new ProtocolException(211, StringTable.StringLookup.GetString(315768));
         }
 
         user = (value != null) ? value : Constants2.Empty;
@@ -153,7 +153,7 @@ internal class ConnectionOptions : ConfigBase
     {
         if (locked)
         {
-            throw new ProtocolException(211, StringTable.StringLookup.KX0HrYNeb(315860));
+            throw new ProtocolException(211, StringTable.StringLookup.GetString(315860));
         }
 
         optionFlag = value;
@@ -174,7 +174,7 @@ internal class ConnectionOptions : ConfigBase
         {
             AldeRexnsferStream encoder = new AldeRexnsferStream(null, new object());
             encoder.mode = 1;
-            encoder.SetOutputBytes(Converter2.EncodeDefault(user + StringTable.StringLookup.KX0HrYNeb(1324) + password));
+            encoder.SetOutputBytes(Converter2.EncodeDefault(user + StringTable.StringLookup.GetString(1324) + password));
 
             // An encoder ProtocolException is swallowed, so authorization then receives whatever
             // input bytes the encoder holds.

@@ -120,7 +120,7 @@ namespace FileTransfer
 				Cookie	theCookie	= (Cookie)results.GetAt(i);
 				// Names with this suffix mark encoded values that may be split over numbered
 				// parts.
-				if(theCookie.GetName().EndsWith(StringTable.StringLookup.KX0HrYNeb(320014)))
+				if(theCookie.GetName().EndsWith(StringTable.StringLookup.GetString(320014)))
 				{
 					// Vars.
 					name	= theCookie.GetName();
@@ -132,7 +132,7 @@ namespace FileTransfer
 					for(int k = 0; k < results.GetCount(); k++)
 					{
 						Cookie	tCookie	= (Cookie)results.GetAt(k);
-						if(tCookie.NameEquals(name + StringTable.StringLookup.KX0HrYNeb(8606) + nextIndex + StringTable.StringLookup.KX0HrYNeb(8606)))
+						if(tCookie.NameEquals(name + StringTable.StringLookup.GetString(8606) + nextIndex + StringTable.StringLookup.GetString(8606)))
 						{
 							// Parts are appended in numeric order; each pass looks for the next
 							// number, so missing numbers stop the join.
@@ -245,7 +245,7 @@ namespace FileTransfer
 		// Convert to a header text.
 		public override string ToString()
 		{
-			return name + StringTable.StringLookup.KX0HrYNeb(296864) + value + StringTable.StringLookup.KX0HrYNeb(19306);
+			return name + StringTable.StringLookup.GetString(296864) + value + StringTable.StringLookup.GetString(19306);
 		}
 		#endregion
 	}

@@ -97,7 +97,7 @@ internal sealed class DownloadSession : TransferBase
 	protected internal override string ResolveValue(OptionSpec option)
 	{
 		string result;
-		if ( option.MatchesName(StringTable.StringLookup.KX0HrYNeb(358578)) )
+		if ( option.MatchesName(StringTable.StringLookup.GetString(358578)) )
 		{
 			if ( option.IsFlag() )
 			{
@@ -132,7 +132,7 @@ internal sealed class DownloadSession : TransferBase
 			{
 				if ( busyStage != 0 )
 				{
-					throw new ProtocolException(143, StringTable.StringLookup.KX0HrYNeb(293858));
+					throw new ProtocolException(143, StringTable.StringLookup.GetString(293858));
 				}
 				this.StartOperationTimer();
 				busyStage = a;
@@ -177,11 +177,11 @@ internal sealed class DownloadSession : TransferBase
 							// added to the encoder's list, so the change stays on the stored item.
 							item.SetContent(Converter2.EncodeDefault(item.Label()));
 							item.SetTypeIndex(0);
-							item.LoadEntries(StringTable.StringLookup.KX0HrYNeb(358624) + item.Path2() + "\"" + IEngineAccess.CrLf);
+							item.LoadEntries(StringTable.StringLookup.GetString(358624) + item.Path2() + "\"" + IEngineAccess.CrLf);
 							parts.Add(item);
 						}
 						encoder.RunOperation(4);
-						this.SetContentType(StringTable.StringLookup.KX0HrYNeb(358704) + encoder.GetTargetName() + "\"");
+						this.SetContentType(StringTable.StringLookup.GetString(358704) + encoder.GetTargetName() + "\"");
 						this.wx(encoder.ReadContent());
 						this.SetMethod(2);
 						break;
@@ -190,7 +190,7 @@ internal sealed class DownloadSession : TransferBase
 					{
 						// Sub-state 2 sends no body; the pairs are appended to the current URL
 						// instead.
-						this.SetUrl(this.GetUrl() + StringTable.StringLookup.KX0HrYNeb(19492) + BuildQueryString());
+						this.SetUrl(this.GetUrl() + StringTable.StringLookup.GetString(19492) + BuildQueryString());
 						this.SetMethod(1);
 						break;
 					}
@@ -229,12 +229,12 @@ internal sealed class DownloadSession : TransferBase
 		{
 			case 0:
 			{
-				this.SetContentType(StringTable.StringLookup.KX0HrYNeb(358770));
+				this.SetContentType(StringTable.StringLookup.GetString(358770));
 				break;
 			}
 			case 1:
 			{
-				this.SetContentType(StringTable.StringLookup.KX0HrYNeb(358840));
+				this.SetContentType(StringTable.StringLookup.GetString(358840));
 				break;
 			}
 			case 2:
@@ -266,7 +266,7 @@ internal sealed class DownloadSession : TransferBase
 	{
 		if ( index < 0 || index >= items.GetCount() )
 		{
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358882));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(358882));
 		}
 		if ( items.GetAt(index) == null )
 		{

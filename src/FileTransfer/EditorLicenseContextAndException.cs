@@ -40,12 +40,12 @@ namespace FileTransfer
             }
             // Maps num to a letter: 0 gives 'A', 1 gives 'B', 2 gives 'C'.
             char ch = (char) (0x41 + num);
-            f = global::StringTable.StringTable.KX0HrYNeb(276328);
-            string startInfo = f + global::StringTable.StringTable.KX0HrYNeb(276416) + ch + global::StringTable.StringTable.KX0HrYNeb(276432) + ConfigDefaults.U() + global::StringTable.StringTable.KX0HrYNeb(276470) + c;
+            f = global::StringTable.StringTable.GetString(276328);
+            string startInfo = f + global::StringTable.StringTable.GetString(276416) + ch + global::StringTable.StringTable.GetString(276432) + ConfigDefaults.U() + global::StringTable.StringTable.GetString(276470) + c;
             // Process.Start with a single string goes through the shell, so an address opens in
             // the default browser.
             Process.Start(startInfo);
-            object obj2 = global::StringTable.StringTable.KX0HrYNeb(112638);
+            object obj2 = global::StringTable.StringTable.GetString(112638);
             return obj2;
         }
 
@@ -146,12 +146,12 @@ namespace FileTransfer
                                 // The resource name is the assembly file name plus a fixed suffix,
                                 // e.g. C:\App\Tool.exe gives Tool.exe followed by that suffix.
                                 localPath = new FileInfo(localPath).Name;
-                                Stream manifestResourceStream = assembly.GetManifestResourceStream(localPath + global::StringTable.StringTable.KX0HrYNeb(276484));
+                                Stream manifestResourceStream = assembly.GetManifestResourceStream(localPath + global::StringTable.StringTable.GetString(276484));
                                 if (manifestResourceStream == null)
                                 {
                                     // Retry ignoring case, since the direct lookup matches names
                                     // exactly.
-                                    manifestResourceStream = this.FindManifestResource(assembly, localPath + global::StringTable.StringTable.KX0HrYNeb(276484));
+                                    manifestResourceStream = this.FindManifestResource(assembly, localPath + global::StringTable.StringTable.GetString(276484));
                                 }
                                 if (manifestResourceStream != null)
                                 {
@@ -167,7 +167,7 @@ namespace FileTransfer
                     {
                         string str3 = new Uri(resourceAssembly.EscapedCodeBase, true).LocalPath;
                         str3 = new FileInfo(str3).Name;
-                        string name = str3 + global::StringTable.StringTable.KX0HrYNeb(276484);
+                        string name = str3 + global::StringTable.StringTable.GetString(276484);
                         Stream stream = resourceAssembly.GetManifestResourceStream(name);
                         if (stream == null)
                         {
@@ -205,7 +205,7 @@ namespace FileTransfer
                         // The key is the last path segment up to the last fixed separator,
                         // upper-cased invariantly; a segment without the separator makes Substring
                         // throw.
-                        string str7 = str6.Substring(0, str6.LastIndexOf(global::StringTable.StringTable.KX0HrYNeb(2440)));
+                        string str7 = str6.Substring(0, str6.LastIndexOf(global::StringTable.StringTable.GetString(2440)));
                         this.LoadLicenseTable(stream3, str7.ToUpper(CultureInfo.InvariantCulture), this);
                     }
                 }
@@ -334,7 +334,7 @@ namespace nsoftware.BribeNex
             // The stored value always overwrites the default; a missing entry makes GetValue
             // throw.
             this.code = -1;
-            this.code = (int) si.GetValue(global::StringTable.StringTable.KX0HrYNeb(276506), typeof(int));
+            this.code = (int) si.GetValue(global::StringTable.StringTable.GetString(276506), typeof(int));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -344,7 +344,7 @@ namespace nsoftware.BribeNex
             // Written under the same name the serialization constructor reads, so the code
             // survives a round trip.
             base.GetObjectData(info, context);
-            info.AddValue(global::StringTable.StringTable.KX0HrYNeb(276506), this.code);
+            info.AddValue(global::StringTable.StringTable.GetString(276506), this.code);
         }
 
         /// <summary>

@@ -46,16 +46,16 @@ namespace FileTransfer
 			this.kind = 0;
 			this.flag = 0;
 			string text = scanner.GetLocation();
-			this.endpointName = scanner.FindItemValue(StringTable.StringLookup.KX0HrYNeb(334490));
-			this.endpointSource = scanner.FindItemValue(StringTable.StringLookup.KX0HrYNeb(61616));
+			this.endpointName = scanner.FindItemValue(StringTable.StringLookup.GetString(334490));
+			this.endpointSource = scanner.FindItemValue(StringTable.StringLookup.GetString(61616));
 			// Mode maps to 1 or 2 on a case-insensitive match of the two known words; anything
 			// else, including a missing value, gives 0.
-			string text2 = scanner.FindItemValue(StringTable.StringLookup.KX0HrYNeb(334502));
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(12690)))
+			string text2 = scanner.FindItemValue(StringTable.StringLookup.GetString(334502));
+			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(12690)))
 			{
 				this.kind = 1;
 			}
-			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(8606)))
+			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(8606)))
 			{
 				this.kind = 2;
 			}
@@ -65,10 +65,10 @@ namespace FileTransfer
 			}
 			// The option frame is looked up relative to the scanner's current location; without
 			// that frame the flag stays 0.
-			if (scanner.TryEnterFrame(scanner.GetLocation() + StringTable.StringLookup.KX0HrYNeb(334530)))
+			if (scanner.TryEnterFrame(scanner.GetLocation() + StringTable.StringLookup.GetString(334530)))
 			{
-				string text3 = scanner.FindItemValue(StringTable.StringLookup.KX0HrYNeb(21450));
-				if (Converter2.EqualsIgnoreCase(text3, StringTable.StringLookup.KX0HrYNeb(334552)))
+				string text3 = scanner.FindItemValue(StringTable.StringLookup.GetString(21450));
+				if (Converter2.EqualsIgnoreCase(text3, StringTable.StringLookup.GetString(334552)))
 				{
 					this.flag = 1;
 				}

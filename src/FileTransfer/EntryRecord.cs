@@ -56,8 +56,8 @@ namespace FileTransfer
 		/// </summary>
 		public bool Matches(String value)
 		{
-			if(value.IndexOf(StringTable.StringLookup.KX0HrYNeb(1324)) > 0)
-				return value.Equals(Prefix + StringTable.StringLookup.KX0HrYNeb(1324) + this.Name);
+			if(value.IndexOf(StringTable.StringLookup.GetString(1324)) > 0)
+				return value.Equals(Prefix + StringTable.StringLookup.GetString(1324) + this.Name);
 			else
 				return value.Equals(this.Name);
 		}
@@ -93,10 +93,10 @@ namespace FileTransfer
 			TextBuffer 
 				text = new TextBuffer();
 			if(Prefix.Length > 0)
-				text.Append(Prefix + StringTable.StringLookup.KX0HrYNeb(1324));
+				text.Append(Prefix + StringTable.StringLookup.GetString(1324));
 			char 
-				quote = Detail.IndexOf(StringTable.StringLookup.KX0HrYNeb(19306)) <= 0 ? '"' : '\'';
-			text.Append(Name + StringTable.StringLookup.KX0HrYNeb(19356) + quote + Detail + quote);
+				quote = Detail.IndexOf(StringTable.StringLookup.GetString(19306)) <= 0 ? '"' : '\'';
+			text.Append(Name + StringTable.StringLookup.GetString(19356) + quote + Detail + quote);
 			return text.ToText();
 		}
 

@@ -136,7 +136,7 @@ namespace FileTransfer
 			{
 				if (i > 0)
 				{
-					stringBuilder.Append(StringTable.StringLookup.KX0HrYNeb(10418));
+					stringBuilder.Append(StringTable.StringLookup.GetString(10418));
 				}
 				stringBuilder.Append(this[i].ToString());
 			}
@@ -177,7 +177,7 @@ namespace FileTransfer
 			int count = this.store.GetChildCount();
 			while (i < count)
 			{
-				if (this.store.ChildAt(i).GetFullPath().Equals(StringTable.StringLookup.KX0HrYNeb(195554)))
+				if (this.store.ChildAt(i).GetFullPath().Equals(StringTable.StringLookup.GetString(195554)))
 				{
 					break;
 				}
@@ -221,9 +221,9 @@ namespace FileTransfer
 		{
 			// Removes matching children one at a time until none remain. Only then is the list
 			// emptied, so both sides end up empty together.
-			while (!(this.store.FindChild(StringTable.StringLookup.KX0HrYNeb(195554)) == null))
+			while (!(this.store.FindChild(StringTable.StringLookup.GetString(195554)) == null))
 			{
-				this.store.RemoveByPath(StringTable.StringLookup.KX0HrYNeb(195554));
+				this.store.RemoveByPath(StringTable.StringLookup.GetString(195554));
 			}
 			base.Clear();
 		}

@@ -67,7 +67,7 @@ internal sealed class FileMailerSession : SmtpSession
     /// </summary>
     protected internal override TResult ProcessCommand(OptionSpec option)
     {
-        if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(314994)))
+        if (option.MatchesName(StringTable.StringLookup.GetString(314994)))
         {
             if (option.IsFlag())
             {
@@ -76,7 +76,7 @@ internal sealed class FileMailerSession : SmtpSession
 
             itemNumber = option.ValueAsInt();
         }
-        else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(315036)))
+        else if (option.MatchesName(StringTable.StringLookup.GetString(315036)))
         {
             if (option.IsFlag())
             {
@@ -103,7 +103,7 @@ internal sealed class FileMailerSession : SmtpSession
     {
         if (prepared)
         {
-            throw new ProtocolException(166, StringTable.StringLookup.KX0HrYNeb(309594));
+            throw new ProtocolException(166, StringTable.StringLookup.GetString(309594));
         }
 
         this.Enqueue(new MailRecipient(address, "", (StreamWrapper)null, ""));
@@ -162,7 +162,7 @@ internal sealed class FileMailerSession : SmtpSession
     {
         if (prepared)
         {
-            throw new ProtocolException(166, StringTable.StringLookup.KX0HrYNeb(309594));
+            throw new ProtocolException(166, StringTable.StringLookup.GetString(309594));
         }
 
         // Index 1 is removed before the queued recipients are appended, so they follow the body
@@ -192,19 +192,19 @@ internal sealed class FileMailerSession : SmtpSession
             // CloseQuietly always takes this branch.
             if (useTempFile)
             {
-                tempFile = FileHandle.CreateTempFile(StringTable.StringLookup.KX0HrYNeb(315072), StringTable.StringLookup.KX0HrYNeb(224944));
+                tempFile = FileHandle.CreateTempFile(StringTable.StringLookup.GetString(315072), StringTable.StringLookup.GetString(224944));
                 session.SetContent(Converter2.EncodeDefault(tempFile.GetPathOrOriginal()));
                 session.RunOperation(3);
 
                 contentSuffix = session.GetRawValue();
-                this.SetContentBase64(string.Concat(IEngineAccess.CrLf, StringTable.StringLookup.KX0HrYNeb(315082), IEngineAccess.CrLf, IEngineAccess.CrLf));
+                this.SetContentBase64(string.Concat(IEngineAccess.CrLf, StringTable.StringLookup.GetString(315082), IEngineAccess.CrLf, IEngineAccess.CrLf));
                 this.SetInputPath(tempFile.GetPathOrOriginal());
             }
             else
             {
                 session.RunFileWrite();
                 contentSuffix = session.GetRawValue();
-                this.SetContentBase64(string.Concat(IEngineAccess.CrLf, StringTable.StringLookup.KX0HrYNeb(315082), IEngineAccess.CrLf, IEngineAccess.CrLf, Converter2.DecodeTextWithEncoding(session.ReadContent(), Codec.GetCharset())));
+                this.SetContentBase64(string.Concat(IEngineAccess.CrLf, StringTable.StringLookup.GetString(315082), IEngineAccess.CrLf, IEngineAccess.CrLf, Converter2.DecodeTextWithEncoding(session.ReadContent(), Codec.GetCharset())));
             }
         }
         else
@@ -235,7 +235,7 @@ internal sealed class FileMailerSession : SmtpSession
             {
                 if (state != 0)
                 {
-                    throw new ProtocolException(166, StringTable.StringLookup.KX0HrYNeb(309594));
+                    throw new ProtocolException(166, StringTable.StringLookup.GetString(309594));
                 }
 
                 this.GetProtocolRetry();
@@ -258,7 +258,7 @@ internal sealed class FileMailerSession : SmtpSession
                     }
                     catch (Exception)
                     {
-                        this.oJ(new ProtocolException(304, StringTable.StringLookup.KX0HrYNeb(315168) + tempFile.GetName() + StringTable.StringLookup.KX0HrYNeb(285300)));
+                        this.oJ(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + tempFile.GetName() + StringTable.StringLookup.GetString(285300)));
                     }
 
                     tempFile = null;
@@ -339,7 +339,7 @@ internal sealed class FileMailerSession : SmtpSession
     {
         if (prepared)
         {
-            throw new ProtocolException(166, StringTable.StringLookup.KX0HrYNeb(309594));
+            throw new ProtocolException(166, StringTable.StringLookup.GetString(309594));
         }
 
         TResult charset = Converter2.SecondaryKey;
@@ -347,11 +347,11 @@ internal sealed class FileMailerSession : SmtpSession
         if (Converter2.EqualsIgnoreCase(charset, Codec.GetCharset()))
         {
             session.SetItemNumber(0, 0);
-            session.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.GetCharset() + StringTable.StringLookup.KX0HrYNeb(19306));
+            session.SetItemValue(0, StringTable.StringLookup.GetString(315238) + Codec.GetCharset() + StringTable.StringLookup.GetString(19306));
         }
         else if (Codec.GetCharset().Length > 0)
         {
-            session.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.GetCharset() + StringTable.StringLookup.KX0HrYNeb(19306));
+            session.SetItemValue(0, StringTable.StringLookup.GetString(315238) + Codec.GetCharset() + StringTable.StringLookup.GetString(19306));
             session.SetItemNumber(0, itemNumber);
         }
         else
@@ -359,7 +359,7 @@ internal sealed class FileMailerSession : SmtpSession
             session.SetItemNumber(0, itemNumber);
         }
 
-        session.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
+        session.SetItemName(0, StringTable.StringLookup.GetString(258850));
         // A null text stores IEngineAccess.EmptyBytes instead of encoding.
         session.SetItemContent(0, (text != null) ? Codec.EncodeToBytes(text) : IEngineAccess.EmptyBytes);
 

@@ -73,7 +73,7 @@ namespace FileTransfer {
 			// Majors above 50 are counterparts of a base code and are described by that base code
 			// plus a suffix.
 			if (this.major > 50) {
-				result = DescribeCode(this.major - 50) + StringTable.StringLookup.KX0HrYNeb(348202);
+				result = DescribeCode(this.major - 50) + StringTable.StringLookup.GetString(348202);
 			} else {
 				result = DescribeCode(this.major);
 			}
@@ -109,181 +109,181 @@ namespace FileTransfer {
 			string result;
 			switch (tag) {
 				case 0:
-					result = StringTable.StringLookup.KX0HrYNeb(348646);
+					result = StringTable.StringLookup.GetString(348646);
 					break;
 				case 1:
-					result = StringTable.StringLookup.KX0HrYNeb(348666);
+					result = StringTable.StringLookup.GetString(348666);
 					break;
 				case 2:
-					result = StringTable.StringLookup.KX0HrYNeb(348710);
+					result = StringTable.StringLookup.GetString(348710);
 					break;
 				case 3:
-					result = StringTable.StringLookup.KX0HrYNeb(348738);
+					result = StringTable.StringLookup.GetString(348738);
 					break;
 				case 4:
-					result = StringTable.StringLookup.KX0HrYNeb(348796);
+					result = StringTable.StringLookup.GetString(348796);
 					break;
 				case 5:
-					result = StringTable.StringLookup.KX0HrYNeb(348858);
+					result = StringTable.StringLookup.GetString(348858);
 					break;
 				case 6:
-					result = StringTable.StringLookup.KX0HrYNeb(348916);
+					result = StringTable.StringLookup.GetString(348916);
 					break;
 				case 7:
-					result = StringTable.StringLookup.KX0HrYNeb(348960);
+					result = StringTable.StringLookup.GetString(348960);
 					break;
 				case 8:
-					result = StringTable.StringLookup.KX0HrYNeb(349010);
+					result = StringTable.StringLookup.GetString(349010);
 					break;
 				case 9:
-					result = StringTable.StringLookup.KX0HrYNeb(349066);
+					result = StringTable.StringLookup.GetString(349066);
 					break;
 				case 10:
-					result = StringTable.StringLookup.KX0HrYNeb(349122);
+					result = StringTable.StringLookup.GetString(349122);
 					break;
 				default:
 					switch (tag) {
 						case 100:
-							result = StringTable.StringLookup.KX0HrYNeb(349178);
+							result = StringTable.StringLookup.GetString(349178);
 							break;
 						case 101:
-							result = StringTable.StringLookup.KX0HrYNeb(349208);
+							result = StringTable.StringLookup.GetString(349208);
 							break;
 						case 102:
-							result = StringTable.StringLookup.KX0HrYNeb(349254);
+							result = StringTable.StringLookup.GetString(349254);
 							break;
 						case 103:
-							result = StringTable.StringLookup.KX0HrYNeb(349324);
+							result = StringTable.StringLookup.GetString(349324);
 							break;
 						case 104:
-							result = StringTable.StringLookup.KX0HrYNeb(349382);
+							result = StringTable.StringLookup.GetString(349382);
 							break;
 						case 105:
-							result = StringTable.StringLookup.KX0HrYNeb(349424);
+							result = StringTable.StringLookup.GetString(349424);
 							break;
 						case 106:
-							result = StringTable.StringLookup.KX0HrYNeb(349464);
+							result = StringTable.StringLookup.GetString(349464);
 							break;
 						case 107:
-							result = StringTable.StringLookup.KX0HrYNeb(349532);
+							result = StringTable.StringLookup.GetString(349532);
 							break;
 						case 108:
-							result = StringTable.StringLookup.KX0HrYNeb(349566);
+							result = StringTable.StringLookup.GetString(349566);
 							break;
 						default:
 							switch (tag) {
 								case 300:
-									result = StringTable.StringLookup.KX0HrYNeb(349626);
+									result = StringTable.StringLookup.GetString(349626);
 									break;
 								case 301:
-									result = StringTable.StringLookup.KX0HrYNeb(349688);
+									result = StringTable.StringLookup.GetString(349688);
 									break;
 								case 302:
-									result = StringTable.StringLookup.KX0HrYNeb(349774);
+									result = StringTable.StringLookup.GetString(349774);
 									break;
 								case 303:
-									result = StringTable.StringLookup.KX0HrYNeb(349848);
+									result = StringTable.StringLookup.GetString(349848);
 									break;
 								case 304:
-									result = StringTable.StringLookup.KX0HrYNeb(349966);
+									result = StringTable.StringLookup.GetString(349966);
 									break;
 								case 305:
-									result = StringTable.StringLookup.KX0HrYNeb(350028);
+									result = StringTable.StringLookup.GetString(350028);
 									break;
 								case 306:
-									result = StringTable.StringLookup.KX0HrYNeb(350116);
+									result = StringTable.StringLookup.GetString(350116);
 									break;
 								case 307:
-									result = StringTable.StringLookup.KX0HrYNeb(350188);
+									result = StringTable.StringLookup.GetString(350188);
 									break;
 								case 308:
-									result = StringTable.StringLookup.KX0HrYNeb(350250);
+									result = StringTable.StringLookup.GetString(350250);
 									break;
 								case 309:
-									result = StringTable.StringLookup.KX0HrYNeb(350334);
+									result = StringTable.StringLookup.GetString(350334);
 									break;
 								case 310:
-									result = StringTable.StringLookup.KX0HrYNeb(350390);
+									result = StringTable.StringLookup.GetString(350390);
 									break;
 								case 311:
-									result = StringTable.StringLookup.KX0HrYNeb(350488);
+									result = StringTable.StringLookup.GetString(350488);
 									break;
 								case 312:
-									result = StringTable.StringLookup.KX0HrYNeb(350572);
+									result = StringTable.StringLookup.GetString(350572);
 									break;
 								case 313:
-									result = StringTable.StringLookup.KX0HrYNeb(350644);
+									result = StringTable.StringLookup.GetString(350644);
 									break;
 								case 314:
-									result = StringTable.StringLookup.KX0HrYNeb(350724);
+									result = StringTable.StringLookup.GetString(350724);
 									break;
 								case 315:
-									result = StringTable.StringLookup.KX0HrYNeb(350818);
+									result = StringTable.StringLookup.GetString(350818);
 									break;
 								case 316:
-									result = StringTable.StringLookup.KX0HrYNeb(350902);
+									result = StringTable.StringLookup.GetString(350902);
 									break;
 								case 318:
-									result = StringTable.StringLookup.KX0HrYNeb(350982);
+									result = StringTable.StringLookup.GetString(350982);
 									break;
 								case 319:
-									result = StringTable.StringLookup.KX0HrYNeb(351044);
+									result = StringTable.StringLookup.GetString(351044);
 									break;
 								case 320:
-									result = StringTable.StringLookup.KX0HrYNeb(351130);
+									result = StringTable.StringLookup.GetString(351130);
 									break;
 								case 321:
-									result = StringTable.StringLookup.KX0HrYNeb(351208);
+									result = StringTable.StringLookup.GetString(351208);
 									break;
 								case 322:
-									result = StringTable.StringLookup.KX0HrYNeb(351292);
+									result = StringTable.StringLookup.GetString(351292);
 									break;
 								default:
 									switch (tag) {
 										case 400:
-											result = StringTable.StringLookup.KX0HrYNeb(351378);
+											result = StringTable.StringLookup.GetString(351378);
 											break;
 										case 401:
-											result = StringTable.StringLookup.KX0HrYNeb(351448);
+											result = StringTable.StringLookup.GetString(351448);
 											break;
 										default:
 											switch (tag) {
 												case 500:
-													result = StringTable.StringLookup.KX0HrYNeb(351448);
+													result = StringTable.StringLookup.GetString(351448);
 													break;
 												case 501:
-													result = StringTable.StringLookup.KX0HrYNeb(351512);
+													result = StringTable.StringLookup.GetString(351512);
 													break;
 												case 502:
-													result = StringTable.StringLookup.KX0HrYNeb(351576);
+													result = StringTable.StringLookup.GetString(351576);
 													break;
 												default:
 													switch (tag) {
 														case 600:
-															result = StringTable.StringLookup.KX0HrYNeb(351448);
+															result = StringTable.StringLookup.GetString(351448);
 															break;
 														case 601:
-															result = StringTable.StringLookup.KX0HrYNeb(351378);
+															result = StringTable.StringLookup.GetString(351378);
 															break;
 														case 602:
-															result = StringTable.StringLookup.KX0HrYNeb(351512);
+															result = StringTable.StringLookup.GetString(351512);
 															break;
 														case 603:
-															result = StringTable.StringLookup.KX0HrYNeb(351576);
+															result = StringTable.StringLookup.GetString(351576);
 															break;
 														default:
 															switch (tag) {
 																case 800:
-																	result = StringTable.StringLookup.KX0HrYNeb(351642);
+																	result = StringTable.StringLookup.GetString(351642);
 																	break;
 																case 801:
-																	result = StringTable.StringLookup.KX0HrYNeb(351694);
+																	result = StringTable.StringLookup.GetString(351694);
 																	break;
 																default:
 																	if (tag != 900) {
 																		result = "";
 																	} else {
-																		result = StringTable.StringLookup.KX0HrYNeb(351756);
+																		result = StringTable.StringLookup.GetString(351756);
 																	}
 																	break;
 															}
@@ -449,7 +449,7 @@ namespace FileTransfer {
 			// A sum below 16 gets a prefix so the checksum always occupies two characters, which
 			// HasNextSegment relies on.
 			if (b < 16) {
-				text = StringTable.StringLookup.KX0HrYNeb(2556);
+				text = StringTable.StringLookup.GetString(2556);
 			} else {
 				text = "";
 			}
@@ -463,46 +463,46 @@ namespace FileTransfer {
 			string result;
 			switch (code) {
 				case 1:
-					result = StringTable.StringLookup.KX0HrYNeb(351812);
+					result = StringTable.StringLookup.GetString(351812);
 					break;
 				case 2:
-					result = StringTable.StringLookup.KX0HrYNeb(351826);
+					result = StringTable.StringLookup.GetString(351826);
 					break;
 				case 3:
-					result = StringTable.StringLookup.KX0HrYNeb(351842);
+					result = StringTable.StringLookup.GetString(351842);
 					break;
 				case 4:
-					result = StringTable.StringLookup.KX0HrYNeb(351874);
+					result = StringTable.StringLookup.GetString(351874);
 					break;
 				case 5:
-					result = StringTable.StringLookup.KX0HrYNeb(351922);
+					result = StringTable.StringLookup.GetString(351922);
 					break;
 				case 6:
-					result = StringTable.StringLookup.KX0HrYNeb(351958);
+					result = StringTable.StringLookup.GetString(351958);
 					break;
 				case 8:
-					result = StringTable.StringLookup.KX0HrYNeb(352070);
+					result = StringTable.StringLookup.GetString(352070);
 					break;
 				case 9:
-					result = StringTable.StringLookup.KX0HrYNeb(352080);
+					result = StringTable.StringLookup.GetString(352080);
 					break;
 				case 20:
-					result = StringTable.StringLookup.KX0HrYNeb(351990);
+					result = StringTable.StringLookup.GetString(351990);
 					break;
 				case 23:
-					result = StringTable.StringLookup.KX0HrYNeb(352024);
+					result = StringTable.StringLookup.GetString(352024);
 					break;
 				case 40:
-					result = StringTable.StringLookup.KX0HrYNeb(352090);
+					result = StringTable.StringLookup.GetString(352090);
 					break;
 				case 98:
-					result = StringTable.StringLookup.KX0HrYNeb(352104);
+					result = StringTable.StringLookup.GetString(352104);
 					break;
 				case 99:
-					result = StringTable.StringLookup.KX0HrYNeb(352152);
+					result = StringTable.StringLookup.GetString(352152);
 					break;
 				default:
-					result = StringTable.StringLookup.KX0HrYNeb(352164);
+					result = StringTable.StringLookup.GetString(352164);
 					break;
 			}
 			return result;
@@ -510,7 +510,7 @@ namespace FileTransfer {
 
 		private void ExpectByte(byte actual, byte expected) {
 			if (actual != expected) {
-				throw new ProtocolException(627, StringTable.StringLookup.KX0HrYNeb(352182));
+				throw new ProtocolException(627, StringTable.StringLookup.GetString(352182));
 			}
 		}
 

@@ -6,27 +6,27 @@ namespace FileTransfer
 {
 internal sealed class FtpControlSession: ProtocolChannel
 {
-	static String Separator = Strings.KX0HrYNeb(318548);
-	static String LineTail = Strings.KX0HrYNeb(318558);
-	static String LineHead = Strings.KX0HrYNeb(318570);
-	static String FragmentA = Strings.KX0HrYNeb(318642);
-	static String FragmentB = Strings.KX0HrYNeb(318660);
-	static String FragmentC = Strings.KX0HrYNeb(318694);
-	static String FragmentAB = FragmentA + Strings.KX0HrYNeb(318548) + FragmentB;
-	static String FragmentBA = FragmentB + Strings.KX0HrYNeb(318548) + FragmentA;
-	static String FragmentCA = FragmentC + Strings.KX0HrYNeb(318708) + FragmentA + Strings.KX0HrYNeb(318722);
-	static String DatePart = Strings.KX0HrYNeb(318730) + FragmentAB + Strings.KX0HrYNeb(318746) + FragmentBA + Strings.KX0HrYNeb(318746) + FragmentCA + Strings.KX0HrYNeb(318760);
-	static String DateRepeat = Strings.KX0HrYNeb(318768);
-	static String DateTail = Strings.KX0HrYNeb(318802);
-	static String DateField = Strings.KX0HrYNeb(19336) + DatePart + Strings.KX0HrYNeb(318872) + DateRepeat + Strings.KX0HrYNeb(9092) + DateTail + Strings.KX0HrYNeb(318760);
-	static String SizeField = Strings.KX0HrYNeb(318888);
-	static String OwnerField = Strings.KX0HrYNeb(318898);
-	static String GroupField = Strings.KX0HrYNeb(318938);
+	static String Separator = Strings.GetString(318548);
+	static String LineTail = Strings.GetString(318558);
+	static String LineHead = Strings.GetString(318570);
+	static String FragmentA = Strings.GetString(318642);
+	static String FragmentB = Strings.GetString(318660);
+	static String FragmentC = Strings.GetString(318694);
+	static String FragmentAB = FragmentA + Strings.GetString(318548) + FragmentB;
+	static String FragmentBA = FragmentB + Strings.GetString(318548) + FragmentA;
+	static String FragmentCA = FragmentC + Strings.GetString(318708) + FragmentA + Strings.GetString(318722);
+	static String DatePart = Strings.GetString(318730) + FragmentAB + Strings.GetString(318746) + FragmentBA + Strings.GetString(318746) + FragmentCA + Strings.GetString(318760);
+	static String DateRepeat = Strings.GetString(318768);
+	static String DateTail = Strings.GetString(318802);
+	static String DateField = Strings.GetString(19336) + DatePart + Strings.GetString(318872) + DateRepeat + Strings.GetString(9092) + DateTail + Strings.GetString(318760);
+	static String SizeField = Strings.GetString(318888);
+	static String OwnerField = Strings.GetString(318898);
+	static String GroupField = Strings.GetString(318938);
 	static String FirstListPattern = LineHead + Separator + SizeField + Separator + OwnerField + Separator + GroupField + Separator + DateField + Separator + LineTail;
-	static String SecondPrefix = Strings.KX0HrYNeb(318952) + Separator + Strings.KX0HrYNeb(318986);
-	static String SecondSize = Strings.KX0HrYNeb(319030);
+	static String SecondPrefix = Strings.GetString(318952) + Separator + Strings.GetString(318986);
+	static String SecondSize = Strings.GetString(319030);
 	static String SecondListPattern = SecondPrefix + Separator + SecondSize + Separator + LineTail;
-	static String ThirdListPattern = Strings.KX0HrYNeb(319056);
+	static String ThirdListPattern = Strings.GetString(319056);
 	String pendingCommand;FtpDataSession dataSession;int currentOperation;internal int ConnectionMode;String restartOffset;
 	String[] skippedPrefixes;
 	String[] acceptedReplyCodes;
@@ -94,7 +94,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 		useControlHost = true;
 		portCommand = IEngineAccess.Empty;
 		maxEntries = -1;
-		timeFormat = Strings.KX0HrYNeb(315964);
+		timeFormat = Strings.GetString(315964);
 		listingParser = null;
 		customMatcher = null;
 		customPattern = "";
@@ -246,122 +246,122 @@ internal sealed class FtpControlSession: ProtocolChannel
 
 	protected internal override String ProcessCommand(OptionSpec option)
 	{
-		if (option.MatchesName(Strings.KX0HrYNeb(316008)) || option.MatchesName(Strings.KX0HrYNeb(316048))) {
+		if (option.MatchesName(Strings.GetString(316008)) || option.MatchesName(Strings.GetString(316048))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + GetWaitForDataConnection();
 			}
 			SetWaitForDataConnection(option.IsTruthy());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316080))) {
+		} else if (option.MatchesName(Strings.GetString(316080))) {
 			if (option.IsFlag()) {
 				return "" + skipNonNumericLines;
 			}
 			skipNonNumericLines = option.IsTruthy();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316114))) {
+		} else if (option.MatchesName(Strings.GetString(316114))) {
 			if (option.IsFlag()) {
 				return fallbackValue;
 			}
 			fallbackValue = option.GetRawValue();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316142))) {
+		} else if (option.MatchesName(Strings.GetString(316142))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + ((SocketServer2)dataSession).IsPumpDisabled();
 			}
 			dataSession.SetPortRange(option.GetRawValue());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316164))) {
+		} else if (option.MatchesName(Strings.GetString(316164))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + useControlHost;
 			}
 			useControlHost = option.IsTruthy();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316228))) {
+		} else if (option.MatchesName(Strings.GetString(316228))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + portCommand;
 			}
 			portCommand = option.GetValue();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316274))) {
+		} else if (option.MatchesName(Strings.GetString(316274))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + maxEntries;
 			}
 			maxEntries = option.ValueAsInt();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316304))) {
+		} else if (option.MatchesName(Strings.GetString(316304))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + useExtendedPassive;
 			}
 			useExtendedPassive = option.IsTruthy();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316322))) {
+		} else if (option.MatchesName(Strings.GetString(316322))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + useExtendedActive;
 			}
 			useExtendedActive = option.IsTruthy();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316340))) {
+		} else if (option.MatchesName(Strings.GetString(316340))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + expectPreliminaryReply;
 			}
 			expectPreliminaryReply = option.IsTruthy();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316394))) {
+		} else if (option.MatchesName(Strings.GetString(316394))) {
 			if (option.IsFlag()) {
 				return listingParser == null ? IEngineAccess.Empty : listingParser.GetSource();
 			}
 			listingParser = new ListingParser(option.GetValue());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316426))) {
+		} else if (option.MatchesName(Strings.GetString(316426))) {
 			if (option.IsFlag()) {
 				return GetProtocolLength();
 			}
 			SetProxyHost(option.GetValue());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316460))) {
+		} else if (option.MatchesName(Strings.GetString(316460))) {
 			if (option.IsFlag()) {
 				return Converter2.JoinWithSeparatorEach(skippedPrefixes, ",");
 			}
 			skippedPrefixes = Converter2.SplitText(option.GetValue(), ",", true, false);
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316490))) {
+		} else if (option.MatchesName(Strings.GetString(316490))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + marshalEvents;
 			}
 			marshalEvents = option.IsTruthy();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316532))) {
+		} else if (option.MatchesName(Strings.GetString(316532))) {
 			if (option.IsFlag()) {
 				return "" + GetProtocolSecure();
 			}
 			SetResumeAllowed(option.IsTruthy());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316576))) {
+		} else if (option.MatchesName(Strings.GetString(316576))) {
 			if (option.IsFlag()) {
 				return timeFormat;
 			}
 			timeFormat = option.GetValue();
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316608))) {
+		} else if (option.MatchesName(Strings.GetString(316608))) {
 			if (option.IsFlag()) {
 				return "" + NotifyReadyToSend();
 			}
 			SetDataEncrypted(option.IsTruthy());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316628))) {
+		} else if (option.MatchesName(Strings.GetString(316628))) {
 			if (option.IsFlag()) {
 				return "" + GetProtectionLevel();
 			}
 			SetProtectionLevel(option.ValueAsInt());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316674))) {
+		} else if (option.MatchesName(Strings.GetString(316674))) {
 			if (option.IsFlag()) {
 				return "" + ((ProxySocketClient)dataSession).OpenFile();
 			}
 			dataSession.SetProtocolOption(option.IsTruthy());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316694))) {
+		} else if (option.MatchesName(Strings.GetString(316694))) {
 			if (option.IsFlag()) {
 				return "" + dataSession.CloseFile();
 			}
 			dataSession.SetProtocolLimit(option.ValueAsInt());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316722))) {
+		} else if (option.MatchesName(Strings.GetString(316722))) {
 			if (option.IsFlag()) {
 				return "" + ((ProxySocketClient)dataSession).WaitBriefly();
 			}
 			dataSession.SetBufferSize(option.ValueAsInt());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316756))) {
+		} else if (option.MatchesName(Strings.GetString(316756))) {
 			if (option.IsFlag()) {
 				return "" + dataSession.IsPumpDisabled();
 			}
 			dataSession.SetLengthUnknown(option.IsTruthy());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(316788))) {
+		} else if (option.MatchesName(Strings.GetString(316788))) {
 			if (option.IsFlag()) {
 				return "" + dataSession.WaitBriefly();
 			}
 			dataSession.SetLevel(option.ValueAsInt());
-		} else if (option.MatchesName(Strings.KX0HrYNeb(286512))) {
+		} else if (option.MatchesName(Strings.GetString(286512))) {
 			if (option.IsFlag()) {
 				return "" + dataSession.GetProtocolPosition();
 			}
@@ -486,12 +486,12 @@ internal sealed class FtpControlSession: ProtocolChannel
 		if (!b) {
 			customMatcher = null;
 		} else {
-			a = value.IndexOf(Strings.KX0HrYNeb(9092));
+			a = value.IndexOf(Strings.GetString(9092));
 			String[] c = Converter2.SplitTextTrim(Converter2.SubstringRange(value, 0, a), ",", true);
 			nameGroup = int.Parse(c[0]);
 			sizeGroup = int.Parse(c[1]);
 			dateGroup = int.Parse(c[2]);
-			String[] d = Converter2.SplitTextTrim(c[3], Strings.KX0HrYNeb(19356), true);
+			String[] d = Converter2.SplitTextTrim(c[3], Strings.GetString(19356), true);
 			typeGroup = int.Parse(d[0]);
 
 			directoryMarker = "";
@@ -561,7 +561,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 			noArgument = true;
 		}
 		if (!noArgument) {
-			line = line + Strings.KX0HrYNeb(6374) + c;
+			line = line + Strings.GetString(6374) + c;
 		}
 		OnError(0, line);
 		replyComplete = false;
@@ -708,7 +708,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 	public void SendText(String text)
 	{
 		if (currentOperation != 0) {
-			throw new ProtocolException(143, Strings.KX0HrYNeb(309594));
+			throw new ProtocolException(143, Strings.GetString(309594));
 		}
 		if (text == null) {
 			text = "";
@@ -917,8 +917,8 @@ internal sealed class FtpControlSession: ProtocolChannel
 					// IndexOf returns -1 when the text is missing, so index becomes 0. In the
 					// non-extended branch that stands for "not found" and is replaced with 4, just
 					// past the reply code.
-					int index = CurrentLine.IndexOf(Strings.KX0HrYNeb(19336)) + 1;
-					int indexEnd = CurrentLine.IndexOf(Strings.KX0HrYNeb(19380), index);
+					int index = CurrentLine.IndexOf(Strings.GetString(19336)) + 1;
+					int indexEnd = CurrentLine.IndexOf(Strings.GetString(19380), index);
 					if (!extendedPassive) {
 						if (index == 0) {
 							index = 4;
@@ -937,7 +937,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 					int size = 0;
 					String name = "";
 					if (extendedPassive) {
-						String[] a1 = Converter2.SplitText(sizeStr, Strings.KX0HrYNeb(9092), true, true);
+						String[] a1 = Converter2.SplitText(sizeStr, Strings.GetString(9092), true, true);
 						if (a1.Length < 4) {
 							String str1 = "Malformed reply to SIZE command";
 							throw new ProtocolException(141, str1);
@@ -950,7 +950,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 						try {
 							size = int.Parse(a1[3]);
 						} catch (FormatException e) {
-							String str1 = Strings.KX0HrYNeb(317098)
+							String str1 = Strings.GetString(317098)
 									+ ProtocolException.MessageOf(e) + ")";
 							throw new ProtocolException(141, str1);
 						}
@@ -968,7 +968,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 								size = (size * 256) + int.Parse(a1[4 + i]);
 							}
 						} catch (FormatException e) {
-							String str1 = Strings.KX0HrYNeb(317098)
+							String str1 = Strings.GetString(317098)
 									+ ProtocolException.MessageOf(e) + ")";
 							throw new ProtocolException(141, str1);
 						}
@@ -1008,12 +1008,12 @@ internal sealed class FtpControlSession: ProtocolChannel
 						int mode = 1;
 						if (((ProxySocketClient)this).IsSuspended()) {
 							mode = 2;
-							int s3 = list.IndexOf(Strings.KX0HrYNeb(19552));
+							int s3 = list.IndexOf(Strings.GetString(19552));
 							if (s3 > -1) {
 								list = Converter2.SubstringRange(list, 0, s3);
 							}
 						}
-						cmd = Strings.KX0HrYNeb(9092) + mode + Strings.KX0HrYNeb(9092) + list + Strings.KX0HrYNeb(9092) + t + Strings.KX0HrYNeb(9092);
+						cmd = Strings.GetString(9092) + mode + Strings.GetString(9092) + list + Strings.GetString(9092) + t + Strings.GetString(9092);
 					} else {
 						String[] ls = Converter2.SplitTextTrim(list, "/", true);
 						// The non-extended active form joins the address parts with commas and
@@ -1154,7 +1154,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 			if (currentOperation != 0) {
 				if (a != 1 && a != 0) {
 					throw new ProtocolException(143,
-							Strings.KX0HrYNeb(309594));
+							Strings.GetString(309594));
 				} else {
 					bool b = a == 1;
 					bool c = false;
@@ -1193,7 +1193,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 						while (currentOperation != 0) {
 							if (deadline.CompareDates(DateValue.Create()) < 0) {
 								throw new ProtocolException(201,
-										Strings.KX0HrYNeb(285796));
+										Strings.GetString(285796));
 							}
 							NetworkHelpers.WaitMonitor(engineLock, 20);
 						}
@@ -1270,14 +1270,14 @@ internal sealed class FtpControlSession: ProtocolChannel
 							}
 							if (dataEncrypted) {
 								IssueCommand("SITE", "GROUPS");
-								IssueCommand(Strings.KX0HrYNeb(317780), "" + protectionLevel);
+								IssueCommand(Strings.GetString(317780), "" + protectionLevel);
 							}
 						}
 						// Operation 16 always sends pendingText; operation 2 sends it only when it
 						// is not empty. The directory entry cache is cleared afterwards in both
 						// cases.
 						if (a == 16 || pendingText.Length != 0) {
-							if (pendingText.Equals(Strings.KX0HrYNeb(317818))) {
+							if (pendingText.Equals(Strings.GetString(317818))) {
 								IssueCommand("DELE ");
 							} else {
 								IssueCommand("MFMT ", pendingText);
@@ -1472,7 +1472,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 						IssueCommand("SITE", "USERS");
 						break;
 					case 22:
-						IssueCommand(Strings.KX0HrYNeb(317780), "" + protectionLevel);
+						IssueCommand(Strings.GetString(317780), "" + protectionLevel);
 						break;
 					default:
 						break;
@@ -1532,7 +1532,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 			if (error.GetErrorCode() == 301) {
 				String str;
 				if (!ResetState()) {
-					str = Strings.KX0HrYNeb(285796);
+					str = Strings.GetString(285796);
 				} else {
 					str = "Data port not closed";
 				}

@@ -263,7 +263,7 @@ namespace FileTransfer
 					}
 					catch(System.IO.IOException ee)
 					{
-						string	str	= StringTable.StringLookup.KX0HrYNeb(319840) + ProtocolException.MessageOf(ee);
+						string	str	= StringTable.StringLookup.GetString(319840) + ProtocolException.MessageOf(ee);
 						ownObject.OnError(new ProtocolException(303, str));
 					}
 					catch(System.Exception ee)
@@ -328,7 +328,7 @@ namespace FileTransfer
 				}
 				catch(System.IO.IOException ee)
 				{
-					string	newError	= StringTable.StringLookup.KX0HrYNeb(319896) + ProtocolException.MessageOf(ee);
+					string	newError	= StringTable.StringLookup.GetString(319896) + ProtocolException.MessageOf(ee);
 					// The I/O failure is rethrown as a protocol error with code 304 for the caller
 					// to handle.
 					throw new ProtocolException(304, newError);
@@ -346,7 +346,7 @@ namespace FileTransfer
 		// Passes a socket error to the owning session.
 		public override void FireError(int errcode, string str)
 		{
-			ownObject.FireError(errcode, StringTable.StringLookup.KX0HrYNeb(319952) + str);
+			ownObject.FireError(errcode, StringTable.StringLookup.GetString(319952) + str);
 		}
 		
 		public override void RefreshTimer(int value)

@@ -573,7 +573,7 @@ namespace FileTransfer
         {
             if (array == null)
             {
-                throw new System.ArgumentNullException(StringTable.StringLookup.KX0HrYNeb(198222));
+                throw new System.ArgumentNullException(StringTable.StringLookup.GetString(198222));
             }
             // Both digests must see exactly the same bytes in the same order; the input array is
             // also given as the output buffer, which is allowed because the data is copied over
@@ -605,7 +605,7 @@ namespace FileTransfer
             // Initialize creates new inner hash objects instead of resetting the old ones, so each
             // computation begins from fresh state.
             md5Hash = new Md5Algorithm();
-            secondHash = HashAlgorithm.Create(StringTable.StringLookup.KX0HrYNeb(282342));
+            secondHash = HashAlgorithm.Create(StringTable.StringLookup.GetString(282342));
         }
     }
     /// <summary>

@@ -181,7 +181,7 @@ namespace FileTransfer
                 {
                     str = str + item.GetName() + ": ";
                 }
-                str = str + StringTable.StringLookup.KX0HrYNeb(6374) + item.GetValue() + "\r\n";
+                str = str + StringTable.StringLookup.GetString(6374) + item.GetValue() + "\r\n";
             }
             return str;
         }

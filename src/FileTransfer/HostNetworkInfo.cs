@@ -49,20 +49,20 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// legacyAdapterMode reloads the adapters, because the fetch depends on it.
 	/// </summary>
 	protected internal override string ProcessCommand(OptionSpec option) {
-		if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(373094))) {
+		if (option.MatchesName(StringTable.StringLookup.GetString(373094))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + GetMaxThreads();
 			}
 			SetMaxThreads(option.ValueAsInt());
 		}
-		 else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(373120))) {
+		 else if (option.MatchesName(StringTable.StringLookup.GetString(373120))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + legacyAdapterMode;
 			}
 			legacyAdapterMode = option.IsTruthy();
 			RefreshAdapters();
 		}
-		 else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(373142))) {
+		 else if (option.MatchesName(StringTable.StringLookup.GetString(373142))) {
 			if (option.IsFlag()) {
 				return macLookupOption;
 			}
@@ -96,15 +96,15 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	public string GetNodeTypeName() {
 		switch (GetNetworkParams().nodeType) {
 		case 1:
-			return StringTable.StringLookup.KX0HrYNeb(373166);
+			return StringTable.StringLookup.GetString(373166);
 		case 2:
-			return StringTable.StringLookup.KX0HrYNeb(373188);
+			return StringTable.StringLookup.GetString(373188);
 		case 4:
-			return StringTable.StringLookup.KX0HrYNeb(373212);
+			return StringTable.StringLookup.GetString(373212);
 		case 8:
-			return StringTable.StringLookup.KX0HrYNeb(373226);
+			return StringTable.StringLookup.GetString(373226);
 		default:
-			return StringTable.StringLookup.KX0HrYNeb(373242) + networkParams.nodeType + StringTable.StringLookup.KX0HrYNeb(19380);
+			return StringTable.StringLookup.GetString(373242) + networkParams.nodeType + StringTable.StringLookup.GetString(19380);
 		}
 	}
 
@@ -126,7 +126,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 
 	public void SelectAdapter(int index) {
 		if (!((index >= 0) && (index < adapters.GetCount()))) {
-			throw new ProtocolException(310, StringTable.StringLookup.KX0HrYNeb(373260));
+			throw new ProtocolException(310, StringTable.StringLookup.GetString(373260));
 		}
 		selectedAdapterIndex = index;
 		selectedAdapter = (NetworkAdapterInfo) adapters.GetAt(index);
@@ -227,7 +227,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// </summary>
 	private nsoftware.Sys.Internal.Public.NetworkParameters GetNetworkParams() {
 		if ((IEngineAccess.I())) {
-			throw new ProtocolException(702, StringTable.StringLookup.KX0HrYNeb(373318));
+			throw new ProtocolException(702, StringTable.StringLookup.GetString(373318));
 		}
 		if ((networkParams == null)) {
 			networkParams = nsoftware.Sys.Internal.Public.SystemIPHlpAPI.GetNetworkParams();
@@ -241,7 +241,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// </summary>
 	internal void RefreshAdapters() {
 		if ((IEngineAccess.I())) {
-			throw new ProtocolException(702, StringTable.StringLookup.KX0HrYNeb(373318));
+			throw new ProtocolException(702, StringTable.StringLookup.GetString(373318));
 		}
 		adapters.Clear();
 		System.Collections.IList adapterList = new System.Collections.ArrayList();
@@ -249,7 +249,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 			nsoftware.Sys.Internal.Public.SystemIPHlpAPI.GetAdapterInfo(adapterList, legacyAdapterMode);
 		}
 		 catch (nsoftware.Sys.Internal.Public.CSystemException e) {
-			throw new ProtocolException(310, StringTable.StringLookup.KX0HrYNeb(373410)+e.Message);
+			throw new ProtocolException(310, StringTable.StringLookup.GetString(373410)+e.Message);
 		}
 		foreach (nsoftware.Sys.Internal.Public.AdapterInfo info in adapterList) {
 			adapters.Add(new NetworkAdapterInfo(info));
@@ -286,7 +286,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	public void SetMaxThreads(int value) {
 		lock (engineLock) {
 			if (pendingRequests.Count > 0) {
-				throw new ProtocolException(132, StringTable.StringLookup.KX0HrYNeb(373500));
+				throw new ProtocolException(132, StringTable.StringLookup.GetString(373500));
 			}
 			maxThreads = value;
 		}
@@ -302,10 +302,10 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// </summary>
 	public void ApplyProxySettings() {
 		if ((selectedAdapter == null)) {
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(373598));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(373598));
 		}
 		if ((!selectedAdapter.DhcpEnabled)) {
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(373710));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(373710));
 		}
 		selectedAdapter.ReleaseAndRenew();
 		ReselectAdapterByMac();
@@ -313,10 +313,10 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 
 	public void ApplyRoutingSettings() {
 		if ((selectedAdapter == null)) {
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(373800));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(373800));
 		}
 		if ((!selectedAdapter.DhcpEnabled)) {
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(373908));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(373908));
 		}
 		selectedAdapter.Renew();
 		ReselectAdapterByMac();
@@ -325,7 +325,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	public string ResolveMacAddress(string address) {
 		try {
 			if ((IEngineAccess.I())) {
-				throw new ProtocolException(702, StringTable.StringLookup.KX0HrYNeb(373318));
+				throw new ProtocolException(702, StringTable.StringLookup.GetString(373318));
 			}
 			return nsoftware.Sys.Internal.Public.SystemIPHlpAPI.GetMacAddress(address, macLookupOption);
 		}
@@ -353,7 +353,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		lock ((dummyLockVariable = engineLock)) {
 			LookupRequest job;
 			if ((pendingRequests.Count == maxThreads)) {
-				throw new ProtocolException(131, StringTable.StringLookup.KX0HrYNeb(373982));
+				throw new ProtocolException(131, StringTable.StringLookup.GetString(373982));
 			}
 			job = new LookupRequest(host, kind, System.Threading.Interlocked.Increment(ref requestCounter), wait);
 			pendingRequests.Add(job);
@@ -374,7 +374,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// </summary>
 	private static string StripZoneIndex(System.Net.IPAddress address) {
 		string short_ = address.ToString();
-		int sepIdx = short_.IndexOf(StringTable.StringLookup.KX0HrYNeb(19552));
+		int sepIdx = short_.IndexOf(StringTable.StringLookup.GetString(19552));
 		if ((sepIdx > 0)) {
 			short_ = short_.Substring(0, sepIdx);
 		}
@@ -395,7 +395,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 			resolved = System.Net.Dns.GetHostEntry(job.HostName);
 		}
 		 catch (System.Exception e) {
-			string errMsg = StringTable.StringLookup.KX0HrYNeb(374030) + ProtocolException.MessageOf(e);
+			string errMsg = StringTable.StringLookup.GetString(374030) + ProtocolException.MessageOf(e);
 			ProtocolException err_ = new ProtocolException(102, errMsg);
 			CompleteLookup(job, err_);
 			return;
@@ -415,7 +415,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 				}
 				else {
 					if ((aliasSb.Length > 0)) {
-						aliasSb.Append(StringTable.StringLookup.KX0HrYNeb(6374));
+						aliasSb.Append(StringTable.StringLookup.GetString(6374));
 					}
 					aliasSb.Append(StripZoneIndex(addresses[i]));
 				}
@@ -428,14 +428,14 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 				}
 				else {
 					if ((aliasSb.Length > 0)) {
-						aliasSb.Append(StringTable.StringLookup.KX0HrYNeb(6374));
+						aliasSb.Append(StringTable.StringLookup.GetString(6374));
 					}
 					aliasSb.Append(StripZoneIndex(addresses[i]));
 				}
 			}
 		}
 		string addresslist = aliasSb.ToString();
-		string aliaslist = string.Join(StringTable.StringLookup.KX0HrYNeb(6374), resolved.Aliases);
+		string aliaslist = string.Join(StringTable.StringLookup.GetString(6374), resolved.Aliases);
 		// The shared fields are written under engineLock so that the getters never see a half-updated
 		// set.
 		lock (engineLock) {
@@ -604,7 +604,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 				component.FireRequestComplete(requestId, error.GetErrorCode(), error.GetMessageText());
 			}
 			 else {
-				component.FireRequestComplete(requestId, 0, StringTable.StringLookup.KX0HrYNeb(2320));
+				component.FireRequestComplete(requestId, 0, StringTable.StringLookup.GetString(2320));
 			}
 		}
 	}

@@ -40,15 +40,15 @@ namespace FileTransfer {
     }
 
     protected internal override string ProcessCommand(OptionSpec option) {
-      if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(372616))) {
+      if (option.MatchesName(StringTable.StringLookup.GetString(372616))) {
         if (option.IsFlag())
           return Defaults2.Empty + IsActive2();
         SetActive4(option.IsTruthy());
-      } else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(372640))) {
+      } else if (option.MatchesName(StringTable.StringLookup.GetString(372640))) {
         if (option.IsFlag())
           return Defaults2.Empty + GetAttempts();
         SetAttempts(option.ValueAsInt());
-      } else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(372672))) {
+      } else if (option.MatchesName(StringTable.StringLookup.GetString(372672))) {
         if (option.IsFlag())
           return Defaults2.Empty + GetMaxPayloadSize();
         SetPacketSize(option.ValueAsInt());
@@ -130,7 +130,7 @@ namespace FileTransfer {
     protected override void PrepareRemoteEndPoint() {
       if (RemoteEndPoint == null) {
         if (RemoteAddress == null)
-          throw new ProtocolException(102, StringTable.StringLookup.KX0HrYNeb(308270));
+          throw new ProtocolException(102, StringTable.StringLookup.GetString(308270));
       
         RemoteEndPoint = new IPEndPoint(this.RemoteAddress, GetRemotePort());
       }
@@ -141,7 +141,7 @@ namespace FileTransfer {
         if (icmpHandle == IntPtr.Zero)
           icmpHandle = CICMPDLL.IcmpCreateFile();
         if (icmpHandle == IntPtr.Zero)
-          throw new ProtocolException(0, StringTable.StringLookup.KX0HrYNeb(372704) + NSSystem.FormatLastError());
+          throw new ProtocolException(0, StringTable.StringLookup.GetString(372704) + NSSystem.FormatLastError());
       } else {
         base.Open();
       }
@@ -176,13 +176,13 @@ namespace FileTransfer {
       lock (engineLock) {
         if (IsActive2()) {
           if (UseIPv6)
-            throw new ProtocolException(702, StringTable.StringLookup.KX0HrYNeb(372760));
+            throw new ProtocolException(702, StringTable.StringLookup.GetString(372760));
           SendEcho(data, of, length);
         } else {
           if (!IsActive())
-            throw new ProtocolException(109, StringTable.StringLookup.KX0HrYNeb(308754));
+            throw new ProtocolException(109, StringTable.StringLookup.GetString(308754));
           if (length > IsPumpDisabled())
-            throw new ProtocolException(118, StringTable.StringLookup.KX0HrYNeb(372906));  
+            throw new ProtocolException(118, StringTable.StringLookup.GetString(372906));  
           byte[] pH = null;
           // Four header bytes (type, code, checksum) come before the data. The length is rounded
           // up to even so the checksum sees whole words; e.g. 5 data bytes give 9, stored as 10.
@@ -223,11 +223,11 @@ namespace FileTransfer {
 
     private void SendEcho(byte[] data, int of, int length) {
       if (this.RemoteAddress == null)
-        throw new ProtocolException(102, StringTable.StringLookup.KX0HrYNeb(308270));
+        throw new ProtocolException(102, StringTable.StringLookup.GetString(308270));
       if (icmpHandle == IntPtr.Zero)
-        throw new ProtocolException(109, StringTable.StringLookup.KX0HrYNeb(308754));
+        throw new ProtocolException(109, StringTable.StringLookup.GetString(308754));
       if (length > this.GetMaxPayloadSize())
-        throw new ProtocolException(118, StringTable.StringLookup.KX0HrYNeb(372906));
+        throw new ProtocolException(118, StringTable.StringLookup.GetString(372906));
       // Only a nonzero offset makes a copy. Otherwise the whole array is sent, so data.Length, not
       // length, sets the size passed to IcmpSendEcho.
       if (of > 0) data = Converter2.SafeSubarray(data, of, length);
@@ -255,7 +255,7 @@ namespace FileTransfer {
         int e = NSSystem.GetLastError();
         // Status 11010 is the echo service's timed-out code, reported as error 201.
         if (e == 11010)
-          throw new ProtocolException(201, StringTable.StringLookup.KX0HrYNeb(285796));
+          throw new ProtocolException(201, StringTable.StringLookup.GetString(285796));
         else
           throw new ProtocolException(700, NSSystem.FormatLastError());
       }
@@ -322,7 +322,7 @@ namespace FileTransfer {
         try {
           BaseSocket.SetSocketOption(UseIPv6?SocketOptionLevel.IPv6:SocketOptionLevel.IP, SocketOptionName.IpTimeToLive, value);
         } catch (Exception e) {
-          throw new ProtocolException(700, StringTable.StringLookup.KX0HrYNeb(372998) + e.ToString() + StringTable.StringLookup.KX0HrYNeb(234614));
+          throw new ProtocolException(700, StringTable.StringLookup.GetString(372998) + e.ToString() + StringTable.StringLookup.GetString(234614));
         }
       }
     }
@@ -369,7 +369,7 @@ namespace FileTransfer {
         // Less than the 8-byte ICMP header is an error; nothing at all after the IP header is
         // dropped without a report.
         if (dataLen < 8) {
-          ProtocolException e = new ProtocolException(119, StringTable.StringLookup.KX0HrYNeb(373054));
+          ProtocolException e = new ProtocolException(119, StringTable.StringLookup.GetString(373054));
           FireError(e.GetErrorCode(), e.GetMessageText());
         } else {
           // The checksum is at offset 2 of the ICMP header, which starts at byte 20.

@@ -20,7 +20,7 @@ namespace FileTransfer
 			string text = scanner.GetLocation();
 			// Items are numbered from 1 and read until the first missing index, so a gap ends the
 			// list and later items are skipped.
-			for (int i = 1; scanner.TryEnterFrame(text + StringTable.StringLookup.KX0HrYNeb(334348) + i + StringTable.StringLookup.KX0HrYNeb(42262)); i++)
+			for (int i = 1; scanner.TryEnterFrame(text + StringTable.StringLookup.GetString(334348) + i + StringTable.StringLookup.GetString(42262)); i++)
 			{
 				this.items.Add(new LineGroup(base.GetName(), scanner));
 			}

@@ -61,11 +61,11 @@ namespace FileTransfer
 		{
 			LinkDescriptor.typeNames = new string[]
 			{
-				StringTable.StringLookup.KX0HrYNeb(311544),
-				StringTable.StringLookup.KX0HrYNeb(311556),
-				StringTable.StringLookup.KX0HrYNeb(311592),
-				StringTable.StringLookup.KX0HrYNeb(311608),
-				StringTable.StringLookup.KX0HrYNeb(213336)
+				StringTable.StringLookup.GetString(311544),
+				StringTable.StringLookup.GetString(311556),
+				StringTable.StringLookup.GetString(311592),
+				StringTable.StringLookup.GetString(311608),
+				StringTable.StringLookup.GetString(213336)
 			};
 			LinkDescriptor.extensionTypes = new Hashtable();
 			LinkDescriptor.AddExtension(311620, 311630, 2);
@@ -106,8 +106,8 @@ namespace FileTransfer
 
 		private static void AddExtension(int extensionId, int mediaTypeId, int typeIndex)
 		{
-			string extension = StringTable.StringLookup.KX0HrYNeb(extensionId);
-			string mediaType = StringTable.StringLookup.KX0HrYNeb(mediaTypeId);
+			string extension = StringTable.StringLookup.GetString(extensionId);
+			string mediaType = StringTable.StringLookup.GetString(mediaTypeId);
 			// Each entry is stored as a two-element array, media type then type name, which
 			// DetectTypeFromName reads by position.
 			NetworkHelpers.SetValue(LinkDescriptor.extensionTypes, extension, new string[] { mediaType, LinkDescriptor.typeNames[typeIndex] });
@@ -141,7 +141,7 @@ namespace FileTransfer
 
 		public LinkDescriptor(string headers, int typeIndex, byte[] content)
 		{
-			this.ParseScheme(StringTable.StringLookup.KX0HrYNeb(258850));
+			this.ParseScheme(StringTable.StringLookup.GetString(258850));
 			this.LoadEntries(headers);
 			this.SetTypeIndex(typeIndex);
 			this.SetContent(content);
@@ -184,7 +184,7 @@ namespace FileTransfer
 		/// </summary>
 		public void ParseAuthority(string value)
 		{
-			int a = value.IndexOf(StringTable.StringLookup.KX0HrYNeb(9420));
+			int a = value.IndexOf(StringTable.StringLookup.GetString(9420));
 			bool c = a > 0;
 			if (c)
 			{
@@ -215,11 +215,11 @@ namespace FileTransfer
 			for (int c = 0; c < a.GetCount(); c++)
 			{
 				Cookie d = (Cookie)a.GetAt(c);
-				if (d.NameEquals(StringTable.StringLookup.KX0HrYNeb(210434)))
+				if (d.NameEquals(StringTable.StringLookup.GetString(210434)))
 				{
 					this.Source = HeaderList2.UnfoldLines(d.GetValue());
 				}
-				else if (d.NameEquals(StringTable.StringLookup.KX0HrYNeb(194726)))
+				else if (d.NameEquals(StringTable.StringLookup.GetString(194726)))
 				{
 					this.Path = HeaderList2.UnfoldLines(d.GetValue());
 				}
@@ -228,7 +228,7 @@ namespace FileTransfer
 					bool e = this.Remainder.Length > 0;
 					if (e)
 					{
-						this.Remainder = this.Remainder + StringTable.StringLookup.KX0HrYNeb(291418);
+						this.Remainder = this.Remainder + StringTable.StringLookup.GetString(291418);
 					}
 					this.Remainder = this.Remainder + d.ToString();
 				}
@@ -254,7 +254,7 @@ namespace FileTransfer
 
 		public void ParseScheme(string value)
 		{
-			int a = value.IndexOf(StringTable.StringLookup.KX0HrYNeb(9420));
+			int a = value.IndexOf(StringTable.StringLookup.GetString(9420));
 			bool c = a > 0;
 			if (c)
 			{
@@ -291,11 +291,11 @@ namespace FileTransfer
 			for (int c = 0; c < a.GetCount(); c++)
 			{
 				Cookie d = (Cookie)a.GetAt(c);
-				if (d.NameEquals(StringTable.StringLookup.KX0HrYNeb(194726)))
+				if (d.NameEquals(StringTable.StringLookup.GetString(194726)))
 				{
 					this.Path = HeaderList2.UnfoldLines(d.GetValue());
 				}
-				else if (d.NameEquals(StringTable.StringLookup.KX0HrYNeb(312558)))
+				else if (d.NameEquals(StringTable.StringLookup.GetString(312558)))
 				{
 					this.Fragment = d.GetValue();
 				}
@@ -304,10 +304,10 @@ namespace FileTransfer
 					bool e = this.Options.Length > 0;
 					if (e)
 					{
-						this.Options = this.Options + StringTable.StringLookup.KX0HrYNeb(291418);
+						this.Options = this.Options + StringTable.StringLookup.GetString(291418);
 					}
 					this.Options = this.Options + d.ToString();
-					if (d.NameEquals(StringTable.StringLookup.KX0HrYNeb(285172)))
+					if (d.NameEquals(StringTable.StringLookup.GetString(285172)))
 					{
 						this.Charset = d.GetValue();
 					}
@@ -390,7 +390,7 @@ namespace FileTransfer
 					}
 					else
 					{
-						this.ParseScheme(StringTable.StringLookup.KX0HrYNeb(311662));
+						this.ParseScheme(StringTable.StringLookup.GetString(311662));
 					}
 				}
 				catch (Exception)
@@ -439,28 +439,28 @@ namespace FileTransfer
 			for (int a = 0; a < items.GetCount(); a++)
 			{
 				NameValue c = (NameValue)items.GetAt(a);
-				if (c.NameEquals(StringTable.StringLookup.KX0HrYNeb(105196)))
+				if (c.NameEquals(StringTable.StringLookup.GetString(105196)))
 				{
 					if (parseKnown)
 					{
 						this.ParseScheme(c.GetValue());
 					}
 				}
-				else if (c.NameEquals(StringTable.StringLookup.KX0HrYNeb(312578)))
+				else if (c.NameEquals(StringTable.StringLookup.GetString(312578)))
 				{
 					if (parseKnown)
 					{
 						this.SetLabel(c.GetValue());
 					}
 				}
-				else if (c.NameEquals(StringTable.StringLookup.KX0HrYNeb(312602)))
+				else if (c.NameEquals(StringTable.StringLookup.GetString(312602)))
 				{
 					if (parseKnown)
 					{
 						this.ParseAuthority(c.GetValue());
 					}
 				}
-				else if (c.NameEquals(StringTable.StringLookup.KX0HrYNeb(312644)))
+				else if (c.NameEquals(StringTable.StringLookup.GetString(312644)))
 				{
 					if (parseKnown)
 					{
@@ -548,7 +548,7 @@ namespace FileTransfer
 					a = new FileHandle(value).GetName();
 					this.SetTypeIndex(2);
 					this.SetPath(a);
-					this.ParseAuthority(StringTable.StringLookup.KX0HrYNeb(312726));
+					this.ParseAuthority(StringTable.StringLookup.GetString(312726));
 					this.DetectTypeFromName(a);
 				}
 			}
@@ -647,11 +647,11 @@ namespace FileTransfer
 				string t;
 				if (!c)
 				{
-					t = StringTable.StringLookup.KX0HrYNeb(258850);
+					t = StringTable.StringLookup.GetString(258850);
 				}
 				else
 				{
-					t = StringTable.StringLookup.KX0HrYNeb(311662);
+					t = StringTable.StringLookup.GetString(311662);
 				}
 				q.Scheme = t;
 			}
@@ -738,7 +738,7 @@ namespace FileTransfer
 			{
 				// I/O failures are rethrown as ProtocolException code 304 with the original
 				// message appended.
-				throw new ProtocolException(304, StringTable.StringLookup.KX0HrYNeb(312750) + ProtocolException.MessageOf(a));
+				throw new ProtocolException(304, StringTable.StringLookup.GetString(312750) + ProtocolException.MessageOf(a));
 			}
 		}
 
@@ -754,11 +754,11 @@ namespace FileTransfer
 				bool e = this.session != null && this.session.GetSuspended();
 				if (e)
 				{
-					a.Append(StringTable.StringLookup.KX0HrYNeb(312798) + this.Fragment);
+					a.Append(StringTable.StringLookup.GetString(312798) + this.Fragment);
 				}
 				else
 				{
-					a.Append(StringTable.StringLookup.KX0HrYNeb(312820) + this.Fragment + StringTable.StringLookup.KX0HrYNeb(19306));
+					a.Append(StringTable.StringLookup.GetString(312820) + this.Fragment + StringTable.StringLookup.GetString(19306));
 				}
 			}
 			d = this.Path.Length > 0;
@@ -767,9 +767,9 @@ namespace FileTransfer
 				d = a.GetLength() > 0;
 				if (d)
 				{
-					a.Append(StringTable.StringLookup.KX0HrYNeb(291418));
+					a.Append(StringTable.StringLookup.GetString(291418));
 				}
-				a.Append(StringTable.StringLookup.KX0HrYNeb(303856) + this.Path + StringTable.StringLookup.KX0HrYNeb(19306));
+				a.Append(StringTable.StringLookup.GetString(303856) + this.Path + StringTable.StringLookup.GetString(19306));
 			}
 			d = this.Options.Length > 0;
 			if (d)
@@ -777,7 +777,7 @@ namespace FileTransfer
 				d = a.GetLength() > 0;
 				if (d)
 				{
-					a.Append(StringTable.StringLookup.KX0HrYNeb(291418));
+					a.Append(StringTable.StringLookup.GetString(291418));
 				}
 				a.Append(this.Options);
 			}
@@ -794,7 +794,7 @@ namespace FileTransfer
 			bool f = a.Length > 0;
 			if (f)
 			{
-				d.Append(StringTable.StringLookup.KX0HrYNeb(303856) + a + StringTable.StringLookup.KX0HrYNeb(19306));
+				d.Append(StringTable.StringLookup.GetString(303856) + a + StringTable.StringLookup.GetString(19306));
 			}
 			f = c.Length > 0;
 			if (f)
@@ -802,9 +802,9 @@ namespace FileTransfer
 				f = d.GetLength() > 0;
 				if (f)
 				{
-					d.Append(StringTable.StringLookup.KX0HrYNeb(291418));
+					d.Append(StringTable.StringLookup.GetString(291418));
 				}
-				d.Append(StringTable.StringLookup.KX0HrYNeb(312844) + c + StringTable.StringLookup.KX0HrYNeb(19306));
+				d.Append(StringTable.StringLookup.GetString(312844) + c + StringTable.StringLookup.GetString(19306));
 			}
 			f = this.Remainder.Length > 0;
 			if (f)
@@ -812,7 +812,7 @@ namespace FileTransfer
 				f = d.GetLength() > 0;
 				if (f)
 				{
-					d.Append(StringTable.StringLookup.KX0HrYNeb(291418));
+					d.Append(StringTable.StringLookup.GetString(291418));
 				}
 				d.Append(this.Remainder);
 			}
@@ -829,7 +829,7 @@ namespace FileTransfer
 			{
 				// The label is written under the 312868 name, while LoadItems reads it from
 				// 312578, so a label does not come back under the same name.
-				this.Parameters.Append(new NameValue(StringTable.StringLookup.KX0HrYNeb(312868), a));
+				this.Parameters.Append(new NameValue(StringTable.StringLookup.GetString(312868), a));
 			}
 			string p = this.Host2();
 			c = p.Length > 0;
@@ -839,9 +839,9 @@ namespace FileTransfer
 				c = d.Length > 0;
 				if (c)
 				{
-					p = p + StringTable.StringLookup.KX0HrYNeb(291418) + d;
+					p = p + StringTable.StringLookup.GetString(291418) + d;
 				}
-				this.Parameters.Append(new NameValue(StringTable.StringLookup.KX0HrYNeb(312602), p));
+				this.Parameters.Append(new NameValue(StringTable.StringLookup.GetString(312602), p));
 			}
 			string q = this.Scheme2();
 			c = q.Length > 0;
@@ -851,15 +851,15 @@ namespace FileTransfer
 				c = e.Length > 0;
 				if (c)
 				{
-					q = q + StringTable.StringLookup.KX0HrYNeb(291418) + e;
+					q = q + StringTable.StringLookup.GetString(291418) + e;
 				}
-				this.Parameters.Append(new NameValue(StringTable.StringLookup.KX0HrYNeb(105196), q));
+				this.Parameters.Append(new NameValue(StringTable.StringLookup.GetString(105196), q));
 			}
 			string r = this.Type2();
 			c = r.Length > 0;
 			if (c)
 			{
-				this.Parameters.Append(new NameValue(StringTable.StringLookup.KX0HrYNeb(312644), r));
+				this.Parameters.Append(new NameValue(StringTable.StringLookup.GetString(312644), r));
 			}
 			// Extra parameters are always appended after the generated ones.
 			for (int b = 0; b < this.ExtraParameters.GetCount(); b++)

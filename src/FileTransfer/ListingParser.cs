@@ -37,7 +37,7 @@ namespace FileTransfer
 		{ 	
 			ExtendedArrayList	list_buffer	= new ExtendedArrayList();
 			
-			TokenReader	line_tokenizer	= new TokenReader(text, StringTable.StringLookup.KX0HrYNeb(319966));
+			TokenReader	line_tokenizer	= new TokenReader(text, StringTable.StringLookup.GetString(319966));
 			while(line_tokenizer.HasNext())
 			{
 				// Trim string.
@@ -74,7 +74,7 @@ namespace FileTransfer
 
 		public void ParseFacts(string text)
 		{
-			TokenReader line_tokenizer = new TokenReader(text, StringTable.StringLookup.KX0HrYNeb(319966));
+			TokenReader line_tokenizer = new TokenReader(text, StringTable.StringLookup.GetString(319966));
 			
 			// Match each value with the line of the same position.
 			for(int i = 0; i < this.lines.Length && line_tokenizer.HasNext(); i++)
@@ -82,20 +82,20 @@ namespace FileTransfer
 				string	extracted_token	= line_tokenizer.NextToken();
 
 				string	current_fact	= this.lines[i];
-				if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.KX0HrYNeb(210434)))
+				if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(210434)))
 				{
 					this.timestamp = extracted_token;
 				}
-				else if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.KX0HrYNeb(319974)))
+				else if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(319974)))
 				{
 					// Repeated feature values are joined with a separator.
 					if(this.features.Length > 0)
 					{
-						this.features = this.features + StringTable.StringLookup.KX0HrYNeb(6374);
+						this.features = this.features + StringTable.StringLookup.GetString(6374);
 					}
 					this.features = this.features + extracted_token;
 				}
-				else if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.KX0HrYNeb(319994)))
+				else if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(319994)))
 				{
 					// Throws if the size value is not a valid number.
 					this.size = long.Parse(extracted_token);

@@ -150,7 +150,7 @@ namespace FileTransfer
 			currentCommand = 0;
 			commandPhase = 0;
 			customCommand = "";
-			mailbox = StringTable.StringLookup.KX0HrYNeb(321230);
+			mailbox = StringTable.StringLookup.GetString(321230);
 			mailboxFlags = "";
 			partEncoding = "";
 			partCharset = "";
@@ -180,7 +180,7 @@ namespace FileTransfer
 			fetchedHeaders = "";
 			searchCriteria = "";
 			sortCriteria = "";
-			fetchItems = StringTable.StringLookup.KX0HrYNeb(321244);
+			fetchItems = StringTable.StringLookup.GetString(321244);
 			idleSupported = false;
 			useUid = false;
 			peek = false;
@@ -270,7 +270,7 @@ namespace FileTransfer
 		protected internal override string ProcessCommand(OptionSpec option)
 		{
 			string result = IEngineAccess.Empty;
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321358)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(321358)))
 			{
 				if (!option.IsFlag())
 				{
@@ -281,14 +281,14 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + requestUid;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321394)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321394)))
 			{
 				if (option.IsFlag())
 				{
 					result = RunSearch();
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321436)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321436)))
 			{
 				if (!option.IsFlag())
 				{
@@ -299,7 +299,7 @@ namespace FileTransfer
 					result = fetchItems;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321462)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321462)))
 			{
 				if (!option.IsFlag())
 				{
@@ -310,7 +310,7 @@ namespace FileTransfer
 					result = "" + idleSupported;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321494)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321494)))
 			{
 				if (!option.IsFlag())
 				{
@@ -321,7 +321,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + maxParts;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321530)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321530)))
 			{
 				if (!option.IsFlag())
 				{
@@ -332,7 +332,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + maxMessages;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321566)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321566)))
 			{
 				if (!option.IsFlag())
 				{
@@ -343,7 +343,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + maxMailboxes;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321594)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321594)))
 			{
 				if (!option.IsFlag())
 				{
@@ -354,7 +354,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + maxHeaders;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321620)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321620)))
 			{
 				if (!option.IsFlag())
 				{
@@ -365,7 +365,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + allowEmptyHeaderName;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321670)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321670)))
 			{
 				if (!option.IsFlag())
 				{
@@ -376,7 +376,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + authorizationId;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321716)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321716)))
 			{
 				if (!option.IsFlag())
 				{
@@ -387,7 +387,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + IsDecodeText();
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321754)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321754)))
 			{
 				if (!option.IsFlag())
 				{
@@ -399,7 +399,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + !searchOnly;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321790)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321790)))
 			{
 				if (!option.IsFlag())
 				{
@@ -410,7 +410,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + reportedSize;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321824)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321824)))
 			{
 				if (!option.IsFlag())
 				{
@@ -424,7 +424,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(321882)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(321882)))
 			{
 				if (!option.IsFlag())
 				{
@@ -524,14 +524,14 @@ namespace FileTransfer
 				SetTargetPath(searchCriteria);
 				// The result is everything after the second separator in the search response. With
 				// fewer than two separators, it is empty.
-				int num = searchResponse.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374));
+				int num = searchResponse.IndexOf(StringTable.StringLookup.GetString(6374));
 				if (num == -1)
 				{
 					result = IEngineAccess.Empty;
 				}
 				else
 				{
-					num = searchResponse.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374), num + 1);
+					num = searchResponse.IndexOf(StringTable.StringLookup.GetString(6374), num + 1);
 					if (num == -1)
 					{
 						result = IEngineAccess.Empty;
@@ -591,7 +591,7 @@ namespace FileTransfer
 				FileHandle file = new FileHandle(OutputPath);
 				if (file.ExistsAsFileOrDirectory())
 				{
-					throw new ProtocolException(318, StringTable.StringLookup.KX0HrYNeb(317928));
+					throw new ProtocolException(318, StringTable.StringLookup.GetString(317928));
 				}
 			}
 			SetSearchToken(value);
@@ -614,7 +614,7 @@ namespace FileTransfer
 				FileHandle file = new FileHandle(OutputPath);
 				if (file.ExistsAsFileOrDirectory())
 				{
-					throw new ProtocolException(318, StringTable.StringLookup.KX0HrYNeb(317928));
+					throw new ProtocolException(318, StringTable.StringLookup.GetString(317928));
 				}
 			}
 			SetState(21);
@@ -763,7 +763,7 @@ namespace FileTransfer
 			customCommand = ((value != null) ? value : IEngineAccess.Empty);
 			// The custom command runs as the idle command only when idle is enabled and the text
 			// matches the idle keyword case-insensitively.
-			if (!idleSupported || !Converter2.EqualsIgnoreCase(value, StringTable.StringLookup.KX0HrYNeb(321918)))
+			if (!idleSupported || !Converter2.EqualsIgnoreCase(value, StringTable.StringLookup.GetString(321918)))
 			{
 				SetState(28);
 			}
@@ -1113,7 +1113,7 @@ namespace FileTransfer
 			}
 			// Each pass strips one leading opening marker and, if present, the final closing
 			// parenthesis. Nested wrapping like "((a))" ends as "a".
-			while (value.StartsWith(StringTable.StringLookup.KX0HrYNeb(19336)))
+			while (value.StartsWith(StringTable.StringLookup.GetString(19336)))
 			{
 				int num = value.Length;
 				if (value[num - 1] == ')')
@@ -1159,13 +1159,13 @@ namespace FileTransfer
 			// missing.
 			if (value != null && value.IndexOf(' ') > 0)
 			{
-				if (!value.StartsWith(StringTable.StringLookup.KX0HrYNeb(19306)))
+				if (!value.StartsWith(StringTable.StringLookup.GetString(19306)))
 				{
-					value = StringTable.StringLookup.KX0HrYNeb(19306) + value;
+					value = StringTable.StringLookup.GetString(19306) + value;
 				}
-				if (!value.EndsWith(StringTable.StringLookup.KX0HrYNeb(19306)))
+				if (!value.EndsWith(StringTable.StringLookup.GetString(19306)))
 				{
-					value += StringTable.StringLookup.KX0HrYNeb(19306);
+					value += StringTable.StringLookup.GetString(19306);
 				}
 			}
 			userName = ((value != null) ? value : IEngineAccess.Empty);
@@ -1201,13 +1201,13 @@ namespace FileTransfer
 				{
 					base.ProcessPending();
 					buffer.Append(CurrentLine);
-					if (!CurrentLine.EndsWith(StringTable.StringLookup.KX0HrYNeb(106084)))
+					if (!CurrentLine.EndsWith(StringTable.StringLookup.GetString(106084)))
 					{
 						break;
 					}
 					// The size sits between the last opening marker and the final character. For
 					// example, a line ending in "{120}" gives 120.
-					int start = CurrentLine.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(106078)) + 1;
+					int start = CurrentLine.LastIndexOf(StringTable.StringLookup.GetString(106078)) + 1;
 					int num = int.Parse(Converter2.SubstringRange(CurrentLine, start, CurrentLine.Length - 1));
 					buffer.Append(IEngineAccess.CrLf);
 					// The expected length is recorded on the inbound segment so transfer events
@@ -1344,27 +1344,27 @@ namespace FileTransfer
 			string text2 = reader.ReadNext();
 			// Flags are matched on the second token. Counts are matched on the third, and the
 			// number sits in the second.
-			if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(311142)))
+			if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311142)))
 			{
 				mailboxFlags = text2;
 			}
-			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(321930)))
+			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321930)))
 			{
 				messageCount = ParseInt(text);
 			}
-			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(321946)))
+			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321946)))
 			{
 				recentCount = ParseInt(text);
 			}
-			else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(2320)))
+			else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(2320)))
 			{
 				// The value is read case-insensitively, between its keyword and the closing
 				// marker.
-				int num = CurrentLine.ToLower().IndexOf(StringTable.StringLookup.KX0HrYNeb(321962));
+				int num = CurrentLine.ToLower().IndexOf(StringTable.StringLookup.GetString(321962));
 				if (num != -1)
 				{
-					num += StringTable.StringLookup.KX0HrYNeb(321962).Length;
-					int num2 = CurrentLine.IndexOf(StringTable.StringLookup.KX0HrYNeb(42262), num);
+					num += StringTable.StringLookup.GetString(321962).Length;
+					int num2 = CurrentLine.IndexOf(StringTable.StringLookup.GetString(42262), num);
 					if (num2 != -1)
 					{
 						uidValidity = Converter2.SubstringRange(CurrentLine, num, num2).Trim();
@@ -1398,7 +1398,7 @@ namespace FileTransfer
 			string text2 = DecodeHeaderValue(text);
 			reader.ReadNext();
 			// The address is built from its mailbox and host tokens. The route token is skipped.
-			string text3 = reader.ReadNext() + StringTable.StringLookup.KX0HrYNeb(78286) + reader.ReadNext();
+			string text3 = reader.ReadNext() + StringTable.StringLookup.GetString(78286) + reader.ReadNext();
 			return new ScopedKey(text2, text3, "", 0);
 		}
 
@@ -1407,14 +1407,14 @@ namespace FileTransfer
 		{
 			list = NilToEmpty(list);
 			string result;
-			if (list.Length > 0 && !list.Equals(StringTable.StringLookup.KX0HrYNeb(321988)))
+			if (list.Length > 0 && !list.Equals(StringTable.StringLookup.GetString(321988)))
 			{
 				TokenReader2 reader = new TokenReader2(list, true);
 				string text = reader.ReadToken(false);
 				TextBuffer buffer = new TextBuffer(ParseAddress(text).FormatQualified());
 				for (text = reader.ReadToken(false); text.Length > 0; text = reader.ReadToken(false))
 				{
-					buffer.Append(StringTable.StringLookup.KX0HrYNeb(10418)).Append(ParseAddress(text).FormatQualified());
+					buffer.Append(StringTable.StringLookup.GetString(10418)).Append(ParseAddress(text).FormatQualified());
 				}
 				result = buffer.ToText();
 			}
@@ -1430,7 +1430,7 @@ namespace FileTransfer
 		{
 			ExtendedArrayList result = new ExtendedArrayList();
 			list = NilToEmpty(list);
-			if (list.Length > 0 && !list.Equals(StringTable.StringLookup.KX0HrYNeb(321988)))
+			if (list.Length > 0 && !list.Equals(StringTable.StringLookup.GetString(321988)))
 			{
 				TokenReader2 reader = new TokenReader2(list, true);
 				string text = reader.ReadToken(false);
@@ -1486,12 +1486,12 @@ namespace FileTransfer
 			reader.ReadNext();
 			string text = reader.ReadNext();
 			string text2 = reader.ReadNext();
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(321930)))
+			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321930)))
 			{
 				messageCount = ParseInt(text);
 				return true;
 			}
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(321946)))
+			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321946)))
 			{
 				recentCount = ParseInt(text);
 				return true;
@@ -1510,7 +1510,7 @@ namespace FileTransfer
 			if (text.StartsWith(OpenDelimiter))
 			{
 				string subtype = ReadMultipartSubtype(structure);
-				partContentType = StringTable.StringLookup.KX0HrYNeb(321996) + subtype;
+				partContentType = StringTable.StringLookup.GetString(321996) + subtype;
 				for (int num = 1; text.StartsWith(OpenDelimiter); text = reader.ReadToken(false))
 				{
 					ParseBodyPart(text, "" + num++, subtype);
@@ -1518,8 +1518,8 @@ namespace FileTransfer
 			}
 			else
 			{
-				partContentType = text + StringTable.StringLookup.KX0HrYNeb(19546) + reader.ReadNext();
-				partCharset = FindParameter(reader.ReadNext(), StringTable.StringLookup.KX0HrYNeb(322020));
+				partContentType = text + StringTable.StringLookup.GetString(19546) + reader.ReadNext();
+				partCharset = FindParameter(reader.ReadNext(), StringTable.StringLookup.GetString(322020));
 				reader.ReadNext();
 				reader.ReadNext();
 				partEncoding = reader.ReadNext();
@@ -1544,7 +1544,7 @@ namespace FileTransfer
 				{
 					// Nested parts are numbered by joining the parent number, a separator and a
 					// running index. With an empty parent, the index stands alone.
-					string prefix = (partNumber.Length == 0) ? partNumber : string.Concat(partNumber, StringTable.StringLookup.KX0HrYNeb(2440));
+					string prefix = (partNumber.Length == 0) ? partNumber : string.Concat(partNumber, StringTable.StringLookup.GetString(2440));
 					ParseBodyPart(text, prefix + num++, subtype);
 					text = reader.ReadToken(false);
 				}
@@ -1557,7 +1557,7 @@ namespace FileTransfer
 			string text4 = reader.ReadNext();
 			long num2 = ParseLong(reader.ReadNext());
 			string text5 = "";
-			if (Converter2.EqualsIgnoreCase(item, StringTable.StringLookup.KX0HrYNeb(322038)))
+			if (Converter2.EqualsIgnoreCase(item, StringTable.StringLookup.GetString(322038)))
 			{
 				reader.ReadNext();
 				string text8 = reader.ReadToken(false);
@@ -1582,7 +1582,7 @@ namespace FileTransfer
 					}
 					else
 					{
-						childNumber = string.Concat(partNumber, StringTable.StringLookup.KX0HrYNeb(244064));
+						childNumber = string.Concat(partNumber, StringTable.StringLookup.GetString(244064));
 					}
 					ParseBodyPart(text8, childNumber, "");
 				}
@@ -1599,7 +1599,7 @@ namespace FileTransfer
 				catch (Exception)
 				{
 				}
-				if (item.StartsWith(StringTable.StringLookup.KX0HrYNeb(322070)))
+				if (item.StartsWith(StringTable.StringLookup.GetString(322070)))
 				{
 					reader.ReadNext();
 				}
@@ -1611,7 +1611,7 @@ namespace FileTransfer
 				{
 					text5 = NilToEmpty(reader.ReadNext());
 				}
-				string text6 = FindParameter(s, StringTable.StringLookup.KX0HrYNeb(322084));
+				string text6 = FindParameter(s, StringTable.StringLookup.GetString(322084));
 				// If the parameter list has no file name, the disposition parameters are searched
 				// for one.
 				if (text6.Length == 0 && text5.Length > 0)
@@ -1619,7 +1619,7 @@ namespace FileTransfer
 					TokenReader2 reader2 = new TokenReader2(text5, true);
 					while (reader2.HasMore() && text6.Length == 0)
 					{
-						text6 = FindParameter(reader2.ReadNext(), StringTable.StringLookup.KX0HrYNeb(322096));
+						text6 = FindParameter(reader2.ReadNext(), StringTable.StringLookup.GetString(322096));
 					}
 				}
 				AddMessagePart(partNumber, num2, item, text6, text4, text2, parentSubtype, text3, text5);
@@ -1656,23 +1656,23 @@ namespace FileTransfer
 			{
 				string value = reader.ReadToken(false);
 				// Only the header block of the requested part is read.
-				if (autoDecode && Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(322116) + partId + StringTable.StringLookup.KX0HrYNeb(322130)))
+				if (autoDecode && Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322116) + partId + StringTable.StringLookup.GetString(322130)))
 				{
 					HeaderList2 fields = new HeaderList2(value);
 					for (int i = 0; i < fields.GetCount(); i++)
 					{
 						string text2 = fields.GetName(i);
-						if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(312644)))
+						if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(312644)))
 						{
 							partTransferEncoding = fields.GetValue(i);
 						}
-						else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.KX0HrYNeb(105196)))
+						else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(105196)))
 						{
 							ExtendedArrayList list = Cookie.ParseCookies(fields.GetValue(i));
 							for (int j = 0; j < list.GetCount(); j++)
 							{
 								Cookie cookie = (Cookie)list.GetAt(j);
-								if (cookie.NameEquals(StringTable.StringLookup.KX0HrYNeb(285172)))
+								if (cookie.NameEquals(StringTable.StringLookup.GetString(285172)))
 								{
 									partBodyCharset = cookie.GetValue();
 								}
@@ -1695,7 +1695,7 @@ namespace FileTransfer
 			string text = reader2.ReadNext();
 			// Only a body-section item is taken. Its trimmed text is kept in fetchedHeaders and
 			// also parsed into headers.
-			if (text.Length > 0 && text.StartsWith(StringTable.StringLookup.KX0HrYNeb(320858)))
+			if (text.Length > 0 && text.StartsWith(StringTable.StringLookup.GetString(320858)))
 			{
 				string text2 = reader2.ReadToken(false);
 				fetchedHeaders = text2.Trim();
@@ -1730,30 +1730,30 @@ namespace FileTransfer
 			for (string text = reader.ReadNext(); text.Length > 0; text = reader.ReadNext())
 			{
 				string text2 = reader.ReadToken(false);
-				if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(304042)))
+				if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(304042)))
 				{
 					messageNumber = text2;
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(311142)))
+				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311142)))
 				{
 					messageFlags = NilToEmpty(text2);
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(322146)))
+				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322146)))
 				{
 					internalDate = NilToEmpty(text2);
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(322174)))
+				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322174)))
 				{
 					long num = ParseLong(text2);
 					long num2 = num;
 					reportedSize = num;
 					messageSize = num2;
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(322200)))
+				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322200)))
 				{
 					ParseEnvelope(text2);
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(320858)) || Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(322220)))
+				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(320858)) || Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322220)))
 				{
 					ParseBodyStructure(text2);
 				}
@@ -1775,11 +1775,11 @@ namespace FileTransfer
 				for (string text = reader2.ReadNext().ToUpper(); text.Length > 0; text = reader2.ReadNext().ToUpper())
 				{
 					string text2 = reader2.ReadToken(false);
-					if (text.Equals(StringTable.StringLookup.KX0HrYNeb(304042)))
+					if (text.Equals(StringTable.StringLookup.GetString(304042)))
 					{
 						messageNumber = text2;
 					}
-					else if (text.StartsWith(StringTable.StringLookup.KX0HrYNeb(320858)) || text.StartsWith(StringTable.StringLookup.KX0HrYNeb(322250)))
+					else if (text.StartsWith(StringTable.StringLookup.GetString(320858)) || text.StartsWith(StringTable.StringLookup.GetString(322250)))
 					{
 						AddHeaderLines(text2.Trim());
 					}
@@ -1791,7 +1791,7 @@ namespace FileTransfer
 		private void AddHeaderLines(string block)
 		{
 			string s = Converter2.RemoveTrailingLineBreaks(block);
-			string[] array = Converter2.SplitTextPlain(s, StringTable.StringLookup.KX0HrYNeb(42034));
+			string[] array = Converter2.SplitTextPlain(s, StringTable.StringLookup.GetString(42034));
 			for (int i = 0; i < array.Length; i++)
 			{
 				string text = "";
@@ -1800,7 +1800,7 @@ namespace FileTransfer
 				// name, so AddHeader appends them to the previous header.
 				if (!char.IsWhiteSpace(array[i][0]))
 				{
-					int num = array[i].IndexOf(StringTable.StringLookup.KX0HrYNeb(1324));
+					int num = array[i].IndexOf(StringTable.StringLookup.GetString(1324));
 					if (num > 0)
 					{
 						text = Converter2.SubstringRange(text2, 0, num);
@@ -1860,24 +1860,24 @@ namespace FileTransfer
 				}
 				if (text != null && text.Length > 0)
 				{
-					if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(311556)))
+					if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311556)))
 					{
 						array = DecodeBody(2, line);
 						// A quoted-printable line ending in the soft-break marker continues on the
 						// next line, so no break is appended.
-						flag = !line.EndsWith(StringTable.StringLookup.KX0HrYNeb(19356));
+						flag = !line.EndsWith(StringTable.StringLookup.GetString(19356));
 					}
-					else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(311592)))
+					else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311592)))
 					{
 						array = DecodeBody(1, line);
 						// Base64 output never gets a line break appended.
 						flag = false;
 					}
-					else if (!Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(311544)) && !Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(311608)) && !Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.KX0HrYNeb(213336)))
+					else if (!Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311544)) && !Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311608)) && !Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(213336)))
 					{
 						// An encoding that is none of the pass-through names raises an error
 						// event, but the line is still stored undecoded below.
-						FireError(317, StringTable.StringLookup.KX0HrYNeb(322266) + text + StringTable.StringLookup.KX0HrYNeb(285300));
+						FireError(317, StringTable.StringLookup.GetString(322266) + text + StringTable.StringLookup.GetString(285300));
 					}
 				}
 			}
@@ -1932,11 +1932,11 @@ namespace FileTransfer
 				messageBody = new ByteBuffer2();
 				int num = -1;
 				int num2 = 0;
-				if (CurrentLine.EndsWith(StringTable.StringLookup.KX0HrYNeb(106084)))
+				if (CurrentLine.EndsWith(StringTable.StringLookup.GetString(106084)))
 				{
 					// A trailing literal marker gives the exact body length. Without it, num stays
 					// -1 and the line itself is the whole body.
-					num = int.Parse(Converter2.SubstringRange(CurrentLine, CurrentLine.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(106078)) + 1, CurrentLine.Length - 1));
+					num = int.Parse(Converter2.SubstringRange(CurrentLine, CurrentLine.LastIndexOf(StringTable.StringLookup.GetString(106078)) + 1, CurrentLine.Length - 1));
 				}
 				if (IsFlushEnabled())
 				{
@@ -2027,9 +2027,9 @@ namespace FileTransfer
 			OnError(1, CurrentLine);
 			// When a tagged reply is expected, it must carry the current tag and the success
 			// marker, or an exception is thrown.
-			if (expectTagged && !CurrentLine.StartsWith("" + tagCounter + StringTable.StringLookup.KX0HrYNeb(322322)))
+			if (expectTagged && !CurrentLine.StartsWith("" + tagCounter + StringTable.StringLookup.GetString(322322)))
 			{
-				throw new ProtocolException(311, StringTable.StringLookup.KX0HrYNeb(322334) + CurrentLine + StringTable.StringLookup.KX0HrYNeb(2440));
+				throw new ProtocolException(311, StringTable.StringLookup.GetString(322334) + CurrentLine + StringTable.StringLookup.GetString(2440));
 			}
 		}
 
@@ -2046,17 +2046,17 @@ namespace FileTransfer
 			{
 				// An empty argument is sent as a placeholder token, so the command keeps its
 				// expected number of arguments.
-				buffer.Append(StringTable.StringLookup.KX0HrYNeb(6374)).Append(argument.Length <= 0 ? StringTable.StringLookup.KX0HrYNeb(19298) : argument);
+				buffer.Append(StringTable.StringLookup.GetString(6374)).Append(argument.Length <= 0 ? StringTable.StringLookup.GetString(19298) : argument);
 			}
 			if (argument2 != null)
 			{
-				buffer.Append(StringTable.StringLookup.KX0HrYNeb(6374)).Append(argument2.Length <= 0 ? StringTable.StringLookup.KX0HrYNeb(19298) : argument2);
+				buffer.Append(StringTable.StringLookup.GetString(6374)).Append(argument2.Length <= 0 ? StringTable.StringLookup.GetString(19298) : argument2);
 			}
 			if (literal != null)
 			{
 				// A literal is announced with its character length and sent only after the
 				// server's continuation line arrives.
-				buffer.Append(StringTable.StringLookup.KX0HrYNeb(260252)).Append((object)literal.Length).Append(StringTable.StringLookup.KX0HrYNeb(106084));
+				buffer.Append(StringTable.StringLookup.GetString(260252)).Append((object)literal.Length).Append(StringTable.StringLookup.GetString(106084));
 			}
 			string text2 = buffer.ToText();
 			OnError(0, text2);
@@ -2071,7 +2071,7 @@ namespace FileTransfer
 			while (true)
 			{
 				OnError(1, CurrentLine);
-				if (CurrentLine.StartsWith(StringTable.StringLookup.KX0HrYNeb(8606)))
+				if (CurrentLine.StartsWith(StringTable.StringLookup.GetString(8606)))
 				{
 					// Phase 30 marks a sort run inside another command. Its results either fill
 					// searchResponse (for a search) or become the comma-separated message set.
@@ -2085,7 +2085,7 @@ namespace FileTransfer
 						{
 							// Seven characters of the sort response prefix are dropped, and spaces
 							// become commas, so the numbers form a message set.
-							SetSearchCriteria(CurrentLine.StartsWith(StringTable.StringLookup.KX0HrYNeb(322380)) ? Converter2.SubstringFrom(CurrentLine, 7).Replace(' ', ',') : "");
+							SetSearchCriteria(CurrentLine.StartsWith(StringTable.StringLookup.GetString(322380)) ? Converter2.SubstringFrom(CurrentLine, 7).Replace(' ', ',') : "");
 						}
 					}
 					else
@@ -2132,7 +2132,7 @@ namespace FileTransfer
 						}
 					}
 				}
-				else if (CurrentLine.StartsWith(StringTable.StringLookup.KX0HrYNeb(19362)))
+				else if (CurrentLine.StartsWith(StringTable.StringLookup.GetString(19362)))
 				{
 					// A continuation line ends the loop only for the login command, whose
 					// mechanisms then answer it through SendContinuation.
@@ -2145,11 +2145,11 @@ namespace FileTransfer
 				{
 					// A tagged line with any status other than the success marker is raised as an
 					// error that includes the server text.
-					if (CurrentLine.StartsWith("" + text + StringTable.StringLookup.KX0HrYNeb(322322)))
+					if (CurrentLine.StartsWith("" + text + StringTable.StringLookup.GetString(322322)))
 					{
 						break;
 					}
-					throw new ProtocolException(311, StringTable.StringLookup.KX0HrYNeb(322334) + CurrentLine + StringTable.StringLookup.KX0HrYNeb(2440));
+					throw new ProtocolException(311, StringTable.StringLookup.GetString(322334) + CurrentLine + StringTable.StringLookup.GetString(2440));
 				}
 				ProcessPending();
 			}
@@ -2178,7 +2178,7 @@ namespace FileTransfer
 		{
 			if (!mailboxSelected)
 			{
-				throw new ProtocolException(314, StringTable.StringLookup.KX0HrYNeb(322398));
+				throw new ProtocolException(314, StringTable.StringLookup.GetString(322398));
 			}
 		}
 
@@ -2188,7 +2188,7 @@ namespace FileTransfer
 			RunSort();
 			if (messageSet.Length == 0)
 			{
-				throw new ProtocolException(315, StringTable.StringLookup.KX0HrYNeb(322462));
+				throw new ProtocolException(315, StringTable.StringLookup.GetString(322462));
 			}
 		}
 
@@ -2240,15 +2240,15 @@ namespace FileTransfer
 				// may be interrupted.
 				if (currentCommand != 0 && command != 0 && currentCommand != 52)
 				{
-					throw new ProtocolException(312, StringTable.StringLookup.KX0HrYNeb(309594));
+					throw new ProtocolException(312, StringTable.StringLookup.GetString(309594));
 				}
 				// While idling, any new request only sends the terminating line and returns. The
 				// idle Execute then sees its tagged completion and ends, and the new command is
 				// not run.
 				if (currentCommand == 52)
 				{
-					SendString(string.Concat(StringTable.StringLookup.KX0HrYNeb(322552), IEngineAccess.CrLf));
-					OnError(0, StringTable.StringLookup.KX0HrYNeb(322552));
+					SendString(string.Concat(StringTable.StringLookup.GetString(322552), IEngineAccess.CrLf));
+					OnError(0, StringTable.StringLookup.GetString(322552));
 					return;
 				}
 				GetActive();
@@ -2268,14 +2268,14 @@ namespace FileTransfer
 				switch (command)
 				{
 				case 1:
-					Execute(StringTable.StringLookup.KX0HrYNeb(322564));
+					Execute(StringTable.StringLookup.GetString(322564));
 					break;
 				case 2:
 					// On first login the connection is opened and the server greeting is read
 					// before authentication is sent.
 					if (!ResetState())
 					{
-						OnError(2, StringTable.StringLookup.KX0HrYNeb(322576));
+						OnError(2, StringTable.StringLookup.GetString(322576));
 						mailboxSelected = false;
 						GetOutputPath();
 						ProcessPending();
@@ -2286,29 +2286,29 @@ namespace FileTransfer
 					switch (Mode)
 					{
 					case 0:
-						Execute(StringTable.StringLookup.KX0HrYNeb(322632), TokenReader2.Quote(userName, false), TokenReader2.Quote(password, false));
+						Execute(StringTable.StringLookup.GetString(322632), TokenReader2.Quote(userName, false), TokenReader2.Quote(password, false));
 						break;
 					case 1:
 					{
-						Execute(StringTable.StringLookup.KX0HrYNeb(322646));
+						Execute(StringTable.StringLookup.GetString(322646));
 						// The server challenge is the text after the first separator on the
 						// continuation line.
-						string challenge = Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374)) + 1);
+						string challenge = Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1);
 						string response = Converter2.DecodePlatformBytes(ComputeSignature(Converter2.EncodeDefault(challenge), userName, password));
 						SendContinuation(response, true);
 						break;
 					}
 					case 2:
-						Execute(StringTable.StringLookup.KX0HrYNeb(322692));
-						SendContinuation(EncryptCredentials(StringTable.StringLookup.KX0HrYNeb(288620), userName, password, GetProxyHost(), ""), false);
+						Execute(StringTable.StringLookup.GetString(322692));
+						SendContinuation(EncryptCredentials(StringTable.StringLookup.GetString(288620), userName, password, GetProxyHost(), ""), false);
 						// The second step feeds the server's continuation text, including its
 						// leading separator, back into the credential builder.
-						SendContinuation(EncryptCredentials(StringTable.StringLookup.KX0HrYNeb(288620), userName, password, GetProxyHost(), Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374)))), true);
+						SendContinuation(EncryptCredentials(StringTable.StringLookup.GetString(288620), userName, password, GetProxyHost(), Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)))), true);
 						break;
 					case 3:
 					case 4:
 					{
-						Execute(StringTable.StringLookup.KX0HrYNeb(322730));
+						Execute(StringTable.StringLookup.GetString(322730));
 						DelimitedFormatter formatter = new DelimitedFormatter();
 						formatter.SetMode(1);
 						SendContinuation(formatter.Format(userName, password, authorizationId), true);
@@ -2318,27 +2318,27 @@ namespace FileTransfer
 					{
 						RequestBuilder builder = new RequestBuilder();
 						builder.SetMode(1);
-						builder.SetClient(StringTable.StringLookup.KX0HrYNeb(322770) + GetTagValue());
-						Execute(StringTable.StringLookup.KX0HrYNeb(322784));
-						builder.ParseInput(Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374)) + 1));
+						builder.SetClient(StringTable.StringLookup.GetString(322770) + GetTagValue());
+						Execute(StringTable.StringLookup.GetString(322784));
+						builder.ParseInput(Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1));
 						string s = builder.Format(userName, password, authorizationId);
 						// Line breaks are stripped so the response goes out as one continuation
 						// line. The empty line that follows closes the exchange.
-						SendContinuation(s.Replace(StringTable.StringLookup.KX0HrYNeb(42034), ""), false);
+						SendContinuation(s.Replace(StringTable.StringLookup.GetString(42034), ""), false);
 						SendContinuation("", true);
 						break;
 					}
 					case 6:
 					{
-						Execute(StringTable.StringLookup.KX0HrYNeb(322834));
+						Execute(StringTable.StringLookup.GetString(322834));
 						string principal = ((ProxySocketClient)this).GetAttempts();
 						// With no principal configured, one is built from the host name.
 						if (principal == null || principal.Length == 0)
 						{
-							principal = StringTable.StringLookup.KX0HrYNeb(322876) + GetProxyHost();
+							principal = StringTable.StringLookup.GetString(322876) + GetProxyHost();
 						}
-						SendContinuation(EncryptCredentials(StringTable.StringLookup.KX0HrYNeb(314656), userName, password, principal, ""), false);
-						SendContinuation(BuildCommand(Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.KX0HrYNeb(6374)) + 1), userName), true);
+						SendContinuation(EncryptCredentials(StringTable.StringLookup.GetString(314656), userName, password, principal, ""), false);
+						SendContinuation(BuildCommand(Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1), userName), true);
 						break;
 					}
 					}
@@ -2346,8 +2346,8 @@ namespace FileTransfer
 				case 3:
 					if (ResetState())
 					{
-						Execute(StringTable.StringLookup.KX0HrYNeb(322892));
-						OnError(2, StringTable.StringLookup.KX0HrYNeb(322908));
+						Execute(StringTable.StringLookup.GetString(322892));
+						OnError(2, StringTable.StringLookup.GetString(322908));
 						SetActive3(false);
 					}
 					break;
@@ -2357,23 +2357,23 @@ namespace FileTransfer
 					// response lacks them.
 					recentCount = (messageCount = 0);
 					uidValidity = IEngineAccess.Empty;
-					Execute(StringTable.StringLookup.KX0HrYNeb(322990), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(322990), EncodeMailboxName(mailbox));
 					mailboxSelected = true;
 					break;
 				case 5:
 					mailboxFlags = "";
 					recentCount = (messageCount = 0);
-					Execute(StringTable.StringLookup.KX0HrYNeb(323006), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(323006), EncodeMailboxName(mailbox));
 					mailboxSelected = true;
 					break;
 				case 6:
-					Execute(StringTable.StringLookup.KX0HrYNeb(323024), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(323024), EncodeMailboxName(mailbox));
 					break;
 				case 7:
-					Execute(StringTable.StringLookup.KX0HrYNeb(294328), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(294328), EncodeMailboxName(mailbox));
 					break;
 				case 8:
-					Execute(StringTable.StringLookup.KX0HrYNeb(188732), EncodeMailboxName(mailbox), EncodeMailboxName(targetMailbox));
+					Execute(StringTable.StringLookup.GetString(188732), EncodeMailboxName(mailbox), EncodeMailboxName(targetMailbox));
 					break;
 				case 9:
 				{
@@ -2390,21 +2390,21 @@ namespace FileTransfer
 						string charset = ((IEngineAccess)this).GetCharset();
 						if (charset.Length == 0)
 						{
-							charset = StringTable.StringLookup.KX0HrYNeb(212234);
+							charset = StringTable.StringLookup.GetString(212234);
 						}
-						searchCommand = StringTable.StringLookup.KX0HrYNeb(323040) + sortCriteria + StringTable.StringLookup.KX0HrYNeb(323056) + charset;
+						searchCommand = StringTable.StringLookup.GetString(323040) + sortCriteria + StringTable.StringLookup.GetString(323056) + charset;
 						if (criteria.Length == 0)
 						{
-							criteria = StringTable.StringLookup.KX0HrYNeb(6364);
+							criteria = StringTable.StringLookup.GetString(6364);
 						}
 					}
 					else
 					{
-						searchCommand = StringTable.StringLookup.KX0HrYNeb(323064);
+						searchCommand = StringTable.StringLookup.GetString(323064);
 					}
 					if (useUid || requestUid)
 					{
-						searchCommand = StringTable.StringLookup.KX0HrYNeb(323080) + searchCommand;
+						searchCommand = StringTable.StringLookup.GetString(323080) + searchCommand;
 					}
 					Execute(searchCommand, criteria);
 					// In search-only mode the message fields are cleared and only the numbers from
@@ -2438,7 +2438,7 @@ namespace FileTransfer
 						// Phase 29 makes untagged lines from the follow-up fetches go to
 						// ParseFetchResponse instead of overwriting searchResponse.
 						commandPhase = 29;
-						string fetchCommand = (useUid || requestUid) ? StringTable.StringLookup.KX0HrYNeb(323106) : StringTable.StringLookup.KX0HrYNeb(323092);
+						string fetchCommand = (useUid || requestUid) ? StringTable.StringLookup.GetString(323106) : StringTable.StringLookup.GetString(323092);
 						string number;
 						while ((number = reader.ReadNext()).Length > 0)
 						{
@@ -2453,46 +2453,46 @@ namespace FileTransfer
 					// The appended message is the folded header block plus a blank line, then the
 					// body. With no headers, only the body is sent.
 					string message = string.Concat((headers.GetCount() > 0) ? (BuildHeaderText(true) + IEngineAccess.CrLf) : IEngineAccess.Empty, GetBodyText());
-					ExecuteCommand(StringTable.StringLookup.KX0HrYNeb(323128), EncodeMailboxName(mailbox), (messageFlags.Length > 0) ? WrapInParentheses(messageFlags) : null, message);
+					ExecuteCommand(StringTable.StringLookup.GetString(323128), EncodeMailboxName(mailbox), (messageFlags.Length > 0) ? WrapInParentheses(messageFlags) : null, message);
 					break;
 				}
 				case 11:
 					RequireSelected();
 					RequireMessageSet();
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323144) : StringTable.StringLookup.KX0HrYNeb(301290), messageSet, EncodeMailboxName(mailbox));
+					Execute(useUid ? StringTable.StringLookup.GetString(323144) : StringTable.StringLookup.GetString(301290), messageSet, EncodeMailboxName(mailbox));
 					break;
 				case 12:
 					RequireSelected();
-					Execute(StringTable.StringLookup.KX0HrYNeb(323238));
+					Execute(StringTable.StringLookup.GetString(323238));
 					break;
 				case 13:
 					RequireSelected();
-					Execute(StringTable.StringLookup.KX0HrYNeb(323252));
+					Execute(StringTable.StringLookup.GetString(323252));
 					break;
 				case 14:
 					RequireSelected();
-					Execute(StringTable.StringLookup.KX0HrYNeb(47692));
+					Execute(StringTable.StringLookup.GetString(47692));
 					break;
 				case 15:
 					mailboxes.Clear();
-					Execute(StringTable.StringLookup.KX0HrYNeb(323270), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(323270), EncodeMailboxName(mailbox));
 					break;
 				case 16:
-					Execute(StringTable.StringLookup.KX0HrYNeb(323288), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(323288), EncodeMailboxName(mailbox));
 					break;
 				case 17:
-					Execute(StringTable.StringLookup.KX0HrYNeb(323306), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(323306), EncodeMailboxName(mailbox));
 					break;
 				case 18:
-					Execute(StringTable.StringLookup.KX0HrYNeb(323328), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(323328), EncodeMailboxName(mailbox));
 					break;
 				case 19:
 				{
 					messages.Clear();
 					RequireSelected();
 					RequireMessageSet();
-					string items = requestUid ? StringTable.StringLookup.KX0HrYNeb(323354) : fetchItems;
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323106) : StringTable.StringLookup.KX0HrYNeb(323092), messageSet, items);
+					string items = requestUid ? StringTable.StringLookup.GetString(323354) : fetchItems;
+					Execute(useUid ? StringTable.StringLookup.GetString(323106) : StringTable.StringLookup.GetString(323092), messageSet, items);
 					break;
 				}
 				case 20:
@@ -2502,17 +2502,17 @@ namespace FileTransfer
 					string items;
 					if (peek)
 					{
-						items = StringTable.StringLookup.KX0HrYNeb(323506);
+						items = StringTable.StringLookup.GetString(323506);
 					}
 					else
 					{
-						items = StringTable.StringLookup.KX0HrYNeb(323476);
+						items = StringTable.StringLookup.GetString(323476);
 					}
 					if (requestUid)
 					{
-						items = StringTable.StringLookup.KX0HrYNeb(19336) + items + StringTable.StringLookup.KX0HrYNeb(323544);
+						items = StringTable.StringLookup.GetString(19336) + items + StringTable.StringLookup.GetString(323544);
 					}
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323106) : StringTable.StringLookup.KX0HrYNeb(323092), messageSet, items);
+					Execute(useUid ? StringTable.StringLookup.GetString(323106) : StringTable.StringLookup.GetString(323092), messageSet, items);
 					break;
 				}
 				case 21:
@@ -2523,12 +2523,12 @@ namespace FileTransfer
 					// length. For example, rangeStart = 11 and rangeEnd = 20 give offset 10 and
 					// length 10. A zero rangeStart means offset 0, and a zero rangeEnd gives
 					// length 0.
-					string items = (rangeStart > 0L || rangeEnd > 0L) ? (StringTable.StringLookup.KX0HrYNeb(323558) + ((rangeStart != 0L) ? (rangeStart - 1L) : 0L) + StringTable.StringLookup.KX0HrYNeb(2440) + ((rangeEnd > 0L) ? (rangeEnd - rangeStart + 1L) : 0L) + StringTable.StringLookup.KX0HrYNeb(19524)) : (peek ? StringTable.StringLookup.KX0HrYNeb(323612) : StringTable.StringLookup.KX0HrYNeb(323586));
+					string items = (rangeStart > 0L || rangeEnd > 0L) ? (StringTable.StringLookup.GetString(323558) + ((rangeStart != 0L) ? (rangeStart - 1L) : 0L) + StringTable.StringLookup.GetString(2440) + ((rangeEnd > 0L) ? (rangeEnd - rangeStart + 1L) : 0L) + StringTable.StringLookup.GetString(19524)) : (peek ? StringTable.StringLookup.GetString(323612) : StringTable.StringLookup.GetString(323586));
 					if (requestUid)
 					{
-						items = StringTable.StringLookup.KX0HrYNeb(19336) + items + StringTable.StringLookup.KX0HrYNeb(323544);
+						items = StringTable.StringLookup.GetString(19336) + items + StringTable.StringLookup.GetString(323544);
 					}
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323106) : StringTable.StringLookup.KX0HrYNeb(323092), messageSet, items);
+					Execute(useUid ? StringTable.StringLookup.GetString(323106) : StringTable.StringLookup.GetString(323092), messageSet, items);
 					break;
 				}
 				case 22:
@@ -2537,45 +2537,45 @@ namespace FileTransfer
 					// A part fetch needs a part id and a range that does not run backwards.
 					if (partId.Length == 0 || rangeEnd < rangeStart)
 					{
-						throw new ProtocolException(315, StringTable.StringLookup.KX0HrYNeb(323646));
+						throw new ProtocolException(315, StringTable.StringLookup.GetString(323646));
 					}
-					string items = StringTable.StringLookup.KX0HrYNeb(320858) + (peek ? StringTable.StringLookup.KX0HrYNeb(323736) : "") + StringTable.StringLookup.KX0HrYNeb(106062) + partId + StringTable.StringLookup.KX0HrYNeb(42262);
+					string items = StringTable.StringLookup.GetString(320858) + (peek ? StringTable.StringLookup.GetString(323736) : "") + StringTable.StringLookup.GetString(106062) + partId + StringTable.StringLookup.GetString(42262);
 					if (rangeStart > 0L || rangeEnd > 0L)
 					{
 						// The same 1-based inclusive to offset and length conversion is used as
 						// for whole-message fetches.
-						items = items + StringTable.StringLookup.KX0HrYNeb(19518) + ((rangeStart != 0L) ? (rangeStart - 1L) : 0L) + StringTable.StringLookup.KX0HrYNeb(2440) + ((rangeEnd > 0L) ? (rangeEnd - rangeStart + 1L) : 0L) + StringTable.StringLookup.KX0HrYNeb(19524);
+						items = items + StringTable.StringLookup.GetString(19518) + ((rangeStart != 0L) ? (rangeStart - 1L) : 0L) + StringTable.StringLookup.GetString(2440) + ((rangeEnd > 0L) ? (rangeEnd - rangeStart + 1L) : 0L) + StringTable.StringLookup.GetString(19524);
 					}
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323106) : StringTable.StringLookup.KX0HrYNeb(323092), messageSet, items);
+					Execute(useUid ? StringTable.StringLookup.GetString(323106) : StringTable.StringLookup.GetString(323092), messageSet, items);
 					break;
 				}
 				case 23:
 					RequireSelected();
 					RequireMessageSet();
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323178) : StringTable.StringLookup.KX0HrYNeb(323164), messageSet, StringTable.StringLookup.KX0HrYNeb(323750) + WrapInParentheses(messageFlags));
+					Execute(useUid ? StringTable.StringLookup.GetString(323178) : StringTable.StringLookup.GetString(323164), messageSet, StringTable.StringLookup.GetString(323750) + WrapInParentheses(messageFlags));
 					break;
 				case 24:
 					RequireSelected();
 					RequireMessageSet();
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323178) : StringTable.StringLookup.KX0HrYNeb(323164), messageSet, StringTable.StringLookup.KX0HrYNeb(323766) + WrapInParentheses(messageFlags));
+					Execute(useUid ? StringTable.StringLookup.GetString(323178) : StringTable.StringLookup.GetString(323164), messageSet, StringTable.StringLookup.GetString(323766) + WrapInParentheses(messageFlags));
 					break;
 				case 25:
 					RequireSelected();
 					RequireMessageSet();
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323178) : StringTable.StringLookup.KX0HrYNeb(323164), messageSet, StringTable.StringLookup.KX0HrYNeb(323784) + WrapInParentheses(messageFlags));
+					Execute(useUid ? StringTable.StringLookup.GetString(323178) : StringTable.StringLookup.GetString(323164), messageSet, StringTable.StringLookup.GetString(323784) + WrapInParentheses(messageFlags));
 					break;
 				case 26:
 					RequireSelected();
 					RequireMessageSet();
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323144) : StringTable.StringLookup.KX0HrYNeb(301290), messageSet, EncodeMailboxName(mailbox));
+					Execute(useUid ? StringTable.StringLookup.GetString(323144) : StringTable.StringLookup.GetString(301290), messageSet, EncodeMailboxName(mailbox));
 					// This copies first and then sets a flag on the same set. If the copy fails,
 					// the second command is never sent.
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323178) : StringTable.StringLookup.KX0HrYNeb(323164), messageSet, StringTable.StringLookup.KX0HrYNeb(323200));
+					Execute(useUid ? StringTable.StringLookup.GetString(323178) : StringTable.StringLookup.GetString(323164), messageSet, StringTable.StringLookup.GetString(323200));
 					break;
 				case 27:
 					RequireSelected();
 					RequireMessageSet();
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323178) : StringTable.StringLookup.KX0HrYNeb(323164), messageSet, StringTable.StringLookup.KX0HrYNeb(323200));
+					Execute(useUid ? StringTable.StringLookup.GetString(323178) : StringTable.StringLookup.GetString(323164), messageSet, StringTable.StringLookup.GetString(323200));
 					break;
 				case 28:
 					Execute(customCommand);
@@ -2584,13 +2584,13 @@ namespace FileTransfer
 				case 30:
 					break;
 				case 31:
-					Execute(StringTable.StringLookup.KX0HrYNeb(323802), EncodeMailboxName(mailbox));
+					Execute(StringTable.StringLookup.GetString(323802), EncodeMailboxName(mailbox));
 					break;
 				case 32:
-					Execute(StringTable.StringLookup.KX0HrYNeb(323818), EncodeMailboxName(mailbox), pendingArgument);
+					Execute(StringTable.StringLookup.GetString(323818), EncodeMailboxName(mailbox), pendingArgument);
 					break;
 				case 33:
-					Execute(StringTable.StringLookup.KX0HrYNeb(323840), EncodeMailboxName(mailbox), pendingArgument + StringTable.StringLookup.KX0HrYNeb(6374) + pendingArgument2);
+					Execute(StringTable.StringLookup.GetString(323840), EncodeMailboxName(mailbox), pendingArgument + StringTable.StringLookup.GetString(6374) + pendingArgument2);
 					break;
 				case 34:
 				case 35:
@@ -2614,10 +2614,10 @@ namespace FileTransfer
 					RequireSelected();
 					if (partId.Length == 0 || rangeEnd < rangeStart)
 					{
-						throw new ProtocolException(315, StringTable.StringLookup.KX0HrYNeb(323646));
+						throw new ProtocolException(315, StringTable.StringLookup.GetString(323646));
 					}
-					string items = StringTable.StringLookup.KX0HrYNeb(322116) + partId + StringTable.StringLookup.KX0HrYNeb(322130);
-					Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323106) : StringTable.StringLookup.KX0HrYNeb(323092), messageSet, items);
+					string items = StringTable.StringLookup.GetString(322116) + partId + StringTable.StringLookup.GetString(322130);
+					Execute(useUid ? StringTable.StringLookup.GetString(323106) : StringTable.StringLookup.GetString(323092), messageSet, items);
 					break;
 				}
 				case 51:
@@ -2625,8 +2625,8 @@ namespace FileTransfer
 					RequireSelected();
 					RequireMessageSet();
 					fetchedHeaders = "";
-					string items = StringTable.StringLookup.KX0HrYNeb(322116) + argument + StringTable.StringLookup.KX0HrYNeb(322130);
-					Execute(StringTable.StringLookup.KX0HrYNeb(323092), messageSet, items);
+					string items = StringTable.StringLookup.GetString(322116) + argument + StringTable.StringLookup.GetString(322130);
+					Execute(StringTable.StringLookup.GetString(323092), messageSet, items);
 					break;
 				}
 				case 52:
@@ -2639,7 +2639,7 @@ namespace FileTransfer
 					((ProxySocketClient)this).AttachCurrentThread();
 					try
 					{
-						Execute(StringTable.StringLookup.KX0HrYNeb(321918));
+						Execute(StringTable.StringLookup.GetString(321918));
 					}
 					finally
 					{
@@ -2744,11 +2744,11 @@ namespace FileTransfer
 				// The sort criteria are wrapped in markers only where they lack them. The search
 				// set falls back from the message set to the search criteria and then to a default
 				// keyword.
-				string str = (!GetRemoteAddress().StartsWith(StringTable.StringLookup.KX0HrYNeb(19336))) ? StringTable.StringLookup.KX0HrYNeb(19336) : "";
+				string str = (!GetRemoteAddress().StartsWith(StringTable.StringLookup.GetString(19336))) ? StringTable.StringLookup.GetString(19336) : "";
 				string text = sortCriteria;
-				string str2 = (!GetRemoteAddress().EndsWith(StringTable.StringLookup.KX0HrYNeb(19380))) ? StringTable.StringLookup.KX0HrYNeb(19380) : "";
+				string str2 = (!GetRemoteAddress().EndsWith(StringTable.StringLookup.GetString(19380))) ? StringTable.StringLookup.GetString(19380) : "";
 				string str3 = str + text + str2;
-				string text2 = (((IEngineAccess)this).GetCharset().Length > 0) ? ((IEngineAccess)this).GetCharset() : StringTable.StringLookup.KX0HrYNeb(212234);
+				string text2 = (((IEngineAccess)this).GetCharset().Length > 0) ? ((IEngineAccess)this).GetCharset() : StringTable.StringLookup.GetString(212234);
 				string text3;
 				if (GetSearchCriteria().Length > 0)
 				{
@@ -2760,10 +2760,10 @@ namespace FileTransfer
 				}
 				else
 				{
-					text3 = StringTable.StringLookup.KX0HrYNeb(6364);
+					text3 = StringTable.StringLookup.GetString(6364);
 				}
 				commandPhase = 30;
-				Execute(useUid ? StringTable.StringLookup.KX0HrYNeb(323868) : StringTable.StringLookup.KX0HrYNeb(323856), str3 + StringTable.StringLookup.KX0HrYNeb(6374) + text2 + StringTable.StringLookup.KX0HrYNeb(6374) + text3);
+				Execute(useUid ? StringTable.StringLookup.GetString(323868) : StringTable.StringLookup.GetString(323856), str3 + StringTable.StringLookup.GetString(6374) + text2 + StringTable.StringLookup.GetString(6374) + text3);
 				commandPhase = 0;
 			}
 		}
@@ -2778,11 +2778,11 @@ namespace FileTransfer
 				if (fold)
 				{
 					// With fold set, each header is folded at 72 columns, as it is when appending.
-					text = text + Codec.EncodeHeaderWithFolding(header.GetName() + StringTable.StringLookup.KX0HrYNeb(12724), header.GetValue(), 72) + StringTable.StringLookup.KX0HrYNeb(42034);
+					text = text + Codec.EncodeHeaderWithFolding(header.GetName() + StringTable.StringLookup.GetString(12724), header.GetValue(), 72) + StringTable.StringLookup.GetString(42034);
 				}
 				else
 				{
-					text = text + header.GetName() + StringTable.StringLookup.KX0HrYNeb(12724) + header.GetValue() + StringTable.StringLookup.KX0HrYNeb(42034);
+					text = text + header.GetName() + StringTable.StringLookup.GetString(12724) + header.GetValue() + StringTable.StringLookup.GetString(42034);
 				}
 			}
 			return text;
@@ -2952,7 +2952,7 @@ namespace FileTransfer
 		{
 			string result;
 			// A null value or the nil keyword (any case) becomes an empty string.
-			if (value != null && !Converter2.EqualsIgnoreCase(value, StringTable.StringLookup.KX0HrYNeb(104088)))
+			if (value != null && !Converter2.EqualsIgnoreCase(value, StringTable.StringLookup.GetString(104088)))
 			{
 				result = value;
 			}
@@ -2966,8 +2966,8 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static MailSession()
 		{
-			OpenDelimiter = StringTable.StringLookup.KX0HrYNeb(19336);
-			CloseDelimiter = StringTable.StringLookup.KX0HrYNeb(19380);
+			OpenDelimiter = StringTable.StringLookup.GetString(19336);
+			CloseDelimiter = StringTable.StringLookup.GetString(19380);
 		}
 	}
 }

@@ -159,7 +159,7 @@ namespace FileTransfer
 				// Add as needed
 				if(encoding.Length > 0)
 				{
-					encoding += StringTable.StringLookup.KX0HrYNeb(19546);
+					encoding += StringTable.StringLookup.GetString(19546);
 				}
 
 				// Write encoding
@@ -182,7 +182,7 @@ namespace FileTransfer
 				encodingParts = Constants2.Empty;
 			}
 			// Without the separator, both fields get the whole string.
-			Int32 position = encodingParts.IndexOf(StringTable.StringLookup.KX0HrYNeb(19546));
+			Int32 position = encodingParts.IndexOf(StringTable.StringLookup.GetString(19546));
 
 			// Read parts
 			this.readEncoding = (position >= 0) ? Converter2.SubstringRange(encodingParts, 0, position) : encodingParts;
@@ -239,7 +239,7 @@ namespace FileTransfer
 		private static String GetUnicodeFromChar(Char glyph)
 		{
 			// Return gathered character
-			String returnChar = ((glyph & 0xff80) == 0) ? Converter2.EmptyText : StringTable.StringLookup.KX0HrYNeb(212234);
+			String returnChar = ((glyph & 0xff80) == 0) ? Converter2.EmptyText : StringTable.StringLookup.GetString(212234);
 			return returnChar;
 		}
 
@@ -433,8 +433,8 @@ namespace FileTransfer
 			}
 
 			// Set content
-			Byte[] front	= Converter2.EncodePlatform(StringTable.StringLookup.KX0HrYNeb(335680) + charset + StringTable.StringLookup.KX0HrYNeb(335688));
-			Byte[] back		= Converter2.EncodePlatform(StringTable.StringLookup.KX0HrYNeb(335698));
+			Byte[] front	= Converter2.EncodePlatform(StringTable.StringLookup.GetString(335680) + charset + StringTable.StringLookup.GetString(335688));
+			Byte[] back		= Converter2.EncodePlatform(StringTable.StringLookup.GetString(335698));
 
 			// Set bounds
 			Int32 sizeBounds	= front.Length + back.Length;
@@ -568,7 +568,7 @@ namespace FileTransfer
 					case '"':
 
 						// Add phrase
-						if(line.ToString().EndsWith(StringTable.StringLookup.KX0HrYNeb(2300)) == false)
+						if(line.ToString().EndsWith(StringTable.StringLookup.GetString(2300)) == false)
 						{
 							// Add to phrase
 							stringParts = stringParts + line;
@@ -582,7 +582,7 @@ namespace FileTransfer
 
 							// Reset string parts
 							stringParts = Constants2.Empty;
-							FoldString(buffer, StringTable.StringLookup.KX0HrYNeb(19306), Converter2.EmptyText, charset, wordMaximum);
+							FoldString(buffer, StringTable.StringLookup.GetString(19306), Converter2.EmptyText, charset, wordMaximum);
 
 							// No longer encoding
 							previousCharset = charset = wordCharset = Converter2.EmptyText;
@@ -734,7 +734,7 @@ namespace FileTransfer
 			while(true)
 			{
 				// Check for header
-				where = source.IndexOf(StringTable.StringLookup.KX0HrYNeb(335680), index);
+				where = source.IndexOf(StringTable.StringLookup.GetString(335680), index);
 
 				// Check position
 				if(where == -1)
@@ -746,7 +746,7 @@ namespace FileTransfer
 				where = where + 2;
 
 				// Check for ending
-				if(source.IndexOf(StringTable.StringLookup.KX0HrYNeb(335698), where) == -1)
+				if(source.IndexOf(StringTable.StringLookup.GetString(335698), where) == -1)
 				{
 					break;
 				}
@@ -761,7 +761,7 @@ namespace FileTransfer
 				returnString = contribute + ((contribute.Length > 0 && parameter.Trim().Length == 0) ? parameter.Trim() : parameter);
 
 				// Get next position
-				end = source.IndexOf(StringTable.StringLookup.KX0HrYNeb(19492), where);
+				end = source.IndexOf(StringTable.StringLookup.GetString(19492), where);
 
 				// Check position
 				if(end == -1)
@@ -774,7 +774,7 @@ namespace FileTransfer
 				
 				// Set position
 				Int32 position = end + 1;
-				end = source.IndexOf(StringTable.StringLookup.KX0HrYNeb(19492), position);
+				end = source.IndexOf(StringTable.StringLookup.GetString(19492), position);
 
 				// Check position
 				if(end == -1)
@@ -787,7 +787,7 @@ namespace FileTransfer
 
 				// Set position
 				position = end + 1;
-				index = source.IndexOf(StringTable.StringLookup.KX0HrYNeb(335698), position);
+				index = source.IndexOf(StringTable.StringLookup.GetString(335698), position);
 				
 				// Get text
 				String text = Converter2.SubstringRange(source, position, index);
@@ -799,7 +799,7 @@ namespace FileTransfer
 					gateway.SetInputBytes(Converter2.EncodePlatform(text));
 					// One type name selects mode 1. Every other name selects mode 2, and in mode 2
 					// an underscore is read as a space.
-					Int32 mode = Converter2.EqualsIgnoreCase(type, StringTable.StringLookup.KX0HrYNeb(335706)) ? 1 : 2;
+					Int32 mode = Converter2.EqualsIgnoreCase(type, StringTable.StringLookup.GetString(335706)) ? 1 : 2;
 					gateway.SetMode(mode);
 					gateway.Run(1);
 
@@ -833,12 +833,12 @@ namespace FileTransfer
 			do
 			{
 				// Parse out
-				where = returnString.IndexOf(StringTable.StringLookup.KX0HrYNeb(335712), index);
+				where = returnString.IndexOf(StringTable.StringLookup.GetString(335712), index);
 
 				// Check position
 				if(where == -1)
 				{
-					where = returnString.IndexOf(StringTable.StringLookup.KX0HrYNeb(335722), index);
+					where = returnString.IndexOf(StringTable.StringLookup.GetString(335722), index);
 				}
 
 				// Check position
@@ -852,12 +852,12 @@ namespace FileTransfer
 				decodedText = decodedText + Converter2.SubstringRange(returnString, index, where);
 
 				// Parse end
-				index = returnString.IndexOf(StringTable.StringLookup.KX0HrYNeb(335732), where);
+				index = returnString.IndexOf(StringTable.StringLookup.GetString(335732), where);
 
 				// Check position
 				if(index == -1)
 				{
-					index = returnString.IndexOf(StringTable.StringLookup.KX0HrYNeb(335742), where);
+					index = returnString.IndexOf(StringTable.StringLookup.GetString(335742), where);
 				}
 
 				// Check position
@@ -909,7 +909,7 @@ namespace FileTransfer
 			}
 
 			// Init
-			Int32 where = source.ToLower().IndexOf(StringTable.StringLookup.KX0HrYNeb(285172));
+			Int32 where = source.ToLower().IndexOf(StringTable.StringLookup.GetString(285172));
 
 			// Check if bad
 			if(where == -1)
@@ -918,7 +918,7 @@ namespace FileTransfer
 			}
 
 			// Encoded pattern
-			where = source.IndexOf(StringTable.StringLookup.KX0HrYNeb(19356), where);
+			where = source.IndexOf(StringTable.StringLookup.GetString(19356), where);
 
 			// Check if bad
 			if(where == -1)
@@ -928,7 +928,7 @@ namespace FileTransfer
 
 			// Gather encoding
 			Int32 start = where + 1;
-			where = source.IndexOf(StringTable.StringLookup.KX0HrYNeb(9420), start);
+			where = source.IndexOf(StringTable.StringLookup.GetString(9420), start);
 
 			// Set value
 			this.readEncoding = (where != -1) ? Converter2.SubstringRange(source, start, where)
@@ -937,11 +937,11 @@ namespace FileTransfer
 			// Trim encoding
 			this.readEncoding = this.readEncoding.Trim();
 			// Strips one quote from each end, so that a quoted value resolves like a bare one.
-			if(this.readEncoding.StartsWith(StringTable.StringLookup.KX0HrYNeb(19306)))
+			if(this.readEncoding.StartsWith(StringTable.StringLookup.GetString(19306)))
 			{
 				this.readEncoding = Converter2.SubstringFrom(this.readEncoding, 1);
 			}
-			if(this.readEncoding.EndsWith(StringTable.StringLookup.KX0HrYNeb(19306)))
+			if(this.readEncoding.EndsWith(StringTable.StringLookup.GetString(19306)))
 			{
 				this.readEncoding = Converter2.SubstringRange(this.readEncoding, 0, this.readEncoding.Length - 1);
 			}
@@ -961,8 +961,8 @@ namespace FileTransfer
 			Int32 index = 0;
 
 			// Get buffer
-			Byte[] returnValueParts = Converter2.EncodePlatform(StringTable.StringLookup.KX0HrYNeb(2440));
-			Byte[] returnSubvalueContinueParts	= Converter2.EncodePlatform(StringTable.StringLookup.KX0HrYNeb(335752));
+			Byte[] returnValueParts = Converter2.EncodePlatform(StringTable.StringLookup.GetString(2440));
+			Byte[] returnSubvalueContinueParts	= Converter2.EncodePlatform(StringTable.StringLookup.GetString(335752));
 			Int32 contentEndPart;
 			
 			// Set value

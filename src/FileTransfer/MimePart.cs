@@ -55,7 +55,7 @@ internal sealed class MimePart : LinkDescriptor
             this.SetHeader(stream);
         }
 
-        this.ParseAuthority(StringTable.StringLookup.KX0HrYNeb(315260));
+        this.ParseAuthority(StringTable.StringLookup.GetString(315260));
     }
 
 
@@ -86,7 +86,7 @@ internal sealed class MimePart : LinkDescriptor
         this.Open(fileName);
         FileHandle file = new FileHandle(fileName);
         this.ApplyKindName(file.GetName());
-        this.ParseAuthority(StringTable.StringLookup.KX0HrYNeb(315260));
+        this.ParseAuthority(StringTable.StringLookup.GetString(315260));
     }
 
 

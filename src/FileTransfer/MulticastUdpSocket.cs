@@ -61,7 +61,7 @@ namespace FileTransfer
                     }
                     catch (System.Exception ex)
                     {
-                        string message = StringTable.StringLookup.KX0HrYNeb(374232) + ProtocolException.MessageOf(ex);
+                        string message = StringTable.StringLookup.GetString(374232) + ProtocolException.MessageOf(ex);
                         throw new ProtocolException(700, message);
                     }
                 }
@@ -111,7 +111,7 @@ namespace FileTransfer
                         // resolving; IPv4 resolves the string as given.
                         if (UseIPv6)
                         {
-                            address = address.Length != 0 ? address : StringTable.StringLookup.KX0HrYNeb(2556);
+                            address = address.Length != 0 ? address : StringTable.StringLookup.GetString(2556);
                         }
                         // Only the first resolved address is used.
                         byte[] interfaceBytes = AddressResolver.ToAddressBytes(System.Net.Dns.Resolve(address).AddressList[0]);
@@ -119,7 +119,7 @@ namespace FileTransfer
                     }
                     catch (System.Exception ex)
                     {
-                        string message = StringTable.StringLookup.KX0HrYNeb(374284) + ProtocolException.MessageOf(ex);
+                        string message = StringTable.StringLookup.GetString(374284) + ProtocolException.MessageOf(ex);
                         throw new ProtocolException(700, message);
                     }
                 }
@@ -158,7 +158,7 @@ namespace FileTransfer
                 // Membership changes need an open socket, otherwise error 109.
                 if (BaseSocket == null)
                 {
-                    throw new ProtocolException(109, StringTable.StringLookup.KX0HrYNeb(308754));
+                    throw new ProtocolException(109, StringTable.StringLookup.GetString(308754));
                 }
                 int start = 0;
                 System.Net.Sockets.SocketOptionName membership = System.Net.Sockets.SocketOptionName.AddMembership;
@@ -243,7 +243,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    string message = StringTable.StringLookup.KX0HrYNeb(374346) + ProtocolException.MessageOf(ex);
+                    string message = StringTable.StringLookup.GetString(374346) + ProtocolException.MessageOf(ex);
                     throw new ProtocolException(700, message);
                 }
                 // Recorded without the '+' or '-' prefix, and only after the socket call
@@ -285,7 +285,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    string message = StringTable.StringLookup.KX0HrYNeb(374444) + ProtocolException.MessageOf(ex);
+                    string message = StringTable.StringLookup.GetString(374444) + ProtocolException.MessageOf(ex);
                     throw new ProtocolException(700, message);
                 }
             }

@@ -47,7 +47,7 @@ namespace FileTransfer
 			// leading separator.
 			if(this.value.Length > 0)
 			{
-				this.value	= this.value + StringTable.StringLookup.KX0HrYNeb(6374);
+				this.value	= this.value + StringTable.StringLookup.GetString(6374);
 			}
 			this.value	= this.value + newValue;
 		}

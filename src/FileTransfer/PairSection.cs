@@ -12,9 +12,9 @@ namespace FileTransfer
 			string text = scanner.GetLocation();
 			// Both endpoint frames are entered with EnsureFrame, so each Endpoint2 reads from its
 			// own frame, first then second.
-			scanner.EnsureFrame(text + StringTable.StringLookup.KX0HrYNeb(334454));
+			scanner.EnsureFrame(text + StringTable.StringLookup.GetString(334454));
 			this.first = new Endpoint2(this.GetName(), scanner);
-			scanner.EnsureFrame(text + StringTable.StringLookup.KX0HrYNeb(334472));
+			scanner.EnsureFrame(text + StringTable.StringLookup.GetString(334472));
 			this.second = new Endpoint2(this.GetName(), scanner);
 			scanner.EnsureFrame(text);
 		}

@@ -45,7 +45,7 @@ namespace FileTransfer
 				count = stream.ReadBlock(header, 0, header.Length);
 			// A short read or a wrong marker is rejected with error 204.
 			if((count != header.Length) || (header[0] != 7) || (header[1] != 2))
-				throw new ProtocolException(204, StringTable.StringLookup.KX0HrYNeb(359312));
+				throw new ProtocolException(204, StringTable.StringLookup.GetString(359312));
 		}
 
 		private RouteNode ReadNode(StreamWrapper stream, MarkupScanner scanner, RouteNode parent)
@@ -111,7 +111,7 @@ namespace FileTransfer
 			// A negative length is corrupt data. A length of 0 stands for both null and empty, and
 			// reads back as empty.
 			if(length < 0)
-				throw new ProtocolException(204, StringTable.StringLookup.KX0HrYNeb(359312));
+				throw new ProtocolException(204, StringTable.StringLookup.GetString(359312));
 			if(length == 0)
 				return "";
 			else
@@ -184,7 +184,7 @@ namespace FileTransfer
 				int 
 					count = stream.ReadBlock(intBuffer, total, 4 - total);
 				if(count <= 0)
-					throw new ProtocolException(204, StringTable.StringLookup.KX0HrYNeb(359312));
+					throw new ProtocolException(204, StringTable.StringLookup.GetString(359312));
 				total += count;
 			}
 			return (Converter2.ReadBigEndianInt(intBuffer, 0, 4));

@@ -89,7 +89,7 @@ namespace FileTransfer
                   ): base(config)
         {
             this.outputPath = Defaults2.Empty;
-            this.indentText = StringTable.StringLookup.KX0HrYNeb(47032);
+            this.indentText = StringTable.StringLookup.GetString(47032);
             this.lineBreakText = Defaults2.CrLf;
             this.externalStream = null;
             this.outputStream = null;
@@ -107,7 +107,7 @@ namespace FileTransfer
             {
                 this.errorSink = ( IXmlwComponent )owner;
             }
-            this.SetCharset(StringTable.StringLookup.KX0HrYNeb(324650));
+            this.SetCharset(StringTable.StringLookup.GetString(324650));
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace FileTransfer
         protected internal override string ProcessCommand(OptionSpec option)
         {
             string s = Defaults2.Empty;
-            if ( option.MatchesName(StringTable.StringLookup.KX0HrYNeb(359378)))
+            if ( option.MatchesName(StringTable.StringLookup.GetString(359378)))
             {
                 if ( option.IsFlag())
                 {
@@ -239,7 +239,7 @@ namespace FileTransfer
                     this.SetAppendMode(option.IsTruthy());
                 }
             }
-            else if ( option.MatchesName(StringTable.StringLookup.KX0HrYNeb(359404)))
+            else if ( option.MatchesName(StringTable.StringLookup.GetString(359404)))
             {
                 if ( option.IsFlag())
                 {
@@ -356,7 +356,7 @@ namespace FileTransfer
             {
                 jm.AddChild(prefix[0], namespaceUri);
             }
-            this.WriteText(StringTable.StringLookup.KX0HrYNeb(19518) + name);
+            this.WriteText(StringTable.StringLookup.GetString(19518) + name);
         }
 
         /// <summary>
@@ -398,7 +398,7 @@ namespace FileTransfer
             this.PrepareAction(3);
             if ( this.IsSpecialPrefix(prefix[0], localName[0]))
             {
-                this.WriteText(StringTable.StringLookup.KX0HrYNeb(6374) + name + StringTable.StringLookup.KX0HrYNeb(19356));
+                this.WriteText(StringTable.StringLookup.GetString(6374) + name + StringTable.StringLookup.GetString(19356));
                 this.WriteQuotedValue(value);
             }
             else if ( this.IsNamespaceDeclaration(prefix, localName))
@@ -413,7 +413,7 @@ namespace FileTransfer
             }
             else
             {
-                this.WriteText(StringTable.StringLookup.KX0HrYNeb(6374) + name + StringTable.StringLookup.KX0HrYNeb(19356));
+                this.WriteText(StringTable.StringLookup.GetString(6374) + name + StringTable.StringLookup.GetString(19356));
                 this.WriteQuotedValue(value);
                 // An unprefixed attribute with a namespace borrows the element's prefix. Passing
                 // false makes a conflicting binding on the current element throw.
@@ -471,9 +471,9 @@ namespace FileTransfer
             if ( text != null && 0 < text.Length )
             {
                 this.PrepareAction(5);
-                this.WriteText(StringTable.StringLookup.KX0HrYNeb(359426));
+                this.WriteText(StringTable.StringLookup.GetString(359426));
                 this.WriteString(text, true);
-                this.WriteText(StringTable.StringLookup.KX0HrYNeb(359440));
+                this.WriteText(StringTable.StringLookup.GetString(359440));
             }
         }
 
@@ -487,7 +487,7 @@ namespace FileTransfer
             if ( text != null && 0 < text.Length )
             {
                 this.PrepareAction(6);
-                this.WriteString(StringTable.StringLookup.KX0HrYNeb(359452) + text + StringTable.StringLookup.KX0HrYNeb(273626), false);
+                this.WriteString(StringTable.StringLookup.GetString(359452) + text + StringTable.StringLookup.GetString(273626), false);
             }
         }
 
@@ -501,19 +501,19 @@ namespace FileTransfer
         public void WriteStatus(string version, bool includeEncoding, bool includeStandalone)
         {
             this.PrepareAction(7);
-            this.WriteText(StringTable.StringLookup.KX0HrYNeb(359474));
+            this.WriteText(StringTable.StringLookup.GetString(359474));
             this.WriteQuotedValue(version);
             if ( includeEncoding )
             {
-                this.WriteText(StringTable.StringLookup.KX0HrYNeb(359506));
+                this.WriteText(StringTable.StringLookup.GetString(359506));
                 this.WriteQuotedValue(Codec.GetCharset());
             }
             if ( includeStandalone )
             {
-                this.WriteText(StringTable.StringLookup.KX0HrYNeb(359530));
-                this.WriteQuotedValue(StringTable.StringLookup.KX0HrYNeb(335020));
+                this.WriteText(StringTable.StringLookup.GetString(359530));
+                this.WriteQuotedValue(StringTable.StringLookup.GetString(335020));
             }
-            this.WriteText(StringTable.StringLookup.KX0HrYNeb(359558));
+            this.WriteText(StringTable.StringLookup.GetString(359558));
         }
 
         /// <summary>
@@ -553,7 +553,7 @@ namespace FileTransfer
             }
             if ( !j )
             {
-                throw new ProtocolException(402, StringTable.StringLookup.KX0HrYNeb(359566) + name + StringTable.StringLookup.KX0HrYNeb(285300));
+                throw new ProtocolException(402, StringTable.StringLookup.GetString(359566) + name + StringTable.StringLookup.GetString(285300));
             }
         }
 
@@ -604,11 +604,11 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool IsNamespaceDeclaration(string[] o, string[] c)
         {
-            if ( o[0].Equals(StringTable.StringLookup.KX0HrYNeb(296894)))
+            if ( o[0].Equals(StringTable.StringLookup.GetString(296894)))
             {
                 return true;
             }
-            if ( o[0].Length == 0 && c[0].Equals(StringTable.StringLookup.KX0HrYNeb(296894)))
+            if ( o[0].Length == 0 && c[0].Equals(StringTable.StringLookup.GetString(296894)))
             {
                 // A bare declaration name with no prefix declares the default namespace, so the
                 // local name is cleared to the empty prefix.
@@ -626,7 +626,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool IsSpecialPrefix(string o, string c)
         {
-            return o.Equals(StringTable.StringLookup.KX0HrYNeb(312496));
+            return o.Equals(StringTable.StringLookup.GetString(312496));
         }
 
         /// <summary>
@@ -651,7 +651,7 @@ namespace FileTransfer
                     }
                     catch ( System.IO.IOException )
                     {
-                        string f = StringTable.StringLookup.KX0HrYNeb(290600) + this.outputPath + StringTable.StringLookup.KX0HrYNeb(285300);
+                        string f = StringTable.StringLookup.GetString(290600) + this.outputPath + StringTable.StringLookup.GetString(285300);
                         throw new ProtocolException(306, f);
                     }
                 }
@@ -688,7 +688,7 @@ namespace FileTransfer
                 case 2:
                 if ( this.elementStack.IsEmpty())
                 {
-                    throw new ProtocolException(401, StringTable.StringLookup.KX0HrYNeb(359608));
+                    throw new ProtocolException(401, StringTable.StringLookup.GetString(359608));
                 }
                 // An element with no content since its start tag is closed as an empty element;
                 // depth drops without writing an indent or a separate end tag.
@@ -706,7 +706,7 @@ namespace FileTransfer
                     this.WriteIndent();
                     // The name comes from the top of the stack; FlushEntries pops it only after
                     // this runs.
-                    this.WriteText(StringTable.StringLookup.KX0HrYNeb(296986) + d.GetFullName() + StringTable.StringLookup.KX0HrYNeb(19524));
+                    this.WriteText(StringTable.StringLookup.GetString(296986) + d.GetFullName() + StringTable.StringLookup.GetString(19524));
                 }
                 break;
 
@@ -715,14 +715,14 @@ namespace FileTransfer
                 // after a start element or another attribute.
                 if ( this.lastAction != 1 && this.lastAction != 3 )
                 {
-                    throw new ProtocolException(401, StringTable.StringLookup.KX0HrYNeb(359738));
+                    throw new ProtocolException(401, StringTable.StringLookup.GetString(359738));
                 }
                 break;
 
                 case 4:
                 if ( this.elementStack.IsEmpty())
                 {
-                    throw new ProtocolException(401, StringTable.StringLookup.KX0HrYNeb(359674));
+                    throw new ProtocolException(401, StringTable.StringLookup.GetString(359674));
                 }
                 if ( this.lastAction == 1 || this.lastAction == 3 )
                 {
@@ -757,7 +757,7 @@ namespace FileTransfer
                 // never inside an open start tag.
                 if ( this.lastAction != 0 && this.lastAction != 2 )
                 {
-                    throw new ProtocolException(401, StringTable.StringLookup.KX0HrYNeb(359826));
+                    throw new ProtocolException(401, StringTable.StringLookup.GetString(359826));
                 }
                 break;
 
@@ -797,18 +797,18 @@ namespace FileTransfer
                 if ( !bs.IsOptional())
                 {
                     bs.SetOptional( true);
-                    this.WriteText(StringTable.StringLookup.KX0HrYNeb(296848));
+                    this.WriteText(StringTable.StringLookup.GetString(296848));
                     if ( bs.GetPrefix().Length > 0 )
                     {
                         // An empty prefix gives the default namespace declaration form with no
                         // suffix.
-                        this.WriteText(StringTable.StringLookup.KX0HrYNeb(1324) + bs.GetPrefix());
+                        this.WriteText(StringTable.StringLookup.GetString(1324) + bs.GetPrefix());
                     }
-                    this.WriteText(StringTable.StringLookup.KX0HrYNeb(19356));
+                    this.WriteText(StringTable.StringLookup.GetString(19356));
                     this.WriteQuotedValue(bs.GetLocalName());
                 }
             }
-            this.WriteText(selfClose? StringTable.StringLookup.KX0HrYNeb(359920): StringTable.StringLookup.KX0HrYNeb(19524));
+            this.WriteText(selfClose? StringTable.StringLookup.GetString(359920): StringTable.StringLookup.GetString(19524));
         }
 
         /// <summary>
@@ -839,7 +839,7 @@ namespace FileTransfer
                     }
                     else
                     {
-                        string k = StringTable.StringLookup.KX0HrYNeb(359930) + o + StringTable.StringLookup.KX0HrYNeb(359958) + c + StringTable.StringLookup.KX0HrYNeb(360028) + bs.GetLocalName() + StringTable.StringLookup.KX0HrYNeb(285300);
+                        string k = StringTable.StringLookup.GetString(359930) + o + StringTable.StringLookup.GetString(359958) + c + StringTable.StringLookup.GetString(360028) + bs.GetLocalName() + StringTable.StringLookup.GetString(285300);
                         throw new ProtocolException(401, k);
                     }
                 }
@@ -978,11 +978,11 @@ namespace FileTransfer
             // The first replacement must stay first if it escapes the escape character itself.
             // Otherwise the entities produced by the later replacements would be escaped a second
             // time.
-            a = a.Replace(StringTable.StringLookup.KX0HrYNeb(19504), StringTable.StringLookup.KX0HrYNeb(297132));
-            a = a.Replace(StringTable.StringLookup.KX0HrYNeb(19518), StringTable.StringLookup.KX0HrYNeb(297108));
-            a = a.Replace(StringTable.StringLookup.KX0HrYNeb(19524), StringTable.StringLookup.KX0HrYNeb(297120));
-            a = a.Replace(StringTable.StringLookup.KX0HrYNeb(19306), StringTable.StringLookup.KX0HrYNeb(297146));
-            a = a.Replace(StringTable.StringLookup.KX0HrYNeb(19320), StringTable.StringLookup.KX0HrYNeb(305644));
+            a = a.Replace(StringTable.StringLookup.GetString(19504), StringTable.StringLookup.GetString(297132));
+            a = a.Replace(StringTable.StringLookup.GetString(19518), StringTable.StringLookup.GetString(297108));
+            a = a.Replace(StringTable.StringLookup.GetString(19524), StringTable.StringLookup.GetString(297120));
+            a = a.Replace(StringTable.StringLookup.GetString(19306), StringTable.StringLookup.GetString(297146));
+            a = a.Replace(StringTable.StringLookup.GetString(19320), StringTable.StringLookup.GetString(305644));
             return a;
         }
 

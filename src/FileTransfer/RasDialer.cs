@@ -92,11 +92,11 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override string ProcessCommand(OptionSpec option)
 		{
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374500)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374500)))
 			{
 				if (option.IsFlag())
 				{
-					return IEngineAccess.Empty + ((useDialDialog) ? StringTable.StringLookup.KX0HrYNeb(56540) : StringTable.StringLookup.KX0HrYNeb(106290));
+					return IEngineAccess.Empty + ((useDialDialog) ? StringTable.StringLookup.GetString(56540) : StringTable.StringLookup.GetString(106290));
 				}
 				else
 				{
@@ -104,7 +104,7 @@ namespace FileTransfer
 					return IEngineAccess.Empty;
 				}
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374534)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374534)))
 			{
 				if (option.IsFlag())
 				{
@@ -116,7 +116,7 @@ namespace FileTransfer
 					return IEngineAccess.Empty;
 				}
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374552)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374552)))
 			{
 				if (option.IsFlag())
 				{
@@ -128,7 +128,7 @@ namespace FileTransfer
 					return IEngineAccess.Empty;
 				}
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374592)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374592)))
 			{
 				if (entry == null) 
 				{
@@ -154,7 +154,7 @@ namespace FileTransfer
 					return IEngineAccess.Empty;
 				}
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374640)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374640)))
 			{
 				if (entry == null) 
 				{
@@ -171,7 +171,7 @@ namespace FileTransfer
 					return IEngineAccess.Empty;
 				}
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374666)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374666)))
 			{
 				if (entry == null) 
 				{
@@ -188,7 +188,7 @@ namespace FileTransfer
 					return IEngineAccess.Empty;
 				}
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374686)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374686)))
 			{
 				if (option.IsFlag())
 				{
@@ -200,7 +200,7 @@ namespace FileTransfer
 					return IEngineAccess.Empty;
 				}
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374730)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374730)))
 			{
 				if (option.IsFlag())
 				{
@@ -212,39 +212,39 @@ namespace FileTransfer
 					return IEngineAccess.Empty;
 				}
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374780)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374780)))
 			{
 				return AccessExtensionFlag(option, 1);
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374814)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374814)))
 			{
 				return AccessExtensionFlag(option, 2);
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374842)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374842)))
 			{
 				return AccessExtensionFlag(option, 4);
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374882)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374882)))
 			{
 				return AccessExtensionFlag(option, 8);
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374916)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374916)))
 			{
 				return AccessExtensionFlag(option, 16);
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374970)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(374970)))
 			{
 				return AccessExtensionFlag(option, 32);
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(375018)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(375018)))
 			{
 				return AccessExtensionFlag(option, 1024);
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(375048)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(375048)))
 			{
 				return AccessExtensionFlag(option, 8192);
 			}
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(58652)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(58652)))
 			{
 				ResetProperties();
 				return IEngineAccess.Empty;
@@ -309,7 +309,7 @@ namespace FileTransfer
 			entry.szDeviceType = value;
 			// Choosing this device type marks the entry as type 2 on OS major version 5 or later.
 			// SaveEntry uses that type to add the VPN option and strategy.
-			if (value == StringTable.StringLookup.KX0HrYNeb(375088))
+			if (value == StringTable.StringLookup.GetString(375088))
 			{
 				if (Environment.OSVersion.Version.Major >= 5)
 				{
@@ -1209,11 +1209,11 @@ namespace FileTransfer
 			case RASCONNSTATE.RASCS_PasswordExpired:
 				return "Password expired";
 			case RASCONNSTATE.RASCS_Connected:
-				return StringTable.StringLookup.KX0HrYNeb(376332);
+				return StringTable.StringLookup.GetString(376332);
 			case RASCONNSTATE.RASCS_Disconnected:
-				return StringTable.StringLookup.KX0HrYNeb(376354);
+				return StringTable.StringLookup.GetString(376354);
 			default:
-				return StringTable.StringLookup.KX0HrYNeb(376382);
+				return StringTable.StringLookup.GetString(376382);
 			}
 		}
         
@@ -1664,13 +1664,13 @@ namespace FileTransfer
 			case 801:
 				return "The server did not assign required address";
 			case 802:
-				return StringTable.StringLookup.KX0HrYNeb(400766);
+				return StringTable.StringLookup.GetString(400766);
 			case 803:
-				return StringTable.StringLookup.KX0HrYNeb(400980);
+				return StringTable.StringLookup.GetString(400980);
 			case 804:
-				return StringTable.StringLookup.KX0HrYNeb(401186);
+				return StringTable.StringLookup.GetString(401186);
 			case 805:
-				return StringTable.StringLookup.KX0HrYNeb(401356);
+				return StringTable.StringLookup.GetString(401356);
 			case 900:
 				return "Wireless access point responded with an unknown return code";
 			case 901:
@@ -1698,21 +1698,21 @@ namespace FileTransfer
 			case 912:
 				return "Wireless access point is current busy with existing connections. Try again later or contact your network administrator for assistance";
 			case 913:
-				return StringTable.StringLookup.KX0HrYNeb(403098);
+				return StringTable.StringLookup.GetString(403098);
 			case 914:
-				return StringTable.StringLookup.KX0HrYNeb(403284);
+				return StringTable.StringLookup.GetString(403284);
 			case 915:
-				return StringTable.StringLookup.KX0HrYNeb(403494);
+				return StringTable.StringLookup.GetString(403494);
 			case 916:
-				return StringTable.StringLookup.KX0HrYNeb(403654);
+				return StringTable.StringLookup.GetString(403654);
 			case 917:
-				return StringTable.StringLookup.KX0HrYNeb(403732);
+				return StringTable.StringLookup.GetString(403732);
 			case 918:
-				return StringTable.StringLookup.KX0HrYNeb(403856);
+				return StringTable.StringLookup.GetString(403856);
 			case 919:
-				return StringTable.StringLookup.KX0HrYNeb(403972);
+				return StringTable.StringLookup.GetString(403972);
 			case 920:
-				return StringTable.StringLookup.KX0HrYNeb(404226);
+				return StringTable.StringLookup.GetString(404226);
 			case 921:
 				return "Connections to multiple wireless access points are not supported";
 			case 922:
@@ -1722,65 +1722,65 @@ namespace FileTransfer
 			case 924:
 				return "Cannot connect to Wireless Access Point. Wireless access point does not respond to negotiation within expected time frame";
 			case 925:
-				return StringTable.StringLookup.KX0HrYNeb(404806);
+				return StringTable.StringLookup.GetString(404806);
 			case 926:
-				return StringTable.StringLookup.KX0HrYNeb(404976);
+				return StringTable.StringLookup.GetString(404976);
 			case 927:
-				return StringTable.StringLookup.KX0HrYNeb(405078);
+				return StringTable.StringLookup.GetString(405078);
 			case 928:
-				return StringTable.StringLookup.KX0HrYNeb(405170);
+				return StringTable.StringLookup.GetString(405170);
 			case 929:
-				return StringTable.StringLookup.KX0HrYNeb(405264);
+				return StringTable.StringLookup.GetString(405264);
 			case 930:
-				return StringTable.StringLookup.KX0HrYNeb(405382);
+				return StringTable.StringLookup.GetString(405382);
 			case 931:
-				return StringTable.StringLookup.KX0HrYNeb(405564);
+				return StringTable.StringLookup.GetString(405564);
 			case 932:
-				return StringTable.StringLookup.KX0HrYNeb(405750);
+				return StringTable.StringLookup.GetString(405750);
 			case 933:
-				return StringTable.StringLookup.KX0HrYNeb(405866);
+				return StringTable.StringLookup.GetString(405866);
 			case 934:
-				return StringTable.StringLookup.KX0HrYNeb(406024);
+				return StringTable.StringLookup.GetString(406024);
 			case 935:
-				return StringTable.StringLookup.KX0HrYNeb(406198);
+				return StringTable.StringLookup.GetString(406198);
 			case 936:
-				return StringTable.StringLookup.KX0HrYNeb(406370);
+				return StringTable.StringLookup.GetString(406370);
 			case 937:
-				return StringTable.StringLookup.KX0HrYNeb(406480);
+				return StringTable.StringLookup.GetString(406480);
 			case 938:
-				return StringTable.StringLookup.KX0HrYNeb(406710);
+				return StringTable.StringLookup.GetString(406710);
 			case 939:
-				return StringTable.StringLookup.KX0HrYNeb(406806);
+				return StringTable.StringLookup.GetString(406806);
 			case 940:
-				return StringTable.StringLookup.KX0HrYNeb(407132);
+				return StringTable.StringLookup.GetString(407132);
 			case 941:
-				return StringTable.StringLookup.KX0HrYNeb(407238);
+				return StringTable.StringLookup.GetString(407238);
 			case 942:
-				return StringTable.StringLookup.KX0HrYNeb(407378);
+				return StringTable.StringLookup.GetString(407378);
 			case 943:
-				return StringTable.StringLookup.KX0HrYNeb(407544);
+				return StringTable.StringLookup.GetString(407544);
 			case 944:
-				return StringTable.StringLookup.KX0HrYNeb(407608);
+				return StringTable.StringLookup.GetString(407608);
 			case 945:
-				return StringTable.StringLookup.KX0HrYNeb(407718);
+				return StringTable.StringLookup.GetString(407718);
 			case 946:
-				return StringTable.StringLookup.KX0HrYNeb(407864);
+				return StringTable.StringLookup.GetString(407864);
 			case 948:
-				return StringTable.StringLookup.KX0HrYNeb(408128);
+				return StringTable.StringLookup.GetString(408128);
 			case 949:
-				return StringTable.StringLookup.KX0HrYNeb(408234);
+				return StringTable.StringLookup.GetString(408234);
 			case 950:
-				return StringTable.StringLookup.KX0HrYNeb(408364);
+				return StringTable.StringLookup.GetString(408364);
 			case 951:
-				return StringTable.StringLookup.KX0HrYNeb(408480);
+				return StringTable.StringLookup.GetString(408480);
 			case 952:
-				return StringTable.StringLookup.KX0HrYNeb(408618);
+				return StringTable.StringLookup.GetString(408618);
 			case 953:
-				return StringTable.StringLookup.KX0HrYNeb(408744);
+				return StringTable.StringLookup.GetString(408744);
 			case 954:
-				return StringTable.StringLookup.KX0HrYNeb(408888);
+				return StringTable.StringLookup.GetString(408888);
 			case 955:
-				return StringTable.StringLookup.KX0HrYNeb(408978);
+				return StringTable.StringLookup.GetString(408978);
 			default:
 				// Codes not listed here fall back to the system message text.
 				return NSSystem.FormatMessage(errCode);

@@ -30,7 +30,7 @@ namespace FileTransfer
         {
             // Only this one option is handled here; every other option falls through to the base
             // class.
-            if (!option.MatchesName(StringTable.StringLookup.KX0HrYNeb(374096)))
+            if (!option.MatchesName(StringTable.StringLookup.GetString(374096)))
             {
                 return base.ProcessCommand(option);
             }
@@ -74,7 +74,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception ex)
                 {
-                    string message = StringTable.StringLookup.KX0HrYNeb(374128) + ProtocolException.MessageOf(ex);
+                    string message = StringTable.StringLookup.GetString(374128) + ProtocolException.MessageOf(ex);
                     throw new ProtocolException(202, message);
                 }
             }
@@ -135,7 +135,7 @@ namespace FileTransfer
             // exception.
             if (offset + 4 > packetBuffer.Length)
             {
-                throw new ProtocolException(650, StringTable.StringLookup.KX0HrYNeb(374192));
+                throw new ProtocolException(650, StringTable.StringLookup.GetString(374192));
             }
             System.Net.IPAddress address = new System.Net.IPAddress(Converter2.SafeSubarray(packetBuffer, offset, 4));
             return address.ToString();

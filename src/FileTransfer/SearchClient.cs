@@ -254,13 +254,13 @@ namespace FileTransfer
 			{
 				this.filter = IEngineAccess.Empty;
 			}
-			else if (value.StartsWith(StringTable.StringLookup.KX0HrYNeb(19336)) && value.EndsWith(StringTable.StringLookup.KX0HrYNeb(19380)))
+			else if (value.StartsWith(StringTable.StringLookup.GetString(19336)) && value.EndsWith(StringTable.StringLookup.GetString(19380)))
 			{
 				this.filter = value;
 			}
 			else
 			{
-				this.filter = StringTable.StringLookup.KX0HrYNeb(19336) + value + StringTable.StringLookup.KX0HrYNeb(19380);
+				this.filter = StringTable.StringLookup.GetString(19336) + value + StringTable.StringLookup.GetString(19380);
 			}
 			this.Dispatch(3);
 		}
@@ -295,7 +295,7 @@ namespace FileTransfer
 		protected internal override string ProcessCommand(OptionSpec option)
 		{
 			string result;
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(324868)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(324868)))
 			{
 				if (!option.IsFlag())
 				{
@@ -307,7 +307,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + this.filterBySequence;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(324922)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(324922)))
 			{
 				if (!option.IsFlag())
 				{
@@ -319,7 +319,7 @@ namespace FileTransfer
 					result = this.EncodeHeaderPairs(this.requestControlNames, this.requestControlValues);
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(324956)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(324956)))
 			{
 				if (!option.IsFlag())
 				{
@@ -331,7 +331,7 @@ namespace FileTransfer
 					result = this.EncodeHeaderPairs(this.responseControlNames, this.responseControlValues);
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(324992)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(324992)))
 			{
 				if (!option.IsFlag())
 				{
@@ -343,7 +343,7 @@ namespace FileTransfer
 					result = IEngineAccess.Empty + this.maxEntries;
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(325022)) || option.MatchesName(StringTable.StringLookup.KX0HrYNeb(305854)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(325022)) || option.MatchesName(StringTable.StringLookup.GetString(305854)))
 			{
 				if (!option.IsFlag())
 				{
@@ -415,7 +415,7 @@ namespace FileTransfer
 			{
 				if (this.currentOperation != 0)
 				{
-					throw new ProtocolException(334, StringTable.StringLookup.KX0HrYNeb(309594));
+					throw new ProtocolException(334, StringTable.StringLookup.GetString(309594));
 				}
 				this.ResetState4();
 				if (StartTicks == 0L)
@@ -559,7 +559,7 @@ namespace FileTransfer
 				token = IEngineAccess.EmptyBytes;
 			}
 			string challenge = Converter2.DecodeToText(token);
-			string serviceName = StringTable.StringLookup.KX0HrYNeb(325052) + this.GetQuery();
+			string serviceName = StringTable.StringLookup.GetString(325052) + this.GetQuery();
 			string response = null;
 			string identity;
 			switch (this.IsTracking())
@@ -579,16 +579,16 @@ namespace FileTransfer
 				}
 				break;
 			case 2:
-				response = this.EncryptCredentials(StringTable.StringLookup.KX0HrYNeb(288598), this.GetQuery(), this.GetLanguage(), this.GetProxyHost(), challenge);
+				response = this.EncryptCredentials(StringTable.StringLookup.GetString(288598), this.GetQuery(), this.GetLanguage(), this.GetProxyHost(), challenge);
 				break;
 			case 3:
 				identity = ((ProxySocketClient)this).GetAttempts();
 				// If no identity is configured, one is built from the proxy host.
 				if (identity == null || identity.Length == 0)
 				{
-					identity = StringTable.StringLookup.KX0HrYNeb(325060) + this.GetProxyHost();
+					identity = StringTable.StringLookup.GetString(325060) + this.GetProxyHost();
 				}
-				response = this.EncryptCredentials(StringTable.StringLookup.KX0HrYNeb(314656), this.GetQuery(), this.GetLanguage(), identity, challenge);
+				response = this.EncryptCredentials(StringTable.StringLookup.GetString(314656), this.GetQuery(), this.GetLanguage(), identity, challenge);
 				break;
 			}
 			if (response != null)
@@ -646,13 +646,13 @@ namespace FileTransfer
 					switch (this.IsTracking())
 					{
 					case 1:
-						mechanism = StringTable.StringLookup.KX0HrYNeb(325074);
+						mechanism = StringTable.StringLookup.GetString(325074);
 						break;
 					case 2:
-						mechanism = StringTable.StringLookup.KX0HrYNeb(325098);
+						mechanism = StringTable.StringLookup.GetString(325098);
 						break;
 					case 3:
-						mechanism = StringTable.StringLookup.KX0HrYNeb(325122);
+						mechanism = StringTable.StringLookup.GetString(325122);
 						break;
 					}
 					credentials.AppendOctetString(Converter2.EncodeDefault(mechanism));
@@ -800,7 +800,7 @@ namespace FileTransfer
 				{
 					if (!this.ResetState())
 					{
-						throw new ProtocolException(336, StringTable.StringLookup.KX0HrYNeb(325138));
+						throw new ProtocolException(336, StringTable.StringLookup.GetString(325138));
 					}
 					((TraceRecorder)this).WaitRemaining();
 				}
@@ -1030,7 +1030,7 @@ namespace FileTransfer
 		{
 			if (index < 0 || index >= this.results.GetCount())
 			{
-				throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(325172));
+				throw new ProtocolException(202, StringTable.StringLookup.GetString(325172));
 			}
 		}
 
@@ -1263,7 +1263,7 @@ namespace FileTransfer
 				byte[] encoded = codec.GetInputBytes();
 				// An empty value is shown as a placeholder string, so the name and value pairs
 				// stay aligned when the text is read back.
-				string text = (encoded.Length > 0) ? Converter2.DecodePlatformBytes(encoded) : StringTable.StringLookup.KX0HrYNeb(19368);
+				string text = (encoded.Length > 0) ? Converter2.DecodePlatformBytes(encoded) : StringTable.StringLookup.GetString(19368);
 				buffer.Append(text);
 			}
 			return buffer.ToText();
@@ -1295,12 +1295,12 @@ namespace FileTransfer
 			{
 				string orderingRule = null;
 				string attribute = reader.NextToken();
-				bool reverse = attribute.StartsWith(StringTable.StringLookup.KX0HrYNeb(19368));
+				bool reverse = attribute.StartsWith(StringTable.StringLookup.GetString(19368));
 				if (reverse)
 				{
 					attribute = Converter2.SubstringFrom(attribute, 1);
 				}
-				int separator = attribute.IndexOf(StringTable.StringLookup.KX0HrYNeb(19546));
+				int separator = attribute.IndexOf(StringTable.StringLookup.GetString(19546));
 				if (separator != -1)
 				{
 					orderingRule = Converter2.SubstringFrom(attribute, separator + 1);
@@ -1371,106 +1371,106 @@ namespace FileTransfer
 			switch (code)
 			{
 			case 0:
-				text = StringTable.StringLookup.KX0HrYNeb(325230);
+				text = StringTable.StringLookup.GetString(325230);
 				break;
 			case 1:
-				text = StringTable.StringLookup.KX0HrYNeb(325242);
+				text = StringTable.StringLookup.GetString(325242);
 				break;
 			case 2:
-				text = StringTable.StringLookup.KX0HrYNeb(325282);
+				text = StringTable.StringLookup.GetString(325282);
 				break;
 			case 3:
-				text = StringTable.StringLookup.KX0HrYNeb(325318);
+				text = StringTable.StringLookup.GetString(325318);
 				break;
 			case 4:
-				text = StringTable.StringLookup.KX0HrYNeb(325364);
+				text = StringTable.StringLookup.GetString(325364);
 				break;
 			case 5:
-				text = StringTable.StringLookup.KX0HrYNeb(325410);
+				text = StringTable.StringLookup.GetString(325410);
 				break;
 			case 6:
-				text = StringTable.StringLookup.KX0HrYNeb(325428);
+				text = StringTable.StringLookup.GetString(325428);
 				break;
 			case 7:
-				text = StringTable.StringLookup.KX0HrYNeb(325444);
+				text = StringTable.StringLookup.GetString(325444);
 				break;
 			case 8:
-				text = StringTable.StringLookup.KX0HrYNeb(325502);
+				text = StringTable.StringLookup.GetString(325502);
 				break;
 			case 16:
-				text = StringTable.StringLookup.KX0HrYNeb(325550);
+				text = StringTable.StringLookup.GetString(325550);
 				break;
 			case 17:
-				text = StringTable.StringLookup.KX0HrYNeb(325592);
+				text = StringTable.StringLookup.GetString(325592);
 				break;
 			case 18:
-				text = StringTable.StringLookup.KX0HrYNeb(325648);
+				text = StringTable.StringLookup.GetString(325648);
 				break;
 			case 19:
-				text = StringTable.StringLookup.KX0HrYNeb(325700);
+				text = StringTable.StringLookup.GetString(325700);
 				break;
 			case 20:
-				text = StringTable.StringLookup.KX0HrYNeb(325748);
+				text = StringTable.StringLookup.GetString(325748);
 				break;
 			case 21:
-				text = StringTable.StringLookup.KX0HrYNeb(325806);
+				text = StringTable.StringLookup.GetString(325806);
 				break;
 			case 32:
-				text = StringTable.StringLookup.KX0HrYNeb(325862);
+				text = StringTable.StringLookup.GetString(325862);
 				break;
 			case 33:
-				text = StringTable.StringLookup.KX0HrYNeb(325898);
+				text = StringTable.StringLookup.GetString(325898);
 				break;
 			case 34:
-				text = StringTable.StringLookup.KX0HrYNeb(325932);
+				text = StringTable.StringLookup.GetString(325932);
 				break;
 			case 35:
-				text = StringTable.StringLookup.KX0HrYNeb(325974);
+				text = StringTable.StringLookup.GetString(325974);
 				break;
 			case 36:
-				text = StringTable.StringLookup.KX0HrYNeb(325996);
+				text = StringTable.StringLookup.GetString(325996);
 				break;
 			case 48:
-				text = StringTable.StringLookup.KX0HrYNeb(326058);
+				text = StringTable.StringLookup.GetString(326058);
 				break;
 			case 49:
-				text = StringTable.StringLookup.KX0HrYNeb(326122);
+				text = StringTable.StringLookup.GetString(326122);
 				break;
 			case 50:
-				text = StringTable.StringLookup.KX0HrYNeb(326168);
+				text = StringTable.StringLookup.GetString(326168);
 				break;
 			case 51:
-				text = StringTable.StringLookup.KX0HrYNeb(326228);
+				text = StringTable.StringLookup.GetString(326228);
 				break;
 			case 52:
-				text = StringTable.StringLookup.KX0HrYNeb(326244);
+				text = StringTable.StringLookup.GetString(326244);
 				break;
 			case 53:
-				text = StringTable.StringLookup.KX0HrYNeb(326274);
+				text = StringTable.StringLookup.GetString(326274);
 				break;
 			case 54:
-				text = StringTable.StringLookup.KX0HrYNeb(326322);
+				text = StringTable.StringLookup.GetString(326322);
 				break;
 			case 64:
-				text = StringTable.StringLookup.KX0HrYNeb(326352);
+				text = StringTable.StringLookup.GetString(326352);
 				break;
 			case 65:
-				text = StringTable.StringLookup.KX0HrYNeb(326392);
+				text = StringTable.StringLookup.GetString(326392);
 				break;
 			case 66:
-				text = StringTable.StringLookup.KX0HrYNeb(326444);
+				text = StringTable.StringLookup.GetString(326444);
 				break;
 			case 67:
-				text = StringTable.StringLookup.KX0HrYNeb(326498);
+				text = StringTable.StringLookup.GetString(326498);
 				break;
 			case 68:
-				text = StringTable.StringLookup.KX0HrYNeb(326542);
+				text = StringTable.StringLookup.GetString(326542);
 				break;
 			case 69:
-				text = StringTable.StringLookup.KX0HrYNeb(326590);
+				text = StringTable.StringLookup.GetString(326590);
 				break;
 			case 80:
-				text = StringTable.StringLookup.KX0HrYNeb(326654);
+				text = StringTable.StringLookup.GetString(326654);
 				break;
 			default:
 				text = "";
@@ -1714,8 +1714,8 @@ namespace FileTransfer
 						// An unknown response tag is reported as error 336, using the numeric tag
 						// in the message.
 						this.resultCode = 336;
-						this.errorMessage = StringTable.StringLookup.KX0HrYNeb(326672) + response.GetTag() + StringTable.StringLookup.KX0HrYNeb(2440);
-						this.SetLastError(new ProtocolException(336, StringTable.StringLookup.KX0HrYNeb(326722) + this.errorMessage));
+						this.errorMessage = StringTable.StringLookup.GetString(326672) + response.GetTag() + StringTable.StringLookup.GetString(2440);
+						this.SetLastError(new ProtocolException(336, StringTable.StringLookup.GetString(326722) + this.errorMessage));
 						this.oJ(Pending);
 						break;
 					}
@@ -1895,9 +1895,9 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static SearchClient()
 		{
-			SearchClient.pagingControlOid = Converter2.EncodePlatform(StringTable.StringLookup.KX0HrYNeb(326768));
-			SearchClient.sortControlOid = Converter2.EncodePlatform(StringTable.StringLookup.KX0HrYNeb(326816));
-			SearchClient.reservedControlOid = Converter2.EncodePlatform(StringTable.StringLookup.KX0HrYNeb(326864));
+			SearchClient.pagingControlOid = Converter2.EncodePlatform(StringTable.StringLookup.GetString(326768));
+			SearchClient.sortControlOid = Converter2.EncodePlatform(StringTable.StringLookup.GetString(326816));
+			SearchClient.reservedControlOid = Converter2.EncodePlatform(StringTable.StringLookup.GetString(326864));
 		}
 	}
 }

@@ -33,15 +33,15 @@ namespace FileTransfer
 			// The defaults set above are overwritten here, so name is the caller's value and the
 			// other three remain defaults only when their lookups find nothing.
 			this.name = name;
-			this.source = scanner.FindItemValue(StringTable.StringLookup.KX0HrYNeb(47400));
+			this.source = scanner.FindItemValue(StringTable.StringLookup.GetString(47400));
 			string text = scanner.GetLocation();
 			// Optional child frames: a missing description or label frame leaves the default in
 			// place rather than failing.
-			if (scanner.TryEnterFrame(text + StringTable.StringLookup.KX0HrYNeb(334236)))
+			if (scanner.TryEnterFrame(text + StringTable.StringLookup.GetString(334236)))
 			{
 				this.description = scanner.GetFrameOwnerName();
 			}
-			if (scanner.TryEnterFrame(text + StringTable.StringLookup.KX0HrYNeb(334284)))
+			if (scanner.TryEnterFrame(text + StringTable.StringLookup.GetString(334284)))
 			{
 				this.label = scanner.GetFrameOwnerName();
 			}

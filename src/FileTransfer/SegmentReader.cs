@@ -52,7 +52,7 @@ namespace FileTransfer
                 {
                     if (buffer.GetLength() != 0)
                     {
-                        buffer.Append(StringTable.StringLookup.KX0HrYNeb(10418));
+                        buffer.Append(StringTable.StringLookup.GetString(10418));
                     }
                     buffer.Append(item.FormatQualified());
                 }

@@ -7,7 +7,7 @@ namespace FileTransfer {
 		/// case-sensitive.
 		/// </summary>
 		public bool MatchesSuffix(FileHandle file, string name) {
-			bool result = name.EndsWith(StringTable.StringLookup.KX0HrYNeb(313478));
+			bool result = name.EndsWith(StringTable.StringLookup.GetString(313478));
 			return result;
 		}
 	}

@@ -6,7 +6,7 @@ namespace FileTransfer
     /// </summary>
     internal sealed class TextCaptureWriter : MarkupScanner
     {
-        private static string streamNamespace = StringTable.StringLookup.KX0HrYNeb(370956);
+        private static string streamNamespace = StringTable.StringLookup.GetString(370956);
 
         private ClientSession session;
         private int depth;
@@ -68,10 +68,10 @@ namespace FileTransfer
             // is raised through x, and BeginSession still runs unless x throws.
             if (depth == 0)
             {
-                if (!(Converter2.EqualsIgnoreCase(localName, StringTable.StringLookup.KX0HrYNeb(190634))
+                if (!(Converter2.EqualsIgnoreCase(localName, StringTable.StringLookup.GetString(190634))
                       && Converter2.EqualsIgnoreCase(namespaceUri, streamNamespace)))
                 {
-                    string message = StringTable.StringLookup.KX0HrYNeb(372058) + localName + StringTable.StringLookup.KX0HrYNeb(285300);
+                    string message = StringTable.StringLookup.GetString(372058) + localName + StringTable.StringLookup.GetString(285300);
                     this.SetLastError(new ProtocolException(603, message));
                 }
                 // BeginSession receives everything captured up to and including the opening tag,
@@ -93,10 +93,10 @@ namespace FileTransfer
             depth--;
             if (depth == 0)
             {
-                if (!(Converter2.EqualsIgnoreCase(localName, StringTable.StringLookup.KX0HrYNeb(190634))
+                if (!(Converter2.EqualsIgnoreCase(localName, StringTable.StringLookup.GetString(190634))
                       && Converter2.EqualsIgnoreCase(namespaceUri, streamNamespace)))
                 {
-                    string message = StringTable.StringLookup.KX0HrYNeb(372180) + localName + StringTable.StringLookup.KX0HrYNeb(285300);
+                    string message = StringTable.StringLookup.GetString(372180) + localName + StringTable.StringLookup.GetString(285300);
                     this.SetLastError(new ProtocolException(603, message));
                 }
                 session.SendRequest(TakeCapturedText());

@@ -19,7 +19,7 @@ internal sealed class TextPart : LinkDescriptor
     {
         this.SetPath(path);
         this.SetFragment(text);
-        this.ParseAuthority(StringTable.StringLookup.KX0HrYNeb(315260));
+        this.ParseAuthority(StringTable.StringLookup.GetString(315260));
     }
 
 

@@ -58,7 +58,7 @@ namespace FileTransfer
             // A query (IsFlag true) returns the current value; otherwise the option is stored and
             // the base empty value is returned. Names that match neither option go to the base
             // class.
-            bool flag = !option.MatchesName(StringTable.StringLookup.KX0HrYNeb(352228));
+            bool flag = !option.MatchesName(StringTable.StringLookup.GetString(352228));
             if (!flag)
             {
                 flag = !option.IsFlag();
@@ -70,7 +70,7 @@ namespace FileTransfer
             }
             else
             {
-                flag = !option.MatchesName(StringTable.StringLookup.KX0HrYNeb(352266));
+                flag = !option.MatchesName(StringTable.StringLookup.GetString(352266));
                 if (!flag)
                 {
                     flag = !option.IsFlag();
@@ -147,7 +147,7 @@ namespace FileTransfer
                     case '1':
                         break;
                     case '2':
-                        flag4 = !this.CurrentLine.StartsWith(StringTable.StringLookup.KX0HrYNeb(352284));
+                        flag4 = !this.CurrentLine.StartsWith(StringTable.StringLookup.GetString(352284));
                         if (flag4)
                         {
                             return;
@@ -164,7 +164,7 @@ namespace FileTransfer
                 }
                 if (failed)
                 {
-                    throw new ProtocolException(321, StringTable.StringLookup.KX0HrYNeb(352294) + this.CurrentLine + StringTable.StringLookup.KX0HrYNeb(2440));
+                    throw new ProtocolException(321, StringTable.StringLookup.GetString(352294) + this.CurrentLine + StringTable.StringLookup.GetString(2440));
                 }
                 this.ProcessPending();
             }
@@ -178,23 +178,23 @@ namespace FileTransfer
             bool flag = this.targetName.Length == 0;
             if (flag)
             {
-                throw new ProtocolException(324, StringTable.StringLookup.KX0HrYNeb(352340));
+                throw new ProtocolException(324, StringTable.StringLookup.GetString(352340));
             }
-            this.WriteMessage(StringTable.StringLookup.KX0HrYNeb(352394) + this.targetName);
+            this.WriteMessage(StringTable.StringLookup.GetString(352394) + this.targetName);
             // In single-line mode the alias goes out as one command with a prefix. Otherwise a
             // separate command opens a message, and the alias follows as its own line with a
             // terminator. The final command sends the page.
             flag = this.singleLineMessage;
             if (flag)
             {
-                this.WriteMessage(StringTable.StringLookup.KX0HrYNeb(352408) + this.alias);
+                this.WriteMessage(StringTable.StringLookup.GetString(352408) + this.alias);
             }
             else
             {
-                this.WriteMessage(StringTable.StringLookup.KX0HrYNeb(313300));
-                this.WriteMessage(this.alias + StringTable.StringLookup.KX0HrYNeb(352422));
+                this.WriteMessage(StringTable.StringLookup.GetString(313300));
+                this.WriteMessage(this.alias + StringTable.StringLookup.GetString(352422));
             }
-            this.WriteMessage(StringTable.StringLookup.KX0HrYNeb(314400));
+            this.WriteMessage(StringTable.StringLookup.GetString(314400));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -223,7 +223,7 @@ namespace FileTransfer
             bool flag = !this.ResetState();
             if (flag)
             {
-                this.OnError(2, StringTable.StringLookup.KX0HrYNeb(352432));
+                this.OnError(2, StringTable.StringLookup.GetString(352432));
                 this.GetOutputPath();
                 try
                 {
@@ -233,12 +233,12 @@ namespace FileTransfer
                     flag = this.sessionOption.Length > 0;
                     if (flag)
                     {
-                        this.WriteMessage(StringTable.StringLookup.KX0HrYNeb(352488) + this.sessionOption);
+                        this.WriteMessage(StringTable.StringLookup.GetString(352488) + this.sessionOption);
                     }
                     flag = this.hostName.Length > 0;
                     if (flag)
                     {
-                        this.WriteMessage(StringTable.StringLookup.KX0HrYNeb(352502) + this.hostName);
+                        this.WriteMessage(StringTable.StringLookup.GetString(352502) + this.hostName);
                     }
                 }
                 catch (ProtocolException)
@@ -263,8 +263,8 @@ namespace FileTransfer
             {
                 try
                 {
-                    this.OnError(2, StringTable.StringLookup.KX0HrYNeb(352516));
-                    this.WriteMessage(StringTable.StringLookup.KX0HrYNeb(314758));
+                    this.OnError(2, StringTable.StringLookup.GetString(352516));
+                    this.WriteMessage(StringTable.StringLookup.GetString(314758));
                 }
                 finally
                 {
@@ -308,7 +308,7 @@ namespace FileTransfer
                     flag = this.state != 0;
                     if (flag)
                     {
-                        throw new ProtocolException(323, StringTable.StringLookup.KX0HrYNeb(309594));
+                        throw new ProtocolException(323, StringTable.StringLookup.GetString(309594));
                     }
                     this.GetActive();
                     this.state = action;
@@ -530,11 +530,11 @@ namespace FileTransfer
             bool flag = statusCode == 0;
             if (flag)
             {
-                this.OnError(2, StringTable.StringLookup.KX0HrYNeb(314832));
+                this.OnError(2, StringTable.StringLookup.GetString(314832));
             }
             else
             {
-                this.oJ(new ProtocolException(322, StringTable.StringLookup.KX0HrYNeb(314856)));
+                this.oJ(new ProtocolException(322, StringTable.StringLookup.GetString(314856)));
             }
         }
 
@@ -544,11 +544,11 @@ namespace FileTransfer
             bool flag = statusCode == 0;
             if (flag)
             {
-                this.OnError(2, StringTable.StringLookup.KX0HrYNeb(314924));
+                this.OnError(2, StringTable.StringLookup.GetString(314924));
             }
             else
             {
-                this.oJ(new ProtocolException(322, StringTable.StringLookup.KX0HrYNeb(314856)));
+                this.oJ(new ProtocolException(322, StringTable.StringLookup.GetString(314856)));
             }
         }
 

@@ -86,13 +86,13 @@ namespace FileTransfer {
 			// Only modes 1 to 3 add a depth header. Zero and any other value send none.
 			switch (depthMode) {
 				case 1:
-					buffer.Append(StringTable.StringLookup.KX0HrYNeb(300254));
+					buffer.Append(StringTable.StringLookup.GetString(300254));
 					break;
 				case 2:
-					buffer.Append(StringTable.StringLookup.KX0HrYNeb(300278));
+					buffer.Append(StringTable.StringLookup.GetString(300278));
 					break;
 				case 3:
-					buffer.Append(StringTable.StringLookup.KX0HrYNeb(300302));
+					buffer.Append(StringTable.StringLookup.GetString(300302));
 					break;
 			}
 		}
@@ -201,19 +201,19 @@ namespace FileTransfer {
 			// becomes that prefix followed by "300".
 			timeoutValue =
 			value == 0 ? "" : 
-			value == -1 ? StringTable.StringLookup.KX0HrYNeb(300358) : StringTable.StringLookup.KX0HrYNeb(300340) + value;
+			value == -1 ? StringTable.StringLookup.GetString(300358) : StringTable.StringLookup.GetString(300340) + value;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int ParseRangeOffset() {
 			int result;
-			if (timeoutValue.ToLower().StartsWith(StringTable.StringLookup.KX0HrYNeb(300378))) {
+			if (timeoutValue.ToLower().StartsWith(StringTable.StringLookup.GetString(300378))) {
 				// The number is parsed as a long and then cast to int. A value above int range is
 				// truncated, and a non-numeric tail makes long.Parse throw.
-				result = (int) long.Parse(Converter2.SubstringFrom(timeoutValue, StringTable.StringLookup.KX0HrYNeb(300378).Length));
+				result = (int) long.Parse(Converter2.SubstringFrom(timeoutValue, StringTable.StringLookup.GetString(300378).Length));
 			}
 			else {
-				if (timeoutValue.ToLower().Equals(StringTable.StringLookup.KX0HrYNeb(300396))) {
+				if (timeoutValue.ToLower().Equals(StringTable.StringLookup.GetString(300396))) {
 					result = -1;
 				}
 				else {
@@ -247,7 +247,7 @@ namespace FileTransfer {
 			try {
 				for (int index = 0; index < entries.GetCount(); index++) {
 					Label2 entry = (Label2) entries.GetAt(index);
-					buffer.Append(StringTable.StringLookup.KX0HrYNeb(6374) + entry);
+					buffer.Append(StringTable.StringLookup.GetString(6374) + entry);
 				}
 			}
 			catch (ProtocolException) {
@@ -267,7 +267,7 @@ namespace FileTransfer {
 		internal void EnsureItem(int index) {
 			bool inRange = index >= 0 && index < items.GetCount();
 			if (!inRange) {
-				throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(300416));
+				throw new ProtocolException(202, StringTable.StringLookup.GetString(300416));
 			}
 			bool missing = items.GetAt(index) == null;
 			if (missing) {
@@ -313,7 +313,7 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override string ResolveValue(OptionSpec option) {
 			string result;
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(300470))) {
+			if (option.MatchesName(StringTable.StringLookup.GetString(300470))) {
 				if (!option.IsFlag()) {
 					maxListing = option.ValueAsInt();
 					result = IEngineAccess.Empty;
@@ -390,7 +390,7 @@ namespace FileTransfer {
 					return value;
 				}
 			}
-			throw new ProtocolException(472, StringTable.StringLookup.KX0HrYNeb(300498) + title + StringTable.StringLookup.KX0HrYNeb(2440));
+			throw new ProtocolException(472, StringTable.StringLookup.GetString(300498) + title + StringTable.StringLookup.GetString(2440));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -422,14 +422,14 @@ namespace FileTransfer {
 			TextBuffer headers = CreateTextBuilder();
 			AppendDepthHeader(headers);
 			if (timeoutValue.Length > 0) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(300538)).Append(timeoutValue).Append(IEngineAccess.CrLf);
+				headers.Append(StringTable.StringLookup.GetString(300538)).Append(timeoutValue).Append(IEngineAccess.CrLf);
 			}
 			if (lockToken.Length > 0) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.CrLf);
+				headers.Append(StringTable.StringLookup.GetString(300560)).Append(lockToken).Append(StringTable.StringLookup.GetString(300576) + IEngineAccess.CrLf);
 			}
 			ApplyRequestSettings();
 			base.SetUrl(url);
-			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(300584));
+			SetHttpMethod(StringTable.StringLookup.GetString(300584));
 			SetOtherHeaders(headers.ToText());
 			// The body is built here, before the send, from the current lock scope, kind and owner
 			// fields.
@@ -448,41 +448,41 @@ namespace FileTransfer {
 			// On the expected status, each lock field is overwritten from the reply and set to
 			// empty when absent. A reply without a token throws error 476. Any other status throws
 			// error 9999.
-			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(300596))) {
+			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.GetString(300596))) {
 				MarkupScanner scanner = new MarkupScanner(null, engineLock);
 				scanner.Parse(Codec.DecodeToString(GetTransferredData()), true);
-				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300606))) {
-					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300606));
+				if (scanner.HasFrame(StringTable.StringLookup.GetString(300606))) {
+					scanner.EnsureFrame(StringTable.StringLookup.GetString(300606));
 					lockKind = scanner.GetFrameValue();
 				} else {
 					lockKind = IEngineAccess.Empty;
 				}
-				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300696))) {
-					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300696));
+				if (scanner.HasFrame(StringTable.StringLookup.GetString(300696))) {
+					scanner.EnsureFrame(StringTable.StringLookup.GetString(300696));
 					lockScope = scanner.GetFrameValue();
 				} else {
 					lockScope = IEngineAccess.Empty;
 				}
-				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300788))) {
-					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300788));
+				if (scanner.HasFrame(StringTable.StringLookup.GetString(300788))) {
+					scanner.EnsureFrame(StringTable.StringLookup.GetString(300788));
 					lockOwner = scanner.GetFrameOwnerName();
 				} else {
 					lockOwner = IEngineAccess.Empty;
 				}
-				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300874))) {
-					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300874));
+				if (scanner.HasFrame(StringTable.StringLookup.GetString(300874))) {
+					scanner.EnsureFrame(StringTable.StringLookup.GetString(300874));
 					timeoutValue = scanner.GetFrameOwnerName();
 				} else {
 					timeoutValue = IEngineAccess.Empty;
 				}
-				if (scanner.HasFrame(StringTable.StringLookup.KX0HrYNeb(300954))) {
-					scanner.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(300954));
+				if (scanner.HasFrame(StringTable.StringLookup.GetString(300954))) {
+					scanner.EnsureFrame(StringTable.StringLookup.GetString(300954));
 					lockToken = scanner.GetFrameOwnerName();
 				} else {
-					throw new ProtocolException(476, StringTable.StringLookup.KX0HrYNeb(301048));
+					throw new ProtocolException(476, StringTable.StringLookup.GetString(301048));
 				}
 			} else {
-				throw new ProtocolException(9999, StringTable.StringLookup.KX0HrYNeb(301134) + GetStatusLine() + StringTable.StringLookup.KX0HrYNeb(2440));
+				throw new ProtocolException(9999, StringTable.StringLookup.GetString(301134) + GetStatusLine() + StringTable.StringLookup.GetString(2440));
 			}
 		}
 
@@ -490,12 +490,12 @@ namespace FileTransfer {
 		public void AppendFile(string url) {
 			TextBuffer headers = CreateTextBuilder();
 			if (lockToken.Length > 0) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(301188)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(19524) + IEngineAccess.CrLf);
+				headers.Append(StringTable.StringLookup.GetString(301188)).Append(lockToken).Append(StringTable.StringLookup.GetString(19524) + IEngineAccess.CrLf);
 			}
 			ApplyRequestSettings();
 			SetOtherHeaders(headers.ToText());
 			base.SetUrl(url);
-			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(301218));
+			SetHttpMethod(StringTable.StringLookup.GetString(301218));
 			try {
 				SetMethod(2);
 			}
@@ -509,7 +509,7 @@ namespace FileTransfer {
 			ApplyRequestSettings();
 			SetOtherHeaders(CreateTextBuilder().ToText());
 			base.SetUrl(url);
-			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(301234));
+			SetHttpMethod(StringTable.StringLookup.GetString(301234));
 			try {
 				SetMethod(2);
 			}
@@ -518,8 +518,8 @@ namespace FileTransfer {
 			}
 			// ExecuteCommand, RemoveFile and SendRelocateCommand all treat this one status value
 			// as failure and raise error 471 with that status.
-			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
-				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
+			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.GetString(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.GetString(301258) + GetStatusLine());
 			}
 		}
 
@@ -565,12 +565,12 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SendRawCommand(string source, string destination) {
-			SendRelocateCommand(StringTable.StringLookup.KX0HrYNeb(301290), source, destination);
+			SendRelocateCommand(StringTable.StringLookup.GetString(301290), source, destination);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SendRawCommandQuiet(string source, string destination) {
-			SendRelocateCommand(StringTable.StringLookup.KX0HrYNeb(301302), source, destination);
+			SendRelocateCommand(StringTable.StringLookup.GetString(301302), source, destination);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -578,42 +578,42 @@ namespace FileTransfer {
 			ApplyRequestSettings();
 			SetOtherHeaders(CreateTextBuilder().ToText());
 			base.SetUrl(url);
-			SetHttpMethod(StringTable.StringLookup.KX0HrYNeb(294328));
+			SetHttpMethod(StringTable.StringLookup.GetString(294328));
 			try {
 				SetMethod(2);
 			}
 			finally {
 				SetHttpMethod("");
 			}
-			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
-				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
+			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.GetString(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.GetString(301258) + GetStatusLine());
 			}
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SendSiteCommand(string url) {
 			string prefix = GetCurrentPath();
-			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301334), string.Concat(new string[] {
-				ElementPrefix, StringTable.StringLookup.KX0HrYNeb(19518), prefix, QueryElement, BuildEntriesDump(),
-				StringTable.StringLookup.KX0HrYNeb(301314), prefix, NamesElement, StringTable.StringLookup.KX0HrYNeb(301322), prefix, QueryElement, StringTable.StringLookup.KX0HrYNeb(19524)
+			ExecuteTransfer(url, StringTable.StringLookup.GetString(301334), string.Concat(new string[] {
+				ElementPrefix, StringTable.StringLookup.GetString(19518), prefix, QueryElement, BuildEntriesDump(),
+				StringTable.StringLookup.GetString(301314), prefix, NamesElement, StringTable.StringLookup.GetString(301322), prefix, QueryElement, StringTable.StringLookup.GetString(19524)
 			}));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ListDirectory(string url) {
-			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301334), BuildQueryBody());
+			ExecuteTransfer(url, StringTable.StringLookup.GetString(301334), BuildQueryBody());
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ListNames(string url) {
-			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301354), BuildUpdateBody());
+			ExecuteTransfer(url, StringTable.StringLookup.GetString(301354), BuildUpdateBody());
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ListDirectoryQuick(string url) {
 			isFastListing = true;
 			listing.Clear();
-			ExecuteTransfer(url, StringTable.StringLookup.KX0HrYNeb(301334), IEngineAccess.Empty);
+			ExecuteTransfer(url, StringTable.StringLookup.GetString(301334), IEngineAccess.Empty);
 			isFastListing = false;
 		}
 
@@ -621,7 +621,7 @@ namespace FileTransfer {
 		protected internal TextBuffer CreateTextBuilder() {
 			TextBuffer buffer = new TextBuffer(extraHeaders);
 			if (base.GetProxy().GetHost().Length > 0) {
-				buffer.Append(StringTable.StringLookup.KX0HrYNeb(301376) + IEngineAccess.CrLf);
+				buffer.Append(StringTable.StringLookup.GetString(301376) + IEngineAccess.CrLf);
 			}
 			return buffer;
 		}
@@ -629,13 +629,13 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void SendRelocateCommand(string method, string source, string destination) {
 			TextBuffer headers = CreateTextBuilder();
-			headers.Append(StringTable.StringLookup.KX0HrYNeb(301426)).Append(destination).Append(IEngineAccess.CrLf);
+			headers.Append(StringTable.StringLookup.GetString(301426)).Append(destination).Append(IEngineAccess.CrLf);
 			AppendDepthHeader(headers);
 			if (overwriteFlag) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(301456)).Append(StringTable.StringLookup.KX0HrYNeb(26964)).Append(IEngineAccess.CrLf);
+				headers.Append(StringTable.StringLookup.GetString(301456)).Append(StringTable.StringLookup.GetString(26964)).Append(IEngineAccess.CrLf);
 			}
 			if (lockToken.Length > 0) {
-				headers.Append(StringTable.StringLookup.KX0HrYNeb(300560)).Append(lockToken).Append(StringTable.StringLookup.KX0HrYNeb(300576) + IEngineAccess.CrLf);
+				headers.Append(StringTable.StringLookup.GetString(300560)).Append(lockToken).Append(StringTable.StringLookup.GetString(300576) + IEngineAccess.CrLf);
 			}
 			if (requestBody.Length > 0) {
 				wx(Converter2.EncodePlatform(requestBody));
@@ -650,8 +650,8 @@ namespace FileTransfer {
 			finally {
 				SetHttpMethod("");
 			}
-			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.KX0HrYNeb(301248))) {
-				throw new ProtocolException(471, StringTable.StringLookup.KX0HrYNeb(301258) + GetStatusLine());
+			if (GetStatusCode(GetStatusLine()).Equals(StringTable.StringLookup.GetString(301248))) {
+				throw new ProtocolException(471, StringTable.StringLookup.GetString(301258) + GetStatusLine());
 			}
 		}
 
@@ -659,8 +659,8 @@ namespace FileTransfer {
 		private string BuildLockBody() {
 			TextBuffer body = new TextBuffer();
 			string prefix = GetCurrentPath();
-			body.Append(ElementPrefix).Append(StringTable.StringLookup.KX0HrYNeb(19518)).Append(prefix).Append(LockElement).Append(BuildEntriesDump()
-				).Append(StringTable.StringLookup.KX0HrYNeb(19524));
+			body.Append(ElementPrefix).Append(StringTable.StringLookup.GetString(19518)).Append(prefix).Append(LockElement).Append(BuildEntriesDump()
+				).Append(StringTable.StringLookup.GetString(19524));
 			if (lockScope.Length > 0) {
 				string value = lockScope;
 				// Only the known scope and kind values get the namespace prefix. Any other value
@@ -668,23 +668,23 @@ namespace FileTransfer {
 				if (value.Equals(FirstScopeValue) || value.Equals(SecondScopeValue)) {
 					value = prefix + value;
 				}
-				body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + ScopeElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(
-					StringTable.StringLookup.KX0HrYNeb(19518)).Append(value).Append(StringTable.StringLookup.KX0HrYNeb(296978)).Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + ScopeElement +
-				StringTable.StringLookup.KX0HrYNeb(19524));
+				body.Append(StringTable.StringLookup.GetString(19518) + prefix + ScopeElement + StringTable.StringLookup.GetString(19524)).Append(
+					StringTable.StringLookup.GetString(19518)).Append(value).Append(StringTable.StringLookup.GetString(296978)).Append(StringTable.StringLookup.GetString(296986) + prefix + ScopeElement +
+				StringTable.StringLookup.GetString(19524));
 			}
 			if (lockKind.Length > 0) {
 				string value = lockKind;
 				if (value.Equals(DefaultKindValue)) {
 					value = prefix + value;
 				}
-				body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + KindElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(StringTable.StringLookup.KX0HrYNeb(
-					19518)).Append(value).Append(StringTable.StringLookup.KX0HrYNeb(296978)).Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + KindElement + StringTable.StringLookup.KX0HrYNeb(19524));
+				body.Append(StringTable.StringLookup.GetString(19518) + prefix + KindElement + StringTable.StringLookup.GetString(19524)).Append(StringTable.StringLookup.GetString(
+					19518)).Append(value).Append(StringTable.StringLookup.GetString(296978)).Append(StringTable.StringLookup.GetString(296986) + prefix + KindElement + StringTable.StringLookup.GetString(19524));
 			}
-			body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + OwnerElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(StringTable.StringLookup.KX0HrYNeb(19518) +
-			                        prefix + LinkElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(lockOwner).Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + LinkElement + StringTable.StringLookup.KX0HrYNeb(
+			body.Append(StringTable.StringLookup.GetString(19518) + prefix + OwnerElement + StringTable.StringLookup.GetString(19524)).Append(StringTable.StringLookup.GetString(19518) +
+			                        prefix + LinkElement + StringTable.StringLookup.GetString(19524)).Append(lockOwner).Append(StringTable.StringLookup.GetString(296986) + prefix + LinkElement + StringTable.StringLookup.GetString(
 																																								  19524)).Append(
-				StringTable.StringLookup.KX0HrYNeb(296986) + prefix + OwnerElement + StringTable.StringLookup.KX0HrYNeb(19524));
-			body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + LockElement + StringTable.StringLookup.KX0HrYNeb(19524));
+				StringTable.StringLookup.GetString(296986) + prefix + OwnerElement + StringTable.StringLookup.GetString(19524));
+			body.Append(StringTable.StringLookup.GetString(296986) + prefix + LockElement + StringTable.StringLookup.GetString(19524));
 			string result = body.ToText();
 			return result;
 		}
@@ -697,7 +697,7 @@ namespace FileTransfer {
 				if (!entry.GetLocalName().Equals(DefaultNamespace) || !(entry.GetPrefix().Length > 0) || entry.GetPrefix().Equals(ReservedPrefix)) {
 					continue;
 				}
-				prefix = ((Label2) entries.ReadAt(index)).GetPrefix() + StringTable.StringLookup.KX0HrYNeb(1324);
+				prefix = ((Label2) entries.ReadAt(index)).GetPrefix() + StringTable.StringLookup.GetString(1324);
 			}
 			string result = prefix;
 			return result;
@@ -709,26 +709,26 @@ namespace FileTransfer {
 			string prefix = GetCurrentPath();
 			TextBuffer header = body;
 			header.Append(string.Concat(new string[] { 
-				StringTable.StringLookup.KX0HrYNeb(19518), 
+				StringTable.StringLookup.GetString(19518), 
 				prefix, 
 				QueryElement, 
 				BuildEntriesDump(), 
-				StringTable.StringLookup.KX0HrYNeb(19524)
+				StringTable.StringLookup.GetString(19524)
 			}));
 			// With no items, the query asks for all properties. Otherwise each item is listed by
 			// title, using its identifier's prefix when it has one.
 			if (items.GetCount() == 0) {
-				body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + AllElement + StringTable.StringLookup.KX0HrYNeb(296978));
+				body.Append(StringTable.StringLookup.GetString(19518) + prefix + AllElement + StringTable.StringLookup.GetString(296978));
 			} else {
-				body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + PropertyElement + StringTable.StringLookup.KX0HrYNeb(19524));
+				body.Append(StringTable.StringLookup.GetString(19518) + prefix + PropertyElement + StringTable.StringLookup.GetString(19524));
 				for (int index = 0; index < items.GetCount(); index++) {
 					WorkItem item = GetItem(index);
-					TextBuffer element = body.Append(StringTable.StringLookup.KX0HrYNeb(19518));
-					element.Append((item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier()))).Append(item.GetTitle() + StringTable.StringLookup.KX0HrYNeb(296978));
+					TextBuffer element = body.Append(StringTable.StringLookup.GetString(19518));
+					element.Append((item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier()))).Append(item.GetTitle() + StringTable.StringLookup.GetString(296978));
 				}
-				body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + PropertyElement + StringTable.StringLookup.KX0HrYNeb(19524));
+				body.Append(StringTable.StringLookup.GetString(296986) + prefix + PropertyElement + StringTable.StringLookup.GetString(19524));
 			}
-			body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + QueryElement + StringTable.StringLookup.KX0HrYNeb(19524));
+			body.Append(StringTable.StringLookup.GetString(296986) + prefix + QueryElement + StringTable.StringLookup.GetString(19524));
 			string result = body.ToText();
 			return result;
 		}
@@ -740,7 +740,7 @@ namespace FileTransfer {
 				if (!entry.GetLocalName().Equals(localName) || entry.GetPrefix().Equals(ReservedPrefix)) {
 					continue;
 				}
-				string result = entry.GetPrefix() + StringTable.StringLookup.KX0HrYNeb(1324);
+				string result = entry.GetPrefix() + StringTable.StringLookup.GetString(1324);
 				return result;
 			}
 			return IEngineAccess.Empty;
@@ -751,8 +751,8 @@ namespace FileTransfer {
 			TextBuffer body = new TextBuffer();
 			string prefix = GetCurrentPath();
 			body.Append(ElementPrefix);
-			TextBuffer header = body.Append(StringTable.StringLookup.KX0HrYNeb(19518));
-			header.Append(prefix).Append(UpdateElement).Append(BuildEntriesDump()).Append(StringTable.StringLookup.KX0HrYNeb(19524));
+			TextBuffer header = body.Append(StringTable.StringLookup.GetString(19518));
+			header.Append(prefix).Append(UpdateElement).Append(BuildEntriesDump()).Append(StringTable.StringLookup.GetString(19524));
 			bool hasAction = false;
 			// Priority selects the entry in UpdateActions. Zero skips the item, 1 and 2 pick the
 			// two actions, and any higher value would index past the array.
@@ -763,27 +763,27 @@ namespace FileTransfer {
 				}
 				hasAction = true;
 				WorkItem item = GetItem(index);
-				TextBuffer element = body.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + UpdateActions[action] + StringTable.StringLookup.KX0HrYNeb(19524));
-				element.Append(StringTable.StringLookup.KX0HrYNeb(19518) + prefix + PropertyElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(
-					StringTable.StringLookup.KX0HrYNeb(19518)).Append(item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier())).Append(item.GetTitle());
+				TextBuffer element = body.Append(StringTable.StringLookup.GetString(19518) + prefix + UpdateActions[action] + StringTable.StringLookup.GetString(19524));
+				element.Append(StringTable.StringLookup.GetString(19518) + prefix + PropertyElement + StringTable.StringLookup.GetString(19524)).Append(
+					StringTable.StringLookup.GetString(19518)).Append(item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier())).Append(item.GetTitle());
 				// An item with a location is written with that text as its value. One without is
 				// written as an empty element.
 				if (item.GetLocation().Length > 0) {
-					TextBuffer closing = body.Append(StringTable.StringLookup.KX0HrYNeb(19524) + item.GetLocation() + StringTable.StringLookup.KX0HrYNeb(296986));
-					closing.Append(item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier())).Append(item.GetTitle() + StringTable.StringLookup.KX0HrYNeb(19524));
+					TextBuffer closing = body.Append(StringTable.StringLookup.GetString(19524) + item.GetLocation() + StringTable.StringLookup.GetString(296986));
+					closing.Append(item.GetIdentifier().Length <= 0 ? prefix : GetPrefixFor(item.GetIdentifier())).Append(item.GetTitle() + StringTable.StringLookup.GetString(19524));
 				} else {
-					body.Append(StringTable.StringLookup.KX0HrYNeb(296978));
+					body.Append(StringTable.StringLookup.GetString(296978));
 				}
-				body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + PropertyElement + StringTable.StringLookup.KX0HrYNeb(19524)).Append(StringTable.StringLookup.KX0HrYNeb(
+				body.Append(StringTable.StringLookup.GetString(296986) + prefix + PropertyElement + StringTable.StringLookup.GetString(19524)).Append(StringTable.StringLookup.GetString(
 																																   296986) + prefix + UpdateActions[action] +
-				      StringTable.StringLookup.KX0HrYNeb(19524));
+				      StringTable.StringLookup.GetString(19524));
 			}
 			// An update in which every item has priority zero throws error 477 rather than sending
 			// an empty request.
 			if (!hasAction) {
-				throw new ProtocolException(477, StringTable.StringLookup.KX0HrYNeb(301482));
+				throw new ProtocolException(477, StringTable.StringLookup.GetString(301482));
 			}
-			body.Append(StringTable.StringLookup.KX0HrYNeb(296986) + prefix + UpdateElement + StringTable.StringLookup.KX0HrYNeb(19524));
+			body.Append(StringTable.StringLookup.GetString(296986) + prefix + UpdateElement + StringTable.StringLookup.GetString(19524));
 			string result = body.ToText();
 			return result;
 		}
@@ -794,7 +794,7 @@ namespace FileTransfer {
 			TextBuffer headers = CreateTextBuilder();
 			AppendDepthHeader(headers);
 			SetOtherHeaders(headers.ToText());
-			SetContentType(StringTable.StringLookup.KX0HrYNeb(301642));
+			SetContentType(StringTable.StringLookup.GetString(301642));
 			SetHttpMethod(method);
 			base.SetUrl(url);
 			wx(Converter2.EncodePlatform(body));
@@ -836,7 +836,7 @@ namespace FileTransfer {
 					// Only incoming data, and only while capture is on, reaches the parser, and
 					// only when the status does not start with the fixed prefix. A parse error is
 					// passed to oJ, and any ProtocolException raised from there is swallowed.
-					if (direction == 1 && captureMode == 1 && !GetStatusCode(GetStatusLine()).StartsWith(StringTable.StringLookup.KX0HrYNeb(10366))) {
+					if (direction == 1 && captureMode == 1 && !GetStatusCode(GetStatusLine()).StartsWith(StringTable.StringLookup.GetString(10366))) {
 						try {
 							string text = Converter2.DecodeUtf8Trimmed(data);
 							parser.FeedResponse(text);
@@ -943,30 +943,30 @@ namespace FileTransfer {
 			}
 		}
 
-		protected internal static string ElementPrefix = StringTable.StringLookup.KX0HrYNeb(297844);
-		private static string QueryElement = StringTable.StringLookup.KX0HrYNeb(301696);
-		private static string UpdateElement = StringTable.StringLookup.KX0HrYNeb(301716);
-		private static string PropertyElement = StringTable.StringLookup.KX0HrYNeb(301748);
-		private static string LockElement = StringTable.StringLookup.KX0HrYNeb(301760);
-		private static string ScopeElement = StringTable.StringLookup.KX0HrYNeb(301780);
-		private static string KindElement = StringTable.StringLookup.KX0HrYNeb(301802);
-		private static string OwnerElement = StringTable.StringLookup.KX0HrYNeb(301822);
-		private static string LinkElement = StringTable.StringLookup.KX0HrYNeb(301836);
-		private static string NamesElement = StringTable.StringLookup.KX0HrYNeb(301848);
-		private static string AllElement = StringTable.StringLookup.KX0HrYNeb(301868);
-		protected internal static string DefaultNamespace = StringTable.StringLookup.KX0HrYNeb(301886);
-		private static string ReservedPrefix = StringTable.StringLookup.KX0HrYNeb(296894);
-		private static string FirstScopeValue = StringTable.StringLookup.KX0HrYNeb(301898);
-		private static string SecondScopeValue = StringTable.StringLookup.KX0HrYNeb(301920);
-		private static string DefaultKindValue = StringTable.StringLookup.KX0HrYNeb(301936);
+		protected internal static string ElementPrefix = StringTable.StringLookup.GetString(297844);
+		private static string QueryElement = StringTable.StringLookup.GetString(301696);
+		private static string UpdateElement = StringTable.StringLookup.GetString(301716);
+		private static string PropertyElement = StringTable.StringLookup.GetString(301748);
+		private static string LockElement = StringTable.StringLookup.GetString(301760);
+		private static string ScopeElement = StringTable.StringLookup.GetString(301780);
+		private static string KindElement = StringTable.StringLookup.GetString(301802);
+		private static string OwnerElement = StringTable.StringLookup.GetString(301822);
+		private static string LinkElement = StringTable.StringLookup.GetString(301836);
+		private static string NamesElement = StringTable.StringLookup.GetString(301848);
+		private static string AllElement = StringTable.StringLookup.GetString(301868);
+		protected internal static string DefaultNamespace = StringTable.StringLookup.GetString(301886);
+		private static string ReservedPrefix = StringTable.StringLookup.GetString(296894);
+		private static string FirstScopeValue = StringTable.StringLookup.GetString(301898);
+		private static string SecondScopeValue = StringTable.StringLookup.GetString(301920);
+		private static string DefaultKindValue = StringTable.StringLookup.GetString(301936);
 
 		/// <summary>
 		/// Index 0 is empty and is never used, because BuildUpdateBody skips priority zero.
 		/// </summary>
 		private static string[] UpdateActions = {
 			"", 
-			StringTable.StringLookup.KX0HrYNeb(301950), 
-			StringTable.StringLookup.KX0HrYNeb(301960)
+			StringTable.StringLookup.GetString(301950), 
+			StringTable.StringLookup.GetString(301960)
 		};
 
 		private string extraHeaders;

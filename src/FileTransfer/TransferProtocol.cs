@@ -117,7 +117,7 @@ namespace FileTransfer
 		protected internal override string ProcessCommand(OptionSpec option)
 		{
 			string result;
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(286876)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(286876)))
 			{
 				if (!option.IsFlag())
 				{
@@ -129,7 +129,7 @@ namespace FileTransfer
 					result = string.Concat(Defaults2.Empty, closeStreams);
 				}
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(356356)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(356356)))
 			{
 				if (option.IsFlag())
 				{
@@ -268,7 +268,7 @@ namespace FileTransfer
 				// instead of queueing.
 				if (state != 0)
 				{
-					throw new ProtocolException(130, StringTable.StringLookup.KX0HrYNeb(309594));
+					throw new ProtocolException(130, StringTable.StringLookup.GetString(309594));
 				}
 				((TraceRecorder)this).ResetState();
 				state = mode;
@@ -291,7 +291,7 @@ namespace FileTransfer
 					{
 						if (fileName.Length == 0)
 						{
-							throw new ProtocolException(126, StringTable.StringLookup.KX0HrYNeb(356384));
+							throw new ProtocolException(126, StringTable.StringLookup.GetString(356384));
 						}
 						try
 						{
@@ -299,7 +299,7 @@ namespace FileTransfer
 						}
 						catch (IOException ex)
 						{
-							throw new ProtocolException(127, StringTable.StringLookup.KX0HrYNeb(356498) + ProtocolException.MessageOf(ex));
+							throw new ProtocolException(127, StringTable.StringLookup.GetString(356498) + ProtocolException.MessageOf(ex));
 						}
 					}
 					else
@@ -315,7 +315,7 @@ namespace FileTransfer
 					BuildSendHeader(1);
 					if (lastOpcode != 3)
 					{
-						throw new ProtocolException(123, StringTable.StringLookup.KX0HrYNeb(356550));
+						throw new ProtocolException(123, StringTable.StringLookup.GetString(356550));
 					}
 					lock (engineLock)
 					{
@@ -335,7 +335,7 @@ namespace FileTransfer
 							}
 							catch (IOException ex)
 							{
-								throw new ProtocolException(128, StringTable.StringLookup.KX0HrYNeb(356608) + ProtocolException.MessageOf(ex));
+								throw new ProtocolException(128, StringTable.StringLookup.GetString(356608) + ProtocolException.MessageOf(ex));
 							}
 						}
 						else
@@ -361,7 +361,7 @@ namespace FileTransfer
 						SendBlockHeader(waitForAck);
 						if (lastOpcode != 3)
 						{
-							throw new ProtocolException(123, StringTable.StringLookup.KX0HrYNeb(356550));
+							throw new ProtocolException(123, StringTable.StringLookup.GetString(356550));
 						}
 					}
 					lock (engineLock)
@@ -375,7 +375,7 @@ namespace FileTransfer
 					{
 						if (fileName.Length == 0)
 						{
-							throw new ProtocolException(126, StringTable.StringLookup.KX0HrYNeb(356384));
+							throw new ProtocolException(126, StringTable.StringLookup.GetString(356384));
 						}
 						try
 						{
@@ -383,7 +383,7 @@ namespace FileTransfer
 						}
 						catch (IOException ex)
 						{
-							throw new ProtocolException(127, StringTable.StringLookup.KX0HrYNeb(356498) + ProtocolException.MessageOf(ex));
+							throw new ProtocolException(127, StringTable.StringLookup.GetString(356498) + ProtocolException.MessageOf(ex));
 						}
 					}
 					else
@@ -406,7 +406,7 @@ namespace FileTransfer
 					// data is sent.
 					if (!(lastOpcode == 4 && receiveBuffer[2] * 256 + receiveBuffer[3] == 0))
 					{
-						throw new ProtocolException(125, StringTable.StringLookup.KX0HrYNeb(356304));
+						throw new ProtocolException(125, StringTable.StringLookup.GetString(356304));
 					}
 					lock (engineLock)
 					{
@@ -441,13 +441,13 @@ namespace FileTransfer
 						}
 						catch (IOException ex)
 						{
-							throw new ProtocolException(129, StringTable.StringLookup.KX0HrYNeb(356668) + ProtocolException.MessageOf(ex));
+							throw new ProtocolException(129, StringTable.StringLookup.GetString(356668) + ProtocolException.MessageOf(ex));
 						}
 						sendLength = 4 + count;
 						SendPacketAndWait(waitForAck);
 						if (lastOpcode != 4)
 						{
-							throw new ProtocolException(125, StringTable.StringLookup.KX0HrYNeb(356304));
+							throw new ProtocolException(125, StringTable.StringLookup.GetString(356304));
 						}
 						byte[] data = new byte[count];
 						Utilities.CopyArray(sendBuffer, 4, data, 0, data.Length);
@@ -490,7 +490,7 @@ namespace FileTransfer
 					}
 					catch (IOException ex)
 					{
-						closeError = new ProtocolException(128, StringTable.StringLookup.KX0HrYNeb(356608) + ProtocolException.MessageOf(ex));
+						closeError = new ProtocolException(128, StringTable.StringLookup.GetString(356608) + ProtocolException.MessageOf(ex));
 					}
 				}
 				if ((inputStream == null || closeStreams) && reader != null)
@@ -531,11 +531,11 @@ namespace FileTransfer
 			string transferMode;
 			if (GetVariant() != 1)
 			{
-				transferMode = StringTable.StringLookup.KX0HrYNeb(356730);
+				transferMode = StringTable.StringLookup.GetString(356730);
 			}
 			else
 			{
-				transferMode = StringTable.StringLookup.KX0HrYNeb(356744);
+				transferMode = StringTable.StringLookup.GetString(356744);
 			}
 			byte[] modeBytes = Converter2.EncodeDefault(transferMode);
 			Utilities.CopyArray(modeBytes, 0, sendBuffer, sendLength, modeBytes.Length);
@@ -545,9 +545,9 @@ namespace FileTransfer
 			if (lastOpcode == 5)
 			{
 				int errorCode = Converter2.ReadBigEndianInt(receiveBuffer, 2, 2);
-				string message = string.Concat(StringTable.StringLookup.KX0HrYNeb(356764), errorCode, StringTable.StringLookup.KX0HrYNeb(356798));
+				string message = string.Concat(StringTable.StringLookup.GetString(356764), errorCode, StringTable.StringLookup.GetString(356798));
 				// The -1 leaves out the terminating zero byte that follows the error text.
-				message = message + Converter2.DecodePlatformText(receiveBuffer, 4, receiveLength - 4 - 1) + StringTable.StringLookup.KX0HrYNeb(2440);
+				message = message + Converter2.DecodePlatformText(receiveBuffer, 4, receiveLength - 4 - 1) + StringTable.StringLookup.GetString(2440);
 				throw new ProtocolException(124, message);
 			}
 		}
@@ -569,8 +569,8 @@ namespace FileTransfer
 			if (wait && lastOpcode == 5)
 			{
 				int errorCode = Converter2.ReadBigEndianInt(receiveBuffer, 2, 2);
-				string message = string.Concat(StringTable.StringLookup.KX0HrYNeb(356764), errorCode, StringTable.StringLookup.KX0HrYNeb(356798));
-				message = message + Converter2.DecodePlatformText(receiveBuffer, 4, receiveLength - 4) + StringTable.StringLookup.KX0HrYNeb(2440);
+				string message = string.Concat(StringTable.StringLookup.GetString(356764), errorCode, StringTable.StringLookup.GetString(356798));
+				message = message + Converter2.DecodePlatformText(receiveBuffer, 4, receiveLength - 4) + StringTable.StringLookup.GetString(2440);
 				throw new ProtocolException(124, message);
 			}
 		}
@@ -616,7 +616,7 @@ namespace FileTransfer
 				}
 				if (!replyReceived)
 				{
-					throw new ProtocolException(201, StringTable.StringLookup.KX0HrYNeb(285796));
+					throw new ProtocolException(201, StringTable.StringLookup.GetString(285796));
 				}
 			}
 			finally
@@ -636,7 +636,7 @@ namespace FileTransfer
 			// Larger packets than the buffer are reported and dropped rather than truncated.
 			if (data.Length > 516)
 			{
-				FireError(122, StringTable.StringLookup.KX0HrYNeb(356806));
+				FireError(122, StringTable.StringLookup.GetString(356806));
 				return;
 			}
 			// The first reply fixes the transfer port. Later packets from any other port are

@@ -51,7 +51,7 @@ using System.Runtime.CompilerServices;
 			plainText = new TextBuffer();
 			htmlText = new TextBuffer();
 			scanner = new MarkupScanner(this, settings);
-			scanner.Config(StringTable.StringLookup.KX0HrYNeb(320024));
+			scanner.Config(StringTable.StringLookup.GetString(320024));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -143,7 +143,7 @@ using System.Runtime.CompilerServices;
 				}
 				catch (IOException)
 				{
-					throw new ProtocolException(306, StringTable.StringLookup.KX0HrYNeb(320062));
+					throw new ProtocolException(306, StringTable.StringLookup.GetString(320062));
 				}
 			}
 			else
@@ -167,7 +167,7 @@ using System.Runtime.CompilerServices;
 			}
 			else
 			{
-				message.Config(StringTable.StringLookup.KX0HrYNeb(320126) + partCount + 3);
+				message.Config(StringTable.StringLookup.GetString(320126) + partCount + 3);
 				message.GetItemList().Clear();
 				for (index = 0; index < partCount; index = index + 1)
 				{
@@ -179,18 +179,18 @@ using System.Runtime.CompilerServices;
 					body.GetItemList().Add(new LinkDescriptor());
 					body.GetItemList().Add(new LinkDescriptor());
 					body.SetCharset(((IEngineAccess)this).GetCharset());
-					body.SetPath(StringTable.StringLookup.KX0HrYNeb(320148));
+					body.SetPath(StringTable.StringLookup.GetString(320148));
 					body.SetItemContent(0, Codec.EncodeToBytes(plainText.ToText()));
-					body.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
+					body.SetItemName(0, StringTable.StringLookup.GetString(258850));
 					body.SetItemNumber(0, contentEncoding);
 					body.SetItemContent(1, Codec.EncodeToBytes(htmlText.ToText()));
 					body.SetItemNumber(1, contentEncoding);
-					body.SetItemName(1, StringTable.StringLookup.KX0HrYNeb(296368));
+					body.SetItemName(1, StringTable.StringLookup.GetString(296368));
 					charset = Codec.GetCharset();
 					if (charset.Length > 0)
 					{
-						body.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + charset + StringTable.StringLookup.KX0HrYNeb(19306));
-						body.SetItemValue(1, StringTable.StringLookup.KX0HrYNeb(315238) + charset + StringTable.StringLookup.KX0HrYNeb(19306));
+						body.SetItemValue(0, StringTable.StringLookup.GetString(315238) + charset + StringTable.StringLookup.GetString(19306));
+						body.SetItemValue(1, StringTable.StringLookup.GetString(315238) + charset + StringTable.StringLookup.GetString(19306));
 					}
 					// When other parts exist, the text and HTML alternative is written out on its
 					// own and stored in slot 0 of the outer message. Otherwise it is streamed
@@ -206,7 +206,7 @@ using System.Runtime.CompilerServices;
 					{
 						body.SetOutputStream(stream);
 						encodedMessage	=	body.GetRawValue();
-						this.SetContentBase64(IEngineAccess.CrLf + StringTable.StringLookup.KX0HrYNeb(315082) + IEngineAccess.CrLf + IEngineAccess.CrLf);
+						this.SetContentBase64(IEngineAccess.CrLf + StringTable.StringLookup.GetString(315082) + IEngineAccess.CrLf + IEngineAccess.CrLf);
 						if (this.IsPumpDisabled())
 						{
 							this.SetInputPath(OutputFile.GetPathOrOriginal());
@@ -220,13 +220,13 @@ using System.Runtime.CompilerServices;
 						if (Codec.GetCharset().Length != 0)
 						{
 							message.SetItemNumber(0, 0);
-							message.SetItemValue(0, StringTable.StringLookup.KX0HrYNeb(315238) + Codec.GetCharset() + StringTable.StringLookup.KX0HrYNeb(19306));
+							message.SetItemValue(0, StringTable.StringLookup.GetString(315238) + Codec.GetCharset() + StringTable.StringLookup.GetString(19306));
 						}
 						else
 						{
 							message.SetItemNumber(0, 1);
 						}
-						message.SetItemName(0, StringTable.StringLookup.KX0HrYNeb(258850));
+						message.SetItemName(0, StringTable.StringLookup.GetString(258850));
 						// The guard covers a null plain-text buffer by storing the fallback value
 						// instead of encoding text.
 						message.SetItemContent(0, plainText != null ? Codec.EncodeToBytes(plainText.ToText()) : IEngineAccess.EmptyBytes);
@@ -246,11 +246,11 @@ using System.Runtime.CompilerServices;
 					{
 						if (images.GetCount() > 0)
 						{
-							message.SetPath(StringTable.StringLookup.KX0HrYNeb(320194));
+							message.SetPath(StringTable.StringLookup.GetString(320194));
 						}
 						else
 						{
-							message.SetPath(StringTable.StringLookup.KX0HrYNeb(320232));
+							message.SetPath(StringTable.StringLookup.GetString(320232));
 						}
 					}
 					// Slot 0 holds the body, so the extra parts start at 1. They are filled in a
@@ -267,8 +267,8 @@ using System.Runtime.CompilerServices;
 						EnsureExists(path);
 						id	=	((TextTriplet)this.GetArgument(index)).GetSource();
 						message.SetItemHeader(part, path);
-						message.SetItemTitle(part, StringTable.StringLookup.KX0HrYNeb(19518) + id + StringTable.StringLookup.KX0HrYNeb(19524));
-						message.SetItemLabel(part, StringTable.StringLookup.KX0HrYNeb(320266));
+						message.SetItemTitle(part, StringTable.StringLookup.GetString(19518) + id + StringTable.StringLookup.GetString(19524));
+						message.SetItemLabel(part, StringTable.StringLookup.GetString(320266));
 						part	=	part + 1;
 					}
 					for (index = 0; index < this.OpenFile(); index = index + 1)
@@ -291,17 +291,17 @@ using System.Runtime.CompilerServices;
 						name = ResolvePath(name);
 						EnsureExists(name);
 						message.SetItemHeader(part, name);
-						message.SetItemTitle(part, StringTable.StringLookup.KX0HrYNeb(19518) + id + StringTable.StringLookup.KX0HrYNeb(19524));
+						message.SetItemTitle(part, StringTable.StringLookup.GetString(19518) + id + StringTable.StringLookup.GetString(19524));
 						message.SetItemNumber(part, 2);
 						extension = "";
-						if (name.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(2440)) >= 0)
+						if (name.LastIndexOf(StringTable.StringLookup.GetString(2440)) >= 0)
 						{
-							extension = Converter2.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(2440)));
+							extension = Converter2.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.GetString(2440)));
 						}
-						if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(320282)))
+						if (extension.Equals(StringTable.StringLookup.GetString(320282)))
 						{
 							message.SetItemNumber(part, 1);
-							message.SetItemName(part, StringTable.StringLookup.KX0HrYNeb(311724));
+							message.SetItemName(part, StringTable.StringLookup.GetString(311724));
 						}
 						else
 						{
@@ -312,7 +312,7 @@ using System.Runtime.CompilerServices;
 					}
 					message.SetOutputStream(stream);
 					encodedMessage	=	message.GetRawValue();
-					this.SetContentBase64(IEngineAccess.CrLf + StringTable.StringLookup.KX0HrYNeb(315082) + IEngineAccess.CrLf + IEngineAccess.CrLf);
+					this.SetContentBase64(IEngineAccess.CrLf + StringTable.StringLookup.GetString(315082) + IEngineAccess.CrLf + IEngineAccess.CrLf);
 					if (this.IsPumpDisabled())
 					{
 						this.SetInputPath(OutputFile.GetPathOrOriginal());
@@ -355,7 +355,7 @@ using System.Runtime.CompilerServices;
 					// throws error 166 inside the lock.
 					if (activeMode != 0)
 					{
-						throw new ProtocolException(166, StringTable.StringLookup.KX0HrYNeb(309594));
+						throw new ProtocolException(166, StringTable.StringLookup.GetString(309594));
 					}
 					base.GetProtocolRetry();
 					activeMode = mode;
@@ -384,7 +384,7 @@ using System.Runtime.CompilerServices;
 						}
 						catch (Exception)
 						{
-							this.oJ(new ProtocolException(304, StringTable.StringLookup.KX0HrYNeb(315168) + OutputFile.GetName() + StringTable.StringLookup.KX0HrYNeb(285300)));
+							this.oJ(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + OutputFile.GetName() + StringTable.StringLookup.GetString(285300)));
 						}
 						OutputFile = null;
 					}
@@ -417,7 +417,7 @@ using System.Runtime.CompilerServices;
 		protected internal override string ProcessCommand(OptionSpec option)
 		{
 			int	index;
-			if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(320294)))
+			if (option.MatchesName(StringTable.StringLookup.GetString(320294)))
 			{
 				if (option.IsFlag())
 				{
@@ -425,7 +425,7 @@ using System.Runtime.CompilerServices;
 				}
 				this.SetTargetDir(option.GetValue());
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(320330)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(320330)))
 			{
 				if (option.IsFlag())
 				{
@@ -433,7 +433,7 @@ using System.Runtime.CompilerServices;
 				}
 				this.GetUniqueFileName(option.GetValue());
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(320358)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(320358)))
 			{
 				if (option.IsFlag())
 				{
@@ -441,7 +441,7 @@ using System.Runtime.CompilerServices;
 				}
 				this.RunCommand(option.GetValue());
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(315036)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(315036)))
 			{
 				if (option.IsFlag())
 				{
@@ -450,7 +450,7 @@ using System.Runtime.CompilerServices;
 				}
 				this.SetAutoResolve(option.IsTruthy());
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(320402)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(320402)))
 			{
 				// The attachment index is not range-checked here. An index outside the list fails
 				// inside ReadAt.
@@ -461,7 +461,7 @@ using System.Runtime.CompilerServices;
 				}
 				((MailRecipient)attachments.ReadAt(index)).SetContentType(option.GetValue());
 			}
-			else if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(314994)))
+			else if (option.MatchesName(StringTable.StringLookup.GetString(314994)))
 			{
 				if (option.IsFlag())
 				{
@@ -473,11 +473,11 @@ using System.Runtime.CompilerServices;
 			{
 				// This option is read-only. Setting it falls through to the scanner check and then
 				// to the base class.
-				if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(320434)) && option.IsFlag())
+				if (option.MatchesName(StringTable.StringLookup.GetString(320434)) && option.IsFlag())
 				{
 					return base.OpenFile();
 				}
-				if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(320478)))
+				if (option.MatchesName(StringTable.StringLookup.GetString(320478)))
 				{
 					return scanner.ProcessCommand(option);
 				}
@@ -498,7 +498,7 @@ using System.Runtime.CompilerServices;
 		{
 			if (!new FileHandle(path).ExistsAsFileOrDirectory())
 			{
-				throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(320506) + path + StringTable.StringLookup.KX0HrYNeb(320522));
+				throw new ProtocolException(303, StringTable.StringLookup.GetString(320506) + path + StringTable.StringLookup.GetString(320522));
 			}
 		}
 
@@ -522,7 +522,7 @@ using System.Runtime.CompilerServices;
 			// attachment and never grows the list.
 			if (!(index >= 0 && index < attachments.GetCount()))
 			{
-				throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(320560));
+				throw new ProtocolException(202, StringTable.StringLookup.GetString(320560));
 			}
 			if (attachments.GetAt(index) == null)
 			{
@@ -653,7 +653,7 @@ using System.Runtime.CompilerServices;
 			}
 			catch (IOException)
 			{
-				throw new ProtocolException(305, StringTable.StringLookup.KX0HrYNeb(320612));
+				throw new ProtocolException(305, StringTable.StringLookup.GetString(320612));
 			}
 			// The scanner is flushed once after all sources have been fed in.
 			scanner.ValidateStartTag(false);
@@ -671,7 +671,7 @@ using System.Runtime.CompilerServices;
 		{
 			if (!(index >= 0 && index < images.GetCount()))
 			{
-				throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(320650));
+				throw new ProtocolException(202, StringTable.StringLookup.GetString(320650));
 			}
 			if (images.GetAt(index) == null)
 			{
@@ -711,7 +711,7 @@ using System.Runtime.CompilerServices;
 			// combined with something.
 			if (directory.Equals(""))
 			{
-				directory = StringTable.StringLookup.KX0HrYNeb(2440);
+				directory = StringTable.StringLookup.GetString(2440);
 			}
 			baseDirectory	=	directory;
 		}
@@ -794,25 +794,25 @@ using System.Runtime.CompilerServices;
 			}
 			if (index == -1)
 			{
-				if (name.IndexOf(StringTable.StringLookup.KX0HrYNeb(2440)) < 0)
+				if (name.IndexOf(StringTable.StringLookup.GetString(2440)) < 0)
 				{
 					extension = "";
 				}
 				else
 				{
-					extension = Converter2.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.KX0HrYNeb(2440)));
+					extension = Converter2.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.GetString(2440)));
 				}
-				if (Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.KX0HrYNeb(320692)))
+				if (Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320692)))
 				{
-					list.Add(new TextEntry(name, MakeContentId(name), StringTable.StringLookup.KX0HrYNeb(296432)));
+					list.Add(new TextEntry(name, MakeContentId(name), StringTable.StringLookup.GetString(296432)));
 				}
-				else if (Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.KX0HrYNeb(320704)) || Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.KX0HrYNeb(320716)))
+				else if (Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320704)) || Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320716)))
 				{
-					list.Add(new TextEntry(name, MakeContentId(name), StringTable.StringLookup.KX0HrYNeb(311794)));
+					list.Add(new TextEntry(name, MakeContentId(name), StringTable.StringLookup.GetString(311794)));
 				}
 				else
 				{
-					list.Add(new TextEntry(name, MakeContentId(name), StringTable.StringLookup.KX0HrYNeb(320730)));
+					list.Add(new TextEntry(name, MakeContentId(name), StringTable.StringLookup.GetString(320730)));
 				}
 				index = list.GetCount() - 1;
 			}
@@ -962,27 +962,27 @@ using System.Runtime.CompilerServices;
 					case '\u0001':
 						plainText.Append('<');
 						lastWasSpace = false;
-						htmlText.Append(StringTable.StringLookup.KX0HrYNeb(297108));
+						htmlText.Append(StringTable.StringLookup.GetString(297108));
 						break;
 					case '\u0002':
 						plainText.Append('>');
 						lastWasSpace = false;
-						htmlText.Append(StringTable.StringLookup.KX0HrYNeb(297120));
+						htmlText.Append(StringTable.StringLookup.GetString(297120));
 						break;
 					case '\u0003':
 						plainText.Append('&');
 						lastWasSpace = false;
-						htmlText.Append(StringTable.StringLookup.KX0HrYNeb(297132));
+						htmlText.Append(StringTable.StringLookup.GetString(297132));
 						break;
 					case '\u0004':
 						plainText.Append(' ');
 						lastWasSpace = true;
-						htmlText.Append(StringTable.StringLookup.KX0HrYNeb(320770));
+						htmlText.Append(StringTable.StringLookup.GetString(320770));
 						break;
 					case '\u0005':
 						plainText.Append('"');
 						lastWasSpace = false;
-						htmlText.Append(StringTable.StringLookup.KX0HrYNeb(297146));
+						htmlText.Append(StringTable.StringLookup.GetString(297146));
 						break;
 					case '\t':
 					case '\n':
@@ -1039,23 +1039,23 @@ using System.Runtime.CompilerServices;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireEvalEntity(string entity, string[] value)
 		{
-			if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.KX0HrYNeb(320786)))
+			if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320786)))
 			{
 				value[0]	=	"\u0001";
 			}
-			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.KX0HrYNeb(320794)))
+			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320794)))
 			{
 				value[0]	=	"\u0002";
 			}
-			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.KX0HrYNeb(320802)))
+			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320802)))
 			{
 				value[0]	=	"\u0003";
 			}
-			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.KX0HrYNeb(320812)))
+			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320812)))
 			{
 				value[0]	=	"\u0004";
 			}
-			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.KX0HrYNeb(320824)))
+			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320824)))
 			{
 				value[0]	=	"\u0005";
 			}
@@ -1064,11 +1064,11 @@ using System.Runtime.CompilerServices;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireStartElement(string namespaceUri, string localName, string element, bool isEmpty)
 		{
-			htmlText.Append(StringTable.StringLookup.KX0HrYNeb(19518)).Append(element);
-			bool isImage	=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320836));
-			bool isLink		=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320846));
-			bool isBody		=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320858));
-			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320870)))
+			htmlText.Append(StringTable.StringLookup.GetString(19518)).Append(element);
+			bool isImage	=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320836));
+			bool isLink		=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320846));
+			bool isBody		=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320858));
+			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320870)))
 			{
 				preserveWhitespace	=	true;
 			}
@@ -1077,34 +1077,34 @@ using System.Runtime.CompilerServices;
 				EntryRecord	entry	= (EntryRecord)scanner.entries.GetAt(index);
 				string	name	= entry.GetName();
 				string	value	= entry.GetDetail();
-				htmlText.Append(StringTable.StringLookup.KX0HrYNeb(6374) + name);
+				htmlText.Append(StringTable.StringLookup.GetString(6374) + name);
 				if (value.Length > 0)
 				{
-					bool hasScheme	= value.IndexOf(StringTable.StringLookup.KX0HrYNeb(291070)) >= 0;
+					bool hasScheme	= value.IndexOf(StringTable.StringLookup.GetString(291070)) >= 0;
 					// Double quotes are used unless the searched character appears past the first
 					// position. In that case single quotes are used.
-					char	quote	=	value.IndexOf(StringTable.StringLookup.KX0HrYNeb(19306)) <= 0 ? '"' : '\'';
-					htmlText.Append(StringTable.StringLookup.KX0HrYNeb(19356) + quote);
+					char	quote	=	value.IndexOf(StringTable.StringLookup.GetString(19306)) <= 0 ? '"' : '\'';
+					htmlText.Append(StringTable.StringLookup.GetString(19356) + quote);
 					// Only values without a scheme marker are rewritten. Values with one are left
 					// pointing where they already point.
-					if (isImage && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(320880)))
+					if (isImage && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320880)))
 					{
-						if (value.StartsWith(StringTable.StringLookup.KX0HrYNeb(320890)))
+						if (value.StartsWith(StringTable.StringLookup.GetString(320890)))
 						{
 							htmlText.Append(value);
 						}
 						else
 						{
-							htmlText.Append(StringTable.StringLookup.KX0HrYNeb(320904) + this.GetImageId(-1, value));
+							htmlText.Append(StringTable.StringLookup.GetString(320904) + this.GetImageId(-1, value));
 						}
 					}
-					else if (isLink && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(320916)) && value[0] != '/')
+					else if (isLink && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320916)) && value[0] != '/')
 					{
-						htmlText.Append(StringTable.StringLookup.KX0HrYNeb(320904) + this.GetResourceId(-1, value));
+						htmlText.Append(StringTable.StringLookup.GetString(320904) + this.GetResourceId(-1, value));
 					}
-					else if (isBody && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.KX0HrYNeb(320928)))
+					else if (isBody && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320928)))
 					{
-						htmlText.Append(StringTable.StringLookup.KX0HrYNeb(320904) + this.GetResourceId(-1, value));
+						htmlText.Append(StringTable.StringLookup.GetString(320904) + this.GetResourceId(-1, value));
 					}
 					else
 					{
@@ -1116,19 +1116,19 @@ using System.Runtime.CompilerServices;
 							switch (chars[position])
 							{
 								case '\u0001':
-									htmlText.Append(StringTable.StringLookup.KX0HrYNeb(297108));
+									htmlText.Append(StringTable.StringLookup.GetString(297108));
 									break;
 								case '\u0002':
-									htmlText.Append(StringTable.StringLookup.KX0HrYNeb(297120));
+									htmlText.Append(StringTable.StringLookup.GetString(297120));
 									break;
 								case '\u0003':
-									htmlText.Append(StringTable.StringLookup.KX0HrYNeb(297132));
+									htmlText.Append(StringTable.StringLookup.GetString(297132));
 									break;
 								case '\u0004':
-									htmlText.Append(StringTable.StringLookup.KX0HrYNeb(320770));
+									htmlText.Append(StringTable.StringLookup.GetString(320770));
 									break;
 								case '\u0005':
-									htmlText.Append(StringTable.StringLookup.KX0HrYNeb(297146));
+									htmlText.Append(StringTable.StringLookup.GetString(297146));
 									break;
 								default:
 									htmlText.Append(chars[position]);
@@ -1139,47 +1139,47 @@ using System.Runtime.CompilerServices;
 					htmlText.Append(quote);
 				}
 			}
-			htmlText.Append(StringTable.StringLookup.KX0HrYNeb(19524));
+			htmlText.Append(StringTable.StringLookup.GetString(19524));
 			// Some elements add a separator to the plain text so that block content does not run
 			// together.
-			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(259040)))
+			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(259040)))
 			{
-				plainText.Append(StringTable.StringLookup.KX0HrYNeb(290358));
+				plainText.Append(StringTable.StringLookup.GetString(290358));
 			}
-			else if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320952))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320960))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320968))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320976))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320984))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320992))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321000))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321008))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321016))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321024))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321032))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321040))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321048))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321056))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321064))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321074))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321082)))
+			else if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320952))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320960))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320968))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320976))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320984))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320992))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321000))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321008))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321016))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321024))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321032))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321040))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321048))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321056))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321064))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321074))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321082)))
 			{
-				plainText.Append(StringTable.StringLookup.KX0HrYNeb(42034));
+				plainText.Append(StringTable.StringLookup.GetString(42034));
 			}
-			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321090))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(321098))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320960))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320968))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320976)))
+			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321090))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321098))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320960))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320968))
+				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320976)))
 			{
-				plainText.Append(StringTable.StringLookup.KX0HrYNeb(78278));
+				plainText.Append(StringTable.StringLookup.GetString(78278));
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireEndElement(string namespaceUri, string localName, string element, bool isEmpty)
 		{
-			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.KX0HrYNeb(320870)))
+			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320870)))
 			{
 				preserveWhitespace	=	false;
 			}
@@ -1187,39 +1187,39 @@ using System.Runtime.CompilerServices;
 			// them.
 			if (!isEmpty)
 			{
-				htmlText.Append(StringTable.StringLookup.KX0HrYNeb(296986) + element + StringTable.StringLookup.KX0HrYNeb(19524));
+				htmlText.Append(StringTable.StringLookup.GetString(296986) + element + StringTable.StringLookup.GetString(19524));
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FirePI(string instruction)
 		{
-			htmlText.Append(StringTable.StringLookup.KX0HrYNeb(321106) + instruction + StringTable.StringLookup.KX0HrYNeb(19524));
+			htmlText.Append(StringTable.StringLookup.GetString(321106) + instruction + StringTable.StringLookup.GetString(19524));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireComment(string text)
 		{
-			htmlText.Append(StringTable.StringLookup.KX0HrYNeb(321114) + text + StringTable.StringLookup.KX0HrYNeb(321126));
+			htmlText.Append(StringTable.StringLookup.GetString(321114) + text + StringTable.StringLookup.GetString(321126));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireSpecialSection(string sectionId, string text)
 		{
-			if (sectionId.ToLower().StartsWith(StringTable.StringLookup.KX0HrYNeb(321136)) || Converter2.EqualsIgnoreCase(sectionId, StringTable.StringLookup.KX0HrYNeb(321144)))
+			if (sectionId.ToLower().StartsWith(StringTable.StringLookup.GetString(321136)) || Converter2.EqualsIgnoreCase(sectionId, StringTable.StringLookup.GetString(321144)))
 			{
-				htmlText.Append(StringTable.StringLookup.KX0HrYNeb(321158) + sectionId + StringTable.StringLookup.KX0HrYNeb(321168));
+				htmlText.Append(StringTable.StringLookup.GetString(321158) + sectionId + StringTable.StringLookup.GetString(321168));
 			}
 			else
 			{
-				htmlText.Append(StringTable.StringLookup.KX0HrYNeb(321176) + sectionId + StringTable.StringLookup.KX0HrYNeb(42244) + text + StringTable.StringLookup.KX0HrYNeb(273626));
+				htmlText.Append(StringTable.StringLookup.GetString(321176) + sectionId + StringTable.StringLookup.GetString(42244) + text + StringTable.StringLookup.GetString(273626));
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireMeta(string text)
 		{
-			htmlText.Append(StringTable.StringLookup.KX0HrYNeb(321188) + text + StringTable.StringLookup.KX0HrYNeb(19524));
+			htmlText.Append(StringTable.StringLookup.GetString(321188) + text + StringTable.StringLookup.GetString(19524));
 		}
 
 	#endregion

@@ -70,72 +70,72 @@ namespace FileTransfer {
        
         // In every branch a flag command queries the value and any other command sets it. For set
         // commands, an empty string is returned.
-        if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307548))) {
+        if (command.MatchesName(StringTable.StringLookup.GetString(307548))) {
           if(!command.IsFlag()) SetBufferSize(command.ValueAsInt());
           else retVal = Defaults2.Empty + IsPumpDisabled();
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286224))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(286224))) {
           if(!command.IsFlag()) SetReceiveBufferSize(command.ValueAsInt());
           else retVal = Defaults2.Empty + OpenFile();
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286252))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(286252))) {
           if(!command.IsFlag()) SetSendBufferSize(command.ValueAsInt());
           else retVal = Defaults2.Empty + CloseFile();
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(285308))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(285308))) {
           if(!command.IsFlag()) SetActive2(command.IsTruthy());
           else retVal = Defaults2.Empty + GetActive();
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307578))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(307578))) {
           if(!command.IsFlag()) SetTimeToLive(command.ValueAsInt());
           else retVal = Defaults2.Empty + GetTimeToLive();
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307602))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(307602))) {
           if(!command.IsFlag()) SetTypeOfService(command.ValueAsInt());
           else retVal = Defaults2.Empty + GetTypeOfService();
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307622))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(307622))) {
           if(!command.IsFlag()) SetAllowAddressReuse(command.IsTruthy());
           else retVal = Defaults2.Empty + WaitRemaining();
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307654))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(307654))) {
           if(!command.IsFlag()) SetSocket((object)command.GetValue());
           else retVal = Defaults2.Empty + ResetState();
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286494))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(286494))) {
           if (!command.IsFlag()) UseIPv6 = command.IsTruthy();
           else retVal = Defaults2.Empty + UseIPv6;
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307682))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(307682))) {
           if (command.IsFlag()) retVal = "" + FirewallType;
           else {
             // Named firewall types map to 0–5, and any other value is parsed as a number.
-            if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.KX0HrYNeb(307714))) FirewallType = 0;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.KX0HrYNeb(307738))) FirewallType = 1;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.KX0HrYNeb(307762))) FirewallType = 2;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.KX0HrYNeb(307796))) FirewallType = 3;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.KX0HrYNeb(307820))) FirewallType = 4;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.KX0HrYNeb(307834))) FirewallType = 5;
+            if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307714))) FirewallType = 0;
+            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307738))) FirewallType = 1;
+            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307762))) FirewallType = 2;
+            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307796))) FirewallType = 3;
+            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307820))) FirewallType = 4;
+            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307834))) FirewallType = 5;
             else FirewallType = (short)command.ValueAsInt();
           }
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307852))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(307852))) {
           if (!command.IsFlag()) _packetInfo = command.IsTruthy();
-          else retVal = _packetInfo ? StringTable.StringLookup.KX0HrYNeb(56540) : StringTable.StringLookup.KX0HrYNeb(106290);
+          else retVal = _packetInfo ? StringTable.StringLookup.GetString(56540) : StringTable.StringLookup.GetString(106290);
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307894))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(307894))) {
           if (command.IsFlag()) retVal = _packetDestination != null ? _packetDestination.ToString() : "";
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286060))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(286060))) {
           // The query returns the local address, while the set goes through SetRemoteHost, which
           // sets the local bind address.
           if (command.IsFlag()) retVal = GetLocalAddress(); else SetRemoteHost(command.GetValue());
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(286082))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(286082))) {
           if (command.IsFlag()) retVal = Defaults2.Empty + GetLocalPort();
           else SetLocalPort(command.ValueAsInt());
         }
-        else if (command.MatchesName(StringTable.StringLookup.KX0HrYNeb(307934))) {
+        else if (command.MatchesName(StringTable.StringLookup.GetString(307934))) {
           if (command.IsFlag()) retVal = Defaults2.Empty + (int)_addressFamily;
           else _addressFamily = (AddressFamily)command.ValueAsInt();
         }
@@ -167,7 +167,7 @@ namespace FileTransfer {
         try {
           BaseSocket.SetSocketOption(UseIPv6 ? SocketOptionLevel.IPv6 : SocketOptionLevel.IP, SocketOptionName.IpTimeToLive, ttl);
         } catch(Exception ex) {
-          message = StringTable.StringLookup.KX0HrYNeb(307964) + ProtocolException.MessageOf(ex);
+          message = StringTable.StringLookup.GetString(307964) + ProtocolException.MessageOf(ex);
           throw new ProtocolException(700, message);
         }
       }
@@ -189,7 +189,7 @@ namespace FileTransfer {
             SocketOptionLevel.IP, SocketOptionName.TypeOfService, tos);
         }
         catch(Exception ex) {
-          message = StringTable.StringLookup.KX0HrYNeb(308018) + ProtocolException.MessageOf(ex);
+          message = StringTable.StringLookup.GetString(308018) + ProtocolException.MessageOf(ex);
           throw new ProtocolException(700, message);
         }
       }
@@ -209,7 +209,7 @@ namespace FileTransfer {
       lock(engineLock) {
         if(value) {
           if(IsActive()) {
-            throw new ProtocolException(104, StringTable.StringLookup.KX0HrYNeb(308070));
+            throw new ProtocolException(104, StringTable.StringLookup.GetString(308070));
           }
 
           Open();
@@ -296,15 +296,15 @@ namespace FileTransfer {
           string text = addr.ToString();
           // Without a scope, the first local address that passes these prefix and suffix filters
           // is taken. Error 118 is raised if none is left.
-          if (!text.StartsWith(StringTable.StringLookup.KX0HrYNeb(299256))) continue;
+          if (!text.StartsWith(StringTable.StringLookup.GetString(299256))) continue;
 
-          if (text.EndsWith(StringTable.StringLookup.KX0HrYNeb(308126)) || text.IndexOf(StringTable.StringLookup.KX0HrYNeb(308136)) > -1) continue;
-          if (text.StartsWith(StringTable.StringLookup.KX0HrYNeb(308148))) continue;
+          if (text.EndsWith(StringTable.StringLookup.GetString(308126)) || text.IndexOf(StringTable.StringLookup.GetString(308136)) > -1) continue;
+          if (text.StartsWith(StringTable.StringLookup.GetString(308148))) continue;
 
           return addr;
         }
       }
-      string message = StringTable.StringLookup.KX0HrYNeb(308172);
+      string message = StringTable.StringLookup.GetString(308172);
       throw new ProtocolException(118, message);
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -320,9 +320,9 @@ namespace FileTransfer {
       // The endpoint is built lazily and cached. Setters for host and port clear it so the next
       // send rebuilds it. Remote port 0 is rejected with error 116.
       if (RemoteEndPoint == null) {
-        if (RemoteAddress == null) throw new ProtocolException(102, StringTable.StringLookup.KX0HrYNeb(308270));
+        if (RemoteAddress == null) throw new ProtocolException(102, StringTable.StringLookup.GetString(308270));
         if (_destport == 0) {
-          string message = StringTable.StringLookup.KX0HrYNeb(308342);
+          string message = StringTable.StringLookup.GetString(308342);
           throw new ProtocolException(116, message);
         }
         RemoteEndPoint = new IPEndPoint(RemoteAddress, _destport);
@@ -428,7 +428,7 @@ namespace FileTransfer {
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetConnectToRemote(bool value) {
       lock(engineLock) {
-        if(_active) throw new ProtocolException(117, StringTable.StringLookup.KX0HrYNeb(308484));
+        if(_active) throw new ProtocolException(117, StringTable.StringLookup.GetString(308484));
         _connectToRemote = value;
       }
     }
@@ -440,7 +440,7 @@ namespace FileTransfer {
     /// </summary>
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetBufferSize(int size) {
       lock(engineLock) {
-        if(_active) throw new ProtocolException(112, StringTable.StringLookup.KX0HrYNeb(308590));
+        if(_active) throw new ProtocolException(112, StringTable.StringLookup.GetString(308590));
         _bufsize = size;
       }
     }
@@ -456,8 +456,8 @@ namespace FileTransfer {
       lock(engineLock) {
         // _readyToSend works as a one-send-at-a-time gate. It is cleared just before the send and
         // set again when the send completes or fails, or later by WaitForWritable after a would-block.
-        if (!_readyToSend)  throw new ProtocolException(135, StringTable.StringLookup.KX0HrYNeb(308706));
-        if (!_active) throw new ProtocolException(109, StringTable.StringLookup.KX0HrYNeb(308754));
+        if (!_readyToSend)  throw new ProtocolException(135, StringTable.StringLookup.GetString(308706));
+        if (!_active) throw new ProtocolException(109, StringTable.StringLookup.GetString(308754));
         PrepareRemoteEndPoint();
         _readyToSend = false;
         try {
@@ -471,7 +471,7 @@ namespace FileTransfer {
             // The current socket is passed as state so the worker can tell if the socket was
             // closed or replaced while it waited.
             ThreadPool.QueueUserWorkItem(_writableCallback, BaseSocket);
-            throw new ProtocolException(135, StringTable.StringLookup.KX0HrYNeb(308706));
+            throw new ProtocolException(135, StringTable.StringLookup.GetString(308706));
           }
           _readyToSend = true;
           throw new ProtocolException(ex);
@@ -513,7 +513,7 @@ namespace FileTransfer {
             BaseSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontRoute, value);
           }
           catch(Exception ex) {
-            string message = StringTable.StringLookup.KX0HrYNeb(308842) + ProtocolException.MessageOf(ex);
+            string message = StringTable.StringLookup.GetString(308842) + ProtocolException.MessageOf(ex);
             throw new ProtocolException(700, message);
           }
         }
@@ -542,7 +542,7 @@ namespace FileTransfer {
             if (recBufSize > 2048)
               BaseSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveBuffer, recBufSize);
           } catch(Exception ex) {
-            string message = StringTable.StringLookup.KX0HrYNeb(308896) + ProtocolException.MessageOf(ex);
+            string message = StringTable.StringLookup.GetString(308896) + ProtocolException.MessageOf(ex);
             throw new ProtocolException(700, message);
           }
         }
@@ -559,7 +559,7 @@ namespace FileTransfer {
             if (sndBufSize > 2048)
               BaseSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendBuffer, sndBufSize);
           } catch(Exception ex) {
-            string message = StringTable.StringLookup.KX0HrYNeb(308956) + ProtocolException.MessageOf(ex);
+            string message = StringTable.StringLookup.GetString(308956) + ProtocolException.MessageOf(ex);
             throw new ProtocolException(700, message);
           }
         }
@@ -575,7 +575,7 @@ namespace FileTransfer {
     /// </summary>
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetRemoteHost(string localaddress) {
       lock(engineLock) {
-        if (_active) throw new ProtocolException(107, StringTable.StringLookup.KX0HrYNeb(309018));
+        if (_active) throw new ProtocolException(107, StringTable.StringLookup.GetString(309018));
         // Bumping the id makes any lookup still in flight be ignored when it completes.
         _resolveId++;
         BindAddress = null;
@@ -634,7 +634,7 @@ namespace FileTransfer {
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetLocalPort(int localport) {
       lock(engineLock) {
-        if (_active) throw new ProtocolException(106, StringTable.StringLookup.KX0HrYNeb(287478));
+        if (_active) throw new ProtocolException(106, StringTable.StringLookup.GetString(287478));
         LocalEndPoint = null;
         _localport = localport;
       }
@@ -643,7 +643,7 @@ namespace FileTransfer {
     public virtual void SetRemoteHostName(string destaddress) {
       lock(engineLock) {
         // The remote host can be changed while active only in connected mode.
-        if (_active && !_connectToRemote) throw new ProtocolException(101, StringTable.StringLookup.KX0HrYNeb(287622));
+        if (_active && !_connectToRemote) throw new ProtocolException(101, StringTable.StringLookup.GetString(287622));
 
         _resolveId++;
 
@@ -660,7 +660,7 @@ namespace FileTransfer {
         }
         // Uses destaddress, not _destaddr. It is non-null here because an empty value already
         // returned.
-        if (destaddress.Equals(StringTable.StringLookup.KX0HrYNeb(309126))) {
+        if (destaddress.Equals(StringTable.StringLookup.GetString(309126))) {
           RemoteAddress = IPAddress.Broadcast;
           if (BaseSocket != null) {
             BaseSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
@@ -693,8 +693,8 @@ namespace FileTransfer {
             }
             if (RemoteAddress == null) {
               string message;
-              if (UseIPv6) message = StringTable.StringLookup.KX0HrYNeb(309178); else message = StringTable.StringLookup.KX0HrYNeb(309160);
-              message += StringTable.StringLookup.KX0HrYNeb(309206);
+              if (UseIPv6) message = StringTable.StringLookup.GetString(309178); else message = StringTable.StringLookup.GetString(309160);
+              message += StringTable.StringLookup.GetString(309206);
               throw new ProtocolException(102, message);
             }
             _destaddr = RemoteAddress.ToString();
@@ -713,7 +713,7 @@ namespace FileTransfer {
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetRemotePort(int destport) {
       lock(engineLock) {
-        if (_active && !_connectToRemote) throw new ProtocolException(100, StringTable.StringLookup.KX0HrYNeb(287768));
+        if (_active && !_connectToRemote) throw new ProtocolException(100, StringTable.StringLookup.GetString(287768));
         RemoteEndPoint = null;
         _destport = destport;
       }
@@ -819,10 +819,10 @@ namespace FileTransfer {
               // 10054 is a connection reset. For UDP this is usually an ICMP port-unreachable from
               // an earlier send, so it is reported with its own message and receiving continues.
               case 10054:
-                FireError(errorCode, StringTable.StringLookup.KX0HrYNeb(309270));
+                FireError(errorCode, StringTable.StringLookup.GetString(309270));
                 break;
               default:
-                FireError(errorCode, StringTable.StringLookup.KX0HrYNeb(309368));
+                FireError(errorCode, StringTable.StringLookup.GetString(309368));
                 break;
             }
           }

@@ -213,7 +213,7 @@ namespace FileTransfer
             if (top.Scheme2().Length == 0)
             {
                 // A message without a content type of its own is a mixed multipart.
-                top.Scheme = StringTable.StringLookup.KX0HrYNeb(320232);
+                top.Scheme = StringTable.StringLookup.GetString(320232);
             }
             byte[] boundary = Converter2.EncodeDefault(top.Fragment2());
             byte[] crlf = IEngineAccess.CrLfBytes;

@@ -10,9 +10,9 @@ namespace FileTransfer
     internal sealed class WebSession : TransferBase
 	{
         private static byte[] utf8Bom = new byte[] { 239, 187, 191 };
-        private static string formName = StringTable.StringLookup.KX0HrYNeb(195554);
-        private static string defaultPrefix = StringTable.StringLookup.KX0HrYNeb(296894);
-        private static string defaultLocalName = StringTable.StringLookup.KX0HrYNeb(296908);
+        private static string formName = StringTable.StringLookup.GetString(195554);
+        private static string defaultPrefix = StringTable.StringLookup.GetString(296894);
+        private static string defaultLocalName = StringTable.StringLookup.GetString(296908);
         private ExtendedArrayList headers;
         private FeedChannelRecord cookieManager;
         private SyncedArrayList history;
@@ -51,7 +51,7 @@ namespace FileTransfer
             SetTransferredDataLimit(0L);
             currentDocument = new MarkupScanner(this, context);
             spareDocument = new MarkupScanner(this, context);
-            Codec.SetCharset(StringTable.StringLookup.KX0HrYNeb(212234));
+            Codec.SetCharset(StringTable.StringLookup.GetString(212234));
             // A ProtocolException from the first reset is ignored so construction still succeeds;
             // both documents exist before Reset runs because Reset uses them.
             try
@@ -222,7 +222,7 @@ namespace FileTransfer
 
         protected internal override string ResolveValue(OptionSpec option)
         {
-            if (option.MatchesName(StringTable.StringLookup.KX0HrYNeb(296194)))
+            if (option.MatchesName(StringTable.StringLookup.GetString(296194)))
             {
                 if (option.IsFlag())
                 {
@@ -258,7 +258,7 @@ namespace FileTransfer
             if (referrer.Length > 0)
             {
                 // The referrer is appended only when non-empty, after the post data.
-                buffer.Append(StringTable.StringLookup.KX0HrYNeb(296218) + referrer + IEngineAccess.CrLf);
+                buffer.Append(StringTable.StringLookup.GetString(296218) + referrer + IEngineAccess.CrLf);
             }
             SetOtherHeaders(buffer.ToText());
         }
@@ -269,28 +269,28 @@ namespace FileTransfer
             {
                 currentDocument.TopFrame = cookieManager.GetRootSection();
             }
-            if (path.StartsWith(StringTable.StringLookup.KX0HrYNeb(19546)))
+            if (path.StartsWith(StringTable.StringLookup.GetString(19546)))
             {
-                if (!path.StartsWith(StringTable.StringLookup.KX0HrYNeb(296234)) && !path.StartsWith(StringTable.StringLookup.KX0HrYNeb(296250)))
+                if (!path.StartsWith(StringTable.StringLookup.GetString(296234)) && !path.StartsWith(StringTable.StringLookup.GetString(296250)))
                 {
-                    throw new ProtocolException(501, StringTable.StringLookup.KX0HrYNeb(296268));
+                    throw new ProtocolException(501, StringTable.StringLookup.GetString(296268));
                 }
             }
             string result;
             string fragment = "";
             // Only a separator at index 1 or later counts; one at index 0 leaves the path whole
             // and the fragment empty.
-            if (path.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286)) > 0)
+            if (path.IndexOf(StringTable.StringLookup.GetString(78286)) > 0)
             {
-                int index = path.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286));
+                int index = path.IndexOf(StringTable.StringLookup.GetString(78286));
                 // When the separator directly follows a particular character, the first one is
                 // skipped and the path is split at the next separator; if none follows, path and
                 // fragment stay as they are.
-                if (Converter2.SubstringRange(path, index - 1, index) == StringTable.StringLookup.KX0HrYNeb(106062))
+                if (Converter2.SubstringRange(path, index - 1, index) == StringTable.StringLookup.GetString(106062))
                 {
-                    if (path.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286), index + 1) > index)
+                    if (path.IndexOf(StringTable.StringLookup.GetString(78286), index + 1) > index)
                     {
-                        index = path.IndexOf(StringTable.StringLookup.KX0HrYNeb(78286), index + 1);
+                        index = path.IndexOf(StringTable.StringLookup.GetString(78286), index + 1);
                         fragment = Converter2.SubstringFrom(path, index + 1);
                         path = Converter2.SubstringRange(path, 0, index);
                     }
@@ -307,7 +307,7 @@ namespace FileTransfer
             }
             catch (Exception)
             {
-                throw new ProtocolException(501, StringTable.StringLookup.KX0HrYNeb(296268));
+                throw new ProtocolException(501, StringTable.StringLookup.GetString(296268));
             }
             string text = "";
             if (fragment.Length > 0)
@@ -317,7 +317,7 @@ namespace FileTransfer
                 EntryRecord entry = FindEntry(currentDocument.entries, fragment);
                 if (entry == null)
                 {
-                    throw new ProtocolException(501, StringTable.StringLookup.KX0HrYNeb(296268));
+                    throw new ProtocolException(501, StringTable.StringLookup.GetString(296268));
                 }
                 text = entry.GetDetail();
             }
@@ -327,7 +327,7 @@ namespace FileTransfer
             }
             // The document is switched back to the root frame before returning, so later calls
             // start from the same frame.
-            currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+            currentDocument.EnsureFrame(StringTable.StringLookup.GetString(19546));
             result = text;
             return result;
         }
@@ -356,7 +356,7 @@ namespace FileTransfer
                 // The name and value comparisons ignore case; each matching header causes the
                 // current response to be parsed again, so several matches reprocess it several
                 // times.
-                if (item != null && Converter2.EqualsIgnoreCase(item.GetName(), StringTable.StringLookup.KX0HrYNeb(293634)) && Converter2.EqualsIgnoreCase(item.GetValue(), StringTable.StringLookup.KX0HrYNeb(296314)))
+                if (item != null && Converter2.EqualsIgnoreCase(item.GetName(), StringTable.StringLookup.GetString(293634)) && Converter2.EqualsIgnoreCase(item.GetValue(), StringTable.StringLookup.GetString(296314)))
                 {
                     ProcessResponse(GetTransferredData());
                 }
@@ -375,33 +375,33 @@ namespace FileTransfer
                 // The extension is the text after the last dot, lowercased; a name with no dot
                 // yields the whole name, which matches no case, and then no type is set.
                 string extension = Converter2.SubstringFrom(currentUrl, currentUrl.LastIndexOf('.') + 1).ToLower();
-                if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296358)))
+                if (extension.Equals(StringTable.StringLookup.GetString(296358)))
                 {
-                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296368));
+                    SetContentType(StringTable.StringLookup.GetString(296368));
                 }
-                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(51640)))
+                else if (extension.Equals(StringTable.StringLookup.GetString(51640)))
                 {
-                    SetContentType(StringTable.StringLookup.KX0HrYNeb(258850));
+                    SetContentType(StringTable.StringLookup.GetString(258850));
                 }
-                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296390)))
+                else if (extension.Equals(StringTable.StringLookup.GetString(296390)))
                 {
-                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296400));
+                    SetContentType(StringTable.StringLookup.GetString(296400));
                 }
-                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296422)))
+                else if (extension.Equals(StringTable.StringLookup.GetString(296422)))
                 {
-                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296432));
+                    SetContentType(StringTable.StringLookup.GetString(296432));
                 }
-                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(80956)))
+                else if (extension.Equals(StringTable.StringLookup.GetString(80956)))
                 {
-                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296454));
+                    SetContentType(StringTable.StringLookup.GetString(296454));
                 }
-                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(296476)))
+                else if (extension.Equals(StringTable.StringLookup.GetString(296476)))
                 {
-                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296486));
+                    SetContentType(StringTable.StringLookup.GetString(296486));
                 }
-                else if (extension.Equals(StringTable.StringLookup.KX0HrYNeb(224708)))
+                else if (extension.Equals(StringTable.StringLookup.GetString(224708)))
                 {
-                    SetContentType(StringTable.StringLookup.KX0HrYNeb(296508));
+                    SetContentType(StringTable.StringLookup.GetString(296508));
                 }
             }
             else if (currentUrl.Length > 0)
@@ -410,7 +410,7 @@ namespace FileTransfer
             }
             else
             {
-                SetContentType(StringTable.StringLookup.KX0HrYNeb(296314));
+                SetContentType(StringTable.StringLookup.GetString(296314));
             }
         }
 
@@ -424,7 +424,7 @@ namespace FileTransfer
                 // 303 is thrown with the path in the message.
                 if (!new FileHandle(currentUrl).ExistsAsFileOrDirectory())
                 {
-                    throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(296548) + currentUrl + StringTable.StringLookup.KX0HrYNeb(285300));
+                    throw new ProtocolException(303, StringTable.StringLookup.GetString(296548) + currentUrl + StringTable.StringLookup.GetString(285300));
                 }
                 SetInputPath(currentUrl);
                 wx(IEngineAccess.EmptyBytes);
@@ -461,7 +461,7 @@ namespace FileTransfer
             {
                 if (!new FileHandle(currentUrl).ExistsAsFileOrDirectory())
                 {
-                    throw new ProtocolException(303, StringTable.StringLookup.KX0HrYNeb(296548) + currentUrl + StringTable.StringLookup.KX0HrYNeb(285300));
+                    throw new ProtocolException(303, StringTable.StringLookup.GetString(296548) + currentUrl + StringTable.StringLookup.GetString(285300));
                 }
                 SetInputPath(currentUrl);
                 wx(IEngineAccess.EmptyBytes);
@@ -488,13 +488,13 @@ namespace FileTransfer
         {
             // Names carrying one prefix must carry a longer specific prefix too, which is removed
             // before storing; names without the first prefix are stored as given.
-            if (name.StartsWith(StringTable.StringLookup.KX0HrYNeb(19546)))
+            if (name.StartsWith(StringTable.StringLookup.GetString(19546)))
             {
-                if (!name.StartsWith(StringTable.StringLookup.KX0HrYNeb(296234)))
+                if (!name.StartsWith(StringTable.StringLookup.GetString(296234)))
                 {
-                    throw new ProtocolException(501, StringTable.StringLookup.KX0HrYNeb(296268));
+                    throw new ProtocolException(501, StringTable.StringLookup.GetString(296268));
                 }
-                name = Converter2.SubstringFrom(name, StringTable.StringLookup.KX0HrYNeb(296234).Length);
+                name = Converter2.SubstringFrom(name, StringTable.StringLookup.GetString(296234).Length);
             }
             cookieManager.SetValueAt(name, value);
         }
@@ -514,7 +514,7 @@ namespace FileTransfer
             {
                 // Only I/O errors are wrapped as error 304 with the path; the stream is not closed
                 // when Write throws.
-                throw new ProtocolException(304, StringTable.StringLookup.KX0HrYNeb(296588) + path + StringTable.StringLookup.KX0HrYNeb(285300));
+                throw new ProtocolException(304, StringTable.StringLookup.GetString(296588) + path + StringTable.StringLookup.GetString(285300));
             }
         }
 
@@ -525,9 +525,9 @@ namespace FileTransfer
             // a change.
             SetModified(false);
             currentDocument.ReadFrom(path);
-            currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+            currentDocument.EnsureFrame(StringTable.StringLookup.GetString(19546));
             headers = currentDocument.GetAttributes();
-            currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(296634));
+            currentDocument.EnsureFrame(StringTable.StringLookup.GetString(296634));
             cookieManager.SetRootSection(currentDocument.TopFrame);
             history = new SyncedArrayList(currentDocument.TopFrame);
             RouteNode node = currentDocument.TopFrame.GetFirstChild();
@@ -556,9 +556,9 @@ namespace FileTransfer
             responseBytes = GetTransferredData();
             // A matching status text (case ignored) throws error 230 after responseBytes has
             // already been replaced by the reply.
-            if (Converter2.EqualsIgnoreCase(GetStatusReason(), StringTable.StringLookup.KX0HrYNeb(296648)))
+            if (Converter2.EqualsIgnoreCase(GetStatusReason(), StringTable.StringLookup.GetString(296648)))
             {
-                throw new ProtocolException(230, StringTable.StringLookup.KX0HrYNeb(296690));
+                throw new ProtocolException(230, StringTable.StringLookup.GetString(296690));
             }
             ProcessResponse(GetTransferredData());
         }
@@ -587,19 +587,19 @@ namespace FileTransfer
         {
             SetModified(false);
             currentDocument.ParseString(text);
-            currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(19546));
+            currentDocument.EnsureFrame(StringTable.StringLookup.GetString(19546));
             headers = currentDocument.GetAttributes();
             // One frame name is handled as a single-entry document whose only history entry is the
             // top frame at index 0; other documents get one entry per matching child node.
-            if (currentDocument.GetFrameName().Equals(StringTable.StringLookup.KX0HrYNeb(195554)))
+            if (currentDocument.GetFrameName().Equals(StringTable.StringLookup.GetString(195554)))
             {
-                currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(296738));
+                currentDocument.EnsureFrame(StringTable.StringLookup.GetString(296738));
                 history = new SyncedArrayList(currentDocument.TopFrame);
                 history.AddUntracked(new ConfigFile(currentDocument.TopFrame, currentDocument.TopFrame, 0, IEngineAccess.Empty));
             }
             else
             {
-                currentDocument.EnsureFrame(StringTable.StringLookup.KX0HrYNeb(296634));
+                currentDocument.EnsureFrame(StringTable.StringLookup.GetString(296634));
                 cookieManager.SetRootSection(currentDocument.TopFrame);
                 history = new SyncedArrayList(currentDocument.TopFrame);
                 RouteNode node = currentDocument.TopFrame.GetFirstChild();
@@ -636,7 +636,7 @@ namespace FileTransfer
         private void BuildRequest()
         {
             ByteBuffer2 buffer = new ByteBuffer2();
-            buffer.SetText(StringTable.StringLookup.KX0HrYNeb(296754));
+            buffer.SetText(StringTable.StringLookup.GetString(296754));
             // The default header is added before the loop so the built output always holds at
             // least one header entry.
             EnsureDefaultHeader();
@@ -646,19 +646,19 @@ namespace FileTransfer
             for (int i = 0; i < headers.GetCount(); i++)
             {
                 Label2 header = (Label2)headers.ReadAt(i);
-                buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(296848));
+                buffer.AppendText(StringTable.StringLookup.GetString(296848));
                 if (!header.GetPrefix().Equals(defaultPrefix))
                 {
-                    buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(1324));
+                    buffer.AppendText(StringTable.StringLookup.GetString(1324));
                     buffer.AppendText(header.GetPrefix());
                 }
-                buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(296864));
+                buffer.AppendText(StringTable.StringLookup.GetString(296864));
                 buffer.AppendText(header.GetLocalName());
-                buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(19306));
+                buffer.AppendText(StringTable.StringLookup.GetString(19306));
             }
-            buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(19524));
+            buffer.AppendText(StringTable.StringLookup.GetString(19524));
             cookieManager.WriteTo(buffer);
-            buffer.AppendText(StringTable.StringLookup.KX0HrYNeb(296872));
+            buffer.AppendText(StringTable.StringLookup.GetString(296872));
             responseBytes = buffer.ToArray();
             // Building clears all dirty flags, so a following GetResponseBytes returns these bytes
             // without rebuilding until something changes again.

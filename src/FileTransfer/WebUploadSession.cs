@@ -42,7 +42,7 @@ internal sealed class WebUploadSession : TransferBase
 	{
 		string result;
 
-		if ( option.MatchesName(StringTable.StringLookup.KX0HrYNeb(327146)) )
+		if ( option.MatchesName(StringTable.StringLookup.GetString(327146)) )
 		{
 			result = engine.ProcessCommand(option);
 		}
@@ -96,7 +96,7 @@ internal sealed class WebUploadSession : TransferBase
 	{
 		if ( index < 0 || index >= fields.GetCount() )
 		{
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358882));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(358882));
 		}
 		if ( fields.GetAt(index) == null )
 		{
@@ -123,7 +123,7 @@ internal sealed class WebUploadSession : TransferBase
 	{
 		if ( a < 0 )
 		{
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358928));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(358928));
 		}
 		fields.ResizeTo(a);
 	}
@@ -139,7 +139,7 @@ internal sealed class WebUploadSession : TransferBase
 	{
 		if ( index < 0 || index >= files.GetCount() )
 		{
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(358974));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(358974));
 		}
 		if ( files.GetAt(index) == null )
 		{
@@ -168,7 +168,7 @@ internal sealed class WebUploadSession : TransferBase
 	{
 		if ( a < 0 )
 		{
-			throw new ProtocolException(202, StringTable.StringLookup.KX0HrYNeb(359020));
+			throw new ProtocolException(202, StringTable.StringLookup.GetString(359020));
 		}
 		if ( a > files.GetCount() )
 		{
@@ -203,7 +203,7 @@ internal sealed class WebUploadSession : TransferBase
 			{
 				if ( busyStage != 0 )
 				{
-					throw new ProtocolException(532, StringTable.StringLookup.KX0HrYNeb(309594));
+					throw new ProtocolException(532, StringTable.StringLookup.GetString(309594));
 				}
 				this.StartOperationTimer();
 				busyStage = a;
@@ -251,13 +251,13 @@ internal sealed class WebUploadSession : TransferBase
 						// attached as the body.
 						if ( num + num2 > 0 )
 						{
-							saveToRef = FileHandle.CreateTempFile(StringTable.StringLookup.KX0HrYNeb(315072), "boundary");
+							saveToRef = FileHandle.CreateTempFile(StringTable.StringLookup.GetString(315072), "boundary");
 							engine.SetContent(Converter2.EncodeDefault(saveToRef.GetFullName()));
 							// The helper writes the multipart body into the temp file; the file is
 							// then named as the upload source, and the content-type header uses
 							// the helper's target name.
 							engine.RunOperation(3);
-							this.SetContentType(StringTable.StringLookup.KX0HrYNeb(358704) + engine.GetTargetName() + "\"");
+							this.SetContentType(StringTable.StringLookup.GetString(358704) + engine.GetTargetName() + "\"");
 							this.SetInputPath(saveToRef.GetFullName());
 						}
 						this.SetMethod(2);
@@ -284,7 +284,7 @@ internal sealed class WebUploadSession : TransferBase
 					}
 					catch (Exception)
 					{
-						this.oJ(new ProtocolException(304, StringTable.StringLookup.KX0HrYNeb(315168) + saveToRef.GetName() + "' not allowed."));
+						this.oJ(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + saveToRef.GetName() + "' not allowed."));
 					}
 				}
 				thisLock = this.engineLock;

@@ -16,7 +16,7 @@ namespace FileTransfer
 			state;
 		private String 
 			activeHost = "", 
-			defaultHost = StringTable.StringLookup.KX0HrYNeb(359066);
+			defaultHost = StringTable.StringLookup.GetString(359066);
 		private TextBuffer 
 			response = new TextBuffer();
 		private IComponentEngine 
@@ -52,7 +52,7 @@ namespace FileTransfer
 			{
 				lock(engineLock){
 					if(state != 0)
-						throw new ProtocolException(531, StringTable.StringLookup.KX0HrYNeb(309594));
+						throw new ProtocolException(531, StringTable.StringLookup.GetString(309594));
 					// The busy check and the switch to state 1 share one lock, so two callers
 					// cannot both pass the check.
 					GetActive();
@@ -70,7 +70,7 @@ namespace FileTransfer
 						}
 						// The referral request is the query with a fixed prefix and the line
 						// terminator, sent to the default host.
-						SendData(Converter2.EncodeDefault(StringTable.StringLookup.KX0HrYNeb(359106) + query + IEngineAccess.CrLf));
+						SendData(Converter2.EncodeDefault(StringTable.StringLookup.GetString(359106) + query + IEngineAccess.CrLf));
 
 						//-- Read lines until the referral has been found
 						while(activeHost.Length == 0)
@@ -79,7 +79,7 @@ namespace FileTransfer
 							// keeps this loop waiting for ProcessPending.
 							ProcessPending();
 							int 
-								referralStart = CurrentLine.ToLower().IndexOf(StringTable.StringLookup.KX0HrYNeb(359124)), 
+								referralStart = CurrentLine.ToLower().IndexOf(StringTable.StringLookup.GetString(359124)), 
 								referralEnd = 0;
 							if(referralStart != -1)
 							{
@@ -88,7 +88,7 @@ namespace FileTransfer
 									// Skips spaces and tabs after the marker; running past the end
 									// of the line throws, which is swallowed and leaves the index
 									// at the line length.
-									for(referralStart += StringTable.StringLookup.KX0HrYNeb(359124).Length; CurrentLine[referralStart] == ' ' || CurrentLine[referralStart] == '\t'; referralStart++)
+									for(referralStart += StringTable.StringLookup.GetString(359124).Length; CurrentLine[referralStart] == ' ' || CurrentLine[referralStart] == '\t'; referralStart++)
 									{ }
 								}
 								catch(Exception)
@@ -156,7 +156,7 @@ namespace FileTransfer
 					if(activeHost.Length == 0)
 					{
 						String 
-							message = StringTable.StringLookup.KX0HrYNeb(359154);
+							message = StringTable.StringLookup.GetString(359154);
 						throw new ProtocolException(125, message);
 					}
 				} // finally
@@ -177,7 +177,7 @@ namespace FileTransfer
 		{
 			lock(engineLock){
 				if(state != 0)
-					throw new ProtocolException(531, StringTable.StringLookup.KX0HrYNeb(309594));
+					throw new ProtocolException(531, StringTable.StringLookup.GetString(309594));
 				// Null is stored as the engine's default string, so later Length checks never see
 				// null.
 				this.activeHost = (host == null) ? IEngineAccess.Empty : host;
@@ -193,7 +193,7 @@ namespace FileTransfer
 		{
 			lock(engineLock){
 				if(state != 0)
-					throw new ProtocolException(531, StringTable.StringLookup.KX0HrYNeb(309594));
+					throw new ProtocolException(531, StringTable.StringLookup.GetString(309594));
 				this.defaultHost = (host == null) ? IEngineAccess.Empty : host;
 			}
 		}

@@ -648,9 +648,9 @@ namespace HelperUtility
             // The time columns are TimeSpan so that they accept TimeOfDay values and the TimeSpan
             // the validator produces.
             // Saveini reads the times and the slot back by these names.
-            dataTable.Columns.Add(StringResources.Strings.KX0HrYNeb(30466), typeof( System.TimeSpan ));
-            dataTable.Columns.Add(StringResources.Strings.KX0HrYNeb(30488), typeof( System.TimeSpan ));
-            dataTable.Columns.Add(StringResources.Strings.KX0HrYNeb(30450), typeof( System.Int32 ));
+            dataTable.Columns.Add(StringResources.Strings.GetString(30466), typeof( System.TimeSpan ));
+            dataTable.Columns.Add(StringResources.Strings.GetString(30488), typeof( System.TimeSpan ));
+            dataTable.Columns.Add(StringResources.Strings.GetString(30450), typeof( System.Int32 ));
             gridControlTimings.DataSource = dataTable;
         }
     }

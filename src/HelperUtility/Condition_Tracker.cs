@@ -124,15 +124,15 @@ namespace HelperUtility
                 ASGTickQuery.Rows.Clear();
                 ASGTickQuery[0, 0].Value = "";
                 ASGTickQuery[1, 0].Value = 0;
-                ASGTickQuery[2, 0].Value = StringResources.Strings.KX0HrYNeb(47306);
+                ASGTickQuery[2, 0].Value = StringResources.Strings.GetString(47306);
                 ASGTickQuery[3, 0].Value = "";
                 ASGTickQuery[4, 0].Value = 0.0;
                 ASGTickQuery[5, 0].Value = 0.0;
                 ASGTickQuery[6, 0].Value = 0;
-                ASGTickQuery[7, 0].Value = StringResources.Strings.KX0HrYNeb(6898);
+                ASGTickQuery[7, 0].Value = StringResources.Strings.GetString(6898);
                 ASGTickQuery[8, 0].Value = "";
                 ASGTickQuery[9, 0].Value = "";
-                string Str1 = StringResources.Strings.KX0HrYNeb(47326);
+                string Str1 = StringResources.Strings.GetString(47326);
                 SetColumnWidth(Str1);
             }
             catch (Exception ex)
@@ -146,7 +146,7 @@ namespace HelperUtility
         /// </summary>
         protected override string GetPersistString()
         {
-            return this.GetType() + StringResources.Strings.KX0HrYNeb(9092) + this.Text;
+            return this.GetType() + StringResources.Strings.GetString(9092) + this.Text;
         }
         /// <summary>
         /// Widths are applied only when the pipe-separated string has exactly 10 entries, as in
@@ -189,25 +189,25 @@ namespace HelperUtility
             try
             {
                 DataGridViewTextBoxColumn Name = new DataGridViewTextBoxColumn();
-                Name.HeaderText = StringResources.Strings.KX0HrYNeb(40598);
+                Name.HeaderText = StringResources.Strings.GetString(40598);
                 DataGridViewTextBoxColumn Time = new DataGridViewTextBoxColumn();
-                Time.HeaderText = StringResources.Strings.KX0HrYNeb(47388);
+                Time.HeaderText = StringResources.Strings.GetString(47388);
                 DataGridViewTextBoxColumn Description = new DataGridViewTextBoxColumn();
-                Description.HeaderText = StringResources.Strings.KX0HrYNeb(38808);
+                Description.HeaderText = StringResources.Strings.GetString(38808);
                 DataGridViewTextBoxColumn MessageTag = new DataGridViewTextBoxColumn();
-                MessageTag.HeaderText = StringResources.Strings.KX0HrYNeb(47400);
+                MessageTag.HeaderText = StringResources.Strings.GetString(47400);
                 DataGridViewTextBoxColumn Test = new DataGridViewTextBoxColumn();
-                Test.HeaderText = StringResources.Strings.KX0HrYNeb(47412);
+                Test.HeaderText = StringResources.Strings.GetString(47412);
                 DataGridViewTextBoxColumn Q = new DataGridViewTextBoxColumn();
-                Q.HeaderText = StringResources.Strings.KX0HrYNeb(47424);
+                Q.HeaderText = StringResources.Strings.GetString(47424);
                 DataGridViewTextBoxColumn l2 = new DataGridViewTextBoxColumn();
-                l2.HeaderText = StringResources.Strings.KX0HrYNeb(38820);
+                l2.HeaderText = StringResources.Strings.GetString(38820);
                 DataGridViewTextBoxColumn p2 = new DataGridViewTextBoxColumn();
-                p2.HeaderText = StringResources.Strings.KX0HrYNeb(47436);
+                p2.HeaderText = StringResources.Strings.GetString(47436);
                 DataGridViewTextBoxColumn ex = new DataGridViewTextBoxColumn();
-                ex.HeaderText = StringResources.Strings.KX0HrYNeb(47458);
+                ex.HeaderText = StringResources.Strings.GetString(47458);
                 DataGridViewTextBoxColumn BE = new DataGridViewTextBoxColumn();
-                BE.HeaderText = StringResources.Strings.KX0HrYNeb(47484);
+                BE.HeaderText = StringResources.Strings.GetString(47484);
                 ASGTickQuery.Columns.AddRange(new DataGridViewColumn[] { Name, Time, Description, MessageTag, Test, Q, l2, p2, ex, BE });
             }
             catch
@@ -297,7 +297,7 @@ namespace HelperUtility
                         }
                         else
                         {
-                            Throw(StringResources.Strings.KX0HrYNeb(47542), elem.StrValue);
+                            Throw(StringResources.Strings.GetString(47542), elem.StrValue);
                         }
                         break;
                     case RpnParser.ElementType.AutoVariable:
@@ -323,7 +323,7 @@ namespace HelperUtility
                         }
                         if (left == null)
                         {
-                            Throw(StringResources.Strings.KX0HrYNeb(47522), elem.StrValue);
+                            Throw(StringResources.Strings.GetString(47522), elem.StrValue);
                         }
                         else
                         {
@@ -335,7 +335,7 @@ namespace HelperUtility
                         theOp = (RpnParser.RpnOperator)elem;
                         // Pop the left operand off the stack
                         if (opStack.Count < 1)
-                            Throw(StringResources.Strings.KX0HrYNeb(47522), elem.StrValue);
+                            Throw(StringResources.Strings.GetString(47522), elem.StrValue);
                         else if (theOp.OpType == RpnParser.OperatorType.CondTrue)
                         {
                             left = opStack.Pop();
@@ -362,7 +362,7 @@ namespace HelperUtility
                         }
                         else
                         {
-                            Throw(StringResources.Strings.KX0HrYNeb(47562), elem.StrValue);
+                            Throw(StringResources.Strings.GetString(47562), elem.StrValue);
                         }
                         break;
                 }   // End switch
@@ -370,13 +370,13 @@ namespace HelperUtility
             }
             if (opStack.Count != 1)
             {
-                Throw(StringResources.Strings.KX0HrYNeb(47586), "");
+                Throw(StringResources.Strings.GetString(47586), "");
             }
             return opStack.Pop();
         }
         private void Throw(string errCode, string token)
         {
-            throw new ApplicationException(string.Format(StringResources.Strings.KX0HrYNeb(47602), errCode, token));
+            throw new ApplicationException(string.Format(StringResources.Strings.GetString(47602), errCode, token));
         }
 
         /// <summary>
@@ -389,61 +389,61 @@ namespace HelperUtility
             string varName = token.StrValue;
             if (token.IsQualified)
             {
-                varName = token.Qualifier + StringResources.Strings.KX0HrYNeb(2440) + varName;
+                varName = token.Qualifier + StringResources.Strings.GetString(2440) + varName;
             }
             RpnParser.RpnOperand ret = null;
-            if (varName == StringResources.Strings.KX0HrYNeb(47692))
+            if (varName == StringResources.Strings.GetString(47692))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].Today.Close.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47706))
+            else if (varName == StringResources.Strings.GetString(47706))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].PrevDayClose.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47722))
+            else if (varName == StringResources.Strings.GetString(47722))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].Today.Open.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47734))
+            else if (varName == StringResources.Strings.GetString(47734))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].Today.High.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47746))
+            else if (varName == StringResources.Strings.GetString(47746))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].Today.Low.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47756))
+            else if (varName == StringResources.Strings.GetString(47756))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].LastTickQty.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47766))
+            else if (varName == StringResources.Strings.GetString(47766))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].PrevCumQty.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47778))
+            else if (varName == StringResources.Strings.GetString(47778))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].Today.Qty.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47798))
+            else if (varName == StringResources.Strings.GetString(47798))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].TotalBuyQty.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47814))
+            else if (varName == StringResources.Strings.GetString(47814))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].TotalSellQty.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47834))
+            else if (varName == StringResources.Strings.GetString(47834))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].MBPArray[0].BidRate.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47852))
+            else if (varName == StringResources.Strings.GetString(47852))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].MBPArray[0].OfferRate.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47874))
+            else if (varName == StringResources.Strings.GetString(47874))
             {
                 // This sums the exchange-wide advance, decline and unchanged counts, not a field
                 // of the single security. For example, 900 + 700 + 50 gives 1650.
                 double Total = laq[cp].ExchSummary.AdvVal + laq[cp].ExchSummary.DecVal + laq[cp].ExchSummary.SameVal;
                 ret = new RpnParser.RpnOperand(Total.ToString());
             }
-            else if (varName == StringResources.Strings.KX0HrYNeb(47900))
+            else if (varName == StringResources.Strings.GetString(47900))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].Today.Trades.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47916))
+            else if (varName == StringResources.Strings.GetString(47916))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].OpenInterest.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47938))
+            else if (varName == StringResources.Strings.GetString(47938))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].PercentChange.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47968))
+            else if (varName == StringResources.Strings.GetString(47968))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].Code.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(47986))
+            else if (varName == StringResources.Strings.GetString(47986))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].PrevdayOpen.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(48000))
+            else if (varName == StringResources.Strings.GetString(48000))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].PrevdayHigh.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(48014))
+            else if (varName == StringResources.Strings.GetString(48014))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].PrevdayLow.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(48026))
+            else if (varName == StringResources.Strings.GetString(48026))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].YearlyHigh.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(48050))
+            else if (varName == StringResources.Strings.GetString(48050))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].YearlyLow.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(48072))
+            else if (varName == StringResources.Strings.GetString(48072))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].MinimumLotQuantity.ToString());
-            else if (varName == StringResources.Strings.KX0HrYNeb(48084))
+            else if (varName == StringResources.Strings.GetString(48084))
                 ret = new RpnParser.RpnOperand(laq[cp].ScripData[er].StrikePrice.ToString());
             ret.FieldName = varName;
             return ret;
@@ -504,7 +504,7 @@ namespace HelperUtility
                     ret = EvaluateLogical(op, left, right);
                     break;
                 default:
-                    throw new ApplicationException(StringResources.Strings.KX0HrYNeb(48110) + op.ToString());
+                    throw new ApplicationException(StringResources.Strings.GetString(48110) + op.ToString());
             }
             return ret;
         }
@@ -529,7 +529,7 @@ namespace HelperUtility
                 }
                 else
                 {
-                    throw new ApplicationException(StringResources.Strings.KX0HrYNeb(48150) + op.StrValue);
+                    throw new ApplicationException(StringResources.Strings.GetString(48150) + op.StrValue);
                 }
             }
             switch (op.OpType)
@@ -581,23 +581,23 @@ namespace HelperUtility
             double ret;
             bool r = false;
             string opValue = op.StrValue;
-            if (opValue == StringResources.Strings.KX0HrYNeb(19524))
+            if (opValue == StringResources.Strings.GetString(19524))
             {
                 r = left.NumValue > right.NumValue;
             }
-            else if (opValue == StringResources.Strings.KX0HrYNeb(19428))
+            else if (opValue == StringResources.Strings.GetString(19428))
             {
                 r = left.NumValue >= right.NumValue;
             }
-            else if (opValue == StringResources.Strings.KX0HrYNeb(19518))
+            else if (opValue == StringResources.Strings.GetString(19518))
             {
                 r = left.NumValue < right.NumValue;
             }
-            else if (opValue == StringResources.Strings.KX0HrYNeb(19410))
+            else if (opValue == StringResources.Strings.GetString(19410))
             {
                 r = left.NumValue <= right.NumValue;
             }
-            else if (opValue == StringResources.Strings.KX0HrYNeb(19356))
+            else if (opValue == StringResources.Strings.GetString(19356))
             {
                 // Equality is an exact double comparison. Values that differ only by
                 // floating-point rounding compare as unequal.
@@ -626,7 +626,7 @@ namespace HelperUtility
             double rhs = right.NumValue;
             if (double.IsNaN(lhs) || double.IsNaN(rhs))
             {
-                throw new ApplicationException(StringResources.Strings.KX0HrYNeb(48206));
+                throw new ApplicationException(StringResources.Strings.GetString(48206));
             }
             // These steps floor each operand before the 64-bit conversion. For example, 2.7 rounds
             // to 3, which is above 2.7, so 2 is used. -2.5 rounds to -2, which is above -2.5, so
@@ -710,21 +710,21 @@ namespace HelperUtility
             double ret = 0.0;
             bool isError = false;
             string name = func.Name;
-            if (name == StringResources.Strings.KX0HrYNeb(48292))
+            if (name == StringResources.Strings.GetString(48292))
             {
                 if (args.Length != 2)
                     isError = true;
                 else
                     ret = Math.Min(args[0].NumValue, args[1].NumValue);
             }
-            else if (name == StringResources.Strings.KX0HrYNeb(48302))
+            else if (name == StringResources.Strings.GetString(48302))
             {
                 if (args.Length != 2)
                     isError = true;
                 else
                     ret = Math.Max(args[0].NumValue, args[1].NumValue);
             }
-            else if (name == StringResources.Strings.KX0HrYNeb(48312))
+            else if (name == StringResources.Strings.GetString(48312))
             {
                 if (args.Length != 1)
                     isError = true;
@@ -737,11 +737,11 @@ namespace HelperUtility
             }
             else
             {
-                throw new ApplicationException(StringResources.Strings.KX0HrYNeb(48322) + func.Name);
+                throw new ApplicationException(StringResources.Strings.GetString(48322) + func.Name);
             }
             if (isError)
             {
-                throw new ApplicationException(StringResources.Strings.KX0HrYNeb(48366) + func.Name + StringResources.Strings.KX0HrYNeb(48470) + args.Length.ToString() + StringResources.Strings.KX0HrYNeb(19380));
+                throw new ApplicationException(StringResources.Strings.GetString(48366) + func.Name + StringResources.Strings.GetString(48470) + args.Length.ToString() + StringResources.Strings.GetString(19380));
             }
             return new RpnParser.RpnOperand(ret);
         }
@@ -772,7 +772,7 @@ namespace HelperUtility
         {
             int ip, ip1;
             bool found = false;
-            Text = StringResources.Strings.KX0HrYNeb(48478) + FGrName;
+            Text = StringResources.Strings.GetString(48478) + FGrName;
             this.Type = Type.ToString();
             GroupCode = Code;
             GroupName = FGrName;
@@ -791,7 +791,7 @@ namespace HelperUtility
                                 // are.
                                 if (laq[exc].GroupWiseMS[i].ScPos == null)
                                 {
-                                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(48512), StringResources.Strings.KX0HrYNeb(20342), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    MessageBox.Show(StringResources.Strings.GetString(48512), StringResources.Strings.GetString(20342), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     return;
                                 }
                                 for (int j = 0; j < laq[exc].GroupWiseMS[i].ScPos.Length; j++)
@@ -824,7 +824,7 @@ namespace HelperUtility
             try
             {
                 string GN = frmGroupSelect.FGrName;
-                Text = StringResources.Strings.KX0HrYNeb(48478) + GN;
+                Text = StringResources.Strings.GetString(48478) + GN;
                 GroupCode = frmGroupSelect.FGrCode;
                 GroupName = frmGroupSelect.FGrName;
                 this.Type = frmGroupSelect.FType.ToString();
@@ -840,7 +840,7 @@ namespace HelperUtility
                                     cp = laq[exc].GroupWiseMS[i].ExPos;
                                     if (laq[exc].GroupWiseMS[i].ScPos == null)
                                     {
-                                        MessageBox.Show(StringResources.Strings.KX0HrYNeb(48512), StringResources.Strings.KX0HrYNeb(20342), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                        MessageBox.Show(StringResources.Strings.GetString(48512), StringResources.Strings.GetString(20342), MessageBoxButtons.OK, MessageBoxIcon.Information);
                                         return;
                                     }
                                     for (int j = 0; j < laq[exc].GroupWiseMS[i].ScPos.Length; j++)
@@ -879,7 +879,7 @@ namespace HelperUtility
 
             if (exp == null)
             {
-                lblVariableStatus.Text = StringResources.Strings.KX0HrYNeb(48616);
+                lblVariableStatus.Text = StringResources.Strings.GetString(48616);
                 chkConditions.Checked = false;
                 return;
             }
@@ -888,28 +888,28 @@ namespace HelperUtility
             int process_count = 0;
             foreach (RpnParser.RpnElement value in exp)
             {
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48630))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48630))
                 {
                     if (combolist.Contains(value.StrValue))
                         usercount_variables++;
                 }
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48654))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48654))
                 {
                     if (combolist.Contains(value.StrValue))
                         count_variables++;
                 }
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48674))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48674))
                 {
                     process_count++;
                 }
             }
             if (usercount_variables >= count_variables && usercount_variables >= process_count && usercount_variables >= 1)
             {
-                lblVariableStatus.Text = StringResources.Strings.KX0HrYNeb(2320);
+                lblVariableStatus.Text = StringResources.Strings.GetString(2320);
             }
             else
             {
-                lblVariableStatus.Text = StringResources.Strings.KX0HrYNeb(48616);
+                lblVariableStatus.Text = StringResources.Strings.GetString(48616);
                 chkConditions.Checked = false;
             }
         }
@@ -926,7 +926,7 @@ namespace HelperUtility
 
             if (exp == null)
             {
-                lblExpr1Status.Text = StringResources.Strings.KX0HrYNeb(48616);
+                lblExpr1Status.Text = StringResources.Strings.GetString(48616);
                 chkExpr1.Checked = false;
                 return;
             }
@@ -935,28 +935,28 @@ namespace HelperUtility
             int process_count = 0;
             foreach (RpnParser.RpnElement value in exp)
             {
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48630))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48630))
                 {
                     if (combolist.Contains(value.StrValue))
                         usercount_variables++;
                 }
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48654))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48654))
                 {
                     if (combolist.Contains(value.StrValue))
                         count_variables++;
                 }
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48674))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48674))
                 {
                     process_count++;
                 }
             }
             if (usercount_variables >= count_variables && usercount_variables >= process_count && usercount_variables >= 1)
             {
-                lblExpr1Status.Text = StringResources.Strings.KX0HrYNeb(2320);
+                lblExpr1Status.Text = StringResources.Strings.GetString(2320);
             }
             else
             {
-                lblExpr1Status.Text = StringResources.Strings.KX0HrYNeb(48616);
+                lblExpr1Status.Text = StringResources.Strings.GetString(48616);
                 chkExpr1.Checked = false;
             }
         }
@@ -973,7 +973,7 @@ namespace HelperUtility
 
             if (exp == null)
             {
-                lblExpr2Status.Text = StringResources.Strings.KX0HrYNeb(48616);
+                lblExpr2Status.Text = StringResources.Strings.GetString(48616);
                 chkExpr2.Checked = false;
                 return;
             }
@@ -982,28 +982,28 @@ namespace HelperUtility
             int process_count = 0;
             foreach (RpnParser.RpnElement value in exp)
             {
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48630))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48630))
                 {
                     if (combolist.Contains(value.StrValue))
                         usercount_variables++;
                 }
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48654))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48654))
                 {
                     if (combolist.Contains(value.StrValue))
                         count_variables++;
                 }
-                if (Convert.ToString(value.ElementType) == StringResources.Strings.KX0HrYNeb(48674))
+                if (Convert.ToString(value.ElementType) == StringResources.Strings.GetString(48674))
                 {
                     process_count++;
                 }
             }
             if (usercount_variables >= count_variables && usercount_variables >= process_count && usercount_variables >= 1)
             {
-                lblExpr2Status.Text = StringResources.Strings.KX0HrYNeb(2320);
+                lblExpr2Status.Text = StringResources.Strings.GetString(2320);
             }
             else
             {
-                lblExpr2Status.Text = StringResources.Strings.KX0HrYNeb(48616);
+                lblExpr2Status.Text = StringResources.Strings.GetString(48616);
                 chkExpr2.Checked = false;
             }
         }
@@ -1014,38 +1014,38 @@ namespace HelperUtility
         {
             string FileName = txtSaveCondition.Text;
             saveFileDialog1.InitialDirectory = Convert.ToString(BroadCastConverterObj.SettingPath);
-            saveFileDialog1.Filter = StringResources.Strings.KX0HrYNeb(48694); 
-            saveFileDialog1.Title = StringResources.Strings.KX0HrYNeb(48742);
+            saveFileDialog1.Filter = StringResources.Strings.GetString(48694); 
+            saveFileDialog1.Title = StringResources.Strings.GetString(48742);
             saveFileDialog1.FileName = FileName;
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 // The file is written into the chosen folder under the name typed in
                 // txtSaveCondition, not under the name picked in the dialog.
-                IniFile ini = new IniFile(Path.GetDirectoryName(saveFileDialog1.FileName) + StringResources.Strings.KX0HrYNeb(2300) + FileName + StringResources.Strings.KX0HrYNeb(48764));
+                IniFile ini = new IniFile(Path.GetDirectoryName(saveFileDialog1.FileName) + StringResources.Strings.GetString(2300) + FileName + StringResources.Strings.GetString(48764));
 
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48812), AdvEditQty.Text);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48832), AdvEditValue.Text);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48854), RadioButtonAnd.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48868), RadioButtonOr.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48880), chkPclose.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48914), txtPCloseFrom.Text);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48938), txtPCloseTo.Text);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48938), txtPCloseTo.Text);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48958), CheckBoxNseCash.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(41714), CheckBoxDerive.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(41714), CheckBoxBse.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(41714), CheckBoxDerive.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48976), chkConditions.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49016), txtCondition.Text);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49048), chkExpr1.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49092), txtExpr1.Text);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49128), chkExpr2.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49172), txtExpr2.Text);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49208), GroupName);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49242), Type);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49264), GroupCode);
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49286), chkSpotRate.Checked.ToString());
-                ini.IniWriteValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49308), chkChange.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48812), AdvEditQty.Text);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48832), AdvEditValue.Text);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48854), RadioButtonAnd.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48868), RadioButtonOr.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48880), chkPclose.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48914), txtPCloseFrom.Text);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48938), txtPCloseTo.Text);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48938), txtPCloseTo.Text);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48958), CheckBoxNseCash.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(41714), CheckBoxDerive.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(41714), CheckBoxBse.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(41714), CheckBoxDerive.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48976), chkConditions.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49016), txtCondition.Text);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49048), chkExpr1.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49092), txtExpr1.Text);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49128), chkExpr2.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49172), txtExpr2.Text);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49208), GroupName);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49242), Type);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49264), GroupCode);
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49286), chkSpotRate.Checked.ToString());
+                ini.IniWriteValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49308), chkChange.Checked.ToString());
 
             }
         }
@@ -1066,8 +1066,8 @@ namespace HelperUtility
         private void btnOpen_Click(object o, EventArgs e)
         {
             openFileDialog1.InitialDirectory = Convert.ToString(BroadCastConverterObj.SettingPath);
-            openFileDialog1.Filter = StringResources.Strings.KX0HrYNeb(48694); 
-            openFileDialog1.Title = StringResources.Strings.KX0HrYNeb(49336);
+            openFileDialog1.Filter = StringResources.Strings.GetString(48694); 
+            openFileDialog1.Title = StringResources.Strings.GetString(49336);
             openFileDialog1.FileName = "";
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -1076,42 +1076,42 @@ namespace HelperUtility
                 resetIDV();
                 IniFile ini = new IniFile(openFileDialog1.FileName);
 
-                AdvEditQty.Text = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48812));
-                AdvEditValue.Text = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48832));
-                RadioButtonAnd.Checked=Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48854)));
-                RadioButtonOr.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48868)));
-                chkPclose.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48880)));
-                txtPCloseFrom.Text = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48914));
-                txtPCloseTo.Text = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48938));
-                txtPCloseTo.Text = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48938));
-                CheckBoxNseCash.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48958)));
-                CheckBoxDerive.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(41714)));
-                CheckBoxBse.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(41714)));
-                CheckBoxDerive.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(41714)));
-                chkConditions.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(48976)));
-                txtCondition.Text = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49016));
-                chkExpr1.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49048)));
-                txtExpr1.Text = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49092));
-                chkExpr2.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49128)));
-                txtExpr2.Text = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49172));
-                GroupName = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49208));
+                AdvEditQty.Text = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48812));
+                AdvEditValue.Text = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48832));
+                RadioButtonAnd.Checked=Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48854)));
+                RadioButtonOr.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48868)));
+                chkPclose.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48880)));
+                txtPCloseFrom.Text = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48914));
+                txtPCloseTo.Text = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48938));
+                txtPCloseTo.Text = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48938));
+                CheckBoxNseCash.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48958)));
+                CheckBoxDerive.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(41714)));
+                CheckBoxBse.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(41714)));
+                CheckBoxDerive.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(41714)));
+                chkConditions.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(48976)));
+                txtCondition.Text = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49016));
+                chkExpr1.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49048)));
+                txtExpr1.Text = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49092));
+                chkExpr2.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49128)));
+                txtExpr2.Text = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49172));
+                GroupName = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49208));
                 // An empty Type in the file falls back to a default so Convert.ToChar below gets
                 // one character.
-                Type = (ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49242)) != "") ? ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49242)) : StringResources.Strings.KX0HrYNeb(2556);
-                GroupCode = ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49264));
+                Type = (ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49242)) != "") ? ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49242)) : StringResources.Strings.GetString(2556);
+                GroupCode = ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49264));
                 // Files saved without these keys load with the box cleared instead of reading a
                 // missing value.
-                if (ini.KeyExists(StringResources.Strings.KX0HrYNeb(48774),StringResources.Strings.KX0HrYNeb(49286)))
+                if (ini.KeyExists(StringResources.Strings.GetString(48774),StringResources.Strings.GetString(49286)))
                 {
-                    chkSpotRate.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49286)));
+                    chkSpotRate.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49286)));
                 }
                 else
                 {
                     chkSpotRate.Checked = false;
                 }
-                if (ini.KeyExists(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49308)))
+                if (ini.KeyExists(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49308)))
                 {
-                    chkChange.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.KX0HrYNeb(48774), StringResources.Strings.KX0HrYNeb(49308)));
+                    chkChange.Checked = Convert.ToBoolean(ini.IniReadValue(StringResources.Strings.GetString(48774), StringResources.Strings.GetString(49308)));
                 }
                 else
                 {
@@ -1224,13 +1224,13 @@ namespace HelperUtility
                 if ((string.IsNullOrEmpty(txtCondition.Text) || string.IsNullOrWhiteSpace(txtCondition.Text)))
                 {
                     chkValidate.Checked = false;
-                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(49358));
+                    MessageBox.Show(StringResources.Strings.GetString(49358));
                     return;
                 }
-                if (lblVariableStatus.Text == StringResources.Strings.KX0HrYNeb(48616))
+                if (lblVariableStatus.Text == StringResources.Strings.GetString(48616))
                 {
                     chkValidate.Checked = false;
-                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(49450));
+                    MessageBox.Show(StringResources.Strings.GetString(49450));
                     return;
                 }
             }
@@ -1239,13 +1239,13 @@ namespace HelperUtility
                 if ((string.IsNullOrEmpty(txtExpr1.Text) || string.IsNullOrWhiteSpace(txtExpr1.Text)))
                 {
                     chkValidate.Checked = false;
-                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(49358));
+                    MessageBox.Show(StringResources.Strings.GetString(49358));
                     return;
                 }
-                if (lblExpr1Status.Text == StringResources.Strings.KX0HrYNeb(48616))
+                if (lblExpr1Status.Text == StringResources.Strings.GetString(48616))
                 {
                     chkValidate.Checked = false;
-                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(49450));
+                    MessageBox.Show(StringResources.Strings.GetString(49450));
                     return;
                 }
             }
@@ -1254,13 +1254,13 @@ namespace HelperUtility
                 if ((string.IsNullOrEmpty(txtExpr2.Text) || string.IsNullOrWhiteSpace(txtExpr2.Text)))
                 {
                     chkValidate.Checked = false;
-                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(49358));
+                    MessageBox.Show(StringResources.Strings.GetString(49358));
                     return;
                 }
-                if (lblExpr2Status.Text == StringResources.Strings.KX0HrYNeb(48616))
+                if (lblExpr2Status.Text == StringResources.Strings.GetString(48616))
                 {
                     chkValidate.Checked = false;
-                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(49450));
+                    MessageBox.Show(StringResources.Strings.GetString(49450));
                     return;
                 }
             }
@@ -1405,7 +1405,7 @@ namespace HelperUtility
             this.pnlMain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlMain.ForeColor = System.Drawing.SystemColors.ControlText;
             this.pnlMain.Location = new System.Drawing.Point(0, 0);
-            this.pnlMain.Name = StringResources.Strings.KX0HrYNeb(38668);
+            this.pnlMain.Name = StringResources.Strings.GetString(38668);
             this.pnlMain.Size = new System.Drawing.Size(847, 488);
             this.pnlMain.TabIndex = 2;
             // 
@@ -1415,7 +1415,7 @@ namespace HelperUtility
             this.ASGTickQuery.BackgroundColor = System.Drawing.SystemColors.ControlText;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle1.Font = new System.Drawing.Font(StringResources.Strings.KX0HrYNeb(28156), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle1.Font = new System.Drawing.Font(StringResources.Strings.GetString(28156), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             dataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -1424,7 +1424,7 @@ namespace HelperUtility
             this.ASGTickQuery.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
-            dataGridViewCellStyle2.Font = new System.Drawing.Font(StringResources.Strings.KX0HrYNeb(28156), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle2.Font = new System.Drawing.Font(StringResources.Strings.GetString(28156), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             dataGridViewCellStyle2.ForeColor = System.Drawing.SystemColors.ControlText;
             dataGridViewCellStyle2.SelectionBackColor = System.Drawing.Color.Transparent;
             dataGridViewCellStyle2.SelectionForeColor = System.Drawing.Color.Transparent;
@@ -1433,7 +1433,7 @@ namespace HelperUtility
             this.ASGTickQuery.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ASGTickQuery.EnableHeadersVisualStyles = false;
             this.ASGTickQuery.Location = new System.Drawing.Point(0, 173);
-            this.ASGTickQuery.Name = StringResources.Strings.KX0HrYNeb(49486);
+            this.ASGTickQuery.Name = StringResources.Strings.GetString(49486);
             this.ASGTickQuery.RowHeadersVisible = false;
             this.ASGTickQuery.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.ASGTickQuery.Size = new System.Drawing.Size(847, 315);
@@ -1446,7 +1446,7 @@ namespace HelperUtility
             this.panel3.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel3.Location = new System.Drawing.Point(0, 152);
             this.panel3.Margin = new System.Windows.Forms.Padding(0);
-            this.panel3.Name = StringResources.Strings.KX0HrYNeb(38684);
+            this.panel3.Name = StringResources.Strings.GetString(38684);
             this.panel3.Size = new System.Drawing.Size(847, 21);
             this.panel3.TabIndex = 2;
             // 
@@ -1456,7 +1456,7 @@ namespace HelperUtility
             this.btnMinMax1.Image = global::HelperUtility.Properties.Resources.Exp_Up;
             this.btnMinMax1.Location = new System.Drawing.Point(0, 0);
             this.btnMinMax1.Margin = new System.Windows.Forms.Padding(0);
-            this.btnMinMax1.Name = StringResources.Strings.KX0HrYNeb(49514);
+            this.btnMinMax1.Name = StringResources.Strings.GetString(49514);
             this.btnMinMax1.Size = new System.Drawing.Size(847, 18);
             this.btnMinMax1.TabIndex = 1;
             this.btnMinMax1.UseVisualStyleBackColor = true;
@@ -1500,7 +1500,7 @@ namespace HelperUtility
             this.panel1.Controls.Add(this.AdvEditQty);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panel1.Location = new System.Drawing.Point(0, 0);
-            this.panel1.Name = StringResources.Strings.KX0HrYNeb(38636);
+            this.panel1.Name = StringResources.Strings.GetString(38636);
             this.panel1.Size = new System.Drawing.Size(847, 152);
             this.panel1.TabIndex = 1;
             // 
@@ -1508,7 +1508,7 @@ namespace HelperUtility
             // 
             this.lblExpr2Status.AutoSize = true;
             this.lblExpr2Status.Location = new System.Drawing.Point(380, 131);
-            this.lblExpr2Status.Name = StringResources.Strings.KX0HrYNeb(35806);
+            this.lblExpr2Status.Name = StringResources.Strings.GetString(35806);
             this.lblExpr2Status.Size = new System.Drawing.Size(0, 13);
             this.lblExpr2Status.TabIndex = 41;
             // 
@@ -1516,7 +1516,7 @@ namespace HelperUtility
             // 
             this.lblExpr1Status.AutoSize = true;
             this.lblExpr1Status.Location = new System.Drawing.Point(380, 104);
-            this.lblExpr1Status.Name = StringResources.Strings.KX0HrYNeb(35726);
+            this.lblExpr1Status.Name = StringResources.Strings.GetString(35726);
             this.lblExpr1Status.Size = new System.Drawing.Size(0, 13);
             this.lblExpr1Status.TabIndex = 40;
             // 
@@ -1524,7 +1524,7 @@ namespace HelperUtility
             // 
             this.lblVariableStatus.AutoSize = true;
             this.lblVariableStatus.Location = new System.Drawing.Point(380, 75);
-            this.lblVariableStatus.Name = StringResources.Strings.KX0HrYNeb(35652);
+            this.lblVariableStatus.Name = StringResources.Strings.GetString(35652);
             this.lblVariableStatus.Size = new System.Drawing.Size(0, 13);
             this.lblVariableStatus.TabIndex = 39;
             // 
@@ -1532,10 +1532,10 @@ namespace HelperUtility
             // 
             this.btnWatch.BackColor = System.Drawing.SystemColors.ButtonFace;
             this.btnWatch.Location = new System.Drawing.Point(646, 102);
-            this.btnWatch.Name = StringResources.Strings.KX0HrYNeb(49540);
+            this.btnWatch.Name = StringResources.Strings.GetString(49540);
             this.btnWatch.Size = new System.Drawing.Size(57, 23);
             this.btnWatch.TabIndex = 38;
-            this.btnWatch.Text = StringResources.Strings.KX0HrYNeb(49558);
+            this.btnWatch.Text = StringResources.Strings.GetString(49558);
             this.btnWatch.UseVisualStyleBackColor = false;
             this.btnWatch.Click += new System.EventHandler(this.btnWatch_Click);
             // 
@@ -1543,47 +1543,47 @@ namespace HelperUtility
             // 
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(240, 18);
-            this.label3.Name = StringResources.Strings.KX0HrYNeb(34990);
+            this.label3.Name = StringResources.Strings.GetString(34990);
             this.label3.Size = new System.Drawing.Size(34, 13);
             this.label3.TabIndex = 35;
-            this.label3.Text = StringResources.Strings.KX0HrYNeb(2426);
+            this.label3.Text = StringResources.Strings.GetString(2426);
             // 
             // label2
             // 
             this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(31, 16);
-            this.label2.Name = StringResources.Strings.KX0HrYNeb(33960);
+            this.label2.Name = StringResources.Strings.GetString(33960);
             this.label2.Size = new System.Drawing.Size(23, 13);
             this.label2.TabIndex = 34;
-            this.label2.Text = StringResources.Strings.KX0HrYNeb(38820);
+            this.label2.Text = StringResources.Strings.GetString(38820);
             // 
             // btnOpen
             // 
             this.btnOpen.Location = new System.Drawing.Point(505, 102);
-            this.btnOpen.Name = StringResources.Strings.KX0HrYNeb(49570);
+            this.btnOpen.Name = StringResources.Strings.GetString(49570);
             this.btnOpen.Size = new System.Drawing.Size(63, 23);
             this.btnOpen.TabIndex = 33;
-            this.btnOpen.Text = StringResources.Strings.KX0HrYNeb(49590);
+            this.btnOpen.Text = StringResources.Strings.GetString(49590);
             this.btnOpen.UseVisualStyleBackColor = true;
             this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
             // 
             // btnBrowse
             // 
             this.btnBrowse.Location = new System.Drawing.Point(434, 102);
-            this.btnBrowse.Name = StringResources.Strings.KX0HrYNeb(49602);
+            this.btnBrowse.Name = StringResources.Strings.GetString(49602);
             this.btnBrowse.Size = new System.Drawing.Size(65, 23);
             this.btnBrowse.TabIndex = 17;
-            this.btnBrowse.Text = StringResources.Strings.KX0HrYNeb(49628);
+            this.btnBrowse.Text = StringResources.Strings.GetString(49628);
             this.btnBrowse.UseVisualStyleBackColor = true;
             this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
             // btnRun1
             // 
             this.btnRun1.Location = new System.Drawing.Point(621, 74);
-            this.btnRun1.Name = StringResources.Strings.KX0HrYNeb(49650);
+            this.btnRun1.Name = StringResources.Strings.GetString(49650);
             this.btnRun1.Size = new System.Drawing.Size(98, 23);
             this.btnRun1.TabIndex = 32;
-            this.btnRun1.Text = StringResources.Strings.KX0HrYNeb(49668);
+            this.btnRun1.Text = StringResources.Strings.GetString(49668);
             this.btnRun1.UseVisualStyleBackColor = true;
             this.btnRun1.Click += new System.EventHandler(this.btnRun1_Click);
             // 
@@ -1591,10 +1591,10 @@ namespace HelperUtility
             // 
             this.btnClear.BackColor = System.Drawing.SystemColors.ButtonFace;
             this.btnClear.Location = new System.Drawing.Point(583, 102);
-            this.btnClear.Name = StringResources.Strings.KX0HrYNeb(49700);
+            this.btnClear.Name = StringResources.Strings.GetString(49700);
             this.btnClear.Size = new System.Drawing.Size(57, 23);
             this.btnClear.TabIndex = 7;
-            this.btnClear.Text = StringResources.Strings.KX0HrYNeb(49726);
+            this.btnClear.Text = StringResources.Strings.GetString(49726);
             this.btnClear.UseVisualStyleBackColor = false;
             this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             // 
@@ -1602,17 +1602,17 @@ namespace HelperUtility
             // 
             this.chkValidate.AutoSize = true;
             this.chkValidate.Location = new System.Drawing.Point(434, 131);
-            this.chkValidate.Name = StringResources.Strings.KX0HrYNeb(49740);
+            this.chkValidate.Name = StringResources.Strings.GetString(49740);
             this.chkValidate.Size = new System.Drawing.Size(95, 17);
             this.chkValidate.TabIndex = 15;
-            this.chkValidate.Text = StringResources.Strings.KX0HrYNeb(49778);
+            this.chkValidate.Text = StringResources.Strings.GetString(49778);
             this.chkValidate.UseVisualStyleBackColor = true;
             this.chkValidate.Click += new System.EventHandler(this.chkValidate_Click);
             // 
             // txtSaveCondition
             // 
             this.txtSaveCondition.Location = new System.Drawing.Point(499, 74);
-            this.txtSaveCondition.Name = StringResources.Strings.KX0HrYNeb(49812);
+            this.txtSaveCondition.Name = StringResources.Strings.GetString(49812);
             this.txtSaveCondition.Size = new System.Drawing.Size(116, 20);
             this.txtSaveCondition.TabIndex = 29;
             // 
@@ -1620,18 +1620,18 @@ namespace HelperUtility
             // 
             this.label29.AutoSize = true;
             this.label29.Location = new System.Drawing.Point(426, 77);
-            this.label29.Name = StringResources.Strings.KX0HrYNeb(27756);
+            this.label29.Name = StringResources.Strings.GetString(27756);
             this.label29.Size = new System.Drawing.Size(68, 13);
             this.label29.TabIndex = 28;
-            this.label29.Text = StringResources.Strings.KX0HrYNeb(49848);
+            this.label29.Text = StringResources.Strings.GetString(49848);
             // 
             // btnRun2
             // 
             this.btnRun2.Location = new System.Drawing.Point(326, 127);
-            this.btnRun2.Name = StringResources.Strings.KX0HrYNeb(49872);
+            this.btnRun2.Name = StringResources.Strings.GetString(49872);
             this.btnRun2.Size = new System.Drawing.Size(54, 21);
             this.btnRun2.TabIndex = 26;
-            this.btnRun2.Text = StringResources.Strings.KX0HrYNeb(49904);
+            this.btnRun2.Text = StringResources.Strings.GetString(49904);
             this.btnRun2.UseVisualStyleBackColor = true;
             this.btnRun2.Click += new System.EventHandler(this.btnRun2_Click);
             // 
@@ -1639,7 +1639,7 @@ namespace HelperUtility
             // 
             this.txtExpr2.Location = new System.Drawing.Point(103, 127);
             this.txtExpr2.Multiline = true;
-            this.txtExpr2.Name = StringResources.Strings.KX0HrYNeb(49924);
+            this.txtExpr2.Name = StringResources.Strings.GetString(49924);
             this.txtExpr2.Size = new System.Drawing.Size(217, 20);
             this.txtExpr2.TabIndex = 25;
             this.txtExpr2.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtExpr2_KeyPress);
@@ -1648,20 +1648,20 @@ namespace HelperUtility
             // 
             this.chkExpr2.AutoSize = true;
             this.chkExpr2.Location = new System.Drawing.Point(14, 129);
-            this.chkExpr2.Name = StringResources.Strings.KX0HrYNeb(49944);
+            this.chkExpr2.Name = StringResources.Strings.GetString(49944);
             this.chkExpr2.Size = new System.Drawing.Size(86, 17);
             this.chkExpr2.TabIndex = 24;
-            this.chkExpr2.Text = StringResources.Strings.KX0HrYNeb(49964);
+            this.chkExpr2.Text = StringResources.Strings.GetString(49964);
             this.chkExpr2.UseVisualStyleBackColor = true;
             this.chkExpr2.CheckedChanged += new System.EventHandler(this.chkExpr2_CheckedChanged);
             // 
             // btnAddExpr1
             // 
             this.btnAddExpr1.Location = new System.Drawing.Point(326, 100);
-            this.btnAddExpr1.Name = StringResources.Strings.KX0HrYNeb(49992);
+            this.btnAddExpr1.Name = StringResources.Strings.GetString(49992);
             this.btnAddExpr1.Size = new System.Drawing.Size(54, 21);
             this.btnAddExpr1.TabIndex = 23;
-            this.btnAddExpr1.Text = StringResources.Strings.KX0HrYNeb(49904);
+            this.btnAddExpr1.Text = StringResources.Strings.GetString(49904);
             this.btnAddExpr1.UseVisualStyleBackColor = true;
             this.btnAddExpr1.Click += new System.EventHandler(this.btnAddExpr1_Click);
             // 
@@ -1669,7 +1669,7 @@ namespace HelperUtility
             // 
             this.txtExpr1.Location = new System.Drawing.Point(103, 100);
             this.txtExpr1.Multiline = true;
-            this.txtExpr1.Name = StringResources.Strings.KX0HrYNeb(50024);
+            this.txtExpr1.Name = StringResources.Strings.GetString(50024);
             this.txtExpr1.Size = new System.Drawing.Size(217, 20);
             this.txtExpr1.TabIndex = 22;
             this.txtExpr1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtExpr1_KeyPress);
@@ -1678,20 +1678,20 @@ namespace HelperUtility
             // 
             this.chkExpr1.AutoSize = true;
             this.chkExpr1.Location = new System.Drawing.Point(14, 102);
-            this.chkExpr1.Name = StringResources.Strings.KX0HrYNeb(50044);
+            this.chkExpr1.Name = StringResources.Strings.GetString(50044);
             this.chkExpr1.Size = new System.Drawing.Size(86, 17);
             this.chkExpr1.TabIndex = 21;
-            this.chkExpr1.Text = StringResources.Strings.KX0HrYNeb(50064);
+            this.chkExpr1.Text = StringResources.Strings.GetString(50064);
             this.chkExpr1.UseVisualStyleBackColor = true;
             this.chkExpr1.CheckedChanged += new System.EventHandler(this.chkExpr1_CheckedChanged);
             // 
             // btnAddCondition
             // 
             this.btnAddCondition.Location = new System.Drawing.Point(326, 71);
-            this.btnAddCondition.Name = StringResources.Strings.KX0HrYNeb(50092);
+            this.btnAddCondition.Name = StringResources.Strings.GetString(50092);
             this.btnAddCondition.Size = new System.Drawing.Size(54, 21);
             this.btnAddCondition.TabIndex = 20;
-            this.btnAddCondition.Text = StringResources.Strings.KX0HrYNeb(49904);
+            this.btnAddCondition.Text = StringResources.Strings.GetString(49904);
             this.btnAddCondition.UseVisualStyleBackColor = true;
             this.btnAddCondition.Click += new System.EventHandler(this.btnAddCondition_Click);
             // 
@@ -1699,7 +1699,7 @@ namespace HelperUtility
             // 
             this.txtCondition.Location = new System.Drawing.Point(103, 71);
             this.txtCondition.Multiline = true;
-            this.txtCondition.Name = StringResources.Strings.KX0HrYNeb(50120);
+            this.txtCondition.Name = StringResources.Strings.GetString(50120);
             this.txtCondition.Size = new System.Drawing.Size(217, 20);
             this.txtCondition.TabIndex = 19;
             this.txtCondition.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtCondition_KeyPress);
@@ -1708,10 +1708,10 @@ namespace HelperUtility
             // 
             this.chkConditions.AutoSize = true;
             this.chkConditions.Location = new System.Drawing.Point(14, 73);
-            this.chkConditions.Name = StringResources.Strings.KX0HrYNeb(50148);
+            this.chkConditions.Name = StringResources.Strings.GetString(50148);
             this.chkConditions.Size = new System.Drawing.Size(76, 17);
             this.chkConditions.TabIndex = 18;
-            this.chkConditions.Text = StringResources.Strings.KX0HrYNeb(50178);
+            this.chkConditions.Text = StringResources.Strings.GetString(50178);
             this.chkConditions.UseVisualStyleBackColor = true;
             this.chkConditions.CheckedChanged += new System.EventHandler(this.chkConditions_CheckedChanged);
             // 
@@ -1719,20 +1719,20 @@ namespace HelperUtility
             // 
             this.chkPclose.AutoSize = true;
             this.chkPclose.Location = new System.Drawing.Point(376, 17);
-            this.chkPclose.Name = StringResources.Strings.KX0HrYNeb(50204);
+            this.chkPclose.Name = StringResources.Strings.GetString(50204);
             this.chkPclose.Size = new System.Drawing.Size(100, 17);
             this.chkPclose.TabIndex = 17;
-            this.chkPclose.Text = StringResources.Strings.KX0HrYNeb(50226);
+            this.chkPclose.Text = StringResources.Strings.GetString(50226);
             this.chkPclose.UseVisualStyleBackColor = true;
             // 
             // label10
             // 
             this.label10.AutoSize = true;
             this.label10.Location = new System.Drawing.Point(552, 18);
-            this.label10.Name = StringResources.Strings.KX0HrYNeb(34910);
+            this.label10.Name = StringResources.Strings.GetString(34910);
             this.label10.Size = new System.Drawing.Size(23, 13);
             this.label10.TabIndex = 3;
-            this.label10.Text = StringResources.Strings.KX0HrYNeb(50262);
+            this.label10.Text = StringResources.Strings.GetString(50262);
             // 
             // Selector
             // 
@@ -1740,7 +1740,7 @@ namespace HelperUtility
             this.Selector.Controls.Add(this.CheckBoxNseCash);
             this.Selector.Controls.Add(this.CheckBoxDerive);
             this.Selector.Location = new System.Drawing.Point(7, 35);
-            this.Selector.Name = StringResources.Strings.KX0HrYNeb(50272);
+            this.Selector.Name = StringResources.Strings.GetString(50272);
             this.Selector.Size = new System.Drawing.Size(643, 32);
             this.Selector.TabIndex = 16;
             this.Selector.TabStop = false;
@@ -1752,10 +1752,10 @@ namespace HelperUtility
             this.CheckBoxBse.Checked = true;
             this.CheckBoxBse.CheckState = System.Windows.Forms.CheckState.Checked;
             this.CheckBoxBse.Location = new System.Drawing.Point(164, 11);
-            this.CheckBoxBse.Name = StringResources.Strings.KX0HrYNeb(50294);
+            this.CheckBoxBse.Name = StringResources.Strings.GetString(50294);
             this.CheckBoxBse.Size = new System.Drawing.Size(71, 17);
             this.CheckBoxBse.TabIndex = 4;
-            this.CheckBoxBse.Text = StringResources.Strings.KX0HrYNeb(50320);
+            this.CheckBoxBse.Text = StringResources.Strings.GetString(50320);
             this.CheckBoxBse.UseVisualStyleBackColor = true;
             // 
             // CheckBoxNseCash
@@ -1764,10 +1764,10 @@ namespace HelperUtility
             this.CheckBoxNseCash.Checked = true;
             this.CheckBoxNseCash.CheckState = System.Windows.Forms.CheckState.Checked;
             this.CheckBoxNseCash.Location = new System.Drawing.Point(8, 10);
-            this.CheckBoxNseCash.Name = StringResources.Strings.KX0HrYNeb(50340);
+            this.CheckBoxNseCash.Name = StringResources.Strings.GetString(50340);
             this.CheckBoxNseCash.Size = new System.Drawing.Size(72, 17);
             this.CheckBoxNseCash.TabIndex = 2;
-            this.CheckBoxNseCash.Text = StringResources.Strings.KX0HrYNeb(50374);
+            this.CheckBoxNseCash.Text = StringResources.Strings.GetString(50374);
             this.CheckBoxNseCash.UseVisualStyleBackColor = true;
             // 
             // CheckBoxDerive
@@ -1776,45 +1776,45 @@ namespace HelperUtility
             this.CheckBoxDerive.Checked = true;
             this.CheckBoxDerive.CheckState = System.Windows.Forms.CheckState.Checked;
             this.CheckBoxDerive.Location = new System.Drawing.Point(85, 11);
-            this.CheckBoxDerive.Name = StringResources.Strings.KX0HrYNeb(50394);
+            this.CheckBoxDerive.Name = StringResources.Strings.GetString(50394);
             this.CheckBoxDerive.Size = new System.Drawing.Size(73, 17);
             this.CheckBoxDerive.TabIndex = 3;
-            this.CheckBoxDerive.Text = StringResources.Strings.KX0HrYNeb(50426);
+            this.CheckBoxDerive.Text = StringResources.Strings.GetString(50426);
             this.CheckBoxDerive.UseVisualStyleBackColor = true;
             // 
             // txtPCloseTo
             // 
             this.txtPCloseTo.Location = new System.Drawing.Point(579, 15);
-            this.txtPCloseTo.Name = StringResources.Strings.KX0HrYNeb(50448);
+            this.txtPCloseTo.Name = StringResources.Strings.GetString(50448);
             this.txtPCloseTo.Size = new System.Drawing.Size(69, 20);
             this.txtPCloseTo.TabIndex = 8;
-            this.txtPCloseTo.Text = StringResources.Strings.KX0HrYNeb(47510);
+            this.txtPCloseTo.Text = StringResources.Strings.GetString(47510);
             this.txtPCloseTo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.NumericTextBox_KeyPress);
             // 
             // txtPCloseFrom
             // 
             this.txtPCloseFrom.Location = new System.Drawing.Point(477, 15);
-            this.txtPCloseFrom.Name = StringResources.Strings.KX0HrYNeb(50474);
+            this.txtPCloseFrom.Name = StringResources.Strings.GetString(50474);
             this.txtPCloseFrom.Size = new System.Drawing.Size(69, 20);
             this.txtPCloseFrom.TabIndex = 7;
-            this.txtPCloseFrom.Text = StringResources.Strings.KX0HrYNeb(6898);
+            this.txtPCloseFrom.Text = StringResources.Strings.GetString(6898);
             this.txtPCloseFrom.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.NumericTextBox_KeyPress);
             // 
             // label1
             // 
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(316, 19);
-            this.label1.Name = StringResources.Strings.KX0HrYNeb(27790);
+            this.label1.Name = StringResources.Strings.GetString(27790);
             this.label1.Size = new System.Drawing.Size(31, 13);
             this.label1.TabIndex = 9;
-            this.label1.Text = StringResources.Strings.KX0HrYNeb(50504);
+            this.label1.Text = StringResources.Strings.GetString(50504);
             // 
             // radioButtonGroup
             // 
             this.radioButtonGroup.Controls.Add(this.RadioButtonOr);
             this.radioButtonGroup.Controls.Add(this.RadioButtonAnd);
             this.radioButtonGroup.Location = new System.Drawing.Point(119, 6);
-            this.radioButtonGroup.Name = StringResources.Strings.KX0HrYNeb(50516);
+            this.radioButtonGroup.Name = StringResources.Strings.GetString(50516);
             this.radioButtonGroup.Size = new System.Drawing.Size(100, 27);
             this.radioButtonGroup.TabIndex = 8;
             this.radioButtonGroup.TabStop = false;
@@ -1824,40 +1824,40 @@ namespace HelperUtility
             this.RadioButtonOr.AutoSize = true;
             this.RadioButtonOr.Checked = true;
             this.RadioButtonOr.Location = new System.Drawing.Point(58, 7);
-            this.RadioButtonOr.Name = StringResources.Strings.KX0HrYNeb(50538);
+            this.RadioButtonOr.Name = StringResources.Strings.GetString(50538);
             this.RadioButtonOr.Size = new System.Drawing.Size(36, 17);
             this.RadioButtonOr.TabIndex = 4;
             this.RadioButtonOr.TabStop = true;
-            this.RadioButtonOr.Text = StringResources.Strings.KX0HrYNeb(50568);
+            this.RadioButtonOr.Text = StringResources.Strings.GetString(50568);
             this.RadioButtonOr.UseVisualStyleBackColor = true;
             // 
             // RadioButtonAnd
             // 
             this.RadioButtonAnd.AutoSize = true;
             this.RadioButtonAnd.Location = new System.Drawing.Point(10, 7);
-            this.RadioButtonAnd.Name = StringResources.Strings.KX0HrYNeb(50576);
+            this.RadioButtonAnd.Name = StringResources.Strings.GetString(50576);
             this.RadioButtonAnd.Size = new System.Drawing.Size(44, 17);
             this.RadioButtonAnd.TabIndex = 3;
-            this.RadioButtonAnd.Text = StringResources.Strings.KX0HrYNeb(50608);
+            this.RadioButtonAnd.Text = StringResources.Strings.GetString(50608);
             this.RadioButtonAnd.UseVisualStyleBackColor = true;
             // 
             // AdvEditValue
             // 
             this.AdvEditValue.Location = new System.Drawing.Point(278, 15);
-            this.AdvEditValue.Name = StringResources.Strings.KX0HrYNeb(50618);
+            this.AdvEditValue.Name = StringResources.Strings.GetString(50618);
             this.AdvEditValue.Size = new System.Drawing.Size(37, 20);
             this.AdvEditValue.TabIndex = 6;
-            this.AdvEditValue.Text = StringResources.Strings.KX0HrYNeb(20532);
+            this.AdvEditValue.Text = StringResources.Strings.GetString(20532);
             this.AdvEditValue.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.AdvEditValue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.NumericTextBox_KeyPress);
             // 
             // AdvEditQty
             // 
             this.AdvEditQty.Location = new System.Drawing.Point(59, 13);
-            this.AdvEditQty.Name = StringResources.Strings.KX0HrYNeb(50646);
+            this.AdvEditQty.Name = StringResources.Strings.GetString(50646);
             this.AdvEditQty.Size = new System.Drawing.Size(53, 20);
             this.AdvEditQty.TabIndex = 1;
-            this.AdvEditQty.Text = StringResources.Strings.KX0HrYNeb(50670);
+            this.AdvEditQty.Text = StringResources.Strings.GetString(50670);
             this.AdvEditQty.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.AdvEditQty.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.NumericTextBox_KeyPress);
             // 
@@ -1865,83 +1865,83 @@ namespace HelperUtility
             // 
             dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             this.ActionModule.DefaultCellStyle = dataGridViewCellStyle3;
-            this.ActionModule.HeaderText = StringResources.Strings.KX0HrYNeb(40598);
-            this.ActionModule.Name = StringResources.Strings.KX0HrYNeb(50682);
+            this.ActionModule.HeaderText = StringResources.Strings.GetString(40598);
+            this.ActionModule.Name = StringResources.Strings.GetString(50682);
             // 
             // NoOfCusip
             // 
             dataGridViewCellStyle4.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
             this.NoOfCusip.DefaultCellStyle = dataGridViewCellStyle4;
-            this.NoOfCusip.HeaderText = StringResources.Strings.KX0HrYNeb(47388);
-            this.NoOfCusip.Name = StringResources.Strings.KX0HrYNeb(50738);
+            this.NoOfCusip.HeaderText = StringResources.Strings.GetString(47388);
+            this.NoOfCusip.Name = StringResources.Strings.GetString(50738);
             // 
             // ShortName
             // 
             dataGridViewCellStyle5.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             this.ShortName.DefaultCellStyle = dataGridViewCellStyle5;
-            this.ShortName.HeaderText = StringResources.Strings.KX0HrYNeb(38808);
-            this.ShortName.Name = StringResources.Strings.KX0HrYNeb(50794);
+            this.ShortName.HeaderText = StringResources.Strings.GetString(38808);
+            this.ShortName.Name = StringResources.Strings.GetString(50794);
             // 
             // SpecialInstruction
             // 
             dataGridViewCellStyle6.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             this.SpecialInstruction.DefaultCellStyle = dataGridViewCellStyle6;
-            this.SpecialInstruction.HeaderText = StringResources.Strings.KX0HrYNeb(47400);
-            this.SpecialInstruction.Name = StringResources.Strings.KX0HrYNeb(50850);
+            this.SpecialInstruction.HeaderText = StringResources.Strings.GetString(47400);
+            this.SpecialInstruction.Name = StringResources.Strings.GetString(50850);
             // 
             // BA
             // 
             dataGridViewCellStyle7.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
-            dataGridViewCellStyle7.Format = StringResources.Strings.KX0HrYNeb(6898);
+            dataGridViewCellStyle7.Format = StringResources.Strings.GetString(6898);
             this.BA.DefaultCellStyle = dataGridViewCellStyle7;
-            this.BA.HeaderText = StringResources.Strings.KX0HrYNeb(47412);
-            this.BA.Name = StringResources.Strings.KX0HrYNeb(50906);
+            this.BA.HeaderText = StringResources.Strings.GetString(47412);
+            this.BA.Name = StringResources.Strings.GetString(50906);
             // 
             // B_Lto1
             // 
             dataGridViewCellStyle8.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
-            dataGridViewCellStyle8.Format = StringResources.Strings.KX0HrYNeb(6898);
+            dataGridViewCellStyle8.Format = StringResources.Strings.GetString(6898);
             this.B_Lto1.DefaultCellStyle = dataGridViewCellStyle8;
-            this.B_Lto1.HeaderText = StringResources.Strings.KX0HrYNeb(47424);
-            this.B_Lto1.Name = StringResources.Strings.KX0HrYNeb(50962);
+            this.B_Lto1.HeaderText = StringResources.Strings.GetString(47424);
+            this.B_Lto1.Name = StringResources.Strings.GetString(50962);
             // 
             // B_Ltq1
             // 
             dataGridViewCellStyle9.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
             this.B_Ltq1.DefaultCellStyle = dataGridViewCellStyle9;
-            this.B_Ltq1.HeaderText = StringResources.Strings.KX0HrYNeb(38820);
-            this.B_Ltq1.Name = StringResources.Strings.KX0HrYNeb(51018);
+            this.B_Ltq1.HeaderText = StringResources.Strings.GetString(38820);
+            this.B_Ltq1.Name = StringResources.Strings.GetString(51018);
             // 
             // B_T1
             // 
             dataGridViewCellStyle10.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
-            dataGridViewCellStyle10.Format = StringResources.Strings.KX0HrYNeb(6898);
+            dataGridViewCellStyle10.Format = StringResources.Strings.GetString(6898);
             this.B_T1.DefaultCellStyle = dataGridViewCellStyle10;
-            this.B_T1.HeaderText = StringResources.Strings.KX0HrYNeb(47436);
-            this.B_T1.Name = StringResources.Strings.KX0HrYNeb(51074);
+            this.B_T1.HeaderText = StringResources.Strings.GetString(47436);
+            this.B_T1.Name = StringResources.Strings.GetString(51074);
             // 
             // openFileDialog1
             // 
-            this.openFileDialog1.FileName = StringResources.Strings.KX0HrYNeb(51130);
+            this.openFileDialog1.FileName = StringResources.Strings.GetString(51130);
             // 
             // chkSpotRate
             // 
             this.chkSpotRate.AutoSize = true;
             this.chkSpotRate.Location = new System.Drawing.Point(531, 131);
-            this.chkSpotRate.Name = StringResources.Strings.KX0HrYNeb(51164);
+            this.chkSpotRate.Name = StringResources.Strings.GetString(51164);
             this.chkSpotRate.Size = new System.Drawing.Size(90, 17);
             this.chkSpotRate.TabIndex = 43;
-            this.chkSpotRate.Text = StringResources.Strings.KX0HrYNeb(51192);
+            this.chkSpotRate.Text = StringResources.Strings.GetString(51192);
             this.chkSpotRate.UseVisualStyleBackColor = true;
             // 
             // chkChange
             // 
             this.chkChange.AutoSize = true;
             this.chkChange.Location = new System.Drawing.Point(623, 131);
-            this.chkChange.Name = StringResources.Strings.KX0HrYNeb(51218);
+            this.chkChange.Name = StringResources.Strings.GetString(51218);
             this.chkChange.Size = new System.Drawing.Size(106, 17);
             this.chkChange.TabIndex = 44;
-            this.chkChange.Text = StringResources.Strings.KX0HrYNeb(51252);
+            this.chkChange.Text = StringResources.Strings.GetString(51252);
             this.chkChange.UseVisualStyleBackColor = true;
             // 
             // Condition_Tracker
@@ -1951,13 +1951,13 @@ namespace HelperUtility
             this.ClientSize = new System.Drawing.Size(847, 488);
             this.Controls.Add(this.pnlMain);
             this.DoubleBuffered = true;
-            this.Font = new System.Drawing.Font(StringResources.Strings.KX0HrYNeb(28156), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font(StringResources.Strings.GetString(28156), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.KeyPreview = true;
             this.MinimumSize = new System.Drawing.Size(680, 515);
-            this.Name = StringResources.Strings.KX0HrYNeb(51284);
+            this.Name = StringResources.Strings.GetString(51284);
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.Text = StringResources.Strings.KX0HrYNeb(51322);
+            this.Text = StringResources.Strings.GetString(51322);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Condition_Tracker_FormClosing);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Condition_Tracker_FormClosed);
             this.Load += new System.EventHandler(this.Condition_Tracker_Load);

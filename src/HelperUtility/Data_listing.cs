@@ -85,7 +85,7 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Data_listing(FrmChartNew frm, StudySelection Ss)
         {
-            precisionFormat = StringResources.Strings.KX0HrYNeb(6898);
+            precisionFormat = StringResources.Strings.GetString(6898);
             InitializeComponent();
             studySelection = Ss;
             studySelection.ADDComboBoxValues(conditionComboBox, 1, -1);
@@ -133,15 +133,15 @@ namespace HelperUtility
                 // branch appears in NewTick and in the filter, and all three must change together.
                 if (chartForm.FChartPeriod == 'I')
                 {
-                    dataGrid[0, i].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(38840));
+                    dataGrid[0, i].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.GetString(38840));
                 }
                 else if (chartForm.FChartPeriod == '7')
                 {
-                    dataGrid[0, i].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(38840));
+                    dataGrid[0, i].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.GetString(38840));
                 }
                 else
                 {
-                    dataGrid[0, i].Value = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.KX0HrYNeb(38882));
+                    dataGrid[0, i].Value = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.GetString(38882));
                 }
                 dataGrid[1, i].Value = chartForm.DataArray[barIndex].Open.ToString(Precision);
                 dataGrid[2, i].Value = chartForm.DataArray[barIndex].High.ToString(Precision);
@@ -184,15 +184,15 @@ namespace HelperUtility
             string dateText;
             if (chartForm.FChartPeriod == '7')
             {
-                dateText = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(38840));
+                dateText = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.GetString(38840));
             }
             else if (chartForm.FChartPeriod == 'I')
             {
-                dateText = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(38840));
+                dateText = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.GetString(38840));
             }
             else
             {
-                dateText = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.KX0HrYNeb(38882));
+                dateText = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.GetString(38882));
             }
             string openText = chartForm.DataArray[barIndex].Open.ToString(precisionFormat);
             string highText = chartForm.DataArray[barIndex].High.ToString(precisionFormat);
@@ -302,10 +302,10 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void exportFormat1MenuItem_Click(object sender, EventArgs e)
         {
-            chartForm.saveFileDialog1.DefaultExt = StringResources.Strings.KX0HrYNeb(38906);
+            chartForm.saveFileDialog1.DefaultExt = StringResources.Strings.GetString(38906);
             chartForm.saveFileDialog1.InitialDirectory = BroadCastConverterObj.ExportFilePath;
-            chartForm.saveFileDialog1.Title = StringResources.Strings.KX0HrYNeb(38916);
-            chartForm.saveFileDialog1.Filter = StringResources.Strings.KX0HrYNeb(38970);
+            chartForm.saveFileDialog1.Title = StringResources.Strings.GetString(38916);
+            chartForm.saveFileDialog1.Filter = StringResources.Strings.GetString(38970);
             chartForm.saveFileDialog1.FilterIndex = 1;
             // Only Cancel stops the export, and any other result goes on to write the chosen file.
             if (chartForm.saveFileDialog1.ShowDialog(this) == DialogResult.Cancel)
@@ -333,7 +333,7 @@ namespace HelperUtility
             }
             for (int i = 1; i < columnCount; i++)
             {
-                headerLine = headerLine + StringResources.Strings.KX0HrYNeb(1280) + Dgv.Columns[i].HeaderText;
+                headerLine = headerLine + StringResources.Strings.GetString(1280) + Dgv.Columns[i].HeaderText;
             }
             writer.WriteLine(headerLine);
             foreach (DataGridViewRow row in Dgv.Rows)
@@ -348,10 +348,10 @@ namespace HelperUtility
                     {
                         if (row.Cells[i].Value == null || row.Cells[i].Value.ToString() == "")
                         {
-                            line = line + StringResources.Strings.KX0HrYNeb(1280);
+                            line = line + StringResources.Strings.GetString(1280);
                             continue;
                         }
-                        line = line + StringResources.Strings.KX0HrYNeb(1280) + row.Cells[i].Value.ToString();
+                        line = line + StringResources.Strings.GetString(1280) + row.Cells[i].Value.ToString();
                     }
                     writer.WriteLine(line);
                 }
@@ -363,10 +363,10 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void exportFormat2MenuItem_Click(object sender, EventArgs e)
         {
-            chartForm.saveFileDialog1.DefaultExt = StringResources.Strings.KX0HrYNeb(39020);
+            chartForm.saveFileDialog1.DefaultExt = StringResources.Strings.GetString(39020);
             chartForm.saveFileDialog1.InitialDirectory = BroadCastConverterObj.ExportFilePath;
-            chartForm.saveFileDialog1.Title = StringResources.Strings.KX0HrYNeb(51604);
-            chartForm.saveFileDialog1.Filter = StringResources.Strings.KX0HrYNeb(39056);
+            chartForm.saveFileDialog1.Title = StringResources.Strings.GetString(51604);
+            chartForm.saveFileDialog1.Filter = StringResources.Strings.GetString(39056);
             chartForm.saveFileDialog1.FilterIndex = 1;
             if (chartForm.saveFileDialog1.ShowDialog(this) == DialogResult.Cancel)
             {
@@ -378,10 +378,10 @@ namespace HelperUtility
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void exportFormat3MenuItem_Click(object sender, EventArgs e)
         {
-            chartForm.saveFileDialog1.DefaultExt = StringResources.Strings.KX0HrYNeb(51640);
+            chartForm.saveFileDialog1.DefaultExt = StringResources.Strings.GetString(51640);
             chartForm.saveFileDialog1.InitialDirectory = BroadCastConverterObj.ExportFilePath;
-            chartForm.saveFileDialog1.Title = StringResources.Strings.KX0HrYNeb(51650);
-            chartForm.saveFileDialog1.Filter = StringResources.Strings.KX0HrYNeb(51692);
+            chartForm.saveFileDialog1.Title = StringResources.Strings.GetString(51650);
+            chartForm.saveFileDialog1.Filter = StringResources.Strings.GetString(51692);
             chartForm.saveFileDialog1.FilterIndex = 1;
             if (chartForm.saveFileDialog1.ShowDialog(this) == DialogResult.Cancel)
             {
@@ -443,22 +443,22 @@ namespace HelperUtility
                 {
                     if (chartForm.FChartPeriod == 'I')
                     {
-                        dataGrid[0, row].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(6434));
+                        dataGrid[0, row].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.GetString(6434));
                     }
                     else if (chartForm.FChartPeriod == '7')
                     {
-                        dataGrid[0, row].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.KX0HrYNeb(51742));
+                        dataGrid[0, row].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToString(StringResources.Strings.GetString(51742));
                     }
                     else
                     {
-                        dataGrid[0, row].Value = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.KX0HrYNeb(38882));
+                        dataGrid[0, row].Value = DateTime.FromOADate((double)chartForm.DataArray[barIndex].TradeDate).ToString(StringResources.Strings.GetString(38882));
                     }
                     // Columns 0 to 7 are written here. Prices use the fixed resource format,
                     // not the format stored by DataListing.
-                    dataGrid[1, row].Value = chartForm.DataArray[barIndex].Open.ToString(StringResources.Strings.KX0HrYNeb(6898));
-                    dataGrid[2, row].Value = chartForm.DataArray[barIndex].High.ToString(StringResources.Strings.KX0HrYNeb(6898));
-                    dataGrid[3, row].Value = chartForm.DataArray[barIndex].Low.ToString(StringResources.Strings.KX0HrYNeb(6898));
-                    dataGrid[4, row].Value = chartForm.DataArray[barIndex].Close.ToString(StringResources.Strings.KX0HrYNeb(6898));
+                    dataGrid[1, row].Value = chartForm.DataArray[barIndex].Open.ToString(StringResources.Strings.GetString(6898));
+                    dataGrid[2, row].Value = chartForm.DataArray[barIndex].High.ToString(StringResources.Strings.GetString(6898));
+                    dataGrid[3, row].Value = chartForm.DataArray[barIndex].Low.ToString(StringResources.Strings.GetString(6898));
+                    dataGrid[4, row].Value = chartForm.DataArray[barIndex].Close.ToString(StringResources.Strings.GetString(6898));
                     dataGrid[5, row].Value = chartForm.DataArray[barIndex].Qty;
                     dataGrid[6, row].Value = chartForm.DataArray[barIndex].TradeDate;
                     dataGrid[7, row].Value = chartForm.DataArray[barIndex].TradeDate.ToDateTime().ToOADate();
@@ -466,7 +466,7 @@ namespace HelperUtility
                 }
                 barIndex--;
             }
-            dataGrid.ColumnHeadersDefaultCellStyle.BackColor = ColorTranslator.FromHtml(StringResources.Strings.KX0HrYNeb(51784));
+            dataGrid.ColumnHeadersDefaultCellStyle.BackColor = ColorTranslator.FromHtml(StringResources.Strings.GetString(51784));
             dataGrid.EnableHeadersVisualStyles = false;
             if (dataGrid.RowCount > 0)
             {
@@ -505,7 +505,7 @@ namespace HelperUtility
         {
             if (!IsNumeric(volumeTextBox.Text))
             {
-                MessageBox.Show(StringResources.Strings.KX0HrYNeb(51806), StringResources.Strings.KX0HrYNeb(20342), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(StringResources.Strings.GetString(51806), StringResources.Strings.GetString(20342), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 volumeTextBox.Clear();
             }
         }
@@ -533,7 +533,7 @@ namespace HelperUtility
                 }
                 if (e.KeyChar == '\r')
                 {
-                    SendKeys.Send(StringResources.Strings.KX0HrYNeb(51872));
+                    SendKeys.Send(StringResources.Strings.GetString(51872));
                 }
             }
             catch (Exception ex)
@@ -596,7 +596,7 @@ namespace HelperUtility
             base.SuspendLayout();
             this.dataGrid.AllowUserToAddRows = false;
             cellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            cellStyle.Font = new Font(StringResources.Strings.KX0HrYNeb(28156), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+            cellStyle.Font = new Font(StringResources.Strings.GetString(28156), 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             cellStyle.ForeColor = SystemColors.WindowText;
             cellStyle.SelectionBackColor = SystemColors.Highlight;
             cellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -606,7 +606,7 @@ namespace HelperUtility
             this.dataGrid.Columns.AddRange(new DataGridViewColumn[] { this.dateColumn, this.openColumn, this.highColumn, this.lowColumn, this.closeColumn, this.volumeColumn, this.tradeDateColumn, this.oaDateColumn });
             this.dataGrid.Dock = DockStyle.Fill;
             this.dataGrid.Location = new Point(0, 0);
-            this.dataGrid.Name = StringResources.Strings.KX0HrYNeb(51886);
+            this.dataGrid.Name = StringResources.Strings.GetString(51886);
             this.dataGrid.RowHeadersVisible = false;
             this.dataGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dataGrid.Size = new Size(404, 257);
@@ -615,65 +615,65 @@ namespace HelperUtility
             this.menuStrip.BackColor = SystemColors.Control;
             this.menuStrip.Items.AddRange(new ToolStripItem[] { this.fileMenuItem });
             this.menuStrip.Location = new Point(0, 0);
-            this.menuStrip.Name = StringResources.Strings.KX0HrYNeb(39232);
+            this.menuStrip.Name = StringResources.Strings.GetString(39232);
             this.menuStrip.RenderMode = ToolStripRenderMode.System;
             this.menuStrip.Size = new Size(404, 24);
             this.menuStrip.TabIndex = 1;
-            this.menuStrip.Text = StringResources.Strings.KX0HrYNeb(39232);
+            this.menuStrip.Text = StringResources.Strings.GetString(39232);
             this.fileMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.exportFormat1MenuItem, this.exportFormat2MenuItem, this.exportFormat3MenuItem, this.deleteRowMenuItem, this.clearRowsMenuItem });
-            this.fileMenuItem.Name = StringResources.Strings.KX0HrYNeb(39256);
+            this.fileMenuItem.Name = StringResources.Strings.GetString(39256);
             this.fileMenuItem.Size = new Size(0x3b, 20);
-            this.fileMenuItem.Text = StringResources.Strings.KX0HrYNeb(39302);
-            this.exportFormat1MenuItem.Name = StringResources.Strings.KX0HrYNeb(39320);
+            this.fileMenuItem.Text = StringResources.Strings.GetString(39302);
+            this.exportFormat1MenuItem.Name = StringResources.Strings.GetString(39320);
             this.exportFormat1MenuItem.Size = new Size(0x9d, 22);
-            this.exportFormat1MenuItem.Text = StringResources.Strings.KX0HrYNeb(39364);
+            this.exportFormat1MenuItem.Text = StringResources.Strings.GetString(39364);
             this.exportFormat1MenuItem.Click += new EventHandler(this.exportFormat1MenuItem_Click);
             this.exportFormat1MenuItem.MouseEnter += new EventHandler(this.MenuItem_MouseEnter);
             this.exportFormat1MenuItem.MouseLeave += new EventHandler(this.MenuItem_MouseLeave);
-            this.exportFormat2MenuItem.Name = StringResources.Strings.KX0HrYNeb(39384);
+            this.exportFormat2MenuItem.Name = StringResources.Strings.GetString(39384);
             this.exportFormat2MenuItem.Size = new Size(0x9d, 22);
-            this.exportFormat2MenuItem.Text = StringResources.Strings.KX0HrYNeb(39436);
+            this.exportFormat2MenuItem.Text = StringResources.Strings.GetString(39436);
             this.exportFormat2MenuItem.Click += new EventHandler(this.exportFormat2MenuItem_Click);
             this.exportFormat2MenuItem.MouseEnter += new EventHandler(this.MenuItem_MouseEnter);
             this.exportFormat2MenuItem.MouseLeave += new EventHandler(this.MenuItem_MouseLeave);
-            this.exportFormat3MenuItem.Name = StringResources.Strings.KX0HrYNeb(39456);
+            this.exportFormat3MenuItem.Name = StringResources.Strings.GetString(39456);
             this.exportFormat3MenuItem.Size = new Size(0x9d, 22);
-            this.exportFormat3MenuItem.Text = StringResources.Strings.KX0HrYNeb(39508);
+            this.exportFormat3MenuItem.Text = StringResources.Strings.GetString(39508);
             this.exportFormat3MenuItem.Click += new EventHandler(this.exportFormat3MenuItem_Click);
             this.exportFormat3MenuItem.MouseEnter += new EventHandler(this.MenuItem_MouseEnter);
             this.exportFormat3MenuItem.MouseLeave += new EventHandler(this.MenuItem_MouseLeave);
-            this.deleteRowMenuItem.Name = StringResources.Strings.KX0HrYNeb(51912);
+            this.deleteRowMenuItem.Name = StringResources.Strings.GetString(51912);
             this.deleteRowMenuItem.ShortcutKeys = Keys.Delete;
             this.deleteRowMenuItem.Size = new Size(0x9d, 22);
-            this.deleteRowMenuItem.Text = StringResources.Strings.KX0HrYNeb(51970);
+            this.deleteRowMenuItem.Text = StringResources.Strings.GetString(51970);
             this.deleteRowMenuItem.Click += new EventHandler(this.deleteRowMenuItem_Click);
             this.deleteRowMenuItem.MouseEnter += new EventHandler(this.MenuItem_MouseEnter);
             this.deleteRowMenuItem.MouseLeave += new EventHandler(this.MenuItem_MouseLeave);
-            this.clearRowsMenuItem.Name = StringResources.Strings.KX0HrYNeb(51994);
+            this.clearRowsMenuItem.Name = StringResources.Strings.GetString(51994);
             this.clearRowsMenuItem.Size = new Size(0x9d, 22);
-            this.clearRowsMenuItem.Text = StringResources.Strings.KX0HrYNeb(52058);
+            this.clearRowsMenuItem.Text = StringResources.Strings.GetString(52058);
             this.clearRowsMenuItem.Click += new EventHandler(this.clearRowsMenuItem_Click);
             this.clearRowsMenuItem.MouseEnter += new EventHandler(this.MenuItem_MouseEnter);
             this.clearRowsMenuItem.MouseLeave += new EventHandler(this.MenuItem_MouseLeave);
             this.filterLabel.AutoSize = true;
             this.filterLabel.Location = new Point(11, 9);
-            this.filterLabel.Name = StringResources.Strings.KX0HrYNeb(52092);
+            this.filterLabel.Name = StringResources.Strings.GetString(52092);
             this.filterLabel.Size = new Size(0x36, 13);
             this.filterLabel.TabIndex = 2;
-            this.filterLabel.Text = StringResources.Strings.KX0HrYNeb(52120);
+            this.filterLabel.Text = StringResources.Strings.GetString(52120);
             this.conditionComboBox.AccessibleRole = AccessibleRole.ScrollBar;
             this.conditionComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.conditionComboBox.FormattingEnabled = true;
             this.conditionComboBox.Location = new Point(0x47, 8);
-            this.conditionComboBox.Name = StringResources.Strings.KX0HrYNeb(52142);
+            this.conditionComboBox.Name = StringResources.Strings.GetString(52142);
             this.conditionComboBox.Size = new Size(0x34, 0x15);
             this.conditionComboBox.TabIndex = 3;
             this.conditionComboBox.SelectedIndexChanged += new EventHandler(this.conditionComboBox_SelectedIndexChanged);
             this.volumeTextBox.Location = new Point(0x88, 9);
-            this.volumeTextBox.Name = StringResources.Strings.KX0HrYNeb(52176);
+            this.volumeTextBox.Name = StringResources.Strings.GetString(52176);
             this.volumeTextBox.Size = new Size(50, 20);
             this.volumeTextBox.TabIndex = 4;
-            this.volumeTextBox.Text = StringResources.Strings.KX0HrYNeb(52208);
+            this.volumeTextBox.Text = StringResources.Strings.GetString(52208);
             this.volumeTextBox.KeyPress += new KeyPressEventHandler(this.volumeTextBox_KeyPress);
             this.volumeTextBox.Leave += new EventHandler(this.volumeTextBox_Leave);
             this.filterPanel.Controls.Add(this.pauseCheckBox);
@@ -682,62 +682,62 @@ namespace HelperUtility
             this.filterPanel.Controls.Add(this.conditionComboBox);
             this.filterPanel.Dock = DockStyle.Top;
             this.filterPanel.Location = new Point(0, 0x18);
-            this.filterPanel.Name = StringResources.Strings.KX0HrYNeb(38636);
+            this.filterPanel.Name = StringResources.Strings.GetString(38636);
             this.filterPanel.Size = new Size(0x194, 0x25);
             this.filterPanel.TabIndex = 5;
             this.pauseCheckBox.AutoSize = true;
             this.pauseCheckBox.Location = new Point(0xc3, 11);
-            this.pauseCheckBox.Name = StringResources.Strings.KX0HrYNeb(52218);
+            this.pauseCheckBox.Name = StringResources.Strings.GetString(52218);
             this.pauseCheckBox.Size = new Size(0x69, 0x11);
             this.pauseCheckBox.TabIndex = 5;
-            this.pauseCheckBox.Text = StringResources.Strings.KX0HrYNeb(52248);
+            this.pauseCheckBox.Text = StringResources.Strings.GetString(52248);
             this.pauseCheckBox.UseVisualStyleBackColor = true;
             this.gridPanel.Controls.Add(this.dataGrid);
             this.gridPanel.Dock = DockStyle.Fill;
             this.gridPanel.Location = new Point(0, 0x3d);
-            this.gridPanel.Name = StringResources.Strings.KX0HrYNeb(38668);
+            this.gridPanel.Name = StringResources.Strings.GetString(38668);
             this.gridPanel.Size = new Size(0x194, 0x101);
             this.gridPanel.TabIndex = 6;
-            this.unusedDateColumn.HeaderText = StringResources.Strings.KX0HrYNeb(44506);
-            this.unusedDateColumn.Name = StringResources.Strings.KX0HrYNeb(50682);
+            this.unusedDateColumn.HeaderText = StringResources.Strings.GetString(44506);
+            this.unusedDateColumn.Name = StringResources.Strings.GetString(50682);
             this.unusedDateColumn.Width = 0x46;
-            this.unusedOpenColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38544);
-            this.unusedOpenColumn.Name = StringResources.Strings.KX0HrYNeb(50738);
+            this.unusedOpenColumn.HeaderText = StringResources.Strings.GetString(38544);
+            this.unusedOpenColumn.Name = StringResources.Strings.GetString(50738);
             this.unusedOpenColumn.Width = 60;
-            this.unusedHighColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38624);
-            this.unusedHighColumn.Name = StringResources.Strings.KX0HrYNeb(50794);
+            this.unusedHighColumn.HeaderText = StringResources.Strings.GetString(38624);
+            this.unusedHighColumn.Name = StringResources.Strings.GetString(50794);
             this.unusedHighColumn.Width = 60;
-            this.unusedLowColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38584);
-            this.unusedLowColumn.Name = StringResources.Strings.KX0HrYNeb(50850);
+            this.unusedLowColumn.HeaderText = StringResources.Strings.GetString(38584);
+            this.unusedLowColumn.Name = StringResources.Strings.GetString(50850);
             this.unusedLowColumn.Width = 60;
-            this.unusedCloseColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38500);
-            this.unusedCloseColumn.Name = StringResources.Strings.KX0HrYNeb(50906);
+            this.unusedCloseColumn.HeaderText = StringResources.Strings.GetString(38500);
+            this.unusedCloseColumn.Name = StringResources.Strings.GetString(50906);
             this.unusedCloseColumn.Width = 60;
-            this.unusedVolumeColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38820);
-            this.unusedVolumeColumn.Name = StringResources.Strings.KX0HrYNeb(50962);
+            this.unusedVolumeColumn.HeaderText = StringResources.Strings.GetString(38820);
+            this.unusedVolumeColumn.Name = StringResources.Strings.GetString(50962);
             this.unusedVolumeColumn.Width = 0x53;
-            this.dateColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38808);
-            this.dateColumn.Name = StringResources.Strings.KX0HrYNeb(52286);
+            this.dateColumn.HeaderText = StringResources.Strings.GetString(38808);
+            this.dateColumn.Name = StringResources.Strings.GetString(52286);
             this.dateColumn.Width = 0x46;
-            this.openColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38544);
-            this.openColumn.Name = StringResources.Strings.KX0HrYNeb(52304);
+            this.openColumn.HeaderText = StringResources.Strings.GetString(38544);
+            this.openColumn.Name = StringResources.Strings.GetString(52304);
             this.openColumn.Width = 60;
-            this.highColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38624);
-            this.highColumn.Name = StringResources.Strings.KX0HrYNeb(52322);
+            this.highColumn.HeaderText = StringResources.Strings.GetString(38624);
+            this.highColumn.Name = StringResources.Strings.GetString(52322);
             this.highColumn.Width = 60;
-            this.lowColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38584);
-            this.lowColumn.Name = StringResources.Strings.KX0HrYNeb(52340);
+            this.lowColumn.HeaderText = StringResources.Strings.GetString(38584);
+            this.lowColumn.Name = StringResources.Strings.GetString(52340);
             this.lowColumn.Width = 60;
-            this.closeColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38500);
-            this.closeColumn.Name = StringResources.Strings.KX0HrYNeb(52358);
+            this.closeColumn.HeaderText = StringResources.Strings.GetString(38500);
+            this.closeColumn.Name = StringResources.Strings.GetString(52358);
             this.closeColumn.Width = 60;
-            this.volumeColumn.HeaderText = StringResources.Strings.KX0HrYNeb(38820);
-            this.volumeColumn.Name = StringResources.Strings.KX0HrYNeb(52376);
+            this.volumeColumn.HeaderText = StringResources.Strings.GetString(38820);
+            this.volumeColumn.Name = StringResources.Strings.GetString(52376);
             this.volumeColumn.Width = 0x53;
-            this.tradeDateColumn.HeaderText = StringResources.Strings.KX0HrYNeb(52394);
-            this.tradeDateColumn.Name = StringResources.Strings.KX0HrYNeb(52414);
-            this.oaDateColumn.HeaderText = StringResources.Strings.KX0HrYNeb(52432);
-            this.oaDateColumn.Name = StringResources.Strings.KX0HrYNeb(52448);
+            this.tradeDateColumn.HeaderText = StringResources.Strings.GetString(52394);
+            this.tradeDateColumn.Name = StringResources.Strings.GetString(52414);
+            this.oaDateColumn.HeaderText = StringResources.Strings.GetString(52432);
+            this.oaDateColumn.Name = StringResources.Strings.GetString(52448);
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(0x194, 0x13e);
@@ -745,11 +745,11 @@ namespace HelperUtility
             base.Controls.Add(this.filterPanel);
             base.Controls.Add(this.menuStrip);
             base.MainMenuStrip = this.menuStrip;
-            base.Name = StringResources.Strings.KX0HrYNeb(52466);
+            base.Name = StringResources.Strings.GetString(52466);
             base.ShowIcon = false;
             base.ShowInTaskbar = false;
             base.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = StringResources.Strings.KX0HrYNeb(52494);
+            this.Text = StringResources.Strings.GetString(52494);
             base.FormClosing += new FormClosingEventHandler(this.Data_listing_FormClosing);
             ((ISupportInitialize)this.dataGrid).EndInit();
             this.menuStrip.ResumeLayout(false);

@@ -63,15 +63,15 @@ namespace HelperUtility
                 // The fixed eight-column set is applied by name here, while the names came from
                 // the settings entries. Each lookup throws unless it matches a name set above. Any
                 // throw is swallowed, and columns already set keep the order they had reached.
-                columnGrid.Columns[StringResources.Strings.KX0HrYNeb(40598)].DisplayIndex = Convert.ToInt16(a[0].Split(',')[1]);
-                columnGrid.Columns[StringResources.Strings.KX0HrYNeb(53670)].DisplayIndex = Convert.ToInt16(a[1].Split(',')[1]);
-                columnGrid.Columns[StringResources.Strings.KX0HrYNeb(38808)].DisplayIndex = Convert.ToInt16(a[2].Split(',')[1]);
-                columnGrid.Columns[StringResources.Strings.KX0HrYNeb(53694)].DisplayIndex = Convert.ToInt16(a[3].Split(',')[1]);
-                columnGrid.Columns[StringResources.Strings.KX0HrYNeb(47412)].DisplayIndex = Convert.ToInt16(a[4].Split(',')[1]);
-                columnGrid.Columns[StringResources.Strings.KX0HrYNeb(38820)].DisplayIndex = Convert.ToInt16(a[5].Split(',')[1]);
-                columnGrid.Columns[StringResources.Strings.KX0HrYNeb(53718)].DisplayIndex = Convert.ToInt16(a[6].Split(',')[1]);
+                columnGrid.Columns[StringResources.Strings.GetString(40598)].DisplayIndex = Convert.ToInt16(a[0].Split(',')[1]);
+                columnGrid.Columns[StringResources.Strings.GetString(53670)].DisplayIndex = Convert.ToInt16(a[1].Split(',')[1]);
+                columnGrid.Columns[StringResources.Strings.GetString(38808)].DisplayIndex = Convert.ToInt16(a[2].Split(',')[1]);
+                columnGrid.Columns[StringResources.Strings.GetString(53694)].DisplayIndex = Convert.ToInt16(a[3].Split(',')[1]);
+                columnGrid.Columns[StringResources.Strings.GetString(47412)].DisplayIndex = Convert.ToInt16(a[4].Split(',')[1]);
+                columnGrid.Columns[StringResources.Strings.GetString(38820)].DisplayIndex = Convert.ToInt16(a[5].Split(',')[1]);
+                columnGrid.Columns[StringResources.Strings.GetString(53718)].DisplayIndex = Convert.ToInt16(a[6].Split(',')[1]);
 
-                columnGrid.Columns[StringResources.Strings.KX0HrYNeb(53738)].DisplayIndex = Convert.ToInt16(a[7].Split(',')[1]);
+                columnGrid.Columns[StringResources.Strings.GetString(53738)].DisplayIndex = Convert.ToInt16(a[7].Split(',')[1]);
 
 
             }

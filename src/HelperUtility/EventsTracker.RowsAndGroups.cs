@@ -292,7 +292,7 @@ namespace HelperUtility
                 Directory.CreateDirectory(strSettingPath);
             saveDialog.InitialDirectory = strSettingPath;
             saveDialog.Filter = StrFilterFiles;
-            saveDialog.Title = StringResources.Strings.KX0HrYNeb(55412);
+            saveDialog.Title = StringResources.Strings.GetString(55412);
             if (saveDialog.ShowDialog() == DialogResult.OK)
             {
                 // Each input entry is comma-separated, and fields 0, 1 and 3 are written out. An
@@ -302,14 +302,14 @@ namespace HelperUtility
                 for (int iPosition = 0; iPosition < lstScrips.Count; iPosition++)
                 {
                     sDataArray = lstScrips[iPosition].Split(',');
-                    string strLine = sDataArray[0] + StringResources.Strings.KX0HrYNeb(1280) + sDataArray[1] +
-                                     StringResources.Strings.KX0HrYNeb(1280) + sDataArray[3];
+                    string strLine = sDataArray[0] + StringResources.Strings.GetString(1280) + sDataArray[1] +
+                                     StringResources.Strings.GetString(1280) + sDataArray[3];
                     lstLines.Add(strLine);
                 }
                 // Duplicate output lines are removed while keeping their first-seen order.
                 lstLines = lstLines.Distinct().ToList();
                 File.WriteAllLines(saveDialog.FileName, lstLines);
-                MessageBox.Show(StringResources.Strings.KX0HrYNeb(55438), StringResources.Strings.KX0HrYNeb(53562),
+                MessageBox.Show(StringResources.Strings.GetString(55438), StringResources.Strings.GetString(53562),
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }

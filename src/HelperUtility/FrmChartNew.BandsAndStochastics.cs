@@ -14,7 +14,7 @@ namespace HelperUtility
 		{
 			Pen upPen = new Pen(upColor, lineWidth);
 			Pen downPen = new Pen(downColor, lineWidth);
-			string text = StringResources.Strings.KX0HrYNeb(79534);
+			string text = StringResources.Strings.GetString(79534);
 			List<float> list = values.ToList<float>();
 			int firstIndex = list.FindIndex((float value) => !float.IsNaN(value));
 			// The loop starts one past the first visible record so that values[i - 1] is always a
@@ -42,12 +42,12 @@ namespace HelperUtility
 						if (values[i] == 1.0)
 						{
 							graphics.DrawLine(upPen, top, (this.subgraph[subgraphIndex].PlotArea.Top + this.subgraph[subgraphIndex].PlotArea.Bottom) / 2, top, this.subgraph[subgraphIndex].PlotArea.Top);
-							text = StringResources.Strings.KX0HrYNeb(79546);
+							text = StringResources.Strings.GetString(79546);
 						}
 						else if (values[i] == -1.0)
 						{
 							graphics.DrawLine(downPen, top, (this.subgraph[subgraphIndex].PlotArea.Top + this.subgraph[subgraphIndex].PlotArea.Bottom) / 2, top, this.subgraph[subgraphIndex].PlotArea.Bottom);
-							text = StringResources.Strings.KX0HrYNeb(79534);
+							text = StringResources.Strings.GetString(79534);
 						}
 						else
 						{
@@ -57,14 +57,14 @@ namespace HelperUtility
 					else if (values[i] > values[i - 1])
 					{
 						graphics.DrawLine(upPen, top, zeroY, top, valueY);
-						text = StringResources.Strings.KX0HrYNeb(79546);
+						text = StringResources.Strings.GetString(79546);
 					}
 					else if (values[i] < values[i - 1])
 					{
 						graphics.DrawLine(downPen, top, zeroY, top, valueY);
-						text = StringResources.Strings.KX0HrYNeb(79534);
+						text = StringResources.Strings.GetString(79534);
 					}
-					else if (text == StringResources.Strings.KX0HrYNeb(79534))
+					else if (text == StringResources.Strings.GetString(79534))
 					{
 						graphics.DrawLine(downPen, top, zeroY, top, valueY);
 					}

@@ -54,14 +54,14 @@ namespace HelperUtility
                     i = Math.Min(LastVisibleRecord, FNextRHSBarTick);
                 }
                 int LeftRowIndent = panelMainForm.Width - (RightSpace - 50);
-                Sz = TextRenderer.MeasureText(StringResources.Strings.KX0HrYNeb(59366), Constants.Font_ForeGround);
+                Sz = TextRenderer.MeasureText(StringResources.Strings.GetString(59366), Constants.Font_ForeGround);
                 // The offset is reset on every paint so the rows start again at the top of the
                 // panel rather than drifting downward.
                 subgraph[0].LabelLength = 0;
                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_CurrentBar);
                 // The first row is the 1-based bar number and the count of bars to its right. For
                 // example, i = 9 with 50 bars gives 10 and 40.
-                g.DrawString((i + 1).ToString() + StringResources.Strings.KX0HrYNeb(77644) + (DataArray.Length - i - 1).ToString() + StringResources.Strings.KX0HrYNeb(42262), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                g.DrawString((i + 1).ToString() + StringResources.Strings.GetString(77644) + (DataArray.Length - i - 1).ToString() + StringResources.Strings.GetString(42262), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                 subgraph[0].LabelLength += Sz.Height;
                 if (FChartPeriod == 'I' || FChartPeriod == '7')
                 {
@@ -71,20 +71,20 @@ namespace HelperUtility
                     // Intraday TradeDate is converted with its own ToDateTime. The other periods
                     // store an OLE Automation date, which is why the else branch uses FromOADate.
                     Dt = DataArray[i].TradeDate.ToDateTime();
-                    g.DrawString(Dt.ToString(StringResources.Strings.KX0HrYNeb(77652)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                    g.DrawString(Dt.ToString(StringResources.Strings.GetString(77652)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
-                    g.DrawString(Dt.ToString(StringResources.Strings.KX0HrYNeb(59366)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                    g.DrawString(Dt.ToString(StringResources.Strings.GetString(59366)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
-                    g.DrawString(Dt.ToString(StringResources.Strings.KX0HrYNeb(6434)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                    g.DrawString(Dt.ToString(StringResources.Strings.GetString(6434)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
                 }
                 else
                 {
                     PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_CurrentBar);
                     Dt = DateTime.FromOADate(DataArray[i].TradeDate);
-                    g.DrawString(Dt.ToString(StringResources.Strings.KX0HrYNeb(77652)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                    g.DrawString(Dt.ToString(StringResources.Strings.GetString(77652)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
-                    g.DrawString(Dt.ToString(StringResources.Strings.KX0HrYNeb(59366)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                    g.DrawString(Dt.ToString(StringResources.Strings.GetString(59366)), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
                 }
 
@@ -95,22 +95,22 @@ namespace HelperUtility
                 // whatever value is drawn.
                 subgraph[0].LabelLength += TextRenderer.MeasureText(exchangeData[FExchPos].Precision, Constants.Font_ForeGround).Height;
                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_O);
-                g.DrawString(StringResources.Strings.KX0HrYNeb(79936) + DataArray[i].Open.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                g.DrawString(StringResources.Strings.GetString(79936) + DataArray[i].Open.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                 subgraph[0].LabelLength += TextRenderer.MeasureText(exchangeData[FExchPos].Precision, Constants.Font_ForeGround).Height;
                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_H);
-                g.DrawString(StringResources.Strings.KX0HrYNeb(79944) + DataArray[i].High.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                g.DrawString(StringResources.Strings.GetString(79944) + DataArray[i].High.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                 subgraph[0].LabelLength += TextRenderer.MeasureText(exchangeData[FExchPos].Precision, Constants.Font_ForeGround).Height;
                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_L);
-                g.DrawString(StringResources.Strings.KX0HrYNeb(79952) + DataArray[i].Low.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                g.DrawString(StringResources.Strings.GetString(79952) + DataArray[i].Low.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                 subgraph[0].LabelLength += TextRenderer.MeasureText(exchangeData[FExchPos].Precision, Constants.Font_ForeGround).Height;
                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_C);
-                g.DrawString(StringResources.Strings.KX0HrYNeb(79960) + DataArray[i].Close.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                g.DrawString(StringResources.Strings.GetString(79960) + DataArray[i].Close.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                 subgraph[0].LabelLength += TextRenderer.MeasureText(exchangeData[FExchPos].Precision, Constants.Font_ForeGround).Height;
 
                 if (FChartPeriod == 'I' || FChartPeriod == '7')
                 {
                     PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_Avg);
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(79968) + exchangeData[FExchPos].ScripData[FScripPos].AvgTradedPrice.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
+                    g.DrawString(StringResources.Strings.GetString(79968) + exchangeData[FExchPos].ScripData[FScripPos].AvgTradedPrice.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].LabelLength));
                     subgraph[0].LabelLength += TextRenderer.MeasureText(exchangeData[FExchPos].Precision, Constants.Font_ForeGround).Height;
                 }
 
@@ -120,20 +120,20 @@ namespace HelperUtility
                     // The volume row goes at the top of subgraph 1. It assigns LabelLength rather
                     // than adding to it, so studies drawn in subgraph 1 start one row below the
                     // volume.
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(79976) + DataArray[i].Qty.ToString(), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[1].PlotArea.Top));
+                    g.DrawString(StringResources.Strings.GetString(79976) + DataArray[i].Qty.ToString(), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[1].PlotArea.Top));
                     subgraph[1].LabelLength = TextRenderer.MeasureText(exchangeData[FExchPos].Precision, Constants.Font_ForeGround).Height;
                 }
 
                 if (CalledFrmTradeGuide)
                 {
                     PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Down);
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(79986), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
+                    g.DrawString(StringResources.Strings.GetString(79986), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
                     g.DrawString(OpenPrices[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
                     // The second increment leaves an empty row between the two label/value pairs.
                     subgraph[0].LabelLength += Sz.Height;
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(80008), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
+                    g.DrawString(StringResources.Strings.GetString(80008), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
                     subgraph[0].LabelLength += Sz.Height;
                     g.DrawString(ReturnPercents[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[0].PlotArea.Top + subgraph[0].LabelLength));
                 }
@@ -182,11 +182,11 @@ namespace HelperUtility
                                 // description needs at least two characters.
                                 if (StudyArrRec[tt].StudyArr2[Is].Data[i] > 0.0)
                                 {
-                                    g.DrawString(SDesc[0].ToString() + SDesc[1] + StringResources.Strings.KX0HrYNeb(80028), Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
+                                    g.DrawString(SDesc[0].ToString() + SDesc[1] + StringResources.Strings.GetString(80028), Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
                                 }
                                 else
                                 {
-                                    g.DrawString(SDesc[0].ToString() + SDesc[1] + StringResources.Strings.KX0HrYNeb(80042), Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
+                                    g.DrawString(SDesc[0].ToString() + SDesc[1] + StringResources.Strings.GetString(80042), Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
                                 }
                             }
                             else if (Strategy.Contains(Studies[tt].UID))
@@ -198,7 +198,7 @@ namespace HelperUtility
                                 // a signal text.
                                 if (!Enum.IsDefined(typeof(SignalCategories), Convert.ToInt32((StudyArrRec[tt].StudyArr2[Is].Data[i]))))
                                 {
-                                    SigDesc = StringResources.Strings.KX0HrYNeb(19368);
+                                    SigDesc = StringResources.Strings.GetString(19368);
                                     if (Studies[tt].SGNo == 0)
                                     {
                                         g.DrawString(SDesc, Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].LabelLength));
@@ -213,11 +213,11 @@ namespace HelperUtility
                                     SigDesc = GetSignalTextDescription(Convert.ToInt32((StudyArrRec[tt].StudyArr2[Is].Data[i])));
                                     if (Studies[tt].SGNo == 0)
                                     {
-                                        g.DrawString(SDesc + StringResources.Strings.KX0HrYNeb(6374) + SigDesc, Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].LabelLength));
+                                        g.DrawString(SDesc + StringResources.Strings.GetString(6374) + SigDesc, Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].LabelLength));
                                     }
                                     else
                                     {
-                                        g.DrawString(SDesc + StringResources.Strings.KX0HrYNeb(6374) + SigDesc, Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
+                                        g.DrawString(SDesc + StringResources.Strings.GetString(6374) + SigDesc, Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
                                     }
                                 }
                             }
@@ -241,7 +241,7 @@ namespace HelperUtility
                                         if (!StrategyDisplayFrm.chkTargetValue.Checked)
                                         {
                                             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Up);
-                                            g.DrawString(StringResources.Strings.KX0HrYNeb(59696), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
+                                            g.DrawString(StringResources.Strings.GetString(59696), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
                                             subgraph[Studies[tt].SGNo].LabelLength += Sz.Height;
                                             g.DrawString(StudyArrRec[tt].StudyArr2[Is].Data[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
                                         }
@@ -254,11 +254,11 @@ namespace HelperUtility
                                             // value selects the second.
                                             if (Studies[tt].SRecord.ProfitType == 1)
                                             {
-                                                ProfitStr = StringResources.Strings.KX0HrYNeb(77860);
+                                                ProfitStr = StringResources.Strings.GetString(77860);
                                             }
                                             else
                                             {
-                                                ProfitStr = StringResources.Strings.KX0HrYNeb(77884);
+                                                ProfitStr = StringResources.Strings.GetString(77884);
                                             }
                                             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.DataWindow_Avg);
                                             g.DrawString(ProfitStr, Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
@@ -272,7 +272,7 @@ namespace HelperUtility
                                         if (!StrategyDisplayFrm.chkStopLoss.Checked)
                                         {
                                             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Down);
-                                            g.DrawString(StringResources.Strings.KX0HrYNeb(79986), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
+                                            g.DrawString(StringResources.Strings.GetString(79986), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
                                             subgraph[Studies[tt].SGNo].LabelLength += Sz.Height;
                                             g.DrawString(StudyArrRec[tt].StudyArr2[Is].Data[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
                                         }
@@ -287,7 +287,7 @@ namespace HelperUtility
                                 // least as many descriptions as the study has outputs.
                                 string SS = StdFD.OutDesc[Is];
                                 string Sp1 = StudyArrRec[tt].StudyArr2[Is].Data[i].ToString(exchangeData[FExchPos].Precision);
-                                string Sp2 = SS + StringResources.Strings.KX0HrYNeb(77908) + Sp1;
+                                string Sp2 = SS + StringResources.Strings.GetString(77908) + Sp1;
                                 if (Studies[tt].SGNo == 0)
                                 {
                                     g.DrawString(Sp2, Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent + 5, subgraph[Studies[tt].SGNo].LabelLength));
@@ -299,7 +299,7 @@ namespace HelperUtility
                             }
                             else
                             {
-                                g.DrawString(SDesc[0].ToString() + SDesc[1] + StringResources.Strings.KX0HrYNeb(6374) + StudyArrRec[tt].StudyArr2[Is].Data[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
+                                g.DrawString(SDesc[0].ToString() + SDesc[1] + StringResources.Strings.GetString(6374) + StudyArrRec[tt].StudyArr2[Is].Data[i].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, PenBrushSettings.SetBrush(StudyArrRec[tt].StudyArr2[Is].UpColor), new PointF(LeftRowIndent, subgraph[Studies[tt].SGNo].PlotArea.Top + subgraph[Studies[tt].SGNo].LabelLength));
                             }
                             // The offset advances one row per output even when nothing was drawn
                             // for it, such as the skipped strategy rows.

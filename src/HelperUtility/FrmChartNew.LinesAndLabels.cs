@@ -823,7 +823,7 @@ namespace HelperUtility
 					lv.FillPolygon(ChartPen.Brush, myPoints);
 					lv.DrawLine(ChartPen, x, highY, x, lowY);
 					lv.DrawPolygon(ChartPen, myPoints);
-					PrevColor = StringResources.Strings.KX0HrYNeb(19978);
+					PrevColor = StringResources.Strings.GetString(19978);
 				}
 				else if (DataArray[j].Open < DataArray[j].Close)
 				{
@@ -831,9 +831,9 @@ namespace HelperUtility
 					lv.FillPolygon(ChartPen.Brush, myPoints);
 					lv.DrawLine(ChartPen, x, highY, x, lowY);
 					lv.DrawPolygon(ChartPen, myPoints);
-					PrevColor = StringResources.Strings.KX0HrYNeb(20048);
+					PrevColor = StringResources.Strings.GetString(20048);
 				}
-				else if (PrevColor == StringResources.Strings.KX0HrYNeb(19978))
+				else if (PrevColor == StringResources.Strings.GetString(19978))
 				{
 					//Unchanged bar keeps the colour of the previous one
 					PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Down);

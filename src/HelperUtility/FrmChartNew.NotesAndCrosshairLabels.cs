@@ -189,17 +189,17 @@ namespace HelperUtility
 
             // Both rows are offset by the width of the same caption, so the two values line up in
             // one column.
-            ChartSize = TextRenderer.MeasureText(StringResources.Strings.KX0HrYNeb(77586), Constants.Font_ForeGround);
+            ChartSize = TextRenderer.MeasureText(StringResources.Strings.GetString(77586), Constants.Font_ForeGround);
             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Study_Down);
-            newgraphics.DrawString(StringResources.Strings.KX0HrYNeb(77604), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10, Ypos + add);
+            newgraphics.DrawString(StringResources.Strings.GetString(77604), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10, Ypos + add);
             newgraphics.DrawString(OpenPrices[dataIndex].ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10 + ChartSize.Width, Ypos + add);
             // Each following row is placed 15 px lower.
             add += 15;
-            ChartSize = TextRenderer.MeasureText(StringResources.Strings.KX0HrYNeb(77586), Constants.Font_ForeGround);
+            ChartSize = TextRenderer.MeasureText(StringResources.Strings.GetString(77586), Constants.Font_ForeGround);
 
             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Study_Down);
-            newgraphics.DrawString(StringResources.Strings.KX0HrYNeb(77624), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10, Ypos + add);
-            newgraphics.DrawString(ReturnPercents[dataIndex].ToString(exchangeData[FExchPos].Precision) + StringResources.Strings.KX0HrYNeb(77466), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10 + ChartSize.Width, Ypos + add);
+            newgraphics.DrawString(StringResources.Strings.GetString(77624), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10, Ypos + add);
+            newgraphics.DrawString(ReturnPercents[dataIndex].ToString(exchangeData[FExchPos].Precision) + StringResources.Strings.GetString(77466), Constants.Font_ForeGround, ChartPen.Brush, Xpos + 10 + ChartSize.Width, Ypos + add);
             add += 15;
         }
     }

@@ -72,7 +72,7 @@ namespace HelperUtility
                             g.DrawLine(ChartPen, XPixel, HLOCTopPixel, XPixel, HLOCBottomPixel);
                             g.DrawLine(ChartPen, XPixel, HLOCOpenYOffset, XPixel - XOffset, HLOCOpenYOffset);
                             g.DrawLine(ChartPen, XPixel, HLOCCloseYOffset, XPixel + XOffset, HLOCCloseYOffset);
-                            PriceBarColor = StringResources.Strings.KX0HrYNeb(78378);
+                            PriceBarColor = StringResources.Strings.GetString(78378);
                         }
                         else if (DataArray[i - 1].Close > DataArray[i].Close)
                         {
@@ -80,11 +80,11 @@ namespace HelperUtility
                             g.DrawLine(ChartPen, XPixel, HLOCTopPixel, XPixel, HLOCBottomPixel);
                             g.DrawLine(ChartPen, XPixel, HLOCOpenYOffset, XPixel - XOffset, HLOCOpenYOffset);
                             g.DrawLine(ChartPen, XPixel, HLOCCloseYOffset, XPixel + XOffset, HLOCCloseYOffset);
-                            PriceBarColor = StringResources.Strings.KX0HrYNeb(78386);
+                            PriceBarColor = StringResources.Strings.GetString(78386);
                         }
                         else if (DataArray[i - 1].Close == DataArray[i].Close)
                         {
-                            if (PriceBarColor == StringResources.Strings.KX0HrYNeb(78386))
+                            if (PriceBarColor == StringResources.Strings.GetString(78386))
                             {
                                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.OHLC_DOWN);
                                 g.DrawLine(ChartPen, XPixel, HLOCTopPixel, XPixel, HLOCBottomPixel);
@@ -122,7 +122,7 @@ namespace HelperUtility
                             g.FillPolygon(ChartPen.Brush, CP);
                             g.DrawLine(ChartPen, XPixel, HLOCTopPixel, XPixel, HLOCBottomPixel);
                             g.DrawPolygon(ChartPen, CP);
-                            PriceBarColor = StringResources.Strings.KX0HrYNeb(19978);
+                            PriceBarColor = StringResources.Strings.GetString(19978);
                         }
                         else if (DataArray[i].Open < DataArray[i].Close)
                         {
@@ -130,9 +130,9 @@ namespace HelperUtility
                             g.FillPolygon(ChartPen.Brush, CP);
                             g.DrawLine(ChartPen, XPixel, HLOCTopPixel, XPixel, HLOCBottomPixel);
                             g.DrawPolygon(ChartPen, CP);
-                            PriceBarColor = StringResources.Strings.KX0HrYNeb(20048);
+                            PriceBarColor = StringResources.Strings.GetString(20048);
                         }
-                        else if (PriceBarColor == StringResources.Strings.KX0HrYNeb(19978))
+                        else if (PriceBarColor == StringResources.Strings.GetString(19978))
                         {
                             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.CANDLE_DOWN);
                             g.FillPolygon(ChartPen.Brush, CP);
@@ -161,19 +161,19 @@ namespace HelperUtility
                         {
                             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.LINE_DOWN);
                             g.DrawLine(ChartPen, ChartOrigin.X, ChartOrigin.Y, XPixel, HLOCCloseYOffset);
-                            PriceBarColor = StringResources.Strings.KX0HrYNeb(19978);
+                            PriceBarColor = StringResources.Strings.GetString(19978);
                         }
                         else if (DataArray[i].Close > DataArray[i - 1].Close)
                         {
                             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.LINE_UP);
                             g.DrawLine(ChartPen, ChartOrigin.X, ChartOrigin.Y, XPixel, HLOCCloseYOffset);
-                            PriceBarColor = StringResources.Strings.KX0HrYNeb(20048);
+                            PriceBarColor = StringResources.Strings.GetString(20048);
                         }
                         else
                         {
                             PenBrushSettings.SetPenStyle(ChartPen, PenTypes.LINE_UP);
                             g.DrawLine(ChartPen, ChartOrigin.X, ChartOrigin.Y, XPixel, HLOCCloseYOffset);
-                            PriceBarColor = StringResources.Strings.KX0HrYNeb(20048);
+                            PriceBarColor = StringResources.Strings.GetString(20048);
                         }
                         // Each segment ends where the next one starts.
                         ChartOrigin.X = XPixel;
@@ -267,7 +267,7 @@ namespace HelperUtility
                 R4 = Pivot + (R3 - S3);
                 S4 = Pivot - (R3 - S3);
                 float PlotWidth = subgraph[0].PlotArea.Width;
-                SizeF LabelSize = g.MeasureString(StringResources.Strings.KX0HrYNeb(78398) + Pivot.ToString(exchangeData[FExchPos].Precision),
+                SizeF LabelSize = g.MeasureString(StringResources.Strings.GetString(78398) + Pivot.ToString(exchangeData[FExchPos].Precision),
                     Constants.Font_ForeGround);
                 // All labels share one X position, measured from the pivot label text, so that
                 // they line up at the right edge of the plot.
@@ -285,7 +285,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78398) + Pivot.ToString(exchangeData[FExchPos].Precision),
+                    g.DrawString(StringResources.Strings.GetString(78398) + Pivot.ToString(exchangeData[FExchPos].Precision),
                         Constants.Font_ForeGround, ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -301,7 +301,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78408) + R1.ToString(exchangeData[FExchPos].Precision),
+                    g.DrawString(StringResources.Strings.GetString(78408) + R1.ToString(exchangeData[FExchPos].Precision),
                         Constants.Font_ForeGround, ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -317,7 +317,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78418) + S1.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround,
+                    g.DrawString(StringResources.Strings.GetString(78418) + S1.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround,
                         ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -333,7 +333,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78428) + R2.ToString(exchangeData[FExchPos].Precision),
+                    g.DrawString(StringResources.Strings.GetString(78428) + R2.ToString(exchangeData[FExchPos].Precision),
                         Constants.Font_ForeGround, ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -349,7 +349,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78438) + S2.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround,
+                    g.DrawString(StringResources.Strings.GetString(78438) + S2.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround,
                         ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -365,7 +365,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78448) + R3.ToString(exchangeData[FExchPos].Precision),
+                    g.DrawString(StringResources.Strings.GetString(78448) + R3.ToString(exchangeData[FExchPos].Precision),
                         Constants.Font_ForeGround, ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -381,7 +381,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78458) + S3.ToString(exchangeData[FExchPos].Precision),
+                    g.DrawString(StringResources.Strings.GetString(78458) + S3.ToString(exchangeData[FExchPos].Precision),
                         Constants.Font_ForeGround, ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -397,7 +397,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78468) + R4.ToString(exchangeData[FExchPos].Precision),
+                    g.DrawString(StringResources.Strings.GetString(78468) + R4.ToString(exchangeData[FExchPos].Precision),
                         Constants.Font_ForeGround, ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -413,7 +413,7 @@ namespace HelperUtility
                     {
                         g.DrawLine(ChartPen, StartX, LastClose, GetBarXPosition(LastVisibleRecord), LastClose);
                     }
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78478) + S4.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround,
+                    g.DrawString(StringResources.Strings.GetString(78478) + S4.ToString(exchangeData[FExchPos].Precision), Constants.Font_ForeGround,
                         ChartPen.Brush, LabelX, LastClose);
                 }
 
@@ -448,7 +448,7 @@ namespace HelperUtility
                 subgraph[SGNum].ScaleDivision);
             if (SGNum == 0)
             {
-                ChartSize = TextRenderer.MeasureText(StringResources.Strings.KX0HrYNeb(78488), Constants.Font_ForeGround);
+                ChartSize = TextRenderer.MeasureText(StringResources.Strings.GetString(78488), Constants.Font_ForeGround);
                 PenBrushSettings.SetPenStyle(ChartPen, PenTypes.Scale_Fore);
                 // The scale caption box sits 25 pixels above the top of the price plot, in the
                 // right margin.
@@ -456,12 +456,12 @@ namespace HelperUtility
                     ChartSize.Height);
                 if (FScaleType == 'L')
                 {
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78488), Constants.Font_ForeGround, ChartPen.Brush, LogScaleRect.Left,
+                    g.DrawString(StringResources.Strings.GetString(78488), Constants.Font_ForeGround, ChartPen.Brush, LogScaleRect.Left,
                         LogScaleRect.Top);
                 }
                 else
                 {
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78498), Constants.Font_ForeGround, ChartPen.Brush, LogScaleRect.Left,
+                    g.DrawString(StringResources.Strings.GetString(78498), Constants.Font_ForeGround, ChartPen.Brush, LogScaleRect.Left,
                         LogScaleRect.Top);
                 }
             }
@@ -489,13 +489,13 @@ namespace HelperUtility
                 if (subgraph[SGNum].ScaleDivision > 10000000.0F)
                 {
                     DisplayValue = ScaleValue/10000000.0F;
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78508), Constants.Font_ForeGround, ChartPen.Brush,
+                    g.DrawString(StringResources.Strings.GetString(78508), Constants.Font_ForeGround, ChartPen.Brush,
                         subgraph[SGNum].PlotArea.Width - 20, subgraph[SGNum].PlotArea.Top);
                 }
                 else if (subgraph[SGNum].ScaleDivision > 100000.0F)
                 {
                     DisplayValue = ScaleValue/100000.0F;
-                    g.DrawString(StringResources.Strings.KX0HrYNeb(78516), Constants.Font_ForeGround, ChartPen.Brush,
+                    g.DrawString(StringResources.Strings.GetString(78516), Constants.Font_ForeGround, ChartPen.Brush,
                         subgraph[SGNum].PlotArea.Width - 20, subgraph[SGNum].PlotArea.Top);
                 }
                 else
@@ -531,7 +531,7 @@ namespace HelperUtility
         private int ValueToPixelY(float Value, int SGNo)
         {
             if (subgraph[SGNo].VerticalScaleTop - subgraph[SGNo].VerticalScaleBottom == 0 ||
-                subgraph[SGNo].VerticalScaleTop.ToString() == StringResources.Strings.KX0HrYNeb(78524))
+                subgraph[SGNo].VerticalScaleTop.ToString() == StringResources.Strings.GetString(78524))
                 return 0;
             if (Single.IsNaN(Value)) return 0;
             if (Single.IsInfinity(Value)) return 0;

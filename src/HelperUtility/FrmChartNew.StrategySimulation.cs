@@ -659,7 +659,7 @@ namespace HelperUtility
                             targetPrice = 0f;
                             indicatorStop = 0f;
                             inShort = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78110);
+                            lastExitKind = StringResources.Strings.GetString(78110);
                             shortSignal = false;
                             shortOpen = false;
                             targetHit = false;
@@ -727,7 +727,7 @@ namespace HelperUtility
                                         targetPrice = 0f;
                                         indicatorStop = 0f;
                                         inShort = false;
-                                        lastExitKind = StringResources.Strings.KX0HrYNeb(78110);
+                                        lastExitKind = StringResources.Strings.GetString(78110);
                                         shortSignal = false;
                                         trailLocked = false;
                                         trailBase = 0f;
@@ -785,7 +785,7 @@ namespace HelperUtility
                                     targetPrice = 0f;
                                     indicatorStop = 0f;
                                     inShort = false;
-                                    lastExitKind = StringResources.Strings.KX0HrYNeb(78110);
+                                    lastExitKind = StringResources.Strings.GetString(78110);
                                     trailLocked = false;
                                     trailBase = 0f;
                                     shortSignal = false;
@@ -843,7 +843,7 @@ namespace HelperUtility
                                 targetPrice = 0f;
                                 indicatorStop = 0f;
                                 inShort = false;
-                                lastExitKind = StringResources.Strings.KX0HrYNeb(78110);
+                                lastExitKind = StringResources.Strings.GetString(78110);
                                 shortSignal = false;
                                 shortOpen = false;
                                 targetHit = false;
@@ -1665,7 +1665,7 @@ namespace HelperUtility
                             maxBarsReached = false;
                             barsHeld = 0;
                             inLong = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78134);
+                            lastExitKind = StringResources.Strings.GetString(78134);
                             // Outside trend mode the long signal bar is forgotten after a target,
                             // which ends re-entry from it. In trend mode it is only forgotten when
                             // a reversal asked for it.
@@ -1774,7 +1774,7 @@ namespace HelperUtility
                             maxBarsReached = false;
                             barsHeld = 0;
                             inLong = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78158);
+                            lastExitKind = StringResources.Strings.GetString(78158);
                             riskAmount = 0f;
                             trailLocked = false;
                             trailBase = 0f;
@@ -1855,7 +1855,7 @@ namespace HelperUtility
                             maxBarsReached = false;
                             barsHeld = 0;
                             inLong = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78170);
+                            lastExitKind = StringResources.Strings.GetString(78170);
                             trailLocked = false;
                             trailBase = 0f;
                             riskAmount = 0f;
@@ -1925,7 +1925,7 @@ namespace HelperUtility
                             trailLocked = false;
                             barsHeld = 0;
                             inLong = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78192);
+                            lastExitKind = StringResources.Strings.GetString(78192);
                             riskAmount = 0f;
                             longTrendHold = false;
                             longExitAllowed = true;
@@ -1984,7 +1984,7 @@ namespace HelperUtility
                             maxBarsReached = false;
                             barsHeld = 0;
                             inLong = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78234);
+                            lastExitKind = StringResources.Strings.GetString(78234);
                             trailLocked = false;
                             trailBase = 0f;
                             riskAmount = 0f;
@@ -2087,7 +2087,7 @@ namespace HelperUtility
                             inLong = false;
                             longSignal = false;
                             longOpen = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78192);
+                            lastExitKind = StringResources.Strings.GetString(78192);
                             targetHit = false;
                             breakEvenApplied = false;
                             breakEvenReached = false;
@@ -2151,7 +2151,7 @@ namespace HelperUtility
                                         targetPrice = 0f;
                                         indicatorStop = 0f;
                                         inLong = false;
-                                        lastExitKind = StringResources.Strings.KX0HrYNeb(78192);
+                                        lastExitKind = StringResources.Strings.GetString(78192);
                                         longSignal = false;
                                         longOpen = false;
                                         targetHit = false;
@@ -2210,7 +2210,7 @@ namespace HelperUtility
                                     trailLocked = false;
                                     trailBase = 0f;
                                     inLong = false;
-                                    lastExitKind = StringResources.Strings.KX0HrYNeb(78192);
+                                    lastExitKind = StringResources.Strings.GetString(78192);
                                     longSignal = false;
                                     longOpen = false;
                                     targetHit = false;
@@ -2265,7 +2265,7 @@ namespace HelperUtility
                                 targetPrice = 0f;
                                 indicatorStop = 0f;
                                 inLong = false;
-                                lastExitKind = StringResources.Strings.KX0HrYNeb(78192);
+                                lastExitKind = StringResources.Strings.GetString(78192);
                                 longSignal = false;
                                 longOpen = false;
                                 targetHit = false;
@@ -3001,7 +3001,7 @@ namespace HelperUtility
                             longOpen = false;
                             maxBarsReached = false;
                             inShort = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78134);
+                            lastExitKind = StringResources.Strings.GetString(78134);
                             if (Studies[studyIndex].SRecord.Target_Trend == 1)
                             {
                                 if (clearShortSignal)
@@ -3109,7 +3109,7 @@ namespace HelperUtility
                             longOpen = false;
                             maxBarsReached = false;
                             inShort = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78158);
+                            lastExitKind = StringResources.Strings.GetString(78158);
                             riskAmount = 0f;
                             trailLocked = false;
                             trailBase = 0f;
@@ -3192,7 +3192,7 @@ namespace HelperUtility
                             longOpen = false;
                             maxBarsReached = false;
                             inShort = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78254);
+                            lastExitKind = StringResources.Strings.GetString(78254);
                             riskAmount = 0f;
                             trailLocked = false;
                             trailBase = 0f;
@@ -3262,7 +3262,7 @@ namespace HelperUtility
                             longOpen = false;
                             maxBarsReached = false;
                             inShort = false;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78110);
+                            lastExitKind = StringResources.Strings.GetString(78110);
                             riskAmount = 0f;
                             trailLocked = false;
                             trailBase = 0f;
@@ -3324,7 +3324,7 @@ namespace HelperUtility
                             inShort = false;
                             trailLocked = false;
                             trailBase = 0f;
-                            lastExitKind = StringResources.Strings.KX0HrYNeb(78234);
+                            lastExitKind = StringResources.Strings.GetString(78234);
                             riskAmount = 0f;
                         }
                     }
@@ -3343,7 +3343,7 @@ namespace HelperUtility
                             series[profitSeries].Data[bar] = runningProfit;
                         }
                     }
-                    else if (Studies[studyIndex].SRecord.Target_Trend == 1 && lastExitKind == StringResources.Strings.KX0HrYNeb(78134) && (longExitAllowed | shortExitAllowed))
+                    else if (Studies[studyIndex].SRecord.Target_Trend == 1 && lastExitKind == StringResources.Strings.GetString(78134) && (longExitAllowed | shortExitAllowed))
                     {
                         if (Studies[studyIndex].SRecord.ProfitType == 1)
                         {

@@ -75,7 +75,7 @@ namespace HelperUtility
             for (int noteIndex = 0; noteIndex < FrmChartNew.NotesListing.Count; noteIndex += 1)
             {
                 // Cell order must match the columns: tick box, display text, then NoteId.
-                notesGrid.Rows.Add(false, FrmChartNew.NotesListing[noteIndex].Exch.ToString() + StringResources.Strings.KX0HrYNeb(78306) + FrmChartNew.NotesListing[noteIndex].ScripName.Trim() + StringResources.Strings.KX0HrYNeb(78306) + FrmChartNew.NotesListing[noteIndex].Text.Trim(), FrmChartNew.NotesListing[noteIndex].NoteId);
+                notesGrid.Rows.Add(false, FrmChartNew.NotesListing[noteIndex].Exch.ToString() + StringResources.Strings.GetString(78306) + FrmChartNew.NotesListing[noteIndex].ScripName.Trim() + StringResources.Strings.GetString(78306) + FrmChartNew.NotesListing[noteIndex].Text.Trim(), FrmChartNew.NotesListing[noteIndex].NoteId);
             }
         }
         #region Designer
@@ -109,31 +109,31 @@ namespace HelperUtility
             notesGrid.Columns.AddRange(new DataGridViewColumn[] { selectColumn, noteColumn, noteIdColumn });
             notesGrid.Dock = DockStyle.Fill;
             notesGrid.Location = new Point(0, 0);
-            notesGrid.Name = StringResources.Strings.KX0HrYNeb(109914);
+            notesGrid.Name = StringResources.Strings.GetString(109914);
             notesGrid.RowHeadersVisible = false;
             notesGrid.Size = new System.Drawing.Size(249, 188);
             notesGrid.TabIndex = 0;
             selectColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.ColumnHeader;
-            selectColumn.HeaderText = StringResources.Strings.KX0HrYNeb(16492);
-            selectColumn.Name = StringResources.Strings.KX0HrYNeb(52304);
+            selectColumn.HeaderText = StringResources.Strings.GetString(16492);
+            selectColumn.Name = StringResources.Strings.GetString(52304);
             selectColumn.Width = 44;
             noteColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            noteColumn.HeaderText = StringResources.Strings.KX0HrYNeb(109936);
-            noteColumn.Name = StringResources.Strings.KX0HrYNeb(52286);
-            noteIdColumn.HeaderText = StringResources.Strings.KX0HrYNeb(109948);
-            noteIdColumn.Name = StringResources.Strings.KX0HrYNeb(109970);
+            noteColumn.HeaderText = StringResources.Strings.GetString(109936);
+            noteColumn.Name = StringResources.Strings.GetString(52286);
+            noteIdColumn.HeaderText = StringResources.Strings.GetString(109948);
+            noteIdColumn.Name = StringResources.Strings.GetString(109970);
             noteIdColumn.Visible = false;
             removeButton.Location = new Point(77, 3);
-            removeButton.Name = StringResources.Strings.KX0HrYNeb(40296);
+            removeButton.Name = StringResources.Strings.GetString(40296);
             removeButton.Size = new System.Drawing.Size(107, 23);
             removeButton.TabIndex = 1;
-            removeButton.Text = StringResources.Strings.KX0HrYNeb(86276);
+            removeButton.Text = StringResources.Strings.GetString(86276);
             removeButton.UseVisualStyleBackColor = true;
             removeButton.Click += new EventHandler(RemoveButton_Click);
             buttonPanel.Controls.Add(removeButton);
             buttonPanel.Dock = DockStyle.Bottom;
             buttonPanel.Location = new Point(0, 160);
-            buttonPanel.Name = StringResources.Strings.KX0HrYNeb(38636);
+            buttonPanel.Name = StringResources.Strings.GetString(38636);
             buttonPanel.Size = new System.Drawing.Size(249, 28);
             buttonPanel.TabIndex = 2;
             AutoScaleDimensions = new SizeF(6F, 13F);
@@ -141,8 +141,8 @@ namespace HelperUtility
             ClientSize = new System.Drawing.Size(249, 188);
             Controls.Add(buttonPanel);
             Controls.Add(notesGrid);
-            Name = StringResources.Strings.KX0HrYNeb(109992);
-            Text = StringResources.Strings.KX0HrYNeb(109992);
+            Name = StringResources.Strings.GetString(109992);
+            Text = StringResources.Strings.GetString(109992);
             Load += new EventHandler(RemoveNotes_Load);
             ((System.ComponentModel.ISupportInitialize)(notesGrid)).EndInit();
             buttonPanel.ResumeLayout(false);

@@ -366,7 +366,7 @@ namespace HelperUtility
         /// </summary>
         private static string Str(int nId)
         {
-            return StringResources.Strings.KX0HrYNeb(nId);
+            return StringResources.Strings.GetString(nId);
         }
 
         private void AddParamRow(StrategyParamSettings f, int nStudyGroupIndex, int nSubIndex, ref int count,

@@ -17,7 +17,7 @@ public partial class StrategyForm : DockContent
         private  void OnProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             TBulkProfitabilityRecord record = (TBulkProfitabilityRecord)e.UserState;
-            this.resultsGrid[3, record.RowPos].Value = record.Iterations.ToString() + StringResources.Strings.KX0HrYNeb(127718) + e.ProgressPercentage.ToString();
+            this.resultsGrid[3, record.RowPos].Value = record.Iterations.ToString() + StringResources.Strings.GetString(127718) + e.ProgressPercentage.ToString();
             // Scales progress against Iterations with integer arithmetic. For 50 of 200 iterations
             // this gives 5000/200 = 25. If Iterations is zero, this divides by zero.
             this.resultsGrid[4, record.RowPos].Value = Convert.ToInt32(e.ProgressPercentage * 100 / record.Iterations);
@@ -345,23 +345,23 @@ public partial class StrategyForm : DockContent
         {
             try
             {
-                string settingsFile = BroadCastConverterObj.StrategySettingPath + StringResources.Strings.KX0HrYNeb(136270);
+                string settingsFile = BroadCastConverterObj.StrategySettingPath + StringResources.Strings.GetString(136270);
                 if (File.Exists(settingsFile))
                 {
                     Ini.IniFile ini = new Ini.IniFile(settingsFile);
-                    string section = StringResources.Strings.KX0HrYNeb(136312);
+                    string section = StringResources.Strings.GetString(136312);
                     bool flag;
-                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.KX0HrYNeb(136344)), out flag))
+                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.GetString(136344)), out flag))
                         this.reportSettings.FlagShowMonthlyStrikeRate = flag;
-                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.KX0HrYNeb(136390)), out flag))
+                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.GetString(136390)), out flag))
                         this.reportSettings.FlagShowConcatenatedParameters = flag;
-                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.KX0HrYNeb(136446)), out flag))
+                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.GetString(136446)), out flag))
                         this.reportSettings.FlagShowScripSymbol = flag;
-                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.KX0HrYNeb(136480)), out flag))
+                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.GetString(136480)), out flag))
                         this.reportSettings.FlagShowScripCode = flag;
-                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.KX0HrYNeb(136510)), out flag))
+                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.GetString(136510)), out flag))
                         this.reportSettings.FlagShowOptimizationDate = flag;
-                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.KX0HrYNeb(136554)), out flag))
+                    if (bool.TryParse(ini.IniReadValue(section, StringResources.Strings.GetString(136554)), out flag))
                         this.reportSettings.FlagShowCombinedReport = flag;
                 }
                 else
@@ -383,20 +383,20 @@ public partial class StrategyForm : DockContent
             try
             {
                 this.CopyCheckBoxesToSettings();
-                string settingsFile = BroadCastConverterObj.StrategySettingPath + StringResources.Strings.KX0HrYNeb(136270);
+                string settingsFile = BroadCastConverterObj.StrategySettingPath + StringResources.Strings.GetString(136270);
                 // The file is deleted first so that keys no longer written do not survive from an
                 // older file.
                 if (File.Exists(settingsFile))
                     File.Delete(settingsFile);
                 Ini.IniFile ini = new Ini.IniFile(settingsFile);
-                string section = StringResources.Strings.KX0HrYNeb(136312);
-                ini.IniWriteValue(section, StringResources.Strings.KX0HrYNeb(136344), this.reportSettings.FlagShowMonthlyStrikeRate.ToString());
-                ini.IniWriteValue(section, StringResources.Strings.KX0HrYNeb(136390), this.reportSettings.FlagShowConcatenatedParameters.ToString());
-                ini.IniWriteValue(section, StringResources.Strings.KX0HrYNeb(136446), this.reportSettings.FlagShowScripSymbol.ToString());
-                ini.IniWriteValue(section, StringResources.Strings.KX0HrYNeb(136480), this.reportSettings.FlagShowScripCode.ToString());
-                ini.IniWriteValue(section, StringResources.Strings.KX0HrYNeb(136510), this.reportSettings.FlagShowOptimizationDate.ToString());
-                ini.IniWriteValue(section, StringResources.Strings.KX0HrYNeb(136554), this.reportSettings.FlagShowCombinedReport.ToString());
-                this.SetButtonAlert(this.filterClearButton, StringResources.Strings.KX0HrYNeb(57706));
+                string section = StringResources.Strings.GetString(136312);
+                ini.IniWriteValue(section, StringResources.Strings.GetString(136344), this.reportSettings.FlagShowMonthlyStrikeRate.ToString());
+                ini.IniWriteValue(section, StringResources.Strings.GetString(136390), this.reportSettings.FlagShowConcatenatedParameters.ToString());
+                ini.IniWriteValue(section, StringResources.Strings.GetString(136446), this.reportSettings.FlagShowScripSymbol.ToString());
+                ini.IniWriteValue(section, StringResources.Strings.GetString(136480), this.reportSettings.FlagShowScripCode.ToString());
+                ini.IniWriteValue(section, StringResources.Strings.GetString(136510), this.reportSettings.FlagShowOptimizationDate.ToString());
+                ini.IniWriteValue(section, StringResources.Strings.GetString(136554), this.reportSettings.FlagShowCombinedReport.ToString());
+                this.SetButtonAlert(this.filterClearButton, StringResources.Strings.GetString(57706));
             }
             catch (Exception exception)
             {
@@ -408,12 +408,12 @@ public partial class StrategyForm : DockContent
         {
             this.publishSignalsCheckBox.Enabled = this.broadcastConverter.AllowSignalPublishing;
             this.AutoMode = false;
-            this.strategyGrid.Columns[StringResources.Strings.KX0HrYNeb(111192)].Visible = this.broadcastConverter.IndigoMode == TIndigoMode.imShiftMode;
+            this.strategyGrid.Columns[StringResources.Strings.GetString(111192)].Visible = this.broadcastConverter.IndigoMode == TIndigoMode.imShiftMode;
         }
 
         private  void OnStatusRefresh(object sender, EventArgs e)
         {
-            this.AppendLog(StringResources.Strings.KX0HrYNeb(136594));
+            this.AppendLog(StringResources.Strings.GetString(136594));
         }
 
         private  void OnFormResize(object sender, EventArgs e)
@@ -430,35 +430,35 @@ public partial class StrategyForm : DockContent
                 return;
             // The hidden index column holds the position in StudyRecords, not the grid row number.
             // Sorting the grid does not break the mapping.
-            int studyIndex = Convert.ToInt32(this.strategyGrid.Rows[row].Cells[StringResources.Strings.KX0HrYNeb(124416)].Value);
+            int studyIndex = Convert.ToInt32(this.strategyGrid.Rows[row].Cells[StringResources.Strings.GetString(124416)].Value);
             if (e.ColumnIndex == 13)
             {
                 StringBuilder prompt = new StringBuilder();
-                prompt.AppendLine(StringResources.Strings.KX0HrYNeb(136642));
-                prompt.AppendLine(StringResources.Strings.KX0HrYNeb(136778));
+                prompt.AppendLine(StringResources.Strings.GetString(136642));
+                prompt.AppendLine(StringResources.Strings.GetString(136778));
                 // Cancel counts as false, so dismissing the prompt switches manual publishing off.
-                bool publish = MessageBox.Show(prompt.ToString(), StringResources.Strings.KX0HrYNeb(136854), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
-                string publishColumn = StringResources.Strings.KX0HrYNeb(111192);
+                bool publish = MessageBox.Show(prompt.ToString(), StringResources.Strings.GetString(136854), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
+                string publishColumn = StringResources.Strings.GetString(111192);
                 this.StudyRecords[studyIndex].ScripInfo[0].ManualPublish = publish;
                 this.strategyGrid.Rows[row].Cells[publishColumn].Value = publish;
                 ((DataGridViewCheckBoxCell)this.strategyGrid.Rows[row].Cells[publishColumn]).Selected = publish;
                 // The loaded-studies table is keyed by exchange, code and strategy type. If
                 // Rows.Find returns null, this line throws.
                 this.StudiesLoadedTable.Rows.Find(new object[] { this.StudyRecords[studyIndex].ScripInfo[0].CurExch, this.StudyRecords[studyIndex].ScripInfo[0].CurCode, this.StudyRecords[studyIndex].StrategyType })[publishColumn] = publish;
-                string entry = StringResources.Strings.KX0HrYNeb(42034)
-                    + DateTime.Now.ToString(StringResources.Strings.KX0HrYNeb(60116))
-                    + StringResources.Strings.KX0HrYNeb(136884)
-                    + Convert.ToString(this.strategyGrid.Rows[row].Cells[StringResources.Strings.KX0HrYNeb(119236)].Value)
-                    + (publish ? StringResources.Strings.KX0HrYNeb(136926) : StringResources.Strings.KX0HrYNeb(137006));
+                string entry = StringResources.Strings.GetString(42034)
+                    + DateTime.Now.ToString(StringResources.Strings.GetString(60116))
+                    + StringResources.Strings.GetString(136884)
+                    + Convert.ToString(this.strategyGrid.Rows[row].Cells[StringResources.Strings.GetString(119236)].Value)
+                    + (publish ? StringResources.Strings.GetString(136926) : StringResources.Strings.GetString(137006));
                 File.AppendAllText(this.ErrorLogPath, entry);
-                this.AppendLog((publish ? StringResources.Strings.KX0HrYNeb(136950) : StringResources.Strings.KX0HrYNeb(137030)) + this.StudyRecords[studyIndex].ScripInfo[0].CurScName);
+                this.AppendLog((publish ? StringResources.Strings.GetString(136950) : StringResources.Strings.GetString(137030)) + this.StudyRecords[studyIndex].ScripInfo[0].CurScName);
                 this.strategyGrid.EndEdit();
             }
             else if (e.ColumnIndex == 14)
             {
                 // Removal is refused while that checkbox is checked.
                 if (this.publishSignalsCheckBox.Checked)
-                    MessageBox.Show(this, StringResources.Strings.KX0HrYNeb(137086), StringResources.Strings.KX0HrYNeb(137168));
+                    MessageBox.Show(this, StringResources.Strings.GetString(137086), StringResources.Strings.GetString(137168));
                 else
                     this.RemoveStudyAt(studyIndex);
             }

@@ -77,8 +77,8 @@ namespace HelperUtility
 							// 13 tells them apart.
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(124990);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125020);
+								firstName = uID.ToString() + StringResources.Strings.GetString(124990);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125020);
 							}
 							else
 							{
@@ -106,14 +106,14 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
 							// The parameter key is the study type name, then a separator, then the
 							// parameter's ordinal within this sub-study, counted from 1. Here it
 							// ends in 1, and the next row ends in 2. Two sub-studies of the same
 							// type therefore produce equal keys, and only columns 0 and 1 separate
 							// them.
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -129,9 +129,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -167,9 +167,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -216,9 +216,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -230,8 +230,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125050);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125074);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125050);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125074);
 							}
 							else
 							{
@@ -252,9 +252,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -270,9 +270,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -284,8 +284,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125050);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125074);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125050);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125074);
 							}
 							else
 							{
@@ -306,9 +306,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -324,9 +324,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -358,9 +358,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -390,9 +390,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -405,9 +405,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(124990);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125098);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125136);
+								firstName = uID.ToString() + StringResources.Strings.GetString(124990);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125098);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125136);
 							}
 							else
 							{
@@ -429,9 +429,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -447,9 +447,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -465,9 +465,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -480,9 +480,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125176);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125206);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125232);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125176);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125206);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125232);
 							}
 							else
 							{
@@ -504,9 +504,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -522,9 +522,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -540,9 +540,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -553,9 +553,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125176);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125262);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125290);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125176);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125262);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125290);
 							}
 							else
 							{
@@ -577,9 +577,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -595,9 +595,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -613,9 +613,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -630,8 +630,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125176);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125310);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125176);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125310);
 							}
 							else
 							{
@@ -652,9 +652,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -670,9 +670,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -701,9 +701,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -714,9 +714,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125176);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125206);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125334);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125176);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125206);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125334);
 							}
 							else
 							{
@@ -738,9 +738,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -756,9 +756,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -774,9 +774,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -786,8 +786,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125176);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125020);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125176);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125020);
 							}
 							else
 							{
@@ -808,9 +808,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -826,9 +826,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -857,9 +857,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -875,7 +875,7 @@ namespace HelperUtility
 							objArray1[1] = i;
 							objArray1[2] = num2;
 							objArray1[3] = false;
-							objArray1[4] = codeName + StringResources.Strings.KX0HrYNeb(125356);
+							objArray1[4] = codeName + StringResources.Strings.GetString(125356);
 							// The first row reads Gen.Price and the second reads Gen.Value2.
 							objArray1[5] = this.StudyRecords[day].SubStudies[i].SubStudy.Gen.Price;
 							objArray1[6] = 1;
@@ -883,9 +883,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -894,16 +894,16 @@ namespace HelperUtility
 							objArray2[1] = i;
 							objArray2[2] = num2;
 							objArray2[3] = false;
-							objArray2[4] = codeName + StringResources.Strings.KX0HrYNeb(125376);
+							objArray2[4] = codeName + StringResources.Strings.GetString(125376);
 							objArray2[5] = this.StudyRecords[day].SubStudies[i].SubStudy.Gen.Value2;
 							objArray2[6] = 1;
 							objArray2[7] = 10;
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -934,9 +934,9 @@ namespace HelperUtility
 							objArray1[10] = 0;
 							// This is the only case whose column 11 uses a different resource
 							// string from the rest.
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19356);
+							objArray1[11] = StringResources.Strings.GetString(19356);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -946,8 +946,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125394);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125416);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125394);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125416);
 							}
 							else
 							{
@@ -968,9 +968,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -986,9 +986,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -999,9 +999,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125442);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125470);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125500);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125442);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125470);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125500);
 							}
 							else
 							{
@@ -1023,9 +1023,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1041,9 +1041,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -1059,9 +1059,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -1075,8 +1075,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125530);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125562);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125530);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125562);
 							}
 							else
 							{
@@ -1097,9 +1097,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1115,9 +1115,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -1132,9 +1132,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125530);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125562);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125442);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125530);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125562);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125442);
 							}
 							else
 							{
@@ -1156,9 +1156,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1174,9 +1174,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -1192,9 +1192,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -1209,8 +1209,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125592);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125442);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125592);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125442);
 							}
 							else
 							{
@@ -1231,9 +1231,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1249,9 +1249,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -1264,8 +1264,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125562);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125442);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125562);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125442);
 							}
 							else
 							{
@@ -1286,9 +1286,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1304,9 +1304,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -1319,9 +1319,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125620);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125644);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125664);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125620);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125644);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125664);
 							}
 							else
 							{
@@ -1343,9 +1343,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1361,9 +1361,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -1379,9 +1379,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -1393,9 +1393,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125592);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125688);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125442);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125592);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125688);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125442);
 							}
 							else
 							{
@@ -1417,9 +1417,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1435,9 +1435,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -1453,9 +1453,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -1464,7 +1464,7 @@ namespace HelperUtility
 							string name = "";
 							if (codeName == "")
 							{
-								name = uID.ToString() + StringResources.Strings.KX0HrYNeb(125592);
+								name = uID.ToString() + StringResources.Strings.GetString(125592);
 							}
 							else
 							{
@@ -1484,9 +1484,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -1495,7 +1495,7 @@ namespace HelperUtility
 							string name = "";
 							if (codeName == "")
 							{
-								name = uID.ToString() + StringResources.Strings.KX0HrYNeb(125376);
+								name = uID.ToString() + StringResources.Strings.GetString(125376);
 							}
 							else
 							{
@@ -1515,9 +1515,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -1527,7 +1527,7 @@ namespace HelperUtility
 							string name = "";
 							if (codeName == "")
 							{
-								name = uID.ToString() + StringResources.Strings.KX0HrYNeb(125376);
+								name = uID.ToString() + StringResources.Strings.GetString(125376);
 							}
 							else
 							{
@@ -1547,9 +1547,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -1564,7 +1564,7 @@ namespace HelperUtility
 							string name = "";
 							if (codeName == "")
 							{
-								name = uID.ToString() + StringResources.Strings.KX0HrYNeb(125716);
+								name = uID.ToString() + StringResources.Strings.GetString(125716);
 							}
 							else
 							{
@@ -1584,9 +1584,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -1597,8 +1597,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125740);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125760);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125740);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125760);
 							}
 							else
 							{
@@ -1619,9 +1619,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1637,9 +1637,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -1649,8 +1649,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125786);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125814);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125786);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125814);
 							}
 							else
 							{
@@ -1671,9 +1671,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1689,9 +1689,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -1701,8 +1701,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125176);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125844);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125176);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125844);
 							}
 							else
 							{
@@ -1723,9 +1723,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1741,9 +1741,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -1757,10 +1757,10 @@ namespace HelperUtility
 							string fourthName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125530);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125562);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125442);
-								fourthName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125874);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125530);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125562);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125442);
+								fourthName = uID.ToString() + StringResources.Strings.GetString(125874);
 							}
 							else
 							{
@@ -1783,9 +1783,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1801,9 +1801,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -1819,9 +1819,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							num2++;
 							DataGridViewRowCollection rows4 = item.dataGridView2.Rows;
@@ -1837,9 +1837,9 @@ namespace HelperUtility
 							objArray4[8] = 1;
 							objArray4[9] = false;
 							objArray4[10] = 0;
-							objArray4[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray4[11] = StringResources.Strings.GetString(19428);
 							objArray4[12] = 0;
-							objArray4[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 4.ToString();
+							objArray4[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 4.ToString();
 							rows4.Add(objArray4);
 							break;
 						}
@@ -1850,9 +1850,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125530);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125562);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125874);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125530);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125562);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125874);
 							}
 							else
 							{
@@ -1874,9 +1874,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1892,9 +1892,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -1910,9 +1910,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -1922,7 +1922,7 @@ namespace HelperUtility
 							string name = "";
 							if (codeName == "")
 							{
-								name = uID.ToString() + StringResources.Strings.KX0HrYNeb(125394);
+								name = uID.ToString() + StringResources.Strings.GetString(125394);
 							}
 							else
 							{
@@ -1942,9 +1942,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -1955,9 +1955,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125592);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125442);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125874);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125592);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125442);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125874);
 							}
 							else
 							{
@@ -1979,9 +1979,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -1997,9 +1997,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -2015,9 +2015,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -2030,9 +2030,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125592);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125898);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125924);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125592);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125898);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125924);
 							}
 							else
 							{
@@ -2054,9 +2054,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -2072,9 +2072,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -2090,9 +2090,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -2104,9 +2104,9 @@ namespace HelperUtility
 							string thirdName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125952);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125980);
-								thirdName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125874);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125952);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125980);
+								thirdName = uID.ToString() + StringResources.Strings.GetString(125874);
 							}
 							else
 							{
@@ -2128,9 +2128,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -2146,9 +2146,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							num2++;
 							DataGridViewRowCollection rows3 = item.dataGridView2.Rows;
@@ -2164,9 +2164,9 @@ namespace HelperUtility
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 3.ToString();
+							objArray3[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 3.ToString();
 							rows3.Add(objArray3);
 							break;
 						}
@@ -2178,8 +2178,8 @@ namespace HelperUtility
 							string secondName = "";
 							if (codeName == "")
 							{
-								firstName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125952);
-								secondName = uID.ToString() + StringResources.Strings.KX0HrYNeb(125980);
+								firstName = uID.ToString() + StringResources.Strings.GetString(125952);
+								secondName = uID.ToString() + StringResources.Strings.GetString(125980);
 							}
 							else
 							{
@@ -2200,9 +2200,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							num2++;
 							DataGridViewRowCollection rows2 = item.dataGridView2.Rows;
@@ -2218,9 +2218,9 @@ namespace HelperUtility
 							objArray2[8] = 1;
 							objArray2[9] = false;
 							objArray2[10] = 0;
-							objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray2[11] = StringResources.Strings.GetString(19428);
 							objArray2[12] = 0;
-							objArray2[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 2.ToString();
+							objArray2[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 2.ToString();
 							rows2.Add(objArray2);
 							break;
 						}
@@ -2230,7 +2230,7 @@ namespace HelperUtility
 							string name = "";
 							if (codeName == "")
 							{
-								name = uID.ToString() + StringResources.Strings.KX0HrYNeb(125176);
+								name = uID.ToString() + StringResources.Strings.GetString(125176);
 							}
 							else
 							{
@@ -2250,9 +2250,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -2261,7 +2261,7 @@ namespace HelperUtility
 							string name = "";
 							if (codeName == "")
 							{
-								name = uID.ToString() + StringResources.Strings.KX0HrYNeb(125176);
+								name = uID.ToString() + StringResources.Strings.GetString(125176);
 							}
 							else
 							{
@@ -2281,9 +2281,9 @@ namespace HelperUtility
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = uID.ToString() + StringResources.Strings.KX0HrYNeb(19368) + 1.ToString();
+							objArray1[13] = uID.ToString() + StringResources.Strings.GetString(19368) + 1.ToString();
 							rows1.Add(objArray1);
 							break;
 						}
@@ -2299,16 +2299,16 @@ namespace HelperUtility
 							objArray1[1] = i;
 							objArray1[2] = num2;
 							objArray1[3] = false;
-							objArray1[4] = StringResources.Strings.KX0HrYNeb(126006);
+							objArray1[4] = StringResources.Strings.GetString(126006);
 							objArray1[5] = this.StudyRecords[day].SubStudies[i].SubStudy.SRecord.EntryStop;
 							objArray1[6] = 1;
 							objArray1[7] = 10;
 							objArray1[8] = 1;
 							objArray1[9] = false;
 							objArray1[10] = 0;
-							objArray1[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray1[11] = StringResources.Strings.GetString(19428);
 							objArray1[12] = 0;
-							objArray1[13] = StringResources.Strings.KX0HrYNeb(126028) + 1.ToString();
+							objArray1[13] = StringResources.Strings.GetString(126028) + 1.ToString();
 							rows1.Add(objArray1);
 							// The trailing-stop-to-break-even row appears only when TrailTillBe is
 							// 0. When it is skipped, every later row's running number is one
@@ -2323,16 +2323,16 @@ namespace HelperUtility
 								objArray2[1] = i;
 								objArray2[2] = num2;
 								objArray2[3] = false;
-								objArray2[4] = StringResources.Strings.KX0HrYNeb(126054);
+								objArray2[4] = StringResources.Strings.GetString(126054);
 								objArray2[5] = this.StudyRecords[day].SubStudies[i].SubStudy.SRecord.TrailStopBE;
 								objArray2[6] = 1;
 								objArray2[7] = 10;
 								objArray2[8] = 1;
 								objArray2[9] = false;
 								objArray2[10] = 0;
-								objArray2[11] = StringResources.Strings.KX0HrYNeb(19428);
+								objArray2[11] = StringResources.Strings.GetString(19428);
 								objArray2[12] = 0;
-								objArray2[13] = StringResources.Strings.KX0HrYNeb(126078) + 1.ToString();
+								objArray2[13] = StringResources.Strings.GetString(126078) + 1.ToString();
 								rows2.Add(objArray2);
 							}
 							// The remaining five rows are always added, in the fixed order: trail
@@ -2344,16 +2344,16 @@ namespace HelperUtility
 							objArray3[1] = i;
 							objArray3[2] = num2;
 							objArray3[3] = false;
-							objArray3[4] = StringResources.Strings.KX0HrYNeb(126112);
+							objArray3[4] = StringResources.Strings.GetString(126112);
 							objArray3[5] = this.StudyRecords[day].SubStudies[i].SubStudy.SRecord.TrailTrigger;
 							objArray3[6] = 1;
 							objArray3[7] = 10;
 							objArray3[8] = 1;
 							objArray3[9] = false;
 							objArray3[10] = 0;
-							objArray3[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray3[11] = StringResources.Strings.GetString(19428);
 							objArray3[12] = 0;
-							objArray3[13] = StringResources.Strings.KX0HrYNeb(126140) + 1.ToString();
+							objArray3[13] = StringResources.Strings.GetString(126140) + 1.ToString();
 							rows3.Add(objArray3);
 							num2++;
 							DataGridViewRowCollection rows4 = item.dataGridView2.Rows;
@@ -2362,16 +2362,16 @@ namespace HelperUtility
 							objArray4[1] = i;
 							objArray4[2] = num2;
 							objArray4[3] = false;
-							objArray4[4] = StringResources.Strings.KX0HrYNeb(126172);
+							objArray4[4] = StringResources.Strings.GetString(126172);
 							objArray4[5] = this.StudyRecords[day].SubStudies[i].SubStudy.SRecord.TrailStop;
 							objArray4[6] = 1;
 							objArray4[7] = 10;
 							objArray4[8] = 1;
 							objArray4[9] = false;
 							objArray4[10] = 0;
-							objArray4[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray4[11] = StringResources.Strings.GetString(19428);
 							objArray4[12] = 0;
-							objArray4[13] = StringResources.Strings.KX0HrYNeb(126194) + 1.ToString();
+							objArray4[13] = StringResources.Strings.GetString(126194) + 1.ToString();
 							rows4.Add(objArray4);
 							num2++;
 							DataGridViewRowCollection rows5 = item.dataGridView2.Rows;
@@ -2380,16 +2380,16 @@ namespace HelperUtility
 							objArray5[1] = i;
 							objArray5[2] = num2;
 							objArray5[3] = false;
-							objArray5[4] = StringResources.Strings.KX0HrYNeb(64040);
+							objArray5[4] = StringResources.Strings.GetString(64040);
 							objArray5[5] = this.StudyRecords[day].SubStudies[i].SubStudy.SRecord.BreakEvenTrigger;
 							objArray5[6] = 1;
 							objArray5[7] = 10;
 							objArray5[8] = 1;
 							objArray5[9] = false;
 							objArray5[10] = 0;
-							objArray5[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray5[11] = StringResources.Strings.GetString(19428);
 							objArray5[12] = 0;
-							objArray5[13] = StringResources.Strings.KX0HrYNeb(126220) + 1.ToString();
+							objArray5[13] = StringResources.Strings.GetString(126220) + 1.ToString();
 							rows5.Add(objArray5);
 							num2++;
 							DataGridViewRowCollection rows6 = item.dataGridView2.Rows;
@@ -2398,16 +2398,16 @@ namespace HelperUtility
 							objArray6[1] = i;
 							objArray6[2] = num2;
 							objArray6[3] = false;
-							objArray6[4] = StringResources.Strings.KX0HrYNeb(64076);
+							objArray6[4] = StringResources.Strings.GetString(64076);
 							objArray6[5] = this.StudyRecords[day].SubStudies[i].SubStudy.SRecord.BreakEvenStop;
 							objArray6[6] = 1;
 							objArray6[7] = 10;
 							objArray6[8] = 1;
 							objArray6[9] = false;
 							objArray6[10] = 0;
-							objArray6[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray6[11] = StringResources.Strings.GetString(19428);
 							objArray6[12] = 0;
-							objArray6[13] = StringResources.Strings.KX0HrYNeb(126260) + 1.ToString();
+							objArray6[13] = StringResources.Strings.GetString(126260) + 1.ToString();
 							rows6.Add(objArray6);
 							num2++;
 							DataGridViewRowCollection rows7 = item.dataGridView2.Rows;
@@ -2416,16 +2416,16 @@ namespace HelperUtility
 							objArray7[1] = i;
 							objArray7[2] = num2;
 							objArray7[3] = false;
-							objArray7[4] = StringResources.Strings.KX0HrYNeb(126294);
+							objArray7[4] = StringResources.Strings.GetString(126294);
 							objArray7[5] = this.StudyRecords[day].SubStudies[i].SubStudy.SRecord.Target;
 							objArray7[6] = 1;
 							objArray7[7] = 10;
 							objArray7[8] = 1;
 							objArray7[9] = false;
 							objArray7[10] = 0;
-							objArray7[11] = StringResources.Strings.KX0HrYNeb(19428);
+							objArray7[11] = StringResources.Strings.GetString(19428);
 							objArray7[12] = 0;
-							objArray7[13] = StringResources.Strings.KX0HrYNeb(126322) + 1.ToString();
+							objArray7[13] = StringResources.Strings.GetString(126322) + 1.ToString();
 							rows7.Add(objArray7);
 							break;
 						}

@@ -17,7 +17,7 @@ namespace HelperUtility
     {
         /// <summary>
         /// Both constants are keys into StringResources.Strings, not literal characters; the actual
-        /// separator text comes from KX0HrYNeb at run time.
+        /// separator text comes from GetString at run time.
         /// </summary>
         private const int NameSeparatorKey = 9092;
         private const int FieldSeparatorKey = 1280;
@@ -28,7 +28,7 @@ namespace HelperUtility
             // The button is disabled for the export and is not enabled again in this method.
             flushCacheButton.Enabled = false;
             List<string> list = new List<string>();
-            string str = StringResources.Strings.KX0HrYNeb(131092);
+            string str = StringResources.Strings.GetString(131092);
             string item = "";
             // The header text is built across every record, but only the copy finished after
             // record 0's sub-studies is written, so the header columns describe the first
@@ -41,7 +41,7 @@ namespace HelperUtility
                 item = "";
                 // Every row starts with exchange, code and name taken from ScripInfo[0]; a record
                 // with an empty ScripInfo throws here and nothing is written.
-                item = item + StudyRecords[index].ScripInfo[0].CurExch.ToString() + StringResources.Strings.KX0HrYNeb(FieldSeparatorKey) + StudyRecords[index].ScripInfo[0].CurCode.ToString() + StringResources.Strings.KX0HrYNeb(FieldSeparatorKey) + StudyRecords[index].ScripInfo[0].CurScName + StringResources.Strings.KX0HrYNeb(FieldSeparatorKey);
+                item = item + StudyRecords[index].ScripInfo[0].CurExch.ToString() + StringResources.Strings.GetString(FieldSeparatorKey) + StudyRecords[index].ScripInfo[0].CurCode.ToString() + StringResources.Strings.GetString(FieldSeparatorKey) + StudyRecords[index].ScripInfo[0].CurScName + StringResources.Strings.GetString(FieldSeparatorKey);
                 for (int subStudiesIndex = 0; subStudiesIndex < StudyRecords[index].SubStudies.Length; ++subStudiesIndex)
                 {
                     var subStudy = StudyRecords[index].SubStudies[subStudiesIndex].SubStudy;
@@ -243,8 +243,8 @@ namespace HelperUtility
                             {
                                 // Position is shown 1-based, so the seven columns of sub-study 0
                                 // are numbered 1 to 7.
-                                str = str + StringResources.Strings.KX0HrYNeb(nameKeys[position]) + subStudiesIndex + StringResources.Strings.KX0HrYNeb(NameSeparatorKey) + (position + 1) + StringResources.Strings.KX0HrYNeb(FieldSeparatorKey);
-                                item = item + values[position] + StringResources.Strings.KX0HrYNeb(FieldSeparatorKey);
+                                str = str + StringResources.Strings.GetString(nameKeys[position]) + subStudiesIndex + StringResources.Strings.GetString(NameSeparatorKey) + (position + 1) + StringResources.Strings.GetString(FieldSeparatorKey);
+                                item = item + values[position] + StringResources.Strings.GetString(FieldSeparatorKey);
                             }
                             break;
                         }
@@ -260,8 +260,8 @@ namespace HelperUtility
             // WriteAllLines replaces any existing file of that name and writes one line per list
             // entry; an IO failure throws out of the handler after the list is built, so the
             // message box is not shown.
-            File.WriteAllLines(BroadCastConverterObj.AlertsPath + StringResources.Strings.KX0HrYNeb(132276), list);
-            MessageBox.Show(StringResources.Strings.KX0HrYNeb(132314), StringResources.Strings.KX0HrYNeb(131070));
+            File.WriteAllLines(BroadCastConverterObj.AlertsPath + StringResources.Strings.GetString(132276), list);
+            MessageBox.Show(StringResources.Strings.GetString(132314), StringResources.Strings.GetString(131070));
         }
 
         /// <summary>
@@ -272,8 +272,8 @@ namespace HelperUtility
         /// </summary>
         private static void AppendStudyColumns(ref string header, ref string row, TNewStudies uid, string codeName, int subStudiesIndex, int[] nameKeys, params object[] values)
         {
-            string nameSeparator = StringResources.Strings.KX0HrYNeb(NameSeparatorKey);
-            string fieldSeparator = StringResources.Strings.KX0HrYNeb(FieldSeparatorKey);
+            string nameSeparator = StringResources.Strings.GetString(NameSeparatorKey);
+            string fieldSeparator = StringResources.Strings.GetString(FieldSeparatorKey);
             for (int position = 0; position < nameKeys.Length; ++position)
             {
                 string columnName;
@@ -283,7 +283,7 @@ namespace HelperUtility
                 // nameKeys only sets how many columns are produced and its resource text is not
                 // used.
                 if (codeName == "")
-                    columnName = uid.ToString() + StringResources.Strings.KX0HrYNeb(nameKeys[position]) + subStudiesIndex + nameSeparator + (position + 1);
+                    columnName = uid.ToString() + StringResources.Strings.GetString(nameKeys[position]) + subStudiesIndex + nameSeparator + (position + 1);
                 else
                     columnName = codeName + nameSeparator + subStudiesIndex + nameSeparator + (position + 1);
                 header = header + columnName + fieldSeparator;

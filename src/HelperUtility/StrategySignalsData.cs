@@ -115,7 +115,7 @@ namespace HelperUtility
             {
                 // An instrument with no history only starts on an entry-status record; anything
                 // else is dropped without saving.
-                if (((string)(new string(TGSRec.Status, 0, TGSRec.StatusLength)).Trim()) != StringResources.Strings.KX0HrYNeb(43914))
+                if (((string)(new string(TGSRec.Status, 0, TGSRec.StatusLength)).Trim()) != StringResources.Strings.GetString(43914))
                 {
                     return SaveNeeded;
                 }
@@ -142,7 +142,7 @@ namespace HelperUtility
                 NewStatus = (new string(TGSRec.Status, 0, TGSRec.StatusLength)).Trim();
                 // A record whose status differs from the entry status cannot repeat the entry time
                 // of the latest record; a matching time means this close was already applied.
-                if (NewStatus != StringResources.Strings.KX0HrYNeb(43914))
+                if (NewStatus != StringResources.Strings.GetString(43914))
                 {
                     if (ScripsSignal[ScripIndex].SignalsData[n].SignalEntryTime == TGSRec.SignalTime)
                     {
@@ -151,13 +151,13 @@ namespace HelperUtility
                 }
                 // An entry in the opposite direction while the latest record is still open is
                 // ignored; the open position must close first.
-                if (ScripsSignal[ScripIndex].SignalsData[n].SignalAction != TGSRec.Action && LocalStatus == StringResources.Strings.KX0HrYNeb(43914))
+                if (ScripsSignal[ScripIndex].SignalsData[n].SignalAction != TGSRec.Action && LocalStatus == StringResources.Strings.GetString(43914))
                 {
                      return SaveNeeded;
                 }
                 // Two consecutive non-entry statuses are ignored, so a closed record is only
                 // followed by a new entry.
-                if ((LocalStatus != StringResources.Strings.KX0HrYNeb(43914)) && (NewStatus != StringResources.Strings.KX0HrYNeb(43914)))
+                if ((LocalStatus != StringResources.Strings.GetString(43914)) && (NewStatus != StringResources.Strings.GetString(43914)))
                 {
                     return SaveNeeded;
                 }
@@ -169,7 +169,7 @@ namespace HelperUtility
                     ScripsSignal[ScripIndex].SignalsData[n] = new SignalDataRec();
                     ScripsSignal[ScripIndex].SignalsData[n].SignalAction = TGSRec.Action;
                     ScripsSignal[ScripIndex].SignalsData[n].SignalEntryTime = TGSRec.SignalTime;
-                    if (NewStatus != StringResources.Strings.KX0HrYNeb(43914))
+                    if (NewStatus != StringResources.Strings.GetString(43914))
                     {
                         // A closing record keeps the entry time of the record it closes and stores
                         // the incoming time as its exit time.
@@ -185,7 +185,7 @@ namespace HelperUtility
                     ScripsSignal[ScripIndex].SignalsData[n].LowPrice = TGSRec.LowPrice;
                     // SystemStopLoss is only computed for entry records; closing records leave it
                     // at its default.
-                    if (NewStatus == StringResources.Strings.KX0HrYNeb(43914))
+                    if (NewStatus == StringResources.Strings.GetString(43914))
                     {
                         ScripsSignal[ScripIndex].SignalsData[n].SystemStopLoss = CalculateStopLossPercent(TGSRec.EntryStopLoss, TGSRec.SignalRate, TGSRec.Action);
                     }

@@ -562,32 +562,32 @@ namespace HelperUtility
             // 
             // orderMenuItem1
             // 
-            this.orderMenuItem1.Name = StringResources.Strings.KX0HrYNeb(174548);
-            this.orderMenuItem1.Text = StringResources.Strings.KX0HrYNeb(174548);
+            this.orderMenuItem1.Name = StringResources.Strings.GetString(174548);
+            this.orderMenuItem1.Text = StringResources.Strings.GetString(174548);
             this.orderMenuItem1.Click += new System.EventHandler(this.DispatchSignalRefresh);
             // 
             // orderMenuItem2
             // 
-            this.orderMenuItem2.Name = StringResources.Strings.KX0HrYNeb(174614);
-            this.orderMenuItem2.Text = StringResources.Strings.KX0HrYNeb(174614);
+            this.orderMenuItem2.Name = StringResources.Strings.GetString(174614);
+            this.orderMenuItem2.Text = StringResources.Strings.GetString(174614);
             this.orderMenuItem2.Click += new System.EventHandler(this.DispatchRowRefresh);
             // 
             // orderMenuItem3
             // 
-            this.orderMenuItem3.Name = StringResources.Strings.KX0HrYNeb(174678);
-            this.orderMenuItem3.Text = StringResources.Strings.KX0HrYNeb(174678);
+            this.orderMenuItem3.Name = StringResources.Strings.GetString(174678);
+            this.orderMenuItem3.Text = StringResources.Strings.GetString(174678);
             this.orderMenuItem3.Click += new System.EventHandler(this.DispatchTabRefresh);
             // 
             // orderMenuItem4
             // 
-            this.orderMenuItem4.Name = StringResources.Strings.KX0HrYNeb(174732);
-            this.orderMenuItem4.Text = StringResources.Strings.KX0HrYNeb(174732);
+            this.orderMenuItem4.Name = StringResources.Strings.GetString(174732);
+            this.orderMenuItem4.Text = StringResources.Strings.GetString(174732);
             this.orderMenuItem4.Click += new System.EventHandler(this.DispatchGridRefresh);
             // 
             // orderMenuItem5
             // 
-            this.orderMenuItem5.Name = StringResources.Strings.KX0HrYNeb(174786);
-            this.orderMenuItem5.Text = StringResources.Strings.KX0HrYNeb(174786);
+            this.orderMenuItem5.Name = StringResources.Strings.GetString(174786);
+            this.orderMenuItem5.Text = StringResources.Strings.GetString(174786);
             this.orderMenuItem5.Click += new System.EventHandler(this.DispatchColumnRefresh);
             // 
             // marketWatchMenuItem
@@ -844,13 +844,13 @@ namespace HelperUtility
             // 
             // webPage
             // 
-            this.webPage.Text = StringResources.Strings.KX0HrYNeb(174044);
+            this.webPage.Text = StringResources.Strings.GetString(174044);
             this.webPage.UseVisualStyleBackColor = true;
             this.webPage.Name = "webPage";
             // 
             // helpPage
             // 
-            this.helpPage.Text = StringResources.Strings.KX0HrYNeb(174104);
+            this.helpPage.Text = StringResources.Strings.GetString(174104);
             this.helpPage.UseVisualStyleBackColor = true;
             this.helpPage.Name = "helpPage";
             // 
@@ -1723,32 +1723,32 @@ namespace HelperUtility
             // 
             // typeColumn
             // 
-            this.typeColumn.Name = StringResources.Strings.KX0HrYNeb(173788);
+            this.typeColumn.Name = StringResources.Strings.GetString(173788);
             this.typeColumn.HeaderText = "Action";
             // 
             // marketColumn
             // 
-            this.marketColumn.Name = StringResources.Strings.KX0HrYNeb(173834);
+            this.marketColumn.Name = StringResources.Strings.GetString(173834);
             this.marketColumn.HeaderText = "Order window";
             // 
             // exchangeColumn
             // 
-            this.exchangeColumn.Name = StringResources.Strings.KX0HrYNeb(163994);
+            this.exchangeColumn.Name = StringResources.Strings.GetString(163994);
             this.exchangeColumn.HeaderText = "Cash type";
             // 
             // detailCashAmtColumn
             // 
-            this.detailCashAmtColumn.Name = StringResources.Strings.KX0HrYNeb(164038);
+            this.detailCashAmtColumn.Name = StringResources.Strings.GetString(164038);
             this.detailCashAmtColumn.HeaderText = "Cash amount";
             // 
             // orderTypeColumn
             // 
-            this.orderTypeColumn.Name = StringResources.Strings.KX0HrYNeb(164088);
+            this.orderTypeColumn.Name = StringResources.Strings.GetString(164088);
             this.orderTypeColumn.HeaderText = "Expiry";
             // 
             // detailLotsColumn
             // 
-            this.detailLotsColumn.Name = StringResources.Strings.KX0HrYNeb(164060);
+            this.detailLotsColumn.Name = StringResources.Strings.GetString(164060);
             this.detailLotsColumn.HeaderText = "Future lots";
             // 
             // detailActionColumn
@@ -1758,22 +1758,22 @@ namespace HelperUtility
             // 
             // modeColumn
             // 
-            this.modeColumn.Name = StringResources.Strings.KX0HrYNeb(163772);
+            this.modeColumn.Name = StringResources.Strings.GetString(163772);
             this.modeColumn.HeaderText = "Exit method";
             // 
             // strategyColumn
             // 
-            this.strategyColumn.Name = StringResources.Strings.KX0HrYNeb(174008);
+            this.strategyColumn.Name = StringResources.Strings.GetString(174008);
             this.strategyColumn.HeaderText = "Execution";
             // 
             // detailPriceColumn
             // 
-            this.detailPriceColumn.Name = StringResources.Strings.KX0HrYNeb(173810);
+            this.detailPriceColumn.Name = StringResources.Strings.GetString(173810);
             this.detailPriceColumn.HeaderText = "Price";
             // 
             // detailRiskRewardColumn
             // 
-            this.detailRiskRewardColumn.Name = StringResources.Strings.KX0HrYNeb(163800);
+            this.detailRiskRewardColumn.Name = StringResources.Strings.GetString(163800);
             this.detailRiskRewardColumn.HeaderText = "Exit value";
             // 
             // detailExpiryTimeColumn
@@ -1803,12 +1803,12 @@ namespace HelperUtility
             // 
             // rowClientColumn
             // 
-            this.rowClientColumn.Name = StringResources.Strings.KX0HrYNeb(173636);
+            this.rowClientColumn.Name = StringResources.Strings.GetString(173636);
             this.rowClientColumn.HeaderText = "Client";
             // 
             // rowStrategyColumn
             // 
-            this.rowStrategyColumn.Name = StringResources.Strings.KX0HrYNeb(173610);
+            this.rowStrategyColumn.Name = StringResources.Strings.GetString(173610);
             this.rowStrategyColumn.HeaderText = "Strategy";
             // 
             // rowCashColumn

@@ -38,25 +38,25 @@ namespace HelperUtility
         {
             // This cast throws unless the combo's selected value is boxed as a byte.
             byte CategoryFlagsel = (byte)this.periodCombo.SelectedValue;
-            string strMessage = StringResources.Strings.KX0HrYNeb(173904);
-            string strUserAction = detailGrid[StringResources.Strings.KX0HrYNeb(173788), 0].Value.ToString().Trim();
-            string SalScripCode = detailGrid[StringResources.Strings.KX0HrYNeb(173834), 0].Value.ToString().Trim();
-            string Exchange = detailGrid[StringResources.Strings.KX0HrYNeb(163994), 0].Value.ToString().Trim();
-            int BoardLotQuantity = Convert.ToInt32(detailGrid[StringResources.Strings.KX0HrYNeb(164038), 0].Value);
-            string BoardLotQty = detailGrid[StringResources.Strings.KX0HrYNeb(164088), 0].Value.ToString().Trim();
-            int Quantity = Convert.ToInt32(detailGrid[StringResources.Strings.KX0HrYNeb(164060), 0].Value);
-            string LossGain = detailGrid[StringResources.Strings.KX0HrYNeb(163772), 0].Value.ToString().Trim();
-            string Master = detailGrid[StringResources.Strings.KX0HrYNeb(174008), 0].Value.ToString().Trim();
+            string strMessage = StringResources.Strings.GetString(173904);
+            string strUserAction = detailGrid[StringResources.Strings.GetString(173788), 0].Value.ToString().Trim();
+            string SalScripCode = detailGrid[StringResources.Strings.GetString(173834), 0].Value.ToString().Trim();
+            string Exchange = detailGrid[StringResources.Strings.GetString(163994), 0].Value.ToString().Trim();
+            int BoardLotQuantity = Convert.ToInt32(detailGrid[StringResources.Strings.GetString(164038), 0].Value);
+            string BoardLotQty = detailGrid[StringResources.Strings.GetString(164088), 0].Value.ToString().Trim();
+            int Quantity = Convert.ToInt32(detailGrid[StringResources.Strings.GetString(164060), 0].Value);
+            string LossGain = detailGrid[StringResources.Strings.GetString(163772), 0].Value.ToString().Trim();
+            string Master = detailGrid[StringResources.Strings.GetString(174008), 0].Value.ToString().Trim();
             // Every detail cell read above must be non-null, because ToString is called on each
             // one.
-            double StrategyPrice = System.Convert.ToSingle(detailGrid[StringResources.Strings.KX0HrYNeb(173810), 0].Value.ToString().Trim());
+            double StrategyPrice = System.Convert.ToSingle(detailGrid[StringResources.Strings.GetString(173810), 0].Value.ToString().Trim());
 
             if (strUserAction == actionNames[0])
             {
                 if (BoardLotQuantity == 0 || (Master == executionTypeNames[0]))
                 {
 
-                    MessageBox.Show(strMessage, StringResources.Strings.KX0HrYNeb(52684), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(strMessage, StringResources.Strings.GetString(52684), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
 
 
@@ -75,7 +75,7 @@ namespace HelperUtility
 
                 if (!blnIndControl)
                 {
-                    MessageBox.Show(strMessage, StringResources.Strings.KX0HrYNeb(52684), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(strMessage, StringResources.Strings.GetString(52684), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
 
 
@@ -87,7 +87,7 @@ namespace HelperUtility
                 if ((Quantity == 0) || (Master == executionTypeNames[0]))
                 {
 
-                    MessageBox.Show(strMessage, StringResources.Strings.KX0HrYNeb(52684), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(strMessage, StringResources.Strings.GetString(52684), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
 
 
@@ -99,26 +99,26 @@ namespace HelperUtility
             {
                 // Signal actions are upper-cased before comparing, so the detail action must
                 // already be upper-case to match.
-                if (signalGrid[StringResources.Strings.KX0HrYNeb(167102), intCounter].Value.ToString().ToUpper() == strUserAction)
+                if (signalGrid[StringResources.Strings.GetString(167102), intCounter].Value.ToString().ToUpper() == strUserAction)
                 {
-                    signalGrid[StringResources.Strings.KX0HrYNeb(166956), intCounter].Value = SalScripCode;
-                    signalGrid[StringResources.Strings.KX0HrYNeb(163832), intCounter].Value = Exchange;
-                    signalGrid[StringResources.Strings.KX0HrYNeb(163890), intCounter].Value = BoardLotQuantity;
-                    signalGrid[StringResources.Strings.KX0HrYNeb(163974), intCounter].Value = BoardLotQty;
-                    signalGrid[StringResources.Strings.KX0HrYNeb(163934), intCounter].Value = Quantity;
-                    signalGrid[StringResources.Strings.KX0HrYNeb(166986), intCounter].Value = LossGain;
+                    signalGrid[StringResources.Strings.GetString(166956), intCounter].Value = SalScripCode;
+                    signalGrid[StringResources.Strings.GetString(163832), intCounter].Value = Exchange;
+                    signalGrid[StringResources.Strings.GetString(163890), intCounter].Value = BoardLotQuantity;
+                    signalGrid[StringResources.Strings.GetString(163974), intCounter].Value = BoardLotQty;
+                    signalGrid[StringResources.Strings.GetString(163934), intCounter].Value = Quantity;
+                    signalGrid[StringResources.Strings.GetString(166986), intCounter].Value = LossGain;
 
-                    DataGridViewCell objRiskRewardCell = signalGrid[StringResources.Strings.KX0HrYNeb(167014), intCounter];
-                    if (LossGain != StringResources.Strings.KX0HrYNeb(161626))
+                    DataGridViewCell objRiskRewardCell = signalGrid[StringResources.Strings.GetString(167014), intCounter];
+                    if (LossGain != StringResources.Strings.GetString(161626))
                     {
 
 
                         // A zero risk/reward in the detail row means "use the stock's default", so
                         // the value is looked up per row. Any other value is copied to every
                         // matched row.
-                        if (Convert.ToSingle(detailGrid[StringResources.Strings.KX0HrYNeb(163800), 0].Value) == 0)
+                        if (Convert.ToSingle(detailGrid[StringResources.Strings.GetString(163800), 0].Value) == 0)
                         {
-                            objRiskRewardCell.Value = GetStockSelectionValue(signalGrid[StringResources.Strings.KX0HrYNeb(167078), intCounter].Value.ToString(), Convert.ToInt32(signalGrid[StringResources.Strings.KX0HrYNeb(167052), intCounter].Value), CategoryFlagsel, LossGain);
+                            objRiskRewardCell.Value = GetStockSelectionValue(signalGrid[StringResources.Strings.GetString(167078), intCounter].Value.ToString(), Convert.ToInt32(signalGrid[StringResources.Strings.GetString(167052), intCounter].Value), CategoryFlagsel, LossGain);
 
 
 
@@ -126,7 +126,7 @@ namespace HelperUtility
                         }
                         else
                         {
-                            objRiskRewardCell.Value = Convert.ToSingle(detailGrid[StringResources.Strings.KX0HrYNeb(163800), 0].Value);
+                            objRiskRewardCell.Value = Convert.ToSingle(detailGrid[StringResources.Strings.GetString(163800), 0].Value);
 
                         }
                     }
@@ -135,17 +135,17 @@ namespace HelperUtility
                         // For the excluded loss/gain choice, risk/reward is forced to 0.
                         objRiskRewardCell.Value = 0f;
                     }
-                    signalGrid[StringResources.Strings.KX0HrYNeb(163746), intCounter].Value = Master;
+                    signalGrid[StringResources.Strings.GetString(163746), intCounter].Value = Master;
                     double objProfitAmountCell;
                     objProfitAmountCell = 0;
                     // The strategy price is read again for each row, although the detail grid does
                     // not change inside the loop.
-                    StrategyPrice = System.Convert.ToSingle(detailGrid[StringResources.Strings.KX0HrYNeb(173810), 0].Value.ToString().Trim());
+                    StrategyPrice = System.Convert.ToSingle(detailGrid[StringResources.Strings.GetString(173810), 0].Value.ToString().Trim());
 
                     // Convert.ToChar needs the exchange cell to hold a single character, or it
                     // throws.
-                    objProfitAmountCell = GetRoundedLimit(Convert.ToChar(signalGrid[StringResources.Strings.KX0HrYNeb(167078), intCounter].Value), Convert.ToInt32(signalGrid[StringResources.Strings.KX0HrYNeb(167052), intCounter].Value), CategoryFlagsel, StrategyPrice);
-                    signalGrid[StringResources.Strings.KX0HrYNeb(167144), intCounter].Value = objProfitAmountCell;
+                    objProfitAmountCell = GetRoundedLimit(Convert.ToChar(signalGrid[StringResources.Strings.GetString(167078), intCounter].Value), Convert.ToInt32(signalGrid[StringResources.Strings.GetString(167052), intCounter].Value), CategoryFlagsel, StrategyPrice);
+                    signalGrid[StringResources.Strings.GetString(167144), intCounter].Value = objProfitAmountCell;
                 }
 
 
@@ -248,8 +248,8 @@ namespace HelperUtility
                 CalculatePercentages(firstCount, secondCount, out firstPercent, out secondPercent, out totalCount);
                 System.Windows.Forms.Label lblFirst, lblSecond, lblTotal;
                 SetPANLToPanel(viewId, out lblFirst, out lblSecond, out lblTotal);
-                lblFirst.Text = firstPercent.ToString() + StringResources.Strings.KX0HrYNeb(77466);
-                lblSecond.Text = secondPercent.ToString() + StringResources.Strings.KX0HrYNeb(77466);
+                lblFirst.Text = firstPercent.ToString() + StringResources.Strings.GetString(77466);
+                lblSecond.Text = secondPercent.ToString() + StringResources.Strings.GetString(77466);
                 lblTotal.Text = totalCount.ToString();
             }
             catch (Exception ex)
@@ -269,20 +269,20 @@ namespace HelperUtility
         /// </summary>
         private void OnMainTabSelected(object sender, EventArgs e)
         {
-            if (mainTabs.TabPages[mainTabs.SelectedIndex].Text.ToString().ToLower() == StringResources.Strings.KX0HrYNeb(174044))
+            if (mainTabs.TabPages[mainTabs.SelectedIndex].Text.ToString().ToLower() == StringResources.Strings.GetString(174044))
             {
                 mainTabs.SelectedIndex = lastTabIndex;
                 // When this flag is set, the request goes to the host as a message and no browser
                 // is started.
                 if (broadCastConverter.CallLimitedIntraProperty)
                 {
-                    broadCastConverter.RaiseOutMsgEventForTWS(TNewMsgTypeOut.StockSelection, StringResources.Strings.KX0HrYNeb(165862));
+                    broadCastConverter.RaiseOutMsgEventForTWS(TNewMsgTypeOut.StockSelection, StringResources.Strings.GetString(165862));
                     return;
                 }
-                Process.Start(baseUrl + StringResources.Strings.KX0HrYNeb(174078) + Base64Encode(broadCastConverter.LoggedinUser));
+                Process.Start(baseUrl + StringResources.Strings.GetString(174078) + Base64Encode(broadCastConverter.LoggedinUser));
                 return;
             }
-            if (mainTabs.TabPages[mainTabs.SelectedIndex].Text.ToString().ToLower() == StringResources.Strings.KX0HrYNeb(174104))
+            if (mainTabs.TabPages[mainTabs.SelectedIndex].Text.ToString().ToLower() == StringResources.Strings.GetString(174104))
             {
                 mainTabs.SelectedIndex = lastTabIndex;
                 broadCastConverter.RaiseOutMsgEventForTWS(TNewMsgTypeOut.TGSHelp, broadCastConverter.TGSHelpHyperLink);
@@ -421,7 +421,7 @@ namespace HelperUtility
         {
             if (isLocked)
             {
-                MessageBox.Show(StringResources.Strings.KX0HrYNeb(104098), StringResources.Strings.KX0HrYNeb(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(StringResources.Strings.GetString(104098), StringResources.Strings.GetString(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                 return;
             }
@@ -473,7 +473,7 @@ namespace HelperUtility
             {
                 if (isLocked)
                 {
-                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(104098), StringResources.Strings.KX0HrYNeb(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(StringResources.Strings.GetString(104098), StringResources.Strings.GetString(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 e.Cancel = true;
             }
@@ -500,7 +500,7 @@ namespace HelperUtility
             TNewExchangesMO objExchange = IntellectExtensions.GetValuefromDesc((byte)objSignal.Exch);
             strExchange = objExchange.ToString();
             strScripName = objSignal.ScripName;
-            Process.Start(broadCastConverter.StockNewsURL.Trim() + strExchange + StringResources.Strings.KX0HrYNeb(174124) + strScripName);
+            Process.Start(broadCastConverter.StockNewsURL.Trim() + strExchange + StringResources.Strings.GetString(174124) + strScripName);
         }
 
         private void RaiseNewsAndImpactMessage(object sender, EventArgs e)

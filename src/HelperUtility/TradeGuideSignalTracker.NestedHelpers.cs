@@ -26,13 +26,13 @@ namespace HelperUtility
                     // expected to hold upper-case entries.
                     if (RowData.Tracker.historyItems.Contains(item.Segment.ToUpper()))
                     {
-                        RowData.Tracker.signalGrid[StringResources.Strings.KX0HrYNeb(163974), RowData.Count].ReadOnly = true;
-                        RowData.Tracker.signalGrid[StringResources.Strings.KX0HrYNeb(163934), RowData.Count].ReadOnly = true;
+                        RowData.Tracker.signalGrid[StringResources.Strings.GetString(163974), RowData.Count].ReadOnly = true;
+                        RowData.Tracker.signalGrid[StringResources.Strings.GetString(163934), RowData.Count].ReadOnly = true;
                     }
                     if (RowData.Tracker.pendingNames.Contains(item.Segment.ToString().ToUpper()))
                     {
-                        RowData.Tracker.signalGrid[StringResources.Strings.KX0HrYNeb(163832), RowData.Count].ReadOnly = true;
-                        RowData.Tracker.signalGrid[StringResources.Strings.KX0HrYNeb(163890), RowData.Count].ReadOnly = true;
+                        RowData.Tracker.signalGrid[StringResources.Strings.GetString(163832), RowData.Count].ReadOnly = true;
+                        RowData.Tracker.signalGrid[StringResources.Strings.GetString(163890), RowData.Count].ReadOnly = true;
                     }
                     // Count is the grid index of the next row and only advances after a successful
                     // add; it must match the row just added for the ReadOnly lookups to hit it.
@@ -99,13 +99,13 @@ namespace HelperUtility
                 // ever appended through this path.
                 if (owner.historyItems.Contains(segment.ToUpper()))
                 {
-                    owner.signalGrid[StringResources.Strings.KX0HrYNeb(163974), Count].ReadOnly = true;
-                    owner.signalGrid[StringResources.Strings.KX0HrYNeb(163934), Count].ReadOnly = true;
+                    owner.signalGrid[StringResources.Strings.GetString(163974), Count].ReadOnly = true;
+                    owner.signalGrid[StringResources.Strings.GetString(163934), Count].ReadOnly = true;
                 }
                 if (owner.pendingNames.Contains(segment.ToUpper()))
                 {
-                    owner.signalGrid[StringResources.Strings.KX0HrYNeb(163832), Count].ReadOnly = true;
-                    owner.signalGrid[StringResources.Strings.KX0HrYNeb(163890), Count].ReadOnly = true;
+                    owner.signalGrid[StringResources.Strings.GetString(163832), Count].ReadOnly = true;
+                    owner.signalGrid[StringResources.Strings.GetString(163890), Count].ReadOnly = true;
                 }
                 Count++;
             }

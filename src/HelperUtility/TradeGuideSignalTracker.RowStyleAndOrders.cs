@@ -259,13 +259,13 @@ namespace HelperUtility
                 string scripName = string.Empty;
                 // Two specific scrip names are replaced with other names before the lookup, and
                 // every other name is passed through unchanged.
-                if (objTGSBaseSignalDataOSB.ScripName == StringResources.Strings.KX0HrYNeb(43992))
+                if (objTGSBaseSignalDataOSB.ScripName == StringResources.Strings.GetString(43992))
                 {
-                    scripName = StringResources.Strings.KX0HrYNeb(32228);
+                    scripName = StringResources.Strings.GetString(32228);
                 }
-                else if (objTGSBaseSignalDataOSB.ScripName == StringResources.Strings.KX0HrYNeb(32192))
+                else if (objTGSBaseSignalDataOSB.ScripName == StringResources.Strings.GetString(32192))
                 {
-                    scripName = StringResources.Strings.KX0HrYNeb(32266);
+                    scripName = StringResources.Strings.GetString(32266);
                 }
                 else
                 {
@@ -283,9 +283,9 @@ namespace HelperUtility
                 string strategy = "";
                 string menuName = menuItem.Name;
 
-                if (menuName == StringResources.Strings.KX0HrYNeb(174548))
+                if (menuName == StringResources.Strings.GetString(174548))
                 {
-                    strategy = StringResources.Strings.KX0HrYNeb(174834);
+                    strategy = StringResources.Strings.GetString(174834);
                     firstDirection = "NEW BUY POSN";
                     secondDirection = "NEW SELL POSN";
                     // For a buy signal ('B') the legs are looked up with mode 3, and for any other
@@ -302,9 +302,9 @@ namespace HelperUtility
                         secondLegScrips = GetSortedScrips(scripName, stopLoss, 4);
                     }
                 }
-                else if (menuName == StringResources.Strings.KX0HrYNeb(174614))
+                else if (menuName == StringResources.Strings.GetString(174614))
                 {
-                    strategy = StringResources.Strings.KX0HrYNeb(174834);
+                    strategy = StringResources.Strings.GetString(174834);
                     firstDirection = "NEW SELL POSN";
                     secondDirection = "NEW BUY POSN";
                     if (objTGSBaseSignalDataOSB.BSAction == 'B')
@@ -318,9 +318,9 @@ namespace HelperUtility
                         secondLegScrips = GetSortedScrips(scripName, target, 4);
                     }
                 }
-                else if (menuName == StringResources.Strings.KX0HrYNeb(174678))
+                else if (menuName == StringResources.Strings.GetString(174678))
                 {
-                    strategy = StringResources.Strings.KX0HrYNeb(174834);
+                    strategy = StringResources.Strings.GetString(174834);
                     firstLegScrips = GetSortedScrips(scripName, entryPrice, 3);
                     secondLegScrips = GetSortedScrips(scripName, entryPrice, 4);
                     if (objTGSBaseSignalDataOSB.BSAction == 'B')
@@ -334,9 +334,9 @@ namespace HelperUtility
                         secondDirection = "NEW SELL POSN";
                     }
                 }
-                else if (menuName == StringResources.Strings.KX0HrYNeb(174732))
+                else if (menuName == StringResources.Strings.GetString(174732))
                 {
-                    strategy = StringResources.Strings.KX0HrYNeb(174834);
+                    strategy = StringResources.Strings.GetString(174834);
                     firstLegScrips = GetSortedScrips(scripName, target, 3);
                     secondLegScrips = GetSortedScrips(scripName, stopLoss, 4);
                     if (objTGSBaseSignalDataOSB.BSAction == 'B')
@@ -350,9 +350,9 @@ namespace HelperUtility
                         secondDirection = "NEW SELL POSN";
                     }
                 }
-                else if (menuName == StringResources.Strings.KX0HrYNeb(174786))
+                else if (menuName == StringResources.Strings.GetString(174786))
                 {
-                    strategy = StringResources.Strings.KX0HrYNeb(174866);
+                    strategy = StringResources.Strings.GetString(174866);
                     if (objTGSBaseSignalDataOSB.BSAction == 'B')
                     {
                         firstLegScrips = GetSortedScrips(scripName, entryPrice, 3);
@@ -370,7 +370,7 @@ namespace HelperUtility
                 // firstLegScrips[0] and secondLegScrips[0] are read below.
                 if (firstLegScrips.Length == 0 || (secondLegScrips != null && secondLegScrips.Length == 0) || (firstLegScrips.Length < 2 && (secondLegScrips == null || secondLegScrips.Length < 2)))
                 {
-                    MessageBox.Show(StringResources.Strings.KX0HrYNeb(174888) + scripName, StringResources.Strings.KX0HrYNeb(174988), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(StringResources.Strings.GetString(174888) + scripName, StringResources.Strings.GetString(174988), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
 
@@ -531,7 +531,7 @@ namespace HelperUtility
         {
             try
             {
-                var client = new RestClient(StringResources.Strings.KX0HrYNeb(175000));
+                var client = new RestClient(StringResources.Strings.GetString(175000));
                 client.Timeout = -1;
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Content-Type", "application/json");
@@ -542,19 +542,19 @@ namespace HelperUtility
                     "(T+1)",
                     ScripName1,
                     Direction1,
-                    StringResources.Strings.KX0HrYNeb(12690),
-                    StringResources.Strings.KX0HrYNeb(12690),
+                    StringResources.Strings.GetString(12690),
+                    StringResources.Strings.GetString(12690),
                     ScripName2,
                     Direction2,
-                    StringResources.Strings.KX0HrYNeb(12690),
-                    StringResources.Strings.KX0HrYNeb(12690),
+                    StringResources.Strings.GetString(12690),
+                    StringResources.Strings.GetString(12690),
                     "", "", "", "", "", "", "", "", "",
                     Convert.ToString(targetEntry),
                     Convert.ToString(targetExit),
                     Convert.ToString(slSpread),
-                    StringResources.Strings.KX0HrYNeb(2556),
-                    StringResources.Strings.KX0HrYNeb(2556),
-                    StringResources.Strings.KX0HrYNeb(2556),
+                    StringResources.Strings.GetString(2556),
+                    StringResources.Strings.GetString(2556),
+                    StringResources.Strings.GetString(2556),
                     "WA",
                     Convert.ToString(broadCastConverter.LoggedinUser)));
                 request.AddParameter("application/json", body, ParameterType.RequestBody);

@@ -33,13 +33,13 @@ namespace HelperUtility
             // Removal is blocked while the screen is locked, before any grid values are read.
             if (isLocked)
             {
-                MessageBox.Show(StringResources.Strings.KX0HrYNeb(104098), StringResources.Strings.KX0HrYNeb(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(StringResources.Strings.GetString(104098), StringResources.Strings.GetString(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
             if (broadCastConverter.SaveSelectionReqInProcess)
             {
-                MessageBox.Show(StringResources.Strings.KX0HrYNeb(166726), StringResources.Strings.KX0HrYNeb(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(StringResources.Strings.GetString(166726), StringResources.Strings.GetString(104200), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
@@ -49,10 +49,10 @@ namespace HelperUtility
             if (b.ColumnIndex != 8) return; // Remove column is 9
 
             // Get Strategy Code for selected StockCode
-            var _StrategyCode = IntellectExtensions.GetStrategyCode(rowGrid[StringResources.Strings.KX0HrYNeb(173610), b.RowIndex].Value.ToString());
-            var _StockCode = rowGrid[StringResources.Strings.KX0HrYNeb(173636), b.RowIndex].Value.ToString();
+            var _StrategyCode = IntellectExtensions.GetStrategyCode(rowGrid[StringResources.Strings.GetString(173610), b.RowIndex].Value.ToString());
+            var _StockCode = rowGrid[StringResources.Strings.GetString(173636), b.RowIndex].Value.ToString();
 
-            var dr = MessageBox.Show(StringResources.Strings.KX0HrYNeb(173666) + rowGrid[StringResources.Strings.KX0HrYNeb(173610), b.RowIndex].Value + StringResources.Strings.KX0HrYNeb(173734) + _StockCode, StringResources.Strings.KX0HrYNeb(52684), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+            var dr = MessageBox.Show(StringResources.Strings.GetString(173666) + rowGrid[StringResources.Strings.GetString(173610), b.RowIndex].Value + StringResources.Strings.GetString(173734) + _StockCode, StringResources.Strings.GetString(52684), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
 
             if (dr != DialogResult.Yes) return;
 
@@ -316,13 +316,13 @@ namespace HelperUtility
             if (b.RowIndex >= 0)
                 colName = detailGrid.Columns[b.ColumnIndex].Name.Trim().ToString();
 
-            if (colName == StringResources.Strings.KX0HrYNeb(173788))
+            if (colName == StringResources.Strings.GetString(173788))
             {
                     cellValue = detailGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value.ToString();
 
                     if (cellValue == actionNames[0])
                     {
-                        var cbc = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(173834)] as DataGridViewComboBoxCell;
+                        var cbc = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(173834)] as DataGridViewComboBoxCell;
                         var _exchType = (byte)periodCombo.SelectedValue;
                         // Exchange types 65 and 67 use the exclusion list as the combo source, and
                         // every other exchange uses errorMessages. The default chosen below must
@@ -332,66 +332,66 @@ namespace HelperUtility
                             cbc.DataSource = exclusionList;
                         else cbc.DataSource = errorMessages;
 
-                        detailGrid[StringResources.Strings.KX0HrYNeb(163994), b.RowIndex].ReadOnly = false;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164038), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(163994), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(164038), b.RowIndex].ReadOnly = false;
                         // For this action, one column is forced to "1000" and another to 0, and
                         // both are locked so the user cannot change these fixed values.
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164088), b.RowIndex].Value = "1000";
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164088), b.RowIndex].ReadOnly = true;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164060), b.RowIndex].Value = 0;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164060), b.RowIndex].ReadOnly = true;
+                        detailGrid[StringResources.Strings.GetString(164088), b.RowIndex].Value = "1000";
+                        detailGrid[StringResources.Strings.GetString(164088), b.RowIndex].ReadOnly = true;
+                        detailGrid[StringResources.Strings.GetString(164060), b.RowIndex].Value = 0;
+                        detailGrid[StringResources.Strings.GetString(164060), b.RowIndex].ReadOnly = true;
                         if (_exchType == 65 || _exchType == 67)
-                        detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(173834)].Value = exclusionList[4];
-                        else detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(173834)].Value = errorMessages[0];
+                        detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(173834)].Value = exclusionList[4];
+                        else detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(173834)].Value = errorMessages[0];
                     }
 
                     if (cellValue == actionNames[1])
                     {
-                        var cbc = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(173834)] as DataGridViewComboBoxCell;
+                        var cbc = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(173834)] as DataGridViewComboBoxCell;
                         cbc.DataSource = exclusionList;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(163994), b.RowIndex].ReadOnly = false;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164038), b.RowIndex].ReadOnly = false;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164088), b.RowIndex].ReadOnly = false;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164060), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(163994), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(164038), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(164088), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(164060), b.RowIndex].ReadOnly = false;
 
-                        detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(173834)].Value = exclusionList[4];
+                        detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(173834)].Value = exclusionList[4];
                     }
 
                     // For these three actions, one column is zeroed and locked, while the other
                     // order fields become editable.
                     if (cellValue == actionNames[2] || cellValue == actionNames[3] || cellValue == actionNames[4])
                     {
-                        var cbc = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(173834)] as DataGridViewComboBoxCell;
+                        var cbc = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(173834)] as DataGridViewComboBoxCell;
                         cbc.DataSource = exclusionList;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(163994), b.RowIndex].ReadOnly = true;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164038), b.RowIndex].Value = 0;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164038), b.RowIndex].ReadOnly = true;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164088), b.RowIndex].ReadOnly = false;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(164060), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(163994), b.RowIndex].ReadOnly = true;
+                        detailGrid[StringResources.Strings.GetString(164038), b.RowIndex].Value = 0;
+                        detailGrid[StringResources.Strings.GetString(164038), b.RowIndex].ReadOnly = true;
+                        detailGrid[StringResources.Strings.GetString(164088), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(164060), b.RowIndex].ReadOnly = false;
 
-                        detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(173834)].Value = exclusionList[4];
+                        detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(173834)].Value = exclusionList[4];
                     }
             }
-            else if (colName == StringResources.Strings.KX0HrYNeb(163772))
+            else if (colName == StringResources.Strings.GetString(163772))
             {
                     cellValue = detailGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value.ToString();
                     // Choosing this entry zeroes the dependent value and locks it. Any other
                     // choice unlocks it again.
                     if (cellValue == columnNames[2])
                     {
-                        detailGrid[StringResources.Strings.KX0HrYNeb(163800), b.RowIndex].Value = 0;
-                        detailGrid[StringResources.Strings.KX0HrYNeb(163800), b.RowIndex].ReadOnly = true;
+                        detailGrid[StringResources.Strings.GetString(163800), b.RowIndex].Value = 0;
+                        detailGrid[StringResources.Strings.GetString(163800), b.RowIndex].ReadOnly = true;
 
                     }
                     else
                     {
-                        detailGrid[StringResources.Strings.KX0HrYNeb(163800), b.RowIndex].ReadOnly = false;
+                        detailGrid[StringResources.Strings.GetString(163800), b.RowIndex].ReadOnly = false;
                     }
             }
-            else if (colName == StringResources.Strings.KX0HrYNeb(163800))
+            else if (colName == StringResources.Strings.GetString(163800))
             {
                     var _NumberRegex3 = new Regex("\\-?[0-9]+(\\.[0-9]+)?");
-                    if (detailGrid.Columns[b.ColumnIndex].Name.Trim() == StringResources.Strings.KX0HrYNeb(163800) && b.RowIndex >= 0)
+                    if (detailGrid.Columns[b.ColumnIndex].Name.Trim() == StringResources.Strings.GetString(163800) && b.RowIndex >= 0)
                     {
                         string colValue;
                         if (detailGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value == null)
@@ -417,19 +417,19 @@ namespace HelperUtility
                             detailGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value = temp;
                         }
 
-                        var stratType = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(163772)].Value.ToString();
+                        var stratType = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(163772)].Value.ToString();
                         // Zero or negative values are reset to 0, except for the one strategy type
                         // named here, which keeps its value.
-                        if (temp <= 0 && stratType != StringResources.Strings.KX0HrYNeb(161626))
+                        if (temp <= 0 && stratType != StringResources.Strings.GetString(161626))
                         {
                             detailGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value = 0;
                         }
                     }
             }
-            else if (colName == StringResources.Strings.KX0HrYNeb(173810))
+            else if (colName == StringResources.Strings.GetString(173810))
             {
                     var _NumberRegex4 = new Regex("\\-?[0-9]+(\\.[0-9]+)?");
-                    if (detailGrid.Columns[b.ColumnIndex].Name.Trim() == StringResources.Strings.KX0HrYNeb(173810) && b.RowIndex >= 0)
+                    if (detailGrid.Columns[b.ColumnIndex].Name.Trim() == StringResources.Strings.GetString(173810) && b.RowIndex >= 0)
                     {
                         string colValue;
                         if (detailGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value == null)
@@ -450,7 +450,7 @@ namespace HelperUtility
                             detailGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value = temp;
                         }
 
-                        var stratType = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.KX0HrYNeb(173810)].Value.ToString();
+                        var stratType = detailGrid.Rows[b.RowIndex].Cells[StringResources.Strings.GetString(173810)].Value.ToString();
                         // In this column, any value of zero or less is reset to 0, with no
                         // strategy exception.
                         if (temp <= 0)
@@ -471,12 +471,12 @@ namespace HelperUtility
             e.Control.KeyPress -= new KeyPressEventHandler(OnDecimalKeyPress);
             e.Control.KeyPress -= new KeyPressEventHandler(OnDigitKeyPress);
             // These two columns accept digits only.
-            if (detailGrid.CurrentCell.OwningColumn.Name.Trim() == StringResources.Strings.KX0HrYNeb(164038) || detailGrid.CurrentCell.OwningColumn.Name.Trim() == StringResources.Strings.KX0HrYNeb(164060))
+            if (detailGrid.CurrentCell.OwningColumn.Name.Trim() == StringResources.Strings.GetString(164038) || detailGrid.CurrentCell.OwningColumn.Name.Trim() == StringResources.Strings.GetString(164060))
             {
                 e.Control.KeyPress += new KeyPressEventHandler(OnDigitKeyPress);
             }
             // These two columns accept decimal key input.
-            if (detailGrid.CurrentCell.OwningColumn.Name.Trim() == StringResources.Strings.KX0HrYNeb(163800) || detailGrid.CurrentCell.OwningColumn.Name.Trim() == StringResources.Strings.KX0HrYNeb(173810))
+            if (detailGrid.CurrentCell.OwningColumn.Name.Trim() == StringResources.Strings.GetString(163800) || detailGrid.CurrentCell.OwningColumn.Name.Trim() == StringResources.Strings.GetString(173810))
                 e.Control.KeyPress += new KeyPressEventHandler(OnDecimalKeyPress);
         }
 

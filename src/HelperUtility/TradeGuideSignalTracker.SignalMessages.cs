@@ -27,16 +27,16 @@ namespace HelperUtility
 
             string strStatus = new string(lSp.Status, 0, lSp.StatusLength).Trim().ToUpper();
             
-            string rateFormat = StringResources.Strings.KX0HrYNeb(6898);
+            string rateFormat = StringResources.Strings.GetString(6898);
             
             string ClientCode = new string(cm1.ClientCode, 0, cm1.ClientCodeLen);
 
-            string StratName = StringResources.Strings.KX0HrYNeb(61524);
+            string StratName = StringResources.Strings.GetString(61524);
             char chExch = cm1.Exch;
             int Scripcode = cm1.ScripCode;
             if (chExch == 'C')
             {
-                rateFormat = StringResources.Strings.KX0HrYNeb(8442);
+                rateFormat = StringResources.Strings.GetString(8442);
             }
 
             char cSp = 'L';

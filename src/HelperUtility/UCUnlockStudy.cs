@@ -64,7 +64,7 @@ namespace HelperUtility
             this.btnCodeName.BackColor = Color.White;
             this.btnCodeName.BackgroundImage = HelperUtility.Properties.Resources.lock_md;
             this.btnCodeName.Location = new Point(7, 36);
-            this.btnCodeName.Name = StringResources.Strings.KX0HrYNeb(148810);
+            this.btnCodeName.Name = StringResources.Strings.GetString(148810);
             this.btnCodeName.Size = new Size(21, 21);
             this.btnCodeName.TabIndex = 62;
             this.btnCodeName.UseVisualStyleBackColor = false;
@@ -74,10 +74,10 @@ namespace HelperUtility
             // 
             this.btnOk.ForeColor = Color.White;
             this.btnOk.Location = new Point(268, 37);
-            this.btnOk.Name = StringResources.Strings.KX0HrYNeb(184614);
+            this.btnOk.Name = StringResources.Strings.GetString(184614);
             this.btnOk.Size = new Size(72, 20);
             this.btnOk.TabIndex = 67;
-            this.btnOk.Text = StringResources.Strings.KX0HrYNeb(2320);
+            this.btnOk.Text = StringResources.Strings.GetString(2320);
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Visible = false;
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
@@ -86,7 +86,7 @@ namespace HelperUtility
             // 
             this.txtpassword.ForeColor = SystemColors.ControlText;
             this.txtpassword.Location = new Point(105, 37);
-            this.txtpassword.Name = StringResources.Strings.KX0HrYNeb(184628);
+            this.txtpassword.Name = StringResources.Strings.GetString(184628);
             this.txtpassword.Size = new Size(144, 20);
             this.txtpassword.TabIndex = 66;
             this.txtpassword.UseSystemPasswordChar = true;
@@ -97,10 +97,10 @@ namespace HelperUtility
             this.label2.AutoSize = true;
             this.label2.ForeColor = Color.White;
             this.label2.Location = new Point(38, 43);
-            this.label2.Name = StringResources.Strings.KX0HrYNeb(27756);
+            this.label2.Name = StringResources.Strings.GetString(27756);
             this.label2.Size = new Size(53, 13);
             this.label2.TabIndex = 65;
-            this.label2.Text = StringResources.Strings.KX0HrYNeb(16092);
+            this.label2.Text = StringResources.Strings.GetString(16092);
             this.label2.Visible = false;
             // 
             // lblCodeName
@@ -108,10 +108,10 @@ namespace HelperUtility
             this.lblCodeName.AutoSize = true;
             this.lblCodeName.ForeColor = Color.White;
             this.lblCodeName.Location = new Point(13, 11);
-            this.lblCodeName.Name = StringResources.Strings.KX0HrYNeb(184654);
+            this.lblCodeName.Name = StringResources.Strings.GetString(184654);
             this.lblCodeName.Size = new Size(63, 13);
             this.lblCodeName.TabIndex = 69;
-            this.lblCodeName.Text = StringResources.Strings.KX0HrYNeb(184680);
+            this.lblCodeName.Text = StringResources.Strings.GetString(184680);
             // 
             // UCUnlockStudy
             // 
@@ -123,7 +123,7 @@ namespace HelperUtility
             this.Controls.Add(this.txtpassword);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.btnCodeName);
-            this.Name = StringResources.Strings.KX0HrYNeb(184702);
+            this.Name = StringResources.Strings.GetString(184702);
             this.Size = new Size(361, 469);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -39,7 +39,7 @@ namespace NativeInterop
     /// <summary>
     /// The package name decides which attribute query GetPrincipalName uses.
     /// </summary>
-    public bool IsDefaultServer() { return (m_sPackage == StringTable.StringTable.KX0HrYNeb(314656)); }
+    public bool IsDefaultServer() { return (m_sPackage == StringTable.StringTable.GetString(314656)); }
     public void SetServerName(string pkg) { m_sPackage = pkg; }
 
     // Set whether or not to support the Security Credentials Cache
@@ -89,7 +89,7 @@ namespace NativeInterop
 	    m_sTargetUsername = null;
 	    m_oAuthContext = null;
 	    // New sessions start on the same package name that IsDefaultServer tests for.
-	    m_sPackage = StringTable.StringTable.KX0HrYNeb(314656);
+	    m_sPackage = StringTable.StringTable.GetString(314656);
 
     }
 
@@ -187,7 +187,7 @@ namespace NativeInterop
       int nStatus = SecurityBase.QuerySecurityContextToken(m_SecurityContext, out native);
       if (nStatus != 0)
       {
-        string sMessage = String.Format(StringTable.StringTable.KX0HrYNeb(422188), nStatus, QosNativeMethods.GetLastErrorMessage());
+        string sMessage = String.Format(StringTable.StringTable.GetString(422188), nStatus, QosNativeMethods.GetLastErrorMessage());
         throw (new SystemException(sMessage));
       }
       return (native);
@@ -244,7 +244,7 @@ namespace NativeInterop
         // the fallback call.
         if (nStatus != 0) 
         {
-          string sMessage = String.Format(StringTable.StringTable.KX0HrYNeb(422444), nStatus, QosNativeMethods.FormatErrorMessage((int) nStatus));
+          string sMessage = String.Format(StringTable.StringTable.GetString(422444), nStatus, QosNativeMethods.FormatErrorMessage((int) nStatus));
           throw (new SystemException(sMessage));
         }
         DomainControllerInfo oDCInfo = (DomainControllerInfo) Marshal.PtrToStructure(p_DomainControllerInfo, typeof(DomainControllerInfo));
@@ -272,7 +272,7 @@ namespace NativeInterop
 
       if (nStatus != 0) 
       {
-        string sMessage = String.Format(StringTable.StringTable.KX0HrYNeb(422732), nStatus, QosNativeMethods.FormatErrorMessage(nStatus));
+        string sMessage = String.Format(StringTable.StringTable.GetString(422732), nStatus, QosNativeMethods.FormatErrorMessage(nStatus));
         throw (new SystemException(sMessage));
       }
 
@@ -310,7 +310,7 @@ namespace NativeInterop
 
       if (nStatus != 0) 
       {
-        string sMessage = String.Format(StringTable.StringTable.KX0HrYNeb(422732), nStatus, QosNativeMethods.FormatErrorMessage(nStatus));
+        string sMessage = String.Format(StringTable.StringTable.GetString(422732), nStatus, QosNativeMethods.FormatErrorMessage(nStatus));
         throw (new SystemException(sMessage));
       }
 
@@ -445,7 +445,7 @@ namespace NativeInterop
 
     public static string BuildKey(string sUsername, string sDomain, string sTargetUsername)
     {
-      return String.Format(StringTable.StringTable.KX0HrYNeb(422850), sUsername, sDomain, sTargetUsername);
+      return String.Format(StringTable.StringTable.GetString(422850), sUsername, sDomain, sTargetUsername);
     }
 
     public void FreeCredentials() 
@@ -482,18 +482,18 @@ namespace NativeInterop
   {
     private static string[] s_aNames = 
       {"Reserved",
-      StringTable.StringTable.KX0HrYNeb(423868),
-      StringTable.StringTable.KX0HrYNeb(423878),
-      StringTable.StringTable.KX0HrYNeb(423888),
-      StringTable.StringTable.KX0HrYNeb(423898),
-      StringTable.StringTable.KX0HrYNeb(423908),
-      StringTable.StringTable.KX0HrYNeb(423918),
-      StringTable.StringTable.KX0HrYNeb(423928),
-      StringTable.StringTable.KX0HrYNeb(423938),
-      StringTable.StringTable.KX0HrYNeb(423948),
-      StringTable.StringTable.KX0HrYNeb(423958),
-      StringTable.StringTable.KX0HrYNeb(423968),
-      StringTable.StringTable.KX0HrYNeb(423978)};
+      StringTable.StringTable.GetString(423868),
+      StringTable.StringTable.GetString(423878),
+      StringTable.StringTable.GetString(423888),
+      StringTable.StringTable.GetString(423898),
+      StringTable.StringTable.GetString(423908),
+      StringTable.StringTable.GetString(423918),
+      StringTable.StringTable.GetString(423928),
+      StringTable.StringTable.GetString(423938),
+      StringTable.StringTable.GetString(423948),
+      StringTable.StringTable.GetString(423958),
+      StringTable.StringTable.GetString(423968),
+      StringTable.StringTable.GetString(423978)};
 
     [DllImport("kernel32.dll")]
     private static extern unsafe int RtlMoveMemory(byte *pvDestination, byte* pvSource, int cbCopy);
@@ -537,7 +537,7 @@ namespace NativeInterop
         }
         return (0);
       }
-      throw new SystemException(String.Format(StringTable.StringTable.KX0HrYNeb(422926), Environment.OSVersion.ToString()));
+      throw new SystemException(String.Format(StringTable.StringTable.GetString(422926), Environment.OSVersion.ToString()));
     }
 
     internal static unsafe bool FileTimeToLocal(MYFILETIME *lpFileTime, MYFILETIME *lpLocalFileTime)
@@ -546,7 +546,7 @@ namespace NativeInterop
         return FileTimeToLocalFileTimeNT(lpFileTime, lpLocalFileTime);
       if (Environment.OSVersion.Platform == PlatformID.WinCE)
         return FileTimeToLocalFileTimeCE(lpFileTime, lpLocalFileTime);
-      throw new SystemException(String.Format(StringTable.StringTable.KX0HrYNeb(423054), Environment.OSVersion.ToString()));
+      throw new SystemException(String.Format(StringTable.StringTable.GetString(423054), Environment.OSVersion.ToString()));
     }
 
     internal static unsafe bool FileTimeToSystem(MYFILETIME *lpFileTime, SYSTEMTIME *lpSystemTime)
@@ -555,7 +555,7 @@ namespace NativeInterop
         return FileTimeToSystemTimeNT(lpFileTime, lpSystemTime);
       if (Environment.OSVersion.Platform == PlatformID.WinCE)
         return FileTimeToSystemTimeCE(lpFileTime, lpSystemTime);
-      throw new SystemException(String.Format(StringTable.StringTable.KX0HrYNeb(423202), Environment.OSVersion.ToString()));
+      throw new SystemException(String.Format(StringTable.StringTable.GetString(423202), Environment.OSVersion.ToString()));
     }
 
     internal static bool ReadSystemTime(ref SYSTEMTIME lpSystemTime)
@@ -564,7 +564,7 @@ namespace NativeInterop
         return GetSystemTimeNT(ref lpSystemTime);
       if (Environment.OSVersion.Platform == PlatformID.WinCE)
         return GetSystemTimeCE(ref lpSystemTime);
-      throw new SystemException(String.Format(StringTable.StringTable.KX0HrYNeb(423344), Environment.OSVersion.ToString()));
+      throw new SystemException(String.Format(StringTable.StringTable.GetString(423344), Environment.OSVersion.ToString()));
     }
 
     internal static bool ConvertSystemTimeToFileTime(ref SYSTEMTIME lpSystemTime, ref MYFILETIME lpFileTime)
@@ -573,7 +573,7 @@ namespace NativeInterop
         return SystemTimeToFileTimeNT(ref lpSystemTime, ref lpFileTime);
       if (Environment.OSVersion.Platform == PlatformID.WinCE)
         return SystemTimeToFileTimeCE(ref lpSystemTime, ref lpFileTime);
-      throw new SystemException(String.Format(StringTable.StringTable.KX0HrYNeb(423472), Environment.OSVersion.ToString()));
+      throw new SystemException(String.Format(StringTable.StringTable.GetString(423472), Environment.OSVersion.ToString()));
     }
 
     internal static int ReadLastError()
@@ -582,7 +582,7 @@ namespace NativeInterop
         return GetLastErrorNT();
       if (Environment.OSVersion.Platform == PlatformID.WinCE)
         return GetLastErrorCE();
-      throw new SystemException(String.Format(StringTable.StringTable.KX0HrYNeb(423614), Environment.OSVersion.ToString()));
+      throw new SystemException(String.Format(StringTable.StringTable.GetString(423614), Environment.OSVersion.ToString()));
     }
 
     private static int FormatMessage2(Int32 dwFlags, IntPtr lpSource, int dwMessageId, int dwLanguageId, ref string lpBuffer, int nSize, IntPtr Arguments)
@@ -591,7 +591,7 @@ namespace NativeInterop
         return FormatMessageNT(dwFlags, lpSource, dwMessageId, dwLanguageId, ref lpBuffer, nSize, Arguments);
       if (Environment.OSVersion.Platform == PlatformID.WinCE)
         return FormatMessageCE(dwFlags, lpSource, dwMessageId, dwLanguageId, ref lpBuffer, nSize, Arguments);
-      throw new SystemException(String.Format(StringTable.StringTable.KX0HrYNeb(423740), Environment.OSVersion.ToString()));
+      throw new SystemException(String.Format(StringTable.StringTable.GetString(423740), Environment.OSVersion.ToString()));
     }
 
     internal static string GetLastErrorMessage()

@@ -144,7 +144,7 @@ internal sealed class NativeCertificate
 			{
 				// The last error code is read right after the failed store call, so no other
 				// system call can overwrite it first.
-				throw new NSSystemException(StringTable.StringTable.KX0HrYNeb(412432) + Conversions.ToString(QosNativeMethods.FormatErrorMessage(QosNativeMethods.GetLastErrorCode())));
+				throw new NSSystemException(StringTable.StringTable.GetString(412432) + Conversions.ToString(QosNativeMethods.FormatErrorMessage(QosNativeMethods.GetLastErrorCode())));
 			}
 		}
 	}
@@ -157,9 +157,9 @@ internal sealed class NativeCertificate
 		{
 			// This is an exact, case-sensitive comparison, and the first matching row wins. A null
 			// alias throws.
-			if (alias.Equals(StringTable.StringTable.KX0HrYNeb(AliasTable[i, 0])))
+			if (alias.Equals(StringTable.StringTable.GetString(AliasTable[i, 0])))
 			{
-				return StringTable.StringTable.KX0HrYNeb(AliasTable[i, 1]);
+				return StringTable.StringTable.GetString(AliasTable[i, 1]);
 			}
 		}
 		// Names not in the table are returned unchanged.
@@ -202,7 +202,7 @@ internal sealed class NativeCertificate
 					}
 					else
 					{
-						str2 = str + StringTable.StringTable.KX0HrYNeb(10418);
+						str2 = str + StringTable.StringTable.GetString(10418);
 					}
 					list = str2 + list;
 				}

@@ -359,7 +359,7 @@ namespace NativeInterop
 				}
 				else
 				{
-					separator = StringTable.StringTable.KX0HrYNeb(6374);
+					separator = StringTable.StringTable.GetString(6374);
 				}
 				text = previous + separator + ReadAnsiString(alias);
 				// Steps to the next slot of the null-terminated pointer array; the cursor is
@@ -421,7 +421,7 @@ namespace nsoftware.Sys.Internal.Public
 				return IcmpCreateFileCE();
 			default:
 			{
-				string text = string.Format(StringTable.StringTable.KX0HrYNeb(425326), Environment.OSVersion.ToString());
+				string text = string.Format(StringTable.StringTable.GetString(425326), Environment.OSVersion.ToString());
 				throw new SystemException(text);
 			}
 			}
@@ -439,7 +439,7 @@ namespace nsoftware.Sys.Internal.Public
 				return IcmpCloseHandleCE(handle);
 			default:
 			{
-				string text = string.Format(StringTable.StringTable.KX0HrYNeb(425456), Environment.OSVersion.ToString());
+				string text = string.Format(StringTable.StringTable.GetString(425456), Environment.OSVersion.ToString());
 				throw new SystemException(text);
 			}
 			}
@@ -457,7 +457,7 @@ namespace nsoftware.Sys.Internal.Public
 				return IcmpSendEchoCE(handle, destAddress, requestData, requestSize, ref options, replyBuffer, replySize, timeout);
 			default:
 			{
-				string text = string.Format(StringTable.StringTable.KX0HrYNeb(425588), Environment.OSVersion.ToString());
+				string text = string.Format(StringTable.StringTable.GetString(425588), Environment.OSVersion.ToString());
 				throw new SystemException(text);
 			}
 			}

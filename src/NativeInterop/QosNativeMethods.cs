@@ -39,7 +39,7 @@ namespace NativeInterop
                     returnValue = LocalAllocCompact(0x0040, (int)(size));
                     break;
                 default:
-                    string strError = string.Format(StringTable.StringTable.KX0HrYNeb(423988), "" + System.Environment.OSVersion.ToString());
+                    string strError = string.Format(StringTable.StringTable.GetString(423988), "" + System.Environment.OSVersion.ToString());
                     throw new System.SystemException(strError);
             }
             // LocalAlloc returns null on failure and sets the last error, which is read before any
@@ -69,7 +69,7 @@ namespace NativeInterop
                         memory = LocalFreeCompact(memory);
                         break;
                     default:
-                        string strError = string.Format(StringTable.StringTable.KX0HrYNeb(424112), "" + System.Environment.OSVersion.ToString());
+                        string strError = string.Format(StringTable.StringTable.GetString(424112), "" + System.Environment.OSVersion.ToString());
                         throw new System.SystemException(strError);
                 }
             }
@@ -140,7 +140,7 @@ namespace NativeInterop
                     returnValue = GetLastErrorCompact();
                     break;
                 default:
-                    string strError = string.Format(StringTable.StringTable.KX0HrYNeb(423614), "" + System.Environment.OSVersion.ToString());
+                    string strError = string.Format(StringTable.StringTable.GetString(423614), "" + System.Environment.OSVersion.ToString());
                     throw new System.SystemException(strError);
             }
             return returnValue;
@@ -158,7 +158,7 @@ namespace NativeInterop
                     SetLastErrorCompact((int)(errorCode));
                     break;
                 default:
-                    string strError = string.Format(StringTable.StringTable.KX0HrYNeb(424234), "" + System.Environment.OSVersion.ToString());
+                    string strError = string.Format(StringTable.StringTable.GetString(424234), "" + System.Environment.OSVersion.ToString());
                     throw new System.SystemException(strError);
             }
         }
@@ -188,7 +188,7 @@ namespace NativeInterop
                     returnValue = FormatMessageCompact((int)(flags), source, (int)(messageId), (int)(languageId), ref buffer, (int)(size), arguments);
                     break;
                 default:
-                    string strError = string.Format(StringTable.StringTable.KX0HrYNeb(423740), "" + System.Environment.OSVersion.ToString());
+                    string strError = string.Format(StringTable.StringTable.GetString(423740), "" + System.Environment.OSVersion.ToString());
                     throw new System.SystemException(strError);
             }
             return returnValue;
@@ -202,7 +202,7 @@ namespace NativeInterop
             // before qwave.dll is touched.
             if (!((System.Environment.OSVersion.Version.Major >= 6) && (System.Environment.OSVersion.Platform == PlatformID.Win32NT)))
             {
-                string strError = string.Format(StringTable.StringTable.KX0HrYNeb(424360), "" + System.Environment.OSVersion.ToString());
+                string strError = string.Format(StringTable.StringTable.GetString(424360), "" + System.Environment.OSVersion.ToString());
                 throw new System.SystemException(strError);
             }
             return QosCreateHandleNative(ref version, ref qosHandle);
@@ -214,7 +214,7 @@ namespace NativeInterop
         {
             if (!((System.Environment.OSVersion.Version.Major >= 6) && (System.Environment.OSVersion.Platform == PlatformID.Win32NT)))
             {
-                string strError = string.Format(StringTable.StringTable.KX0HrYNeb(424492), "" + System.Environment.OSVersion.ToString());
+                string strError = string.Format(StringTable.StringTable.GetString(424492), "" + System.Environment.OSVersion.ToString());
                 throw new System.SystemException(strError);
             }
             return QosCloseHandleNative(qosHandle);
@@ -226,7 +226,7 @@ namespace NativeInterop
         {
             if (!((System.Environment.OSVersion.Version.Major >= 6) && (System.Environment.OSVersion.Platform == PlatformID.Win32NT)))
             {
-                string strError = string.Format(StringTable.StringTable.KX0HrYNeb(424622), "" + System.Environment.OSVersion.ToString());
+                string strError = string.Format(StringTable.StringTable.GetString(424622), "" + System.Environment.OSVersion.ToString());
                 throw new System.SystemException(strError);
             }
             // SocketAddress has no array accessor, so the raw sockaddr bytes, including the family
@@ -242,7 +242,7 @@ namespace NativeInterop
         {
             if (!((System.Environment.OSVersion.Version.Major >= 6) && (System.Environment.OSVersion.Platform == PlatformID.Win32NT)))
             {
-                string strError = string.Format(StringTable.StringTable.KX0HrYNeb(424760), "" + System.Environment.OSVersion.ToString());
+                string strError = string.Format(StringTable.StringTable.GetString(424760), "" + System.Environment.OSVersion.ToString());
                 throw new System.SystemException(strError);
             }
             // The return value is not checked here. ConfigureQosFlow ignores it and resets the
@@ -277,7 +277,7 @@ namespace NativeInterop
                 // QOSCreateHandle requires version 1.0.
                 version.Major = 1;
                 version.Minor = 0;
-                if (!CreateQosHandle(ref version, ref qosHandle)) throw (new System.Exception(StringTable.StringTable.KX0HrYNeb(424908) + QosNativeMethods.GetLastErrorCode() + StringTable.StringTable.KX0HrYNeb(317180)));
+                if (!CreateQosHandle(ref version, ref qosHandle)) throw (new System.Exception(StringTable.StringTable.GetString(424908) + QosNativeMethods.GetLastErrorCode() + StringTable.StringTable.GetString(317180)));
             }
             // The old socket is removed before the new one is added, so one flow id is never
             // tracked for two sockets. A flow id of 0 means no flow is open.
@@ -295,7 +295,7 @@ namespace NativeInterop
                     // The flow id is reset so that a later call does not try to remove a flow that
                     // was never added.
                     flowId = 0;
-                    throw (new Exception(StringTable.StringTable.KX0HrYNeb(425016) + QosNativeMethods.GetLastErrorCode() + StringTable.StringTable.KX0HrYNeb(317180)));
+                    throw (new Exception(StringTable.StringTable.GetString(425016) + QosNativeMethods.GetLastErrorCode() + StringTable.StringTable.GetString(317180)));
                 }
             }
         }
@@ -326,9 +326,9 @@ namespace NativeInterop
                 // becomes "Access is denied.".
                 message = message.Substring(0, length);
             }
-            else message = StringTable.StringTable.KX0HrYNeb(378804);
+            else message = StringTable.StringTable.GetString(378804);
             // The result holds both the text and the numeric code.
-            return string.Format(StringTable.StringTable.KX0HrYNeb(425112), message, errorCode);
+            return string.Format(StringTable.StringTable.GetString(425112), message, errorCode);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

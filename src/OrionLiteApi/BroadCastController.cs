@@ -124,7 +124,7 @@ namespace OrionLiteApi
             // Whatever the switch assigned to the strategy server IP and both ports is overwritten
             // here, so the per-connection-type and TGS choices above never reach the converter;
             // only the feed addresses chosen in the switch take effect.
-            RequestCollection.BroadCastConverterInstance.StratServerIP = CommonUtils.GetIPAddress(StringTable.StringTable.KX0HrYNeb(2126)).ToString();
+            RequestCollection.BroadCastConverterInstance.StratServerIP = CommonUtils.GetIPAddress(StringTable.StringTable.GetString(2126)).ToString();
             RequestCollection.BroadCastConverterInstance.StratServerPort1 = 20001;
             RequestCollection.BroadCastConverterInstance.StratServerPort2 = 20002;
 

@@ -22,8 +22,6 @@ namespace StringTable
 
         public static string GetString(int id) { return Get(id); }
 
-        public static string KX0HrYNeb(int id) { return Get(id); }
-
         public static string Lookup(int id) { return Get(id); }
 
         public static string Decode(int id) { return Get(id); }
@@ -35,8 +33,6 @@ namespace StringTable
         public static string Get(int id) { return StringTable.Get(id); }
 
         public static string GetString(int id) { return StringTable.Get(id); }
-
-        public static string KX0HrYNeb(int id) { return StringTable.Get(id); }
     }
 }
 
@@ -48,8 +44,6 @@ namespace StringResources
         public static string Get(int id) { return StringTable.StringTable.Get(id); }
 
         public static string GetString(int id) { return StringTable.StringTable.Get(id); }
-
-        public static string KX0HrYNeb(int id) { return StringTable.StringTable.Get(id); }
 
         public static string stringtostr(int id) { return StringTable.StringTable.Get(id); }
 

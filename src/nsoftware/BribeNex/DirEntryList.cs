@@ -33,7 +33,7 @@ namespace nsoftware.BribeNex {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Add(DirEntry value) {
       if (bReadOnly) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       mlist.Add(UnwrapHelperNull(value));
     }
@@ -51,7 +51,7 @@ namespace nsoftware.BribeNex {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Insert(int index, DirEntry value) {
       if (bReadOnly) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       mlist.Insert(index, UnwrapHelperNull(value));
     }
@@ -59,7 +59,7 @@ namespace nsoftware.BribeNex {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public bool Remove(DirEntry value) {
       if (bReadOnly) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       // Contains is checked before Remove because the non-generic IList.Remove returns nothing,
       // and this method must report whether an item was there.
@@ -91,7 +91,7 @@ namespace nsoftware.BribeNex {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public int Add(object value) {
       if (bReadOnly) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       return mlist.Add(UnwrapHelperNull(value));
     }
@@ -109,7 +109,7 @@ namespace nsoftware.BribeNex {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Insert(int index, object value) {
       if (bReadOnly) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       mlist.Insert(index, UnwrapHelperNull(value));
     }
@@ -123,7 +123,7 @@ namespace nsoftware.BribeNex {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       set {
         if (bReadOnly) {
-          throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+          throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
         }
         mlist[index] = UnwrapHelperNull(value);
       }
@@ -132,7 +132,7 @@ namespace nsoftware.BribeNex {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Remove(object value) {
       if (bReadOnly) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       mlist.Remove(UnwrapHelperNull(value));
     }
@@ -232,7 +232,7 @@ namespace nsoftware.BribeNex {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void Clear() {
       if (bReadOnly) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       mlist.Clear();
     }
@@ -256,7 +256,7 @@ namespace nsoftware.BribeNex {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void RemoveAt(int index) {
       if (bReadOnly) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       mlist.RemoveAt(index);
     }
@@ -270,7 +270,7 @@ namespace nsoftware.BribeNex {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       set {
         if (bReadOnly) {
-          throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+          throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
         }
         mlist[index] = UnwrapHelperNull(value);
       }

@@ -68,7 +68,7 @@ namespace nsoftware.BribeNex {
       bool writable;
       writable = !readOnly;
       if (!writable) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       items.Add(UnwrapOrNull(value));
     }
@@ -91,7 +91,7 @@ namespace nsoftware.BribeNex {
       bool writable;
       writable = !readOnly;
       if (!writable) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       items.Insert(index, UnwrapOrNull(value));
     }
@@ -102,7 +102,7 @@ namespace nsoftware.BribeNex {
       bool writable;
       writable = !readOnly;
       if (!writable) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       // The presence check runs before the removal because IList.Remove returns nothing; it
       // supplies the bool that ICollection<T>.Remove must report. Both calls unwrap the value
@@ -139,7 +139,7 @@ namespace nsoftware.BribeNex {
       bool writable;
       writable = !readOnly;
       if (!writable) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       position = items.Add(UnwrapOrNull(value));
       return position;
@@ -161,7 +161,7 @@ namespace nsoftware.BribeNex {
       bool writable;
       writable = !readOnly;
       if (!writable) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       items.Insert(index, UnwrapOrNull(value));
     }
@@ -177,7 +177,7 @@ namespace nsoftware.BribeNex {
         bool writable;
         writable = !readOnly;
         if (!writable) {
-          throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+          throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
         }
         items[index] = UnwrapOrNull(value);
       }
@@ -187,7 +187,7 @@ namespace nsoftware.BribeNex {
       bool writable;
       writable = !readOnly;
       if (!writable) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       items.Remove(UnwrapOrNull(value));
     }
@@ -251,7 +251,7 @@ namespace nsoftware.BribeNex {
       bool writable;
       writable = !readOnly;
       if (!writable) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       items.Clear();
     }
@@ -276,7 +276,7 @@ namespace nsoftware.BribeNex {
       bool writable;
       writable = !readOnly;
       if (!writable) {
-        throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       // Unlike the other mutators, this needs no unwrapping because it removes by position.
       items.RemoveAt(index);
@@ -293,7 +293,7 @@ namespace nsoftware.BribeNex {
         bool writable;
         writable = !readOnly;
         if (!writable) {
-          throw new System.NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+          throw new System.NotSupportedException(StringTable.StringTable.GetString(284716));
         }
         items[index] = UnwrapOrNull(value);
       }

@@ -181,7 +181,7 @@ namespace nsoftware.BribeNex
 				}
 				// Only this specific value clears the key, letting the getter fall back to the
 				// stored key.
-				if (value == StringTable.StringTable.KX0HrYNeb(19368))	{
+				if (value == StringTable.StringTable.GetString(19368))	{
 					runtimeLicense = null;
 				}
 			}
@@ -208,7 +208,7 @@ namespace nsoftware.BribeNex
 		public string About {
 			 [MethodImpl(MethodImplOptions.NoInlining)]
 			get {
-				string about = StringTable.StringTable.KX0HrYNeb(112638);
+				string about = StringTable.StringTable.GetString(112638);
 				return about;
 			}
 			 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -300,7 +300,7 @@ namespace nsoftware.BribeNex
 				}  catch (Exception ee) {
 					// A handler exception is wrapped with code -1 and handed to the resolver,
 					// never rethrown to the code that raised the event.
-					FileTransfer.ProtocolException error = new FileTransfer.ProtocolException(ee, -1, StringTable.StringTable.KX0HrYNeb(411882) + ee.Message);
+					FileTransfer.ProtocolException error = new FileTransfer.ProtocolException(ee, -1, StringTable.StringTable.GetString(411882) + ee.Message);
 					dnsResolver.SetLastError(error);
 				}
 			}
@@ -342,7 +342,7 @@ namespace nsoftware.BribeNex
 				}  catch (Exception ee) {
 					// A handler exception is reported through OnError first and then handed to the
 					// resolver.
-					FileTransfer.ProtocolException error = new FileTransfer.ProtocolException(ee, -1, StringTable.StringTable.KX0HrYNeb(411882) + ee.Message);
+					FileTransfer.ProtocolException error = new FileTransfer.ProtocolException(ee, -1, StringTable.StringTable.GetString(411882) + ee.Message);
 					if (OnError != null) {
 						FireError(error.GetErrorCode(), error.GetMessageText());
 					}
@@ -553,7 +553,7 @@ namespace nsoftware.BribeNex
 			}
 			// One configuration string is answered from the global defaults instead of by the
 			// resolver.
-			if (configurationString == StringTable.StringTable.KX0HrYNeb(411942)) {
+			if (configurationString == StringTable.StringTable.GetString(411942)) {
 				return FileTransfer.ConfigDefaults.U();
 			}	 else	{
 				
@@ -640,7 +640,7 @@ namespace nsoftware.BribeNex
 					// At run time the saved key from the licence context becomes both the returned
 					// licence and the instance's RuntimeLicense; instance must be a MailExchanger
 					// or the cast throws.
-					lic = new FileTransfer.LicenseKey(System.Text.Encoding.Default.GetBytes(contextKey + StringTable.StringTable.KX0HrYNeb(6876)));
+					lic = new FileTransfer.LicenseKey(System.Text.Encoding.Default.GetBytes(contextKey + StringTable.StringTable.GetString(6876)));
 					MailExchanger c = (MailExchanger)instance;
 					c.RuntimeLicense = contextKey;
 				}

@@ -150,7 +150,7 @@ namespace nsoftware.BribeNex {
 
 					runtimeLicense = value;
 				}
-				if (value == StringTable.StringTable.KX0HrYNeb(19368)) {
+				if (value == StringTable.StringTable.GetString(19368)) {
 					runtimeLicense = (string) null;
 				}
 			}
@@ -174,7 +174,7 @@ namespace nsoftware.BribeNex {
 		[ParenthesizePropertyName(true)]
 		public string About {
 			get {
-				return StringTable.StringTable.KX0HrYNeb(112638);
+				return StringTable.StringTable.GetString(112638);
 			}
 			set {
 			}
@@ -255,7 +255,7 @@ namespace nsoftware.BribeNex {
 						OnDataIn(this, e);
 					}
 				} catch (System.Exception ex) {
-					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message);
+					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
 				        if (OnError != null) {
 					FireError(eo.GetErrorCode(), eo.GetMessageText());
 					}
@@ -285,7 +285,7 @@ namespace nsoftware.BribeNex {
 						OnError(this, e);
 					}
 				} catch (System.Exception ex) {
-					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message);
+					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
 					socket.SetLastError(eo);
 				}
 			}
@@ -313,7 +313,7 @@ namespace nsoftware.BribeNex {
 						OnReadyToSend(this, e);
 					}
 				} catch (System.Exception ex) {
-					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message);
+					ProtocolException eo = new ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
 				        if (OnError != null) {
 					FireError(eo.GetErrorCode(), eo.GetMessageText());
 					}
@@ -637,7 +637,7 @@ namespace nsoftware.BribeNex {
 				licenseChecked = true;
 			}
 			// One configuration string returns the built-in defaults and never reaches the socket.
-			if (configurationString == StringTable.StringTable.KX0HrYNeb(411942)) {
+			if (configurationString == StringTable.StringTable.GetString(411942)) {
 
 				return ConfigDefaults.U();
 			}

@@ -27,7 +27,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
     // Read-only is enforced only here in the wrapper; the inner list itself may still be writable
     // by whoever holds it.
     if (isReadOnly) {
-      throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+      throw new NotSupportedException(StringTable.StringTable.GetString(284716));
     }
     // Null passes through unchanged, so a null element is stored as null rather than as an empty
     // entity.
@@ -52,7 +52,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   public void Insert(int index, ODataSchemaEntity value) {
     if (isReadOnly) {
-      throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+      throw new NotSupportedException(StringTable.StringTable.GetString(284716));
     }
     object valPrivate = UnwrapNullable(value);
     innerList.Insert(index, valPrivate);
@@ -61,7 +61,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   public bool Remove(ODataSchemaEntity value) {
     if (isReadOnly) {
-      throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+      throw new NotSupportedException(StringTable.StringTable.GetString(284716));
     }
     // Contains is checked first because IList.Remove returns nothing; the result reports whether
     // anything was actually removed.
@@ -94,7 +94,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   public int Add(object value) {
     if (isReadOnly) {
-      throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+      throw new NotSupportedException(StringTable.StringTable.GetString(284716));
     }
     int result = innerList.Add(UnwrapNullable(value));
     return result;
@@ -115,7 +115,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   public void Insert(int index, object value) {
     if (isReadOnly) {
-      throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+      throw new NotSupportedException(StringTable.StringTable.GetString(284716));
     }
     innerList.Insert(index, UnwrapNullable(value));
   }
@@ -129,7 +129,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     set {
       if (isReadOnly) {
-        throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       innerList[index] = UnwrapNullable(value);
     }
@@ -138,7 +138,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   public void Remove(object value) {
     if (isReadOnly) {
-      throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+      throw new NotSupportedException(StringTable.StringTable.GetString(284716));
     }
     innerList.Remove(UnwrapNullable(value));
   }
@@ -239,7 +239,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   public void Clear() {
     if (isReadOnly) {
-      throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+      throw new NotSupportedException(StringTable.StringTable.GetString(284716));
     }
     innerList.Clear();
   }
@@ -263,7 +263,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   public void RemoveAt(int index) {
     if (isReadOnly) {
-      throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+      throw new NotSupportedException(StringTable.StringTable.GetString(284716));
     }
     innerList.RemoveAt(index);
   }
@@ -279,7 +279,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     set {
       if (isReadOnly) {
-        throw new NotSupportedException(StringTable.StringTable.KX0HrYNeb(284716));
+        throw new NotSupportedException(StringTable.StringTable.GetString(284716));
       }
       innerList[index] = UnwrapNullable(value);
     }

@@ -87,7 +87,7 @@ using System.Windows.Forms;
                 // makes the next get consult LicenseStore again.
                 set { 
                         if (value != null && value.Length > 0) runtimeLicense = value;
-                        if (value == StringTable.StringTable.KX0HrYNeb(19368)) runtimeLicense = null; 
+                        if (value == StringTable.StringTable.GetString(19368)) runtimeLicense = null; 
                 }
         }
         /// <summary>
@@ -107,7 +107,7 @@ using System.Windows.Forms;
         [DefaultValue("IP*Works! V9 - www.componentvendor.example")]
         [Editor(typeof(AboutRexecTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [Description("Information about the component. Click to visit the product web page.")]
-        public string About { get { return StringTable.StringTable.KX0HrYNeb(112638); } set { } }
+        public string About { get { return StringTable.StringTable.GetString(112638); } set { } }
 
         public delegate void OnConnectedHandler(object sender, RexecConnectedEventArgs e);
         [Description("Fired immediately after a connection completes (or fails).")]
@@ -185,7 +185,7 @@ using System.Windows.Forms;
                                 // exception message appended. It is reported through OnError first
                                 // and then handed to the session, so the failure is both visible
                                 // to the application and known to the engine.
-                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
+                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.GetString(411882) + ex.Message );
                                 // OnError is checked separately here because only OnConnected is
                                 // known to have subscribers. A missing error handler must not
                                 // throw a second exception.
@@ -215,7 +215,7 @@ using System.Windows.Forms;
                                 } else OnConnectionStatus(this, e);
                         }
                         catch ( Exception ex ) {
-                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
+                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.GetString(411882) + ex.Message );
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
@@ -241,7 +241,7 @@ using System.Windows.Forms;
                                 } else OnDisconnected(this, e);
                         }
                         catch ( Exception ex ) {
-                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
+                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.GetString(411882) + ex.Message );
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
@@ -268,7 +268,7 @@ using System.Windows.Forms;
                                 } else OnError(this, e);
                         }
                         catch ( Exception ex ) {
-                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
+                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.GetString(411882) + ex.Message );
                                 session.SetLastError(error);
                         }
                 }
@@ -291,7 +291,7 @@ using System.Windows.Forms;
                                 } else OnStderr(this, e);
                         }
                         catch ( Exception ex ) {
-                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
+                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.GetString(411882) + ex.Message );
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
@@ -316,7 +316,7 @@ using System.Windows.Forms;
                                 } else OnStdout(this, e);
                         }
                         catch ( Exception ex ) {
-                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.KX0HrYNeb(411882) + ex.Message );
+                                FileTransfer.ProtocolException error = new FileTransfer.ProtocolException( ex, -1, StringTable.StringTable.GetString(411882) + ex.Message );
                                 if (OnError != null) {
                                         FireError(error.GetErrorCode(), error.GetMessageText());
                                 }
@@ -869,7 +869,7 @@ using System.Windows.Forms;
                 if (!licenseRegistered) { FileTransfer.LicenseStore.U(22, typeof(Rexec), runtimeLicense); licenseRegistered = true; }
                 // One reserved configuration string is answered from ConfigDefaults without
                 // reaching the session. Every other string is handled by the session.
-                if (configurationString == StringTable.StringTable.KX0HrYNeb(411942)) return (FileTransfer.ConfigDefaults.U());
+                if (configurationString == StringTable.StringTable.GetString(411942)) return (FileTransfer.ConfigDefaults.U());
                 
                 try { return ((FileTransfer.IEngineAccess)session).Config(configurationString); 
                 }

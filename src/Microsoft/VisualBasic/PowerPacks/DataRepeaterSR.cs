@@ -144,7 +144,7 @@ namespace Microsoft.VisualBasic.PowerPacks
         /// are resolved relative to it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private DataRepeaterSR() => this.resources = new ResourceManager(StringTable.StringTable.KX0HrYNeb(274188), typeof(DataRepeater).Assembly);
+        private DataRepeaterSR() => this.resources = new ResourceManager(StringTable.StringTable.GetString(274188), typeof(DataRepeater).Assembly);
 
         [MethodImpl(MethodImplOptions.NoInlining), SpecialName]
         private static object GetSyncObject()

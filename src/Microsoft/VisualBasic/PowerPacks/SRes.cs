@@ -59,7 +59,7 @@ namespace Microsoft.VisualBasic.PowerPacks
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal SRes()
         {
-            this.resources = new ResourceManager(StringTable.StringTable.KX0HrYNeb(274188), typeof(DataRepeaterItem).Assembly);
+            this.resources = new ResourceManager(StringTable.StringTable.GetString(274188), typeof(DataRepeaterItem).Assembly);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -144,7 +144,7 @@ namespace Microsoft.VisualBasic.PowerPacks
                     // sees the shortened values.
                     if ((str2 != null) && (str2.Length > 0x400))
                     {
-                        args[i] = str2.Substring(0, 0x3fd) + StringTable.StringTable.KX0HrYNeb(97940);
+                        args[i] = str2.Substring(0, 0x3fd) + StringTable.StringTable.GetString(97940);
                     }
                 }
                 return string.Format(GetCulture(), str, args);

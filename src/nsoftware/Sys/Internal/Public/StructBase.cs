@@ -391,7 +391,7 @@ namespace nsoftware.Sys.Internal.Public
       // error.
       if (offset + size > Size)
       {
-        throw new System.Exception(StringTable.StringTable.KX0HrYNeb(421276));
+        throw new System.Exception(StringTable.StringTable.GetString(421276));
       }
       // Returns an address inside this block, so the result is valid only while this object's
       // memory is alive.
