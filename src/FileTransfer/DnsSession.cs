@@ -40,7 +40,7 @@ namespace FileTransfer
 
         public void SetTarget(string server) { SetServer(server); }
         public string GetLocalHost() { return GetLocalAddress(); }
-        public void SetLocalHost(string value) { SetRemoteHost(value); }
+        public void SetLocalHost(string value) { SetLocalAddress(value); }
 
         /// <summary>The query type (1 is an address).</summary>
         public new int IsActive() { return queryType; }

@@ -127,9 +127,7 @@ namespace FileTransfer {
           if (command.IsFlag()) retVal = _packetDestination != null ? _packetDestination.ToString() : "";
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(286060))) {
-          // The query returns the local address, while the set goes through SetRemoteHost, which
-          // sets the local bind address.
-          if (command.IsFlag()) retVal = GetLocalAddress(); else SetRemoteHost(command.GetValue());
+          if (command.IsFlag()) retVal = GetLocalAddress(); else SetLocalAddress(command.GetValue());
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(286082))) {
           if (command.IsFlag()) retVal = Defaults2.Empty + GetLocalPort();
@@ -370,7 +368,7 @@ namespace FileTransfer {
           // With no local address set, the host name is resolved so a concrete interface can be
           // bound. Under IPv6 GetLocalHostName returns an empty string, so nothing is resolved and
           // the wildcard address is used below.
-          if (BindAddress == null && _localaddr.Length == 0) SetRemoteHost(GetLocalHostName());
+          if (BindAddress == null && _localaddr.Length == 0) SetLocalAddress(GetLocalHostName());
           if (BindAddress == null) {
             if (UseIPv6) {
               if (IsLocalAddressPreferred()) BindAddress = SelectAddress();
@@ -570,10 +568,10 @@ namespace FileTransfer {
       return _sndBufSize;
     }
     /// <summary>
-    /// Despite the name, this sets the local bind address. Empty input means "any address". A
+    /// Sets the local bind address. Empty input means "any address". A
     /// literal IP is parsed directly, and anything else is resolved by DNS.
     /// </summary>
-    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetRemoteHost(string localaddress) {
+    [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal void SetLocalAddress(string localaddress) {
       lock(engineLock) {
         if (_active) throw new ProtocolException(107, StringTable.StringLookup.GetString(309018));
         // Bumping the id makes any lookup still in flight be ignored when it completes.

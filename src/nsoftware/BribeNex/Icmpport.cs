@@ -465,7 +465,7 @@ public class Icmpport : System.ComponentModel.Component, FileTransfer.IEngineHos
 		}
 		set {
 			try {
-				socket.SetRemoteHost(value);
+				socket.SetLocalAddress(value);
 			}
 			catch(FileTransfer.ProtocolException __ex) {
 				throw new BribeNexIcmpportException(__ex);

@@ -374,7 +374,7 @@ namespace nsoftware.BribeNex {
 				try {
 					// The value is passed to SetRemoteHost although the getter reads
 					// GetLocalAddress.
-					this.m_IpmonitorImpl.SetRemoteHost(value);
+					this.m_IpmonitorImpl.SetLocalAddress(value);
 				}	
 				catch(ProtocolException e)	{ throw (new BribeNexIpmonitorException(e)); }
 			}

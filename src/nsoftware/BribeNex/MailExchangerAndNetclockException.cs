@@ -443,7 +443,7 @@ namespace nsoftware.BribeNex
 			 [MethodImpl(MethodImplOptions.NoInlining)]
 			set {
 				try {
-					dnsResolver.SetRemoteHost(value);
+					dnsResolver.SetLocalAddress(value);
 				}  catch (FileTransfer.ProtocolException e) {
 					throw new BribeNexMxException(e);
 				}

@@ -446,7 +446,7 @@ namespace nsoftware.BribeNex {
 			// so a value read back may differ from the one set.
 			set {
 				try {
-					socket.SetRemoteHost(value);
+					socket.SetLocalAddress(value);
 				} catch (ProtocolException e) {
 					throw new BribeNexMcastException(e);
 				}

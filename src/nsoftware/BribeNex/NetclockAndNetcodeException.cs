@@ -269,7 +269,7 @@ namespace nsoftware.BribeNex {
 			}
 			set {
 				try {
-					m_NativeObject.SetRemoteHost(value);
+					m_NativeObject.SetLocalAddress(value);
 				}
 				catch(FileTransfer.ProtocolException ex) {
 					throw new BribeNexNetclockException(ex);

@@ -355,7 +355,7 @@ namespace nsoftware.BribeNex {
 			{
 				try
 				{
-					lPI.SetRemoteHost(value);
+					lPI.SetLocalAddress(value);
 				}
 				catch (FileTransfer.ProtocolException e)
 				{

@@ -277,7 +277,7 @@ namespace nsoftware.BribeNex {
       }
       set {
         try {
-          _Decoder.SetRemoteHost(value);
+          _Decoder.SetLocalAddress(value);
         }
         catch(ProtocolException e) {
           throw new BribeNexSyslogException(e);

@@ -412,7 +412,7 @@ namespace nsoftware.BribeNex {
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set {
-				try { protocol.SetRemoteHost(value); }
+				try { protocol.SetLocalAddress(value); }
 				catch(FileTransfer.ProtocolException e) { throw new BribeNexTftpException(e); }
 			}
 		}

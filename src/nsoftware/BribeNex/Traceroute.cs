@@ -390,7 +390,7 @@ namespace nsoftware.BribeNex {
             
             set {
                 try {
-                    this.m_traceroute.SetRemoteHost(value);
+                    this.m_traceroute.SetLocalAddress(value);
                 }
                 catch (ProtocolException e) {
                     throw new BribeNexTracerouteException(e);

@@ -533,7 +533,7 @@ public void SetDataToSend(byte[] value, int offset, int length) {
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     set {
       try {
-        engine.SetRemoteHost(value);
+        engine.SetLocalAddress(value);
       }
       catch(ProtocolException E) {
         throw new BribeNexUdpportException(E);
