@@ -158,10 +158,9 @@ namespace NativeInterop
 		internal static readonly int CountOffset = 0;
 		internal static readonly int EntriesOffset = CountOffset + 4;
 		/// <summary>
-		/// Despite the name, this is the initial buffer size: the count field plus room for one
-		/// entry.
+		/// The count field plus room for one entry.
 		/// </summary>
-		internal static readonly int EntrySize = EntriesOffset + IpAddrString.StructSize;
+		internal static readonly int InitialBufferSize = EntriesOffset + IpAddrString.StructSize;
 		private IpAddrString[] entries = new IpAddrString[0];
 
 		internal IpAddrStringCollection()
@@ -194,7 +193,7 @@ namespace NativeInterop
 		protected override int Size
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return EntrySize; }
+			get { return InitialBufferSize; }
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)] internal int Count()
@@ -360,7 +359,7 @@ namespace NativeInterop
 						}
 					}
 					// The adapter index is cut to 16 bits and sign-extended before it is written.
-					binding.ReadLinkedEntry((int)((short)
+					binding.SetAdapterIndex((int)((short)
 						adapter.Index));
 					break;
 				}

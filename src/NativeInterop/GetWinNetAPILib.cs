@@ -179,10 +179,7 @@ namespace NativeInterop
 			SockAddr().SetAddress(val);
 		}
 
-		/// <summary>
-		/// Despite its name, this method writes the interface index into the row and reads nothing.
-		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)] internal new void ReadLinkedEntry(int val)
+		[MethodImpl(MethodImplOptions.NoInlining)] internal void SetAdapterIndex(int val)
 		{
 			WriteInt32(AdapterIndexOffset, val);
 		}
