@@ -31,26 +31,26 @@ namespace nsoftware.BribeNex
 				throw new System.NotSupportedException(Messages.GetMessage(201));
 			}
 			// The inner record is stored, not the wrapper. A null value is stored as null.
-			m_list.Add(Wrap_NullCheck(value));
+			m_list.Add(UnwrapOrNull(value));
 		}
 		public bool Contains(RSSChannel value) {
-			return m_list.Contains(Wrap_NullCheck(value));
+			return m_list.Contains(UnwrapOrNull(value));
 		}
 		public int IndexOf(RSSChannel value) {
-			return m_list.IndexOf(Wrap_NullCheck(value));
+			return m_list.IndexOf(UnwrapOrNull(value));
 		}
 		public void Insert(int index, RSSChannel value) {
 			if (m_readOnly) {
 				throw new System.NotSupportedException(Messages.GetMessage(201));
 			}
-			m_list.Insert(index, Wrap_NullCheck(value));
+			m_list.Insert(index, UnwrapOrNull(value));
 		}
 		public bool Remove(RSSChannel value) {
 			if (m_readOnly) {
 				throw new System.NotSupportedException(Messages.GetMessage(201));
 			}
-			bool containsValue = m_list.Contains(Wrap_NullCheck(value));
-			m_list.Remove(Wrap_NullCheck(value));
+			bool containsValue = m_list.Contains(UnwrapOrNull(value));
+			m_list.Remove(UnwrapOrNull(value));
 			return containsValue;
 		}
 		public void CopyTo(RSSChannel[] array, int index) {
@@ -58,7 +58,7 @@ namespace nsoftware.BribeNex
 			// Copying stops silently at the end of the array. A short array gets a truncated copy
 			// and no exception.
 			while (enumerator.MoveNext() && index < array.Length)
-				array.SetValue(Unwrap_NullCheck(enumerator.Current), index++);
+				array.SetValue(WrapOrNull(enumerator.Current), index++);
 		}
 		public System.Collections.Generic.IEnumerator<RSSChannel> GetEnumerator() {
 			return new RSSChannelEnumerator(m_list.GetEnumerator(), new FileTransfer.ItemWrapper(Wrap));
@@ -68,34 +68,34 @@ namespace nsoftware.BribeNex
 			if (m_readOnly) {
 				throw new System.NotSupportedException(Messages.GetMessage(201));
 			}
-			return m_list.Add(Wrap_NullCheck(value));
+			return m_list.Add(UnwrapOrNull(value));
 		}
 
 		public bool Contains(object value) {
-			return m_list.Contains(Wrap_NullCheck(value));
+			return m_list.Contains(UnwrapOrNull(value));
 		}
 
 		public int IndexOf(object value) {
-			return m_list.IndexOf(Wrap_NullCheck(value));
+			return m_list.IndexOf(UnwrapOrNull(value));
 		}
 
 		public void Insert(int index, object value) {
 			if (m_readOnly) {
 				throw new System.NotSupportedException(Messages.GetMessage(201));
 			}
-			m_list.Insert(index, Wrap_NullCheck(value));
+			m_list.Insert(index, UnwrapOrNull(value));
 		}
 
 
 		object System.Collections.IList.this[int index] {
 			get {
-				return Unwrap_NullCheck(m_list[index]);
+				return WrapOrNull(m_list[index]);
 			}
 			set {
 				if (m_readOnly) {
 					throw new System.NotSupportedException(Messages.GetMessage(201));
 				}
-				m_list[index] = Wrap_NullCheck(value);
+				m_list[index] = UnwrapOrNull(value);
 			}
 		}
 
@@ -103,13 +103,13 @@ namespace nsoftware.BribeNex
 			if (m_readOnly) {
 				throw new System.NotSupportedException(Messages.GetMessage(201));
 			}
-			m_list.Remove(Wrap_NullCheck(value));
+			m_list.Remove(UnwrapOrNull(value));
 		}
 
 		public void CopyTo(System.Array array, int index) {
 			System.Collections.IEnumerator enumerator = m_list.GetEnumerator();
 			while (enumerator.MoveNext() && index < array.Length)
-				array.SetValue(Unwrap_NullCheck(enumerator.Current), index++);
+				array.SetValue(WrapOrNull(enumerator.Current), index++);
 		}
 
 		
@@ -130,17 +130,17 @@ namespace nsoftware.BribeNex
 				return ((RSSChannel)obj).Unwrap();
 		}
 		/// <summary>
-		/// Despite its name, this produces a channel wrapper, which is the form returned to
-		/// callers. Null maps to null.
+		/// This produces a channel wrapper, which is the form returned to callers. Null maps to
+		/// null.
 		/// </summary>
-		private object Unwrap_NullCheck(object obj) {
+		private object WrapOrNull(object obj) {
 			return
 				obj == null ? null : Wrap(obj);
 		}
 		/// <summary>
 		/// This produces the inner record, which is the form stored in the list.
 		/// </summary>
-		private object Wrap_NullCheck(object obj) {
+		private object UnwrapOrNull(object obj) {
 			return
 				obj == null ? null : Unwrap(obj);
 		}
@@ -205,14 +205,14 @@ namespace nsoftware.BribeNex
 
 		public RSSChannel this [int index] {
 		get {
-			return (RSSChannel) Unwrap_NullCheck(m_list[index]);
+			return (RSSChannel) WrapOrNull(m_list[index]);
 		}
 		set {
 		if (m_readOnly) {
 			throw new System.NotSupportedException(Messages.GetMessage(201));
 		}
 		
-			m_list[index] = Wrap_NullCheck(value);
+			m_list[index] = UnwrapOrNull(value);
 		
 	}
 	}
@@ -230,7 +230,7 @@ namespace nsoftware.BribeNex
 			int i = 0;
 			while (i < Count) {
 				RSSChannel item = this[i];
-				newList.Add(item == null ? null : Wrap_NullCheck(item.Clone()));
+				newList.Add(item == null ? null : UnwrapOrNull(item.Clone()));
 				i++;
 			}
 			return new RSSChannelList(newList, m_readOnly);
