@@ -156,7 +156,7 @@ namespace FileTransfer
 			Transition(0);
 		}
 
-		public void StartDownload()
+		public void ResetSession()
 		{
 			Transition(2);
 		}
@@ -191,7 +191,7 @@ namespace FileTransfer
 			throw new ProtocolException(174, Strings.Get(352892));
 		}
 
-		public void AddCookie(string name, string value)
+		public void AddNamespace(string name, string value)
 		{
 			scanner.GetAttributes().Add(new Label2(value, name));
 		}

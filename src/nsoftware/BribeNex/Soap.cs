@@ -2003,8 +2003,6 @@ namespace nsoftware.BribeNex {
 			}
 			try
 			{
-				// Cookies go to StoreCookie, while AddNamespace below uses the session's
-				// AddCookie. The names don't match what they store.
 				this.m_session.StoreCookie(cookieName, cookieValue);
 			}
 			catch (FileTransfer.ProtocolException ex)
@@ -2020,7 +2018,7 @@ namespace nsoftware.BribeNex {
 			}
 			try
 			{
-				this.m_session.AddCookie(prefix, namespaceURI);
+				this.m_session.AddNamespace(prefix, namespaceURI);
 			}
 			catch (FileTransfer.ProtocolException ex)
 			{
@@ -2182,10 +2180,6 @@ namespace nsoftware.BribeNex {
 				throw new BribeNexSoapException(ex);
 			}
 		}
-		/// <summary>
-		/// Resets the session through StartDownload. Despite its name, that call restores the
-		/// component's state here.
-		/// </summary>
 		public void Reset() {
 			if (!this.m_licenseChecked)
 			{
@@ -2194,7 +2188,7 @@ namespace nsoftware.BribeNex {
 			}
 			try
 			{
-				this.m_session.StartDownload();
+				this.m_session.ResetSession();
 			}
 			catch (FileTransfer.ProtocolException ex)
 			{
