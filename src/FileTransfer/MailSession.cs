@@ -1295,7 +1295,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string FindParameter(string list, string name)
 		{
-			TokenReader2 reader = new TokenReader2(list, true);
+			ImapTokenReader reader = new ImapTokenReader(list, true);
 			string result;
 			// Tokens are read in name and value pairs. An odd trailing token is ignored. If the
 			// name is not found, the result is empty.
@@ -1321,7 +1321,7 @@ namespace FileTransfer
 		{
 			string text = null;
 			TextBuffer buffer = new TextBuffer();
-			TokenReader2 reader = new TokenReader2(structure, true);
+			ImapTokenReader reader = new ImapTokenReader(structure, true);
 			// This skips nested part groups until the first token after them, which is read as the
 			// subtype.
 			while (reader.HasMore() && (text == null || text.StartsWith(OpenDelimiter)))
@@ -1330,7 +1330,7 @@ namespace FileTransfer
 			}
 			if (text != null)
 			{
-				TokenReader2.ReadQuoted(text, 0, buffer);
+				ImapTokenReader.ReadQuoted(text, 0, buffer);
 			}
 			return buffer.ToText();
 		}
@@ -1338,7 +1338,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ParseSelectResponse()
 		{
-			TokenReader2 reader = new TokenReader2(CurrentLine);
+			ImapTokenReader reader = new ImapTokenReader(CurrentLine);
 			reader.ReadNext();
 			string text = reader.ReadNext();
 			string text2 = reader.ReadNext();
@@ -1380,7 +1380,7 @@ namespace FileTransfer
 			// entry.
 			if (!ParseCountResponse())
 			{
-				TokenReader2 reader = new TokenReader2(CurrentLine);
+				ImapTokenReader reader = new ImapTokenReader(CurrentLine);
 				reader.ReadNext();
 				reader.ReadNext();
 				string flags = reader.ReadNext();
@@ -1393,7 +1393,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private ScopedKey ParseAddress(string structure)
 		{
-			TokenReader2 reader = new TokenReader2(structure, true);
+			ImapTokenReader reader = new ImapTokenReader(structure, true);
 			string text = reader.ReadNext();
 			string text2 = DecodeHeaderValue(text);
 			reader.ReadNext();
@@ -1409,7 +1409,7 @@ namespace FileTransfer
 			string result;
 			if (list.Length > 0 && !list.Equals(StringTable.StringLookup.GetString(321988)))
 			{
-				TokenReader2 reader = new TokenReader2(list, true);
+				ImapTokenReader reader = new ImapTokenReader(list, true);
 				string text = reader.ReadToken(false);
 				TextBuffer buffer = new TextBuffer(ParseAddress(text).FormatQualified());
 				for (text = reader.ReadToken(false); text.Length > 0; text = reader.ReadToken(false))
@@ -1432,7 +1432,7 @@ namespace FileTransfer
 			list = NilToEmpty(list);
 			if (list.Length > 0 && !list.Equals(StringTable.StringLookup.GetString(321988)))
 			{
-				TokenReader2 reader = new TokenReader2(list, true);
+				ImapTokenReader reader = new ImapTokenReader(list, true);
 				string text = reader.ReadToken(false);
 				result.Append(ParseAddress(text));
 				for (text = reader.ReadToken(false); text.Length > 0; text = reader.ReadToken(false))
@@ -1446,7 +1446,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ParseEnvelope(string envelope)
 		{
-			TokenReader2 reader = new TokenReader2(envelope, true);
+			ImapTokenReader reader = new ImapTokenReader(envelope, true);
 			envelopeDate = NilToEmpty(reader.ReadNext());
 			messageSubject = DecodeHeaderValue(reader.ReadNext());
 			messageFrom = FormatAddressList(reader.ReadToken(false));
@@ -1482,7 +1482,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private bool ParseCountResponse()
 		{
-			TokenReader2 reader = new TokenReader2(CurrentLine);
+			ImapTokenReader reader = new ImapTokenReader(CurrentLine);
 			reader.ReadNext();
 			string text = reader.ReadNext();
 			string text2 = reader.ReadNext();
@@ -1502,7 +1502,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ParseBodyStructure(string structure)
 		{
-			TokenReader2 reader = new TokenReader2(structure, true);
+			ImapTokenReader reader = new ImapTokenReader(structure, true);
 			parts.Clear();
 			string text = reader.ReadToken(false);
 			// A leading group marks a multipart body. Top-level parts are numbered from 1, and the
@@ -1534,7 +1534,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ParseBodyPart(string structure, string partNumber, string parentSubtype)
 		{
-			TokenReader2 reader = new TokenReader2(structure, true);
+			ImapTokenReader reader = new ImapTokenReader(structure, true);
 			string text = reader.ReadToken(false);
 			if (text.StartsWith(OpenDelimiter))
 			{
@@ -1616,7 +1616,7 @@ namespace FileTransfer
 				// for one.
 				if (text6.Length == 0 && text5.Length > 0)
 				{
-					TokenReader2 reader2 = new TokenReader2(text5, true);
+					ImapTokenReader reader2 = new ImapTokenReader(text5, true);
 					while (reader2.HasMore() && text6.Length == 0)
 					{
 						text6 = FindParameter(reader2.ReadNext(), StringTable.StringLookup.GetString(322096));
@@ -1631,11 +1631,11 @@ namespace FileTransfer
 		{
 			if (!ParseCountResponse())
 			{
-				TokenReader2 reader = new TokenReader2(CurrentLine);
+				ImapTokenReader reader = new ImapTokenReader(CurrentLine);
 				reader.ReadNext();
 				string number = reader.ReadNext();
 				reader.ReadNext();
-				TokenReader2 reader2 = new TokenReader2(reader.ReadToken(false), true);
+				ImapTokenReader reader2 = new ImapTokenReader(reader.ReadToken(false), true);
 				// Command 50 fetches only part headers, so its response fills the transfer
 				// encoding and charset and adds no message entry.
 				if (currentCommand != 50)
@@ -1650,7 +1650,7 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ParsePartHeaders(TokenReader2 reader)
+		private void ParsePartHeaders(ImapTokenReader reader)
 		{
 			for (string text = reader.ReadNext(); text.Length > 0; text = reader.ReadNext())
 			{
@@ -1687,11 +1687,11 @@ namespace FileTransfer
 		private void ParseHeaderFieldsResponse()
 		{
 			headers.Clear();
-			TokenReader2 reader = new TokenReader2(CurrentLine);
+			ImapTokenReader reader = new ImapTokenReader(CurrentLine);
 			reader.ReadNext();
 			reader.ReadNext();
 			reader.ReadNext();
-			TokenReader2 reader2 = new TokenReader2(reader.ReadToken(false), true);
+			ImapTokenReader reader2 = new ImapTokenReader(reader.ReadToken(false), true);
 			string text = reader2.ReadNext();
 			// Only a body-section item is taken. Its trimmed text is kept in fetchedHeaders and
 			// also parsed into headers.
@@ -1704,7 +1704,7 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ParseMessageInfo(string number, TokenReader2 reader)
+		private void ParseMessageInfo(string number, ImapTokenReader reader)
 		{
 			messageNumber = number;
 			messageSubject = "";
@@ -1767,11 +1767,11 @@ namespace FileTransfer
 			if (!ParseCountResponse())
 			{
 				headers.Clear();
-				TokenReader2 reader = new TokenReader2(CurrentLine);
+				ImapTokenReader reader = new ImapTokenReader(CurrentLine);
 				reader.ReadNext();
 				reader.ReadNext();
 				reader.ReadNext();
-				TokenReader2 reader2 = new TokenReader2(reader.ReadToken(false), true);
+				ImapTokenReader reader2 = new ImapTokenReader(reader.ReadToken(false), true);
 				for (string text = reader2.ReadNext().ToUpper(); text.Length > 0; text = reader2.ReadNext().ToUpper())
 				{
 					string text2 = reader2.ReadToken(false);
@@ -2002,7 +2002,7 @@ namespace FileTransfer
 		{
 			if (!ParseCountResponse())
 			{
-				TokenReader2 reader = new TokenReader2(CurrentLine);
+				ImapTokenReader reader = new ImapTokenReader(CurrentLine);
 				reader.ReadNext();
 				reader.ReadNext();
 				// The first token after the skipped ones is the mailbox name. The rest are user
@@ -2286,7 +2286,7 @@ namespace FileTransfer
 					switch (Mode)
 					{
 					case 0:
-						Execute(StringTable.StringLookup.GetString(322632), TokenReader2.Quote(userName, false), TokenReader2.Quote(password, false));
+						Execute(StringTable.StringLookup.GetString(322632), ImapTokenReader.Quote(userName, false), ImapTokenReader.Quote(password, false));
 						break;
 					case 1:
 					{
@@ -2419,7 +2419,7 @@ namespace FileTransfer
 						addresses.Clear();
 						// The first two tokens of the search response are skipped, and the rest
 						// are message numbers.
-						TokenReader2 reader = new TokenReader2(searchResponse);
+						ImapTokenReader reader = new ImapTokenReader(searchResponse);
 						reader.ReadNext();
 						reader.ReadNext();
 						string number;
@@ -2432,7 +2432,7 @@ namespace FileTransfer
 					}
 					else
 					{
-						TokenReader2 reader = new TokenReader2(searchResponse);
+						ImapTokenReader reader = new ImapTokenReader(searchResponse);
 						reader.ReadNext();
 						reader.ReadNext();
 						// Phase 29 makes untagged lines from the follow-up fetches go to
@@ -2690,7 +2690,7 @@ namespace FileTransfer
 		{
 			// The name is quoted first, and then the UTF-7 conversion runs on it when
 			// encodeMailboxNames is set.
-			name = TokenReader2.Quote(name, true);
+			name = ImapTokenReader.Quote(name, true);
 			string result;
 			if (!encodeMailboxNames)
 			{

@@ -8,18 +8,18 @@ namespace FileTransfer
     /// their quotes), literals ({n} and n characters) and parenthesized lists (given back whole,
     /// parentheses included). Past the last item an empty text is read.
     /// </summary>
-    internal sealed class TokenReader2
+    internal sealed class ImapTokenReader
     {
         private readonly string text;
         private readonly int end;
         private int position;
 
-        public TokenReader2(string text) : this(text, false)
+        public ImapTokenReader(string text) : this(text, false)
         {
         }
 
         /// <summary>With inner set, the text is one parenthesized list and its items are read.</summary>
-        public TokenReader2(string text, bool inner)
+        public ImapTokenReader(string text, bool inner)
         {
             this.text = text ?? "";
             this.end = this.text.Length;
