@@ -263,7 +263,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 			fallbackValue = option.GetRawValue();
 		} else if (option.MatchesName(Strings.GetString(316142))) {
 			if (option.IsFlag()) {
-				return IEngineAccess.Empty + ((SocketServer2)dataSession).IsPumpDisabled();
+				return IEngineAccess.Empty + ((SocketListenerBase)dataSession).IsPumpDisabled();
 			}
 			dataSession.SetPortRange(option.GetRawValue());
 		} else if (option.MatchesName(Strings.GetString(316164))) {

@@ -5,7 +5,7 @@ using System.Net.Sockets;
 namespace FileTransfer
 {
 	// Data connection helper that moves file contents and listings for the owning session.
-	internal sealed class FtpDataSession : SocketServer2
+	internal sealed class FtpDataSession : SocketListenerBase
 	{
 		// Session state.
 		private FtpControlSession		ownObject		= null;		// Owning session that receives the events.

@@ -112,7 +112,7 @@ namespace FileTransfer
 		}
 	}	
 
-	internal abstract class SocketServer2:ProxySocketClient
+	internal abstract class SocketListenerBase:ProxySocketClient
 	{
 		public System.Threading.Thread listenerThread;
 		
@@ -130,7 +130,7 @@ namespace FileTransfer
 		protected internal abstract bool  CanAccept();
 		
 		protected internal abstract bool  HandleClient(System.Net.Sockets.Socket socket);
-		internal SocketServer2(System.Object listener, System.Object context):base(listener, context)
+		internal SocketListenerBase(System.Object listener, System.Object context):base(listener, context)
 		{
 			this.listenerThread = null;
 			listenSocket = null;
@@ -143,7 +143,7 @@ namespace FileTransfer
 			currentPort = - 1;
 		}
 		
-		internal SocketServer2(System.Object context):this(null, context)
+		internal SocketListenerBase(System.Object context):this(null, context)
 		{
 		}
 		protected internal override  System.String ProcessCommand(OptionSpec option)

@@ -16,10 +16,10 @@ namespace FileTransfer
     }
 
     /// <summary>
-    /// The TCP daemon engine: listens (SocketServer2), asks the component whether to take each
+    /// The TCP daemon engine: listens (SocketListenerBase), asks the component whether to take each
     /// client, keeps the accepted connections by id and raises their events with that id.
     /// </summary>
-    internal sealed class SocketServer : SocketServer2
+    internal sealed class SocketServer : SocketListenerBase
     {
         private IDaemonComponent events;
         private Hashtable connections;

@@ -503,7 +503,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {	
 				try {
-					return ((SocketServer2)engine).GetInitialPayload();
+					return ((SocketListenerBase)engine).GetInitialPayload();
 				}
 				catch (ProtocolException _e) {
 					throw new BribeNexIpdaemonException(_e);
@@ -721,7 +721,7 @@ namespace nsoftware.BribeNex {
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get {	
 				try {
-					return ((SocketServer2)engine).WaitBriefly();
+					return ((SocketListenerBase)engine).WaitBriefly();
 				}
 				catch (ProtocolException _e) {
 					throw new BribeNexIpdaemonException(_e);
