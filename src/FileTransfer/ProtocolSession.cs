@@ -339,7 +339,7 @@ namespace FileTransfer
             string[] prefix = new string[1];
             this.SplitQualifiedName(name, prefix, localName);
             this.PrepareAction(1);
-            TreeNode2 jm = new TreeNode2(prefix[0], localName[0], namespaceUri);
+            OpenElement jm = new OpenElement(prefix[0], localName[0], namespaceUri);
             if ( this.elementStack.IsEmpty())
             {
                 // The root element gets an empty prefix bound to an empty namespace, already
@@ -408,7 +408,7 @@ namespace FileTransfer
                 // binding is not already visible.
                 if ( this.FindNamespace(localName[0], value, true) == null)
                 {
-                    ((TreeNode2)this.elementStack.Peek()).AddChild(localName[0], value);
+                    ((OpenElement)this.elementStack.Peek()).AddChild(localName[0], value);
                 }
             }
             else
@@ -421,11 +421,11 @@ namespace FileTransfer
                 {
                     if ( this.IsNullOrEmpty(prefix[0]))
                     {
-                        prefix[0] = ((TreeNode2)this.elementStack.Peek()).prefix;
+                        prefix[0] = ((OpenElement)this.elementStack.Peek()).prefix;
                     }
                     if ( this.FindNamespace(prefix[0], namespaceUri, false) == null)
                     {
-                        ((TreeNode2)this.elementStack.Peek()).AddChild(prefix[0], namespaceUri);
+                        ((OpenElement)this.elementStack.Peek()).AddChild(prefix[0], namespaceUri);
                     }
                 }
             }
@@ -662,10 +662,10 @@ namespace FileTransfer
                     this.hasOutput = false;
                 }
             }
-            TreeNode2 d;
+            OpenElement d;
             if ( !this.elementStack.IsEmpty())
             {
-                d = ( TreeNode2 )this.elementStack.Peek();
+                d = ( OpenElement )this.elementStack.Peek();
             }
             else
             {
@@ -787,7 +787,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void CloseStartTag(bool selfClose)
         {
-            TreeNode2 dm = ( TreeNode2 )this.elementStack.Peek();
+            OpenElement dm = ( OpenElement )this.elementStack.Peek();
             int h;
             for ( h = 0; h < dm.children.GetCount(); h++ )
             {
@@ -825,7 +825,7 @@ namespace FileTransfer
             int w = 0;
             while ( w < this.elementStack.Count())
             {
-                TreeNode2 dm = ( TreeNode2 )this.elementStack.PeekAt( w);
+                OpenElement dm = ( OpenElement )this.elementStack.PeekAt( w);
                 Label2 bs = dm.FindChild( o);
                 if ( bs != null )
                 {
@@ -862,7 +862,7 @@ namespace FileTransfer
             }
             if ( !this.elementStack.IsEmpty())
             {
-                TreeNode2 dm = ( TreeNode2 )this.elementStack.Peek();
+                OpenElement dm = ( OpenElement )this.elementStack.Peek();
                 if ( dm.isLocked )
                 {
                     return;

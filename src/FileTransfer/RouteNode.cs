@@ -372,7 +372,7 @@ namespace FileTransfer
     }
 
     /// <summary>An element open in the XML writer, with the namespaces it declares.</summary>
-    internal sealed class TreeNode2
+    internal sealed class OpenElement
     {
         internal string prefix;
         internal string localName;
@@ -380,7 +380,7 @@ namespace FileTransfer
         internal bool isLocked;
         internal readonly NamespaceList children = new NamespaceList();
 
-        public TreeNode2(string prefix, string localName, string namespaceUri)
+        public OpenElement(string prefix, string localName, string namespaceUri)
         {
             this.prefix = prefix ?? "";
             this.localName = localName ?? "";
