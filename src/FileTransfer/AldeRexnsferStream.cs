@@ -916,7 +916,7 @@ namespace FileTransfer
 
         internal void DecodeUrlEscape()
         {
-            ByteBuffer2 data = new ByteBuffer2();
+            GrowableByteBuffer data = new GrowableByteBuffer();
             byte[] buffer = new byte[1000];
             int count;
 
@@ -954,7 +954,7 @@ namespace FileTransfer
 
         internal void DecodeHexDump()
         {
-            ByteBuffer2 data = new ByteBuffer2();
+            GrowableByteBuffer data = new GrowableByteBuffer();
             byte[] buffer = new byte[1000];
             int count;
 
@@ -970,7 +970,7 @@ namespace FileTransfer
 
         internal void DecodeEscapedText()
         {
-            ByteBuffer2 data = new ByteBuffer2();
+            GrowableByteBuffer data = new GrowableByteBuffer();
             byte[] buffer = new byte[1000];
             int count;
 
@@ -1409,7 +1409,7 @@ namespace FileTransfer
 
         void DecodeHtmlEntities()
         {
-            ByteBuffer2 data = new ByteBuffer2();
+            GrowableByteBuffer data = new GrowableByteBuffer();
             byte[] buffer = new byte[1000];
             int count;
 
@@ -1495,7 +1495,7 @@ namespace FileTransfer
 
         void EncodeHtmlEntities()
         {
-            ByteBuffer2 data = new ByteBuffer2();
+            GrowableByteBuffer data = new GrowableByteBuffer();
             byte[] buffer = new byte[1000];
             int count;
 
@@ -1607,7 +1607,7 @@ namespace FileTransfer
                 markers[0] = 0x26;
 
             TextBuffer result = new TextBuffer();
-            ByteBuffer2 encoded = new ByteBuffer2();
+            GrowableByteBuffer encoded = new GrowableByteBuffer();
             bool inBase64 = false;
 
             MemoryBufferStream decoded = new MemoryBufferStream();
@@ -1687,7 +1687,7 @@ namespace FileTransfer
 
         internal string DecodeUtf7(string text)
         {
-            ByteBuffer2 data = new ByteBuffer2(), result = new ByteBuffer2();
+            GrowableByteBuffer data = new GrowableByteBuffer(), result = new GrowableByteBuffer();
             string input;
             bool toSink;
 
@@ -1724,7 +1724,7 @@ namespace FileTransfer
             }
 
             byte[] pair = new byte[2];
-            ByteBuffer2 pending = new ByteBuffer2();
+            GrowableByteBuffer pending = new GrowableByteBuffer();
 
             int i = 0;
             while (i < input.Length)
@@ -1815,7 +1815,7 @@ namespace FileTransfer
             return result.DecodeAll();
         }
 
-        byte[] FlushUtf7Run(ByteBuffer2 pending, byte[] markers)
+        byte[] FlushUtf7Run(GrowableByteBuffer pending, byte[] markers)
         {
             if (pending != null && pending.Length() > 0)
             {

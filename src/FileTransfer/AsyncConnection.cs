@@ -22,8 +22,8 @@ namespace FileTransfer
         private string secondUser;
         private string errorText;
         private byte[] stderrEol;
-        private ByteBuffer2 stdout;
-        private ByteBuffer2 stderr;
+        private GrowableByteBuffer stdout;
+        private GrowableByteBuffer stderr;
         private bool started;
         private bool awaitingStatus;
         private TcpListener stderrListener;
@@ -36,8 +36,8 @@ namespace FileTransfer
             secondUser = IEngineAccess.EmptyText;
             errorText = IEngineAccess.EmptyText;
             stderrEol = IEngineAccess.EmptyBytes;
-            stdout = new ByteBuffer2();
-            stderr = new ByteBuffer2();
+            stdout = new GrowableByteBuffer();
+            stderr = new GrowableByteBuffer();
         }
 
         #region Settings
@@ -143,7 +143,7 @@ namespace FileTransfer
                 throw PendingError ?? new ProtocolException(32000, "Connection failed.");
             }
             int stderrPort = OpenStderrChannel();
-            ByteBuffer2 request = new ByteBuffer2();
+            GrowableByteBuffer request = new GrowableByteBuffer();
             request.AppendText(stderrPort.ToString()).AppendByte(0);
             request.Append(TextCodec.EncodeText(firstUser, GetCharset())).AppendByte(0);
             request.Append(TextCodec.EncodeText(secondUser, GetCharset())).AppendByte(0);
@@ -252,7 +252,7 @@ namespace FileTransfer
                 return;
             }
             stderrSocket = socket;
-            ByteBuffer2 pending = new ByteBuffer2();
+            GrowableByteBuffer pending = new GrowableByteBuffer();
             byte[] buffer = new byte[2048];
             try
             {

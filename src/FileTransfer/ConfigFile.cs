@@ -735,7 +735,7 @@ namespace FileTransfer
                     {
                         return this.cachedText;
                     }
-                    ByteBuffer2 byteArrayOutputStream = new ByteBuffer2();
+                    GrowableByteBuffer byteArrayOutputStream = new GrowableByteBuffer();
                     this.WriteEntries(byteArrayOutputStream);
                     this.cachedText = byteArrayOutputStream.DecodeWithEncoding();
                     this.isDirty = false;
@@ -765,7 +765,7 @@ namespace FileTransfer
                 this.isDirty = false;
             }
             
-            public void WriteEntries(ByteBuffer2 buffer)
+            public void WriteEntries(GrowableByteBuffer buffer)
             {
                 string indent = "";
                 // An embedded document is indented one level and skips the leading declaration
@@ -801,7 +801,7 @@ namespace FileTransfer
             }
             
             private void WriteChildren(RouteNode node,
-                    ByteBuffer2 buffer,
+                    GrowableByteBuffer buffer,
                     string indent)
             {
                 for (int j = 0; j < node.GetChildCount(); j++)
@@ -845,7 +845,7 @@ namespace FileTransfer
                 }
             }
             
-            private void WriteContent(RouteNode node, ByteBuffer2 buffer)
+            private void WriteContent(RouteNode node, GrowableByteBuffer buffer)
             {
                 // An element without a type attribute has its text escaped as element content.
                 if (this.FindEntry(node.Rules, StringTable.StringLookup.Get(210492)) == null)

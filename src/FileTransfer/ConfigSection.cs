@@ -118,7 +118,7 @@ namespace FileTransfer
             {
                 return Converter2.EncodeDefault(this.GetText());
             }
-            ByteBuffer2 buffer = new ByteBuffer2();
+            GrowableByteBuffer buffer = new GrowableByteBuffer();
             this.WriteEntries(buffer);
             return buffer.ToArray();
         }

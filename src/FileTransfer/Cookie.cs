@@ -160,7 +160,7 @@ namespace FileTransfer
 					byte[]	encodedData	= Converter2.EncodePlatform(Converter2.SubstringFrom(value, second+1));
 					
 					// Decode the damn thing.
-					ByteBuffer2	decoded	= new ByteBuffer2();
+					GrowableByteBuffer	decoded	= new GrowableByteBuffer();
 					decoded.SetEncoding(charset);
 					for(int k = 0; k < encodedData.Length; k++)
 					{

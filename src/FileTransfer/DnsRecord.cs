@@ -85,7 +85,7 @@ namespace FileTransfer
         private string name = string.Empty;
         private int recordClass = 0;
         private int recordType = 0;
-        private ByteBuffer2 buffer = new ByteBuffer2();
+        private GrowableByteBuffer buffer = new GrowableByteBuffer();
 
         public DnsRecord()
         {
@@ -402,19 +402,19 @@ namespace FileTransfer
             return buffer.ToArray();
         }
 
-        private static int ReadName(byte[] data, int offset, ByteBuffer2 output)
+        private static int ReadName(byte[] data, int offset, GrowableByteBuffer output)
         {
             output.Reset();
             int nextOffset = ReadLabels(data, offset, output, true);
             return nextOffset;
         }
 
-        private static int ReadLabels(byte[] data, int offset, ByteBuffer2 output, bool recurse)
+        private static int ReadLabels(byte[] data, int offset, GrowableByteBuffer output, bool recurse)
         {
             return ReadLabels(data, offset, output, recurse, data.Length);
         }
 
-        private static int ReadLabels(byte[] data, int offset, ByteBuffer2 output, bool recurse, int limit)
+        private static int ReadLabels(byte[] data, int offset, GrowableByteBuffer output, bool recurse, int limit)
         {
             if (offset >= data.Length || offset < 0)
                 return data.Length;
@@ -456,7 +456,7 @@ namespace FileTransfer
         public override object Clone()
         {
             DnsRecord o = (DnsRecord)this.MemberwiseClone();
-            o.buffer = new ByteBuffer2();
+            o.buffer = new GrowableByteBuffer();
             return o;
         }
     }

@@ -96,7 +96,7 @@ namespace FileTransfer
                 statusCode = 0;
                 status = IEngineAccess.EmptyText;
                 int id = messageId;
-                ByteBuffer2 packet = new ByteBuffer2();
+                GrowableByteBuffer packet = new GrowableByteBuffer();
                 packet.AppendByte((byte)(id >> 8)).AppendByte((byte)id);
                 packet.AppendByte((byte)(recursive ? 0x01 : 0x00)).AppendByte(0);
                 packet.AppendByte(0).AppendByte(1).AppendByte(0).AppendByte(0).AppendByte(0).AppendByte(0).AppendByte(0).AppendByte(0);

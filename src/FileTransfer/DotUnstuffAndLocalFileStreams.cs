@@ -148,7 +148,7 @@ namespace FileTransfer {
         /// </summary>
         public string ReadLine() {
             int value;
-            ByteBuffer2 line = new ByteBuffer2();
+            GrowableByteBuffer line = new GrowableByteBuffer();
             while ((value = stream.ReadByte()) != -1) {
                 if (value == 13) {
                     // A CR not followed by LF steps back one byte so the next read sees that byte;

@@ -98,7 +98,7 @@ namespace FileTransfer
         }
 
         /// <summary>Writes the channel values, then the feed's other children (its entries among them).</summary>
-        public void WriteTo(ByteBuffer2 buffer)
+        public void WriteTo(GrowableByteBuffer buffer)
         {
             Element(buffer, "title", this.fTitle);
             Element(buffer, "subtitle", this.fSubtitle);
@@ -124,7 +124,7 @@ namespace FileTransfer
 
         private static readonly string[] ChannelElements = { "title", "subtitle", "id", "updated", "rights", "generator", "icon", "logo", "author", "contributor", "category", "link" };
 
-        private static void Element(ByteBuffer2 buffer, string name, string value)
+        private static void Element(GrowableByteBuffer buffer, string name, string value)
         {
             if (value.Length > 0)
             {
@@ -132,7 +132,7 @@ namespace FileTransfer
             }
         }
 
-        private static void Person(ByteBuffer2 buffer, string name, string person, string email, string uri)
+        private static void Person(GrowableByteBuffer buffer, string name, string person, string email, string uri)
         {
             if (person.Length + email.Length + uri.Length == 0)
             {
@@ -145,7 +145,7 @@ namespace FileTransfer
             buffer.AppendText("\r\n</" + name + ">");
         }
 
-        private static void Empty(ByteBuffer2 buffer, string name, string[] attributes)
+        private static void Empty(GrowableByteBuffer buffer, string name, string[] attributes)
         {
             string text = "";
             for (int i = 0; i < attributes.Length; i += 2)
@@ -162,7 +162,7 @@ namespace FileTransfer
         }
 
         /// <summary>An element of the tree as XML text, with its attributes, text and children.</summary>
-        private static void Write(ByteBuffer2 buffer, RouteNode node)
+        private static void Write(GrowableByteBuffer buffer, RouteNode node)
         {
             buffer.AppendText("\r\n<" + node.GetFullPath());
             for (int i = 0; i < node.Rules.GetCount(); i++)

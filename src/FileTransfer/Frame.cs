@@ -353,7 +353,7 @@ namespace FileTransfer {
 
 		// Reads a value up to the closing tab; a leading colon is skipped.
 		private byte[] ReadValue() {
-			ByteBuffer2 buffer = new ByteBuffer2();
+			GrowableByteBuffer buffer = new GrowableByteBuffer();
 			byte b = this.ReadByte();
 			// The first byte is kept only if it is neither ':' nor a tab. A tab here means an
 			// empty value, yet reading still goes on to the next tab.

@@ -124,7 +124,7 @@ namespace FileTransfer
 
         public void LoadFile(String path)
         {
-            ByteBuffer2 content = new ByteBuffer2();
+            GrowableByteBuffer content = new GrowableByteBuffer();
             FileReadStream stream = null;
             try
             {

@@ -25,7 +25,7 @@ namespace FileTransfer
       private bool decodeHeaders;
       private string lastHeaderName;
       private ExtendedArrayList headers;
-      private ByteBuffer2 messageBuffer;
+      private GrowableByteBuffer messageBuffer;
       private int messageSize;
       private bool atLineStart;
       private bool fetchSize;
@@ -318,7 +318,7 @@ namespace FileTransfer
          group = owner = permissions = created = modified = name = lastHeaderName = IEngineAccess.Empty;
 
          headers.Clear();
-         messageBuffer = new ByteBuffer2();
+         messageBuffer = new GrowableByteBuffer();
       }
 
       /// <summary>

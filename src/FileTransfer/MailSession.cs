@@ -63,7 +63,7 @@ namespace FileTransfer
 
 		private string messageSubject;
 
-		private ByteBuffer2 messageBody;
+		private GrowableByteBuffer messageBody;
 
 		private string bodyCharset;
 
@@ -171,7 +171,7 @@ namespace FileTransfer
 			messageSize = 0L;
 			reportedSize = 0L;
 			messageSubject = "";
-			messageBody = new ByteBuffer2();
+			messageBody = new GrowableByteBuffer();
 			bodyCharset = "";
 			targetMailbox = "";
 			partId = "";
@@ -1720,7 +1720,7 @@ namespace FileTransfer
 			internalDate = "";
 			// All per-message fields are reset so that values from the previous message never
 			// carry over when an item is absent.
-			messageBody = new ByteBuffer2();
+			messageBody = new GrowableByteBuffer();
 			bodyCharset = "";
 			headers.Clear();
 			messageSize = 0L;
@@ -1929,7 +1929,7 @@ namespace FileTransfer
 		{
 			if (!ParseCountResponse())
 			{
-				messageBody = new ByteBuffer2();
+				messageBody = new GrowableByteBuffer();
 				int num = -1;
 				int num2 = 0;
 				if (CurrentLine.EndsWith(StringTable.StringLookup.GetString(106084)))

@@ -279,7 +279,7 @@ namespace FileTransfer
 		/// <param name="index">Starting index.</param>
 		/// <param name="wordEnd">Stopping index.</param>
 		/// <returns>Returns new index.</returns>
-		private static Int32 FoldBuffer(ByteBuffer2 buffer, Byte[] source,
+		private static Int32 FoldBuffer(GrowableByteBuffer buffer, Byte[] source,
 			Int32 index, Int32 wordEnd)
 		{
 			// Add all to buffer
@@ -345,7 +345,7 @@ namespace FileTransfer
 		/// <param name="charset">Charset of the text.</param>
 		/// <param name="previousCharset">Charset of the text before.</param>
 		/// <param name="wordMaximum">Maximum word size.</param>
-		private static void FoldString(ByteBuffer2 buffer, String source,
+		private static void FoldString(GrowableByteBuffer buffer, String source,
 			String charset, String previousCharset, Int32 wordMaximum)
 		{
 
@@ -400,7 +400,7 @@ namespace FileTransfer
 			}
 
 			// Encoded word buffer
-			ByteBuffer2 chunk = new ByteBuffer2();
+			GrowableByteBuffer chunk = new GrowableByteBuffer();
 			var encoder = new AldeRexnsferStream(null, new Object());
 
 			// Initialize
@@ -525,7 +525,7 @@ namespace FileTransfer
 			Int32 wordMaximum, String targetCharset)
 		{
 			// Initialize			
-			ByteBuffer2 buffer = new ByteBuffer2();
+			GrowableByteBuffer buffer = new GrowableByteBuffer();
 			buffer.AppendText(prefix);
 
 			// Line out
@@ -955,7 +955,7 @@ namespace FileTransfer
 		/// </summary>
 		/// <param name="source">Text buffer</param>
 		/// <returns></returns>
-		internal static ByteBuffer2 WrapLines(ByteBuffer2 source)
+		internal static GrowableByteBuffer WrapLines(GrowableByteBuffer source)
 		{
 			// Initialize
 			Int32 index = 0;
@@ -966,7 +966,7 @@ namespace FileTransfer
 			Int32 contentEndPart;
 			
 			// Set value
-			ByteBuffer2 returnReader = new ByteBuffer2();
+			GrowableByteBuffer returnReader = new GrowableByteBuffer();
 
 			// Test buffer
 			if(source.IndexOf(returnValueParts) == 0)
@@ -987,7 +987,7 @@ namespace FileTransfer
 			}
 
 			// Return value
-			ByteBuffer2 iteratorReader = returnReader.Append(source.Slice(index, source.Length()));
+			GrowableByteBuffer iteratorReader = returnReader.Append(source.Slice(index, source.Length()));
 			return iteratorReader;
 		}
 	}

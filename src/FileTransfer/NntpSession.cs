@@ -46,7 +46,7 @@ namespace FileTransfer
 			this.searchHeader = "";
 			this.searchPattern = "";
 			this.searchRange = "";
-			this.lineBuffer = new ByteBuffer2();
+			this.lineBuffer = new GrowableByteBuffer();
 			this.atLineStart = false;
 			this.extraData = "";
 			this.extraHeaders = "";
@@ -545,7 +545,7 @@ namespace FileTransfer
 			if (this.StartTicks != 0L)
 			{
 				this.articleHeaders = new TextBuffer();
-				this.articleText = new ByteBuffer2();
+				this.articleText = new GrowableByteBuffer();
 			}
 		}
 
@@ -935,7 +935,7 @@ namespace FileTransfer
 			}
 			else
 			{
-				this.articleText = new ByteBuffer2().Append(this.TextEncoder.EncodeToBytes(value));
+				this.articleText = new GrowableByteBuffer().Append(this.TextEncoder.EncodeToBytes(value));
 				this.articleText.SetEncoding(this.TextEncoder.GetLanguage());
 			}
 		}
@@ -1510,7 +1510,7 @@ namespace FileTransfer
 
 		private TextBuffer articleHeaders;
 
-		private ByteBuffer2 articleText;
+		private GrowableByteBuffer articleText;
 
 		private string user;
 
@@ -1532,7 +1532,7 @@ namespace FileTransfer
 
 		private string searchRange;
 
-		private ByteBuffer2 lineBuffer;
+		private GrowableByteBuffer lineBuffer;
 
 		private bool atLineStart;
 

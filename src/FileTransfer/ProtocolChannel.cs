@@ -21,7 +21,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal ProtocolChannel(object context, Socket socket, object state) : base(context, socket, state)
 		{
-			this.ReceiveBuffer = new ByteBuffer2();
+			this.ReceiveBuffer = new GrowableByteBuffer();
 			this.CurrentLine = null;
 			this.InputStream = null;
 			this.InputPath = "";
@@ -730,7 +730,7 @@ namespace FileTransfer
 
 		protected internal static byte[] TerminatorBytes;
 
-		protected internal ByteBuffer2 ReceiveBuffer;
+		protected internal GrowableByteBuffer ReceiveBuffer;
 
 		protected internal string CurrentLine;
 

@@ -51,7 +51,7 @@ namespace FileTransfer
         /// <summary>
         /// 버퍼 
         /// </summary>
-        private ByteBuffer2 outputBuffer;
+        private GrowableByteBuffer outputBuffer;
 
         /// <summary>
         /// 요소 스택
@@ -95,7 +95,7 @@ namespace FileTransfer
             this.outputStream = null;
             this.closeExternalStream = true;
             this.closeOnFinish = true;
-            this.outputBuffer = new ByteBuffer2();
+            this.outputBuffer = new GrowableByteBuffer();
             this.elementStack = new ObjectStack();
             this.lastAction = 0;
             this.depth = 0;

@@ -54,9 +54,9 @@ namespace FileTransfer
 
 		private byte[] payload;
 
-		private ByteBuffer2 lineBuffer;
+		private GrowableByteBuffer lineBuffer;
 
-		private ByteBuffer2 responseBuffer;
+		private GrowableByteBuffer responseBuffer;
 
 		private int contentLength;
 
@@ -120,8 +120,8 @@ namespace FileTransfer
 			userText = IEngineAccess.EmptyText;
 			Settings = new ConnectionOptions();
 			payload = IEngineAccess.EmptyBytes;
-			lineBuffer = new ByteBuffer2();
-			responseBuffer = new ByteBuffer2();
+			lineBuffer = new GrowableByteBuffer();
+			responseBuffer = new GrowableByteBuffer();
 			contentLength = 0;
 			contentRead = 0;
 			isChunked = false;

@@ -35,7 +35,7 @@ namespace FileTransfer
         private int step;
         private bool finished;
         private string failure;
-        private ByteBuffer2 line;
+        private GrowableByteBuffer line;
         private Stream file;
         private long size;
         private long done;
@@ -44,7 +44,7 @@ namespace FileTransfer
         {
             events = owner as IRcpComponent;
             fileMode = localFile = password = remoteFile = user = IEngineAccess.EmptyText;
-            line = new ByteBuffer2();
+            line = new GrowableByteBuffer();
         }
 
         #region Settings

@@ -36,7 +36,7 @@ namespace FileTransfer
         private void FindDelimiter()
         {
             refillLimit = end - delimiter.Length + 1;
-            int index = ByteBuffer2.IndexOfSequence(buffer, delimiter, position, end);
+            int index = GrowableByteBuffer.IndexOfSequence(buffer, delimiter, position, end);
             delimiterIndex = index == -1 ? end + 1 : index;
         }
 
@@ -177,7 +177,7 @@ namespace FileTransfer
         internal string ReadString(MimeHeaderEncoder encoder)
         {
             byte[] chunk = new byte[20000];
-            ByteBuffer2 result = new ByteBuffer2();
+            GrowableByteBuffer result = new GrowableByteBuffer();
             try
             {
                 int count;
@@ -196,7 +196,7 @@ namespace FileTransfer
         internal byte[] ReadBytes()
         {
             byte[] chunk = new byte[20000];
-            ByteBuffer2 result = new ByteBuffer2();
+            GrowableByteBuffer result = new GrowableByteBuffer();
             try
             {
                 int count;
@@ -417,7 +417,7 @@ namespace FileTransfer
             }
             SetRemotePort(remotePort);
             SetRemoteHostName(server);
-            ByteBuffer2 request = new ByteBuffer2();
+            GrowableByteBuffer request = new GrowableByteBuffer();
             try
             {
                 if (Version == 1)

@@ -173,7 +173,7 @@ namespace FileTransfer
                 // Because of the time value, repeated challenges give different nonces.
                 if (qop.Length > 0 && !clientNonce.StartsWith(markerPrefix))
                 {
-                    ByteBuffer2 buffer = new ByteBuffer2();
+                    GrowableByteBuffer buffer = new GrowableByteBuffer();
                     buffer.SetEncoding(charset);
                     buffer.AppendText(qop);
                     buffer.AppendText(algorithm);
@@ -215,7 +215,7 @@ namespace FileTransfer
             {
                 hashMode = 6;
             }
-            ByteBuffer2 buffer = new ByteBuffer2();
+            GrowableByteBuffer buffer = new GrowableByteBuffer();
             buffer.SetEncoding(charset);
             buffer.AppendText(userName);
             buffer.Append(separator);

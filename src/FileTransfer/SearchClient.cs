@@ -1524,7 +1524,7 @@ namespace FileTransfer
 				}
 				try
 				{
-					if (ByteBuffer2.SequenceEquals(oid, pagingControlOid))
+					if (GrowableByteBuffer.SequenceEquals(oid, pagingControlOid))
 					{
 						value.ReadContentAsElement();
 						this.pageCookie = value.GetChildBytes(1);

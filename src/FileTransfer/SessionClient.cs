@@ -798,7 +798,7 @@ namespace FileTransfer
 			// When the check against Utf8Bom matches, the first Utf8Bom.Length (3) bytes are
 			// skipped before decoding, so the text handed to the parser does not start with a
 			// byte-order-mark character.
-			if (ByteBuffer2.BytesEqual(response, Utf8Bom))
+			if (GrowableByteBuffer.BytesEqual(response, Utf8Bom))
 			{
 				text = Codec.DecodeRange(response, Utf8Bom.Length, response.Length - Utf8Bom.Length);
 			}
@@ -1582,7 +1582,7 @@ namespace FileTransfer
 		protected internal override string ResolveValue(OptionSpec option)
 		{
 			string result;
-			ByteBuffer2 buffer;
+			GrowableByteBuffer buffer;
 			FileReadStream stream;
 			result = "";
 			if (option.MatchesName(StringTable.StringLookup.Get(333738)))
@@ -1594,7 +1594,7 @@ namespace FileTransfer
 			}
 			else if (option.MatchesName(StringTable.StringLookup.Get(333778)) && !option.IsFlag())
 			{
-				buffer = new ByteBuffer2();
+				buffer = new GrowableByteBuffer();
 				stream = null;
 				try
 				{

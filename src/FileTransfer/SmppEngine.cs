@@ -38,7 +38,7 @@ namespace FileTransfer
         private bool bound;
         private int sequence;
         private Hashtable responses;
-        private ByteBuffer2 incoming;
+        private GrowableByteBuffer incoming;
 
         public SmppEngine(object owner, object syncRoot) : base(null, syncRoot)
         {
@@ -48,7 +48,7 @@ namespace FileTransfer
             priority = 1;
             port = 2775;
             responses = new Hashtable();
-            incoming = new ByteBuffer2();
+            incoming = new GrowableByteBuffer();
         }
 
         #region Settings
@@ -107,7 +107,7 @@ namespace FileTransfer
                 {
                     throw PendingError ?? new ProtocolException(32000, "Connection failed.");
                 }
-                ByteBuffer2 body = new ByteBuffer2();
+                GrowableByteBuffer body = new GrowableByteBuffer();
                 CString(body, userId);
                 CString(body, password);
                 CString(body, systemType);
@@ -155,7 +155,7 @@ namespace FileTransfer
                 throw new ProtocolException(2, "No recipients.");
             }
             byte[] text = TextCodec.EncodeText(message, GetCharset());
-            ByteBuffer2 body = new ByteBuffer2();
+            GrowableByteBuffer body = new GrowableByteBuffer();
             CString(body, ServiceType());
             body.AppendByte(0).AppendByte(0);
             CString(body, sender);
@@ -198,7 +198,7 @@ namespace FileTransfer
             {
                 throw new ProtocolException(2, "No recipients.");
             }
-            ByteBuffer2 body = new ByteBuffer2();
+            GrowableByteBuffer body = new GrowableByteBuffer();
             CString(body, ServiceType());
             body.AppendByte(0).AppendByte(0);
             CString(body, sender);
@@ -212,7 +212,7 @@ namespace FileTransfer
         /// <summary>Asks the state of a message; the answer comes as a message status.</summary>
         public void QueryMessage(string id)
         {
-            ByteBuffer2 body = new ByteBuffer2();
+            GrowableByteBuffer body = new GrowableByteBuffer();
             CString(body, id);
             body.AppendByte(0).AppendByte(0);
             CString(body, sender);
@@ -231,7 +231,7 @@ namespace FileTransfer
         /// <summary>Cancels a message sent to the first recipient.</summary>
         public void CancelMessage(string id)
         {
-            ByteBuffer2 body = new ByteBuffer2();
+            GrowableByteBuffer body = new GrowableByteBuffer();
             CString(body, ServiceType());
             CString(body, id);
             body.AppendByte(0).AppendByte(0);
@@ -244,7 +244,7 @@ namespace FileTransfer
         /// <summary>Replaces the text of a message not yet delivered.</summary>
         public void ReplaceMessage(string id, string message)
         {
-            ByteBuffer2 body = new ByteBuffer2();
+            GrowableByteBuffer body = new GrowableByteBuffer();
             CString(body, id);
             body.AppendByte(0).AppendByte(0);
             CString(body, sender);
@@ -320,7 +320,7 @@ namespace FileTransfer
 
         private void Send(uint commandId, int status, int seq, byte[] body)
         {
-            ByteBuffer2 pdu = new ByteBuffer2();
+            GrowableByteBuffer pdu = new GrowableByteBuffer();
             AppendInt(pdu, 16 + body.Length);
             AppendInt(pdu, (int)commandId);
             AppendInt(pdu, status);
@@ -484,7 +484,7 @@ namespace FileTransfer
         }
 
         /// <summary>Up to 254 bytes go in short_message; more go in the message_payload parameter.</summary>
-        private static void AppendShortMessage(ByteBuffer2 body, byte[] text)
+        private static void AppendShortMessage(GrowableByteBuffer body, byte[] text)
         {
             if (text.Length <= 254)
             {
@@ -497,12 +497,12 @@ namespace FileTransfer
             }
         }
 
-        private static void AppendPayload(ByteBuffer2 body, byte[] data)
+        private static void AppendPayload(GrowableByteBuffer body, byte[] data)
         {
             body.AppendByte(0x04).AppendByte(0x24).AppendByte((byte)(data.Length >> 8)).AppendByte((byte)data.Length).Append(data);
         }
 
-        private static void CString(ByteBuffer2 body, string value)
+        private static void CString(GrowableByteBuffer body, string value)
         {
             body.Append(Encoding.ASCII.GetBytes(value ?? "")).AppendByte(0);
         }
@@ -519,7 +519,7 @@ namespace FileTransfer
             return Encoding.ASCII.GetString(data, start, end - start);
         }
 
-        private static void AppendInt(ByteBuffer2 buffer, int value)
+        private static void AppendInt(GrowableByteBuffer buffer, int value)
         {
             buffer.AppendByte((byte)(value >> 24)).AppendByte((byte)(value >> 16)).AppendByte((byte)(value >> 8)).AppendByte((byte)value);
         }

@@ -655,7 +655,7 @@ namespace FileTransfer {
 				ReceivedBytes = 0L;
 				OnStatus(0);
 
-				ByteBuffer2 buffer = new ByteBuffer2().SetBytes(body);
+				GrowableByteBuffer buffer = new GrowableByteBuffer().SetBytes(body);
 				WriteToStream(MimeHeaderEncoder.WrapLines(buffer).ToArray(), 2, queueFile);
 
 				if (attachedSize != 0L)

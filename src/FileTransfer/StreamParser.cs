@@ -18,7 +18,7 @@ namespace FileTransfer
 		private int firstItemIndex;
 		private TextBuffer currentText;
 		private TextBuffer rawProperty;
-		private ByteBuffer2 rawResponse;
+		private GrowableByteBuffer rawResponse;
 		private ExtendedArrayList prefixes;
 		private ExtendedArrayList namespaceUris;
 		private ExtendedArrayList savedAttributes;
@@ -141,7 +141,7 @@ namespace FileTransfer
 					// Items are cleared when a response opens, so firstItemIndex and the
 					// per-status ranges count from this response only.
 					client.ClearItems();
-					rawResponse = new ByteBuffer2();
+					rawResponse = new GrowableByteBuffer();
 					hrefText = new TextBuffer();
 					// The raw copy begins with the rebuilt start tag, including in-scope namespace
 					// declarations, so the captured markup stands alone when decoded.

@@ -33,12 +33,12 @@ namespace FileTransfer
         private bool binaryMode;
         private int state;
         private byte command;
-        private ByteBuffer2 subOption;
+        private GrowableByteBuffer subOption;
 
         public TelnetSession(object owner, object syncRoot) : base(null, syncRoot)
         {
             events = owner as IBribeNexComponent3;
-            subOption = new ByteBuffer2();
+            subOption = new GrowableByteBuffer();
             SetProxyPort(23);
         }
 
@@ -64,7 +64,7 @@ namespace FileTransfer
         /// <summary>Sends IAC SB, the suboption bytes and IAC SE.</summary>
         public void SendSubNegotiation(byte[] value)
         {
-            ByteBuffer2 data = new ByteBuffer2().AppendByte(IAC).AppendByte(SB);
+            GrowableByteBuffer data = new GrowableByteBuffer().AppendByte(IAC).AppendByte(SB);
             data.Append(Converter2.CopyOrEmpty(value)).AppendByte(IAC).AppendByte(SE);
             SendCommand(data.ToArray());
         }
@@ -82,7 +82,7 @@ namespace FileTransfer
                 base.WriteData(data, offset, count);
                 return;
             }
-            ByteBuffer2 escaped = new ByteBuffer2();
+            GrowableByteBuffer escaped = new GrowableByteBuffer();
             for (int i = offset; i < offset + count; i++)
             {
                 escaped.AppendByte(data[i]);
@@ -110,7 +110,7 @@ namespace FileTransfer
                 events.FireDataIn(text);
                 return;
             }
-            ByteBuffer2 data = new ByteBuffer2();
+            GrowableByteBuffer data = new GrowableByteBuffer();
             foreach (byte b in text)
             {
                 switch (state)
@@ -172,7 +172,7 @@ namespace FileTransfer
             Flush(data);
         }
 
-        private void Flush(ByteBuffer2 data)
+        private void Flush(GrowableByteBuffer data)
         {
             if (data.Length() > 0)
             {

@@ -493,7 +493,7 @@ namespace FileTransfer
 
         private static int IndexOf(byte[] data, byte[] pattern, int start)
         {
-            return ByteBuffer2.IndexOfSequence(data, pattern, start, data.Length);
+            return GrowableByteBuffer.IndexOfSequence(data, pattern, start, data.Length);
         }
 
         /// <summary>Reports progress to the component (ThrottledStream calls it while reading).</summary>

@@ -439,7 +439,7 @@ namespace FileTransfer
                 // A clone of the header list is handed to the entry, so later AddHeader calls do
                 // not change what was sent.
                 currentEntry.SetEntries((ExtendedArrayList)headers.Clone());
-                ByteBuffer2 buffer = new ByteBuffer2();
+                GrowableByteBuffer buffer = new GrowableByteBuffer();
                 currentEntry.WriteEntries(buffer);
                 wx(buffer.ToArray());
                 Post(url);
@@ -472,7 +472,7 @@ namespace FileTransfer
             {
                 EnsureDefaultHeader();
                 currentEntry.SetEntries((ExtendedArrayList)headers.Clone());
-                ByteBuffer2 buffer = new ByteBuffer2();
+                GrowableByteBuffer buffer = new GrowableByteBuffer();
                 currentEntry.WriteEntries(buffer);
                 wx(buffer.ToArray());
                 Put(url);
@@ -573,7 +573,7 @@ namespace FileTransfer
             // The three-byte marker is stripped before decoding, so text carrying it is decoded
             // from offset 3 with length data.Length - 3; other input goes through the plain
             // decoder whole.
-            if (ByteBuffer2.StartsWith(data, utf8Bom))
+            if (GrowableByteBuffer.StartsWith(data, utf8Bom))
             {
                 ParseResponse(Codec.E(data, utf8Bom.Length, data.Length - utf8Bom.Length));
             }
@@ -635,7 +635,7 @@ namespace FileTransfer
 
         private void BuildRequest()
         {
-            ByteBuffer2 buffer = new ByteBuffer2();
+            GrowableByteBuffer buffer = new GrowableByteBuffer();
             buffer.SetText(StringTable.StringLookup.GetString(296754));
             // The default header is added before the loop so the built output always holds at
             // least one header entry.

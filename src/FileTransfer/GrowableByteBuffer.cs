@@ -6,7 +6,7 @@ namespace FileTransfer
     /// Growable byte buffer. Only the first count bytes are valid, and the backing array may be
     /// longer.
     /// </summary>
-    sealed class ByteBuffer2
+    sealed class GrowableByteBuffer
     {
         byte[] buffer;
         int count;
@@ -16,17 +16,17 @@ namespace FileTransfer
         /// </summary>
         int resetSize;
         bool collectOnGrow;
-        internal ByteBuffer2()
+        internal GrowableByteBuffer()
         {
             encodingName = Converter2.DefaultEncoding().WebName;
             collectOnGrow = false;
             buffer = new byte[256];
             resetSize = -1;
         }
-        internal ByteBuffer2 SetEncoding(string name)
+        internal GrowableByteBuffer SetEncoding(string name)
         {
             encodingName = name;
-            ByteBuffer2 result = this;
+            GrowableByteBuffer result = this;
             return result;
         }
         internal void Reset()
@@ -37,7 +37,7 @@ namespace FileTransfer
                 buffer = new byte[resetSize];
             }
         }
-        internal ByteBuffer2 SetBytesRange(byte[] data, int offset, int length)
+        internal GrowableByteBuffer SetBytesRange(byte[] data, int offset, int length)
         {
             // Equal lengths take the reallocation branch. Either way count becomes length.
             if (buffer.Length > length)
@@ -51,27 +51,27 @@ namespace FileTransfer
                 buffer = Converter2.SafeSubarray(data, offset, length);
             }
             count = length;
-            ByteBuffer2 result = this;
+            GrowableByteBuffer result = this;
             return result;
         }
-        internal ByteBuffer2 SetBytesCount(byte[] data, int length)
+        internal GrowableByteBuffer SetBytesCount(byte[] data, int length)
         {
-            ByteBuffer2 result = this.SetBytesRange(data, 0, length);
+            GrowableByteBuffer result = this.SetBytesRange(data, 0, length);
             return result;
         }
-        internal ByteBuffer2 SetBytes(byte[] data)
+        internal GrowableByteBuffer SetBytes(byte[] data)
         {
-            ByteBuffer2 result = this.SetBytesCount(data, data.Length);
+            GrowableByteBuffer result = this.SetBytesCount(data, data.Length);
             return result;
         }
-        internal ByteBuffer2 SetText(string text)
+        internal GrowableByteBuffer SetText(string text)
         {
-            ByteBuffer2 result = this.SetBytes(Converter2.EncodeText(text, encodingName));
+            GrowableByteBuffer result = this.SetBytes(Converter2.EncodeText(text, encodingName));
             return result;
         }
-        internal ByteBuffer2 SetOrAppend(byte[] data)
+        internal GrowableByteBuffer SetOrAppend(byte[] data)
         {
-            ByteBuffer2 result;
+            GrowableByteBuffer result;
             // An empty buffer is overwritten instead of appended to, which can reuse or replace
             // the backing array.
             if (count != 0)
@@ -84,9 +84,9 @@ namespace FileTransfer
             }
             return result;
         }
-        internal ByteBuffer2 SetOrAppendRange(byte[] data, int offset, int length)
+        internal GrowableByteBuffer SetOrAppendRange(byte[] data, int offset, int length)
         {
-            ByteBuffer2 result;
+            GrowableByteBuffer result;
             if (count != 0)
             {
                 result = this.AppendRange(data, offset, offset + length);
@@ -97,21 +97,21 @@ namespace FileTransfer
             }
             return result;
         }
-        internal ByteBuffer2 AppendText(string text)
+        internal GrowableByteBuffer AppendText(string text)
         {
-            ByteBuffer2 result = this.Append(Converter2.EncodeText(text, encodingName));
+            GrowableByteBuffer result = this.Append(Converter2.EncodeText(text, encodingName));
             return result;
         }
-        internal ByteBuffer2 Append(byte[] data)
+        internal GrowableByteBuffer Append(byte[] data)
         {
-            ByteBuffer2 result = this.AppendRange(data, 0, data.Length);
+            GrowableByteBuffer result = this.AppendRange(data, 0, data.Length);
             return result;
         }
         /// <summary>
         /// end is exclusive, so the number of bytes copied is end - start. A null data array is
         /// ignored silently.
         /// </summary>
-        internal ByteBuffer2 AppendRange(byte[] data, int start, int end)
+        internal GrowableByteBuffer AppendRange(byte[] data, int start, int end)
         {
             if (data != null)
             {
@@ -120,27 +120,27 @@ namespace FileTransfer
                 Utilities.CopyArray(data, start, buffer, count, length);
                 count += length;
             }
-            ByteBuffer2 result = this;
+            GrowableByteBuffer result = this;
             return result;
         }
-        internal ByteBuffer2 AppendInt32(int number)
+        internal GrowableByteBuffer AppendInt32(int number)
         {
-            ByteBuffer2 result = this.Append(Converter2.IntToMinimalBytes(number));
+            GrowableByteBuffer result = this.Append(Converter2.IntToMinimalBytes(number));
             return result;
         }
-        internal ByteBuffer2 AppendInt64(long number)
+        internal GrowableByteBuffer AppendInt64(long number)
         {
-            ByteBuffer2 result = this.Append(Converter2.LongToBigEndianBytes(number, 8));
+            GrowableByteBuffer result = this.Append(Converter2.LongToBigEndianBytes(number, 8));
             return result;
         }
-        internal ByteBuffer2 AppendByte(byte value)
+        internal GrowableByteBuffer AppendByte(byte value)
         {
             EnsureCapacity(1);
             buffer[count++] = value;
-            ByteBuffer2 result = this;
+            GrowableByteBuffer result = this;
             return result;
         }
-        internal ByteBuffer2 RemoveRange(int start, int end)
+        internal GrowableByteBuffer RemoveRange(int start, int end)
         {
             // Out-of-range or empty ranges are ignored. Otherwise the tail is shifted down over
             // the removed bytes.
@@ -149,12 +149,12 @@ namespace FileTransfer
                 Utilities.CopyArray(buffer, end, buffer, start, count - end);
                 count -= end - start;
             }
-            ByteBuffer2 result = this;
+            GrowableByteBuffer result = this;
             return result;
         }
-        internal ByteBuffer2 RemoveFrom(int start)
+        internal GrowableByteBuffer RemoveFrom(int start)
         {
-            ByteBuffer2 result = this.RemoveRange(start, count);
+            GrowableByteBuffer result = this.RemoveRange(start, count);
             return result;
         }
         void EnsureCapacity(int extra)
