@@ -186,13 +186,13 @@ namespace FileTransfer
 
         public void SetOutputBytes(byte[] value)
         {
-            value = Converter2.ByteArrayOrEmpty(value);
+            value = StringUtil.ByteArrayOrEmpty(value);
             SetOutputRange(value, 0, value.Length);
         }
 
         public void SetOutputRange(byte[] value, int offset, int count)
         {
-            decodedBytes = Converter2.SafeSubarray(value, offset, count);
+            decodedBytes = StringUtil.SafeSubarray(value, offset, count);
         }
 
         public byte[] GetOutputBytes()
@@ -202,13 +202,13 @@ namespace FileTransfer
 
         public void SetInputBytes(byte[] value)
         {
-            value = Converter2.ByteArrayOrEmpty(value);
+            value = StringUtil.ByteArrayOrEmpty(value);
             SetInputRange(value, 0, value.Length);
         }
 
         public void SetInputRange(byte[] value, int offset, int count)
         {
-            encodedBytes = Converter2.SafeSubarray(value, offset, count);
+            encodedBytes = StringUtil.SafeSubarray(value, offset, count);
         }
 
         public byte[] GetInputBytes()
@@ -288,7 +288,7 @@ namespace FileTransfer
 
         public string GetHexString()
         {
-            return Converter2.DecodeDefault(keyBytes);
+            return StringUtil.DecodeDefault(keyBytes);
         }
 
         public void SetHexBytes(string value)
@@ -297,7 +297,7 @@ namespace FileTransfer
                 keyBytes = IEngineAccess.EmptyBytes;
             else
             {
-                keyBytes = Converter2.EncodeDefault(value);
+                keyBytes = StringUtil.EncodeDefault(value);
 
                 if (keyBytes.Length > 2 && keyBytes[0] == '0' && (keyBytes[1] == 'x' || keyBytes[1] == 'X'))
                     keyBytes = DecodeBase64Bytes(keyBytes, 2, keyBytes.Length - 2);
@@ -341,7 +341,7 @@ namespace FileTransfer
             int read = source.ReadBlock(workBuffer, keep, 63 - keep);
             if (read == -1) read = 0;
 
-            return Converter2.DecodePlatformText(workBuffer, 0, read + keep);
+            return StringUtil.DecodePlatformText(workBuffer, 0, read + keep);
         }
 
         internal string ReadEncodedName()
@@ -376,7 +376,7 @@ namespace FileTransfer
                         index = text.IndexOf(StringTable.StringLookup.GetString(6374));
                         if (index != -1)
                         {
-                            fileMode = Converter2.SubstringRange(text, 0, index);
+                            fileMode = StringUtil.SubstringRange(text, 0, index);
                             state = 3;
 
                             rest = text.Length - (index + 1);
@@ -395,7 +395,7 @@ namespace FileTransfer
 
                             if (text.IndexOf(StringTable.StringLookup.GetString(42034)) + 1 == index)
                                 index -= 1;
-                            text = name.ToText() + Converter2.SubstringRange(text, 0, index);
+                            text = name.ToText() + StringUtil.SubstringRange(text, 0, index);
                             if (fileName.EndsWith(IEngineAccess.Y))
                                 fileName = fileName + text;
                             else
@@ -406,7 +406,7 @@ namespace FileTransfer
 
                         int length = text.Length;
 
-                        name.Append(Converter2.SubstringRange(text, 0, length - 1));
+                        name.Append(StringUtil.SubstringRange(text, 0, length - 1));
 
                         text = ReadHeaderChunk(length - 1, 1);
                         if (text.Length == 1)
@@ -927,7 +927,7 @@ namespace FileTransfer
                 data.AppendRange(buffer, 0, count);
             }
 
-            string text = Converter2.DecodePlatformBytes(data.ToArray());
+            string text = StringUtil.DecodePlatformBytes(data.ToArray());
             int value;
             char c;
             for (int i = 0; i < text.Length; i++)
@@ -965,7 +965,7 @@ namespace FileTransfer
                 data.AppendRange(buffer, 0, count);
             }
 
-            sink.Write(Converter2.EncodeText(Converter2.DecodeDefault(data.ToArray()), StringTable.StringLookup.GetString(328808)));
+            sink.Write(StringUtil.EncodeText(StringUtil.DecodeDefault(data.ToArray()), StringTable.StringLookup.GetString(328808)));
         }
 
         internal void DecodeEscapedText()
@@ -981,14 +981,14 @@ namespace FileTransfer
                 data.AppendRange(buffer, 0, count);
             }
 
-            sink.Write(Converter2.EncodeDefault(Converter2.DecodeTextWithEncoding(data.ToArray(), StringTable.StringLookup.GetString(328808))));
+            sink.Write(StringUtil.EncodeDefault(StringUtil.DecodeTextWithEncoding(data.ToArray(), StringTable.StringLookup.GetString(328808))));
         }
 
         internal void EncodeUuencode()
         {
             int count, bits;
 
-            sink.Write(Converter2.EncodeDefault(StringTable.StringLookup.GetString(328300) + fileMode + StringTable.StringLookup.GetString(6374) + fileName + IEngineAccess.CrLf));
+            sink.Write(StringUtil.EncodeDefault(StringTable.StringLookup.GetString(328300) + fileMode + StringTable.StringLookup.GetString(6374) + fileName + IEngineAccess.CrLf));
             while ((count = source.ReadBlock(workBuffer, 0, 45)) != -1)
             {
                 UpdateProgress();
@@ -1018,7 +1018,7 @@ namespace FileTransfer
                 sink.WriteBlock(currentBuffer, 0, writePosition);
             }
 
-            sink.Write(Converter2.EncodeDefault(StringTable.StringLookup.GetString(328834)));
+            sink.Write(StringUtil.EncodeDefault(StringTable.StringLookup.GetString(328834)));
         }
 
         internal void DecodeUuLines()
@@ -1229,14 +1229,14 @@ namespace FileTransfer
 
                     try
                     {
-                        int decoded = int.Parse(Converter2.DecodePlatformBytes(pair), System.Globalization.NumberStyles.HexNumber);
+                        int decoded = int.Parse(StringUtil.DecodePlatformBytes(pair), System.Globalization.NumberStyles.HexNumber);
                         sink.Write(decoded);
                     }
                     catch (System.FormatException)
                     {
                         if (lenient)
                         {
-                            sink.Write(Converter2.EncodePlatform(StringTable.StringLookup.GetString(19356)));
+                            sink.Write(StringUtil.EncodePlatform(StringTable.StringLookup.GetString(19356)));
                             sink.Write(pair);
                         }
                         else
@@ -1419,7 +1419,7 @@ namespace FileTransfer
                 data.AppendRange(buffer, 0, count);
             }
 
-            string text = Converter2.DecodePlatformBytes(data.ToArray());
+            string text = StringUtil.DecodePlatformBytes(data.ToArray());
 
             TextBuffer result = new TextBuffer();
             TextBuffer entity = new TextBuffer();
@@ -1436,29 +1436,29 @@ namespace FileTransfer
 
                         if (name.StartsWith(StringTable.StringLookup.GetString(19374)))
                         {
-                            string digits = Converter2.SubstringFrom(name, 1);
+                            string digits = StringUtil.SubstringFrom(name, 1);
                             if (digits.StartsWith("x") || digits.StartsWith("X"))
-                                result.Append((char)int.Parse(Converter2.SubstringFrom(digits, 1), System.Globalization.NumberStyles.HexNumber));
+                                result.Append((char)int.Parse(StringUtil.SubstringFrom(digits, 1), System.Globalization.NumberStyles.HexNumber));
                             else
                                 result.Append((char)int.Parse(digits));
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320786)))
+                        else if (StringUtil.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320786)))
                         {
                             result.Append('<');
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320794)))
+                        else if (StringUtil.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320794)))
                         {
                             result.Append('>');
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(328908)))
+                        else if (StringUtil.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(328908)))
                         {
                             result.Append('\'');
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320824)))
+                        else if (StringUtil.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320824)))
                         {
                             result.Append('"');
                         }
-                        else if (Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320802)))
+                        else if (StringUtil.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320802)))
                         {
                             result.Append('&');
                         }
@@ -1490,7 +1490,7 @@ namespace FileTransfer
                 result.Append(entity.ToText());
             }
 
-            sink.Write(Converter2.EncodeDefault(result.ToText()));
+            sink.Write(StringUtil.EncodeDefault(result.ToText()));
         }
 
         void EncodeHtmlEntities()
@@ -1505,7 +1505,7 @@ namespace FileTransfer
                 data.AppendRange(buffer, 0, count);
             }
 
-            string text = Converter2.DecodeDefault(data.ToArray());
+            string text = StringUtil.DecodeDefault(data.ToArray());
             if (text == null)
                 return;
 
@@ -1548,7 +1548,7 @@ namespace FileTransfer
                 }
             }
 
-            sink.Write(Converter2.EncodeDefault(result.ToText()));
+            sink.Write(StringUtil.EncodeDefault(result.ToText()));
         }
 
         void ConvertFromUtf8()
@@ -1563,14 +1563,14 @@ namespace FileTransfer
                 UpdateProgress();
 
                 int charCount = utf8Decoder.GetChars(buffer, 0, count, chars, 0, false);
-                byte[] converted = Converter2.DefaultEncoding().GetBytes(chars, 0, charCount);
+                byte[] converted = StringUtil.DefaultEncoding().GetBytes(chars, 0, charCount);
                 sink.WriteBlock(converted, 0, converted.Length);
             }
 
             int restCount = utf8Decoder.GetChars(buffer, 0, 0, chars, 0, true);
             if (restCount > 0)
             {
-                byte[] rest = Converter2.DefaultEncoding().GetBytes(chars, 0, restCount);
+                byte[] rest = StringUtil.DefaultEncoding().GetBytes(chars, 0, restCount);
                 sink.WriteBlock(rest, 0, rest.Length);
             }
         }
@@ -1578,8 +1578,8 @@ namespace FileTransfer
         void ConvertToUtf8()
         {
             byte[] buffer = new byte[2048];
-            Decoder defaultDecoder = Converter2.DefaultEncoding().GetDecoder();
-            char[] chars = new char[Converter2.DefaultEncoding().GetMaxCharCount(buffer.Length)];
+            Decoder defaultDecoder = StringUtil.DefaultEncoding().GetDecoder();
+            char[] chars = new char[StringUtil.DefaultEncoding().GetMaxCharCount(buffer.Length)];
             int count;
 
             while ((count = source.ReadBlock(buffer, 0, buffer.Length)) > 0)
@@ -1616,7 +1616,7 @@ namespace FileTransfer
             if (text != null)
             {
                 fromSource = false;
-                input = new MemoryByteSource(Converter2.EncodeDefault(text));
+                input = new MemoryByteSource(StringUtil.EncodeDefault(text));
             }
 
             while (true)
@@ -1662,7 +1662,7 @@ namespace FileTransfer
                             chars.Append((char)(((bytes[j] & 0xFF) << 8) | (bytes[j + 1] & 0xFF)));
 
                         if (fromSource)
-                            sink.Write(Converter2.EncodeDefault(chars.ToText()));
+                            sink.Write(StringUtil.EncodeDefault(chars.ToText()));
                         else
                             result.Append(chars.ToText());
                     }
@@ -1851,13 +1851,13 @@ namespace FileTransfer
             try
             {
                 KeyedHashAlgorithm hmac = null;
-                string[] parts = Converter2.SplitTextTrim(digestName, StringTable.StringLookup.GetString(19368), true);
+                string[] parts = StringUtil.SplitTextTrim(digestName, StringTable.StringLookup.GetString(19368), true);
 
-                if (Converter2.EqualsIgnoreCase(Sha1AlgorithmName, parts[0]))
+                if (StringUtil.EqualsIgnoreCase(Sha1AlgorithmName, parts[0]))
                 {
                     hmac = new HmacSha1Algorithm(keyBytes);
                 }
-                else if (Converter2.EqualsIgnoreCase(Md5AlgorithmName, parts[0]))
+                else if (StringUtil.EqualsIgnoreCase(Md5AlgorithmName, parts[0]))
                 {
                     hmac = new HmacMd5Algorithm(keyBytes);
                 }
@@ -1898,7 +1898,7 @@ namespace FileTransfer
             string trailer = StringTable.StringLookup.GetString(329088) + size;
 
             if (crc != null)
-                trailer = trailer + StringTable.StringLookup.GetString(329114) + Converter2.LongToEncodedText(crc.GetCrc(), 4, upperCaseHex);
+                trailer = trailer + StringTable.StringLookup.GetString(329114) + StringUtil.LongToEncodedText(crc.GetCrc(), 4, upperCaseHex);
 
             return trailer;
         }
@@ -1910,9 +1910,9 @@ namespace FileTransfer
 
         string BuildYencPartTrailer(long part, long size, ChunkInfo partCrc, ChunkInfo fileCrc)
         {
-            string trailer = StringTable.StringLookup.GetString(329088) + size + StringTable.StringLookup.GetString(329024) + part + StringTable.StringLookup.GetString(329176) + Converter2.LongToEncodedText(partCrc.GetCrc(), 4, upperCaseHex);
+            string trailer = StringTable.StringLookup.GetString(329088) + size + StringTable.StringLookup.GetString(329024) + part + StringTable.StringLookup.GetString(329176) + StringUtil.LongToEncodedText(partCrc.GetCrc(), 4, upperCaseHex);
             if (fileCrc != null)
-                trailer = trailer + StringTable.StringLookup.GetString(329114) + Converter2.LongToEncodedText(fileCrc.GetCrc(), 4, upperCaseHex);
+                trailer = trailer + StringTable.StringLookup.GetString(329114) + StringUtil.LongToEncodedText(fileCrc.GetCrc(), 4, upperCaseHex);
 
             return trailer;
         }
@@ -2029,7 +2029,7 @@ namespace FileTransfer
                     if (end == -1)
                         end = line.Length;
 
-                    int value = (int)Converter2.ParseHexLong(Converter2.SubstringRange(line, start + key.Length, end));
+                    int value = (int)StringUtil.ParseHexLong(StringUtil.SubstringRange(line, start + key.Length, end));
                     return value;
                 }
                 catch (System.Exception)
@@ -2095,7 +2095,7 @@ namespace FileTransfer
                 if (value == -1)
                 {
                     if (length > 0)
-                        trailer = Converter2.DecodePlatformText(line, 0, length);
+                        trailer = StringUtil.DecodePlatformText(line, 0, length);
                     break;
                 }
 
@@ -2108,13 +2108,13 @@ namespace FileTransfer
                 if (length == 0)
                     continue;
 
-                text = Converter2.DecodePlatformText(line, 0, length);
+                text = StringUtil.DecodePlatformText(line, 0, length);
                 switch (state)
                 {
                     case 1:
                         ExpectPrefix(text, StringTable.StringLookup.GetString(329568));
                         int nameIndex = text.IndexOf(StringTable.StringLookup.GetString(329072));
-                        fileName = ((nameIndex != -1) ? Converter2.SubstringFrom(text, nameIndex + 6) : "");
+                        fileName = ((nameIndex != -1) ? StringUtil.SubstringFrom(text, nameIndex + 6) : "");
                         state = ((text.IndexOf(StringTable.StringLookup.GetString(329024)) != -1) ? 2 : 3);
                         break;
                     case 2:

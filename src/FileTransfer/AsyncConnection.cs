@@ -47,15 +47,15 @@ namespace FileTransfer
 
         /// <summary>The first user field sent (rexec: user; rsh: local user).</summary>
         public string GetHostHeader() { return firstUser; }
-        public void SetHostHeader(string value) { firstUser = Converter2.StringOrEmpty(value); }
+        public void SetHostHeader(string value) { firstUser = StringUtil.StringOrEmpty(value); }
 
         /// <summary>The second user field sent (rexec: password; rsh: remote user).</summary>
         public string GetResponseHeader() { return secondUser; }
-        public void SetResponseHeader(string value) { secondUser = Converter2.StringOrEmpty(value); }
+        public void SetResponseHeader(string value) { secondUser = StringUtil.StringOrEmpty(value); }
 
         /// <summary>The line end that splits standard error; empty delivers it as it comes.</summary>
         public byte[] GetPendingData() { return stderrEol; }
-        public void SetPendingData(byte[] value) { stderrEol = Converter2.CopyOrEmpty(value); }
+        public void SetPendingData(byte[] value) { stderrEol = StringUtil.CopyOrEmpty(value); }
 
         #endregion
 
@@ -128,7 +128,7 @@ namespace FileTransfer
             {
                 throw new ProtocolException(104, "Already connected.");
             }
-            RequestTarget = Converter2.StringOrEmpty(command);
+            RequestTarget = StringUtil.StringOrEmpty(command);
             errorText = IEngineAccess.EmptyText;
             stdout.Reset();
             stderr.Reset();
@@ -172,11 +172,11 @@ namespace FileTransfer
                 if (text[0] != 0)
                 {
                     // A failure status is followed by the server's reason.
-                    errorText = Converter2.DecodeDefault(Converter2.SafeSubarray(text, 1, text.Length - 1)).TrimEnd('\r', '\n');
+                    errorText = StringUtil.DecodeDefault(StringUtil.SafeSubarray(text, 1, text.Length - 1)).TrimEnd('\r', '\n');
                     FireError(2, errorText);
                     return;
                 }
-                text = Converter2.SafeSubarray(text, 1, text.Length - 1);
+                text = StringUtil.SafeSubarray(text, 1, text.Length - 1);
                 if (text.Length == 0 && !endOfLine)
                 {
                     return;
@@ -263,7 +263,7 @@ namespace FileTransfer
                     {
                         if (stderrEol.Length == 0)
                         {
-                            BufferOutgoing(Converter2.SafeSubarray(buffer, 0, count), false);
+                            BufferOutgoing(StringUtil.SafeSubarray(buffer, 0, count), false);
                             continue;
                         }
                         pending.AppendRange(buffer, 0, count);

@@ -123,7 +123,7 @@ namespace FileTransfer
 			}
 			else
 			{
-				SetData(Converter2.SafeSubarray(data, offset, count));
+				SetData(StringUtil.SafeSubarray(data, offset, count));
 			}
 		}
 
@@ -171,7 +171,7 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public byte[] Slice(int offset, int count)
 		{
-			byte[] result = Converter2.SafeSubarray(this.Data, offset, count);
+			byte[] result = StringUtil.SafeSubarray(this.Data, offset, count);
 			return result;
 		}
 
@@ -223,7 +223,7 @@ namespace FileTransfer
 			}
 			else
 			{
-				result = Converter2.SafeSubarray(this.Data, 0, Length);
+				result = StringUtil.SafeSubarray(this.Data, 0, Length);
 			}
 			return result;
 		}
@@ -289,7 +289,7 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void WriteCString(string text)
 		{
-			byte[] bytes = Converter2.EncodeDefault(text);
+			byte[] bytes = StringUtil.EncodeDefault(text);
 			int count = 0;
 			// Stops at the first zero byte in the encoded text, because a reader would end the
 			// string there.
@@ -472,7 +472,7 @@ namespace FileTransfer
 				string message = StringTable.StringLookup.GetString(307460);
 				throw new ProtocolException(0, message);
 			}
-			string decoded = Converter2.DecodeDefaultRange(this.Data, this.Position, end - this.Position);
+			string decoded = StringUtil.DecodeDefaultRange(this.Data, this.Position, end - this.Position);
 			// Moves past the terminator. If the scan hit Length without finding one, Position ends
 			// one past Length and later reads fail the available check.
 			this.Position = end + 1;
@@ -543,7 +543,7 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public string ReadString()
 		{
-			string result = Converter2.DecodeDefault(ReadBlock());
+			string result = StringUtil.DecodeDefault(ReadBlock());
 			return result;
 		}
 

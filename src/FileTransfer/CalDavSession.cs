@@ -425,7 +425,7 @@ namespace FileTransfer
         public new void ListDirectoryQuick(string resourceUri)
         {
             this.Send(resourceUri, "", MethodGet, null, null);
-            this.SetBody(Converter2.DecodeDefault(this.GetTransferredData()));
+            this.SetBody(StringUtil.DecodeDefault(this.GetTransferredData()));
             this.TakeResource(resourceUri);
         }
 
@@ -502,7 +502,7 @@ namespace FileTransfer
                 + Range(this.reportFilter.GetStartDate(), this.reportFilter.GetEndDate()) + "/></C:free-busy-query>";
             base.ExecuteTransfer(resourceUri, "REPORT", body);
             this.freeBusy = new ExtendedArrayList();
-            string unfolded = Converter2.DecodeDefault(this.GetTransferredData()).Replace("\r\n ", "").Replace("\n ", "");
+            string unfolded = StringUtil.DecodeDefault(this.GetTransferredData()).Replace("\r\n ", "").Replace("\n ", "");
             foreach (string raw in unfolded.Split('\n'))
             {
                 string line = raw.TrimEnd('\r');
@@ -561,7 +561,7 @@ namespace FileTransfer
         private void ReadMultistatus()
         {
             MarkupScanner scanner = new MarkupScanner(null, this.engineLock);
-            scanner.Parse(Converter2.DecodeDefault(this.GetTransferredData()), true);
+            scanner.Parse(StringUtil.DecodeDefault(this.GetTransferredData()), true);
             RouteNode root = scanner.TopFrame;
             while (root != null && root.GetParent() != null)
             {

@@ -12,7 +12,7 @@ namespace FileTransfer
             AppendText(challengeBuffer, StringTable.StringLookup.GetString(19518) + qualifiedName);
             // The script flag is set after the tag name is written and before any attributes.
             // FireEndElement clears it only when the end tag has the same name.
-            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320870)))
+            if (StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320870)))
             {
                 insideScript = true;
             }
@@ -74,38 +74,38 @@ namespace FileTransfer
 
             // textBuffer receives different text for this one tag than for the block tags in the
             // list below. The two branches are exclusive, so a name gets at most one of them.
-            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(259040)))
+            if (StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(259040)))
             {
                 AppendText(textBuffer, StringTable.StringLookup.GetString(290358));
             }
-            else if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320952))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320960))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320968))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320976))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320984))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320992))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321000))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321008))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321016))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321024))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321032))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321040))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321048))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321056))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321064))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321074))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321082)))
+            else if (StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320952))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320960))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320968))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320976))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320984))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320992))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321000))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321008))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321016))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321024))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321032))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321040))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321048))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321056))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321064))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321074))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321082)))
             {
                 AppendText(textBuffer, StringTable.StringLookup.GetString(42034));
             }
 
             // This check is separate from the chain above, so the three names that appear in both
             // lists get both pieces of text appended, in that order.
-            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321090))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321098))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320960))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320968))
-                || Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320976)))
+            if (StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321090))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(321098))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320960))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320968))
+                || StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320976)))
             {
                 AppendText(textBuffer, StringTable.StringLookup.GetString(78278));
             }
@@ -117,7 +117,7 @@ namespace FileTransfer
         /// </summary>
         public void FireEndElement(string namespaceUri, string element, string qualifiedName, bool isEmpty)
         {
-            if (Converter2.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320870)))
+            if (StringUtil.EqualsIgnoreCase(qualifiedName, StringTable.StringLookup.GetString(320870)))
             {
                 insideScript = false;
             }
@@ -163,7 +163,7 @@ namespace FileTransfer
             TextSlotA = StringTable.StringLookup.GetString(370644);
             // ByteSlotA is derived from TextSlotA, so the two must stay in step if either one
             // changes.
-            ByteSlotA = Converter2.EncodeDefault(TextSlotA);
+            ByteSlotA = StringUtil.EncodeDefault(TextSlotA);
             TextSlotB = StringTable.StringLookup.GetString(370680);
             TextSlotC = StringTable.StringLookup.GetString(370746);
             TextSlotD = StringTable.StringLookup.GetString(370814);
@@ -313,8 +313,8 @@ namespace FileTransfer
             int position = text.IndexOf(StringTable.StringLookup.GetString(19546));
             if (position >= 0)
             {
-                Namespace = Converter2.SubstringFrom(text, position + 1);
-                Prefix = Converter2.SubstringRange(text, 0, position);
+                Namespace = StringUtil.SubstringFrom(text, position + 1);
+                Prefix = StringUtil.SubstringRange(text, 0, position);
             }
             else
             {
@@ -328,8 +328,8 @@ namespace FileTransfer
             position = Prefix.IndexOf(StringTable.StringLookup.GetString(78286));
             if (position >= 0)
             {
-                LocalName = Converter2.SubstringFrom(Prefix, position + 1);
-                Prefix = Converter2.SubstringRange(Prefix, 0, position);
+                LocalName = StringUtil.SubstringFrom(Prefix, position + 1);
+                Prefix = StringUtil.SubstringRange(Prefix, 0, position);
             }
             else
             {
@@ -367,11 +367,11 @@ namespace FileTransfer
             {
                 // Equality compares Key only and ignores case and Namespace. It also matches a
                 // plain string.
-                return Converter2.EqualsIgnoreCase(Key, ((QualifiedName)obj).Key);
+                return StringUtil.EqualsIgnoreCase(Key, ((QualifiedName)obj).Key);
             }
             if (obj is string)
             {
-                return Converter2.EqualsIgnoreCase(Key, (string)obj);
+                return StringUtil.EqualsIgnoreCase(Key, (string)obj);
             }
             return false;
         }

@@ -17,7 +17,7 @@ namespace FileTransfer
             DownloadItem item;
             // This action means a full reload: the list is emptied first, so entries from an
             // earlier load never survive next to the fresh ones.
-            if (Converter2.EqualsIgnoreCase(action, StringTable.StringLookup.Get(47586)))
+            if (StringUtil.EqualsIgnoreCase(action, StringTable.StringLookup.Get(47586)))
             {
                 entryList.Clear();
             }
@@ -26,11 +26,11 @@ namespace FileTransfer
                 item = CreateEntry(index);
                 // The same action is tested again for each entry. Any other action merges through
                 // UpdateEntry, and an action matching neither test builds entries but stores none.
-                if (Converter2.EqualsIgnoreCase(action, StringTable.StringLookup.Get(47586)))
+                if (StringUtil.EqualsIgnoreCase(action, StringTable.StringLookup.Get(47586)))
                 {
                     entryList.Add(item);
                 }
-                else if (Converter2.EqualsIgnoreCase(action, StringTable.StringLookup.Get(301950)))
+                else if (StringUtil.EqualsIgnoreCase(action, StringTable.StringLookup.Get(301950)))
                 {
                     UpdateEntry(item);
                 }
@@ -69,7 +69,7 @@ namespace FileTransfer
             // keeps the value DownloadItem starts with.
             for (priorityIndex = 0; priorityIndex < Defaults.Length; priorityIndex++)
             {
-                if (Converter2.EqualsIgnoreCase(priority, Defaults[priorityIndex]))
+                if (StringUtil.EqualsIgnoreCase(priority, Defaults[priorityIndex]))
                 {
                     item.Priority = priorityIndex;
                 }
@@ -158,10 +158,10 @@ namespace FileTransfer
         {
             // The input is the status followed by the certificate. The two transforms run in the
             // order 7 then 8, and swapping them changes the token.
-            byte[] data = Converter2.EncodeDefault(currentStatus + certificate);
-            data = Converter2.DecryptBytes(7, data);
-            data = Converter2.DecryptBytes(8, data);
-            string token = Converter2.DecodeDefault(data);
+            byte[] data = StringUtil.EncodeDefault(currentStatus + certificate);
+            data = StringUtil.DecryptBytes(7, data);
+            data = StringUtil.DecryptBytes(8, data);
+            string token = StringUtil.DecodeDefault(data);
             return token;
         }
 
@@ -242,9 +242,9 @@ namespace FileTransfer
                 {
                     for (int i = 0; i < allowedTo.Length && !authorized; i++)
                     {
-                        if (Converter2.EqualsIgnoreCase(frameKind, allowedTo[i]))
+                        if (StringUtil.EqualsIgnoreCase(frameKind, allowedTo[i]))
                         {
-                            authorized = Converter2.EqualsIgnoreCase(frameName, allowedFrom[i]);
+                            authorized = StringUtil.EqualsIgnoreCase(frameName, allowedFrom[i]);
                         }
                     }
                 }
@@ -258,8 +258,8 @@ namespace FileTransfer
                         // Without explicit filters, an element is accepted when its scheme equals
                         // lastRequestId and its state matches the fixed value. Elements lacking that
                         // child frame are accepted outright.
-                        authorized = Converter2.EqualsIgnoreCase(scheme, lastRequestId)
-                            && Converter2.EqualsIgnoreCase(state, StringTable.StringLookup.Get(47586));
+                        authorized = StringUtil.EqualsIgnoreCase(scheme, lastRequestId)
+                            && StringUtil.EqualsIgnoreCase(state, StringTable.StringLookup.Get(47586));
                     }
                     else
                     {
@@ -269,27 +269,27 @@ namespace FileTransfer
             }
             try
             {
-                if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(370438)))
+                if (StringUtil.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(370438)))
                 {
                     ScanRemoteFiles();
                 }
-                else if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(370472)))
+                else if (StringUtil.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(370472)))
                 {
                     ProcessListing();
                 }
-                else if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(257974)))
+                else if (StringUtil.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(257974)))
                 {
                     RunSession();
                 }
-                else if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(361766)))
+                else if (StringUtil.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(361766)))
                 {
                     DispatchCommand();
                 }
-                else if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(366848)) && !authorized)
+                else if (StringUtil.EqualsIgnoreCase(frameName, StringTable.StringLookup.Get(366848)) && !authorized)
                 {
                     RaiseConnectionError(false);
                 }
-                else if (Converter2.EqualsIgnoreCase(frameData, StringTable.StringLookup.Get(370492)))
+                else if (StringUtil.EqualsIgnoreCase(frameData, StringTable.StringLookup.Get(370492)))
                 {
                     string message = StringTable.StringLookup.Get(370522) + session.GetFrameName() + StringTable.StringLookup.Get(285300);
                     Terminate(new ProtocolException(603, message));
@@ -640,23 +640,23 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void FireEvalEntity(string entity, string[] value)
         {
-            if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320786)))
+            if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320786)))
             {
                 value[0] = "" + '\u0001';
             }
-            else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320794)))
+            else if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320794)))
             {
                 value[0] = "" + '\u0002';
             }
-            else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320802)))
+            else if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320802)))
             {
                 value[0] = "" + '\u0003';
             }
-            else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320812)))
+            else if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320812)))
             {
                 value[0] = "" + '\u0004';
             }
-            else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320824)))
+            else if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.Get(320824)))
             {
                 value[0] = "" + '\u0005';
             }

@@ -125,43 +125,43 @@ namespace FileTransfer
         #region Settings
 
         public string GetPassword() { return authDomain; }
-        public void SetPassword(string value) { authDomain = Converter2.StringOrEmpty(value); }
+        public void SetPassword(string value) { authDomain = StringUtil.StringOrEmpty(value); }
         public string GetMechanismText() { return mechanismList; }
-        public void SetMechanismList(string value) { mechanismList = Converter2.StringOrEmpty(value); }
+        public void SetMechanismList(string value) { mechanismList = StringUtil.StringOrEmpty(value); }
         public int GetTimeout2() { return imPort; }
         public void SetTimeout2(int value) { imPort = value; }
         public string GetMechanism() { return imServer; }
-        public void ApplyDomainRule(string value) { imServer = Converter2.StringOrEmpty(value); }
+        public void ApplyDomainRule(string value) { imServer = StringUtil.StringOrEmpty(value); }
         public string GetRequestMethod() { return httpMethod; }
-        public void SetRequestMethod(string value) { httpMethod = Converter2.StringOrEmpty(value); }
+        public void SetRequestMethod(string value) { httpMethod = StringUtil.StringOrEmpty(value); }
         public string GetRequestUri() { return sourcePath; }
-        public void SetRequestUri(string value) { sourcePath = Converter2.StringOrEmpty(value); }
+        public void SetRequestUri(string value) { sourcePath = StringUtil.StringOrEmpty(value); }
         public string GetChallenge() { return messageHtml; }
-        public void SetChallenge(string value) { messageHtml = Converter2.StringOrEmpty(value); }
+        public void SetChallenge(string value) { messageHtml = StringUtil.StringOrEmpty(value); }
         public string GetPendingData() { return messageOther; }
-        public void SetPendingData(string value) { messageOther = Converter2.StringOrEmpty(value); }
+        public void SetPendingData(string value) { messageOther = StringUtil.StringOrEmpty(value); }
         public string GetLastError() { return messageSubject; }
-        public void SetLastError(string value) { messageSubject = Converter2.StringOrEmpty(value); }
+        public void SetLastError(string value) { messageSubject = StringUtil.StringOrEmpty(value); }
         public string GetServerNonce() { return messageText; }
-        public void SetServerNonce(string value) { messageText = Converter2.StringOrEmpty(value); }
+        public void SetServerNonce(string value) { messageText = StringUtil.StringOrEmpty(value); }
         public string GetStatusText() { return messageThread; }
-        public void SetStatusText(string value) { messageThread = Converter2.StringOrEmpty(value); }
+        public void SetStatusText(string value) { messageThread = StringUtil.StringOrEmpty(value); }
         public int GetRetryCount() { return messageType; }
         public void SetRetryCount(int value) { messageType = value; }
         public string GetCertificate() { return certificate; }
-        public void SetCertificate(string value) { certificate = Converter2.StringOrEmpty(value); }
+        public void SetCertificate(string value) { certificate = StringUtil.StringOrEmpty(value); }
         public int GetSelectedIndex() { return presenceCode; }
         public void SelectMechanism(int value) { presenceCode = value; }
         public string GetNonce() { return resource; }
-        public void SetNonce(string value) { resource = Converter2.StringOrEmpty(value); }
+        public void SetNonce(string value) { resource = StringUtil.StringOrEmpty(value); }
         public string GetDomain() { return serverDomain.Length > 0 ? serverDomain : (userDomain.Length > 0 ? userDomain : imServer); }
-        public void SetDomain(string value) { serverDomain = Converter2.StringOrEmpty(value); }
+        public void SetDomain(string value) { serverDomain = StringUtil.StringOrEmpty(value); }
         public string GetCurrentMechanism() { return presenceStatus; }
-        public void SetCurrentMechanism(string value) { presenceStatus = Converter2.StringOrEmpty(value); }
+        public void SetCurrentMechanism(string value) { presenceStatus = StringUtil.StringOrEmpty(value); }
         public string GetUserName() { return userName; }
-        public void SetUserName(string value) { userName = Converter2.StringOrEmpty(value); }
+        public void SetUserName(string value) { userName = StringUtil.StringOrEmpty(value); }
         public string GetRealm() { return userDomain; }
-        public void SetRealm(string value) { userDomain = Converter2.StringOrEmpty(value); }
+        public void SetRealm(string value) { userDomain = StringUtil.StringOrEmpty(value); }
 
         /// <summary>The roster.</summary>
         public IList GetEntryList() { return entryList; }
@@ -205,8 +205,8 @@ namespace FileTransfer
         {
             lock (engineLock)
             {
-                userName = Converter2.StringOrEmpty(user);
-                certificate = Converter2.StringOrEmpty(password);
+                userName = StringUtil.StringOrEmpty(user);
+                certificate = StringUtil.StringOrEmpty(password);
                 boundJid = new QualifiedName(IEngineAccess.Empty);
                 SetProxyHost(imServer.Length > 0 ? imServer : GetDomain());
                 SetProxyPort(imPort);
@@ -222,7 +222,7 @@ namespace FileTransfer
                 OpenStream();
                 if (HasMechanism("PLAIN"))
                 {
-                    byte[] credentials = Converter2.EncodeDefault("\0" + userName + "\0" + certificate);
+                    byte[] credentials = StringUtil.EncodeDefault("\0" + userName + "\0" + certificate);
                     ExecuteSingle("<auth xmlns='" + SaslNamespace + "' mechanism='PLAIN'>" + Convert.ToBase64String(credentials) + "</auth>",
                         "success", SaslNamespace, false);
                     OpenStream();
@@ -266,7 +266,7 @@ namespace FileTransfer
             }
             foreach (string offered in allowedList)
             {
-                if (Converter2.EqualsIgnoreCase(offered, name))
+                if (StringUtil.EqualsIgnoreCase(offered, name))
                 {
                     return true;
                 }
@@ -350,7 +350,7 @@ namespace FileTransfer
         /// <summary>An error answer to the request being waited for fails that request.</summary>
         private void CheckRemoteFolder()
         {
-            if (filtersApplied && Converter2.EqualsIgnoreCase(session.LookupValue(StringTable.StringLookup.GetString(297532)), lastRequestId))
+            if (filtersApplied && StringUtil.EqualsIgnoreCase(session.LookupValue(StringTable.StringLookup.GetString(297532)), lastRequestId))
             {
                 try
                 {
@@ -371,7 +371,7 @@ namespace FileTransfer
         #region Frames of the stanza read last
 
         private bool IsNameMatch(string name, string nameSpace) { return Matches(name, nameSpace); }
-        private bool IsCurrentDirectory(string name) { return Converter2.EqualsIgnoreCase(session.GetFrameName(), name); }
+        private bool IsCurrentDirectory(string name) { return StringUtil.EqualsIgnoreCase(session.GetFrameName(), name); }
         private bool IsCurrentUser(string nameSpace) { return MatchesDisplay(nameSpace); }
         private QualifiedName CreateCredential(string name) { return new QualifiedName(name); }
 
@@ -427,7 +427,7 @@ namespace FileTransfer
                 command.Append(" name='").Append(EscapeXml(name)).Append("'");
             }
             command.Append(">");
-            foreach (string group in Converter2.StringOrEmpty(groups).Split(','))
+            foreach (string group in StringUtil.StringOrEmpty(groups).Split(','))
             {
                 if (group.Trim().Length > 0)
                 {

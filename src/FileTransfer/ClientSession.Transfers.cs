@@ -19,7 +19,7 @@ namespace FileTransfer
 			// index as the first name.
 			while (num2 < ClientSession.HeaderNames.Length)
 			{
-				if (Converter2.EqualsIgnoreCase(text4, ClientSession.HeaderNames[num2]))
+				if (StringUtil.EqualsIgnoreCase(text4, ClientSession.HeaderNames[num2]))
 				{
 					num = num2;
 					break;
@@ -64,19 +64,19 @@ namespace FileTransfer
 			{
 				this.session.EnsureFrame(StringTable.StringLookup.GetString(367496) + num5 + StringTable.StringLookup.GetString(42262));
 				string text11 = this.session.GetFrameName();
-				if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(335840)))
+				if (StringUtil.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(335840)))
 				{
 					text9 = this.session.GetFrameOwnerName();
 				}
-				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(259154)))
+				else if (StringUtil.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(259154)))
 				{
 					text8 = this.session.GetFrameOwnerName();
 				}
-				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(297162)))
+				else if (StringUtil.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(297162)))
 				{
 					text10 = this.session.GetFrameText1();
 				}
-				else if (Converter2.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(331094)))
+				else if (StringUtil.EqualsIgnoreCase(text11, StringTable.StringLookup.GetString(331094)))
 				{
 					text7 = this.session.GetFrameOwnerName();
 				}
@@ -112,7 +112,7 @@ namespace FileTransfer
 			{
 				return;
 			}
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(6986)))
+			if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(6986)))
 			{
 				// With a null task (no match on request id) CompleteTransfer does nothing, so only
 				// CheckRemoteFolder has an effect then.
@@ -173,7 +173,7 @@ namespace FileTransfer
 			}
 			catch (Exception)
 			{
-				if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(301950)) && text.Length > 0)
+				if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(301950)) && text.Length > 0)
 				{
 					this.SendCommand(string.Concat(new string[]
 					{
@@ -190,7 +190,7 @@ namespace FileTransfer
 			}
 			// For this type, and when no branch above answered, the next chunk of a matching
 			// chunk-size-0 transfer is sent.
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(47586)))
+			if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(47586)))
 			{
 				if (!flag)
 				{
@@ -201,7 +201,7 @@ namespace FileTransfer
 					}
 				}
 			}
-			else if (!flag && Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(301950)) && text.Length > 0)
+			else if (!flag && StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(301950)) && text.Length > 0)
 			{
 				this.SendCommand(string.Concat(new string[]
 				{
@@ -250,7 +250,7 @@ namespace FileTransfer
 								StringTable.StringLookup.GetString(367768),
 								task.Attempts,
 								StringTable.StringLookup.GetString(362684),
-								Converter2.DecodeDefault(Converter2.RunCodec(array, 0, num, false)),
+								StringUtil.DecodeDefault(StringUtil.RunCodec(array, 0, num, false)),
 								StringTable.StringLookup.GetString(367786)
 							});
 							// Attempts is incremented after it is written into the command, so the
@@ -304,7 +304,7 @@ namespace FileTransfer
 			}
 			else if (this.IsCurrentDirectory(StringTable.StringLookup.GetString(198222)))
 			{
-				byte[] data = Converter2.FromBase64(this.session.GetFrameOwnerName());
+				byte[] data = StringUtil.FromBase64(this.session.GetFrameOwnerName());
 				bool[] cancel = new bool[1];
 				// The progress event gets EmptyBytes instead of the bytes when the task has a Sink, so
 				// the host receives the raw data only when nothing else will store it.
@@ -434,7 +434,7 @@ namespace FileTransfer
 				}
 				DownloadTask task = null;
 				string text = "";
-				bool flag2 = Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(301950));
+				bool flag2 = StringUtil.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(301950));
 				if (flag2)
 				{
 					task = new DownloadTask(1);
@@ -449,7 +449,7 @@ namespace FileTransfer
 						task.FileName = this.session.LookupValue(StringTable.StringLookup.GetString(194726));
 						task.LastModified = this.session.LookupValue(StringTable.StringLookup.GetString(258946));
 						task.Directory = requestId;
-						task.TotalBytes = Converter2.ParseDecimalLong(this.session.LookupValue(StringTable.StringLookup.GetString(210422)));
+						task.TotalBytes = StringUtil.ParseDecimalLong(this.session.LookupValue(StringTable.StringLookup.GetString(210422)));
 						bool flag3 = !this.session.TryEnterFrame(StringTable.StringLookup.GetString(368308));
 						if (flag3)
 						{
@@ -516,7 +516,7 @@ namespace FileTransfer
 						}
 					}
 				}
-				else if (Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(47586)))
+				else if (StringUtil.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(47586)))
 				{
 					task = this.FindTransfer(requestId, false, 0);
 					bool flag7 = task == null;
@@ -588,7 +588,7 @@ namespace FileTransfer
 		private void DeleteRemoteFile(string requestId, string requestType, string userName)
 		{
 			// Only requests of the 105778 type get an answer; every other type is ignored.
-			if (Converter2.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(105778)))
+			if (StringUtil.EqualsIgnoreCase(requestType, StringTable.StringLookup.GetString(105778)))
 			{
 				string text = string.Concat(new string[]
 				{

@@ -34,9 +34,9 @@ namespace FileTransfer
                 else
                 {
                     string[] current;
-                    current = Converter2.SplitTextPlain(item.GetName(), StringTable.StringLookup.GetString(1280));
+                    current = StringUtil.SplitTextPlain(item.GetName(), StringTable.StringLookup.GetString(1280));
                     string[] removed;
-                    removed = Converter2.SplitTextPlain(values, StringTable.StringLookup.GetString(1280));
+                    removed = StringUtil.SplitTextPlain(values, StringTable.StringLookup.GetString(1280));
                     ExtendedArrayList remaining;
                     remaining = new ExtendedArrayList();
                     // Collapse duplicates, keeping the order of first appearance. A single Remove
@@ -53,7 +53,7 @@ namespace FileTransfer
                     {
                         remaining.Remove(removed[i]);
                     }
-                    item.Name = Converter2.JoinWithSeparatorEach((string[])remaining.ToArray(typeof(string)), StringTable.StringLookup.GetString(1280));
+                    item.Name = StringUtil.JoinWithSeparatorEach((string[])remaining.ToArray(typeof(string)), StringTable.StringLookup.GetString(1280));
                     WriteRecord(item);
                 }
             }
@@ -228,7 +228,7 @@ namespace FileTransfer
 			{
 				string status = session.LookupValue(StringTable.StringLookup.GetString(210492));
 
-				if (!Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(47586)) && Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(6986)))
+				if (!StringUtil.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(47586)) && StringUtil.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(6986)))
 				{
 					ThrowMessageError();
 				}
@@ -239,15 +239,15 @@ namespace FileTransfer
 		{ 
 			// Pre-increment, so the first id comes from 1. Both id methods overwrite lastRequestId,
 			// so it holds whichever id was made last.
-			byte[] bytes = Converter2.IntToMinimalBytes(++requestCounter);
-			string id = Converter2.DecodeDefault(Converter2.DecryptBytes(8, bytes));
+			byte[] bytes = StringUtil.IntToMinimalBytes(++requestCounter);
+			string id = StringUtil.DecodeDefault(StringUtil.DecryptBytes(8, bytes));
 			return ( lastRequestId = id );
 		}
 
 		private string NextSecondaryId()
 		{ 
-			byte[] bytes = Converter2.IntToMinimalBytes(++secondaryCounter);
-			string id = Converter2.DecodeDefault(Converter2.DecryptBytes(8, bytes));
+			byte[] bytes = StringUtil.IntToMinimalBytes(++secondaryCounter);
+			string id = StringUtil.DecodeDefault(StringUtil.DecryptBytes(8, bytes));
 			return ( lastRequestId = id );
 		}
 
@@ -526,11 +526,11 @@ namespace FileTransfer
 			string detail = session.LookupValue(StringTable.StringLookup.GetString(67480));
 			string status = session.LookupValue(StringTable.StringLookup.GetString(210492));
 
-			if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(6986)))
+			if (StringUtil.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(6986)))
 			{
 				ReportMessageError(false);
 			}
-			else if (Converter2.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(367446)) && notifySubscriptionRequests)
+			else if (StringUtil.EqualsIgnoreCase(status, StringTable.StringLookup.GetString(367446)) && notifySubscriptionRequests)
 			{
 				// exists[0] starts false, so if the handler leaves it unset, WriteDisabled runs.
 				bool[] exists = new bool[1];
@@ -554,7 +554,7 @@ namespace FileTransfer
 
 					string frameName = session.GetFrameName();
 
-					if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.GetString(367468)))
+					if (StringUtil.EqualsIgnoreCase(frameName, StringTable.StringLookup.GetString(367468)))
 					{
 						string value = session.GetFrameOwnerName();
 
@@ -563,7 +563,7 @@ namespace FileTransfer
 						// overwrites name.
 						for (int i = 0; i < PresenceShows.Length; i++)
 						{
-							if (Converter2.EqualsIgnoreCase(value, PresenceShows[i]))
+							if (StringUtil.EqualsIgnoreCase(value, PresenceShows[i]))
 							{
 								index = i;
 
@@ -574,7 +574,7 @@ namespace FileTransfer
 							}
 						}
 					}
-					else if (Converter2.EqualsIgnoreCase(frameName, StringTable.StringLookup.GetString(367480)))
+					else if (StringUtil.EqualsIgnoreCase(frameName, StringTable.StringLookup.GetString(367480)))
 					{
 						name = session.GetFrameOwnerName();
 					}

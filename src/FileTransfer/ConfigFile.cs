@@ -135,11 +135,11 @@ namespace FileTransfer
                 int result = -1;
                 // The path must contain the separator from 78286. When it is absent, IndexOf gives
                 // -1, so the attribute name becomes the whole path, while the substring range up
-                // to -1 is handled by Converter2. The path is treated as one child name, not split
+                // to -1 is handled by StringUtil. The path is treated as one child name, not split
                 // on 19546 as GetValue does.
                 int separatorIndex = path.IndexOf(StringTable.StringLookup.Get(78286));
-                attributeName = Converter2.SubstringFrom(path, separatorIndex + 1);
-                path = Converter2.SubstringRange(path, 0, path.IndexOf(StringTable.StringLookup.Get(78286)));
+                attributeName = StringUtil.SubstringFrom(path, separatorIndex + 1);
+                path = StringUtil.SubstringRange(path, 0, path.IndexOf(StringTable.StringLookup.Get(78286)));
                 node = node.FindChild(path);
                 if (node != null && this.FindEntry(node.Rules, attributeName) != null)
                 {
@@ -157,7 +157,7 @@ namespace FileTransfer
             
             public string GetValue(string path)
             {
-                string[] obj_tokens = Converter2.SplitTextPlain(path, StringTable.StringLookup.Get(19546));
+                string[] obj_tokens = StringUtil.SplitTextPlain(path, StringTable.StringLookup.Get(19546));
                 RouteNode element = this.Root;
                 string attributeName = "";
                 for (int i = 0; i < obj_tokens.Length; i++)
@@ -165,8 +165,8 @@ namespace FileTransfer
                     string token = obj_tokens[i];
                     if (token.IndexOf(StringTable.StringLookup.Get(78286)) > 0)
                     {
-                        attributeName = Converter2.SubstringFrom(token, token.IndexOf(StringTable.StringLookup.Get(78286)) + 1);
-                        token = Converter2.SubstringRange(token, 0, token.IndexOf(StringTable.StringLookup.Get(78286)));
+                        attributeName = StringUtil.SubstringFrom(token, token.IndexOf(StringTable.StringLookup.Get(78286)) + 1);
+                        token = StringUtil.SubstringRange(token, 0, token.IndexOf(StringTable.StringLookup.Get(78286)));
                     }
                     element = element.FindChild(token);
                     if (element == null)
@@ -548,8 +548,8 @@ namespace FileTransfer
                 RouteNode element = this.Root;
                 string attributeName = "";
                 int separatorIndex = path.IndexOf(StringTable.StringLookup.Get(78286));
-                attributeName = Converter2.SubstringFrom(path, separatorIndex + 1);
-                path = Converter2.SubstringRange(path, 0, path.IndexOf(StringTable.StringLookup.Get(78286)));
+                attributeName = StringUtil.SubstringFrom(path, separatorIndex + 1);
+                path = StringUtil.SubstringRange(path, 0, path.IndexOf(StringTable.StringLookup.Get(78286)));
 
                 // When the flag is set, the element at this path is removed before the lookup
                 // below. The lookup then finds nothing and the method returns, so a true flag
@@ -595,7 +595,7 @@ namespace FileTransfer
                     return;
                 }
 
-                string[] obj_tokens = Converter2.SplitTextPlain(path, StringTable.StringLookup.Get(19546));
+                string[] obj_tokens = StringUtil.SplitTextPlain(path, StringTable.StringLookup.Get(19546));
                 RouteNode element = this.Root;
                 string attributeName = "";
 
@@ -608,8 +608,8 @@ namespace FileTransfer
                     // still moves one level down.
                     if (token.IndexOf(StringTable.StringLookup.Get(78286)) > 0)
                     {
-                        attributeName = Converter2.SubstringFrom(token, token.IndexOf(StringTable.StringLookup.Get(78286)) + 1);
-                        token = Converter2.SubstringRange(token, 0, token.IndexOf(StringTable.StringLookup.Get(78286)));
+                        attributeName = StringUtil.SubstringFrom(token, token.IndexOf(StringTable.StringLookup.Get(78286)) + 1);
+                        token = StringUtil.SubstringRange(token, 0, token.IndexOf(StringTable.StringLookup.Get(78286)));
                     }
                     if (element.FindChild(token) != null)
                     {
@@ -654,7 +654,7 @@ namespace FileTransfer
             private void RemoveValue(string path)
             {
 
-                string[] obj_tokens = Converter2.SplitTextPlain(path, StringTable.StringLookup.Get(19546));
+                string[] obj_tokens = StringUtil.SplitTextPlain(path, StringTable.StringLookup.Get(19546));
                 RouteNode node = this.Root;
                 string attributeName = "";
                 for (int i = 0; i < obj_tokens.Length; i++)
@@ -662,8 +662,8 @@ namespace FileTransfer
                     string token = obj_tokens[i];
                     if (token.IndexOf(StringTable.StringLookup.Get(78286)) > 0)
                     {
-                        attributeName = Converter2.SubstringFrom(token, token.IndexOf(StringTable.StringLookup.Get(78286)) + 1);
-                        token = Converter2.SubstringRange(token, 0, token.IndexOf(StringTable.StringLookup.Get(78286)));
+                        attributeName = StringUtil.SubstringFrom(token, token.IndexOf(StringTable.StringLookup.Get(78286)) + 1);
+                        token = StringUtil.SubstringRange(token, 0, token.IndexOf(StringTable.StringLookup.Get(78286)));
                     }
 
                     if (node.FindChild(token) != null)
@@ -946,7 +946,7 @@ namespace FileTransfer
                 // regard to case. Any other text, including an empty one, yields 0. This is the
                 // inverse of TypeToText for codes 1 to 3, so a stored type survives a write and
                 // read round trip.
-                bool flag = Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.Get(297162));
+                bool flag = StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.Get(297162));
                 int result;
                 if (flag)
                 {
@@ -954,14 +954,14 @@ namespace FileTransfer
                 }
                 else
                 {
-                    flag = Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.Get(297174));
+                    flag = StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.Get(297174));
                     if (flag)
                     {
                         result = 2;
                     }
                     else
                     {
-                        flag = Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.Get(297960));
+                        flag = StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.Get(297960));
                         if (flag)
                         {
                             result = 3;

@@ -101,7 +101,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetValueAt(string path)
 		{
-			string[] array = Converter2.SplitTextPlain(path, StringTable.StringLookup.GetString(78286));
+			string[] array = StringUtil.SplitTextPlain(path, StringTable.StringLookup.GetString(78286));
 			ConfigNode child = FindChild(array[0]);
 			string result;
 			bool flag = child == null;
@@ -127,7 +127,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetValueAt(string path, string value)
 		{
-			string[] array = Converter2.SplitTextPlain(path, StringTable.StringLookup.GetString(78286));
+			string[] array = StringUtil.SplitTextPlain(path, StringTable.StringLookup.GetString(78286));
 			ConfigNode child = FindChild(array[0]);
 			bool flag = child == null;
 			if (flag)
@@ -232,7 +232,7 @@ namespace FileTransfer
 				bool flag2 = key.StartsWith(child.GetKey()) && key.EndsWith(StringTable.StringLookup.GetString(42262));
 				if (flag2)
 				{
-					int index = int.Parse(Converter2.SubstringRange(key, key.IndexOf(StringTable.StringLookup.GetString(106062)) + 1, key.Length - 1));
+					int index = int.Parse(StringUtil.SubstringRange(key, key.IndexOf(StringTable.StringLookup.GetString(106062)) + 1, key.Length - 1));
 					string baseKey = key.Substring(0, key.IndexOf(StringTable.StringLookup.GetString(106062)));
 					for (int j = 0; j < GetCount(); j++)
 					{

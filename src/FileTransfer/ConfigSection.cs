@@ -116,7 +116,7 @@ namespace FileTransfer
             this.SetEntries(namespaces);
             if (asText)
             {
-                return Converter2.EncodeDefault(this.GetText());
+                return StringUtil.EncodeDefault(this.GetText());
             }
             GrowableByteBuffer buffer = new GrowableByteBuffer();
             this.WriteEntries(buffer);

@@ -174,7 +174,7 @@ internal class ConnectionOptions : ConfigBase
         {
             AldeRexnsferStream encoder = new AldeRexnsferStream(null, new object());
             encoder.mode = 1;
-            encoder.SetOutputBytes(Converter2.EncodeDefault(user + StringTable.StringLookup.GetString(1324) + password));
+            encoder.SetOutputBytes(StringUtil.EncodeDefault(user + StringTable.StringLookup.GetString(1324) + password));
 
             // An encoder ProtocolException is swallowed, so authorization then receives whatever
             // input bytes the encoder holds.
@@ -186,7 +186,7 @@ internal class ConnectionOptions : ConfigBase
             {
             }
 
-            authorization = Converter2.DecodePlatformBytes(encoder.GetInputBytes());
+            authorization = StringUtil.DecodePlatformBytes(encoder.GetInputBytes());
         }
     }
 

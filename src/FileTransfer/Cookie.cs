@@ -125,7 +125,7 @@ namespace FileTransfer
 					// Vars.
 					name	= theCookie.GetName();
 					// Removes the three-character suffix from the name.
-					name	= Converter2.SubstringRange(name, 0, name.Length-3);
+					name	= StringUtil.SubstringRange(name, 0, name.Length-3);
 					value	= theCookie.GetValue();
 					int	nextIndex	= 1;
 					
@@ -155,9 +155,9 @@ namespace FileTransfer
 					// Split charset, language and encoded text.
 					int	first	= value.IndexOf('\'', 0);
 					int	second	= value.IndexOf('\'', first+1);
-					string	charset	= Converter2.SubstringRange(value, 0, first);
-					string	language	= Converter2.SubstringRange(value, first+1, second);
-					byte[]	encodedData	= Converter2.EncodePlatform(Converter2.SubstringFrom(value, second+1));
+					string	charset	= StringUtil.SubstringRange(value, 0, first);
+					string	language	= StringUtil.SubstringRange(value, first+1, second);
+					byte[]	encodedData	= StringUtil.EncodePlatform(StringUtil.SubstringFrom(value, second+1));
 					
 					// Decode the damn thing.
 					GrowableByteBuffer	decoded	= new GrowableByteBuffer();
@@ -239,7 +239,7 @@ namespace FileTransfer
 
 		public bool NameEquals(string otherName)
 		{
-			return Converter2.EqualsIgnoreCase(otherName, this.name);
+			return StringUtil.EqualsIgnoreCase(otherName, this.name);
 		}
 		
 		// Convert to a header text.

@@ -289,11 +289,11 @@ namespace FileTransfer
 				string text = (string)provider;
 				// A null or empty name selects the default provider, as does its own name compared
 				// without regard to case.
-				if (string.IsNullOrEmpty(text) || Converter2.EqualsIgnoreCase(text, DefaultCryptoProvider.DefaultName))
+				if (string.IsNullOrEmpty(text) || StringUtil.EqualsIgnoreCase(text, DefaultCryptoProvider.DefaultName))
 				{
 					CryptoProvider.CurrentProvider = new DefaultCryptoProvider();
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.Get(279388)))
+				else if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.Get(279388)))
 				{
 					CryptoProvider.CurrentProvider = new FrameworkCryptoProvider();
 				}

@@ -44,7 +44,7 @@ namespace FileTransfer
         /// </summary>
         internal byte[] DecryptData(byte[] data, int index, bool[] flags)
         {
-            byte[] input = Converter2.SafeSubarray(data, index, data.Length - index);
+            byte[] input = StringUtil.SafeSubarray(data, index, data.Length - index);
             byte[] reply;
             bool complete = this.session.TryProcessMessage(this.target, this.isServer, this.useEncryption, input, out reply);
             if (flags != null && flags.Length > 0)
@@ -57,7 +57,7 @@ namespace FileTransfer
         /// <summary>Protects a frame with the established context.</summary>
         internal byte[] TransformData(byte[] data, int offset, bool protect)
         {
-            byte[] input = Converter2.SafeSubarray(data, offset, data.Length - offset);
+            byte[] input = StringUtil.SafeSubarray(data, offset, data.Length - offset);
             return this.session.SignMessage(input);
         }
     }

@@ -198,7 +198,7 @@ namespace FileTransfer
 			errorText = "";
 		
 			lastQuery = domain;
-			byte[] encoded = (Converter2.EncodeDefault(domain));
+			byte[] encoded = (StringUtil.EncodeDefault(domain));
 
 			int nameStart = domain.LastIndexOf('@') + 1;
 			byte[] packet = new byte[13 + domain.Length + 1 - nameStart + 4];
@@ -381,7 +381,7 @@ namespace FileTransfer
 					{
 						pointerEnd = offset + 2;
 					}
-					int target = (Converter2.ReadBigEndianInt(data, offset, 2) & 0x3fff);
+					int target = (StringUtil.ReadBigEndianInt(data, offset, 2) & 0x3fff);
 					if ((target >= offset) || (target >= pointerLimit)) 
 					{
 						return data.Length;
@@ -399,7 +399,7 @@ namespace FileTransfer
 					{
 						name.Append('.');
 					}
-					name.Append(Converter2.DecodePlatformText(data, offset + 1, data[offset]));
+					name.Append(StringUtil.DecodePlatformText(data, offset + 1, data[offset]));
 					offset = (offset + (data[offset] + 1));
 				}
 			}
@@ -420,7 +420,7 @@ namespace FileTransfer
 				return;
 			}
 
-			int id = Converter2.ReadBigEndianInt(b, 0, 2);
+			int id = StringUtil.ReadBigEndianInt(b, 0, 2);
 			int rcode = (b[3] & 15);
 
 			int ds = 12;
@@ -458,10 +458,10 @@ namespace FileTransfer
 				return;
 			}
 
-			int qucnt = Converter2.ReadBigEndianInt(b, 4, 2);
-			int ansrrcnt = Converter2.ReadBigEndianInt(b, 6, 2);
-			int nsrrcnt = Converter2.ReadBigEndianInt(b, 8, 2);
-			int addrrcnt = Converter2.ReadBigEndianInt(b, 10, 2);
+			int qucnt = StringUtil.ReadBigEndianInt(b, 4, 2);
+			int ansrrcnt = StringUtil.ReadBigEndianInt(b, 6, 2);
+			int nsrrcnt = StringUtil.ReadBigEndianInt(b, 8, 2);
+			int addrrcnt = StringUtil.ReadBigEndianInt(b, 10, 2);
 
 			if (ansrrcnt == 0) 
 			{
@@ -486,13 +486,13 @@ namespace FileTransfer
 				{
 					break;
 				}
-				int type = Converter2.ReadBigEndianInt(b, ds, 2);
+				int type = StringUtil.ReadBigEndianInt(b, ds, 2);
 				ds += 2;
-				int cls = Converter2.ReadBigEndianInt(b, ds, 2);
+				int cls = StringUtil.ReadBigEndianInt(b, ds, 2);
 				ds += 2;
-				int ttl = (int) Converter2.ReadBigEndianInt(b, ds, 4);
+				int ttl = (int) StringUtil.ReadBigEndianInt(b, ds, 4);
 				ds += 4;
-				int len = Converter2.ReadBigEndianInt(b, ds, 2);
+				int len = StringUtil.ReadBigEndianInt(b, ds, 2);
 				ds += 2;
 				if (ds + len > b.Length) 
 				{
@@ -500,7 +500,7 @@ namespace FileTransfer
 				}
 				if ((type == 15) && (cls == 1) && (len >= 2)) 
 				{
-					int pref = Converter2.ReadBigEndianInt(b, ds, 2);
+					int pref = StringUtil.ReadBigEndianInt(b, ds, 2);
 					sb2 = new TextBuffer();
 					ReadName(b, ds + 2, sb2);
 					if (pref < mincnamettl) 

@@ -92,7 +92,7 @@ namespace FileTransfer
 			// only when a ')' comes after the first '('; otherwise the text is parsed unchanged.
 			if (open > -1 && close > open)
 			{
-				text = Converter2.SubstringRange(text, 0, open) + Converter2.SubstringFrom(text, close + 1);
+				text = StringUtil.SubstringRange(text, 0, open) + StringUtil.SubstringFrom(text, close + 1);
 			}
 			DateTime date = DateValue.ParseDateTime(text);
 			// ToLocalTime treats an Unspecified kind as UTC, so the parsed stamp is taken as UTC
@@ -219,7 +219,7 @@ namespace FileTransfer
 			// two calls in the same millisecond for the same engine yield the same input.
 			string hash = "" + ((object) engine).GetHashCode().ToString();
 			long stamp = Utilities.GetUnixTimeMilliseconds() + ((long) hash.GetHashCode());
-			string key = Converter2.DecryptText(8, Converter2.DecryptText(6, hash + stamp.ToString()));
+			string key = StringUtil.DecryptText(8, StringUtil.DecryptText(6, hash + stamp.ToString()));
 			return key;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -236,11 +236,11 @@ namespace FileTransfer
 			{
 				if ((end = segment.IndexOf(StringTable.StringLookup.Get(19524), start)) > start)
 				{
-					segment = Converter2.SubstringRange(segment, start, end);
+					segment = StringUtil.SubstringRange(segment, start, end);
 				}
 				else
 				{
-					segment = Converter2.SubstringFrom(segment, start);
+					segment = StringUtil.SubstringFrom(segment, start);
 				}
 			}
 			// The segment is appended only when target does not already contain the separator, and
@@ -252,7 +252,7 @@ namespace FileTransfer
 				// the separator being prefixed.
 				if ((index = segment.IndexOf(StringTable.StringLookup.Get(78286))) >= 0)
 				{
-					segment = Converter2.SubstringFrom(segment, index);
+					segment = StringUtil.SubstringFrom(segment, index);
 				}
 				else
 				{
@@ -375,7 +375,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Write(string text)
 		{
-			this.Write(Converter2.EncodeDefault(text));
+			this.Write(StringUtil.EncodeDefault(text));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void Write(int value)

@@ -10,13 +10,13 @@ namespace FileTransfer
 		public override void PutValue(long value, byte[] target, int offset, int size)
 		{
 			// Only the low size bytes of the value are stored.
-			Converter2.WriteBigEndianLong(value, target, offset, size);
+			StringUtil.WriteBigEndianLong(value, target, offset, size);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override long GetValue(byte[] source, int offset, int size)
 		{
-			long result = Converter2.ReadBigEndianLongForward(source, offset, size);
+			long result = StringUtil.ReadBigEndianLongForward(source, offset, size);
 			return result;
 		}
 

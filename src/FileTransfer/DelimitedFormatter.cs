@@ -16,10 +16,10 @@ namespace FileTransfer
             parts[3] = '\0';
             parts[4] = password;
             string text = string.Concat(parts);
-            // The joined text goes through Converter2 only when a mode has been set.
+            // The joined text goes through StringUtil only when a mode has been set.
             if (this.Mode != -1)
             {
-                text = Converter2.DecryptText(this.Mode, text);
+                text = StringUtil.DecryptText(this.Mode, text);
             }
             return text;
         }

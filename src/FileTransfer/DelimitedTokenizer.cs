@@ -35,7 +35,7 @@ namespace FileTransfer
 			{
 				segmentEnd = text.Length;
 			}
-			return Converter2.SubstringRange(text, segmentStart, segmentEnd);
+			return StringUtil.SubstringRange(text, segmentStart, segmentEnd);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -45,7 +45,7 @@ namespace FileTransfer
 			{
 				return "";
 			}
-			return Converter2.SubstringFrom(text, segmentEnd + 1);
+			return StringUtil.SubstringFrom(text, segmentEnd + 1);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -177,7 +177,7 @@ namespace FileTransfer
 
             for (int i = 0; i < items.Length; ++i)
             {
-                if (Converter2.EqualsIgnoreCase(fieldName, items[i]))
+                if (StringUtil.EqualsIgnoreCase(fieldName, items[i]))
                 {
                     buffer.Reset();
                     byte[] result = this.FormatRdata(i);
@@ -197,10 +197,10 @@ namespace FileTransfer
                 switch (recordType)
                 {
                     case 1: // A
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF)));
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF)));
                         break;
 
                     case 2:  // NS
@@ -223,34 +223,34 @@ namespace FileTransfer
                         offset = ReadName(message, offset, buffer);
                         if (field == 1) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 4)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 4)));
                         offset += 4;
                         if (field == 2) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 4)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 4)));
                         offset += 4;
                         if (field == 3) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 4)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 4)));
                         offset += 4;
                         if (field == 4) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 4)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 4)));
                         offset += 4;
                         if (field == 5) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 4)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 4)));
                         offset += 4;
                         break;
 
                     case 11: // WKS
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF)));
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF)));
                         if (field == 0) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF)));
+                        buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF)));
                         if (field == 1) return buffer.ToArray();
                         buffer.Reset();
                         byte mask = (byte)0x80;
@@ -261,7 +261,7 @@ namespace FileTransfer
                                 if ((message[offset] & (mask >> j)) != 0)
                                 {
                                     if (buffer.Length() > 0) buffer.AppendByte((byte)' ');
-                                    buffer.Append(Converter2.EncodeDefault("" + i));
+                                    buffer.Append(StringUtil.EncodeDefault("" + i));
                                 }
                                 ++i;
                             }
@@ -270,11 +270,11 @@ namespace FileTransfer
 
                     case 13: // HINFO
                         buffer.Reset();
-                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        buffer.Append(StringUtil.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
                         offset += (message[offset] & 0xFF) + 1;
                         if (field == 0) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        buffer.Append(StringUtil.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
                         offset += (message[offset] & 0xFF) + 1;
                         break;
 
@@ -288,7 +288,7 @@ namespace FileTransfer
                     case 15: // MX
                     case 18: // AFSDB
                     case 21: // RT
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 2)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 2)));
                         offset += 2;
                         if (field == 0) return buffer.ToArray();
                         offset = ReadName(message, offset, buffer);
@@ -296,43 +296,43 @@ namespace FileTransfer
 
                     case 16: // TXT
                         buffer.Reset();
-                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        buffer.Append(StringUtil.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
                         offset += (message[offset] + 1);
                         break;
 
                     case 33: // SRV
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 2)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 2)));
                         offset += 2;
                         if (field == 0) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 2)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 2)));
                         offset += 2;
                         if (field == 1) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 2)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 2)));
                         offset += 2;
                         if (field == 2) return buffer.ToArray();
                         offset = ReadName(message, offset, buffer);
                         break;
 
                     case 35: // NAPTR
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 2)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 2)));
                         offset += 2;
                         if (field == 0) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + Converter2.ReadBigEndianPrefix(message, offset, 2)));
+                        buffer.Append(StringUtil.EncodeDefault("" + StringUtil.ReadBigEndianPrefix(message, offset, 2)));
                         offset += 2;
                         if (field == 1) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        buffer.Append(StringUtil.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
                         offset += (message[offset] & 0xFF) + 1;
                         if (field == 2) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        buffer.Append(StringUtil.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
                         offset += (message[offset] & 0xFF) + 1;
                         if (field == 3) return buffer.ToArray();
                         buffer.Reset();
-                        buffer.Append(Converter2.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
+                        buffer.Append(StringUtil.SafeSubarray(message, offset + 1, (message[offset] & 0xFF)));
                         offset += (message[offset] & 0xFF) + 1;
                         if (field == 4) return buffer.ToArray();
                         offset = ReadName(message, offset, buffer);
@@ -340,18 +340,18 @@ namespace FileTransfer
 
                     case 28: // AAAA
                         end = offset + 16;
-                        byte[] endLine = Converter2.EncodeDefault(StringTable.StringLookup.Get(1324));
-                        byte[] tempLine = Converter2.EncodeDefault(StringTable.StringLookup.Get(311450));
+                        byte[] endLine = StringUtil.EncodeDefault(StringTable.StringLookup.Get(1324));
+                        byte[] tempLine = StringUtil.EncodeDefault(StringTable.StringLookup.Get(311450));
                         while (offset < end)
                         {
                             if (offset == end - 4 && buffer.Length() == 2)// IP
                             {
-                                buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                                buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                                buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
-                                buffer.Append(Converter2.EncodeDefault("" + (message[offset++] & 0xFF)));
+                                buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                                buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                                buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF))).AppendByte((byte)'.');
+                                buffer.Append(StringUtil.EncodeDefault("" + (message[offset++] & 0xFF)));
                             }
-                            else if (Converter2.ReadBigEndianPrefix(message, offset, 2) == 0)
+                            else if (StringUtil.ReadBigEndianPrefix(message, offset, 2) == 0)
                             {
                                 if (buffer.Length() == 0)
                                 {
@@ -372,8 +372,8 @@ namespace FileTransfer
                             }
                             else
                             {
-                                int type = Converter2.ReadBigEndianPrefix(message, offset, 2);
-                                string text = Converter2.FormatInt(type);
+                                int type = StringUtil.ReadBigEndianPrefix(message, offset, 2);
+                                string text = StringUtil.FormatInt(type);
                                 buffer.AppendText(text);
                                 if (offset < end - 2) buffer.Append(endLine);
                             }
@@ -382,14 +382,14 @@ namespace FileTransfer
                         break;
 
                     case 38: // A6
-                        int prefixLength = Converter2.ReadBigEndianPrefix(message, offset, 1);
+                        int prefixLength = StringUtil.ReadBigEndianPrefix(message, offset, 1);
                         buffer.Reset();
-                        buffer.Append(Converter2.EncodeDefault("" + prefixLength));
+                        buffer.Append(StringUtil.EncodeDefault("" + prefixLength));
                         if (field == 0) return buffer.ToArray();
                         offset += 1;
                         buffer.Reset();
                         int suffixLength = (128 - prefixLength + 7) / 8;
-                        buffer.Append(Converter2.SafeSubarray(message, offset, suffixLength));
+                        buffer.Append(StringUtil.SafeSubarray(message, offset, suffixLength));
                         if (field == 1) return buffer.ToArray();
                         ReadName(message, offset + suffixLength, buffer);
                         break;

@@ -78,7 +78,7 @@ namespace FileTransfer
             {
                 throw new ProtocolException(221, "No record at index " + recordIndex + ".");
             }
-            return Converter2.DecodeDefault(((DnsRecord)records.GetAt(recordIndex)).FindRdata(fieldName));
+            return StringUtil.DecodeDefault(((DnsRecord)records.GetAt(recordIndex)).FindRdata(fieldName));
         }
 
         #endregion
@@ -100,9 +100,9 @@ namespace FileTransfer
                 packet.AppendByte((byte)(id >> 8)).AppendByte((byte)id);
                 packet.AppendByte((byte)(recursive ? 0x01 : 0x00)).AppendByte(0);
                 packet.AppendByte(0).AppendByte(1).AppendByte(0).AppendByte(0).AppendByte(0).AppendByte(0).AppendByte(0).AppendByte(0);
-                foreach (string label in Converter2.StringOrEmpty(domain).TrimEnd('.').Split('.'))
+                foreach (string label in StringUtil.StringOrEmpty(domain).TrimEnd('.').Split('.'))
                 {
-                    byte[] bytes = Converter2.EncodeDefault(label);
+                    byte[] bytes = StringUtil.EncodeDefault(label);
                     if (bytes.Length == 0 || bytes.Length > 63)
                     {
                         throw new ProtocolException(202, "Invalid domain name.");
@@ -162,13 +162,13 @@ namespace FileTransfer
             {
                 return;
             }
-            int id = Converter2.ReadBigEndianInt(b, 0, 2);
+            int id = StringUtil.ReadBigEndianInt(b, 0, 2);
             bool authoritative = (b[2] & 0x04) != 0;
             int rcode = b[3] & 15;
             int[] counts = new int[4];
             for (int i = 0; i < 4; i++)
             {
-                counts[i] = Converter2.ReadBigEndianInt(b, 4 + 2 * i, 2);
+                counts[i] = StringUtil.ReadBigEndianInt(b, 4 + 2 * i, 2);
             }
             int offset = 12;
             TextBuffer domain = new TextBuffer();
@@ -188,9 +188,9 @@ namespace FileTransfer
                         offset = b.Length;
                         break;
                     }
-                    int type = Converter2.ReadBigEndianInt(b, offset, 2);
-                    int recordClass = Converter2.ReadBigEndianInt(b, offset + 2, 2);
-                    int length = Converter2.ReadBigEndianInt(b, offset + 8, 2);
+                    int type = StringUtil.ReadBigEndianInt(b, offset, 2);
+                    int recordClass = StringUtil.ReadBigEndianInt(b, offset + 2, 2);
+                    int length = StringUtil.ReadBigEndianInt(b, offset + 8, 2);
                     offset += 10;
                     if (offset + length > b.Length)
                     {

@@ -162,7 +162,7 @@ namespace FileTransfer {
                 }
                 line.AppendByte((byte) value);
             }
-            return Converter2.DecodeDefault(line.ToArray());
+            return StringUtil.DecodeDefault(line.ToArray());
         }
         #endregion ReadLine
         #endregion file_r

@@ -73,9 +73,9 @@ internal sealed class DownloadSession : TransferBase
 		for ( int i = 0; i < this.ItemCount(); i++)
 		{
 			TextPart item = this.GetItem(i);
-			tt.Append(Converter2.DecryptText(3, item.Path2()));
+			tt.Append(StringUtil.DecryptText(3, item.Path2()));
 			tt.Append('=');
-			tt.Append(Converter2.DecryptText(3, item.Label()));
+			tt.Append(StringUtil.DecryptText(3, item.Label()));
 			if ( i < this.ItemCount() - 1 )
 			{
 				tt.Append('&');
@@ -160,7 +160,7 @@ internal sealed class DownloadSession : TransferBase
 					case 0:
 					{
 						// Sub-state 0 sends the joined pairs as the body.
-						this.wx(Converter2.EncodeDefault(BuildQueryString()));
+						this.wx(StringUtil.EncodeDefault(BuildQueryString()));
 						this.SetMethod(2);
 						break;
 					}
@@ -175,7 +175,7 @@ internal sealed class DownloadSession : TransferBase
 							TextPart item = this.GetItem(i);
 							// Each item's value becomes its content, and the item object itself is
 							// added to the encoder's list, so the change stays on the stored item.
-							item.SetContent(Converter2.EncodeDefault(item.Label()));
+							item.SetContent(StringUtil.EncodeDefault(item.Label()));
 							item.SetTypeIndex(0);
 							item.LoadEntries(StringTable.StringLookup.GetString(358624) + item.Path2() + "\"" + IEngineAccess.CrLf);
 							parts.Add(item);

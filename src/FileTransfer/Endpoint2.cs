@@ -51,11 +51,11 @@ namespace FileTransfer
 			// Mode maps to 1 or 2 on a case-insensitive match of the two known words; anything
 			// else, including a missing value, gives 0.
 			string text2 = scanner.FindItemValue(StringTable.StringLookup.GetString(334502));
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(12690)))
+			if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(12690)))
 			{
 				this.kind = 1;
 			}
-			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(8606)))
+			else if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(8606)))
 			{
 				this.kind = 2;
 			}
@@ -68,7 +68,7 @@ namespace FileTransfer
 			if (scanner.TryEnterFrame(scanner.GetLocation() + StringTable.StringLookup.GetString(334530)))
 			{
 				string text3 = scanner.FindItemValue(StringTable.StringLookup.GetString(21450));
-				if (Converter2.EqualsIgnoreCase(text3, StringTable.StringLookup.GetString(334552)))
+				if (StringUtil.EqualsIgnoreCase(text3, StringTable.StringLookup.GetString(334552)))
 				{
 					this.flag = 1;
 				}

@@ -139,7 +139,7 @@ namespace FileTransfer {
         protected internal void CompleteRemote() {
             isRemote = true;
             remoteStore.ResetParser();
-            remoteStore.ParseString(Converter2.DecodeDefault(this.GetResponseBody()));
+            remoteStore.ParseString(StringUtil.DecodeDefault(this.GetResponseBody()));
             // When a pending name is set and appears in the reply, parsing is turned into a
             // ProtocolException carrying that element's owner name.
             if (pendingName.Length > 0) {
@@ -155,7 +155,7 @@ namespace FileTransfer {
             // The flag is cleared before parsing so the getters read JSON results afterward.
             isRemote = false;
             jsonParser.Reset();
-            jsonParser.FeedText(Converter2.DecodeDefault(this.GetResponseBody()));
+            jsonParser.FeedText(StringUtil.DecodeDefault(this.GetResponseBody()));
             // Same rule as for markup: a matching node becomes a ProtocolException carrying its
             // content.
             if (pendingName.Length > 0) {

@@ -277,7 +277,7 @@ namespace FileTransfer
 				ArrayList arrayList = new ArrayList();
 				for (int num = 0; num < array.Length; num++)
 				{
-					string text = Converter2.StringOrEmpty(array[num]);
+					string text = StringUtil.StringOrEmpty(array[num]);
 					// Both kinds of separator are stripped so that only the bare entry name
 					// reaches the filter, whatever separator the path uses.
 					text = text.Substring(text.LastIndexOf('/') + 1);

@@ -193,7 +193,7 @@ internal sealed class FileMailerSession : SmtpSession
             if (useTempFile)
             {
                 tempFile = FileHandle.CreateTempFile(StringTable.StringLookup.GetString(315072), StringTable.StringLookup.GetString(224944));
-                session.SetContent(Converter2.EncodeDefault(tempFile.GetPathOrOriginal()));
+                session.SetContent(StringUtil.EncodeDefault(tempFile.GetPathOrOriginal()));
                 session.RunOperation(3);
 
                 contentSuffix = session.GetRawValue();
@@ -204,7 +204,7 @@ internal sealed class FileMailerSession : SmtpSession
             {
                 session.RunFileWrite();
                 contentSuffix = session.GetRawValue();
-                this.SetContentBase64(string.Concat(IEngineAccess.CrLf, StringTable.StringLookup.GetString(315082), IEngineAccess.CrLf, IEngineAccess.CrLf, Converter2.DecodeTextWithEncoding(session.ReadContent(), Codec.GetCharset())));
+                this.SetContentBase64(string.Concat(IEngineAccess.CrLf, StringTable.StringLookup.GetString(315082), IEngineAccess.CrLf, IEngineAccess.CrLf, StringUtil.DecodeTextWithEncoding(session.ReadContent(), Codec.GetCharset())));
             }
         }
         else
@@ -321,7 +321,7 @@ internal sealed class FileMailerSession : SmtpSession
     {
         try
         {
-            return Converter2.DecodeTextWithEncoding(session.GetItemContent(0), Codec.GetCharset());
+            return StringUtil.DecodeTextWithEncoding(session.GetItemContent(0), Codec.GetCharset());
         }
         catch (ProtocolException)
         {
@@ -342,9 +342,9 @@ internal sealed class FileMailerSession : SmtpSession
             throw new ProtocolException(166, StringTable.StringLookup.GetString(309594));
         }
 
-        TResult charset = Converter2.SecondaryKey;
+        TResult charset = StringUtil.SecondaryKey;
 
-        if (Converter2.EqualsIgnoreCase(charset, Codec.GetCharset()))
+        if (StringUtil.EqualsIgnoreCase(charset, Codec.GetCharset()))
         {
             session.SetItemNumber(0, 0);
             session.SetItemValue(0, StringTable.StringLookup.GetString(315238) + Codec.GetCharset() + StringTable.StringLookup.GetString(19306));

@@ -377,12 +377,12 @@ namespace FileTransfer {
 		}
 
 		public string ReadStringValue() {
-			string result = Converter2.DecodePlatformBytes(this.ReadValue());
+			string result = StringUtil.DecodePlatformBytes(this.ReadValue());
 			return result;
 		}
 
 		public byte[] ReadBytesValue() {
-			byte[] result = Converter2.EncryptBytes(8, this.ReadValue());
+			byte[] result = StringUtil.EncryptBytes(8, this.ReadValue());
 			return result;
 		}
 
@@ -424,7 +424,7 @@ namespace FileTransfer {
 			if (key == 901) {
 				this.text = value;
 			}
-			this.WriteKeyedBytes(key, Converter2.EncodePlatform(value));
+			this.WriteKeyedBytes(key, StringUtil.EncodePlatform(value));
 		}
 
 		public void WriteKeyedInt(int key, int value) {
@@ -453,8 +453,8 @@ namespace FileTransfer {
 			} else {
 				text = "";
 			}
-			text += Converter2.FormatInt(b);
-			byte[] encoded = Converter2.EncodePlatform(text);
+			text += StringUtil.FormatInt(b);
+			byte[] encoded = StringUtil.EncodePlatform(text);
 			this.WriteRange(encoded, 0, encoded.Length);
 			this.WriteByte(3);
 		}
@@ -520,7 +520,7 @@ namespace FileTransfer {
 			if (data == null || data.Length == 0) {
 				result = 0;
 			} else {
-				result = Converter2.ParseTrimmedInt(Converter2.DecodePlatformBytes(data));
+				result = StringUtil.ParseTrimmedInt(StringUtil.DecodePlatformBytes(data));
 			}
 			return result;
 		}

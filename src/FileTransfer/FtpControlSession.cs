@@ -308,9 +308,9 @@ internal sealed class FtpControlSession: ProtocolChannel
 			SetProxyHost(option.GetValue());
 		} else if (option.MatchesName(Strings.GetString(316460))) {
 			if (option.IsFlag()) {
-				return Converter2.JoinWithSeparatorEach(skippedPrefixes, ",");
+				return StringUtil.JoinWithSeparatorEach(skippedPrefixes, ",");
 			}
-			skippedPrefixes = Converter2.SplitText(option.GetValue(), ",", true, false);
+			skippedPrefixes = StringUtil.SplitText(option.GetValue(), ",", true, false);
 		} else if (option.MatchesName(Strings.GetString(316490))) {
 			if (option.IsFlag()) {
 				return IEngineAccess.Empty + marshalEvents;
@@ -487,18 +487,18 @@ internal sealed class FtpControlSession: ProtocolChannel
 			customMatcher = null;
 		} else {
 			a = value.IndexOf(Strings.GetString(9092));
-			String[] c = Converter2.SplitTextTrim(Converter2.SubstringRange(value, 0, a), ",", true);
+			String[] c = StringUtil.SplitTextTrim(StringUtil.SubstringRange(value, 0, a), ",", true);
 			nameGroup = int.Parse(c[0]);
 			sizeGroup = int.Parse(c[1]);
 			dateGroup = int.Parse(c[2]);
-			String[] d = Converter2.SplitTextTrim(c[3], Strings.GetString(19356), true);
+			String[] d = StringUtil.SplitTextTrim(c[3], Strings.GetString(19356), true);
 			typeGroup = int.Parse(d[0]);
 
 			directoryMarker = "";
 			if (d.Length > 1) {
 				directoryMarker = d[1];
 			}
-			customMatcher = new PatternMatcher(Converter2.SubstringFrom(value, a + 1), 5);
+			customMatcher = new PatternMatcher(StringUtil.SubstringFrom(value, a + 1), 5);
 		}
 		customPattern = value;
 	}
@@ -519,7 +519,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 			IsPumpDisabled();
 			for (int i = 0; i < entries.GetCount(); i++) {
 				FileEntry entry = (FileEntry) entries.GetAt(i);
-				if (Converter2.EqualsIgnoreCase(lastCommand, entry.GetPath())) {
+				if (StringUtil.EqualsIgnoreCase(lastCommand, entry.GetPath())) {
 					return true;
 				}
 			}
@@ -643,8 +643,8 @@ internal sealed class FtpControlSession: ProtocolChannel
 					if (!dataSession.ResetState()) {
 						dataSession.SetStage(0);
 					}
-					String n = Converter2.SubstringRange(CurrentLine, 0, 3);
-					if (Converter2.ContainsObject(acceptedReplyCodes, n)) {
+					String n = StringUtil.SubstringRange(CurrentLine, 0, 3);
+					if (StringUtil.ContainsObject(acceptedReplyCodes, n)) {
 						c = false;
 					}
 					if (c) {
@@ -741,7 +741,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 				}
 				j++;
 			}
-			pendingText = Converter2.SubstringRange(CurrentLine, i, j);
+			pendingText = StringUtil.SubstringRange(CurrentLine, i, j);
 		}
 		return pendingText;
 	}
@@ -783,7 +783,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 	public String ReadModifiedTime()
 	{
 		RunOperation(19);
-		String a = Converter2.SubstringFrom(CurrentLine, 4);
+		String a = StringUtil.SubstringFrom(CurrentLine, 4);
 		String d = timeFormat != null && timeFormat.Length > 0 ? FormatServerTime(a) : a;
 		return d;
 	}
@@ -802,7 +802,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 	public long ReadFileSize()
 	{
 		RunOperation(18);
-		long a = long.Parse(Converter2.SubstringFrom(CurrentLine, 4));
+		long a = long.Parse(StringUtil.SubstringFrom(CurrentLine, 4));
 		return a;
 	}
 
@@ -933,11 +933,11 @@ internal sealed class FtpControlSession: ProtocolChannel
 							indexEnd--;
 						}
 					}
-					String sizeStr = Converter2.SubstringRange(CurrentLine, index, indexEnd);
+					String sizeStr = StringUtil.SubstringRange(CurrentLine, index, indexEnd);
 					int size = 0;
 					String name = "";
 					if (extendedPassive) {
-						String[] a1 = Converter2.SplitText(sizeStr, Strings.GetString(9092), true, true);
+						String[] a1 = StringUtil.SplitText(sizeStr, Strings.GetString(9092), true, true);
 						if (a1.Length < 4) {
 							String str1 = "Malformed reply to SIZE command";
 							throw new ProtocolException(141, str1);
@@ -958,7 +958,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 						// Six numbers separated by commas: four for the host, then two for the
 						// port, with the port worked out as high*256+low. For example, 19 and 136
 						// give 19*256+136 = 5000.
-						String[] a1 = Converter2.SplitTextTrim(sizeStr, ",", true);
+						String[] a1 = StringUtil.SplitTextTrim(sizeStr, ",", true);
 						if (a1.Length < 6) {
 							String str1 = "Malformed reply to STAT command";
 							throw new ProtocolException(141, str1);
@@ -975,7 +975,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 						if (useControlHost) {
 							name = this.GetProxyHost();
 						} else {
-							name = Converter2.JoinRange("/", a1, 0, 4);
+							name = StringUtil.JoinRange("/", a1, 0, 4);
 						}
 					}
 					dataSession.SetProxyHost(name);
@@ -1010,15 +1010,15 @@ internal sealed class FtpControlSession: ProtocolChannel
 							mode = 2;
 							int s3 = list.IndexOf(Strings.GetString(19552));
 							if (s3 > -1) {
-								list = Converter2.SubstringRange(list, 0, s3);
+								list = StringUtil.SubstringRange(list, 0, s3);
 							}
 						}
 						cmd = Strings.GetString(9092) + mode + Strings.GetString(9092) + list + Strings.GetString(9092) + t + Strings.GetString(9092);
 					} else {
-						String[] ls = Converter2.SplitTextTrim(list, "/", true);
+						String[] ls = StringUtil.SplitTextTrim(list, "/", true);
 						// The non-extended active form joins the address parts with commas and
 						// splits the port into high and low bytes; port 5000 becomes ",19,136".
-						cmd = Converter2.JoinWithSeparator(",", ls) + "," + (t /256)
+						cmd = StringUtil.JoinWithSeparator(",", ls) + "," + (t /256)
 								+ "," + (t %256);
 					}
 				}
@@ -1090,7 +1090,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 				if (value.Length == 0) {
 					int separatorIndex = currentDirectory.IndexOf("|");
 					if (separatorIndex > -1) {
-						value = Converter2.SubstringRange(currentDirectory, 0, separatorIndex);
+						value = StringUtil.SubstringRange(currentDirectory, 0, separatorIndex);
 					} else {
 						value = currentDirectory;
 					}
@@ -1331,7 +1331,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 								try {
 									IssueCommand("MDTM", lastCommand);
 									Segments[1].TotalBytes = long
-											.Parse(Converter2.SubstringFrom(CurrentLine, 4));
+											.Parse(StringUtil.SubstringFrom(CurrentLine, 4));
 								} catch (ProtocolException) {
 								} catch (FormatException) {
 								}
@@ -1624,13 +1624,13 @@ internal sealed class FtpControlSession: ProtocolChannel
 				b = listingParser.GetFeatures();
 				a2 = listingParser.GetTimestamp();
 			} else if ((e = firstMatcher.MatchInput(line)).IsMatched()) {
-				d = Converter2.EqualsIgnoreCase(e.GetGroupValue(1), "type=dir;");
+				d = StringUtil.EqualsIgnoreCase(e.GetGroupValue(1), "type=dir;");
 				c = long.Parse(e.GetGroupValue(2));
 				b = e.GetGroupValue(3);
 				a2 = e.GetGroupValue(4);
 			} else if ((e = secondMatcher.MatchInput(line)).IsMatched()) {
 				b = e.GetGroupValue(1);
-				d = Converter2.EqualsIgnoreCase(e.GetGroupValue(2), "<DIR>");
+				d = StringUtil.EqualsIgnoreCase(e.GetGroupValue(2), "<DIR>");
 				if (!d) {
 					c = long.Parse(PatternMatcher.ReplaceMatches(e.GetGroupValue(2), ",", ""));
 				}

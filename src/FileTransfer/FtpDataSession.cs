@@ -143,12 +143,12 @@ namespace FileTransfer
 		// Received text handling.
 		private void ProcessDataPortion(byte[] byte_buffer, bool is_for_log_only)
 		{
-			string received_data	= Converter2.DecodeDefault(byte_buffer);
+			string received_data	= StringUtil.DecodeDefault(byte_buffer);
 			
 			// With a filter, pass the received text on line by line.
 			if(this.filter	!= null)
 			{
-				string[]	full_lines	= Converter2.SplitTextPlain(received_data, IEngineAccess.CrLf);
+				string[]	full_lines	= StringUtil.SplitTextPlain(received_data, IEngineAccess.CrLf);
 				
 				for(int U = 0; U < full_lines.Length; U++)
 				{

@@ -18,7 +18,7 @@ namespace FileTransfer
         bool collectOnGrow;
         internal GrowableByteBuffer()
         {
-            encodingName = Converter2.DefaultEncoding().WebName;
+            encodingName = StringUtil.DefaultEncoding().WebName;
             collectOnGrow = false;
             buffer = new byte[256];
             resetSize = -1;
@@ -48,7 +48,7 @@ namespace FileTransfer
             {
                 // After this the buffer is exactly length bytes, so the next append has to grow
                 // it.
-                buffer = Converter2.SafeSubarray(data, offset, length);
+                buffer = StringUtil.SafeSubarray(data, offset, length);
             }
             count = length;
             GrowableByteBuffer result = this;
@@ -66,7 +66,7 @@ namespace FileTransfer
         }
         internal GrowableByteBuffer SetText(string text)
         {
-            GrowableByteBuffer result = this.SetBytes(Converter2.EncodeText(text, encodingName));
+            GrowableByteBuffer result = this.SetBytes(StringUtil.EncodeText(text, encodingName));
             return result;
         }
         internal GrowableByteBuffer SetOrAppend(byte[] data)
@@ -99,7 +99,7 @@ namespace FileTransfer
         }
         internal GrowableByteBuffer AppendText(string text)
         {
-            GrowableByteBuffer result = this.Append(Converter2.EncodeText(text, encodingName));
+            GrowableByteBuffer result = this.Append(StringUtil.EncodeText(text, encodingName));
             return result;
         }
         internal GrowableByteBuffer Append(byte[] data)
@@ -125,12 +125,12 @@ namespace FileTransfer
         }
         internal GrowableByteBuffer AppendInt32(int number)
         {
-            GrowableByteBuffer result = this.Append(Converter2.IntToMinimalBytes(number));
+            GrowableByteBuffer result = this.Append(StringUtil.IntToMinimalBytes(number));
             return result;
         }
         internal GrowableByteBuffer AppendInt64(long number)
         {
-            GrowableByteBuffer result = this.Append(Converter2.LongToBigEndianBytes(number, 8));
+            GrowableByteBuffer result = this.Append(StringUtil.LongToBigEndianBytes(number, 8));
             return result;
         }
         internal GrowableByteBuffer AppendByte(byte value)
@@ -324,17 +324,17 @@ namespace FileTransfer
         /// </summary>
         public string DecodeAll()
         {
-            string result = Converter2.DecodeDefaultRange(buffer, 0, count);
+            string result = StringUtil.DecodeDefaultRange(buffer, 0, count);
             return result;
         }
         public string DecodeRange(int start, int end)
         {
-            string result = Converter2.DecodeText(buffer, start, end - start, encodingName);
+            string result = StringUtil.DecodeText(buffer, start, end - start, encodingName);
             return result;
         }
         public string DecodeWithEncoding()
         {
-            string result = Converter2.DecodeText(buffer, 0, count, encodingName);
+            string result = StringUtil.DecodeText(buffer, 0, count, encodingName);
             return result;
         }
     }

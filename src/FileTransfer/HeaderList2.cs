@@ -68,24 +68,24 @@ namespace FileTransfer
             {
                 index = u1.Length;
             }
-            return Converter2.SubstringRange(u1, 0, index);
+            return StringUtil.SubstringRange(u1, 0, index);
         }
 
         internal static String ExtractAuthority(String u1)
         {
             if (!((u1 != null) && (u1.Length != 0)) || IsWhitespace(u1[0]))
             {
-                return Converter2.SubstringFrom(u1, 0);
+                return StringUtil.SubstringFrom(u1, 0);
             }
             int index = u1.IndexOf("//");
             if (index != -1)
             {
-                return Converter2.SubstringFrom(u1, index + 2);
+                return StringUtil.SubstringFrom(u1, index + 2);
             }
             index = u1.IndexOf(':');
             if (index != -1)
             {
-                return Converter2.SubstringFrom(u1, index + 1);
+                return StringUtil.SubstringFrom(u1, index + 1);
             }
             else
             {
@@ -123,10 +123,10 @@ namespace FileTransfer
                     {
                         int num2 = i;
                         i = text.Length;
-                        str3 = str3 + Converter2.SubstringFrom(text, num2);
+                        str3 = str3 + StringUtil.SubstringFrom(text, num2);
                         break;
                     }
-                    str3 = str3 + Converter2.SubstringRange(text, i, length);
+                    str3 = str3 + StringUtil.SubstringRange(text, i, length);
                     i = length + 2;
                     // Stops at a CRLF that ends the text or is followed by a non-blank character.
                     // For "A: 1\r\n 2\r\nB: 3" the first pass yields "A: 1", then
@@ -156,7 +156,7 @@ namespace FileTransfer
                             break;
                         }
                     }
-                    str2 = Converter2.SubstringFrom(str3, index).Trim();
+                    str2 = StringUtil.SubstringFrom(str3, index).Trim();
                     // A line that starts with a colon has an empty name and adds its value to the
                     // previous header. This needs at least one earlier header in the list.
                     if (sValue.Length == 0)
@@ -229,12 +229,12 @@ namespace FileTransfer
                 num2 = u1.IndexOf("\r\n", index);
                 if (num2 < 0)
                 {
-                    str = str + Converter2.SubstringFrom(u1, index);
+                    str = str + StringUtil.SubstringFrom(u1, index);
                     index = u1.Length;
                 }
                 else
                 {
-                    str = str + Converter2.SubstringRange(u1, index, num2);
+                    str = str + StringUtil.SubstringRange(u1, index, num2);
                     index = num2 + 2;
                     if ((index < u1.Length) && !IsWhitespace(u1[index]))
                     {

@@ -410,7 +410,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		// A.
 		for (int i = 0; (i < addresses.Length); i++) {
 			if ((addresses[i].AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)) {
-				if (Converter2.IsNullOrEmpty(hostaddr)) {
+				if (StringUtil.IsNullOrEmpty(hostaddr)) {
 					hostaddr = StripZoneIndex(addresses[i]);
 				}
 				else {
@@ -423,7 +423,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 		}
 		for (int i = 0; (i < addresses.Length); i++) {
 			if ((addresses[i].AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork)) {
-				if (Converter2.IsNullOrEmpty(hostaddr)) {
+				if (StringUtil.IsNullOrEmpty(hostaddr)) {
 					hostaddr = StripZoneIndex(addresses[i]);
 				}
 				else {

@@ -204,8 +204,8 @@ namespace FileTransfer {
             l = this.RemoteAddress.GetAddressBytes();
             Array.Copy(l, 0, pH, 16, l.Length);
 
-            Converter2.WriteBigEndianInt32(pkg.Length, pH, 32);
-            Converter2.WriteBigEndianInt32(58, pH, 36);
+            StringUtil.WriteBigEndianInt32(pkg.Length, pH, 32);
+            StringUtil.WriteBigEndianInt32(58, pH, 36);
           }
           pkg[0] = type;
           pkg[1] = code;
@@ -230,7 +230,7 @@ namespace FileTransfer {
         throw new ProtocolException(118, StringTable.StringLookup.GetString(372906));
       // Only a nonzero offset makes a copy. Otherwise the whole array is sent, so data.Length, not
       // length, sets the size passed to IcmpSendEcho.
-      if (of > 0) data = Converter2.SafeSubarray(data, of, length);
+      if (of > 0) data = StringUtil.SafeSubarray(data, of, length);
 
       ip_option_information ipOptionInfo = new ip_option_information();
       // A zero or unset time to live falls back to 255.
@@ -356,8 +356,8 @@ namespace FileTransfer {
         }
         Array.Copy(l, 0, pH, 16, l.Length);
 
-        Converter2.WriteBigEndianInt32(data.Length, pH, 32);
-        Converter2.WriteBigEndianInt32(58, pH, 36);
+        StringUtil.WriteBigEndianInt32(data.Length, pH, 32);
+        StringUtil.WriteBigEndianInt32(58, pH, 36);
 
         ushort checksum = (ushort) ComputeChecksum(data, 0, data.Length, pH);
         this.RaiseDataIn(type, code, respData, (savedChk == checksum), localHost);

@@ -188,8 +188,8 @@ namespace FileTransfer
 			bool c = a > 0;
 			if (c)
 			{
-				this.Host = Converter2.SubstringRange(value, 0, a);
-				this.ParseQuery(Converter2.SubstringFrom(value, a + 1));
+				this.Host = StringUtil.SubstringRange(value, 0, a);
+				this.ParseQuery(StringUtil.SubstringFrom(value, a + 1));
 			}
 			else
 			{
@@ -258,8 +258,8 @@ namespace FileTransfer
 			bool c = a > 0;
 			if (c)
 			{
-				this.Scheme = Converter2.SubstringRange(value, 0, a);
-				this.ParseOptions(Converter2.SubstringFrom(value, a + 1));
+				this.Scheme = StringUtil.SubstringRange(value, 0, a);
+				this.ParseOptions(StringUtil.SubstringFrom(value, a + 1));
 			}
 			else
 			{
@@ -349,7 +349,7 @@ namespace FileTransfer
 			this.TypeIndex = -1;
 			for (int a = 0; a < LinkDescriptor.typeNames.Length; a++)
 			{
-				if (Converter2.EqualsIgnoreCase(LinkDescriptor.typeNames[a], value))
+				if (StringUtil.EqualsIgnoreCase(LinkDescriptor.typeNames[a], value))
 				{
 					this.TypeIndex = a;
 					break;
@@ -380,7 +380,7 @@ namespace FileTransfer
 			{
 				try
 				{
-					string d = Converter2.SubstringFrom(name, c + 1).ToLower();
+					string d = StringUtil.SubstringFrom(name, c + 1).ToLower();
 					string[] e = (string[])NetworkHelpers.GetValue(LinkDescriptor.extensionTypes, d);
 					b = (e != null);
 					if (b)
@@ -563,7 +563,7 @@ namespace FileTransfer
 
 		public void SetContentRange(byte[] content, int offset, int count)
 		{
-			this.SetContent(Converter2.SafeSubarray(content, offset, count));
+			this.SetContent(StringUtil.SafeSubarray(content, offset, count));
 		}
 
 		public void SetContent(byte[] content)

@@ -82,11 +82,11 @@ namespace FileTransfer
 				string	extracted_token	= line_tokenizer.NextToken();
 
 				string	current_fact	= this.lines[i];
-				if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(210434)))
+				if(StringUtil.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(210434)))
 				{
 					this.timestamp = extracted_token;
 				}
-				else if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(319974)))
+				else if(StringUtil.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(319974)))
 				{
 					// Repeated feature values are joined with a separator.
 					if(this.features.Length > 0)
@@ -95,7 +95,7 @@ namespace FileTransfer
 					}
 					this.features = this.features + extracted_token;
 				}
-				else if(Converter2.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(319994)))
+				else if(StringUtil.EqualsIgnoreCase(current_fact, StringTable.StringLookup.GetString(319994)))
 				{
 					// Throws if the size value is not a valid number.
 					this.size = long.Parse(extracted_token);

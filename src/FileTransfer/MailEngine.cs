@@ -347,9 +347,9 @@ namespace FileTransfer
       {
          SendExpectingOk(StringTable.StringLookup.Get(336172));
          int sp = CurrentLine.IndexOf(' ',5);
-         string s0 = Converter2.SubstringRange(CurrentLine,4,sp);
+         string s0 = StringUtil.SubstringRange(CurrentLine,4,sp);
          messageCount = int.Parse(s0);
-         s0 = Converter2.SubstringFrom(CurrentLine,sp + 1);
+         s0 = StringUtil.SubstringFrom(CurrentLine,sp + 1);
 
          totalSize = long.Parse(s0);
       }
@@ -417,16 +417,16 @@ namespace FileTransfer
                      case 1:
                         SendExpectingOk(StringTable.StringLookup.Get(314560));
 
-                        challenge = Converter2.SubstringFrom(CurrentLine,CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1);
-                        signature = ComputeSignature(Converter2.EncodeDefault(challenge),user,password);
+                        challenge = StringUtil.SubstringFrom(CurrentLine,CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1);
+                        signature = ComputeSignature(StringUtil.EncodeDefault(challenge),user,password);
 
-                        SendExpectingOk(Converter2.DecodeDefault(signature));
+                        SendExpectingOk(StringUtil.DecodeDefault(signature));
                         break;
                      case 2:
                         SendExpectingOk(StringTable.StringLookup.Get(336212));
 
                         SendExpectingOk(EncryptCredentials(StringTable.StringLookup.Get(288620),user,password,GetProxyHost(),""));
-                        SendExpectingOk(EncryptCredentials(StringTable.StringLookup.Get(288620),user,password,GetProxyHost(),Converter2.SubstringFrom(CurrentLine,CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1)));
+                        SendExpectingOk(EncryptCredentials(StringTable.StringLookup.Get(288620),user,password,GetProxyHost(),StringUtil.SubstringFrom(CurrentLine,CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1)));
                         break;
                      case 3:
                         // This mode needs the token captured by ReadGreeting. OpenSession resets
@@ -444,7 +444,7 @@ namespace FileTransfer
                         builder.SetMode(1);
                         builder.SetClient(StringTable.StringLookup.Get(336274) + GetDirectory());
                         SendExpectingOk(StringTable.StringLookup.Get(336286));
-                        builder.ParseInput(Converter2.SubstringFrom(CurrentLine,CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1));
+                        builder.ParseInput(StringUtil.SubstringFrom(CurrentLine,CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1));
                         request = builder.Format(user,password,authParameter);
                         SendExpectingOk(request.Replace(StringTable.StringLookup.Get(42034),""));
                         break;
@@ -457,7 +457,7 @@ namespace FileTransfer
 
                         SendExpectingOk(StringTable.StringLookup.Get(336334));
                         SendExpectingOk(EncryptCredentials(StringTable.StringLookup.Get(314656),user,password,clientName,""));
-                        SendExpectingOk(BuildCommand(Converter2.SubstringFrom(CurrentLine,CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1),user));
+                        SendExpectingOk(BuildCommand(StringUtil.SubstringFrom(CurrentLine,CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1),user));
                         break;
                   }
                   ReadMailboxStatus();
@@ -606,7 +606,7 @@ namespace FileTransfer
          // The token keeps the matched marker and everything after it.
          int start = CurrentLine.IndexOf(StringTable.StringLookup.Get(19518));
          if (start > -1) {
-            greetingToken = Converter2.SubstringFrom(CurrentLine,start);
+            greetingToken = StringUtil.SubstringFrom(CurrentLine,start);
          }
       }
 
@@ -617,7 +617,7 @@ namespace FileTransfer
             throw new ProtocolException(10000,StringTable.StringLookup.Get(336528));
          }
 
-         return Converter2.DecryptText(8,Converter2.DecryptText(6,greetingToken + password));
+         return StringUtil.DecryptText(8,StringUtil.DecryptText(6,greetingToken + password));
       }
 
       public void SetHeadersEnabled(bool val)
@@ -688,7 +688,7 @@ namespace FileTransfer
 
          try {
             RunCommand(11);
-            return Converter2.SubstringFrom(CurrentLine,CurrentLine.IndexOf(' ',4) + 1);
+            return StringUtil.SubstringFrom(CurrentLine,CurrentLine.IndexOf(' ',4) + 1);
          } catch (Exception) {
             return "";
          }
@@ -741,7 +741,7 @@ namespace FileTransfer
             try {
                RunCommand(10);
                // The size is the text after the first space found from index 4.
-               messageSize = int.Parse(Converter2.SubstringFrom(CurrentLine,CurrentLine.IndexOf(' ',4) + 1));
+               messageSize = int.Parse(StringUtil.SubstringFrom(CurrentLine,CurrentLine.IndexOf(' ',4) + 1));
             } catch (Exception) {
             }
          }
@@ -951,7 +951,7 @@ namespace FileTransfer
                         Segments[1].TotalBytes -= (msgData.Length + GetInitialPayload().Length);
                      }
 
-                     string ln = Converter2.DecodePlatformBytes(msgData);
+                     string ln = StringUtil.DecodePlatformBytes(msgData);
                      string hName = HeaderList2.ExtractScheme(ln);
                      string val = HeaderList2.ExtractAuthority(ln);
 
@@ -962,19 +962,19 @@ namespace FileTransfer
                      AddHeader(hName,val);
 
                      if (hName.Length > 0) {
-                        if (Converter2.EqualsIgnoreCase(hName,StringTable.StringLookup.Get(336582))) {
+                        if (StringUtil.EqualsIgnoreCase(hName,StringTable.StringLookup.Get(336582))) {
                            SegmentReader.LoadRows(listEntries,val,0);
-                        } else if (Converter2.EqualsIgnoreCase(hName,StringTable.StringLookup.Get(336590))) {
+                        } else if (StringUtil.EqualsIgnoreCase(hName,StringTable.StringLookup.Get(336590))) {
                            SegmentReader.LoadRows(listEntries,val,1);
                         }
                      } else
                      if (val.Length > 0 && lastHeaderIndex > -1) {
                         try {
                            NameValue hdr = (NameValue)(headers.GetAt(lastHeaderIndex));
-                           if (Converter2.EqualsIgnoreCase(PrimaryListHeader,hdr.GetName())) {
+                           if (StringUtil.EqualsIgnoreCase(PrimaryListHeader,hdr.GetName())) {
                               SegmentReader.LoadRows(listEntries,hdr.GetValue(),0);
                            } else
-                           if (Converter2.EqualsIgnoreCase(SecondaryListHeader,hdr.GetName())) {
+                           if (StringUtil.EqualsIgnoreCase(SecondaryListHeader,hdr.GetName())) {
                               SegmentReader.LoadRows(listEntries,hdr.GetValue(),1);
                            }
                         } catch (ProtocolException e) {
@@ -989,7 +989,7 @@ namespace FileTransfer
 
                      // lastHeaderName changes only on named lines, so a continuation line of this
                      // header applies only its own value to the codec.
-                     if (Converter2.EqualsIgnoreCase(lastHeaderName,StringTable.StringLookup.Get(105196)))
+                     if (StringUtil.EqualsIgnoreCase(lastHeaderName,StringTable.StringLookup.Get(105196)))
                      {
                         Codec.SetContentType(val);
 
@@ -1049,7 +1049,7 @@ namespace FileTransfer
                // charset. The file and the buffer above keep the raw bytes.
                if (Codec.GetCharset().Length > 0)
                {
-                  msgData = Converter2.EncodeDefault(Codec.DecodeText(msgData));
+                  msgData = StringUtil.EncodeDefault(Codec.DecodeText(msgData));
                }
 
                NotifyTransfer(1,bytesReceived,msgData,lineComplete);
@@ -1059,8 +1059,8 @@ namespace FileTransfer
                idx = line.IndexOf(' ');
 
                try {
-                  int number = int.Parse(Converter2.SubstringRange(line,0,idx));
-                  int size = int.Parse(Converter2.SubstringFrom(line,idx + 1));
+                  int number = int.Parse(StringUtil.SubstringRange(line,0,idx));
+                  int size = int.Parse(StringUtil.SubstringFrom(line,idx + 1));
 
                   NotifyMessageList(number,size);
                } catch (Exception) {
@@ -1072,8 +1072,8 @@ namespace FileTransfer
                idx = line.IndexOf(' ');
 
                try {
-                  int number = int.Parse(Converter2.SubstringRange(line,0,idx));
-                  string id = Converter2.SubstringFrom(line,idx + 1);
+                  int number = int.Parse(StringUtil.SubstringRange(line,0,idx));
+                  string id = StringUtil.SubstringFrom(line,idx + 1);
 
                   NotifyMessage(number,id);
                } catch (Exception) {
@@ -1164,8 +1164,8 @@ namespace FileTransfer
       {
          // The list header names come from the same table entries as those compared by name in
          // NotifyDataIn.
-         DataLineEnding = Converter2.EncodePlatform(StringTable.StringLookup.Get(19362));
-         DataBlockEnding = Converter2.EncodePlatform(StringTable.StringLookup.Get(336598) + IEngineAccess.NewLine);
+         DataLineEnding = StringUtil.EncodePlatform(StringTable.StringLookup.Get(19362));
+         DataBlockEnding = StringUtil.EncodePlatform(StringTable.StringLookup.Get(336598) + IEngineAccess.NewLine);
          PrimaryListHeader = StringTable.StringLookup.Get(336582);
          SecondaryListHeader = StringTable.StringLookup.Get(336590);
       }

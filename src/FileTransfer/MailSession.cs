@@ -262,7 +262,7 @@ namespace FileTransfer
 			}
 			if (mode == 1)
 			{
-				Codec.QA(Converter2.SecondaryKey);
+				Codec.QA(StringUtil.SecondaryKey);
 			}
 		}
 
@@ -538,7 +538,7 @@ namespace FileTransfer
 					}
 					else
 					{
-						result = Converter2.SubstringFrom(searchResponse, num + 1);
+						result = StringUtil.SubstringFrom(searchResponse, num + 1);
 					}
 				}
 			}
@@ -763,7 +763,7 @@ namespace FileTransfer
 			customCommand = ((value != null) ? value : IEngineAccess.Empty);
 			// The custom command runs as the idle command only when idle is enabled and the text
 			// matches the idle keyword case-insensitively.
-			if (!idleSupported || !Converter2.EqualsIgnoreCase(value, StringTable.StringLookup.GetString(321918)))
+			if (!idleSupported || !StringUtil.EqualsIgnoreCase(value, StringTable.StringLookup.GetString(321918)))
 			{
 				SetState(28);
 			}
@@ -1013,7 +1013,7 @@ namespace FileTransfer
 			// decodes.
 			if (bodyCharset.Length > 0)
 			{
-				result = Converter2.DecodeTextWithEncoding(messageBody.ToArray(), bodyCharset);
+				result = StringUtil.DecodeTextWithEncoding(messageBody.ToArray(), bodyCharset);
 			}
 			else
 			{
@@ -1120,7 +1120,7 @@ namespace FileTransfer
 				{
 					num--;
 				}
-				value = Converter2.SubstringRange(value, 1, num);
+				value = StringUtil.SubstringRange(value, 1, num);
 			}
 			sortCriteria = value;
 		}
@@ -1208,7 +1208,7 @@ namespace FileTransfer
 					// The size sits between the last opening marker and the final character. For
 					// example, a line ending in "{120}" gives 120.
 					int start = CurrentLine.LastIndexOf(StringTable.StringLookup.GetString(106078)) + 1;
-					int num = int.Parse(Converter2.SubstringRange(CurrentLine, start, CurrentLine.Length - 1));
+					int num = int.Parse(StringUtil.SubstringRange(CurrentLine, start, CurrentLine.Length - 1));
 					buffer.Append(IEngineAccess.CrLf);
 					// The expected length is recorded on the inbound segment so transfer events
 					// can report progress against it.
@@ -1305,7 +1305,7 @@ namespace FileTransfer
 				if (reader.HasMore())
 				{
 					string text2 = reader.ReadNext();
-					if (Converter2.EqualsIgnoreCase(text, name))
+					if (StringUtil.EqualsIgnoreCase(text, name))
 					{
 						result = DecodeHeaderValue(text2);
 						return result;
@@ -1344,19 +1344,19 @@ namespace FileTransfer
 			string text2 = reader.ReadNext();
 			// Flags are matched on the second token. Counts are matched on the third, and the
 			// number sits in the second.
-			if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311142)))
+			if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311142)))
 			{
 				mailboxFlags = text2;
 			}
-			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321930)))
+			else if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321930)))
 			{
 				messageCount = ParseInt(text);
 			}
-			else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321946)))
+			else if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321946)))
 			{
 				recentCount = ParseInt(text);
 			}
-			else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(2320)))
+			else if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(2320)))
 			{
 				// The value is read case-insensitively, between its keyword and the closing
 				// marker.
@@ -1367,7 +1367,7 @@ namespace FileTransfer
 					int num2 = CurrentLine.IndexOf(StringTable.StringLookup.GetString(42262), num);
 					if (num2 != -1)
 					{
-						uidValidity = Converter2.SubstringRange(CurrentLine, num, num2).Trim();
+						uidValidity = StringUtil.SubstringRange(CurrentLine, num, num2).Trim();
 					}
 				}
 			}
@@ -1486,12 +1486,12 @@ namespace FileTransfer
 			reader.ReadNext();
 			string text = reader.ReadNext();
 			string text2 = reader.ReadNext();
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321930)))
+			if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321930)))
 			{
 				messageCount = ParseInt(text);
 				return true;
 			}
-			if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321946)))
+			if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(321946)))
 			{
 				recentCount = ParseInt(text);
 				return true;
@@ -1557,7 +1557,7 @@ namespace FileTransfer
 			string text4 = reader.ReadNext();
 			long num2 = ParseLong(reader.ReadNext());
 			string text5 = "";
-			if (Converter2.EqualsIgnoreCase(item, StringTable.StringLookup.GetString(322038)))
+			if (StringUtil.EqualsIgnoreCase(item, StringTable.StringLookup.GetString(322038)))
 			{
 				reader.ReadNext();
 				string text8 = reader.ReadToken(false);
@@ -1594,7 +1594,7 @@ namespace FileTransfer
 				{
 					// The parameter list is taken without its outer markers. A value too short to
 					// cut leaves it empty.
-					s = Converter2.SubstringRange(text2, 1, text2.Length - 1);
+					s = StringUtil.SubstringRange(text2, 1, text2.Length - 1);
 				}
 				catch (Exception)
 				{
@@ -1656,17 +1656,17 @@ namespace FileTransfer
 			{
 				string value = reader.ReadToken(false);
 				// Only the header block of the requested part is read.
-				if (autoDecode && Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322116) + partId + StringTable.StringLookup.GetString(322130)))
+				if (autoDecode && StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322116) + partId + StringTable.StringLookup.GetString(322130)))
 				{
 					HeaderList2 fields = new HeaderList2(value);
 					for (int i = 0; i < fields.GetCount(); i++)
 					{
 						string text2 = fields.GetName(i);
-						if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(312644)))
+						if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(312644)))
 						{
 							partTransferEncoding = fields.GetValue(i);
 						}
-						else if (Converter2.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(105196)))
+						else if (StringUtil.EqualsIgnoreCase(text2, StringTable.StringLookup.GetString(105196)))
 						{
 							ExtendedArrayList list = Cookie.ParseCookies(fields.GetValue(i));
 							for (int j = 0; j < list.GetCount(); j++)
@@ -1730,30 +1730,30 @@ namespace FileTransfer
 			for (string text = reader.ReadNext(); text.Length > 0; text = reader.ReadNext())
 			{
 				string text2 = reader.ReadToken(false);
-				if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(304042)))
+				if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(304042)))
 				{
 					messageNumber = text2;
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311142)))
+				else if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311142)))
 				{
 					messageFlags = NilToEmpty(text2);
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322146)))
+				else if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322146)))
 				{
 					internalDate = NilToEmpty(text2);
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322174)))
+				else if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322174)))
 				{
 					long num = ParseLong(text2);
 					long num2 = num;
 					reportedSize = num;
 					messageSize = num2;
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322200)))
+				else if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322200)))
 				{
 					ParseEnvelope(text2);
 				}
-				else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(320858)) || Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322220)))
+				else if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(320858)) || StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322220)))
 				{
 					ParseBodyStructure(text2);
 				}
@@ -1790,8 +1790,8 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddHeaderLines(string block)
 		{
-			string s = Converter2.RemoveTrailingLineBreaks(block);
-			string[] array = Converter2.SplitTextPlain(s, StringTable.StringLookup.GetString(42034));
+			string s = StringUtil.RemoveTrailingLineBreaks(block);
+			string[] array = StringUtil.SplitTextPlain(s, StringTable.StringLookup.GetString(42034));
 			for (int i = 0; i < array.Length; i++)
 			{
 				string text = "";
@@ -1803,12 +1803,12 @@ namespace FileTransfer
 					int num = array[i].IndexOf(StringTable.StringLookup.GetString(1324));
 					if (num > 0)
 					{
-						text = Converter2.SubstringRange(text2, 0, num);
-						text2 = Converter2.SubstringFrom(text2, num + 1);
+						text = StringUtil.SubstringRange(text2, 0, num);
+						text2 = StringUtil.SubstringFrom(text2, num + 1);
 					}
 					else if (num == 0 && allowEmptyHeaderName)
 					{
-						text = Converter2.SubstringFrom(text2, num + 1).Trim();
+						text = StringUtil.SubstringFrom(text2, num + 1).Trim();
 						text2 = "";
 					}
 				}
@@ -1825,7 +1825,7 @@ namespace FileTransfer
 			// the empty byte payload instead of throwing.
 			if (mode == 1)
 			{
-				result = Converter2.FromBase64(text);
+				result = StringUtil.FromBase64(text);
 			}
 			else
 			{
@@ -1860,20 +1860,20 @@ namespace FileTransfer
 				}
 				if (text != null && text.Length > 0)
 				{
-					if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311556)))
+					if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311556)))
 					{
 						array = DecodeBody(2, line);
 						// A quoted-printable line ending in the soft-break marker continues on the
 						// next line, so no break is appended.
 						flag = !line.EndsWith(StringTable.StringLookup.GetString(19356));
 					}
-					else if (Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311592)))
+					else if (StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311592)))
 					{
 						array = DecodeBody(1, line);
 						// Base64 output never gets a line break appended.
 						flag = false;
 					}
-					else if (!Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311544)) && !Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311608)) && !Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(213336)))
+					else if (!StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311544)) && !StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(311608)) && !StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(213336)))
 					{
 						// An encoding that is none of the pass-through names raises an error
 						// event, but the line is still stored undecoded below.
@@ -1936,7 +1936,7 @@ namespace FileTransfer
 				{
 					// A trailing literal marker gives the exact body length. Without it, num stays
 					// -1 and the line itself is the whole body.
-					num = int.Parse(Converter2.SubstringRange(CurrentLine, CurrentLine.LastIndexOf(StringTable.StringLookup.GetString(106078)) + 1, CurrentLine.Length - 1));
+					num = int.Parse(StringUtil.SubstringRange(CurrentLine, CurrentLine.LastIndexOf(StringTable.StringLookup.GetString(106078)) + 1, CurrentLine.Length - 1));
 				}
 				if (IsFlushEnabled())
 				{
@@ -1970,7 +1970,7 @@ namespace FileTransfer
 						// are kept.
 						if (num2 + CurrentLine.Length > num)
 						{
-							CurrentLine = Converter2.SubstringRange(CurrentLine, 0, num - num2);
+							CurrentLine = StringUtil.SubstringRange(CurrentLine, 0, num - num2);
 						}
 						// Two is added per line for the line break the reader stripped. This keeps
 						// num2 in step with the byte count the server announced.
@@ -2039,7 +2039,7 @@ namespace FileTransfer
 			TextBuffer buffer = new TextBuffer();
 			// Each command gets a fresh numeric tag. The loop below ends only on a line starting
 			// with that tag.
-			string text = Converter2.FormatInt(++tagCounter);
+			string text = StringUtil.FormatInt(++tagCounter);
 			buffer.Append(text).Append(' ');
 			buffer.Append(command);
 			if (argument != null)
@@ -2085,7 +2085,7 @@ namespace FileTransfer
 						{
 							// Seven characters of the sort response prefix are dropped, and spaces
 							// become commas, so the numbers form a message set.
-							SetSearchCriteria(CurrentLine.StartsWith(StringTable.StringLookup.GetString(322380)) ? Converter2.SubstringFrom(CurrentLine, 7).Replace(' ', ',') : "");
+							SetSearchCriteria(CurrentLine.StartsWith(StringTable.StringLookup.GetString(322380)) ? StringUtil.SubstringFrom(CurrentLine, 7).Replace(' ', ',') : "");
 						}
 					}
 					else
@@ -2293,8 +2293,8 @@ namespace FileTransfer
 						Execute(StringTable.StringLookup.GetString(322646));
 						// The server challenge is the text after the first separator on the
 						// continuation line.
-						string challenge = Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1);
-						string response = Converter2.DecodePlatformBytes(ComputeSignature(Converter2.EncodeDefault(challenge), userName, password));
+						string challenge = StringUtil.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1);
+						string response = StringUtil.DecodePlatformBytes(ComputeSignature(StringUtil.EncodeDefault(challenge), userName, password));
 						SendContinuation(response, true);
 						break;
 					}
@@ -2303,7 +2303,7 @@ namespace FileTransfer
 						SendContinuation(EncryptCredentials(StringTable.StringLookup.GetString(288620), userName, password, GetProxyHost(), ""), false);
 						// The second step feeds the server's continuation text, including its
 						// leading separator, back into the credential builder.
-						SendContinuation(EncryptCredentials(StringTable.StringLookup.GetString(288620), userName, password, GetProxyHost(), Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)))), true);
+						SendContinuation(EncryptCredentials(StringTable.StringLookup.GetString(288620), userName, password, GetProxyHost(), StringUtil.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)))), true);
 						break;
 					case 3:
 					case 4:
@@ -2320,7 +2320,7 @@ namespace FileTransfer
 						builder.SetMode(1);
 						builder.SetClient(StringTable.StringLookup.GetString(322770) + GetTagValue());
 						Execute(StringTable.StringLookup.GetString(322784));
-						builder.ParseInput(Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1));
+						builder.ParseInput(StringUtil.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1));
 						string s = builder.Format(userName, password, authorizationId);
 						// Line breaks are stripped so the response goes out as one continuation
 						// line. The empty line that follows closes the exchange.
@@ -2338,7 +2338,7 @@ namespace FileTransfer
 							principal = StringTable.StringLookup.GetString(322876) + GetProxyHost();
 						}
 						SendContinuation(EncryptCredentials(StringTable.StringLookup.GetString(314656), userName, password, principal, ""), false);
-						SendContinuation(BuildCommand(Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1), userName), true);
+						SendContinuation(BuildCommand(StringUtil.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.GetString(6374)) + 1), userName), true);
 						break;
 					}
 					}
@@ -2952,7 +2952,7 @@ namespace FileTransfer
 		{
 			string result;
 			// A null value or the nil keyword (any case) becomes an empty string.
-			if (value != null && !Converter2.EqualsIgnoreCase(value, StringTable.StringLookup.GetString(104088)))
+			if (value != null && !StringUtil.EqualsIgnoreCase(value, StringTable.StringLookup.GetString(104088)))
 			{
 				result = value;
 			}

@@ -177,8 +177,8 @@ namespace FileTransfer
             int num = declaration.IndexOf(StringTable.StringLookup.Get(1324));
             if (num > -1)
             {
-                string text = Converter2.SubstringRange(declaration, 0, num);
-                string text2 = Converter2.SubstringFrom(declaration, num + 1);
+                string text = StringUtil.SubstringRange(declaration, 0, num);
+                string text2 = StringUtil.SubstringFrom(declaration, num + 1);
                 Label2 value = new Label2(text2, text);
                 if (collectAttributes)
                 {
@@ -717,7 +717,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
         public string ExtractText(int start, int end)
         {
-            return Converter2.BuilderSubstring(this.captureBuffer, start, end);
+            return StringUtil.BuilderSubstring(this.captureBuffer, start, end);
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -796,7 +796,7 @@ namespace FileTransfer
             if (path.StartsWith(StringTable.StringLookup.Get(19546)))
             {
                 flag = true;
-                path = Converter2.SubstringFrom(path, 1);
+                path = StringUtil.SubstringFrom(path, 1);
             }
             RouteNode frame = null;
             if (!flag && this.CurrentFrame != null)
@@ -953,7 +953,7 @@ namespace FileTransfer
 					end = textBuffer.GetLength();
 					// Walk back over trailing whitespace. For "ab  " the end stops at 2, so "ab"
 					// is emitted as characters and "  " as ignorable whitespace.
-					while (end > 0 && IsWhitespace(Converter2.CharAt(textBuffer, end - 1)))
+					while (end > 0 && IsWhitespace(StringUtil.CharAt(textBuffer, end - 1)))
 					{
 						end--;
 					}
@@ -963,7 +963,7 @@ namespace FileTransfer
 					}
 					if (end > 0)
 					{
-						text = Converter2.BuilderSubstring(textBuffer, 0, end);
+						text = StringUtil.BuilderSubstring(textBuffer, 0, end);
 						EmitCharacters(text);
 						if (parsingDocument && TopFrame != null)
 						{
@@ -972,19 +972,19 @@ namespace FileTransfer
 					}
 					if (end < textBuffer.GetLength())
 					{
-						EmitIgnorableWhitespace(Converter2.BuilderTailFrom(textBuffer, end));
+						EmitIgnorableWhitespace(StringUtil.BuilderTailFrom(textBuffer, end));
 					}
 					break;
 
 				case 3:
 					end = textBuffer.GetLength();
-					while (end > 0 && IsWhitespace(Converter2.CharAt(textBuffer, end - 1)))
+					while (end > 0 && IsWhitespace(StringUtil.CharAt(textBuffer, end - 1)))
 					{
 						end--;
 					}
 					if (end > 0)
 					{
-						text = Converter2.BuilderSubstring(textBuffer, 0, end);
+						text = StringUtil.BuilderSubstring(textBuffer, 0, end);
 						EmitCharacters(text);
 						if (parsingDocument && TopFrame != null)
 						{
@@ -993,7 +993,7 @@ namespace FileTransfer
 					}
 					// The trailing whitespace stays buffered so that it can join the next line's
 					// text. The return skips the truncate below.
-					textBuffer = new TextBuffer(Converter2.BuilderTailFrom(textBuffer, end));
+					textBuffer = new TextBuffer(StringUtil.BuilderTailFrom(textBuffer, end));
 					return;
 				}
 				textBuffer.Truncate(0);
@@ -1054,7 +1054,7 @@ namespace FileTransfer
 											// wraps in the unchecked cast. A parse failure leaves
 											// the value empty, which falls back to the literal
 											// form below.
-											char value = (char)int.Parse(Converter2.SubstringFrom(text, 1));
+											char value = (char)int.Parse(StringUtil.SubstringFrom(text, 1));
 											this.entityValue.Append(value);
 										}
 										catch (Exception)
@@ -1125,7 +1125,7 @@ namespace FileTransfer
 				bool flag2 = num > 0;
 				if (flag2)
 				{
-					text = Converter2.SubstringFrom(this.attributeName, num + 1);
+					text = StringUtil.SubstringFrom(this.attributeName, num + 1);
 				}
 				string text2 = this.tokenBuffer.ToText();
 				Label2 label = new Label2(text2, text);
@@ -1186,7 +1186,7 @@ namespace FileTransfer
             {
                 symbol = new RouteSettings(elementName);
             }
-            if (Converter2.EqualsIgnoreCase(elementName, StringTable.StringLookup.Get(357548)))
+            if (StringUtil.EqualsIgnoreCase(elementName, StringTable.StringLookup.Get(357548)))
             {
                 // After this element starts, '<' sequences other than the ones listed at
                 // ProcessTagNameChar are kept as text until its matching close.
@@ -1221,7 +1221,7 @@ namespace FileTransfer
 				symbol = new RouteSettings(text);
 			}
 			// Raw-text mode ends only when the closing name matches, ignoring case.
-			bool flag = this.rawTextMode && Converter2.EqualsIgnoreCase(text, StringTable.StringLookup.Get(357548));
+			bool flag = this.rawTextMode && StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.Get(357548));
 			if (flag)
 			{
 				this.rawTextMode = false;
@@ -1302,7 +1302,7 @@ namespace FileTransfer
 			bool flag = num > -1;
 			if (flag)
 			{
-				string text2 = Converter2.SubstringFrom(text, num + 1);
+				string text2 = StringUtil.SubstringFrom(text, num + 1);
 				MatchEnumerator match = attributePattern.MatchInput(text2);
 				bool flag2 = match.IsMatched();
 				if (flag2)
@@ -1311,7 +1311,7 @@ namespace FileTransfer
 					{
 						string text3 = match.GetGroupValue(1);
 						string s = match.GetGroupValue(3);
-						bool flag3 = Converter2.EqualsIgnoreCase(text3, StringTable.StringLookup.Get(285190));
+						bool flag3 = StringUtil.EqualsIgnoreCase(text3, StringTable.StringLookup.Get(285190));
 						if (flag3)
 						{
 							// A matching pseudo-attribute changes the charset that is used to
@@ -1374,12 +1374,12 @@ namespace FileTransfer
 			{
 				string text2 = name;
 				int num = text2.IndexOf(':');
-				string text3 = Converter2.SubstringFrom(text2, num + 1);
+				string text3 = StringUtil.SubstringFrom(text2, num + 1);
 				string q = "";
 				bool flag3 = num > 0;
 				if (flag3)
 				{
-					q = Converter2.SubstringRange(text2, 0, num);
+					q = StringUtil.SubstringRange(text2, 0, num);
 				}
 				string q2 = this.ResolveElementNamespace(q);
 				symbol = this.CreateSymbol(name, q, text3, q2);
@@ -1554,8 +1554,8 @@ namespace FileTransfer
                 bool flag2 = num > 0;
                 if (flag2)
                 {
-                    text3 = Converter2.SubstringRange(name, 0, num);
-                    text2 = Converter2.SubstringFrom(name, num + 1);
+                    text3 = StringUtil.SubstringRange(name, 0, num);
+                    text2 = StringUtil.SubstringFrom(name, num + 1);
                 }
                 string text4 = this.ResolveAttributeNamespace(text3);
                 symbol = this.CreateSymbol(name, text3, text2, text4);
@@ -2405,7 +2405,7 @@ namespace FileTransfer
             if (handler != null)
             {
                 // Text is encoded using the current charset before it reaches the handler.
-                handler.FireCharacters(Converter2.EncodeText(text, ((IEngineAccess)this).GetCharset()));
+                handler.FireCharacters(StringUtil.EncodeText(text, ((IEngineAccess)this).GetCharset()));
             }
         }
 

@@ -7,7 +7,7 @@ namespace FileTransfer
 	/// <summary>
 	/// Encodes and decodes header text in a character set.
 	/// </summary>
-	internal sealed partial class MimeHeaderEncoder: Converter2
+	internal sealed partial class MimeHeaderEncoder: StringUtil
 	{
 
 		/// <summary>
@@ -42,8 +42,8 @@ namespace FileTransfer
 			// Set the default charsets
 			DefaultCharsets	= new ExtendedArrayList();
 
-			DefaultCharsets.Append(Converter2.EmptyText);
-			DefaultCharsets.Append(Converter2.WinCeCharset);
+			DefaultCharsets.Append(StringUtil.EmptyText);
+			DefaultCharsets.Append(StringUtil.WinCeCharset);
 		}
 
 		/// <summary>
@@ -59,7 +59,7 @@ namespace FileTransfer
 			if(encodeUnicode == true)
 			{
 				// Set page type
-				switch(Converter2.DefaultEncoding().CodePage)
+				switch(StringUtil.DefaultEncoding().CodePage)
 				{
 					// Japan encoding
 					case 932:
@@ -104,19 +104,19 @@ namespace FileTransfer
 					this.readEncoding = this.writtenEncoding = null;
 
 					// Set builder
-					this.encoding.Append(Converter2.EmptyText);
-					this.encoding.Append(Converter2.WinCeCharset);
+					this.encoding.Append(StringUtil.EmptyText);
+					this.encoding.Append(StringUtil.WinCeCharset);
 					break;
 
 				case 1:
 
-					this.writtenEncoding	= Converter2.SecondaryKey;
-					this.readEncoding		= Converter2.DefaultTextCopy;
+					this.writtenEncoding	= StringUtil.SecondaryKey;
+					this.readEncoding		= StringUtil.DefaultTextCopy;
 
 					// Set builder
-					this.encoding.Append(Converter2.EmptyText);
-					this.encoding.Append(Converter2.WinCeCharset);
-					this.encoding.Append(Converter2.SecondaryKey);
+					this.encoding.Append(StringUtil.EmptyText);
+					this.encoding.Append(StringUtil.WinCeCharset);
+					this.encoding.Append(StringUtil.SecondaryKey);
 					break;
 			}
 		}
@@ -185,8 +185,8 @@ namespace FileTransfer
 			Int32 position = encodingParts.IndexOf(StringTable.StringLookup.GetString(19546));
 
 			// Read parts
-			this.readEncoding = (position >= 0) ? Converter2.SubstringRange(encodingParts, 0, position) : encodingParts;
-			this.writtenEncoding = (position >= 0) ? Converter2.SubstringFrom(encodingParts, position + 1) : encodingParts;
+			this.readEncoding = (position >= 0) ? StringUtil.SubstringRange(encodingParts, 0, position) : encodingParts;
+			this.writtenEncoding = (position >= 0) ? StringUtil.SubstringFrom(encodingParts, position + 1) : encodingParts;
 		}
 
 		/// <summary>
@@ -239,7 +239,7 @@ namespace FileTransfer
 		private static String GetUnicodeFromChar(Char glyph)
 		{
 			// Return gathered character
-			String returnChar = ((glyph & 0xff80) == 0) ? Converter2.EmptyText : StringTable.StringLookup.GetString(212234);
+			String returnChar = ((glyph & 0xff80) == 0) ? StringUtil.EmptyText : StringTable.StringLookup.GetString(212234);
 			return returnChar;
 		}
 
@@ -252,7 +252,7 @@ namespace FileTransfer
 		internal String EncodeHeader(String source, Int32 wordMaximum)
 		{
 			// Return value
-			String returnString = AddPhrase("", source, wordMaximum, Converter2.EmptyText);
+			String returnString = AddPhrase("", source, wordMaximum, StringUtil.EmptyText);
 			return returnString;
 		}
 
@@ -266,7 +266,7 @@ namespace FileTransfer
 		internal String EncodeHeaderWithFolding(String prefix, String source, Int32 wordMaximum)
 		{
 			// Return value
-			String charset = (this.writtenEncoding != null) ? this.writtenEncoding : Converter2.EmptyText;
+			String charset = (this.writtenEncoding != null) ? this.writtenEncoding : StringUtil.EmptyText;
 			String returnString = AddPhrase(prefix, source, wordMaximum, charset);
 			return returnString;
 		}
@@ -359,8 +359,8 @@ namespace FileTransfer
 			Int32 position = buffer.Length() - fold;
 
 			// Check for encoding
-			Boolean isContinuous = !charset.Equals(Converter2.EmptyText)
-				&& !charset.Equals(Converter2.WinCeCharset);
+			Boolean isContinuous = !charset.Equals(StringUtil.EmptyText)
+				&& !charset.Equals(StringUtil.WinCeCharset);
 
 			// Not encoded
 			if(!isContinuous)
@@ -380,7 +380,7 @@ namespace FileTransfer
 						case '\n':
 
 							// Fold string
-							position = FoldBuffer(buffer, Converter2.EncodePlatform(chunks.ToText()), position, wordMaximum);
+							position = FoldBuffer(buffer, StringUtil.EncodePlatform(chunks.ToText()), position, wordMaximum);
 							// The blank itself starts the next chunk, so folding happens before a
 							// blank and never after it.
 							chunks = new TextBuffer(glyph + Constants2.Empty);
@@ -395,7 +395,7 @@ namespace FileTransfer
 				}			
 
 				// Fold left over
-				FoldBuffer(buffer, Converter2.EncodePlatform(chunks.ToText()), position, wordMaximum);				
+				FoldBuffer(buffer, StringUtil.EncodePlatform(chunks.ToText()), position, wordMaximum);				
 				return;
 			}
 
@@ -409,7 +409,7 @@ namespace FileTransfer
 			Int32 index = 0;
 
 			// Check for white
-			if (previousCharset.Equals(Converter2.EmptyText))
+			if (previousCharset.Equals(StringUtil.EmptyText))
 			{
 				// Check rest
 				Char glyph = source[index];
@@ -433,8 +433,8 @@ namespace FileTransfer
 			}
 
 			// Set content
-			Byte[] front	= Converter2.EncodePlatform(StringTable.StringLookup.GetString(335680) + charset + StringTable.StringLookup.GetString(335688));
-			Byte[] back		= Converter2.EncodePlatform(StringTable.StringLookup.GetString(335698));
+			Byte[] front	= StringUtil.EncodePlatform(StringTable.StringLookup.GetString(335680) + charset + StringTable.StringLookup.GetString(335688));
+			Byte[] back		= StringUtil.EncodePlatform(StringTable.StringLookup.GetString(335698));
 
 			// Set bounds
 			Int32 sizeBounds	= front.Length + back.Length;
@@ -484,7 +484,7 @@ namespace FileTransfer
 					}
 
 					// Encode set with character set
-					encoder.SetOutputBytes(Converter2.EncodeText(Converter2.SubstringRange(source, index, wordCount), charset));
+					encoder.SetOutputBytes(StringUtil.EncodeText(StringUtil.SubstringRange(source, index, wordCount), charset));
 					encoder.Finish();
 
 					// Encode bytes in font, encoded bytes, and ending
@@ -531,9 +531,9 @@ namespace FileTransfer
 			// Line out
 			String stringParts = Constants2.Empty;
 			String line = Constants2.Empty;
-			String wordCharset = Converter2.EmptyText;
-			String charset = Converter2.EmptyText;
-			String previousCharset = Converter2.EmptyText;
+			String wordCharset = StringUtil.EmptyText;
+			String charset = StringUtil.EmptyText;
+			String previousCharset = StringUtil.EmptyText;
 
 			// Check for quotes
 			for (Int32 index = 0; index < source.Length; ++index)
@@ -561,7 +561,7 @@ namespace FileTransfer
 						// Add to phrase
 						stringParts = stringParts + line;
 						line = glyph + Constants2.Empty;
-						wordCharset = Converter2.EmptyText;
+						wordCharset = StringUtil.EmptyText;
 						break;
 
 					// Sub case for special chars
@@ -582,10 +582,10 @@ namespace FileTransfer
 
 							// Reset string parts
 							stringParts = Constants2.Empty;
-							FoldString(buffer, StringTable.StringLookup.GetString(19306), Converter2.EmptyText, charset, wordMaximum);
+							FoldString(buffer, StringTable.StringLookup.GetString(19306), StringUtil.EmptyText, charset, wordMaximum);
 
 							// No longer encoding
-							previousCharset = charset = wordCharset = Converter2.EmptyText;
+							previousCharset = charset = wordCharset = StringUtil.EmptyText;
 							line = Constants2.Empty;
 						}
 						else
@@ -628,7 +628,7 @@ namespace FileTransfer
 							}
 							
 							// Switch to the character's charset
-							else if (!unicodeChar.Equals(Converter2.EmptyText) && targetCharset.Length == 0)
+							else if (!unicodeChar.Equals(StringUtil.EmptyText) && targetCharset.Length == 0)
 							{
 								// Encode all lines
 								if(stringParts.Length > 0)
@@ -660,7 +660,7 @@ namespace FileTransfer
 				wordMaximum);
 
 			// Return parts
-			String bufferParts = Converter2.DecodePlatformBytes(buffer.ToArray());
+			String bufferParts = StringUtil.DecodePlatformBytes(buffer.ToArray());
 			return bufferParts;
 		}
 
@@ -677,10 +677,10 @@ namespace FileTransfer
 			if(this.readEncoding == null || this.readEncoding.Length <= 0)
 			{
 				// A null or empty read charset means the platform default.
-				return Converter2.DecodeDefaultRange(buffer, index, count);
+				return StringUtil.DecodeDefaultRange(buffer, index, count);
 			}
 
-			return Converter2.DecodeText(buffer, index, count, this.readEncoding);
+			return StringUtil.DecodeText(buffer, index, count, this.readEncoding);
 		}
 	
 		/// <summary>
@@ -693,9 +693,9 @@ namespace FileTransfer
 			// Check encoding
 			if(this.readEncoding == null || this.readEncoding.Length <= 0)
 			{
-				return Converter2.DecodeDefault(buffer);
+				return StringUtil.DecodeDefault(buffer);
 			}
-			return Converter2.DecodeTextWithEncoding(buffer, this.readEncoding);
+			return StringUtil.DecodeTextWithEncoding(buffer, this.readEncoding);
 		}
 	
 		/// <summary>
@@ -709,9 +709,9 @@ namespace FileTransfer
 			if(this.writtenEncoding == null || this.writtenEncoding.Length <= 0)
 			{
 				// A null or empty written charset means the platform default.
-				return Converter2.EncodeDefault(source);
+				return StringUtil.EncodeDefault(source);
 			}
-			return Converter2.EncodeText(source, this.writtenEncoding);
+			return StringUtil.EncodeText(source, this.writtenEncoding);
 		}
 
 		/// <summary>
@@ -752,7 +752,7 @@ namespace FileTransfer
 				}
 
 				// Text before the encoded word
-				String parameter = Converter2.SubstringRange(source, index, where - 2);
+				String parameter = StringUtil.SubstringRange(source, index, where - 2);
 
 				// Add to return string
 				String contribute = returnString;
@@ -770,7 +770,7 @@ namespace FileTransfer
 				}
 
 				// Get encoding
-				String encoding = Converter2.SubstringRange(source, where, end);
+				String encoding = StringUtil.SubstringRange(source, where, end);
 				
 				// Set position
 				Int32 position = end + 1;
@@ -783,27 +783,27 @@ namespace FileTransfer
 				}
 
 				// Get type
-				String type = Converter2.SubstringRange(source, position, end);
+				String type = StringUtil.SubstringRange(source, position, end);
 
 				// Set position
 				position = end + 1;
 				index = source.IndexOf(StringTable.StringLookup.GetString(335698), position);
 				
 				// Get text
-				String text = Converter2.SubstringRange(source, position, index);
+				String text = StringUtil.SubstringRange(source, position, index);
 
 				// Decode string
 				try
 				{
 					// Parse out
-					gateway.SetInputBytes(Converter2.EncodePlatform(text));
+					gateway.SetInputBytes(StringUtil.EncodePlatform(text));
 					// One type name selects mode 1. Every other name selects mode 2, and in mode 2
 					// an underscore is read as a space.
-					Int32 mode = Converter2.EqualsIgnoreCase(type, StringTable.StringLookup.GetString(335706)) ? 1 : 2;
+					Int32 mode = StringUtil.EqualsIgnoreCase(type, StringTable.StringLookup.GetString(335706)) ? 1 : 2;
 					gateway.SetMode(mode);
 					gateway.Run(1);
 
-					String decodedString = Converter2.DecodeTextWithEncoding(gateway.GetOutputBytes(), encoding);
+					String decodedString = StringUtil.DecodeTextWithEncoding(gateway.GetOutputBytes(), encoding);
 					
 					// Check encoding
 					if(mode == 2)
@@ -822,7 +822,7 @@ namespace FileTransfer
 			}
 
 			// Add the rest
-			returnString = returnString + Converter2.SubstringFrom(source, index);
+			returnString = returnString + StringUtil.SubstringFrom(source, index);
 
 			// Decode the second stage
 			String decodedText = Constants2.Empty;
@@ -849,7 +849,7 @@ namespace FileTransfer
 				}
 
 				// Keep the text before the run
-				decodedText = decodedText + Converter2.SubstringRange(returnString, index, where);
+				decodedText = decodedText + StringUtil.SubstringRange(returnString, index, where);
 
 				// Parse end
 				index = returnString.IndexOf(StringTable.StringLookup.GetString(335732), where);
@@ -875,8 +875,8 @@ namespace FileTransfer
 				try
 				{
 					// Add to decoded text
-					decodedText = decodedText + Converter2.DecodeTextWithEncoding(Converter2.EncodePlatform(Converter2.SubstringRange(returnString, where, index))
-										, Converter2.SecondaryKey);
+					decodedText = decodedText + StringUtil.DecodeTextWithEncoding(StringUtil.EncodePlatform(StringUtil.SubstringRange(returnString, where, index))
+										, StringUtil.SecondaryKey);
 				}
 				catch(System.Exception){}
 			}
@@ -887,7 +887,7 @@ namespace FileTransfer
 			if(index < returnString.Length)
 			{
 				// Add to content
-				decodedText = decodedText + Converter2.SubstringFrom(returnString, index);
+				decodedText = decodedText + StringUtil.SubstringFrom(returnString, index);
 			}
 
 			// Trim source and return
@@ -931,23 +931,23 @@ namespace FileTransfer
 			where = source.IndexOf(StringTable.StringLookup.GetString(9420), start);
 
 			// Set value
-			this.readEncoding = (where != -1) ? Converter2.SubstringRange(source, start, where)
-				: Converter2.SubstringFrom(source, start);
+			this.readEncoding = (where != -1) ? StringUtil.SubstringRange(source, start, where)
+				: StringUtil.SubstringFrom(source, start);
 	
 			// Trim encoding
 			this.readEncoding = this.readEncoding.Trim();
 			// Strips one quote from each end, so that a quoted value resolves like a bare one.
 			if(this.readEncoding.StartsWith(StringTable.StringLookup.GetString(19306)))
 			{
-				this.readEncoding = Converter2.SubstringFrom(this.readEncoding, 1);
+				this.readEncoding = StringUtil.SubstringFrom(this.readEncoding, 1);
 			}
 			if(this.readEncoding.EndsWith(StringTable.StringLookup.GetString(19306)))
 			{
-				this.readEncoding = Converter2.SubstringRange(this.readEncoding, 0, this.readEncoding.Length - 1);
+				this.readEncoding = StringUtil.SubstringRange(this.readEncoding, 0, this.readEncoding.Length - 1);
 			}
 
 			// Resolve name
-			this.readEncoding = Converter2.ResolveEncodingName(this.readEncoding);
+			this.readEncoding = StringUtil.ResolveEncodingName(this.readEncoding);
 		}
 				
 		/// <summary>
@@ -961,8 +961,8 @@ namespace FileTransfer
 			Int32 index = 0;
 
 			// Get buffer
-			Byte[] returnValueParts = Converter2.EncodePlatform(StringTable.StringLookup.GetString(2440));
-			Byte[] returnSubvalueContinueParts	= Converter2.EncodePlatform(StringTable.StringLookup.GetString(335752));
+			Byte[] returnValueParts = StringUtil.EncodePlatform(StringTable.StringLookup.GetString(2440));
+			Byte[] returnSubvalueContinueParts	= StringUtil.EncodePlatform(StringTable.StringLookup.GetString(335752));
 			Int32 contentEndPart;
 			
 			// Set value

@@ -57,7 +57,7 @@ namespace FileTransfer
 		
 		public bool NameEquals(string otherName)
 		{ // Compares the name without regard to case.
-			bool	be_with_same_name	= Converter2.EqualsIgnoreCase(otherName, this.name);
+			bool	be_with_same_name	= StringUtil.EqualsIgnoreCase(otherName, this.name);
 			return be_with_same_name;
 		}
 		

@@ -560,7 +560,7 @@ namespace FileTransfer
 			string group = tokenizer.NextSegment();
 			string lastText = tokenizer.NextSegment();
 			string firstText = tokenizer.NextSegment();
-			bool canPost = Converter2.EqualsIgnoreCase(tokenizer.NextSegment(), StringTable.StringLookup.Get(7132));
+			bool canPost = StringUtil.EqualsIgnoreCase(tokenizer.NextSegment(), StringTable.StringLookup.Get(7132));
 			int first = 0;
 			int last = 0;
 			try
@@ -718,7 +718,7 @@ namespace FileTransfer
 						case 5:
 							if (this.TextEncoder.DefaultEncoding() == 1)
 							{
-								this.TextEncoder.SetCharset(Converter2.SecondaryKey);
+								this.TextEncoder.SetCharset(StringUtil.SecondaryKey);
 							}
 							this.SendAndCheck(StringTable.StringLookup.Get(330884) + this.overviewRange);
 							this.ReceiveList(5);
@@ -737,7 +737,7 @@ namespace FileTransfer
 							this.PrepareFetch();
 							if (this.TextEncoder.DefaultEncoding() == 1)
 							{
-								this.TextEncoder.SetCharset(Converter2.SecondaryKey);
+								this.TextEncoder.SetCharset(StringUtil.SecondaryKey);
 							}
 							this.SendAndCheck(StringTable.StringLookup.Get(330934) + this.currentArticle);
 							this.ReceiveList(2);
@@ -851,7 +851,7 @@ namespace FileTransfer
 
 		public void SetAccountName(string value)
 		{
-			this.articleFrom = Converter2.StringOrEmpty(value);
+			this.articleFrom = StringUtil.StringOrEmpty(value);
 		}
 
 		public string GetGroupName()
@@ -871,7 +871,7 @@ namespace FileTransfer
 
 		public void SetUserName(string value)
 		{
-			this.subject = Converter2.StringOrEmpty(value);
+			this.subject = StringUtil.StringOrEmpty(value);
 		}
 
 		public string GetBoxName()
@@ -891,7 +891,7 @@ namespace FileTransfer
 
 		public void SetFolderName(string value)
 		{
-			this.references = Converter2.StringOrEmpty(value);
+			this.references = StringUtil.StringOrEmpty(value);
 		}
 
 		public string GetItemName()
@@ -914,7 +914,7 @@ namespace FileTransfer
 		/// </summary>
 		public void SetPathName(string value)
 		{
-			this.otherHeaders = Converter2.RemoveTrailingLineBreaks(value);
+			this.otherHeaders = StringUtil.RemoveTrailingLineBreaks(value);
 		}
 
 		public string GetListingText()
@@ -1174,7 +1174,7 @@ namespace FileTransfer
 						}
 						else
 						{
-							string line = Converter2.DecodePlatformBytes(data);
+							string line = StringUtil.DecodePlatformBytes(data);
 							string name = HeaderList2.ExtractScheme(line);
 							string value = HeaderList2.ExtractAuthority(line);
 							this.OnHeader(name, value);
@@ -1192,7 +1192,7 @@ namespace FileTransfer
 							}
 							// lastHeaderName, not name, is tested so that a continuation line with
 							// no name still counts toward the header it continues.
-							if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(105196)))
+							if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(105196)))
 							{
 								// The charset parameter of this header sets the decoding for the
 								// body already being collected in articleText.
@@ -1202,7 +1202,7 @@ namespace FileTransfer
 									this.articleText.SetEncoding(this.TextEncoder.GetCharset());
 								}
 							}
-							else if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(330948)) || Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(141030)) || Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(330966)))
+							else if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(330948)) || StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(141030)) || StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(330966)))
 							{
 								value = this.TextEncoder.DecodeHeader(value);
 							}
@@ -1210,35 +1210,35 @@ namespace FileTransfer
 							// adding each continuation line to the same field. ClearArticle must
 							// empty these fields before every fetch, or a new article would extend
 							// the previous one.
-							if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(330986)))
+							if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(330986)))
 							{
 								this.articleFrom += value;
 							}
-							else if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(330998)))
+							else if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(330998)))
 							{
 								this.organization += value;
 							}
-							else if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331018)))
+							else if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331018)))
 							{
 								this.newsgroups += value;
 							}
-							else if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331042)))
+							else if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331042)))
 							{
 								this.references += value;
 							}
-							else if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331066)))
+							else if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331066)))
 							{
 								this.replyTo += value;
 							}
-							else if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331094)))
+							else if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331094)))
 							{
 								this.subject += value;
 							}
-							else if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331112)))
+							else if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(331112)))
 							{
 								this.extraHeaders += value;
 							}
-							else if (Converter2.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(258946)))
+							else if (StringUtil.EqualsIgnoreCase(this.lastHeaderName, StringTable.StringLookup.Get(258946)))
 							{
 								this.extraData += value;
 							}
@@ -1272,7 +1272,7 @@ namespace FileTransfer
 							this.receiveState = 0;
 							break;
 						}
-						data = Converter2.SafeSubarray(data, 1, data.Length - 1);
+						data = StringUtil.SafeSubarray(data, 1, data.Length - 1);
 					}
 					// atLineStart must be set after the dot test, so that the next chunk is known
 					// to begin a new line only when this chunk ended one.

@@ -202,7 +202,7 @@ namespace FileTransfer
         public void Refresh(string url)
         {
             this.Get(url);
-            this.SetContent(Converter2.DecodeDefault(this.GetTransferredData()));
+            this.SetContent(StringUtil.DecodeDefault(this.GetTransferredData()));
         }
 
         /// <summary>Fetches a document as it is.</summary>

@@ -25,11 +25,11 @@ namespace FileTransfer
 			Endpoint2 result;
 			// Case-insensitive lookup by endpoint name; the first endpoint wins when both share a
 			// name, and null means neither matched.
-			if (Converter2.EqualsIgnoreCase(value, this.first.GetName()))
+			if (StringUtil.EqualsIgnoreCase(value, this.first.GetName()))
 			{
 				result = this.first;
 			}
-			else if (Converter2.EqualsIgnoreCase(value, this.second.GetName()))
+			else if (StringUtil.EqualsIgnoreCase(value, this.second.GetName()))
 			{
 				result = this.second;
 			}

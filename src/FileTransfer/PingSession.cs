@@ -148,7 +148,7 @@ namespace FileTransfer {
       byte[] packet = new byte[102];
       // The address is turned into bytes before being repeated 16 times after six 0xff bytes. The
       // packet holds 102 bytes, which fills exactly only when the address gives 6 bytes.
-      byte[] addressBytes = Converter2.EncodeDefault(Converter2.EncryptText(8, address));
+      byte[] addressBytes = StringUtil.EncodeDefault(StringUtil.EncryptText(8, address));
       for (Int32 j = 0; j < 6; j++) {
         packet[j] = 0xff;
       }
@@ -194,18 +194,18 @@ namespace FileTransfer {
         errorCode = -1;
        
         // setup data to send
-        byte[] data = Converter2.CopyOrEmpty(payload);
+        byte[] data = StringUtil.CopyOrEmpty(payload);
         sentTime = GetTimestamp();
         // The XOR binds before the addition, so this is sentTime + (packetId ^ hash code). The
         // previous id and the instance hash keep repeated sends from reusing an id.
         packetId = (Int32)(sentTime + packetId ^ this.GetHashCode());
         
         // insert 4 bytes id and 4 bytes time sent
-        byte[] field = Converter2.IntToBytesWithSize(packetId, 4);
+        byte[] field = StringUtil.IntToBytesWithSize(packetId, 4);
         // Id at offset 0 and send time at offset 4. RaiseDataIn reads both back from these offsets
         // in the echo reply.
         Array.Copy(field, 0, data, 0, field.Length);
-        field = Converter2.LongToBigEndianBytes(sentTime, 4);
+        field = StringUtil.LongToBigEndianBytes(sentTime, 4);
         Array.Copy(field, 0, data, 4, field.Length);
         
         if (!(this.IsActive())) {
@@ -295,7 +295,7 @@ namespace FileTransfer {
           if (data.Length < 32) {
             return;
           }
-          id = Converter2.ReadBigEndianInt32At(data, 28);
+          id = StringUtil.ReadBigEndianInt32At(data, 28);
           // With attempts set, replies for other ids are ignored.
           if ((this.GetAttempts() != 0) && (id != packetId)) {
             return;
@@ -311,11 +311,11 @@ namespace FileTransfer {
           if (((kind == 8) && !(this.IsActive2())) || (data.Length < 8)) {
             return;
           }
-          id = Converter2.ReadBigEndianInt32At(data, 0);
+          id = StringUtil.ReadBigEndianInt32At(data, 0);
           if ((this.GetAttempts() != 0) && (id != packetId)) {
             return;
           }
-          sentStamp = Converter2.ReadBigEndianInt32At(data, 4);
+          sentStamp = StringUtil.ReadBigEndianInt32At(data, 4);
           description = "Echo Request";
           break;
         default:

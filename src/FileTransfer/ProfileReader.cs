@@ -135,7 +135,7 @@ namespace FileTransfer
 				}
 				byte[] 
 					bytes = data.ToArray();
-				return Converter2.DecodeDefaultRange(bytes, 0, bytes.Length);
+				return StringUtil.DecodeDefaultRange(bytes, 0, bytes.Length);
 			}
 		}
 
@@ -150,8 +150,8 @@ namespace FileTransfer
 			// A colon at position 0 counts as no prefix, so the whole string stays the local name.
 			if(colon > 0)
 			{
-				prefix = Converter2.SubstringRange(qualifiedName, 0, colon);
-				localName = Converter2.SubstringFrom(qualifiedName, colon+1);
+				prefix = StringUtil.SubstringRange(qualifiedName, 0, colon);
+				localName = StringUtil.SubstringFrom(qualifiedName, colon+1);
 			}
 			RegisterPrefix(prefix, ns);
 			RouteSettings
@@ -187,7 +187,7 @@ namespace FileTransfer
 					throw new ProtocolException(204, StringTable.StringLookup.GetString(359312));
 				total += count;
 			}
-			return (Converter2.ReadBigEndianInt(intBuffer, 0, 4));
+			return (StringUtil.ReadBigEndianInt(intBuffer, 0, 4));
 		}
 
 		public ProfileReader()

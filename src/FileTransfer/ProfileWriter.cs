@@ -100,7 +100,7 @@ namespace FileTransfer
 				// The prefix holds the length of the encoded bytes that follow, which the reader
 				// takes as a byte count.
 				byte[]
-					bytes = Converter2.EncodeDefault(value);
+					bytes = StringUtil.EncodeDefault(value);
 				WriteInt(stream, bytes.Length);
 				stream.WriteBlock(bytes, 0, bytes.Length);
 			}
@@ -112,7 +112,7 @@ namespace FileTransfer
 		private void WriteInt(StreamWrapper stream, int value)
 		{
 			byte[]
-				bytes = Converter2.IntToBigEndianBytes4(value);
+				bytes = StringUtil.IntToBigEndianBytes4(value);
 			stream.WriteBlock(bytes, 0, bytes.Length);
 		}
     }

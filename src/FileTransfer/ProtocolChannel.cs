@@ -9,8 +9,8 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static ProtocolChannel()
 		{
-			ProtocolChannel.SeparatorBytes = Converter2.EncodePlatform(":");
-			ProtocolChannel.TerminatorBytes = Converter2.EncodePlatform("\r\n");
+			ProtocolChannel.SeparatorBytes = StringUtil.EncodePlatform(":");
+			ProtocolChannel.TerminatorBytes = StringUtil.EncodePlatform("\r\n");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -75,7 +75,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetInputPath(string path)
 		{
-			this.InputPath = Converter2.StringOrEmpty(path);
+			this.InputPath = StringUtil.StringOrEmpty(path);
 			// A non-empty path takes priority over a stream set earlier. An empty or null path
 			// leaves the current stream in place.
 			if (this.InputPath.Length != 0)
@@ -99,7 +99,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetOutputPath2(string path)
 		{
-			this.OutputPath = Converter2.StringOrEmpty(path);
+			this.OutputPath = StringUtil.StringOrEmpty(path);
 			// Same rule as for input: a non-empty output path clears any output stream.
 			if (this.OutputPath.Length != 0)
 			{
@@ -253,7 +253,7 @@ namespace FileTransfer
 		/// <summary>Header text made ready to join other headers: its line ends as CR LF, ending in one.</summary>
 		internal static string EscapeText(string text)
 		{
-			string lines = Converter2.RemoveTrailingLineBreaks(Converter2.StringOrEmpty(text)).Replace("\r\n", "\n").Replace("\n", "\r\n");
+			string lines = StringUtil.RemoveTrailingLineBreaks(StringUtil.StringOrEmpty(text)).Replace("\r\n", "\n").Replace("\n", "\r\n");
 			return (lines.Length > 0) ? lines + "\r\n" : lines;
 		}
 
@@ -276,7 +276,7 @@ namespace FileTransfer
 			}
 			url = text;
 			length = url.IndexOf(IEngineAccess.Empty);
-			return Converter2.SubstringRange(url, 0, length + 2);
+			return StringUtil.SubstringRange(url, 0, length + 2);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -287,21 +287,21 @@ namespace FileTransfer
 			stream.SetEmitLineBreaks(false);
 			stream.SetInputBytes(data);
 			stream.Begin();
-			HmacSigner signer = new HmacSigner(Converter2.EncodeDefault(key));
+			HmacSigner signer = new HmacSigner(StringUtil.EncodeDefault(key));
 			// The key is signed over the encoded output of the stream, not over the raw data
 			// bytes.
 			byte[] array = signer.ComputeSignature(stream.GetOutputBytes());
 			string text = IEngineAccess.Empty;
 			for (int i = 0; i < array.Length; i++)
 			{
-				string text2 = Converter2.FormatInt(array[i] & 0xFF).ToLower();
+				string text2 = StringUtil.FormatInt(array[i] & 0xFF).ToLower();
 				// Each byte's formatted text gets a leading zero when it is one character long, so
 				// a byte that formats as "a" adds "0a" and short values stay the same width.
 				text += ((text2.Length != 1) ? text2 : "0" + text2);
 			}
 			// The result is the text "user:" followed by the joined digest text, run through the
 			// same stream and returned from its input side.
-			stream.SetOutputBytes(Converter2.EncodeDefault(user + ":" + text));
+			stream.SetOutputBytes(StringUtil.EncodeDefault(user + ":" + text));
 			stream.Finish();
 			return stream.GetInputBytes();
 		}
@@ -653,7 +653,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal virtual string DecodeText(byte[] data, int offset, int count)
 		{
-			return Converter2.DecodePlatformText(data, offset, count);
+			return StringUtil.DecodePlatformText(data, offset, count);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -673,7 +673,7 @@ namespace FileTransfer
 				{
 					// On the final block the terminator text is appended, so a last line without a
 					// terminator still completes.
-					this.ReceiveBuffer.AppendText(Converter2.DecodeDefault(this.GetInitialPayload()));
+					this.ReceiveBuffer.AppendText(StringUtil.DecodeDefault(this.GetInitialPayload()));
 				}
 				// Auto-receive stops as soon as a full line is present. This ends the wait loops
 				// in ProcessPending and GetPayload.
@@ -713,7 +713,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual void OnBlockReceived(int index, long position, byte[] data, int offset, int count)
 		{
-			this.OnDataBlock(index, position, Converter2.SafeSubarray(data, offset, count));
+			this.OnDataBlock(index, position, StringUtil.SafeSubarray(data, offset, count));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

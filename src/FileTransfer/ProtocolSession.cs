@@ -543,8 +543,8 @@ namespace FileTransfer
             // leaves a colon in the local name, and IsValidName rejects that.
             if ( 0 < reh )
             {
-                prefix[0] = Converter2.SubstringRange(name, 0, reh);
-                localName[0] = Converter2.SubstringFrom(name, ( reh + 1 ));
+                prefix[0] = StringUtil.SubstringRange(name, 0, reh);
+                localName[0] = StringUtil.SubstringFrom(name, ( reh + 1 ));
                 j = this.IsValidName(prefix[0]) && this.IsValidName(localName[0]);
             }
             else if ( reh < 0 )

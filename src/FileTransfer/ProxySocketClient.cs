@@ -230,11 +230,11 @@ namespace FileTransfer
 			{
 				if (option.IsFlag())
 				{
-					return Converter2.DecodeDefault(GetPayload());
+					return StringUtil.DecodeDefault(GetPayload());
 				}
 				else
 				{
-					SetPayloadAll(Converter2.EncodeDefault(option.GetRawValue()));
+					SetPayloadAll(StringUtil.EncodeDefault(option.GetRawValue()));
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.Get(286132)))
@@ -939,7 +939,7 @@ namespace FileTransfer
 				{
 					RemoteHost = host;
 
-					Protocol.LocalHost(Converter2.StringOrEmpty(host));
+					Protocol.LocalHost(StringUtil.StringOrEmpty(host));
 				}
 				else
 				{
@@ -1021,7 +1021,7 @@ namespace FileTransfer
 			{
 				if (connectionState == 0 || connectionState == 3)
 				{
-					proxyHost = Converter2.StringOrEmpty(host);
+					proxyHost = StringUtil.StringOrEmpty(host);
 				}
 				else
 				{
@@ -1233,8 +1233,8 @@ namespace FileTransfer
 				// non-numeric port makes int.Parse throw out of the connect call.
 				if (separatorIndex > -1 && portIndex > -1 && !entry.StartsWith(StringTable.StringLookup.Get(288244)))
 				{
-					host = Converter2.SubstringRange(entry, separatorIndex + 1, portIndex);
-					port = int.Parse(Converter2.SubstringFrom(entry, portIndex + 1));
+					host = StringUtil.SubstringRange(entry, separatorIndex + 1, portIndex);
+					port = int.Parse(StringUtil.SubstringFrom(entry, portIndex + 1));
 				}
 			}
 
@@ -1302,7 +1302,7 @@ namespace FileTransfer
 			Monitor.Enter(syncRoot);
 			try
 			{
-				delimiter = Converter2.CopyOrEmpty(value);
+				delimiter = StringUtil.CopyOrEmpty(value);
 				if (connectionState == 2)
 				{
 					Protocol.SetDelimiter(delimiter);
@@ -1317,7 +1317,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetInitialPayloadSlice(byte[] value, int offset, int count)
 		{
-			SetInitialPayload(Converter2.SafeSubarray(value, offset, count));
+			SetInitialPayload(StringUtil.SafeSubarray(value, offset, count));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1840,7 +1840,7 @@ namespace FileTransfer
 				request = request + StringTable.StringLookup.Get(288504) + authorization + IEngineAccess.LineBreak;
 			}
 
-			Protocol.Send(Converter2.EncodeDefault(request.ToString()));
+			Protocol.Send(StringUtil.EncodeDefault(request.ToString()));
 
 			if (payload.Length > 0)
 			{
@@ -1892,12 +1892,12 @@ namespace FileTransfer
 					}
 					else
 					{
-						throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + Converter2.DecodeDefault(statusLine) + StringTable.StringLookup.Get(2440));
+						throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + StringUtil.DecodeDefault(statusLine) + StringTable.StringLookup.Get(2440));
 					}
 				}
 				catch (Exception)
 				{
-					throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + Converter2.DecodeDefault(statusLine) + StringTable.StringLookup.Get(2440));
+					throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + StringUtil.DecodeDefault(statusLine) + StringTable.StringLookup.Get(2440));
 				}
 			}
 		}
@@ -1933,11 +1933,11 @@ namespace FileTransfer
 				byte[] challengeBytes, token;
 				string text;
 
-				challengeBytes = Converter2.DecodeBase64Bytes(Converter2.EncodePlatform(challenge));
+				challengeBytes = StringUtil.DecodeBase64Bytes(StringUtil.EncodePlatform(challenge));
 				token = cryptoSession.CreateAuthToken(scheme, user, Domain, password, host, challengeBytes);
 				if (token == null)
 					return "";
-				text = Converter2.DecodePlatformBytes(Converter2.DecodeBytes(token));
+				text = StringUtil.DecodePlatformBytes(StringUtil.DecodeBytes(token));
 				// Line breaks are stripped so the encoded token fits on a single header line.
 				return text.Replace(IEngineAccess.LineBreak, IEngineAccess.EmptyText);
 			}
@@ -1957,9 +1957,9 @@ namespace FileTransfer
 
 			try
 			{
-				byte[] data = Converter2.DecodeBase64Bytes(Converter2.EncodePlatform(encoded));
+				byte[] data = StringUtil.DecodeBase64Bytes(StringUtil.EncodePlatform(encoded));
 				byte[] decrypted = cryptoSession.DecryptData(data, index, flags);
-				return Converter2.DecodePlatformBytes(Converter2.DecodeBytes(decrypted));
+				return StringUtil.DecodePlatformBytes(StringUtil.DecodeBytes(decrypted));
 			}
 			catch (Exception ex)
 			{
@@ -1978,7 +1978,7 @@ namespace FileTransfer
 			try
 			{
 				byte[] result = cryptoSession.TransformData(data, offset, flag);
-				string text = Converter2.DecodePlatformBytes(Converter2.DecodeBytes(result));
+				string text = StringUtil.DecodePlatformBytes(StringUtil.DecodeBytes(result));
 				return text.Replace(IEngineAccess.LineBreak, IEngineAccess.EmptyText);
 			}
 			catch (Exception ex)
@@ -2003,7 +2003,7 @@ namespace FileTransfer
 			// The decoded result is discarded. The call is made for its effect on cryptoSession
 			// before the frame is transformed.
 			DecryptString(token, 0, flags);
-			commandBytes = Converter2.EncodeDefault(command);
+			commandBytes = StringUtil.EncodeDefault(command);
 			// The frame is a 4-byte header with the first byte set to 1, followed by the command
 			// bytes. The other header bytes stay zero.
 			frame = new byte[4 + commandBytes.Length];
@@ -2021,7 +2021,7 @@ namespace FileTransfer
 			string request = StringTable.StringLookup.Get(288484) + proxyHost + StringTable.StringLookup.Get(1324) + proxyPort + StringTable.StringLookup.Get(6374) + httpVersion + IEngineAccess.LineBreak
 				+ StringTable.StringLookup.Get(288632) + GetAuthScheme() + StringTable.StringLookup.Get(6374) + credentials + IEngineAccess.LineBreak + StringTable.StringLookup.Get(288678) + IEngineAccess.LineBreak + IEngineAccess.LineBreak;
 
-			Protocol.Send(Converter2.EncodeDefault(request.ToString()));
+			Protocol.Send(StringUtil.EncodeDefault(request.ToString()));
 
 			if (payload.Length > 0)
 			{
@@ -2054,8 +2054,8 @@ namespace FileTransfer
 					line = lineBuffer.DecodeWithEncoding();
 					firstSpace = line.IndexOf(StringTable.StringLookup.Get(6374));
 					secondSpace = line.IndexOf(StringTable.StringLookup.Get(6374), firstSpace + 1);
-					statusCode = Converter2.SubstringRange(line, firstSpace + 1, secondSpace);
-					statusText = Converter2.SubstringFrom(line, secondSpace + 1);
+					statusCode = StringUtil.SubstringRange(line, firstSpace + 1, secondSpace);
+					statusText = StringUtil.SubstringFrom(line, secondSpace + 1);
 					int code = int.Parse(statusCode);
 					// Only an authentication challenge lets the exchange continue. Any other
 					// status closes the connection and raises error 118.
@@ -2076,12 +2076,12 @@ namespace FileTransfer
 					line = lineBuffer.DecodeWithEncoding();
 					string headerName = HeaderList2.ExtractScheme(line);
 					string headerValue = HeaderList2.ExtractAuthority(line);
-					if (Converter2.EqualsIgnoreCase(headerName, StringTable.StringLookup.Get(288774)))
+					if (StringUtil.EqualsIgnoreCase(headerName, StringTable.StringLookup.Get(288774)))
 					{
 						contentLength = int.Parse(headerValue);
 						contentRead = 0;
 					}
-					else if (Converter2.EqualsIgnoreCase(headerName, StringTable.StringLookup.Get(288806)))
+					else if (StringUtil.EqualsIgnoreCase(headerName, StringTable.StringLookup.Get(288806)))
 					{
 						string scheme = GetAuthScheme();
 
@@ -2089,12 +2089,12 @@ namespace FileTransfer
 						// holding only the scheme leaves responseBuffer unchanged.
 						if (headerValue.Length > scheme.Length + 1)
 						{
-							responseBuffer.SetText(Converter2.SubstringFrom(headerValue, scheme.Length + 1));
+							responseBuffer.SetText(StringUtil.SubstringFrom(headerValue, scheme.Length + 1));
 						}
 					}
-					else if (Converter2.EqualsIgnoreCase(headerName, StringTable.StringLookup.Get(288846)))
+					else if (StringUtil.EqualsIgnoreCase(headerName, StringTable.StringLookup.Get(288846)))
 					{
-						if (headerValue.Length > 0 && Converter2.EqualsIgnoreCase(headerValue, StringTable.StringLookup.Get(288884)))
+						if (headerValue.Length > 0 && StringUtil.EqualsIgnoreCase(headerValue, StringTable.StringLookup.Get(288884)))
 						{
 							isChunked = true;
 						}
@@ -2133,7 +2133,7 @@ namespace FileTransfer
 							= StringTable.StringLookup.Get(288484) + GetProxyHost() + StringTable.StringLookup.Get(1324) + GetProxyPort() + StringTable.StringLookup.Get(6374) + httpVersion + IEngineAccess.LineBreak
 								+ StringTable.StringLookup.Get(288632) + GetAuthScheme() + StringTable.StringLookup.Get(6374) + credentials + IEngineAccess.LineBreak + StringTable.StringLookup.Get(288678) + IEngineAccess.LineBreak + IEngineAccess.LineBreak;
 
-						Protocol.Send(Converter2.EncodeDefault(request));
+						Protocol.Send(StringUtil.EncodeDefault(request));
 						// The length and chunk state is reset so the second response's headers are
 						// parsed from a clean state.
 						isChunked = false;
@@ -2147,8 +2147,8 @@ namespace FileTransfer
 					line = lineBuffer.DecodeWithEncoding();
 					firstSpace = line.IndexOf(StringTable.StringLookup.Get(6374));
 					secondSpace = line.IndexOf(StringTable.StringLookup.Get(6374), firstSpace + 1);
-					statusCode = Converter2.SubstringRange(line, firstSpace + 1, secondSpace);
-					statusText = Converter2.SubstringFrom(line, secondSpace + 1);
+					statusCode = StringUtil.SubstringRange(line, firstSpace + 1, secondSpace);
+					statusText = StringUtil.SubstringFrom(line, secondSpace + 1);
 					if (statusCode[0] != '2')
 					{
 						StartProtocol(false, false);
@@ -2201,7 +2201,7 @@ namespace FileTransfer
 					throw new ProtocolException(118, StringTable.StringLookup.Get(288902));
 				}
 			}
-			byte[] user = Converter2.EncodeDefault(Settings.GetUser());
+			byte[] user = StringUtil.EncodeDefault(Settings.GetUser());
 			// Layout: version 4, command 1 (connect), port high byte, port low byte, four address
 			// bytes, user ID, terminating zero. That is 9 fixed bytes plus the user. Port 8080 is
 			// sent as 0x1F 0x90.
@@ -2260,7 +2260,7 @@ namespace FileTransfer
 				// Any other error is rethrown unchanged.
 				if (error.GetErrorCode() == 118)
 				{
-					byte[] user = Converter2.EncodeDefault(Settings.GetUser());
+					byte[] user = StringUtil.EncodeDefault(Settings.GetUser());
 					byte[] address = EncodeSocksAddress(proxyHost);
 					int addressLength = address.Length;
 
@@ -2306,8 +2306,8 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SendSocks5Credentials()
 		{
-			byte[] user = Converter2.EncodeDefault(Settings.GetUser());
-			byte[] password = Converter2.EncodeDefault(Settings.GetPassword());
+			byte[] user = StringUtil.EncodeDefault(Settings.GetUser());
+			byte[] password = StringUtil.EncodeDefault(Settings.GetPassword());
 			// The user name and password sub-negotiation is version 1, the user length, the user,
 			// the password length, then the password. Each length is a single byte, so the cast
 			// keeps only the low 8 bits.
@@ -2359,7 +2359,7 @@ namespace FileTransfer
 				address = new byte[length + 2];
 				address[0] = 3;
 				address[1] = length;
-				Utilities.CopyArray(Converter2.EncodeDefault(host), 0, address, 2, length);
+				Utilities.CopyArray(StringUtil.EncodeDefault(host), 0, address, 2, length);
 			}
 
 			return address;
@@ -2450,11 +2450,11 @@ namespace FileTransfer
 				// One IPv6 address byte has already been read. The second read takes the other 15
 				// bytes plus a 2-byte port, which is 17.
 				case 4:
-					address = Converter2.ToHexByteString(firstByte) + StringTable.StringLookup.Get(1324);
+					address = StringUtil.ToHexByteString(firstByte) + StringTable.StringLookup.Get(1324);
 					remaining = 17;
 					break;
 				default:
-					throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + Converter2.ToHexString(statusLine) + StringTable.StringLookup.Get(2440));
+					throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + StringUtil.ToHexString(statusLine) + StringTable.StringLookup.Get(2440));
 			}
 
 			if (bindMode)
@@ -2492,13 +2492,13 @@ namespace FileTransfer
 						if (boundAddress.Length == 0)
 						{
 							index = data.Length - 2;
-							boundAddress = Converter2.DecodePlatformText(data, 0, index);
+							boundAddress = StringUtil.DecodePlatformText(data, 0, index);
 						}
 						else
 						{
 							for (index = 0; index < 15; index++)
 							{
-								boundAddress = boundAddress + Converter2.ToHexByteString(data[index]);
+								boundAddress = boundAddress + StringUtil.ToHexByteString(data[index]);
 								if (index < 14)
 								{
 									boundAddress = boundAddress + StringTable.StringLookup.Get(1324);
@@ -2512,7 +2512,7 @@ namespace FileTransfer
 				}
 				catch (Exception)
 				{
-					throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + Converter2.ToHexString(statusLine) + StringTable.StringLookup.Get(2440));
+					throw new ProtocolException(118, StringTable.StringLookup.Get(288562) + StringUtil.ToHexString(statusLine) + StringTable.StringLookup.Get(2440));
 				}
 				// The first BIND reply lands here with RemoteHost empty and records the proxy's
 				// listening endpoint. Moving handshakeStep back to 3 makes the second reply go
@@ -3069,7 +3069,7 @@ namespace FileTransfer
 			messages[3] = StringTable.StringLookup.Get(290192);
 			socks4ReplyMessages = messages;
 
-			defaultBytes = Converter2.EncodeDefault(StringTable.StringLookup.Get(8606));
+			defaultBytes = StringUtil.EncodeDefault(StringTable.StringLookup.Get(8606));
 		}
 	}
 

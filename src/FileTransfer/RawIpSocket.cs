@@ -137,7 +137,7 @@ namespace FileTransfer
             {
                 throw new ProtocolException(650, StringTable.StringLookup.GetString(374192));
             }
-            System.Net.IPAddress address = new System.Net.IPAddress(Converter2.SafeSubarray(packetBuffer, offset, 4));
+            System.Net.IPAddress address = new System.Net.IPAddress(StringUtil.SafeSubarray(packetBuffer, offset, 4));
             return address.ToString();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -50,17 +50,17 @@ namespace FileTransfer
         #region Settings
 
         public string GetWriteLimit() { return fileMode; }
-        public new void SetTarget(string value) { fileMode = Converter2.StringOrEmpty(value); }
+        public new void SetTarget(string value) { fileMode = StringUtil.StringOrEmpty(value); }
         public string GetLocalFile() { return localFile; }
-        public void SetLocalFile(string value) { localFile = Converter2.StringOrEmpty(value); }
+        public void SetLocalFile(string value) { localFile = StringUtil.StringOrEmpty(value); }
         public new string GetInputBuffer() { return password; }
-        public void SetResponseText(string value) { password = Converter2.StringOrEmpty(value); }
+        public void SetResponseText(string value) { password = StringUtil.StringOrEmpty(value); }
         public new int GetOutputBuffer() { return protocol; }
         public void SetTransferMode(int value) { protocol = value; }
         public string IsKeepAlive() { return remoteFile; }
-        public void SetFileName(string value) { remoteFile = Converter2.StringOrEmpty(value); }
+        public void SetFileName(string value) { remoteFile = StringUtil.StringOrEmpty(value); }
         public string GetRetryCount() { return user; }
-        public void SetHostName(string value) { user = Converter2.StringOrEmpty(value); }
+        public void SetHostName(string value) { user = StringUtil.StringOrEmpty(value); }
 
         /// <summary>True while no transfer runs.</summary>
         public new bool IsClosed() { return !busy; }
@@ -197,7 +197,7 @@ namespace FileTransfer
             switch (step++)
             {
                 case 0:
-                    SendData(Converter2.EncodeDefault("C" + fileMode + " " + size + " " + Path.GetFileName(localFile) + "\n"));
+                    SendData(StringUtil.EncodeDefault("C" + fileMode + " " + size + " " + Path.GetFileName(localFile) + "\n"));
                     break;
                 case 1:
                     byte[] buffer = new byte[65536];
@@ -253,7 +253,7 @@ namespace FileTransfer
                 return text.Length;
             }
             line.AppendRange(text, i, end);
-            string control = Converter2.DecodeDefault(line.ToArray());
+            string control = StringUtil.DecodeDefault(line.ToArray());
             line.Reset();
             if (control.StartsWith("C"))
             {
@@ -273,7 +273,7 @@ namespace FileTransfer
         private int ReadError(byte[] text, int i)
         {
             int end = Array.IndexOf(text, (byte)'\n', i);
-            failure = Converter2.DecodeDefault(Converter2.SafeSubarray(text, i + 1, (end < 0 ? text.Length : end) - i - 1));
+            failure = StringUtil.DecodeDefault(StringUtil.SafeSubarray(text, i + 1, (end < 0 ? text.Length : end) - i - 1));
             if (failure.Length == 0)
             {
                 failure = "The remote copy failed.";

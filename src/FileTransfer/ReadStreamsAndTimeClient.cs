@@ -430,7 +430,7 @@ namespace FileTransfer
                 }
                 else
                 {
-                    request.Append(Converter2.EncodePlatform(StringTable.StringLookup.GetString(328028)));
+                    request.Append(StringUtil.EncodePlatform(StringTable.StringLookup.GetString(328028)));
                 }
                 SetActive2(true);
                 Send(request.ToArray());
@@ -529,11 +529,11 @@ namespace FileTransfer
                 secondsOffset = 40;
                 fractionOffset = 44;
             }
-            long seconds = Converter2.ReadLittleEndianLong(data, secondsOffset, 4) & 4294967295L;
+            long seconds = StringUtil.ReadLittleEndianLong(data, secondsOffset, 4) & 4294967295L;
             long fraction = 0L;
             if (fractionOffset > 0 && data.Length >= fractionOffset + 4)
             {
-                fraction = Converter2.ReadLittleEndianLong(data, fractionOffset, 4) & 4294967295L;
+                fraction = StringUtil.ReadLittleEndianLong(data, fractionOffset, 4) & 4294967295L;
                 double part = fraction / 4.294967296e+09;
                 fraction = (long)((part + 5e-05) * 10000d);
             }

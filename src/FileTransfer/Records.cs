@@ -71,7 +71,7 @@ namespace FileTransfer
         public void SetVersion(int value) { this.version = value; }
         public byte[] GetData() { return this.data; }
         public void SetData(byte[] value) { this.data = value ?? new byte[0]; }
-        public void SetDataSlice(byte[] value, int offset, int length) { this.data = Converter2.SafeSubarray(value, offset, length); }
+        public void SetDataSlice(byte[] value, int offset, int length) { this.data = StringUtil.SafeSubarray(value, offset, length); }
         /// <summary>Directory values are UTF-8 text.</summary>
         public string GetCharset() { return "utf-8"; }
 

@@ -39,7 +39,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static string TransformText(int mode, string text, string encodingName)
         {
-            byte[] bytes = Converter2.EncodeText(text, encodingName);
+            byte[] bytes = StringUtil.EncodeText(text, encodingName);
             return ForwardToText(mode, bytes, encodingName);
         }
 
@@ -47,7 +47,7 @@ namespace FileTransfer
         private static string ForwardToText(int mode, byte[] data, string encodingName)
         {
             data = RunForward(mode, data);
-            return Converter2.DecodeTextWithEncoding(data, encodingName);
+            return StringUtil.DecodeTextWithEncoding(data, encodingName);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -71,7 +71,7 @@ namespace FileTransfer
         private static string BackwardToText(int mode, byte[] data, string encodingName)
         {
             data = RunBackward(mode, data);
-            return Converter2.DecodeTextWithEncoding(data, encodingName);
+            return StringUtil.DecodeTextWithEncoding(data, encodingName);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -156,7 +156,7 @@ namespace FileTransfer
                 // up empty.
                 if (qop.Length > 0)
                 {
-                    string[] options = Converter2.SplitTextTrim(qop, StringTable.StringLookup.Get(1280), true);
+                    string[] options = StringUtil.SplitTextTrim(qop, StringTable.StringLookup.Get(1280), true);
                     qop = "";
                     for (int index = 0; index < options.Length; index++)
                     {
@@ -199,7 +199,7 @@ namespace FileTransfer
             string nonceValue = clientNonce;
             if (nonceValue.StartsWith(markerPrefix))
             {
-                nonceValue = Converter2.SubstringFrom(nonceValue, 1);
+                nonceValue = StringUtil.SubstringFrom(nonceValue, 1);
             }
             // The current count is used and then increased, so the first answer after SetInput
             // uses 1 and the next one uses 2.
@@ -207,7 +207,7 @@ namespace FileTransfer
             nonceCount = count + 1;
             // The count is written as 4 big-endian bytes, for example 1 becomes 00 00 00 01, and
             // those bytes are then run through mode 8.
-            byte[] countBytes = RunBackward(8, Converter2.LongToBigEndianBytes(count, 4));
+            byte[] countBytes = RunBackward(8, StringUtil.LongToBigEndianBytes(count, 4));
             // Only an algorithm that starts with the default name is hashed with mode 6. Any other
             // algorithm keeps -1.
             int hashMode = -1;
@@ -224,7 +224,7 @@ namespace FileTransfer
             buffer.AppendText(password);
             // For this one algorithm, the user:realm:password bytes are hashed first. Then nonce,
             // client nonce and, if present, the authorization id are added to them.
-            if (Converter2.EqualsIgnoreCase(algorithm, StringTable.StringLookup.Get(340106)))
+            if (StringUtil.EqualsIgnoreCase(algorithm, StringTable.StringLookup.Get(340106)))
             {
                 buffer.SetBytes(ApplyMode(hashMode, buffer.ToArray()));
                 buffer.Append(separator);
@@ -243,8 +243,8 @@ namespace FileTransfer
             buffer.SetText(methodName);
             buffer.Append(separator);
             buffer.AppendText(client);
-            if (Converter2.EqualsIgnoreCase(qop, StringTable.StringLookup.Get(293372))
-                || Converter2.EqualsIgnoreCase(qop, StringTable.StringLookup.Get(340126)))
+            if (StringUtil.EqualsIgnoreCase(qop, StringTable.StringLookup.Get(293372))
+                || StringUtil.EqualsIgnoreCase(qop, StringTable.StringLookup.Get(340126)))
             {
                 buffer.Append(separator);
                 buffer.AppendText(entityHash);

@@ -8,7 +8,7 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void PutValue(long value, byte[] target, int offset, int size)
 		{
-			Converter2.WriteLittleEndianLong(value, target, offset, size);
+			StringUtil.WriteLittleEndianLong(value, target, offset, size);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -16,7 +16,7 @@ namespace FileTransfer
 		{
 			// The integer is built from the last byte back to the first, which undoes the
 			// little-endian write.
-			long result = Converter2.ReadLittleEndianLongFromEnd(source, offset, size);
+			long result = StringUtil.ReadLittleEndianLongFromEnd(source, offset, size);
 			return result;
 		}
 

@@ -42,7 +42,7 @@ namespace FileTransfer
                     number = "0" + number;
                 }
 
-                path = Converter2.SubstringRange(path, 0, markerIndex) + number + Converter2.SubstringFrom(path, markerIndex + markerLength);
+                path = StringUtil.SubstringRange(path, 0, markerIndex) + number + StringUtil.SubstringFrom(path, markerIndex + markerLength);
 
                 fileIndex++;
             }

@@ -51,7 +51,7 @@ namespace FileTransfer
                     number = "0" + number;
                 }
 
-                path = Converter2.SubstringRange(path, 0, markerIndex) + number + Converter2.SubstringFrom(path, markerIndex + markerLength);
+                path = StringUtil.SubstringRange(path, 0, markerIndex) + number + StringUtil.SubstringFrom(path, markerIndex + markerLength);
 
                 // The index advances only when a numbered name was built, so the first file gets
                 // 0.
@@ -87,7 +87,7 @@ namespace FileTransfer
         }
 
         public override void Write(string text) {
-            Write(Converter2.DefaultEncoding().GetBytes(text));
+            Write(StringUtil.DefaultEncoding().GetBytes(text));
         }
 
         public override void Write(long value) {

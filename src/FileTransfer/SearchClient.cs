@@ -174,7 +174,7 @@ namespace FileTransfer
 			{
 				if (((Envelope)this.results.GetAt(index)).GetName().Equals(name))
 				{
-					return Converter2.DecodeDefault(((Envelope)this.results.GetAt(index)).GetData());
+					return StringUtil.DecodeDefault(((Envelope)this.results.GetAt(index)).GetData());
 				}
 			}
 			return IEngineAccess.Empty;
@@ -274,7 +274,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Upload(string name, byte[] data)
 		{
-			this.uploadName = Converter2.DefaultBytesOrEmpty(name);
+			this.uploadName = StringUtil.DefaultBytesOrEmpty(name);
 			this.uploadData = data;
 			this.Dispatch(10);
 		}
@@ -558,7 +558,7 @@ namespace FileTransfer
 			{
 				token = IEngineAccess.EmptyBytes;
 			}
-			string challenge = Converter2.DecodeToText(token);
+			string challenge = StringUtil.DecodeToText(token);
 			string serviceName = StringTable.StringLookup.GetString(325052) + this.GetQuery();
 			string response = null;
 			string identity;
@@ -593,7 +593,7 @@ namespace FileTransfer
 			}
 			if (response != null)
 			{
-				this.authToken = Converter2.DecodeBase64Bytes(Converter2.EncodePlatform(response));
+				this.authToken = StringUtil.DecodeBase64Bytes(StringUtil.EncodePlatform(response));
 			}
 			else
 			{
@@ -634,10 +634,10 @@ namespace FileTransfer
 			{
 			case 1:
 				body.AppendInteger(this.protocolVersion);
-				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendOctetString(StringUtil.EncodeDefault(this.query));
 				if (this.IsTracking() == 0)
 				{
-					body.AppendWithTag(Converter2.EncodeDefault(this.language), 128);
+					body.AppendWithTag(StringUtil.EncodeDefault(this.language), 128);
 				}
 				else
 				{
@@ -655,7 +655,7 @@ namespace FileTransfer
 						mechanism = StringTable.StringLookup.GetString(325122);
 						break;
 					}
-					credentials.AppendOctetString(Converter2.EncodeDefault(mechanism));
+					credentials.AppendOctetString(StringUtil.EncodeDefault(mechanism));
 					if (this.authToken != null)
 					{
 						credentials.AppendOctetString(this.authToken);
@@ -669,7 +669,7 @@ namespace FileTransfer
 				break;
 			case 3:
 			{
-				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendOctetString(StringUtil.EncodeDefault(this.query));
 				body.AppendEnumerated(this.searchType);
 				body.AppendEnumerated(this.pageSize);
 				body.AppendInteger(this.minScore);
@@ -677,7 +677,7 @@ namespace FileTransfer
 				// The flag written is the inverse of filterEnabled, so the default (true) sends
 				// false.
 				body.AppendBoolean(!this.filterEnabled);
-				ExpressionParser parser = new ExpressionParser(Converter2.EncodeDefault(this.filter), 0);
+				ExpressionParser parser = new ExpressionParser(StringUtil.EncodeDefault(this.filter), 0);
 				body.AppendElement(parser.GetParsed());
 				// On a follow-up page request the attribute names saved from the first page are
 				// reused. This matters because results have been replaced by entry data by then.
@@ -686,14 +686,14 @@ namespace FileTransfer
 				{
 					for (int index = 0; index < this.requestedAttributes.GetCount(); index++)
 					{
-						list.AppendOctetString(Converter2.EncodeDefault((string)this.requestedAttributes.ReadAt(index)));
+						list.AppendOctetString(StringUtil.EncodeDefault((string)this.requestedAttributes.ReadAt(index)));
 					}
 				}
 				else
 				{
 					for (int index = 0; index < this.GetResultCount(); index++)
 					{
-						list.AppendOctetString(Converter2.EncodeDefault(this.GetResult(index).GetName()));
+						list.AppendOctetString(StringUtil.EncodeDefault(this.GetResult(index).GetName()));
 					}
 					if (this.pageRequestSize > 0)
 					{
@@ -710,35 +710,35 @@ namespace FileTransfer
 				break;
 			}
 			case 4:
-				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendOctetString(StringUtil.EncodeDefault(this.query));
 				body.AppendElement(this.BuildAttributeList(true));
 				body.WrapWithTag(102);
 				break;
 			case 5:
-				body.AppendOctetString(Converter2.EncodeDefault(this.query));
-				body.AppendOctetString(Converter2.EncodeDefault(this.newName));
+				body.AppendOctetString(StringUtil.EncodeDefault(this.query));
+				body.AppendOctetString(StringUtil.EncodeDefault(this.newName));
 				body.AppendBoolean(this.includeAll);
 				if (this.newParent.Length != 0)
 				{
-					body.AppendWithTag(Converter2.EncodeDefault(this.newParent), 128);
+					body.AppendWithTag(StringUtil.EncodeDefault(this.newParent), 128);
 				}
 				body.WrapWithTag(108);
 				break;
 			case 6:
-				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendOctetString(StringUtil.EncodeDefault(this.query));
 				body.AppendElement(this.BuildAttributeList(false));
 				body.WrapWithTag(104);
 				break;
 			case 7:
-				body.AppendWithTag(Converter2.EncodeDefault(this.query), 74);
+				body.AppendWithTag(StringUtil.EncodeDefault(this.query), 74);
 				break;
 			case 8:
 				// Uses the first result as the name and value pair. With no results, GetResult(0)
 				// throws error 202 from CheckIndex.
-				list.AppendOctetString(Converter2.EncodeDefault(this.GetResult(0).GetName()));
+				list.AppendOctetString(StringUtil.EncodeDefault(this.GetResult(0).GetName()));
 				list.AppendOctetString(this.GetResult(0).GetData());
 				list.WrapAsSequence();
-				body.AppendOctetString(Converter2.EncodeDefault(this.query));
+				body.AppendOctetString(StringUtil.EncodeDefault(this.query));
 				body.AppendElement(list);
 				body.WrapWithTag(110);
 				break;
@@ -855,7 +855,7 @@ namespace FileTransfer
 					values = new TlvBuilder();
 					if (index < this.GetResultCount())
 					{
-						attribute.AppendOctetString(Converter2.EncodeDefault(this.GetResult(index).GetName()));
+						attribute.AppendOctetString(StringUtil.EncodeDefault(this.GetResult(index).GetName()));
 						// When includeOperation is true, each result's version is sent as the
 						// operation code and the attribute is wrapped with it. Otherwise the
 						// attribute is written bare.
@@ -982,7 +982,7 @@ namespace FileTransfer
 				}
 				if (!limitReached)
 				{
-					this.results.Add(new Envelope(Converter2.DecodeDefault(item.GetChildBytes(0)), firstValue, 0));
+					this.results.Add(new Envelope(StringUtil.DecodeDefault(item.GetChildBytes(0)), firstValue, 0));
 				}
 				int position = 1;
 				for (;;)
@@ -1235,11 +1235,11 @@ namespace FileTransfer
 				byte[] value = IEngineAccess.EmptyBytes;
 				if (reader.HasNext())
 				{
-					codec.SetInputBytes(Converter2.EncodePlatform(reader.NextToken()));
+					codec.SetInputBytes(StringUtil.EncodePlatform(reader.NextToken()));
 					codec.Run(1);
 					value = codec.GetOutputBytes();
 				}
-				names.Append(Converter2.EncodePlatform(name));
+				names.Append(StringUtil.EncodePlatform(name));
 				values.Append(value);
 			}
 		}
@@ -1258,12 +1258,12 @@ namespace FileTransfer
 				{
 					buffer.Append(' ');
 				}
-				buffer.Append(Converter2.DecodePlatformBytes((byte[])names.GetAt(index)));
+				buffer.Append(StringUtil.DecodePlatformBytes((byte[])names.GetAt(index)));
 				buffer.Append(' ');
 				byte[] encoded = codec.GetInputBytes();
 				// An empty value is shown as a placeholder string, so the name and value pairs
 				// stay aligned when the text is read back.
-				string text = (encoded.Length > 0) ? Converter2.DecodePlatformBytes(encoded) : StringTable.StringLookup.GetString(19368);
+				string text = (encoded.Length > 0) ? StringUtil.DecodePlatformBytes(encoded) : StringTable.StringLookup.GetString(19368);
 				buffer.Append(text);
 			}
 			return buffer.ToText();
@@ -1284,12 +1284,12 @@ namespace FileTransfer
 		public void ParseReferences(string value)
 		{
 			this.sortControl = new TlvBuilder();
-			this.sortKeys = Converter2.StringOrEmpty(value);
+			this.sortKeys = StringUtil.StringOrEmpty(value);
 			if (this.sortKeys.Length == 0)
 			{
 				return;
 			}
-			TokenReader reader = new TokenReader(Converter2.StringOrEmpty(this.sortKeys));
+			TokenReader reader = new TokenReader(StringUtil.StringOrEmpty(this.sortKeys));
 			TlvBuilder keys = new TlvBuilder();
 			while (reader.HasNext())
 			{
@@ -1298,13 +1298,13 @@ namespace FileTransfer
 				bool reverse = attribute.StartsWith(StringTable.StringLookup.GetString(19368));
 				if (reverse)
 				{
-					attribute = Converter2.SubstringFrom(attribute, 1);
+					attribute = StringUtil.SubstringFrom(attribute, 1);
 				}
 				int separator = attribute.IndexOf(StringTable.StringLookup.GetString(19546));
 				if (separator != -1)
 				{
-					orderingRule = Converter2.SubstringFrom(attribute, separator + 1);
-					attribute = Converter2.SubstringRange(attribute, 0, separator);
+					orderingRule = StringUtil.SubstringFrom(attribute, separator + 1);
+					attribute = StringUtil.SubstringRange(attribute, 0, separator);
 				}
 				TlvBuilder key = new TlvBuilder();
 				key.AppendOctetString(Codec.EncodeToBytes(attribute));
@@ -1555,7 +1555,7 @@ namespace FileTransfer
 				this.pendingResults.Clear();
 				for (int index = 0; ; index++)
 				{
-					string reference = Converter2.DecodeDefault(references.GetChildBytes(index));
+					string reference = StringUtil.DecodeDefault(references.GetChildBytes(index));
 					this.pendingResults.Add(new TextNode(reference));
 					if (kind == 115)
 					{
@@ -1580,11 +1580,11 @@ namespace FileTransfer
 			// encoding.
 			if (this.protocolVersion >= 3)
 			{
-				text = Converter2.DecodeUtf8Trimmed(data);
+				text = StringUtil.DecodeUtf8Trimmed(data);
 			}
 			else
 			{
-				text = Converter2.DecodeDefault(data);
+				text = StringUtil.DecodeDefault(data);
 			}
 			return text;
 		}
@@ -1895,9 +1895,9 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static SearchClient()
 		{
-			SearchClient.pagingControlOid = Converter2.EncodePlatform(StringTable.StringLookup.GetString(326768));
-			SearchClient.sortControlOid = Converter2.EncodePlatform(StringTable.StringLookup.GetString(326816));
-			SearchClient.reservedControlOid = Converter2.EncodePlatform(StringTable.StringLookup.GetString(326864));
+			SearchClient.pagingControlOid = StringUtil.EncodePlatform(StringTable.StringLookup.GetString(326768));
+			SearchClient.sortControlOid = StringUtil.EncodePlatform(StringTable.StringLookup.GetString(326816));
+			SearchClient.reservedControlOid = StringUtil.EncodePlatform(StringTable.StringLookup.GetString(326864));
 		}
 	}
 }

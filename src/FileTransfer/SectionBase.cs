@@ -97,9 +97,9 @@ namespace FileTransfer
 			// Removes the section name plus one following separator character, e.g. name "abc" and
 			// value "abc.x" gives "x". Values without that prefix, or null or empty ones, are
 			// returned unchanged.
-			if (!Converter2.IsNullOrEmpty(value) && value.StartsWith(this.name))
+			if (!StringUtil.IsNullOrEmpty(value) && value.StartsWith(this.name))
 			{
-				value = Converter2.SubstringFrom(value, this.name.Length + 1);
+				value = StringUtil.SubstringFrom(value, this.name.Length + 1);
 			}
 			result = value;
 			return result;

@@ -245,15 +245,15 @@ namespace FileTransfer
         }
         // Names are compared without regard to case. If an attribute repeats, the last occurrence
         // wins.
-        if (Converter2.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(61616)))
+        if (StringUtil.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(61616)))
         {
           label = itemValue;
         }
-        else if (Converter2.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(335000)))
+        else if (StringUtil.EqualsIgnoreCase(itemName, StringTable.StringLookup.Get(335000)))
         {
           // Only an exact case-insensitive match enables the group; any other value, including
           // empty, disables it.
-          isEnabled = Converter2.EqualsIgnoreCase(itemValue, StringTable.StringLookup.Get(324856));
+          isEnabled = StringUtil.EqualsIgnoreCase(itemValue, StringTable.StringLookup.Get(324856));
         }
       }
     }
@@ -294,11 +294,11 @@ namespace FileTransfer
       }
       else
       {
-        name = Converter2.SubstringRange(text, 0, separator).Trim();
+        name = StringUtil.SubstringRange(text, 0, separator).Trim();
         // A separator as the last character leaves the value empty.
         if (separator < text.Length - 1)
         {
-          value = Converter2.SubstringFrom(text, separator + 1).Trim();
+          value = StringUtil.SubstringFrom(text, separator + 1).Trim();
         }
         if (value.StartsWith(StringTable.StringLookup.Get(19306)))
         {
@@ -309,7 +309,7 @@ namespace FileTransfer
           {
             end = end - 1;
           }
-          value = Converter2.SubstringRange(value, 1, end);
+          value = StringUtil.SubstringRange(value, 1, end);
           if (unescape)
           {
             TextBuffer buffer = new TextBuffer();
@@ -362,13 +362,13 @@ namespace FileTransfer
         {
           // A non-numeric or out-of-range index throws from Int32.Parse here; it is not turned
           // into a ProtocolException.
-          index = Int32.Parse(Converter2.SubstringRange(name, open + 1, close));
+          index = Int32.Parse(StringUtil.SubstringRange(name, open + 1, close));
         }
-        string head = Converter2.SubstringRange(name, 0, open);
+        string head = StringUtil.SubstringRange(name, 0, open);
         string tail;
         if (close != name.Length)
         {
-          tail = Converter2.SubstringFrom(name, close + 1);
+          tail = StringUtil.SubstringFrom(name, close + 1);
         }
         else
         {
@@ -389,7 +389,7 @@ namespace FileTransfer
     }
     public bool MatchesName(string other)
     {
-      return Converter2.EqualsIgnoreCase(name, other);
+      return StringUtil.EqualsIgnoreCase(name, other);
     }
     public string GetName()
     {
@@ -440,7 +440,7 @@ namespace FileTransfer
         // is cast to int.
         if (text.StartsWith(StringTable.StringLookup.Get(335112)))
         {
-          return (int) Converter2.ParseHexInt(Converter2.SubstringFrom(text, 2));
+          return (int) StringUtil.ParseHexInt(StringUtil.SubstringFrom(text, 2));
         }
         return Int32.Parse(text);
       }
@@ -466,7 +466,7 @@ namespace FileTransfer
       {
         if (text.StartsWith(StringTable.StringLookup.Get(335112)))
         {
-          return Converter2.ParseHexLong(Converter2.SubstringFrom(text, 2));
+          return StringUtil.ParseHexLong(StringUtil.SubstringFrom(text, 2));
         }
         return Int64.Parse(text);
       }

@@ -37,7 +37,7 @@ namespace FileTransfer
             SegmentReader reader = new SegmentReader(text);
             while (reader.Advance())
             {
-                list.Add(new ScopedKey(reader.Key(), reader.Value(), Converter2.EmptyText, rank));
+                list.Add(new ScopedKey(reader.Key(), reader.Value(), StringUtil.EmptyText, rank));
             }
         }
         public static string JoinColumnValues(ExtendedArrayList list, int rank)
@@ -66,8 +66,8 @@ namespace FileTransfer
             position = 0;
             length = 0;
             chars = null;
-            value = Converter2.EmptyText;
-            key = Converter2.EmptyText;
+            value = StringUtil.EmptyText;
+            key = StringUtil.EmptyText;
             // A null text throws here. An empty text gives length 0, so the first Advance returns
             // false.
             chars = text.ToCharArray();
@@ -86,7 +86,7 @@ namespace FileTransfer
             {
                 // Key and value are cleared for each entry, so an entry without a name reports an
                 // empty key.
-                value = (key = Converter2.EmptyText);
+                value = (key = StringUtil.EmptyText);
                 int start;
                 int end;
                 start = position;

@@ -883,7 +883,7 @@ namespace FileTransfer
 								if (start >= 0)
 								{
 									start += StringTable.StringLookup.Get(332422).Length;
-									fileNameField = Converter2.SubstringRange(link, start, link.Length);
+									fileNameField = StringUtil.SubstringRange(link, start, link.Length);
 								}
 								break;
 							}
@@ -1122,7 +1122,7 @@ namespace FileTransfer
 				if (end != -1)
 				{
 					string number;
-					number = Converter2.SubstringRange(path, start + 6, end);
+					number = StringUtil.SubstringRange(path, start + 6, end);
 					int position;
 					position = 0;
 					try
@@ -1185,7 +1185,7 @@ namespace FileTransfer
 					{
 						start = path.IndexOf(StringTable.StringLookup.Get(333016));
 					}
-					key = Converter2.SubstringFrom(path, start);
+					key = StringUtil.SubstringFrom(path, start);
 				}
 				else
 				{
@@ -1204,7 +1204,7 @@ namespace FileTransfer
 					{
 						int end;
 						end = prefix.IndexOf(StringTable.StringLookup.Get(332990));
-						path = Converter2.SubstringRange(prefix, 0, end + 11) + path;
+						path = StringUtil.SubstringRange(prefix, 0, end + 11) + path;
 						key = ResolveKey(path, section);
 					}
 					else
@@ -1656,7 +1656,7 @@ namespace FileTransfer
 			}
 			else if (option.MatchesName(StringTable.StringLookup.Get(333838)) && option.IsFlag())
 			{
-				result = Converter2.DecodeDefault(GetCurrentSection().Serialize(connection.GetAttributes(), true));
+				result = StringUtil.DecodeDefault(GetCurrentSection().Serialize(connection.GetAttributes(), true));
 			}
 			else
 			{

@@ -57,28 +57,28 @@ namespace FileTransfer
         public bool IsConnected() { return bound && ResetState(); }
         public bool IsNotWaiting() { return !waiting; }
         public string GetExpiration() { return expiration; }
-        public void SetExpiration(string value) { expiration = Converter2.StringOrEmpty(value); }
+        public void SetExpiration(string value) { expiration = StringUtil.StringOrEmpty(value); }
         public string GetMessageId() { return messageId; }
-        public void SetScheduled(string value) { scheduled = Converter2.StringOrEmpty(value); }
+        public void SetScheduled(string value) { scheduled = StringUtil.StringOrEmpty(value); }
         public string GetScheduled() { return scheduled; }
         public int GetPriority() { return priority; }
         public void SetPriority(int value) { priority = value; }
         public int GetServiceType() { return serviceType; }
         public void SetServiceType(int value) { serviceType = value; }
         public string GetSystemType() { return systemType; }
-        public void SetSystemType(string value) { systemType = Converter2.StringOrEmpty(value); }
+        public void SetSystemType(string value) { systemType = StringUtil.StringOrEmpty(value); }
         public string GetPassword() { return password; }
-        public void SetPassword(string value) { password = Converter2.StringOrEmpty(value); }
+        public void SetPassword(string value) { password = StringUtil.StringOrEmpty(value); }
         public int GetPort() { return port; }
         public void SetPort(int value) { port = value; }
         public int GetProtocol() { return protocol; }
         public void SetProtocol(int value) { protocol = value; }
         public string GetSender() { return sender; }
-        public void SetSender(string value) { sender = Converter2.StringOrEmpty(value); }
+        public void SetSender(string value) { sender = StringUtil.StringOrEmpty(value); }
         public string GetServer() { return server; }
-        public void SetServer(string value) { server = Converter2.StringOrEmpty(value); }
+        public void SetServer(string value) { server = StringUtil.StringOrEmpty(value); }
         public string GetUserId() { return userId; }
-        public void SetUserId(string value) { userId = Converter2.StringOrEmpty(value); }
+        public void SetUserId(string value) { userId = StringUtil.StringOrEmpty(value); }
         public int GetVersion() { return version; }
         public void SetVersion(int value) { version = value; }
 
@@ -92,8 +92,8 @@ namespace FileTransfer
         /// <summary>Connects to the SMSC and binds as a transceiver.</summary>
         public void Connect(string user, string secret)
         {
-            userId = Converter2.StringOrEmpty(user);
-            password = Converter2.StringOrEmpty(secret);
+            userId = StringUtil.StringOrEmpty(user);
+            password = StringUtil.StringOrEmpty(secret);
             lock (SyncRoot)
             {
                 SetProxyHost(server);
@@ -205,7 +205,7 @@ namespace FileTransfer
             body.AppendByte(0).AppendByte(0);
             CString(body, ((NamedLevel)recipients.GetAt(0)).GetName());
             body.AppendByte(0).AppendByte(0).AppendByte(0);
-            AppendPayload(body, Converter2.CopyOrEmpty(data));
+            AppendPayload(body, StringUtil.CopyOrEmpty(data));
             return SetMessageId(Request(DataSm, body.ToArray()));
         }
 
@@ -264,7 +264,7 @@ namespace FileTransfer
         public void CheckLink() { Request(EnquireLink, IEngineAccess.EmptyBytes); }
 
         /// <summary>Sends any command; returns the body of its response.</summary>
-        public byte[] SendCommand(int commandId, byte[] payload) { return Request((uint)commandId, Converter2.CopyOrEmpty(payload)); }
+        public byte[] SendCommand(int commandId, byte[] payload) { return Request((uint)commandId, StringUtil.CopyOrEmpty(payload)); }
 
         #endregion
 
@@ -314,7 +314,7 @@ namespace FileTransfer
                 {
                     throw new ProtocolException(status, "SMPP command " + Describe((uint)ReadInt(pdu, 4)) + " failed with status 0x" + status.ToString("X8") + ".");
                 }
-                return Converter2.SafeSubarray(pdu, 16, pdu.Length - 16);
+                return StringUtil.SafeSubarray(pdu, 16, pdu.Length - 16);
             }
         }
 
@@ -409,7 +409,7 @@ namespace FileTransfer
                 validity = ReadCString(pdu, ref offset);
                 offset += 4;
                 int length = pdu[offset++];
-                text = Converter2.SafeSubarray(pdu, offset, length);
+                text = StringUtil.SafeSubarray(pdu, offset, length);
                 offset += length;
             }
             else
@@ -421,7 +421,7 @@ namespace FileTransfer
             {
                 int tag = (pdu[offset] << 8) | pdu[offset + 1];
                 int length = (pdu[offset + 2] << 8) | pdu[offset + 3];
-                byte[] value = Converter2.SafeSubarray(pdu, offset + 4, length);
+                byte[] value = StringUtil.SafeSubarray(pdu, offset + 4, length);
                 offset += 4 + length;
                 switch (tag)
                 {

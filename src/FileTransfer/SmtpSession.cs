@@ -2,11 +2,11 @@ namespace FileTransfer {
 
 	internal class SmtpSession : ProtocolChannel {
 
-		protected internal static byte[] HeaderBytes = Converter2.EncodePlatform(StringTable.StringLookup.Get(314954));
+		protected internal static byte[] HeaderBytes = StringUtil.EncodePlatform(StringTable.StringLookup.Get(314954));
 
-		protected internal static byte[] FooterBytes = Converter2.EncodePlatform(StringTable.StringLookup.Get(314964));
+		protected internal static byte[] FooterBytes = StringUtil.EncodePlatform(StringTable.StringLookup.Get(314964));
 
-		protected internal static byte[] TrailerBytes = Converter2.EncodePlatform(StringTable.StringLookup.Get(314974) + IEngineAccess.LineBreak);
+		protected internal static byte[] TrailerBytes = StringUtil.EncodePlatform(StringTable.StringLookup.Get(314974) + IEngineAccess.LineBreak);
 
 		private int currentCommand;
 
@@ -230,7 +230,7 @@ namespace FileTransfer {
 			// The extension is cut at the last occurrence of the looked-up separator. The file is
 			// renamed first so it is claimed before it is read; if the rename fails, error 306 is
 			// raised and the file is left untouched.
-			string basePath = Converter2.SubstringRange(filePath, 0, filePath.LastIndexOf(StringTable.StringLookup.Get(2440)));
+			string basePath = StringUtil.SubstringRange(filePath, 0, filePath.LastIndexOf(StringTable.StringLookup.Get(2440)));
 
 			FileHandle file = null;
 			LocalFileStream input = null;
@@ -322,9 +322,9 @@ namespace FileTransfer {
 				CloseQueueFile();
 			}
 
-			string basePath = Converter2.SubstringRange(path, 0, path.LastIndexOf(StringTable.StringLookup.Get(2440)));
+			string basePath = StringUtil.SubstringRange(path, 0, path.LastIndexOf(StringTable.StringLookup.Get(2440)));
 			// If every rename fails, the temp file path is returned unchanged.
-			for (int i=0; !file.MoveTo(new FileHandle(basePath + StringTable.StringLookup.Get(313478))) && i < 10000; basePath = Converter2.SubstringRange(path, 0, path.LastIndexOf(StringTable.StringLookup.Get(2440))) + StringTable.StringLookup.Get(6380) + (i++));
+			for (int i=0; !file.MoveTo(new FileHandle(basePath + StringTable.StringLookup.Get(313478))) && i < 10000; basePath = StringUtil.SubstringRange(path, 0, path.LastIndexOf(StringTable.StringLookup.Get(2440))) + StringTable.StringLookup.Get(6380) + (i++));
 
 			return file.GetPathOrOriginal();
 		}
@@ -382,7 +382,7 @@ namespace FileTransfer {
 				OnError(0, command);
 			if (output != null) {
 				try {
-					output.Write(Converter2.EncodeDefault(command + IEngineAccess.LineBreak));
+					output.Write(StringUtil.EncodeDefault(command + IEngineAccess.LineBreak));
 				} catch (System.IO.IOException e) {
 					throw new ProtocolException(304, e.Message);
 				}
@@ -411,7 +411,7 @@ namespace FileTransfer {
 									// OnExpand, starting after the three-digit code and separator
 									// (index 4).
 									if (currentCommand == 5)
-										OnExpand(Converter2.SubstringFrom(CurrentLine, 4));
+										OnExpand(StringUtil.SubstringFrom(CurrentLine, 4));
 
 									if (CurrentLine[3] == '-')
 										break;
@@ -454,7 +454,7 @@ namespace FileTransfer {
 			if (end - start > 256)
 				end = start + 256;
 
-			return Converter2.SubstringRange(address, start, end);
+			return StringUtil.SubstringRange(address, start, end);
 		}
 
 		private ExtendedArrayList ParseHeaderList(string text) {
@@ -768,26 +768,26 @@ namespace FileTransfer {
 							password.Length > 0) {
 
 							Log(StringTable.StringLookup.Get(314536));
-							encoder.SetOutputBytes(Converter2.EncodeDefault(userName));
+							encoder.SetOutputBytes(StringUtil.EncodeDefault(userName));
 							encoder.Run(2);
-							Log(Converter2.DecodePlatformBytes(encoder.GetInputBytes()));
+							Log(StringUtil.DecodePlatformBytes(encoder.GetInputBytes()));
 
-							encoder.SetOutputBytes(Converter2.EncodeDefault(password));
+							encoder.SetOutputBytes(StringUtil.EncodeDefault(password));
 							encoder.Run(2);
-							Log(Converter2.DecodePlatformBytes(encoder.GetInputBytes()));
+							Log(StringUtil.DecodePlatformBytes(encoder.GetInputBytes()));
 						}
 						break;
 					case 1 :
 						Log(StringTable.StringLookup.Get(314560));
 						// The challenge is the text after the first separator in the server's last
 						// reply, so it must be read before any other command.
-						string challenge = Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1);
-						string response = Converter2.DecodePlatformBytes(ComputeSignature(Converter2.EncodeDefault(challenge), userName, password));
+						string challenge = StringUtil.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1);
+						string response = StringUtil.DecodePlatformBytes(ComputeSignature(StringUtil.EncodeDefault(challenge), userName, password));
 						Log(response);
 						break;
 					case 2 :
 						Log(StringTable.StringLookup.Get(314590) + EncryptCredentials(StringTable.StringLookup.Get(288620), userName, password, GetProxyHost(), ""));
-						Log(EncryptCredentials(StringTable.StringLookup.Get(288620), userName, password, GetProxyHost(), Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)))));
+						Log(EncryptCredentials(StringTable.StringLookup.Get(288620), userName, password, GetProxyHost(), StringUtil.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)))));
 						break;
 					case 6 :
 						string realm = ((ProxySocketClient) this).GetAttempts();
@@ -796,7 +796,7 @@ namespace FileTransfer {
 
 						Log(StringTable.StringLookup.Get(314628) + EncryptCredentials(StringTable.StringLookup.Get(314656), userName, password, realm, ""));
 
-						Log(BuildCommand(Converter2.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1), userName));
+						Log(BuildCommand(StringUtil.SubstringFrom(CurrentLine, CurrentLine.IndexOf(StringTable.StringLookup.Get(6374)) + 1), userName));
 						break;
 				}
 			}
@@ -1027,7 +1027,7 @@ namespace FileTransfer {
 		}
 
 		public void SetPattern(string value) {
-			returnPath = Converter2.StringOrEmpty(value);
+			returnPath = StringUtil.StringOrEmpty(value);
 		}
 
 		public string GetLocalName() {
@@ -1086,7 +1086,7 @@ namespace FileTransfer {
 		}
 
 		public string GetContentBase64() {
-			return Converter2.DecodePlatformBytes(NotifyReadyToSend());
+			return StringUtil.DecodePlatformBytes(NotifyReadyToSend());
 		}
 
 		public void SetContentBase64(string value) {
@@ -1182,7 +1182,7 @@ namespace FileTransfer {
 		}
 
 		public void SetHashValue(string value) {
-			extraHeader1Value = Converter2.StringOrEmpty(value);
+			extraHeader1Value = StringUtil.StringOrEmpty(value);
 		}
 
 		public int GetEncryptionMode() {
@@ -1213,7 +1213,7 @@ namespace FileTransfer {
 				while (length > i && value[length - 1] == '>') {
 					length--;
 				}
-				value = Converter2.SubstringRange(value, i, length);
+				value = StringUtil.SubstringRange(value, i, length);
 
 				messageIdSetting = StringTable.StringLookup.Get(19518) + KeyFactory.MergeSegment(value, sender) + StringTable.StringLookup.Get(19524);
 			}
@@ -1224,7 +1224,7 @@ namespace FileTransfer {
 		}
 
 		public void SetRootDir(string value) {
-			extraHeader2Value = Converter2.StringOrEmpty(value);
+			extraHeader2Value = StringUtil.StringOrEmpty(value);
 		}
 
 		public override void NotifyConnectionStatus(string status, int code, string description, string extra){

@@ -228,7 +228,7 @@ namespace FileTransfer
 				
 				
 				RemoteHost = value;
-				Protocol.RemoteHost(Converter2.StringOrEmpty(value));
+				Protocol.RemoteHost(StringUtil.StringOrEmpty(value));
 			}
 			finally
 			{
@@ -499,7 +499,7 @@ namespace FileTransfer
 			// Ranges are ";"-separated entries, each a single port or "lower-upper". With
 			// "5000-5002;6000" and current -1 the result is 5000; from 5000 it is 5001, from 5002
 			// it is 6000, from 6000 it is -1.
-			System.String[] parts = Converter2.SplitTextTrim(ranges, ";", true);
+			System.String[] parts = StringUtil.SplitTextTrim(ranges, ";", true);
 			
 			for (System.Int32 s = 0; s < parts.Length; s++)
 			{
@@ -509,7 +509,7 @@ namespace FileTransfer
 				}
 				
 				
-				System.String[] bounds = Converter2.SplitTextTrim(parts[s], "-", true);
+				System.String[] bounds = StringUtil.SplitTextTrim(parts[s], "-", true);
 				
 				
 				System.Int32 lower = 0, upper = 0;

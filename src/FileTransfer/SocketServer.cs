@@ -42,7 +42,7 @@ namespace FileTransfer
 
         #region Defaults given to each new connection
 
-        public void SetBuffer(byte[] value) { defaultEol = Converter2.CopyOrEmpty(value); }
+        public void SetBuffer(byte[] value) { defaultEol = StringUtil.CopyOrEmpty(value); }
         public new byte[] CloseQuietly() { return defaultEol; }
         public void SetPacketSize(int value) { defaultMaxLineLength = value; }
         public new int WaitRemaining() { return defaultMaxLineLength; }

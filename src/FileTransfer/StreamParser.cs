@@ -391,7 +391,7 @@ namespace FileTransfer
 					}
 					else
 					{
-						prefix = Converter2.SubstringRange(qualifiedName, 0, qualifiedName.IndexOf(StringTable.StringLookup.GetString(1324)));
+						prefix = StringUtil.SubstringRange(qualifiedName, 0, qualifiedName.IndexOf(StringTable.StringLookup.GetString(1324)));
 					}
 					item.SetOwner(attributes);
 					item.SetTitle(localName);
@@ -404,7 +404,7 @@ namespace FileTransfer
 					int end = raw.LastIndexOf(StringTable.StringLookup.GetString(19518));
 					if (start > 0 && end > start)
 					{
-						item.SetLocation(Converter2.SubstringRange(raw, start, end));
+						item.SetLocation(StringUtil.SubstringRange(raw, start, end));
 					}
 					rawProperty = null;
 				}
@@ -444,7 +444,7 @@ namespace FileTransfer
 				{
 					// Numeric references are parsed as decimal after the first character; a bad
 					// number is ignored and falls through to the literal form.
-					char ch = (char)int.Parse(Converter2.SubstringFrom(name, 1));
+					char ch = (char)int.Parse(StringUtil.SubstringFrom(name, 1));
 					output.Append(ch);
 				}
 				catch (Exception)
@@ -500,7 +500,7 @@ namespace FileTransfer
 				string code = reader.NextToken();
 				// The reason starts one character after the code, skipping the separator; if the
 				// code is last, SubstringFrom is expected to throw and the fallback is used.
-				result = Converter2.SubstringFrom(text, text.IndexOf(code) + code.Length + 1);
+				result = StringUtil.SubstringFrom(text, text.IndexOf(code) + code.Length + 1);
 			}
 			catch (Exception)
 			{

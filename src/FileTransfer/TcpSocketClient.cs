@@ -578,7 +578,7 @@ namespace FileTransfer
                             // Only the part actually sent is reported; for example 10 of 100 bytes
                             // from offset 20 reports bytes 20 to 29.
                             if (sent < buffer.Length) {
-                                data = Converter2.SafeSubarray (buffer, offset, sent);
+                                data = StringUtil.SafeSubarray (buffer, offset, sent);
                             } else {
                                 data = buffer;
                             }

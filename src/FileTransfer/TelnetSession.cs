@@ -65,7 +65,7 @@ namespace FileTransfer
         public void SendSubNegotiation(byte[] value)
         {
             GrowableByteBuffer data = new GrowableByteBuffer().AppendByte(IAC).AppendByte(SB);
-            data.Append(Converter2.CopyOrEmpty(value)).AppendByte(IAC).AppendByte(SE);
+            data.Append(StringUtil.CopyOrEmpty(value)).AppendByte(IAC).AppendByte(SE);
             SendCommand(data.ToArray());
         }
 

@@ -122,9 +122,9 @@ internal sealed class TextBuffer {
 	/// <param name="length">The number of characters to append.</param>
 	public TextBuffer AppendBytes (byte[] value, int start, int length) 
 	{
-		// The bytes are decoded with Converter2's default encoding. A multi-byte sequence split at
+		// The bytes are decoded with StringUtil's default encoding. A multi-byte sequence split at
 		// start or length may decode to replacement characters.
-		builder.Append(Converter2.DefaultEncoding().GetChars(value, start, length));
+		builder.Append(StringUtil.DefaultEncoding().GetChars(value, start, length));
 		return this;
 	}
 	
@@ -166,8 +166,8 @@ internal sealed class TextBuffer {
 	/// </summary>
 	public byte[] ToBytes() 
 	{
-		// Encodes with Converter2's default encoding, the counterpart of AppendBytes.
-		return Converter2.EncodeDefault(ToText());
+		// Encodes with StringUtil's default encoding, the counterpart of AppendBytes.
+		return StringUtil.EncodeDefault(ToText());
 	}
 	
 	/// <summary>

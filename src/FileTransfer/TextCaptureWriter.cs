@@ -68,8 +68,8 @@ namespace FileTransfer
             // is raised through x, and BeginSession still runs unless x throws.
             if (depth == 0)
             {
-                if (!(Converter2.EqualsIgnoreCase(localName, StringTable.StringLookup.GetString(190634))
-                      && Converter2.EqualsIgnoreCase(namespaceUri, streamNamespace)))
+                if (!(StringUtil.EqualsIgnoreCase(localName, StringTable.StringLookup.GetString(190634))
+                      && StringUtil.EqualsIgnoreCase(namespaceUri, streamNamespace)))
                 {
                     string message = StringTable.StringLookup.GetString(372058) + localName + StringTable.StringLookup.GetString(285300);
                     this.SetLastError(new ProtocolException(603, message));
@@ -93,8 +93,8 @@ namespace FileTransfer
             depth--;
             if (depth == 0)
             {
-                if (!(Converter2.EqualsIgnoreCase(localName, StringTable.StringLookup.GetString(190634))
-                      && Converter2.EqualsIgnoreCase(namespaceUri, streamNamespace)))
+                if (!(StringUtil.EqualsIgnoreCase(localName, StringTable.StringLookup.GetString(190634))
+                      && StringUtil.EqualsIgnoreCase(namespaceUri, streamNamespace)))
                 {
                     string message = StringTable.StringLookup.GetString(372180) + localName + StringTable.StringLookup.GetString(285300);
                     this.SetLastError(new ProtocolException(603, message));

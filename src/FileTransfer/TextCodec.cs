@@ -13,8 +13,8 @@ internal sealed class TextCodec
   /// </summary>
   public static byte[] EncodeText(String text, String encoding) 
   {
-    // The encoding is given by name, so the result depends on how Converter2 resolves that name.
-    byte[] result = Converter2.EncodeText(text, encoding);
+    // The encoding is given by name, so the result depends on how StringUtil resolves that name.
+    byte[] result = StringUtil.EncodeText(text, encoding);
     return result;
   }
   
@@ -24,7 +24,7 @@ internal sealed class TextCodec
   public static string DecodeText(byte[] data, String encoding)
   {
     // Bytes must have been encoded with the same named encoding to round-trip unchanged.
-    string result = Converter2.DecodeTextWithEncoding(data, encoding);
+    string result = StringUtil.DecodeTextWithEncoding(data, encoding);
     return result;
   }
 }

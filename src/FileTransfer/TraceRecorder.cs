@@ -469,17 +469,17 @@ namespace FileTransfer
                 switch (direction)
                 {
                     case 0:
-                        this.outputFile.Write(Converter2.EncodeDefault(StringTable.StringLookup.Get(285878)));
-                        this.WriteEscaped(Converter2.SafeSubarray(data, offset, count));
-                        this.WriteEscaped(Converter2.EncodePlatform(text));
-                        this.outputFile.Write(Converter2.EncodeDefault(StringTable.StringLookup.Get(285916)));
+                        this.outputFile.Write(StringUtil.EncodeDefault(StringTable.StringLookup.Get(285878)));
+                        this.WriteEscaped(StringUtil.SafeSubarray(data, offset, count));
+                        this.WriteEscaped(StringUtil.EncodePlatform(text));
+                        this.outputFile.Write(StringUtil.EncodeDefault(StringTable.StringLookup.Get(285916)));
                         break;
 
                     case 1:
-                        this.outputFile.Write(Converter2.EncodeDefault(StringTable.StringLookup.Get(285926)));
-                        this.WriteEscaped(Converter2.SafeSubarray(data, offset, count));
-                        this.WriteEscaped(Converter2.EncodePlatform(text));
-                        this.outputFile.Write(Converter2.EncodeDefault(StringTable.StringLookup.Get(285916)));
+                        this.outputFile.Write(StringUtil.EncodeDefault(StringTable.StringLookup.Get(285926)));
+                        this.WriteEscaped(StringUtil.SafeSubarray(data, offset, count));
+                        this.WriteEscaped(StringUtil.EncodePlatform(text));
+                        this.outputFile.Write(StringUtil.EncodeDefault(StringTable.StringLookup.Get(285916)));
                         break;
 
                     default:
@@ -510,7 +510,7 @@ namespace FileTransfer
                         // digits of its value, high digit first; e.g. byte 200 (binary 11 001 000)
                         // gives digits 3, 1, 0.
                         string value = StringTable.StringLookup.Get(2300) + ((code >> 6) & 7) + ((code >> 3) & 7) + (code & 7);
-                        this.outputFile.Write(Converter2.EncodeDefault(value));
+                        this.outputFile.Write(StringUtil.EncodeDefault(value));
                         continue;
                     }
                     switch (ch)
@@ -524,7 +524,7 @@ namespace FileTransfer
                         case '}':
                             // These printable characters get the escape prefix written before
                             // them, so the character itself still follows on the next write.
-                            this.outputFile.Write(Converter2.EncodeDefault(StringTable.StringLookup.Get(2300)));
+                            this.outputFile.Write(StringUtil.EncodeDefault(StringTable.StringLookup.Get(2300)));
                             break;
                     }
                     this.outputFile.Write(ch);

@@ -147,7 +147,7 @@ namespace FileTransfer
 
         public void SetUrl(string value)
         {
-            this.url = Converter2.StringOrEmpty(value);
+            this.url = StringUtil.StringOrEmpty(value);
         }
 
         public string GetURL() { return this.GetUrl(); }
@@ -171,7 +171,7 @@ namespace FileTransfer
         private void SetUrlPart(int index, string value)
         {
             string[] parts = SplitUrl(this.url);
-            parts[index] = Converter2.StringOrEmpty(value);
+            parts[index] = StringUtil.StringOrEmpty(value);
             if (index == 3 && parts[3].Length > 0 && !parts[3].StartsWith("/"))
             {
                 parts[3] = "/" + parts[3];
@@ -180,14 +180,14 @@ namespace FileTransfer
         }
 
         public string GetAccept() { return this.accept; }
-        public void SetAccept(string value) { this.accept = Converter2.StringOrEmpty(value); }
+        public void SetAccept(string value) { this.accept = StringUtil.StringOrEmpty(value); }
         public void SetAcceptType(string value) { this.SetAccept(value); }
 
         public bool GetAllowHttpCompression() { return this.allowCompression; }
         public void SetAllowHttpCompression(bool value) { this.allowCompression = value; }
 
         public string GetAuthorization() { return this.authorization; }
-        public void SetAuthorization(string value) { this.authorization = Converter2.StringOrEmpty(value); }
+        public void SetAuthorization(string value) { this.authorization = StringUtil.StringOrEmpty(value); }
 
         /// <summary>0 sends the user and password as basic credentials; other schemes send only Authorization.</summary>
         public int GetAuthScheme() { return this.authScheme; }
@@ -195,7 +195,7 @@ namespace FileTransfer
 
         /// <summary>The content type of the body sent.</summary>
         public string GetContentType() { return this.contentType; }
-        public void SetContentType(string value) { this.contentType = Converter2.StringOrEmpty(value); }
+        public void SetContentType(string value) { this.contentType = StringUtil.StringOrEmpty(value); }
         public void SetRequestLine(string value) { this.SetContentType(value); }
         public new string CaptureStartTicks() { return this.GetReplyContentType(); }
 
@@ -203,32 +203,32 @@ namespace FileTransfer
         public string GetReplyContentType() { return this.replyContentType; }
 
         public string GetFrom() { return this.from; }
-        public void SetFrom(string value) { this.from = Converter2.StringOrEmpty(value); }
+        public void SetFrom(string value) { this.from = StringUtil.StringOrEmpty(value); }
 
         /// <summary>A method name that replaces the one the request would use; empty for none.</summary>
         public string GetHttpMethod() { return this.customMethod; }
-        public void SetHttpMethod(string value) { this.customMethod = Converter2.StringOrEmpty(value); }
+        public void SetHttpMethod(string value) { this.customMethod = StringUtil.StringOrEmpty(value); }
         public void SetCustomMethod(string value) { this.SetHttpMethod(value); }
 
         public string GetIfModifiedSince() { return this.ifModifiedSince; }
-        public void SetIfModifiedSince(string value) { this.ifModifiedSince = Converter2.StringOrEmpty(value); }
+        public void SetIfModifiedSince(string value) { this.ifModifiedSince = StringUtil.StringOrEmpty(value); }
 
         /// <summary>Header lines added to each request as given.</summary>
         public string GetOtherHeaders() { return this.otherHeaders; }
-        public void SetOtherHeaders(string value) { this.otherHeaders = Converter2.StringOrEmpty(value); }
+        public void SetOtherHeaders(string value) { this.otherHeaders = StringUtil.StringOrEmpty(value); }
         public string GetExtraHeaders() { return this.GetOtherHeaders(); }
         public void SetExtraHeaders(string value) { this.SetOtherHeaders(value); }
 
         public string GetPassword() { return this.password; }
-        public void SetPassword(string value) { this.password = Converter2.StringOrEmpty(value); }
+        public void SetPassword(string value) { this.password = StringUtil.StringOrEmpty(value); }
         public string wU() { return this.GetPassword(); }
         public void wI(string value) { this.SetPassword(value); }
 
         public string GetUser() { return this.user; }
-        public void SetUser(string value) { this.user = Converter2.StringOrEmpty(value); }
+        public void SetUser(string value) { this.user = StringUtil.StringOrEmpty(value); }
 
         public byte[] GetPostData() { return this.postData; }
-        public void SetPostData(byte[] value) { this.postData = Converter2.CopyOrEmpty(value); }
+        public void SetPostData(byte[] value) { this.postData = StringUtil.CopyOrEmpty(value); }
         public byte[] ov() { return this.GetPostData(); }
         public void wx(byte[] value) { this.SetPostData(value); }
         public byte[] GetOutgoingData() { return this.GetPostData(); }
@@ -239,13 +239,13 @@ namespace FileTransfer
         public void SetContentLength(long value) { this.contentLength = value; }
 
         public string GetPragma() { return this.pragma; }
-        public void SetPragma(string value) { this.pragma = Converter2.StringOrEmpty(value); }
+        public void SetPragma(string value) { this.pragma = StringUtil.StringOrEmpty(value); }
 
         public string GetRange() { return this.range; }
-        public void SetRange(string value) { this.range = Converter2.StringOrEmpty(value); }
+        public void SetRange(string value) { this.range = StringUtil.StringOrEmpty(value); }
 
         public string GetReferer() { return this.referer; }
-        public void SetReferer(string value) { this.referer = Converter2.StringOrEmpty(value); }
+        public void SetReferer(string value) { this.referer = StringUtil.StringOrEmpty(value); }
         public string GetRefererUrl() { return this.GetReferer(); }
         public void SetRefererUrl(string value) { this.SetReferer(value); }
 
@@ -280,7 +280,7 @@ namespace FileTransfer
         public void SetFirewall(ConnectionOptions options) { this.SetSettings(options); }
 
         public string GetOption() { return this.option; }
-        public void SetOption(string value) { this.option = Converter2.StringOrEmpty(value); }
+        public void SetOption(string value) { this.option = StringUtil.StringOrEmpty(value); }
 
         /// <summary>The request mode kept with the engine (ProtocolChannel's mode), without sending.</summary>
         public void SetRequestMode(int value) { base.SetMode(value); }
@@ -335,7 +335,7 @@ namespace FileTransfer
         /// <summary>The status code of a status line, as text ("" when there is none).</summary>
         public string GetStatusCode(string line)
         {
-            string[] parts = Converter2.StringOrEmpty(line).Split(new char[] { ' ' }, 3);
+            string[] parts = StringUtil.StringOrEmpty(line).Split(new char[] { ' ' }, 3);
             return (parts.Length > 1) ? parts[1] : "";
         }
 
@@ -356,12 +356,12 @@ namespace FileTransfer
         public byte[] GetResponseBody() { return this.GetTransferredData(); }
         public byte[] GetResponseBytes() { return this.GetTransferredData(); }
         public byte[] GetIncomingData() { return this.GetTransferredData(); }
-        public string GetRawResponse() { return Converter2.DecodeDefault(this.GetTransferredData()); }
+        public string GetRawResponse() { return StringUtil.DecodeDefault(this.GetTransferredData()); }
 
         public void SetTransferredData(byte[] value)
         {
             this.transferredData = new MemoryStream();
-            byte[] data = Converter2.CopyOrEmpty(value);
+            byte[] data = StringUtil.CopyOrEmpty(value);
             this.transferredData.Write(data, 0, data.Length);
         }
 
@@ -591,7 +591,7 @@ namespace FileTransfer
             }
             request.Append("\r\n");
 
-            this.SendData(Converter2.EncodeDefault(request.ToText()));
+            this.SendData(StringUtil.EncodeDefault(request.ToText()));
             if (sendsBody)
             {
                 this.SendBody(bodyLength);
@@ -648,7 +648,7 @@ namespace FileTransfer
                     {
                         this.WriteData(buffer, 0, count);
                         sent += count;
-                        this.OnTransfer(0, sent, Converter2.SafeSubarray(buffer, 0, count));
+                        this.OnTransfer(0, sent, StringUtil.SafeSubarray(buffer, 0, count));
                     }
                 }
                 catch (IOException e)
@@ -940,7 +940,7 @@ namespace FileTransfer
                 }
             }
             this.bodyReceived += count;
-            this.OnTransfer(1, this.bodyReceived, Converter2.SafeSubarray(data, offset, count));
+            this.OnTransfer(1, this.bodyReceived, StringUtil.SafeSubarray(data, offset, count));
         }
 
         private static byte[] Inflate(byte[] data, string encoding)
@@ -1072,7 +1072,7 @@ namespace FileTransfer
         internal static string[] SplitUrl(string url)
         {
             string[] parts = new string[] { "http", "", "", "" };
-            string rest = Converter2.StringOrEmpty(url);
+            string rest = StringUtil.StringOrEmpty(url);
             int fragment = rest.IndexOf('#');
             if (fragment >= 0)
             {
@@ -1139,7 +1139,7 @@ namespace FileTransfer
         /// <summary>Escapes a text for a URL; a path keeps its slashes, a query value does not.</summary>
         public string EncodeUrl(string text, bool queryValue)
         {
-            string escaped = Uri.EscapeDataString(Converter2.StringOrEmpty(text));
+            string escaped = Uri.EscapeDataString(StringUtil.StringOrEmpty(text));
             return queryValue ? escaped : escaped.Replace("%2F", "/");
         }
 

@@ -56,7 +56,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetDirectory(string value) {
-			extraHeaders = Converter2.RemoveTrailingLineBreaks(value);
+			extraHeaders = StringUtil.RemoveTrailingLineBreaks(value);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -105,7 +105,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetUserName(string value) {
-			userName = Converter2.StringOrEmpty(value);
+			userName = StringUtil.StringOrEmpty(value);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -116,7 +116,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetPassword(string value) {
-			password = Converter2.StringOrEmpty(value);
+			password = StringUtil.StringOrEmpty(value);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -128,7 +128,7 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetStatusMessage(string value) {
 			lock (engineLock) {
-				this.statusMessage = Converter2.StringOrEmpty(value);
+				this.statusMessage = StringUtil.StringOrEmpty(value);
 			}
 		}
 
@@ -210,7 +210,7 @@ namespace FileTransfer {
 			if (timeoutValue.ToLower().StartsWith(StringTable.StringLookup.GetString(300378))) {
 				// The number is parsed as a long and then cast to int. A value above int range is
 				// truncated, and a non-numeric tail makes long.Parse throw.
-				result = (int) long.Parse(Converter2.SubstringFrom(timeoutValue, StringTable.StringLookup.GetString(300378).Length));
+				result = (int) long.Parse(StringUtil.SubstringFrom(timeoutValue, StringTable.StringLookup.GetString(300378).Length));
 			}
 			else {
 				if (timeoutValue.ToLower().Equals(StringTable.StringLookup.GetString(300396))) {
@@ -332,7 +332,7 @@ namespace FileTransfer {
 		public int FindItemIndex(string title) {
 			for (int index = 0; index < items.GetCount(); index++) {
 				int found;
-				if (Converter2.EqualsIgnoreCase(title, GetItem(index).GetTitle())) {
+				if (StringUtil.EqualsIgnoreCase(title, GetItem(index).GetTitle())) {
 					found = index;
 					return found;
 				}
@@ -344,7 +344,7 @@ namespace FileTransfer {
 		public int FindEmptyItemIndex() {
 			for (int index = 0; index < items.GetCount(); index++) {
 				int found;
-				if (Converter2.EqualsIgnoreCase(IEngineAccess.Empty, GetItem(index).GetTitle())) {
+				if (StringUtil.EqualsIgnoreCase(IEngineAccess.Empty, GetItem(index).GetTitle())) {
 					found = index;
 					return found;
 				}
@@ -434,7 +434,7 @@ namespace FileTransfer {
 			// The body is built here, before the send, from the current lock scope, kind and owner
 			// fields.
 			if (lockToken.Length == 0) {
-				wx(Converter2.EncodePlatform(BuildLockBody()));
+				wx(StringUtil.EncodePlatform(BuildLockBody()));
 			}
 			// The finally block resets the method and the body even when the send throws, so a
 			// later request does not inherit them.
@@ -638,7 +638,7 @@ namespace FileTransfer {
 				headers.Append(StringTable.StringLookup.GetString(300560)).Append(lockToken).Append(StringTable.StringLookup.GetString(300576) + IEngineAccess.CrLf);
 			}
 			if (requestBody.Length > 0) {
-				wx(Converter2.EncodePlatform(requestBody));
+				wx(StringUtil.EncodePlatform(requestBody));
 			}
 			ApplyRequestSettings();
 			SetHttpMethod(method);
@@ -797,7 +797,7 @@ namespace FileTransfer {
 			SetContentType(StringTable.StringLookup.GetString(301642));
 			SetHttpMethod(method);
 			base.SetUrl(url);
-			wx(Converter2.EncodePlatform(body));
+			wx(StringUtil.EncodePlatform(body));
 			captureMode = 1;
 			items.ResizeTo(0);
 			entries.Clear();
@@ -838,7 +838,7 @@ namespace FileTransfer {
 					// passed to oJ, and any ProtocolException raised from there is swallowed.
 					if (direction == 1 && captureMode == 1 && !GetStatusCode(GetStatusLine()).StartsWith(StringTable.StringLookup.GetString(10366))) {
 						try {
-							string text = Converter2.DecodeUtf8Trimmed(data);
+							string text = StringUtil.DecodeUtf8Trimmed(data);
 							parser.FeedResponse(text);
 						}
 						catch (ProtocolException error) {

@@ -157,7 +157,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetFileName(string value)
 		{
-			fileName = Converter2.StringOrEmpty(value);
+			fileName = StringUtil.StringOrEmpty(value);
 			// A non-empty file name drops both streams; an empty one leaves them in place.
 			if (fileName.Length != 0)
 			{
@@ -524,7 +524,7 @@ namespace FileTransfer
 			sendLength = 0;
 			sendBuffer[sendLength++] = 0;
 			sendBuffer[sendLength++] = opcode;
-			byte[] nameBytes = Converter2.EncodeDefault(remoteName);
+			byte[] nameBytes = StringUtil.EncodeDefault(remoteName);
 			Utilities.CopyArray(nameBytes, 0, sendBuffer, sendLength, nameBytes.Length);
 			sendLength = sendLength + nameBytes.Length;
 			sendBuffer[sendLength++] = 0;
@@ -537,17 +537,17 @@ namespace FileTransfer
 			{
 				transferMode = StringTable.StringLookup.GetString(356744);
 			}
-			byte[] modeBytes = Converter2.EncodeDefault(transferMode);
+			byte[] modeBytes = StringUtil.EncodeDefault(transferMode);
 			Utilities.CopyArray(modeBytes, 0, sendBuffer, sendLength, modeBytes.Length);
 			sendLength = sendLength + modeBytes.Length;
 			sendBuffer[sendLength++] = 0;
 			SendPacketAndWait(waitForAck);
 			if (lastOpcode == 5)
 			{
-				int errorCode = Converter2.ReadBigEndianInt(receiveBuffer, 2, 2);
+				int errorCode = StringUtil.ReadBigEndianInt(receiveBuffer, 2, 2);
 				string message = string.Concat(StringTable.StringLookup.GetString(356764), errorCode, StringTable.StringLookup.GetString(356798));
 				// The -1 leaves out the terminating zero byte that follows the error text.
-				message = message + Converter2.DecodePlatformText(receiveBuffer, 4, receiveLength - 4 - 1) + StringTable.StringLookup.GetString(2440);
+				message = message + StringUtil.DecodePlatformText(receiveBuffer, 4, receiveLength - 4 - 1) + StringTable.StringLookup.GetString(2440);
 				throw new ProtocolException(124, message);
 			}
 		}
@@ -568,9 +568,9 @@ namespace FileTransfer
 			// is read.
 			if (wait && lastOpcode == 5)
 			{
-				int errorCode = Converter2.ReadBigEndianInt(receiveBuffer, 2, 2);
+				int errorCode = StringUtil.ReadBigEndianInt(receiveBuffer, 2, 2);
 				string message = string.Concat(StringTable.StringLookup.GetString(356764), errorCode, StringTable.StringLookup.GetString(356798));
-				message = message + Converter2.DecodePlatformText(receiveBuffer, 4, receiveLength - 4) + StringTable.StringLookup.GetString(2440);
+				message = message + StringUtil.DecodePlatformText(receiveBuffer, 4, receiveLength - 4) + StringTable.StringLookup.GetString(2440);
 				throw new ProtocolException(124, message);
 			}
 		}
@@ -658,12 +658,12 @@ namespace FileTransfer
 			}
 			receiveLength = data.Length;
 			Utilities.CopyArray(data, 0, receiveBuffer, 0, receiveLength);
-			lastOpcode = Converter2.ReadBigEndianInt(receiveBuffer, 0, 2);
+			lastOpcode = StringUtil.ReadBigEndianInt(receiveBuffer, 0, 2);
 			// Error packets always end the wait; other packets end it only if they carry the
 			// expected block number.
 			if (lastOpcode != 5)
 			{
-				replyReceived = blockNumber == Converter2.ReadBigEndianInt(receiveBuffer, 2, 2);
+				replyReceived = blockNumber == StringUtil.ReadBigEndianInt(receiveBuffer, 2, 2);
 			}
 			else
 			{

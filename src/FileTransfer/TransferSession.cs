@@ -335,13 +335,13 @@ namespace FileTransfer
 		{
 			byte[] a = GetOutgoingData();
 			byte[] b = (a.Length == 0) ? GetIncomingData() : a;
-			string s = Converter2.DecodeUtf8Trimmed(b);
+			string s = StringUtil.DecodeUtf8Trimmed(b);
 			return s;
 		}
 
 		public void SetPayloadString(string value)
 		{
-			SetOutgoingData((value == null) ? IEngineAccess.EmptyBytes : Converter2.EncodeUtf8(value));
+			SetOutgoingData((value == null) ? IEngineAccess.EmptyBytes : StringUtil.EncodeUtf8(value));
 		}
 
 		public int GetEncodingMode()
@@ -602,7 +602,7 @@ namespace FileTransfer
 			for (int i = 0; i < GetCookies().GetCount(); i++)
 			{
 				Label2 label = (Label2)GetCookies().ReadAt(i);
-				if (Converter2.EqualsIgnoreCase(text, label.GetLocalName()))
+				if (StringUtil.EqualsIgnoreCase(text, label.GetLocalName()))
 				{
 					return label.GetPrefix();
 				}
@@ -728,7 +728,7 @@ namespace FileTransfer
 			buffer.Append(fileName + Strings.Get(353600) + text + Strings.Get(353610));
 			buffer.Append(Strings.Get(296986) + text + Strings.Get(353626));
 			pendingRequest = buffer.ToText();
-			SetOutgoingData(Converter2.EncodeUtf8(pendingRequest));
+			SetOutgoingData(StringUtil.EncodeUtf8(pendingRequest));
 		} //-- End Function
 
 		protected internal void SendPayload()

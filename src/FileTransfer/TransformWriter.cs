@@ -101,7 +101,7 @@ using System.Runtime.CompilerServices;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void GetUniqueFileName(string path)
 		{
-			outputPath	=	Converter2.StringOrEmpty(path);
+			outputPath	=	StringUtil.StringOrEmpty(path);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -296,7 +296,7 @@ using System.Runtime.CompilerServices;
 						extension = "";
 						if (name.LastIndexOf(StringTable.StringLookup.GetString(2440)) >= 0)
 						{
-							extension = Converter2.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.GetString(2440)));
+							extension = StringUtil.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.GetString(2440)));
 						}
 						if (extension.Equals(StringTable.StringLookup.GetString(320282)))
 						{
@@ -323,7 +323,7 @@ using System.Runtime.CompilerServices;
 			// mode the content stays in the temporary file, which is passed on as the input path.
 			if (!this.IsPumpDisabled())
 			{
-				this.SetContentBase64(this.GetContentBase64() + Converter2.DecodeDefault(((MemoryBufferStream)stream).ToBytes()));
+				this.SetContentBase64(this.GetContentBase64() + StringUtil.DecodeDefault(((MemoryBufferStream)stream).ToBytes()));
 			}
 			// This marks the message as built, so a transfer started right after does not rebuild
 			// it. The transfer clears the flag again when it finishes.
@@ -735,13 +735,13 @@ using System.Runtime.CompilerServices;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetStylesheetPath(string path)
 		{
-			htmlFile	=	Converter2.StringOrEmpty(path);
+			htmlFile	=	StringUtil.StringOrEmpty(path);
 			this.LoadSource();
 			if (path.Length > 0)
 			{
 				// The base directory becomes the file's own folder, up to and including the last
 				// separator. Relative image and resource paths then resolve next to the HTML file.
-				this.SetTargetDir(Converter2.SubstringRange(path, 0, path.LastIndexOf(FileHandle.DirectorySeparator()) + 1));
+				this.SetTargetDir(StringUtil.SubstringRange(path, 0, path.LastIndexOf(FileHandle.DirectorySeparator()) + 1));
 			}
 		}
 
@@ -784,7 +784,7 @@ using System.Runtime.CompilerServices;
 		private string GetContentId(int index, ExtendedArrayList list, string name)
 		{
 			string	extension;
-			name	=	Converter2.EncryptText(3, name);
+			name	=	StringUtil.EncryptText(3, name);
 			// An index of -1 or one past the end means the item is looked up by its transformed
 			// name. The first reference adds a new entry, and later references reuse its id, so
 			// duplicate references share one part.
@@ -800,13 +800,13 @@ using System.Runtime.CompilerServices;
 				}
 				else
 				{
-					extension = Converter2.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.GetString(2440)));
+					extension = StringUtil.SubstringFrom(name, name.LastIndexOf(StringTable.StringLookup.GetString(2440)));
 				}
-				if (Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320692)))
+				if (StringUtil.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320692)))
 				{
 					list.Add(new TextEntry(name, MakeContentId(name), StringTable.StringLookup.GetString(296432)));
 				}
-				else if (Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320704)) || Converter2.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320716)))
+				else if (StringUtil.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320704)) || StringUtil.EqualsIgnoreCase(extension, StringTable.StringLookup.GetString(320716)))
 				{
 					list.Add(new TextEntry(name, MakeContentId(name), StringTable.StringLookup.GetString(311794)));
 				}
@@ -944,13 +944,13 @@ using System.Runtime.CompilerServices;
 			// whitespace is collapsed.
 			if (plainText.GetLength() > 0)
 			{
-				last	=	Converter2.CharAt(plainText, plainText.GetLength() - 1);
+				last	=	StringUtil.CharAt(plainText, plainText.GetLength() - 1);
 				if (last == ' ' || last == '\n')
 				{
 					lastWasSpace = true;
 				}
 			}
-			text = Converter2.DecodeTextWithEncoding(data, ((IEngineAccess)this).GetCharset());
+			text = StringUtil.DecodeTextWithEncoding(data, ((IEngineAccess)this).GetCharset());
 			for (int index = 0; index < text.Length; index = index + 1)
 			{
 				ch	=	text[index];
@@ -1027,7 +1027,7 @@ using System.Runtime.CompilerServices;
 			char	last;
 			if (plainText.GetLength() > 0)
 			{
-				last	=	Converter2.CharAt(plainText, plainText.GetLength() - 1);
+				last	=	StringUtil.CharAt(plainText, plainText.GetLength() - 1);
 				if (last != ' ' && last != '\n')
 				{
 					plainText.Append(' ');
@@ -1039,23 +1039,23 @@ using System.Runtime.CompilerServices;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireEvalEntity(string entity, string[] value)
 		{
-			if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320786)))
+			if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320786)))
 			{
 				value[0]	=	"\u0001";
 			}
-			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320794)))
+			else if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320794)))
 			{
 				value[0]	=	"\u0002";
 			}
-			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320802)))
+			else if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320802)))
 			{
 				value[0]	=	"\u0003";
 			}
-			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320812)))
+			else if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320812)))
 			{
 				value[0]	=	"\u0004";
 			}
-			else if (Converter2.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320824)))
+			else if (StringUtil.EqualsIgnoreCase(entity, StringTable.StringLookup.GetString(320824)))
 			{
 				value[0]	=	"\u0005";
 			}
@@ -1065,10 +1065,10 @@ using System.Runtime.CompilerServices;
 		public void FireStartElement(string namespaceUri, string localName, string element, bool isEmpty)
 		{
 			htmlText.Append(StringTable.StringLookup.GetString(19518)).Append(element);
-			bool isImage	=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320836));
-			bool isLink		=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320846));
-			bool isBody		=	Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320858));
-			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320870)))
+			bool isImage	=	StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320836));
+			bool isLink		=	StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320846));
+			bool isBody		=	StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320858));
+			if (StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320870)))
 			{
 				preserveWhitespace	=	true;
 			}
@@ -1087,7 +1087,7 @@ using System.Runtime.CompilerServices;
 					htmlText.Append(StringTable.StringLookup.GetString(19356) + quote);
 					// Only values without a scheme marker are rewritten. Values with one are left
 					// pointing where they already point.
-					if (isImage && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320880)))
+					if (isImage && !hasScheme && StringUtil.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320880)))
 					{
 						if (value.StartsWith(StringTable.StringLookup.GetString(320890)))
 						{
@@ -1098,11 +1098,11 @@ using System.Runtime.CompilerServices;
 							htmlText.Append(StringTable.StringLookup.GetString(320904) + this.GetImageId(-1, value));
 						}
 					}
-					else if (isLink && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320916)) && value[0] != '/')
+					else if (isLink && !hasScheme && StringUtil.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320916)) && value[0] != '/')
 					{
 						htmlText.Append(StringTable.StringLookup.GetString(320904) + this.GetResourceId(-1, value));
 					}
-					else if (isBody && !hasScheme && Converter2.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320928)))
+					else if (isBody && !hasScheme && StringUtil.EqualsIgnoreCase(name, StringTable.StringLookup.GetString(320928)))
 					{
 						htmlText.Append(StringTable.StringLookup.GetString(320904) + this.GetResourceId(-1, value));
 					}
@@ -1142,35 +1142,35 @@ using System.Runtime.CompilerServices;
 			htmlText.Append(StringTable.StringLookup.GetString(19524));
 			// Some elements add a separator to the plain text so that block content does not run
 			// together.
-			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(259040)))
+			if (StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(259040)))
 			{
 				plainText.Append(StringTable.StringLookup.GetString(290358));
 			}
-			else if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320952))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320960))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320968))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320976))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320984))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320992))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321000))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321008))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321016))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321024))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321032))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321040))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321048))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321056))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321064))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321074))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321082)))
+			else if (StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320952))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320960))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320968))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320976))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320984))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320992))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321000))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321008))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321016))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321024))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321032))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321040))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321048))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321056))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321064))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321074))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321082)))
 			{
 				plainText.Append(StringTable.StringLookup.GetString(42034));
 			}
-			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321090))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321098))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320960))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320968))
-				|| Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320976)))
+			if (StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321090))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(321098))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320960))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320968))
+				|| StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320976)))
 			{
 				plainText.Append(StringTable.StringLookup.GetString(78278));
 			}
@@ -1179,7 +1179,7 @@ using System.Runtime.CompilerServices;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireEndElement(string namespaceUri, string localName, string element, bool isEmpty)
 		{
-			if (Converter2.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320870)))
+			if (StringUtil.EqualsIgnoreCase(element, StringTable.StringLookup.GetString(320870)))
 			{
 				preserveWhitespace	=	false;
 			}
@@ -1206,7 +1206,7 @@ using System.Runtime.CompilerServices;
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FireSpecialSection(string sectionId, string text)
 		{
-			if (sectionId.ToLower().StartsWith(StringTable.StringLookup.GetString(321136)) || Converter2.EqualsIgnoreCase(sectionId, StringTable.StringLookup.GetString(321144)))
+			if (sectionId.ToLower().StartsWith(StringTable.StringLookup.GetString(321136)) || StringUtil.EqualsIgnoreCase(sectionId, StringTable.StringLookup.GetString(321144)))
 			{
 				htmlText.Append(StringTable.StringLookup.GetString(321158) + sectionId + StringTable.StringLookup.GetString(321168));
 			}

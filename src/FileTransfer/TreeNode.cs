@@ -126,8 +126,8 @@ namespace FileTransfer
                 if ((number = name.IndexOf(StringTable.StringLookup.Get(106062))) > -1)
                 {
                     offset = name.IndexOf(StringTable.StringLookup.Get(42262), number);
-                    selector = Converter2.SubstringRange(name, number + 1, offset).Trim();
-                    name = Converter2.SubstringRange(name, 0, number).Trim();
+                    selector = StringUtil.SubstringRange(name, number + 1, offset).Trim();
+                    name = StringUtil.SubstringRange(name, 0, number).Trim();
                 }
                 if (selector.Length > 0 && firstChild != null)
                 {
@@ -185,7 +185,7 @@ namespace FileTransfer
                         // the next-to-last match.
                         if ((separator = selector.IndexOf(StringTable.StringLookup.Get(19368))) > -1)
                         {
-                            String offsetText = Converter2.SubstringFrom(selector, separator + 1).Trim();
+                            String offsetText = StringUtil.SubstringFrom(selector, separator + 1).Trim();
                             if (IsNumeric(offsetText))
                             {
                                 offset = ParseNumber(offsetText);
@@ -257,7 +257,7 @@ namespace FileTransfer
             // case.
             if (!(name.Length == 0 || name.Equals(StringTable.StringLookup.Get(8606))))
             {
-                bool matches = Converter2.EqualsIgnoreCase(label, name);
+                bool matches = StringUtil.EqualsIgnoreCase(label, name);
                 return matches;
             }
             else

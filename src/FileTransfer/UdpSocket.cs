@@ -110,12 +110,12 @@ namespace FileTransfer {
           if (command.IsFlag()) retVal = "" + FirewallType;
           else {
             // Named firewall types map to 0–5, and any other value is parsed as a number.
-            if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307714))) FirewallType = 0;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307738))) FirewallType = 1;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307762))) FirewallType = 2;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307796))) FirewallType = 3;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307820))) FirewallType = 4;
-            else if (Converter2.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307834))) FirewallType = 5;
+            if (StringUtil.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307714))) FirewallType = 0;
+            else if (StringUtil.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307738))) FirewallType = 1;
+            else if (StringUtil.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307762))) FirewallType = 2;
+            else if (StringUtil.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307796))) FirewallType = 3;
+            else if (StringUtil.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307820))) FirewallType = 4;
+            else if (StringUtil.EqualsIgnoreCase(command.GetValue(), StringTable.StringLookup.GetString(307834))) FirewallType = 5;
             else FirewallType = (short)command.ValueAsInt();
           }
         }

@@ -50,15 +50,15 @@ namespace FileTransfer
 
         /// <summary>The message's content type.</summary>
         public string GetLabel() { return top.Scheme2(); }
-        public void SetPath(string value) { top.Scheme = Converter2.StringOrEmpty(value); }
+        public void SetPath(string value) { top.Scheme = StringUtil.StringOrEmpty(value); }
 
         /// <summary>The content type's other attributes.</summary>
         public string GetPath() { return top.Options; }
-        public void SetDescription(string value) { top.ParseOptions(Converter2.StringOrEmpty(value)); }
+        public void SetDescription(string value) { top.ParseOptions(StringUtil.StringOrEmpty(value)); }
 
         /// <summary>The encoded body, or the name of the file to decode from or encode to.</summary>
         public byte[] ReadContent() { return content; }
-        public void SetContent(byte[] value) { content = Converter2.CopyOrEmpty(value); }
+        public void SetContent(byte[] value) { content = StringUtil.CopyOrEmpty(value); }
 
         /// <summary>The message headers.</summary>
         public IList GetItems() { return headers; }
@@ -130,7 +130,7 @@ namespace FileTransfer
             StreamWrapper file;
             try
             {
-                file = new FileReadStream(Converter2.DecodeDefault(content));
+                file = new FileReadStream(StringUtil.DecodeDefault(content));
             }
             catch (IOException e)
             {
@@ -158,7 +158,7 @@ namespace FileTransfer
             StreamWrapper file;
             try
             {
-                file = new FileWriteStream(Converter2.DecodeDefault(content));
+                file = new FileWriteStream(StringUtil.DecodeDefault(content));
             }
             catch (IOException e)
             {
@@ -215,7 +215,7 @@ namespace FileTransfer
                 // A message without a content type of its own is a mixed multipart.
                 top.Scheme = StringTable.StringLookup.GetString(320232);
             }
-            byte[] boundary = Converter2.EncodeDefault(top.Fragment2());
+            byte[] boundary = StringUtil.EncodeDefault(top.Fragment2());
             byte[] crlf = IEngineAccess.CrLfBytes;
             int count = parts.GetCount();
             try
@@ -227,7 +227,7 @@ namespace FileTransfer
                     output.Write(Dashes);
                     output.Write(boundary);
                     output.Write(crlf);
-                    output.Write(Converter2.EncodeDefault(part.Serialize()));
+                    output.Write(StringUtil.EncodeDefault(part.Serialize()));
                     output.Write(crlf);
                     output.Write(EncodeBody(ReadPart(part), part.TypeIndex2()));
                     output.Write(crlf);
@@ -273,7 +273,7 @@ namespace FileTransfer
             switch (encoding)
             {
                 case 1: return EncodeQuotedPrintable(data);
-                case 2: return Converter2.EncodeDefault(Convert.ToBase64String(data, Base64FormattingOptions.InsertLineBreaks));
+                case 2: return StringUtil.EncodeDefault(Convert.ToBase64String(data, Base64FormattingOptions.InsertLineBreaks));
                 default: return data;
             }
         }
@@ -304,7 +304,7 @@ namespace FileTransfer
                 text.Append(piece);
                 lineLength += piece.Length;
             }
-            return Converter2.EncodeDefault(text.ToString());
+            return StringUtil.EncodeDefault(text.ToString());
         }
 
         #endregion
@@ -318,10 +318,10 @@ namespace FileTransfer
             int bodyStart = 0;
             if (headers.GetCount() == 0)
             {
-                int end = IndexOf(source, Converter2.EncodeDefault("\r\n\r\n"), 0);
+                int end = IndexOf(source, StringUtil.EncodeDefault("\r\n\r\n"), 0);
                 if (end >= 0)
                 {
-                    HeaderList2.ParseHeaders(headers, Converter2.DecodeDefault(Converter2.SafeSubarray(source, 0, end)));
+                    HeaderList2.ParseHeaders(headers, StringUtil.DecodeDefault(StringUtil.SafeSubarray(source, 0, end)));
                     bodyStart = end + 4;
                 }
             }
@@ -339,7 +339,7 @@ namespace FileTransfer
                 int lineEnd = dashes < 0 ? -1 : IndexOf(source, IEngineAccess.CrLfBytes, dashes);
                 if (dashes >= 0 && lineEnd > dashes + 2 && (dashes == bodyStart || (source[dashes - 1] == '\n' && source[dashes - 2] == '\r')))
                 {
-                    boundaryText = Converter2.DecodeDefault(Converter2.SafeSubarray(source, dashes + 2, lineEnd - dashes - 2));
+                    boundaryText = StringUtil.DecodeDefault(StringUtil.SafeSubarray(source, dashes + 2, lineEnd - dashes - 2));
                     top.SetFragment(boundaryText);
                 }
             }
@@ -349,7 +349,7 @@ namespace FileTransfer
             }
             else
             {
-                byte[] delimiter = Converter2.EncodeDefault("--" + boundaryText);
+                byte[] delimiter = StringUtil.EncodeDefault("--" + boundaryText);
                 int position = IndexOf(source, delimiter, bodyStart);
                 while (position >= 0)
                 {
@@ -371,14 +371,14 @@ namespace FileTransfer
                     // The part's headers end at its first empty line.
                     string partHeaders = IEngineAccess.EmptyText;
                     int contentStart = partStart;
-                    int headersEnd = IndexOf(source, Converter2.EncodeDefault("\r\n\r\n"), partStart);
+                    int headersEnd = IndexOf(source, StringUtil.EncodeDefault("\r\n\r\n"), partStart);
                     if (partEnd - partStart >= 2 && source[partStart] == '\r' && source[partStart + 1] == '\n')
                     {
                         contentStart = partStart + 2;
                     }
                     else if (headersEnd >= 0 && headersEnd < partEnd)
                     {
-                        partHeaders = Converter2.DecodeDefault(Converter2.SafeSubarray(source, partStart, headersEnd - partStart));
+                        partHeaders = StringUtil.DecodeDefault(StringUtil.SafeSubarray(source, partStart, headersEnd - partStart));
                         contentStart = headersEnd + 4;
                     }
                     AddPart(partHeaders, contentStart, partEnd);
@@ -407,7 +407,7 @@ namespace FileTransfer
             for (int i = 0; i < list.GetCount(); i++)
             {
                 NameValue header = (NameValue)list.GetAt(i);
-                events.FireHeader(partIndex, header.GetName(), Converter2.EncodeDefault(header.GetValue()));
+                events.FireHeader(partIndex, header.GetName(), StringUtil.EncodeDefault(header.GetValue()));
             }
         }
 
@@ -418,11 +418,11 @@ namespace FileTransfer
             {
                 return;
             }
-            byte[] raw = Converter2.SafeSubarray(source, (int)part.StartOffset, (int)part.Size);
+            byte[] raw = StringUtil.SafeSubarray(source, (int)part.StartOffset, (int)part.Size);
             switch (part.TypeIndex2())
             {
                 case 1: part.Content = DecodeQuotedPrintable(raw); break;
-                case 2: part.Content = Converter2.DecodeBase64Bytes(raw); break;
+                case 2: part.Content = StringUtil.DecodeBase64Bytes(raw); break;
                 default: part.Content = raw; break;
             }
         }

@@ -95,7 +95,7 @@ namespace FileTransfer
         {
             // Input is copied or replaced by an empty array first, so a null argument still
             // reaches ProcessResponse as bytes.
-            ProcessResponse(Converter2.CopyOrEmpty(data));
+            ProcessResponse(StringUtil.CopyOrEmpty(data));
         }
 
         public byte[] GetResponseBytes()
@@ -182,7 +182,7 @@ namespace FileTransfer
         public void SetPostData(string data)
         {
             // Trailing line breaks are removed on set, so stored post data never ends with one.
-            postData = Converter2.RemoveTrailingLineBreaks(data);
+            postData = StringUtil.RemoveTrailingLineBreaks(data);
         }
 
         public string GetPostData()
@@ -286,19 +286,19 @@ namespace FileTransfer
                 // When the separator directly follows a particular character, the first one is
                 // skipped and the path is split at the next separator; if none follows, path and
                 // fragment stay as they are.
-                if (Converter2.SubstringRange(path, index - 1, index) == StringTable.StringLookup.GetString(106062))
+                if (StringUtil.SubstringRange(path, index - 1, index) == StringTable.StringLookup.GetString(106062))
                 {
                     if (path.IndexOf(StringTable.StringLookup.GetString(78286), index + 1) > index)
                     {
                         index = path.IndexOf(StringTable.StringLookup.GetString(78286), index + 1);
-                        fragment = Converter2.SubstringFrom(path, index + 1);
-                        path = Converter2.SubstringRange(path, 0, index);
+                        fragment = StringUtil.SubstringFrom(path, index + 1);
+                        path = StringUtil.SubstringRange(path, 0, index);
                     }
                 }
                 else
                 {
-                    fragment = Converter2.SubstringFrom(path, index + 1);
-                    path = Converter2.SubstringRange(path, 0, index);
+                    fragment = StringUtil.SubstringFrom(path, index + 1);
+                    path = StringUtil.SubstringRange(path, 0, index);
                 }
             }
             try
@@ -356,7 +356,7 @@ namespace FileTransfer
                 // The name and value comparisons ignore case; each matching header causes the
                 // current response to be parsed again, so several matches reprocess it several
                 // times.
-                if (item != null && Converter2.EqualsIgnoreCase(item.GetName(), StringTable.StringLookup.GetString(293634)) && Converter2.EqualsIgnoreCase(item.GetValue(), StringTable.StringLookup.GetString(296314)))
+                if (item != null && StringUtil.EqualsIgnoreCase(item.GetName(), StringTable.StringLookup.GetString(293634)) && StringUtil.EqualsIgnoreCase(item.GetValue(), StringTable.StringLookup.GetString(296314)))
                 {
                     ProcessResponse(GetTransferredData());
                 }
@@ -374,7 +374,7 @@ namespace FileTransfer
             {
                 // The extension is the text after the last dot, lowercased; a name with no dot
                 // yields the whole name, which matches no case, and then no type is set.
-                string extension = Converter2.SubstringFrom(currentUrl, currentUrl.LastIndexOf('.') + 1).ToLower();
+                string extension = StringUtil.SubstringFrom(currentUrl, currentUrl.LastIndexOf('.') + 1).ToLower();
                 if (extension.Equals(StringTable.StringLookup.GetString(296358)))
                 {
                     SetContentType(StringTable.StringLookup.GetString(296368));
@@ -494,7 +494,7 @@ namespace FileTransfer
                 {
                     throw new ProtocolException(501, StringTable.StringLookup.GetString(296268));
                 }
-                name = Converter2.SubstringFrom(name, StringTable.StringLookup.GetString(296234).Length);
+                name = StringUtil.SubstringFrom(name, StringTable.StringLookup.GetString(296234).Length);
             }
             cookieManager.SetValueAt(name, value);
         }
@@ -533,7 +533,7 @@ namespace FileTransfer
             RouteNode node = currentDocument.TopFrame.GetFirstChild();
             for (int index = 0; node != null; index++)
             {
-                if (Converter2.EqualsIgnoreCase(formName, node.GetFullPath()))
+                if (StringUtil.EqualsIgnoreCase(formName, node.GetFullPath()))
                 {
                     // entryLimit of -1 means no limit; otherwise only the first entryLimit
                     // matching nodes are kept, while index still counts every sibling so entries
@@ -556,7 +556,7 @@ namespace FileTransfer
             responseBytes = GetTransferredData();
             // A matching status text (case ignored) throws error 230 after responseBytes has
             // already been replaced by the reply.
-            if (Converter2.EqualsIgnoreCase(GetStatusReason(), StringTable.StringLookup.GetString(296648)))
+            if (StringUtil.EqualsIgnoreCase(GetStatusReason(), StringTable.StringLookup.GetString(296648)))
             {
                 throw new ProtocolException(230, StringTable.StringLookup.GetString(296690));
             }
@@ -605,7 +605,7 @@ namespace FileTransfer
                 RouteNode node = currentDocument.TopFrame.GetFirstChild();
                 for (int index = 0; node != null; index++)
                 {
-                    if (Converter2.EqualsIgnoreCase(formName, node.GetFullPath()))
+                    if (StringUtil.EqualsIgnoreCase(formName, node.GetFullPath()))
                     {
                         if (entryLimit == -1 || history.GetCount() < entryLimit)
                         {

@@ -228,7 +228,7 @@ internal sealed class WebUploadSession : TransferBase
 						for ( int i = 0; i < num; i++)
 						{
 							TextPart field = this.GetField(i);
-							field.SetContent(Converter2.EncodeDefault(field.Label()));
+							field.SetContent(StringUtil.EncodeDefault(field.Label()));
 							field.SetTypeIndex(0);
 							field.SetTypeName("");
 							parts.Add(field);
@@ -252,7 +252,7 @@ internal sealed class WebUploadSession : TransferBase
 						if ( num + num2 > 0 )
 						{
 							saveToRef = FileHandle.CreateTempFile(StringTable.StringLookup.GetString(315072), "boundary");
-							engine.SetContent(Converter2.EncodeDefault(saveToRef.GetFullName()));
+							engine.SetContent(StringUtil.EncodeDefault(saveToRef.GetFullName()));
 							// The helper writes the multipart body into the temp file; the file is
 							// then named as the upload source, and the content-type header uses
 							// the helper's target name.

@@ -70,7 +70,7 @@ namespace FileTransfer
 						}
 						// The referral request is the query with a fixed prefix and the line
 						// terminator, sent to the default host.
-						SendData(Converter2.EncodeDefault(StringTable.StringLookup.GetString(359106) + query + IEngineAccess.CrLf));
+						SendData(StringUtil.EncodeDefault(StringTable.StringLookup.GetString(359106) + query + IEngineAccess.CrLf));
 
 						//-- Read lines until the referral has been found
 						while(activeHost.Length == 0)
@@ -104,7 +104,7 @@ namespace FileTransfer
 								{ }
 								// Only lines containing the marker, matched case-insensitively,
 								// set activeHost, and that ends the loop.
-								activeHost = Converter2.SubstringRange(CurrentLine, referralStart, referralEnd);
+								activeHost = StringUtil.SubstringRange(CurrentLine, referralStart, referralEnd);
 							}
 						}
 						lock(engineLock){
@@ -120,7 +120,7 @@ namespace FileTransfer
 
 					GetOutputPath();
 
-					SendData(Converter2.EncodeDefault(query + IEngineAccess.CrLf));
+					SendData(StringUtil.EncodeDefault(query + IEngineAccess.CrLf));
 					try
 					{
 						// Every reply line is kept with a line terminator added; error code 32000

@@ -1535,7 +1535,7 @@ namespace BribeNex
 			try {
 				// Only the given slice is stored, for example offset 2 and length 3 of a 10-byte
 				// array keeps bytes 2..4.
-				session.wx(FileTransfer.Converter2.SafeSubarray(value, offset, length));
+				session.wx(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
 			}
 			catch (ProtocolException e) {
 				throw new BribeNexRestException(e);

@@ -971,7 +971,7 @@ namespace nsoftware.BribeNex {
 		/// </summary>
 		public void SetAtomData(byte[] value, int offset, int length) {
 			try {
-				m_TheProxy.LoadFromBytes(Converter2.SafeSubarray(value, offset, length));
+				m_TheProxy.LoadFromBytes(StringUtil.SafeSubarray(value, offset, length));
 			}
 			catch (ProtocolException e__2) {
 				throw new BribeNexAtomException(e__2);

@@ -1159,7 +1159,7 @@ namespace nsoftware.BribeNex {
 			try {
 				// Only the given slice of value is sent. SafeSubarray decides what happens with
 				// out-of-range offset or length.
-				m_iObj.SetPostData(FileTransfer.Converter2.SafeSubarray(value, offset, length));
+				m_iObj.SetPostData(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
 			} catch (FileTransfer.ProtocolException e) {throw new BribeNexHttpException(e);}
 		}
 

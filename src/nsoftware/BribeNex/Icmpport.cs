@@ -418,7 +418,7 @@ public class Icmpport : System.ComponentModel.Component, FileTransfer.IEngineHos
 		try {
 			// SafeSubarray cuts out offset and length before sending. For example, offset 2 and
 			// length 3 of a 10-byte buffer send bytes 2 to 4.
-			socket.Send(FileTransfer.Converter2.SafeSubarray(value, offset, length));
+			socket.Send(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
 		}
 		catch(FileTransfer.ProtocolException __ex) {
 			throw new BribeNexIcmpportException(__ex);

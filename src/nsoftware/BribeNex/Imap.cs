@@ -1174,8 +1174,8 @@ namespace nsoftware.BribeNex {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetMessage(byte[] value, int offset, int length) {
             // Only the requested slice is passed on. The range is checked by
-            // Converter2.SafeSubarray, not here.
-            try { session.SetBodyBytes(Converter2.SafeSubarray(value, offset, length)); }
+            // StringUtil.SafeSubarray, not here.
+            try { session.SetBodyBytes(StringUtil.SafeSubarray(value, offset, length)); }
             catch(ProtocolException ex) { throw new BribeNexImapException(ex); }
         }
 

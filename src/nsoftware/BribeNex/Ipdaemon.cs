@@ -580,7 +580,7 @@ namespace nsoftware.BribeNex {
 			try {
 				// Only the length bytes starting at offset are stored. For example, value
 				// {13,10,0}, offset 0 and length 2 store {13,10}.
-				engine.SetBuffer(Converter2.SafeSubarray(value, offset, length));
+				engine.SetBuffer(StringUtil.SafeSubarray(value, offset, length));
 			}
 			catch (ProtocolException _e) {
 				throw new BribeNexIpdaemonException(_e);

@@ -704,7 +704,7 @@ public class Ipport : System.ComponentModel.Component, FileTransfer.IIpportEngin
       try {
         // SafeSubarray copies the window from offset for length bytes. For example, offset 2 and
         // length 3 on a 10-byte buffer send bytes 2 to 4.
-        m_ptrObject.SendData(FileTransfer.Converter2.SafeSubarray(value,offset,length));
+        m_ptrObject.SendData(FileTransfer.StringUtil.SafeSubarray(value,offset,length));
       }
       catch (FileTransfer.ProtocolException e) {
         throw new BribeNexIpportException(e);
@@ -774,7 +774,7 @@ public class Ipport : System.ComponentModel.Component, FileTransfer.IIpportEngin
       try {
         // Same windowing as SetDataToSend. For example, offset 0 and length 2 on a CR LF buffer
         // gives a two-byte terminator.
-        m_ptrObject.SetInitialPayload(FileTransfer.Converter2.SafeSubarray(value,offset,length));
+        m_ptrObject.SetInitialPayload(FileTransfer.StringUtil.SafeSubarray(value,offset,length));
       }
       catch (FileTransfer.ProtocolException e) {
         throw new BribeNexIpportException(e);

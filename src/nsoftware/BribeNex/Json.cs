@@ -1512,7 +1512,7 @@ else
 		{
 			// Only bytes offset through offset+length-1 are stored. For example, offset 2 and
 			// length 3 on a 10-byte array keeps bytes 2, 3 and 4.
-			try{ m_JsonControl.wx(Converter2.SafeSubarray(value, offset, length));}
+			try{ m_JsonControl.wx(StringUtil.SafeSubarray(value, offset, length));}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}
 		/// <summary>
@@ -1648,7 +1648,7 @@ else
 		public void SetTransferredData(byte[] value, Int32 offset, Int32 length)
 		{
 			// Only length bytes starting at offset are stored, as in SetPostData.
-			try{ m_JsonControl.SetTransferredData(Converter2.SafeSubarray(value, offset, length));}
+			try{ m_JsonControl.SetTransferredData(StringUtil.SafeSubarray(value, offset, length));}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}
 		/// <summary>

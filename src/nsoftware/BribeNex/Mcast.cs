@@ -421,7 +421,7 @@ namespace nsoftware.BribeNex {
 			try {
 				// Sends only length bytes starting at offset, for example offset 4 and length 10
 				// send bytes 4 to 13.
-				socket.Send(Converter2.SafeSubarray(value, offset, length));
+				socket.Send(StringUtil.SafeSubarray(value, offset, length));
 			} catch (ProtocolException e) {
 				throw new BribeNexMcastException(e);
 			}

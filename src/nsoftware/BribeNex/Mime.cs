@@ -569,7 +569,7 @@ namespace nsoftware.BribeNex {
 			try {
 				// Only the bytes from offset to offset+length are stored. For example, value of 10
 				// bytes, offset 2 and length 4 stores bytes 2 to 5.
-				session.SetContent(FileTransfer.Converter2.SafeSubarray(value, offset, length));
+				session.SetContent(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
 			} catch (FileTransfer.ProtocolException ex) {
 				throw new BribeNexMimeException(ex);
 			}

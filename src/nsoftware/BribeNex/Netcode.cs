@@ -383,7 +383,7 @@ try{
   public void SetDecodedData(byte[] value, int offset, int length) {
     try {
       // SafeSubarray copies only the range from offset over length into the engine buffer.
-      nsoftware_bribenex_netcode.SetOutputBytes(Converter2.SafeSubarray(value, offset, length));
+      nsoftware_bribenex_netcode.SetOutputBytes(StringUtil.SafeSubarray(value, offset, length));
     } catch(ProtocolException e) {
       throw new BribeNexNetcodeException(e);
     }
@@ -480,7 +480,7 @@ try{
   
   public void SetEncodedData(byte[] value, int offset, int length) {
     try {
-      nsoftware_bribenex_netcode.SetInputBytes(Converter2.SafeSubarray(value, offset, length));
+      nsoftware_bribenex_netcode.SetInputBytes(StringUtil.SafeSubarray(value, offset, length));
     } catch(ProtocolException e) {
       throw new BribeNexNetcodeException(e);
     }

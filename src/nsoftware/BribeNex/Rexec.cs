@@ -552,7 +552,7 @@ using System.Windows.Forms;
         /// Only value[offset..offset+length) is used. SafeSubarray handles the bounds.
         /// </summary>
         public void SetEOL(byte[] value, int offset, int length) {
-                try { session.SetInitialPayload(FileTransfer.Converter2.SafeSubarray(value, offset, length));
+                try { session.SetInitialPayload(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
                 }
                 catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
         }
@@ -601,7 +601,7 @@ using System.Windows.Forms;
         /// Slice form of ErrEOLB. Only the given range is stored.
         /// </summary>
         public void SetErrEOL(byte[] value, int offset, int length) {
-                try { session.SetPendingData(FileTransfer.Converter2.SafeSubarray(value, offset, length));
+                try { session.SetPendingData(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
                 }
                 catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
         }
@@ -810,7 +810,7 @@ using System.Windows.Forms;
         /// </summary>
         public void SetStdin(byte[] value, int offset, int length)
         {
-                try { session.SendBytes2(FileTransfer.Converter2.SafeSubarray(value, offset, length));
+                try { session.SendBytes2(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
                 }
                 catch(FileTransfer.ProtocolException be) { throw new BribeNexRexecException(be); }
         }

@@ -447,7 +447,7 @@ namespace nsoftware.BribeNex {
 		/// </summary>
 		public void SetEOL(byte[] value, int offset, int length) {
 		  try {
-		    _ctl.SetInitialPayload( Converter2.SafeSubarray(value, offset, length) );
+		    _ctl.SetInitialPayload( StringUtil.SafeSubarray(value, offset, length) );
 		  }
 		  catch (ProtocolException __ex) {
 		    throw new BribeNexRshellException(__ex);
@@ -506,7 +506,7 @@ namespace nsoftware.BribeNex {
 		}
 		public void SetErrEOL(byte[] value, int offset, int length) {
 		  try {
-		    _ctl.SetPendingData( Converter2.SafeSubarray(value, offset, length) );
+		    _ctl.SetPendingData( StringUtil.SafeSubarray(value, offset, length) );
 		  }
 		  catch (ProtocolException __ex) {
 		    throw new BribeNexRshellException(__ex);
@@ -773,7 +773,7 @@ namespace nsoftware.BribeNex {
 		/// </summary>
 		public void SetStdin(byte[] value, int offset, int length) {
 		  try {
-		    _ctl.SendBytes2( Converter2.SafeSubarray(value, offset, length) );
+		    _ctl.SendBytes2( StringUtil.SafeSubarray(value, offset, length) );
 		  }
 		  catch (ProtocolException __ex) {
 		    throw new BribeNexRshellException(__ex);

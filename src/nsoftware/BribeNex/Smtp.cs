@@ -792,7 +792,7 @@ namespace nsoftware.BribeNex
         {
             try
             {
-                session.SetContentBytes(Converter2.SafeSubarray(value, offset, length));
+                session.SetContentBytes(StringUtil.SafeSubarray(value, offset, length));
             }
             catch (ProtocolException ex)
             {

@@ -639,7 +639,7 @@ namespace nsoftware.BribeNex {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SetDataToSend(byte[] value, int offset, int length) {
-            try { session.SendData(FileTransfer.Converter2.SafeSubarray(value, offset, length)); } 
+            try { session.SendData(FileTransfer.StringUtil.SafeSubarray(value, offset, length)); } 
             catch(FileTransfer.ProtocolException _ex) {throw new BribeNexTelnetException(_ex);} 
         }
 
@@ -702,7 +702,7 @@ namespace nsoftware.BribeNex {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SetDoSubOption(byte[] value, int offset, int length) {
-            try { session.SendSubNegotiation(FileTransfer.Converter2.SafeSubarray(value, offset, length)); } 
+            try { session.SendSubNegotiation(FileTransfer.StringUtil.SafeSubarray(value, offset, length)); } 
             catch(FileTransfer.ProtocolException _ex) {throw new BribeNexTelnetException(_ex);} 
         }
 
@@ -863,7 +863,7 @@ namespace nsoftware.BribeNex {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SetUrgentData(byte[] value, int offset, int length) {
-            try {session.WriteAll(FileTransfer.Converter2.SafeSubarray(value, offset, length)); } 
+            try {session.WriteAll(FileTransfer.StringUtil.SafeSubarray(value, offset, length)); } 
             catch(FileTransfer.ProtocolException _ex) {throw new BribeNexTelnetException(_ex);} 
         }
 

@@ -478,7 +478,7 @@ set { engine.SetSyncRoot(value); }
 public void SetDataToSend(byte[] value, int offset, int length) {
     try {
       // Only the slice from offset for length bytes is sent.
-      engine.Send(Converter2.SafeSubarray(value, offset, length));
+      engine.Send(StringUtil.SafeSubarray(value, offset, length));
     }
     catch(ProtocolException E) {
       throw new BribeNexUdpportException(E);

@@ -9,7 +9,7 @@ namespace FileTransfer
 	/// <summary>
 	/// String util class
 	/// </summary>
-    internal class Converter2 : Constants2
+    internal class StringUtil : Constants2
 	{
 		/// <summary>
 		/// default String encoding </summary>
