@@ -784,7 +784,7 @@ namespace FileTransfer
                 // 296894.
                 for (int j = 0; j < this.entries.GetCount(); j++)
                 {
-                    Label2 element = (Label2)this.entries.ReadAt(j);
+                    NamespaceDeclaration element = (NamespaceDeclaration)this.entries.ReadAt(j);
                     buffer.AppendText(StringTable.StringLookup.Get(296848));
                     if (!element.GetPrefix().Equals(StringTable.StringLookup.Get(296894)))
                     {

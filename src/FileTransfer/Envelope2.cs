@@ -64,7 +64,7 @@ namespace FileTransfer
             // the prefixed form, and any other label in the plain form.
             for (int index = 0; index < parameters.GetCount(); index++)
             {
-                Label2 label = (Label2)parameters.GetAt(index);
+                NamespaceDeclaration label = (NamespaceDeclaration)parameters.GetAt(index);
                 if (label.GetPrefix().Length > 0)
                 {
                     string[] parts = new string[5];

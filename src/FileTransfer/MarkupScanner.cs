@@ -13,7 +13,7 @@ namespace FileTransfer
 		private static bool regularElementFlag = false;
 		private static PatternMatcher attributePattern = new PatternMatcher(StringTable.StringLookup.Get(358054));
 
-		private Label2 defaultNamespace = new Label2("", "");
+		private NamespaceDeclaration defaultNamespace = new NamespaceDeclaration("", "");
 		private int state;
 		private char previousChar;
 		private char secondPreviousChar;
@@ -37,7 +37,7 @@ namespace FileTransfer
 		protected internal ExtendedArrayList entries;
 		protected internal RouteNode TopFrame;
 		protected internal RouteNode CurrentFrame;
-		private Label2 currentNamespace;
+		private NamespaceDeclaration currentNamespace;
 		private string extraNameChars = "";
 		private string whitespaceChars = "";
 		/// <summary>
@@ -179,7 +179,7 @@ namespace FileTransfer
             {
                 string text = StringUtil.SubstringRange(declaration, 0, num);
                 string text2 = StringUtil.SubstringFrom(declaration, num + 1);
-                Label2 value = new Label2(text2, text);
+                NamespaceDeclaration value = new NamespaceDeclaration(text2, text);
                 if (collectAttributes)
                 {
                     attributes.Add(value);
@@ -487,10 +487,10 @@ namespace FileTransfer
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        public Label2 GetAttribute(int index)
+        public NamespaceDeclaration GetAttribute(int index)
         {
             this.CheckAttributeIndex(index);
-            return (Label2)this.attributes.GetAt(index);
+            return (NamespaceDeclaration)this.attributes.GetAt(index);
         }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1128,7 +1128,7 @@ namespace FileTransfer
 					text = StringUtil.SubstringFrom(this.attributeName, num + 1);
 				}
 				string text2 = this.tokenBuffer.ToText();
-				Label2 label = new Label2(text2, text);
+				NamespaceDeclaration label = new NamespaceDeclaration(text2, text);
 				bool flag3 = text.Equals(StringTable.StringLookup.Get(296894));
 				if (flag3)
 				{
@@ -1271,7 +1271,7 @@ namespace FileTransfer
 				{
 					for (int i = 0; i < scope.GetCount(); i++)
 					{
-						Label2 label = (Label2)scope.ReadAt(i);
+						NamespaceDeclaration label = (NamespaceDeclaration)scope.ReadAt(i);
 						this.EndPrefixMapping(label.GetPrefix());
 					}
 				}
@@ -1390,7 +1390,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string ResolveElementNamespace(string prefix)
 		{
-			Label2 label = this.FindNamespace(prefix);
+			NamespaceDeclaration label = this.FindNamespace(prefix);
 			bool flag = label == null;
 			string result;
 			if (flag)
@@ -1423,7 +1423,7 @@ namespace FileTransfer
 			string result;
 			if (flag)
 			{
-				Label2 label = this.FindNamespace(prefix);
+				NamespaceDeclaration label = this.FindNamespace(prefix);
 				bool flag2 = label == null;
 				if (flag2)
 				{
@@ -1495,7 +1495,7 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void DeclareNamespace(Label2 label)
+		private void DeclareNamespace(NamespaceDeclaration label)
 		{
 			// This assumes BeginElement has pushed a scope for the current tag.
 			int index = this.childStack.GetCount() - 1;
@@ -1510,7 +1510,7 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-        private Label2 FindNamespace(string prefix)
+        private NamespaceDeclaration FindNamespace(string prefix)
         {
             string text = (prefix != null) ? prefix : "";
             // The search goes from the innermost scope outwards, so an inner declaration hides an
@@ -1522,7 +1522,7 @@ namespace FileTransfer
                 {
                     for (int j = 0; j < scope.GetCount(); j++)
                     {
-                        Label2 label = (Label2)scope.ReadAt(j);
+                        NamespaceDeclaration label = (NamespaceDeclaration)scope.ReadAt(j);
                         if (text.Equals(label.GetPrefix()))
                         {
                             return label;

@@ -57,7 +57,7 @@ namespace FileTransfer
 
         public void AddEntry(string prefix, string namespaceUri)
         {
-            this.namespaces.Add(new Label2(namespaceUri, prefix));
+            this.namespaces.Add(new NamespaceDeclaration(namespaceUri, prefix));
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace FileTransfer
             text.Append("<?xml version=\"1.0\"?>\r\n<rss version=\"2.0\"");
             for (int i = 0; i < this.namespaces.GetCount(); i++)
             {
-                Label2 ns = (Label2)this.namespaces.GetAt(i);
+                NamespaceDeclaration ns = (NamespaceDeclaration)this.namespaces.GetAt(i);
                 text.Append(" xmlns").Append((ns.GetPrefix().Length > 0) ? ":" + ns.GetPrefix() : "").Append("=\"").Append(ns.GetLocalName()).Append('"');
             }
             text.Append(">\r\n<channel>\r\n");

@@ -164,13 +164,13 @@ namespace FileTransfer
 			for(int
 				i = 0; i < prefixes.GetCount(); i++)
 			{
-				Label2 
-					label = (Label2) (prefixes.ReadAt(i));
+				NamespaceDeclaration 
+					label = (NamespaceDeclaration) (prefixes.ReadAt(i));
 				// A prefix and namespace pair is added only once; the first match ends the search.
 				if(prefix.Equals(label.GetPrefix()) && (ns.Equals(label.GetLocalName())))
 					return;
 			}
-			prefixes.Add(new Label2(ns, prefix));
+			prefixes.Add(new NamespaceDeclaration(ns, prefix));
 		}
 
 		private int ReadInt(StreamWrapper stream)

@@ -791,7 +791,7 @@ namespace FileTransfer
             int h;
             for ( h = 0; h < dm.children.GetCount(); h++ )
             {
-                Label2 bs = ( Label2 )dm.children.GetAt( h);
+                NamespaceDeclaration bs = ( NamespaceDeclaration )dm.children.GetAt( h);
                 // The Optional flag marks a declaration as already written. It is set before
                 // writing so each binding is output at most once.
                 if ( !bs.IsOptional())
@@ -818,7 +818,7 @@ namespace FileTransfer
         /// <param name="c">네임스페이스</param>
         /// <param name="r">불일치 허용 여부</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private Label2 FindNamespace(string o, string c, bool r)
+        private NamespaceDeclaration FindNamespace(string o, string c, bool r)
         {
             // The search walks the stack from the innermost element outward. PeekAt(0) is assumed
             // to be the top of the stack.
@@ -826,7 +826,7 @@ namespace FileTransfer
             while ( w < this.elementStack.Count())
             {
                 OpenElement dm = ( OpenElement )this.elementStack.PeekAt( w);
-                Label2 bs = dm.FindChild( o);
+                NamespaceDeclaration bs = dm.FindChild( o);
                 if ( bs != null )
                 {
                     if ( bs.MatchesName( c))

@@ -5,7 +5,7 @@ namespace FileTransfer
 
     /// <summary>
     /// An element of a parsed XML document: its names, its attributes (Rules, EntryRecord items)
-    /// and namespace declarations (Parameters, Label2 items), its text, its children, and its place
+    /// and namespace declarations (Parameters, NamespaceDeclaration items), its text, its children, and its place
     /// in the source text (Index: start of the start tag, Weight: start of the content, Priority:
     /// start of the end tag, Ordinal: end of the element).
     /// </summary>
@@ -311,17 +311,17 @@ namespace FileTransfer
     }
 
     /// <summary>A namespace declaration: the prefix and the URI it stands for.</summary>
-    internal sealed class Label2 : ICloneable
+    internal sealed class NamespaceDeclaration : ICloneable
     {
         private string uri;
         private string prefix;
         private bool optional;
 
-        public Label2() : this("", "")
+        public NamespaceDeclaration() : this("", "")
         {
         }
 
-        public Label2(string uri, string prefix)
+        public NamespaceDeclaration(string uri, string prefix)
         {
             this.uri = uri ?? "";
             this.prefix = prefix ?? "";
@@ -394,19 +394,19 @@ namespace FileTransfer
         }
 
         /// <summary>Declares a prefix for a namespace on this element.</summary>
-        public Label2 AddChild(string prefix, string uri)
+        public NamespaceDeclaration AddChild(string prefix, string uri)
         {
-            Label2 declaration = new Label2(uri, prefix);
+            NamespaceDeclaration declaration = new NamespaceDeclaration(uri, prefix);
             this.children.Add(declaration);
             return declaration;
         }
 
         /// <summary>The declaration of the prefix on this element, or null.</summary>
-        public Label2 FindChild(string prefix)
+        public NamespaceDeclaration FindChild(string prefix)
         {
             for (int i = 0; i < this.children.GetCount(); i++)
             {
-                Label2 declaration = (Label2) this.children.GetAt(i);
+                NamespaceDeclaration declaration = (NamespaceDeclaration) this.children.GetAt(i);
                 if (declaration.GetPrefix() == prefix)
                 {
                     return declaration;

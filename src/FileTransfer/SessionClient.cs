@@ -1518,8 +1518,8 @@ namespace FileTransfer
 			writer.RegisterEntry(frame.GetFullPath(), frame.GetRoot());
 			for (int i = 0; i < connection.GetAttributes().GetCount(); i++)
 			{
-				Label2 label;
-				label = (Label2)(connection.GetAttributes().ReadAt(i));
+				NamespaceDeclaration label;
+				label = (NamespaceDeclaration)(connection.GetAttributes().ReadAt(i));
 				string attribute;
 				attribute = StringTable.StringLookup.Get(296894);
 				if (!IsNullOrEmpty(label.GetPrefix()))

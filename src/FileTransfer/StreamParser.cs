@@ -463,7 +463,7 @@ namespace FileTransfer
 			// The first label with a matching prefix wins; no match gives an empty identifier.
 			for (int i = 0; i < client.GetEntries().GetCount(); i++)
 			{
-				Label2 label = (Label2)client.GetEntries().ReadAt(i);
+				NamespaceDeclaration label = (NamespaceDeclaration)client.GetEntries().ReadAt(i);
 				if (label.GetPrefix().Equals(prefix))
 				{
 					return label.GetLocalName();
@@ -517,14 +517,14 @@ namespace FileTransfer
 			// known URI is not added again.
 			for (int i = 0; i < labels.GetCount(); i++)
 			{
-				if (((Label2)labels.ReadAt(i)).GetLocalName().Equals(uri))
+				if (((NamespaceDeclaration)labels.ReadAt(i)).GetLocalName().Equals(uri))
 				{
 					found = true;
 				}
 			}
 			if (!found)
 			{
-				client.GetEntries().Add(new Label2(uri, prefix));
+				client.GetEntries().Add(new NamespaceDeclaration(uri, prefix));
 			}
 			int index = prefixes.IndexOf(prefix);
 			if (index < 0)

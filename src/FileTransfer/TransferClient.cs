@@ -232,12 +232,12 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal virtual void EnsureDefaultEntry() {
 			for (int index = 0; index < entries.GetCount(); index++) {
-				Label2 entry = (Label2) entries.ReadAt(index);
+				NamespaceDeclaration entry = (NamespaceDeclaration) entries.ReadAt(index);
 				if (DefaultNamespace.Equals(entry.GetLocalName())) {
 					return;
 				}
 			}
-			entries.Add(new Label2(DefaultNamespace, ReservedPrefix));
+			entries.Add(new NamespaceDeclaration(DefaultNamespace, ReservedPrefix));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -246,7 +246,7 @@ namespace FileTransfer {
 			EnsureDefaultEntry();
 			try {
 				for (int index = 0; index < entries.GetCount(); index++) {
-					Label2 entry = (Label2) entries.GetAt(index);
+					NamespaceDeclaration entry = (NamespaceDeclaration) entries.GetAt(index);
 					buffer.Append(StringTable.StringLookup.GetString(6374) + entry);
 				}
 			}
@@ -379,7 +379,7 @@ namespace FileTransfer {
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void AddEntry(string prefix, string localName) {
-			entries.Add(new Label2(localName, prefix));
+			entries.Add(new NamespaceDeclaration(localName, prefix));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -693,11 +693,11 @@ namespace FileTransfer {
 		protected internal virtual string GetCurrentPath() {
 			string prefix = "";
 			for (int index = 0; index < entries.GetCount(); index++) {
-				Label2 entry = (Label2) entries.ReadAt(index);
+				NamespaceDeclaration entry = (NamespaceDeclaration) entries.ReadAt(index);
 				if (!entry.GetLocalName().Equals(DefaultNamespace) || !(entry.GetPrefix().Length > 0) || entry.GetPrefix().Equals(ReservedPrefix)) {
 					continue;
 				}
-				prefix = ((Label2) entries.ReadAt(index)).GetPrefix() + StringTable.StringLookup.GetString(1324);
+				prefix = ((NamespaceDeclaration) entries.ReadAt(index)).GetPrefix() + StringTable.StringLookup.GetString(1324);
 			}
 			string result = prefix;
 			return result;
@@ -736,7 +736,7 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private string GetPrefixFor(string localName) {
 			for (int index = 0; index < entries.GetCount(); index++) {
-				Label2 entry = (Label2) entries.ReadAt(index);
+				NamespaceDeclaration entry = (NamespaceDeclaration) entries.ReadAt(index);
 				if (!entry.GetLocalName().Equals(localName) || entry.GetPrefix().Equals(ReservedPrefix)) {
 					continue;
 				}

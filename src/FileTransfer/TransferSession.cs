@@ -193,7 +193,7 @@ namespace FileTransfer
 
 		public void AddNamespace(string name, string value)
 		{
-			scanner.GetAttributes().Add(new Label2(value, name));
+			scanner.GetAttributes().Add(new NamespaceDeclaration(value, name));
 		}
 
 		public void AddEntry(string name, string value)
@@ -601,7 +601,7 @@ namespace FileTransfer
 			string text = SelectValue();
 			for (int i = 0; i < GetCookies().GetCount(); i++)
 			{
-				Label2 label = (Label2)GetCookies().ReadAt(i);
+				NamespaceDeclaration label = (NamespaceDeclaration)GetCookies().ReadAt(i);
 				if (StringUtil.EqualsIgnoreCase(text, label.GetLocalName()))
 				{
 					return label.GetPrefix();
@@ -641,7 +641,7 @@ namespace FileTransfer
 
 			for (int i = 0; i < scanner.GetAttributeCount(); i++)
 			{
-				Label2 label = scanner.GetAttribute(i);
+				NamespaceDeclaration label = scanner.GetAttribute(i);
 				if (!label.MatchesName(text2))
 				{
 					buffer.Append(Strings.Get(339874) + label.GetPrefix() + Strings.Get(296864) + label.GetLocalName() + Strings.Get(19306));

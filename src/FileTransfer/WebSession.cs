@@ -241,7 +241,7 @@ namespace FileTransfer
 
         public void AddHeader(string name, string value)
         {
-            headers.Add(new Label2(value, name));
+            headers.Add(new NamespaceDeclaration(value, name));
         }
 
         public void NavigateFrame(string url)
@@ -622,7 +622,7 @@ namespace FileTransfer
         {
             for (int i = 0; i < headers.GetCount(); i++)
             {
-                Label2 header = (Label2)headers.ReadAt(i);
+                NamespaceDeclaration header = (NamespaceDeclaration)headers.ReadAt(i);
                 // Either the default local name or the default prefix on any header counts as
                 // present; a default header is added at most once per check.
                 if (defaultLocalName.Equals(header.GetLocalName()) || defaultPrefix.Equals(header.GetPrefix()))
@@ -630,7 +630,7 @@ namespace FileTransfer
                     return;
                 }
             }
-            headers.Add(new Label2(defaultLocalName, defaultPrefix));
+            headers.Add(new NamespaceDeclaration(defaultLocalName, defaultPrefix));
         }
 
         private void BuildRequest()
@@ -645,7 +645,7 @@ namespace FileTransfer
             // name.
             for (int i = 0; i < headers.GetCount(); i++)
             {
-                Label2 header = (Label2)headers.ReadAt(i);
+                NamespaceDeclaration header = (NamespaceDeclaration)headers.ReadAt(i);
                 buffer.AppendText(StringTable.StringLookup.GetString(296848));
                 if (!header.GetPrefix().Equals(defaultPrefix))
                 {

@@ -199,7 +199,7 @@ namespace HelperUtility
 			SetRadioButtonByIndex(InputPanel.groupBoxSubGraph, SGNo);
 		}
 		/// <summary>
-		/// Only the first selector is shown. Label2 and Input2 are hidden explicitly so that a
+		/// Only the first selector is shown. NamespaceDeclaration and Input2 are hidden explicitly so that a
 		/// previous two-input layout does not stay visible.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -339,21 +339,21 @@ private System.Collections.IEnumerator enumerator;
 public class XMLNamespace : System.ICloneable, System.IDisposable, FileTransfer.IDescriptiveProps {public XMLNamespace()
 {
 	inner = null;
-	inner = new FileTransfer.Label2();
+	inner = new FileTransfer.NamespaceDeclaration();
 }
 public XMLNamespace(string name, string prefix)
 {
 	inner = null;
-	inner = new FileTransfer.Label2(name, prefix);
+	inner = new FileTransfer.NamespaceDeclaration(name, prefix);
 }
-internal XMLNamespace(FileTransfer.Label2 obj)
+internal XMLNamespace(FileTransfer.NamespaceDeclaration obj)
 {
 	inner = null;
 	inner = obj;
 }
-internal FileTransfer.Label2 Unwrap()
+internal FileTransfer.NamespaceDeclaration Unwrap()
 {
-	FileTransfer.Label2 a = inner;
+	FileTransfer.NamespaceDeclaration a = inner;
 	return a;
 }
 [System.ComponentModel.DefaultValueAttribute("")]
@@ -409,7 +409,7 @@ public void Dispose()
 }
 public object Clone()
 {
-	object a = new XMLNamespace((FileTransfer.Label2)inner.Clone());
+	object a = new XMLNamespace((FileTransfer.NamespaceDeclaration)inner.Clone());
 	return a;
 }
 [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -440,6 +440,6 @@ public bool GetShouldSerialize()
 	}
 	return a;
 }
-private FileTransfer.Label2 inner;
+private FileTransfer.NamespaceDeclaration inner;
 }
 }

@@ -10,7 +10,7 @@ namespace nsoftware.BribeNex {
    /// </summary>
    public sealed class XMLNamespaceList : ICloneable, IList<XMLNamespace>, IList {
       /// <summary>
-      /// Backing list holding items in internal form (Label2); every public entry point wraps on
+      /// Backing list holding items in internal form (NamespaceDeclaration); every public entry point wraps on
       /// the way out and unwraps on the way in.
       /// </summary>
       private IList mc;
@@ -180,20 +180,20 @@ namespace nsoftware.BribeNex {
             return a;
    
          } else {
-            // Anything not already an XMLNamespace is assumed to be a Label2; any other type
+            // Anything not already an XMLNamespace is assumed to be a NamespaceDeclaration; any other type
             // throws InvalidCastException here.
-            return new XMLNamespace((Label2)a);
+            return new XMLNamespace((NamespaceDeclaration)a);
    
          }
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
       private static object Unwrap2Callback(object a) {
-         if (a is Label2) {
+         if (a is NamespaceDeclaration) {
             return a;
    
          } else {
-            // Mirror of WrapCallback: a Label2 passes through, anything else must be an
+            // Mirror of WrapCallback: a NamespaceDeclaration passes through, anything else must be an
             // XMLNamespace or the cast throws.
             return ((XMLNamespace)a).Unwrap();
    
