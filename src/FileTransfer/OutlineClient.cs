@@ -6,7 +6,7 @@ namespace FileTransfer
 
     /// <summary>
     /// The RSS engine behind Rss: fetches a feed over HTTP and keeps it as a channel (a StringList
-    /// holding the channel's elements), a list of items (Envelope2) and the namespaces the root
+    /// holding the channel's elements), a list of items (FeedItemRecord) and the namespaces the root
     /// declares; builds the feed text back from them, sends it with PUT, reads and writes it as a
     /// file, and reads OPML files, raising OPMLHeader and OPMLOutline.
     /// </summary>
@@ -48,7 +48,7 @@ namespace FileTransfer
 
         public void AddItem(string title, string description, string link)
         {
-            Envelope2 item = new Envelope2();
+            FeedItemRecord item = new FeedItemRecord();
             item.WriteIdentifier(title);
             item.WriteName(description);
             item.WriteOwner(link);
@@ -133,7 +133,7 @@ namespace FileTransfer
             }
             for (int i = 0; i < this.items.GetCount(); i++)
             {
-                text.Append(((Envelope2)this.items.GetAt(i)).GetKey()).Append("\r\n");
+                text.Append(((FeedItemRecord)this.items.GetAt(i)).GetKey()).Append("\r\n");
             }
             text.Append("</channel>\r\n</rss>\r\n");
             return text.ToText();
@@ -157,7 +157,7 @@ namespace FileTransfer
             {
                 if (node.GetName() == "item")
                 {
-                    this.items.Add(new Envelope2(scanner, node, true));
+                    this.items.Add(new FeedItemRecord(scanner, node, true));
                 }
                 else
                 {
@@ -171,7 +171,7 @@ namespace FileTransfer
                 {
                     if (node.GetName() == "item")
                     {
-                        this.items.Add(new Envelope2(scanner, node, true));
+                        this.items.Add(new FeedItemRecord(scanner, node, true));
                     }
                 }
             }

@@ -17,10 +17,10 @@ namespace FileTransfer
         }
     }
 
-    internal partial class Envelope2
+    internal partial class FeedItemRecord
     {
         /// <summary>A node with the given name, value and trailing text.</summary>
-        public Envelope2(string name, string value, string trailer) : base(name, value)
+        public FeedItemRecord(string name, string value, string trailer) : base(name, value)
         {
             this.cachedText = "";
             this.trailer = trailer ?? "";

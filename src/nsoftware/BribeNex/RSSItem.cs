@@ -14,29 +14,29 @@ namespace nsoftware.BribeNex {
     /// Every property reads and writes through this object, so after Dispose sets it to null each
     /// accessor throws NullReferenceException.
     /// </summary>
-    FileTransfer.Envelope2 m_item;
+    FileTransfer.FeedItemRecord m_item;
     
     public RSSItem() {
-      m_item = new FileTransfer.Envelope2();
+      m_item = new FileTransfer.FeedItemRecord();
     }
     
     public RSSItem(string title, string description) {
-      m_item = new FileTransfer.Envelope2(title, description);
+      m_item = new FileTransfer.FeedItemRecord(title, description);
     }
 
     /// <summary>
     /// Shares the given object rather than copying it, so a list and the item it hands out can edit
     /// the same underlying entry.
     /// </summary>
-    internal RSSItem(FileTransfer.Envelope2 obj) {
+    internal RSSItem(FileTransfer.FeedItemRecord obj) {
       m_item = obj;
     }
 
     /// <summary>
     /// Hands back the same object the item wraps, not a copy, so the list can store it directly.
     /// </summary>
-    internal FileTransfer.Envelope2 Unwrap() {
-      FileTransfer.Envelope2 ret = m_item;
+    internal FileTransfer.FeedItemRecord Unwrap() {
+      FileTransfer.FeedItemRecord ret = m_item;
       return ret;
     }
     
@@ -404,7 +404,7 @@ namespace nsoftware.BribeNex {
     public object Clone() {
       // The result wraps a clone of the underlying object, so edits to it leave this item
       // untouched.
-      object clone = new RSSItem((FileTransfer.Envelope2) m_item.Clone());
+      object clone = new RSSItem((FileTransfer.FeedItemRecord) m_item.Clone());
       return clone;
     }
 

@@ -18,7 +18,7 @@ namespace nsoftware.BribeNex {
   /// 
   public sealed class RSSItemList : ICloneable, IList<RSSItem>, IList {
     /// <summary>
-    /// Holds raw Envelope2 objects; RSSItem wrappers are built on the way out and stripped on the
+    /// Holds raw FeedItemRecord objects; RSSItem wrappers are built on the way out and stripped on the
     /// way in.
     /// </summary>
     IList m_list;
@@ -81,14 +81,14 @@ namespace nsoftware.BribeNex {
     private static object UnwrapObjectHandler(object item) {
       // A new wrapper is made on every read, so the same slot read twice yields two distinct
       // RSSItem objects over one entry.
-      object ret = item is RSSItem ? item : new RSSItem((FileTransfer.Envelope2) item);
+      object ret = item is RSSItem ? item : new RSSItem((FileTransfer.FeedItemRecord) item);
       return ret;
     }
 
     private static object Unbox(object item) {
-      // Anything that is neither an Envelope2 nor an RSSItem fails the cast with
+      // Anything that is neither an FeedItemRecord nor an RSSItem fails the cast with
       // InvalidCastException.
-      object ret = item is FileTransfer.Envelope2 ? item : ((RSSItem) item).Unwrap();
+      object ret = item is FileTransfer.FeedItemRecord ? item : ((RSSItem) item).Unwrap();
       return ret;
     }
 

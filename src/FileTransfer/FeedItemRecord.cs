@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace FileTransfer
 {
-    internal partial class Envelope2 : ConfigNode
+    internal partial class FeedItemRecord : ConfigNode
     {
         /// <summary>
         /// These keys are filled once by the static constructor, and every Read and Write method
@@ -33,13 +33,13 @@ namespace FileTransfer
         private bool flagged;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public Envelope2()
+        public FeedItemRecord()
             : this("", "", "")
         {
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public Envelope2(string name, string value)
+        public FeedItemRecord(string name, string value)
             : this(name, value, "")
         {
         }
@@ -49,7 +49,7 @@ namespace FileTransfer
         /// node covers, so GetKey can return the parsed form without serialising again.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal Envelope2(MarkupScanner scanner, RouteNode node, bool flag)
+        internal FeedItemRecord(MarkupScanner scanner, RouteNode node, bool flag)
             : base(scanner, node, flag)
         {
             cachedText = "";
@@ -376,7 +376,7 @@ namespace FileTransfer
         {
             // Children that implement ICloneable are cloned. All other children are added to the
             // copy by reference, so the original and the copy share them.
-            Envelope2 copy = new Envelope2();
+            FeedItemRecord copy = new FeedItemRecord();
             for (int index = 0; index < GetCount(); index++)
             {
                 if (GetAt(index) is System.ICloneable)
@@ -407,7 +407,7 @@ namespace FileTransfer
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        static Envelope2()
+        static FeedItemRecord()
         {
             Identifier = StringTable.StringLookup.Get(297788);
             Name = StringTable.StringLookup.Get(9450);
