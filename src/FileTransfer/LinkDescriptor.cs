@@ -217,11 +217,11 @@ namespace FileTransfer
 				Cookie d = (Cookie)a.GetAt(c);
 				if (d.NameEquals(StringTable.StringLookup.GetString(210434)))
 				{
-					this.Source = HeaderList2.UnfoldLines(d.GetValue());
+					this.Source = HeaderFieldList.UnfoldLines(d.GetValue());
 				}
 				else if (d.NameEquals(StringTable.StringLookup.GetString(194726)))
 				{
-					this.Path = HeaderList2.UnfoldLines(d.GetValue());
+					this.Path = HeaderFieldList.UnfoldLines(d.GetValue());
 				}
 				else
 				{
@@ -293,7 +293,7 @@ namespace FileTransfer
 				Cookie d = (Cookie)a.GetAt(c);
 				if (d.NameEquals(StringTable.StringLookup.GetString(194726)))
 				{
-					this.Path = HeaderList2.UnfoldLines(d.GetValue());
+					this.Path = HeaderFieldList.UnfoldLines(d.GetValue());
 				}
 				else if (d.NameEquals(StringTable.StringLookup.GetString(312558)))
 				{
@@ -488,13 +488,13 @@ namespace FileTransfer
 		public void LoadEntries(string value)
 		{
 			ExtendedArrayList a = new ExtendedArrayList();
-			HeaderList2.ParseHeaders(a, value);
+			HeaderFieldList.ParseHeaders(a, value);
 			this.LoadFromItems(a);
 		}
 
 		public string Serialize()
 		{
-			string a = HeaderList2.ToHeaderString(this.Entries());
+			string a = HeaderFieldList.ToHeaderString(this.Entries());
 			return a;
 		}
 

@@ -952,8 +952,8 @@ namespace FileTransfer
                      }
 
                      string ln = StringUtil.DecodePlatformBytes(msgData);
-                     string hName = HeaderList2.ExtractScheme(ln);
-                     string val = HeaderList2.ExtractAuthority(ln);
+                     string hName = HeaderFieldList.ExtractScheme(ln);
+                     string val = HeaderFieldList.ExtractAuthority(ln);
 
                      if (decodeHeaders) {
                         val = Codec.DecodeHeader(val);

@@ -940,7 +940,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void AddHeaderText(string value)
 		{
-			HeaderList2.ParseHeaders(headers, value);
+			HeaderFieldList.ParseHeaders(headers, value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1658,7 +1658,7 @@ namespace FileTransfer
 				// Only the header block of the requested part is read.
 				if (autoDecode && StringUtil.EqualsIgnoreCase(text, StringTable.StringLookup.GetString(322116) + partId + StringTable.StringLookup.GetString(322130)))
 				{
-					HeaderList2 fields = new HeaderList2(value);
+					HeaderFieldList fields = new HeaderFieldList(value);
 					for (int i = 0; i < fields.GetCount(); i++)
 					{
 						string text2 = fields.GetName(i);

@@ -1175,8 +1175,8 @@ namespace FileTransfer
 						else
 						{
 							string line = StringUtil.DecodePlatformBytes(data);
-							string name = HeaderList2.ExtractScheme(line);
-							string value = HeaderList2.ExtractAuthority(line);
+							string name = HeaderFieldList.ExtractScheme(line);
+							string value = HeaderFieldList.ExtractAuthority(line);
 							this.OnHeader(name, value);
 							if (name.Length > 0)
 							{

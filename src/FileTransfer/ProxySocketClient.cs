@@ -2074,8 +2074,8 @@ namespace FileTransfer
 					break;
 				case 2:
 					line = lineBuffer.DecodeWithEncoding();
-					string headerName = HeaderList2.ExtractScheme(line);
-					string headerValue = HeaderList2.ExtractAuthority(line);
+					string headerName = HeaderFieldList.ExtractScheme(line);
+					string headerValue = HeaderFieldList.ExtractAuthority(line);
 					if (StringUtil.EqualsIgnoreCase(headerName, StringTable.StringLookup.Get(288774)))
 					{
 						contentLength = int.Parse(headerValue);

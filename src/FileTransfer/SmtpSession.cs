@@ -459,7 +459,7 @@ namespace FileTransfer {
 
 		private ExtendedArrayList ParseHeaderList(string text) {
 			ExtendedArrayList list = new ExtendedArrayList();
-			HeaderList2.ParseHeaders(list, text);
+			HeaderFieldList.ParseHeaders(list, text);
 
 			return list;
 		}

@@ -62,8 +62,8 @@ namespace FileTransfer
 
         /// <summary>The message headers.</summary>
         public IList GetItems() { return headers; }
-        public string GetRawValue() { return HeaderList2.ToHeaderString(headers); }
-        public void SetRawValue(string value) { HeaderList2.ParseHeaders(headers, value); }
+        public string GetRawValue() { return HeaderFieldList.ToHeaderString(headers); }
+        public void SetRawValue(string value) { HeaderFieldList.ParseHeaders(headers, value); }
 
         /// <summary>The parts.</summary>
         public ExtendedArrayList GetItemList() { return parts; }
@@ -321,7 +321,7 @@ namespace FileTransfer
                 int end = IndexOf(source, StringUtil.EncodeDefault("\r\n\r\n"), 0);
                 if (end >= 0)
                 {
-                    HeaderList2.ParseHeaders(headers, StringUtil.DecodeDefault(StringUtil.SafeSubarray(source, 0, end)));
+                    HeaderFieldList.ParseHeaders(headers, StringUtil.DecodeDefault(StringUtil.SafeSubarray(source, 0, end)));
                     bodyStart = end + 4;
                 }
             }

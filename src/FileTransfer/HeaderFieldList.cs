@@ -4,14 +4,14 @@ using FileTransfer;
 
 namespace FileTransfer
 {
-    #region HeaderList2
+    #region HeaderFieldList
 
-    internal sealed class HeaderList2
+    internal sealed class HeaderFieldList
     {
         private String text;
         private ExtendedArrayList headers;
 
-        internal HeaderList2()
+        internal HeaderFieldList()
         {
             this.text = "";
             this.headers = new ExtendedArrayList();
@@ -21,7 +21,7 @@ namespace FileTransfer
         /// Parses straight away, so GetCount and GetName/GetValue are ready once construction
         /// finishes.
         /// </summary>
-        internal HeaderList2(String u1)
+        internal HeaderFieldList(String u1)
         {
             this.text = "";
             this.headers = new ExtendedArrayList();
