@@ -164,14 +164,14 @@ namespace FileTransfer
       return MemberwiseClone();
     }
   }
-	internal sealed class TextRecord2 : SectionBase
+	internal sealed class SchemaEntityRecord : SectionBase
   {
     private string name;
-    public TextRecord2()
+    public SchemaEntityRecord()
     {
       name = Defaults2.Empty;
     }
-    public TextRecord2(string tag, MarkupScanner scanner) : base(tag, scanner)
+    public SchemaEntityRecord(string tag, MarkupScanner scanner) : base(tag, scanner)
     {
       name = Defaults2.Empty;
       name = scanner.FindItemValue(StringTable.StringLookup.Get(332722));

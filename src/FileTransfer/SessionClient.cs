@@ -369,16 +369,16 @@ namespace FileTransfer
 			attributeIndex = index;
 		}
 
-		public TextRecord2 GetCurrentNode()
+		public SchemaEntityRecord GetCurrentNode()
 		{
-			TextRecord2 node;
+			SchemaEntityRecord node;
 			if ((nodeIndex < 0) || (nodeIndex >= GetNodeCount()))
 			{
 				node = null;
 			}
 			else
 			{
-				node = (TextRecord2)(nodes.ReadAt(nodeIndex));
+				node = (SchemaEntityRecord)(nodes.ReadAt(nodeIndex));
 			}
 			return node;
 		}
@@ -388,7 +388,7 @@ namespace FileTransfer
 		/// </summary>
 		private ArraySection GetCurrentGroup()
 		{
-			TextRecord2 node;
+			SchemaEntityRecord node;
 			int index;
 			ArraySection group;
 			node = GetCurrentNode();
@@ -998,8 +998,8 @@ namespace FileTransfer
 						// until the probe fails. Listeners are told about each one as it is added.
 						for (int index = 1; connection.TryEnterFrame(path + StringTable.StringLookup.Get(332696) + index + StringTable.StringLookup.Get(42262)); index++)
 						{
-							TextRecord2 node;
-							node = new TextRecord2(name, connection);
+							SchemaEntityRecord node;
+							node = new SchemaEntityRecord(name, connection);
 							this.RaiseItemAdded(node.GetSource());
 							nodes.Add(node);
 						}

@@ -183,14 +183,14 @@ namespace nsoftware.BribeNex {
   [System.ComponentModel.TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
   public class ODataSchemaEntity : IDisposable, ICloneable, FileTransfer.IDescriptiveProps {
     public ODataSchemaEntity() {
-      this.record = new FileTransfer.TextRecord2();
+      this.record = new FileTransfer.SchemaEntityRecord();
     }
 
-    internal ODataSchemaEntity(FileTransfer.TextRecord2 manager) {
+    internal ODataSchemaEntity(FileTransfer.SchemaEntityRecord manager) {
       this.record = manager;
     }
 
-    internal FileTransfer.TextRecord2 Unwrap() { return record; }
+    internal FileTransfer.SchemaEntityRecord Unwrap() { return record; }
 
     [System.ComponentModel.DefaultValue("")]
     public string Description { get {
@@ -221,7 +221,7 @@ namespace nsoftware.BribeNex {
 
     public object Clone() {
       // Clone copies the record, so the new entity never shares state with this one.
-      return new ODataSchemaEntity((FileTransfer.TextRecord2) record.Clone());
+      return new ODataSchemaEntity((FileTransfer.SchemaEntityRecord) record.Clone());
     }
 
     ///   <summary>
@@ -246,7 +246,7 @@ namespace nsoftware.BribeNex {
       return false;
     }
 
-    FileTransfer.TextRecord2 record;
+    FileTransfer.SchemaEntityRecord record;
 
   } // class
 } // namespace

@@ -9,8 +9,8 @@ namespace nsoftware.BribeNex {
 /// </summary>
 public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>, IList {
   /// <summary>
-  /// The list wraps an inner IList that holds unwrapped TextRecord2 objects; every public member
-  /// converts between ODataSchemaEntity and TextRecord2 at the boundary, so the inner list never
+  /// The list wraps an inner IList that holds unwrapped SchemaEntityRecord objects; every public member
+  /// converts between ODataSchemaEntity and SchemaEntityRecord at the boundary, so the inner list never
   /// sees wrapper objects.
   /// </summary>
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -38,7 +38,7 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   public bool Contains(ODataSchemaEntity value) {
     // Lookup compares unwrapped inner objects, so two wrapper instances around the same
-    // TextRecord2 count as the same element.
+    // SchemaEntityRecord count as the same element.
     bool contains = innerList.Contains(UnwrapNullable(value));
     return contains;
   }
@@ -164,9 +164,9 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
       result = a;
     }
     else {
-      // Any other non-null item is cast to TextRecord2; an element of another type throws
+      // Any other non-null item is cast to SchemaEntityRecord; an element of another type throws
       // InvalidCastException here.
-      result = new ODataSchemaEntity((TextRecord2)a);
+      result = new ODataSchemaEntity((SchemaEntityRecord)a);
     }
     return result;
   }
@@ -174,12 +174,12 @@ public sealed class ODataSchemaEntityList: ICloneable, IList<ODataSchemaEntity>,
   [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
   private static object UnwrapItem(object a) {
     object result;
-    // A raw TextRecord2 is accepted as is, so the object-typed IList members can take either form.
-    if (a is TextRecord2) {
+    // A raw SchemaEntityRecord is accepted as is, so the object-typed IList members can take either form.
+    if (a is SchemaEntityRecord) {
       result = a;
     }
     else {
-      // Anything that is neither TextRecord2 nor ODataSchemaEntity fails this cast with
+      // Anything that is neither SchemaEntityRecord nor ODataSchemaEntity fails this cast with
       // InvalidCastException.
       result = ((ODataSchemaEntity)a).Unwrap();
     }
