@@ -1041,7 +1041,7 @@ namespace FileTransfer
 					pair = (PairSection)(pairs.ReadAt(index));
 					((SectionBase)record).SetLabel(pair.GetLabel());
 					((SectionBase)record).SetDescription(pair.GetDescription());
-					Endpoint2 first;
+					PairEndpoint first;
 					first = pair.SetLabel(record.GetName());
 					if (first == null)
 					{
@@ -1057,7 +1057,7 @@ namespace FileTransfer
 					{
 						record.SetSecondCount(first.GetDescription());
 					}
-					Endpoint2 second;
+					PairEndpoint second;
 					second = pair.SetLabel(record.GetSixthValue());
 					if (second == null)
 					{

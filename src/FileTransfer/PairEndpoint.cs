@@ -1,6 +1,6 @@
 namespace FileTransfer
 {
-	internal sealed class Endpoint2 : SectionBase
+	internal sealed class PairEndpoint : SectionBase
 	{
 		private string endpointName;
 		private string endpointSource;
@@ -39,7 +39,7 @@ namespace FileTransfer
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
-		public Endpoint2(string name, MarkupScanner scanner) : base(name, scanner)
+		public PairEndpoint(string name, MarkupScanner scanner) : base(name, scanner)
 		{
 			this.endpointName = IEngineAccess.Empty;
 			this.endpointSource = IEngineAccess.Empty;
