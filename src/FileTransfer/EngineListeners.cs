@@ -37,7 +37,7 @@ namespace FileTransfer
     }
 
     /// <summary>The file mailer's owner, through FileMailerSession.</summary>
-    internal interface IMailComponent3
+    internal interface IFileMailerComponent
     {
         void FireConnectionStatus(string connectionEvent, int statusCode, string description);
         void FireEndTransfer(int direction);

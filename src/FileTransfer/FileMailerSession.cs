@@ -7,7 +7,7 @@ System.String;
 
 /// <summary>
 /// Session that queues recipients, builds the encoded message body once per run and forwards
-/// transfer events to the owner when the owner implements IMailComponent3.
+/// transfer events to the owner when the owner implements IFileMailerComponent.
 /// </summary>
 internal sealed class FileMailerSession : SmtpSession
 {
@@ -23,11 +23,11 @@ internal sealed class FileMailerSession : SmtpSession
         itemNumber = 1;
         compressed = false;
 
-        // If the parent is not an IMailComponent3, listener stays null and every event forwarder
+        // If the parent is not an IFileMailerComponent, listener stays null and every event forwarder
         // below does nothing.
-        if (parent is IMailComponent3)
+        if (parent is IFileMailerComponent)
         {
-            listener = (IMailComponent3)parent;
+            listener = (IFileMailerComponent)parent;
         }
 
         session = new UploadSession(null, context);
@@ -420,7 +420,7 @@ internal sealed class FileMailerSession : SmtpSession
         }
     }
 
-    private IMailComponent3 listener;
+    private IFileMailerComponent listener;
     private int state;
     private UploadSession session;
     private TResult contentSuffix;

@@ -5,12 +5,12 @@ namespace FileTransfer
 {
     /// <summary>
     /// Client that fetches a response, parses it as JSON into a tree and forwards connection and
-    /// parser events to the owner when it implements IComponentEngine2.
+    /// parser events to the owner when it implements IJsonComponent.
     /// </summary>
     internal sealed class JsonSession : TransferBase, IJsonHandler
     {
         private JsonParser parser;
-        private IComponentEngine2 eventSink;
+        private IJsonComponent eventSink;
         private String pendingPath;
         private bool paused;
 
@@ -20,9 +20,9 @@ namespace FileTransfer
             paused = false;
             // Events are raised only when the owner implements the sink interface; otherwise each
             // notifier is a no-op.
-            if (owner is IComponentEngine2)
+            if (owner is IJsonComponent)
             {
-                eventSink = (IComponentEngine2)owner;
+                eventSink = (IJsonComponent)owner;
             }
             parser = new JsonParser(this, Settings);
             try

@@ -20,7 +20,7 @@ namespace FileTransfer
     }
 
     /// <summary>Events the engine raises on Ping.</summary>
-    internal interface ClientEvents2
+    internal interface IPingComponent
     {
         void FireError(int errorCode, string description);
         void FireResponse(int requestId, string responseSource, string responseStatus, int responseTime);
@@ -109,7 +109,7 @@ namespace FileTransfer
     }
 
     /// <summary>Events the engine raises on Pop.</summary>
-    internal interface IMailComponent2
+    internal interface IPopComponent
     {
         void FireConnectionStatus(string connectionEvent, int statusCode, string description);
         void FireEndTransfer(int direction);

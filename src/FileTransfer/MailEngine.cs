@@ -39,7 +39,7 @@ namespace FileTransfer
       private string owner;
       private string group;
       private string charset;
-      private IMailComponent2 component;
+      private IPopComponent component;
       private bool keepMessageData;
 
       public MailEngine(object host, object context) : base(host, context)
@@ -76,8 +76,8 @@ namespace FileTransfer
          component = null;
          keepMessageData = true;
 
-         if (host is IMailComponent2) {
-            component = (IMailComponent2)host;
+         if (host is IPopComponent) {
+            component = (IPopComponent)host;
          }
 
          // Used as the per-line allowance when header sizes are taken off the progress total.
@@ -94,8 +94,8 @@ namespace FileTransfer
 
       public override void SetListener(object listener)
       {
-         if (listener is IMailComponent2) {
-            component = (IMailComponent2)listener;
+         if (listener is IPopComponent) {
+            component = (IPopComponent)listener;
          }
 
          base.SetListener(listener);

@@ -16,7 +16,7 @@ namespace FileTransfer {
     private long sentTime = 0;  // time the packet was sent
     private long roundTripTime = 0;  // time it took to receive a response
     private string remoteHost = "";  // address of the host that responded
-    private ClientEvents2 events = null;  // the control for firing events
+    private IPingComponent events = null;  // the control for firing events
 
     // static constructor
     static PingSession() {
@@ -34,8 +34,8 @@ namespace FileTransfer {
     
     // constructor
     internal PingSession(object creator, object sink) : base(null, sink) {
-      if (creator is ClientEvents2) {
-        events = (ClientEvents2)creator;
+      if (creator is IPingComponent) {
+        events = (IPingComponent)creator;
       }
 
       // Default data;

@@ -93,7 +93,7 @@ namespace FileTransfer
     }
 
     /// <summary>Events the engine raises on Json.</summary>
-    internal interface IComponentEngine2
+    internal interface IJsonComponent
     {
         void FireCharacters(byte[] text);
         void FireConnected(int statusCode, string description);

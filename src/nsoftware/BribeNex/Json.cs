@@ -16,7 +16,7 @@ namespace nsoftware.BribeNex
 	/// </summary>
 	[DefaultEvent("OnStatus")]
 	[LicenseProvider(typeof(JsonExtraValues))]
-	public partial class Json : Component, IComponentEngine2
+	public partial class Json : Component, IJsonComponent
 	{
 
 

@@ -10,7 +10,7 @@ namespace nsoftware.BribeNex {
 	/// <remarks><para>The Ping component is used to "ping" hosts and check their availability by sending an ICMP Echo Request packet and awaiting a reply from the remote host. It provides the application with the response time and the source of the reply.</para><para>To ping a host, call the <b>PingHost</b> method. Once complete, the <b>OnResponse</b> event will fire and <b>ResponseTime</b> will contain the time in milliseconds it took to receive the response. If any errors were encountered in this process, the <b>OnError</b> event will fire and inform the application of any errors.</para><para>Alternative to calling <b>PingHost</b>, the <b>WakeOnLAN</b> method may also be used.</para>This component may be used at design time by dropping it onto a form.</remarks>
 	[DefaultEvent("OnResponse")]
 	[LicenseProvider(typeof(nsoftware.BribeNex.PingExtraValues))]
-	public class Ping : System.ComponentModel.Component, FileTransfer.ClientEvents2 {
+	public class Ping : System.ComponentModel.Component, FileTransfer.IPingComponent {
 		#region Events
 
 		/// <summary>Information about errors during data delivery.</summary>

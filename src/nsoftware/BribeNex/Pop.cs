@@ -9,7 +9,7 @@ namespace nsoftware.BribeNex {
 	/// <summary>The Pop component is used to retrieve messages from an Internet Mailbox.</summary>
 	[DefaultEvent("OnTransfer")]
 	[LicenseProvider(typeof(PopExtraValues))]
-	public class Pop : System.ComponentModel.Component, IMailComponent2 {
+	public class Pop : System.ComponentModel.Component, IPopComponent {
 
 		#region Runtime Licensing
 
