@@ -3,7 +3,7 @@ using System;
 namespace FileTransfer
 {
     /// <summary>The callbacks the Telnet engine makes on its component (Telnet).</summary>
-    internal interface IBribeNexComponent3
+    internal interface ITelnetComponent
     {
         void FireCommand(int commandCode);
         void FireConnected(int statusCode, string description);
@@ -29,7 +29,7 @@ namespace FileTransfer
     {
         private const byte SE = 240, SB = 250, WILL = 251, WONT = 252, DO = 253, DONT = 254, IAC = 255;
 
-        private IBribeNexComponent3 events;
+        private ITelnetComponent events;
         private bool binaryMode;
         private int state;
         private byte command;
@@ -37,7 +37,7 @@ namespace FileTransfer
 
         public TelnetSession(object owner, object syncRoot) : base(null, syncRoot)
         {
-            events = owner as IBribeNexComponent3;
+            events = owner as ITelnetComponent;
             subOption = new GrowableByteBuffer();
             SetProxyPort(23);
         }

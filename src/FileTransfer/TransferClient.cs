@@ -5,7 +5,7 @@ namespace FileTransfer {
 	/// Client for a remote resource service. It keeps the lock fields, depth, overwrite flag,
 	/// namespace entries and property items, builds request headers and XML bodies from them, and
 	/// passes transport events on to the owning component when the owner implements
-	/// IBribeNexComponent2.
+	/// IWebdavComponent.
 	/// </summary>
 	internal class TransferClient : TransferBase {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -32,8 +32,8 @@ namespace FileTransfer {
 			component = null;
 			// The component stays null for any other owner, and every On* and Fire* override then
 			// does nothing.
-			if (owner is IBribeNexComponent2) {
-				component = (IBribeNexComponent2) owner;
+			if (owner is IWebdavComponent) {
+				component = (IWebdavComponent) owner;
 			}
 			// A ProtocolException from the first reset is swallowed so construction always
 			// completes. The parser is created last, after the state it reads from has been reset.
@@ -988,6 +988,6 @@ namespace FileTransfer {
 		protected internal string statusMessage;
 		private string userName;
 		private string password;
-		private IBribeNexComponent2 component;
+		private IWebdavComponent component;
 	}
 }

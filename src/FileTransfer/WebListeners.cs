@@ -36,7 +36,7 @@ namespace FileTransfer
     }
 
     /// <summary>Events the engine raises on Webdav.</summary>
-    internal interface IBribeNexComponent2
+    internal interface IWebdavComponent
     {
         void FireConnected(int statusCode, string description);
         void FireConnectionStatus(string connectionEvent, int statusCode, string description);

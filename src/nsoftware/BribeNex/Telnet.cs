@@ -9,7 +9,7 @@ namespace nsoftware.BribeNex {
     /// </summary>
     [LicenseProvider(typeof(TelnetExtraValues))]
     [DefaultEvent("OnWont")]
-    public class Telnet : Component, FileTransfer.IBribeNexComponent3 {
+    public class Telnet : Component, FileTransfer.ITelnetComponent {
         private FileTransfer.TelnetSession session;
         /// <summary>
         /// The same instance is handed to the session at construction. It is also held while an

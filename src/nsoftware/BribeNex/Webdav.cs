@@ -9,7 +9,7 @@ namespace nsoftware.BribeNex
 {
     [DefaultEvent("OnTransfer")]
     [LicenseProvider(typeof(WebdavExtraValues))]
-    public class Webdav : Component, IBribeNexComponent2
+    public class Webdav : Component, IWebdavComponent
     {
         private TransferClient client;
         private object syncLock;
