@@ -255,11 +255,11 @@ namespace HelperUtility
         private void AssignCompCodes()
         {
             int equIndex = 0;
-            int derIndex = 2;
+            int bseIndex = 2;
             IEnumerable<ScripData_Record> section1 = ExchData[equIndex].ScripData.AsEnumerable();
-            IEnumerable<ScripData_Record> section2 = ExchData[derIndex].ScripData.AsEnumerable();
+            IEnumerable<ScripData_Record> section2 = ExchData[bseIndex].ScripData.AsEnumerable();
             // The join pairs NSE capital rows (index 0) with BSE capital rows (index 2) that share
-            // an ISIN, despite the name derIndex. Pairs whose symbols are equal are dropped, so
+            // an ISIN. Pairs whose symbols are equal are dropped, so
             // only differing symbols get a CompCode link. An ISIN that appears more than once on
             // either side gives one pair per combination.
             var res = section1.Join(section2, nc => nc.ISIN, bc => bc.ISIN, (nc, bc) => new
@@ -303,11 +303,11 @@ namespace HelperUtility
             foreach (var item in  result1)
             {
 
-                for (int Inx = CurrentInx; Inx < ExchData[derIndex].ScripCnt; Inx++)
+                for (int Inx = CurrentInx; Inx < ExchData[bseIndex].ScripCnt; Inx++)
                 {
-                    if (ExchData[derIndex].ScripData[Inx].Code == item.BCode)
+                    if (ExchData[bseIndex].ScripData[Inx].Code == item.BCode)
                     {
-                        ExchData[derIndex].ScripData[Inx].CompCode = item.NCode;
+                        ExchData[bseIndex].ScripData[Inx].CompCode = item.NCode;
                         CurrentInx = (Inx + 1);
                         break;
                     }
