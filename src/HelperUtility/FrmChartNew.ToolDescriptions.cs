@@ -8,11 +8,11 @@ namespace HelperUtility
     {
         private void SaveChartImage()
         {
-            saveFileDialog1.DefaultExt = StringResources.Strings.GetLangID(69798);
+            saveFileDialog1.DefaultExt = StringResources.Strings.GetString(69798);
             saveFileDialog1.InitialDirectory = BroadCastConverterObj.StudyPath;
-            saveFileDialog1.Title = StringResources.Strings.GetLangID((69808)); // "Save Chart As ...."
+            saveFileDialog1.Title = StringResources.Strings.GetString((69808)); // "Save Chart As ...."
             saveFileDialog1.FileName = FName;
-            saveFileDialog1.Filter = StringResources.Strings.GetLangID(69846);
+            saveFileDialog1.Filter = StringResources.Strings.GetString(69846);
             saveFileDialog1.FilterIndex = 1;
             if (saveFileDialog1.ShowDialog(this) == DialogResult.Cancel)
             {
@@ -132,7 +132,7 @@ namespace HelperUtility
                 CheckNowAvl = true;
                 // Underscores in the tool name become spaces, e.g. Gann_Fan is shown as "Gann
                 // Fan".
-                MessageBox.Show(StringResources.Strings.GetLangID((69896)) + currentTool.ToString().Replace('_', ' ') + StringResources.Strings.GetLangID((70016)));
+                MessageBox.Show(StringResources.Strings.GetString((69896)) + currentTool.ToString().Replace('_', ' ') + StringResources.Strings.GetString((70016)));
                 return CheckNowAvl;
             }
 

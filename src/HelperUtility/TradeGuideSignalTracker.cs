@@ -21,13 +21,13 @@ namespace HelperUtility
     /// </summary>
     private List<string> closedStatuses = new List<string>()
     {
-      StringResources.Strings.stringtostr(43914),
-      StringResources.Strings.stringtostr(83896),
-      StringResources.Strings.stringtostr(83956),
-      StringResources.Strings.stringtostr(110018),
-      StringResources.Strings.stringtostr(110046),
-      StringResources.Strings.stringtostr(110074),
-      StringResources.Strings.stringtostr(110110)
+      StringResources.Strings.GetString(43914),
+      StringResources.Strings.GetString(83896),
+      StringResources.Strings.GetString(83956),
+      StringResources.Strings.GetString(110018),
+      StringResources.Strings.GetString(110046),
+      StringResources.Strings.GetString(110074),
+      StringResources.Strings.GetString(110110)
     };
     private List<Tuple<char, int>> letterCounts = new List<Tuple<char, int>>();
     private List<Tuple<char, int>> letterIndexes = new List<Tuple<char, int>>();
@@ -50,65 +50,65 @@ namespace HelperUtility
     private Dictionary<string, string> settingsMap = new Dictionary<string, string>();
     private List<string> pendingNames = new List<string>()
     {
-      StringResources.Strings.stringtostr(95774),
-      StringResources.Strings.stringtostr(95754),
-      StringResources.Strings.stringtostr(161328)
+      StringResources.Strings.GetString(95774),
+      StringResources.Strings.GetString(95754),
+      StringResources.Strings.GetString(161328)
     };
     private List<string> historyItems = new List<string>()
     {
-      StringResources.Strings.stringtostr(161346)
+      StringResources.Strings.GetString(161346)
     };
     private string currentClientCode = "";
     private string currentClientCode2 = "";
     private List<string> exclusionList = new List<string>()
     {
-      StringResources.Strings.stringtostr(161376),
-      StringResources.Strings.stringtostr(161396),
-      StringResources.Strings.stringtostr(161418),
-      StringResources.Strings.stringtostr(161450),
-      StringResources.Strings.stringtostr(6364)
+      StringResources.Strings.GetString(161376),
+      StringResources.Strings.GetString(161396),
+      StringResources.Strings.GetString(161418),
+      StringResources.Strings.GetString(161450),
+      StringResources.Strings.GetString(6364)
     };
     private List<string> cashTypeLabels = new List<string>()
     {
-      StringResources.Strings.stringtostr(47756),
-      StringResources.Strings.stringtostr(161486),
-      StringResources.Strings.stringtostr(161512)
+      StringResources.Strings.GetString(47756),
+      StringResources.Strings.GetString(161486),
+      StringResources.Strings.GetString(161512)
     };
     private List<string> columnHeaders = new List<string>()
     {
-      StringResources.Strings.stringtostr(161542),
-      StringResources.Strings.stringtostr(161560),
-      StringResources.Strings.stringtostr(161572)
+      StringResources.Strings.GetString(161542),
+      StringResources.Strings.GetString(161560),
+      StringResources.Strings.GetString(161572)
     };
     private List<string> columnNames = new List<string>()
     {
-      StringResources.Strings.stringtostr(161582),
-      StringResources.Strings.stringtostr(161608),
-      StringResources.Strings.stringtostr(161626)
+      StringResources.Strings.GetString(161582),
+      StringResources.Strings.GetString(161608),
+      StringResources.Strings.GetString(161626)
     };
     private List<string> executionTypeNames = new List<string>()
     {
-      StringResources.Strings.stringtostr(161640),
-      StringResources.Strings.stringtostr(161648),
-      StringResources.Strings.stringtostr(161674)
+      StringResources.Strings.GetString(161640),
+      StringResources.Strings.GetString(161648),
+      StringResources.Strings.GetString(161674)
     };
     private List<string> outputLines = new List<string>()
     {
-      StringResources.Strings.stringtostr(161640),
-      StringResources.Strings.stringtostr(161648)
+      StringResources.Strings.GetString(161640),
+      StringResources.Strings.GetString(161648)
     };
     private List<string> actionNames = new List<string>()
     {
-      StringResources.Strings.stringtostr(161346),
-      StringResources.Strings.stringtostr(161698),
-      StringResources.Strings.stringtostr(161328),
-      StringResources.Strings.stringtostr(95754),
-      StringResources.Strings.stringtostr(95774)
+      StringResources.Strings.GetString(161346),
+      StringResources.Strings.GetString(161698),
+      StringResources.Strings.GetString(161328),
+      StringResources.Strings.GetString(95754),
+      StringResources.Strings.GetString(95774)
     };
     private List<string> errorMessages = new List<string>()
     {
-      StringResources.Strings.stringtostr(161376),
-      StringResources.Strings.stringtostr(161418)
+      StringResources.Strings.GetString(161376),
+      StringResources.Strings.GetString(161418)
     };
     private Dictionary<string, string> displayNames = new Dictionary<string, string>();
     private string filterCondition = "";
@@ -116,27 +116,27 @@ namespace HelperUtility
     private Dictionary<string, string> symbolAliases = new Dictionary<string, string>();
     private List<string> watchList = new List<string>()
     {
-      StringResources.Strings.stringtostr(161728),
-      StringResources.Strings.stringtostr(161736)
+      StringResources.Strings.GetString(161728),
+      StringResources.Strings.GetString(161736)
     };
     private List<string> recentSymbols = new List<string>()
     {
-      StringResources.Strings.stringtostr(161744),
-      StringResources.Strings.stringtostr(161752)
+      StringResources.Strings.GetString(161744),
+      StringResources.Strings.GetString(161752)
     };
     private List<string> blockedSymbols = new List<string>()
     {
-      StringResources.Strings.stringtostr(161760),
-      StringResources.Strings.stringtostr(1408)
+      StringResources.Strings.GetString(161760),
+      StringResources.Strings.GetString(1408)
     };
     private List<string> tagNames = new List<string>()
     {
-      StringResources.Strings.stringtostr(161768),
-      StringResources.Strings.stringtostr(161778),
-      StringResources.Strings.stringtostr(161788),
-      StringResources.Strings.stringtostr(161798),
-      StringResources.Strings.stringtostr(161808),
-      StringResources.Strings.stringtostr(161818)
+      StringResources.Strings.GetString(161768),
+      StringResources.Strings.GetString(161778),
+      StringResources.Strings.GetString(161788),
+      StringResources.Strings.GetString(161798),
+      StringResources.Strings.GetString(161808),
+      StringResources.Strings.GetString(161818)
     };
     private float[] lastRates = new float[2];
     private BindingList<TGSSignalBase> activeSignals = new BindingList<TGSSignalBase>();
@@ -152,10 +152,10 @@ namespace HelperUtility
     private List<string> customizedColumns = new List<string>();
     private List<string> selectedColumns = new List<string>()
     {
-      StringResources.Strings.stringtostr(6746),
-      StringResources.Strings.stringtostr(43972),
-      StringResources.Strings.stringtostr(6782),
-      StringResources.Strings.stringtostr(43950)
+      StringResources.Strings.GetString(6746),
+      StringResources.Strings.GetString(43972),
+      StringResources.Strings.GetString(6782),
+      StringResources.Strings.GetString(43950)
     };
     private BroadCastConverterObj broadCastConverter;
     private Dictionary<string, TGSHelper.StockSelection> stockSelections;
@@ -219,7 +219,7 @@ namespace HelperUtility
         this.broadCastConverter.TradeGuideSignalTracker_Instance = this;
         // Every character of string 161828 becomes its own separator. The string is not used as a
         // single multi-character token.
-        this.separators.AddRange(StringResources.Strings.stringtostr(161828).ToCharArray());
+        this.separators.AddRange(StringResources.Strings.GetString(161828).ToCharArray());
         // The handle is forced into existence before the form is shown, and the loop below does
         // the same for each child control. Without this, Invoke or BeginInvoke calls made before
         // the window is displayed would fail because no handle exists yet.
@@ -229,39 +229,39 @@ namespace HelperUtility
         // Dictionary.Add throws ArgumentException on a duplicate key, and that would abort the
         // rest of the constructor. Every key in this block must stay distinct. Different keys may
         // share the same value, as the four entries mapping to string 162630 do.
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(21450), StringResources.Strings.stringtostr(161960));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(161978), StringResources.Strings.stringtostr(162002));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59672), StringResources.Strings.stringtostr(162028));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59712), StringResources.Strings.stringtostr(162054));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59732), StringResources.Strings.stringtostr(162076));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59794), StringResources.Strings.stringtostr(162088));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59816), StringResources.Strings.stringtostr(162112));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59846), StringResources.Strings.stringtostr(162144));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59868), StringResources.Strings.stringtostr(162168));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59892), StringResources.Strings.stringtostr(162194));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(99250), StringResources.Strings.stringtostr(162228));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(60050), StringResources.Strings.stringtostr(162246));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(60084), StringResources.Strings.stringtostr(162282));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59924), StringResources.Strings.stringtostr(162316));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(40598), StringResources.Strings.stringtostr(162344));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(99400), StringResources.Strings.stringtostr(162358));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(162382), StringResources.Strings.stringtostr(162396));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(162412), StringResources.Strings.stringtostr(162434));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(162458), StringResources.Strings.stringtostr(162478));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(162500), StringResources.Strings.stringtostr(162520));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(99366), StringResources.Strings.stringtostr(162544));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(99426), StringResources.Strings.stringtostr(162580));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(162606), StringResources.Strings.stringtostr(162630));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(162656), StringResources.Strings.stringtostr(162630));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(162684), StringResources.Strings.stringtostr(162630));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(162720), StringResources.Strings.stringtostr(162630));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(59984), StringResources.Strings.stringtostr(162754));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(60004), StringResources.Strings.stringtostr(162776));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(60024), StringResources.Strings.stringtostr(162798));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(99450), StringResources.Strings.stringtostr(162826));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(40632), StringResources.Strings.stringtostr(162856));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(160512), StringResources.Strings.stringtostr(162874));
-        this.symbolAliases.Add(StringResources.Strings.stringtostr(40648), StringResources.Strings.stringtostr(162894));
+        this.symbolAliases.Add(StringResources.Strings.GetString(21450), StringResources.Strings.GetString(161960));
+        this.symbolAliases.Add(StringResources.Strings.GetString(161978), StringResources.Strings.GetString(162002));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59672), StringResources.Strings.GetString(162028));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59712), StringResources.Strings.GetString(162054));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59732), StringResources.Strings.GetString(162076));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59794), StringResources.Strings.GetString(162088));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59816), StringResources.Strings.GetString(162112));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59846), StringResources.Strings.GetString(162144));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59868), StringResources.Strings.GetString(162168));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59892), StringResources.Strings.GetString(162194));
+        this.symbolAliases.Add(StringResources.Strings.GetString(99250), StringResources.Strings.GetString(162228));
+        this.symbolAliases.Add(StringResources.Strings.GetString(60050), StringResources.Strings.GetString(162246));
+        this.symbolAliases.Add(StringResources.Strings.GetString(60084), StringResources.Strings.GetString(162282));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59924), StringResources.Strings.GetString(162316));
+        this.symbolAliases.Add(StringResources.Strings.GetString(40598), StringResources.Strings.GetString(162344));
+        this.symbolAliases.Add(StringResources.Strings.GetString(99400), StringResources.Strings.GetString(162358));
+        this.symbolAliases.Add(StringResources.Strings.GetString(162382), StringResources.Strings.GetString(162396));
+        this.symbolAliases.Add(StringResources.Strings.GetString(162412), StringResources.Strings.GetString(162434));
+        this.symbolAliases.Add(StringResources.Strings.GetString(162458), StringResources.Strings.GetString(162478));
+        this.symbolAliases.Add(StringResources.Strings.GetString(162500), StringResources.Strings.GetString(162520));
+        this.symbolAliases.Add(StringResources.Strings.GetString(99366), StringResources.Strings.GetString(162544));
+        this.symbolAliases.Add(StringResources.Strings.GetString(99426), StringResources.Strings.GetString(162580));
+        this.symbolAliases.Add(StringResources.Strings.GetString(162606), StringResources.Strings.GetString(162630));
+        this.symbolAliases.Add(StringResources.Strings.GetString(162656), StringResources.Strings.GetString(162630));
+        this.symbolAliases.Add(StringResources.Strings.GetString(162684), StringResources.Strings.GetString(162630));
+        this.symbolAliases.Add(StringResources.Strings.GetString(162720), StringResources.Strings.GetString(162630));
+        this.symbolAliases.Add(StringResources.Strings.GetString(59984), StringResources.Strings.GetString(162754));
+        this.symbolAliases.Add(StringResources.Strings.GetString(60004), StringResources.Strings.GetString(162776));
+        this.symbolAliases.Add(StringResources.Strings.GetString(60024), StringResources.Strings.GetString(162798));
+        this.symbolAliases.Add(StringResources.Strings.GetString(99450), StringResources.Strings.GetString(162826));
+        this.symbolAliases.Add(StringResources.Strings.GetString(40632), StringResources.Strings.GetString(162856));
+        this.symbolAliases.Add(StringResources.Strings.GetString(160512), StringResources.Strings.GetString(162874));
+        this.symbolAliases.Add(StringResources.Strings.GetString(40648), StringResources.Strings.GetString(162894));
         // This runs while stockSelections is still null, because the field is only assigned
         // further down. FrmSetting therefore receives a null dictionary reference, not the one
         // this form uses later. Move the assignment above this line if the settings form must
@@ -297,32 +297,32 @@ namespace HelperUtility
         this.menuUndo.DropDown.Font = Constants.FONT_TYPE;
         // Per-user setting files are named as setting folder + logged-in user + suffix. Two users
         // on one machine therefore never share these files.
-        this.filePath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(162914);
-        this.dateFormat = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(162952);
+        this.filePath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(162914);
+        this.dateFormat = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(162952);
         TradeGuideSignalTracker signalTracker = this;
         // This file name lives in the binary folder, not the setting folder, and includes today's
         // date in the format given by string 6386. A new file name is produced each calendar day,
         // and it is not tied to the user.
-        string str1 = BroadCastConverterObj.BinPath + StringResources.Strings.stringtostr(162992) + DateTime.Today.ToString(StringResources.Strings.stringtostr(6386)) + StringResources.Strings.stringtostr(103852);
+        string str1 = BroadCastConverterObj.BinPath + StringResources.Strings.GetString(162992) + DateTime.Today.ToString(StringResources.Strings.GetString(6386)) + StringResources.Strings.GetString(103852);
         signalTracker.tooltipText = str1;
         this.isExpanded = false;
         // Certificate holders and other users get separate layout file suffixes. A grid layout
         // saved under one subscription state is not loaded under the other.
         if (this.broadCastConverter.SubscriptionStatus.HasSBCertificate)
         {
-          this.gridViewLayoutPath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163044);
-          this.lastError = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163092);
-          this.lastSymbol = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163140);
-          this.fourthGridLayoutPath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163188);
-          this.connectionState = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163236);
+          this.gridViewLayoutPath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163044);
+          this.lastError = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163092);
+          this.lastSymbol = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163140);
+          this.fourthGridLayoutPath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163188);
+          this.connectionState = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163236);
         }
         else
         {
-          this.gridViewLayoutPath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163284);
-          this.lastError = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163332);
-          this.lastSymbol = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163380);
-          this.fourthGridLayoutPath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163428);
-          this.connectionState = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.stringtostr(163476);
+          this.gridViewLayoutPath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163284);
+          this.lastError = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163332);
+          this.lastSymbol = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163380);
+          this.fourthGridLayoutPath = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163428);
+          this.connectionState = BroadCastConverterObj.SettingPath + this.broadCastConverter.LoggedinUser + StringResources.Strings.GetString(163476);
         }
         // PopulateSignalGrid runs before signalTable and masterSheet are created. Anything it does
         // must not depend on either table.
@@ -330,19 +330,19 @@ namespace HelperUtility
         this.signalTable = new DataTable();
         this.signalTable.Columns.AddRange(new DataColumn[4]
         {
-          new DataColumn(StringResources.Strings.stringtostr(40598), typeof (char)),
-          new DataColumn(StringResources.Strings.stringtostr(40610), typeof (int)),
-          new DataColumn(StringResources.Strings.stringtostr(21450), typeof (char)),
-          new DataColumn(StringResources.Strings.stringtostr(161122), typeof (string))
+          new DataColumn(StringResources.Strings.GetString(40598), typeof (char)),
+          new DataColumn(StringResources.Strings.GetString(40610), typeof (int)),
+          new DataColumn(StringResources.Strings.GetString(21450), typeof (char)),
+          new DataColumn(StringResources.Strings.GetString(161122), typeof (string))
         });
         // The key covers the first three columns, so adding a second row with the same three
         // values throws ConstraintException, and Rows.Find can look rows up by them. Only the
         // string column falls outside the key.
         this.signalTable.PrimaryKey = new DataColumn[3]
         {
-          this.signalTable.Columns[StringResources.Strings.stringtostr(40598)],
-          this.signalTable.Columns[StringResources.Strings.stringtostr(40610)],
-          this.signalTable.Columns[StringResources.Strings.stringtostr(21450)]
+          this.signalTable.Columns[StringResources.Strings.GetString(40598)],
+          this.signalTable.Columns[StringResources.Strings.GetString(40610)],
+          this.signalTable.Columns[StringResources.Strings.GetString(21450)]
         };
         // The table was created just above, so it is already empty at this point and this Clear
         // removes nothing.
@@ -356,23 +356,23 @@ namespace HelperUtility
           this.masterSheet = new DataTable();
           this.masterSheet.Columns.AddRange(new DataColumn[7]
           {
-            new DataColumn(StringResources.Strings.stringtostr(40598), typeof (char)),
-            new DataColumn(StringResources.Strings.stringtostr(40610), typeof (int)),
-            new DataColumn(StringResources.Strings.stringtostr(62728), typeof (byte)),
-            new DataColumn(StringResources.Strings.stringtostr(21450), typeof (char)),
-            new DataColumn(StringResources.Strings.stringtostr(99266), typeof (int)),
-            new DataColumn(StringResources.Strings.stringtostr(99288), typeof (int)),
-            new DataColumn(StringResources.Strings.stringtostr(161122), typeof (string))
+            new DataColumn(StringResources.Strings.GetString(40598), typeof (char)),
+            new DataColumn(StringResources.Strings.GetString(40610), typeof (int)),
+            new DataColumn(StringResources.Strings.GetString(62728), typeof (byte)),
+            new DataColumn(StringResources.Strings.GetString(21450), typeof (char)),
+            new DataColumn(StringResources.Strings.GetString(99266), typeof (int)),
+            new DataColumn(StringResources.Strings.GetString(99288), typeof (int)),
+            new DataColumn(StringResources.Strings.GetString(161122), typeof (string))
           });
           // Five of the seven columns form the key. The int column 99288 and the string 161122 are
           // outside it, so rows that differ only in those columns count as duplicates.
           this.masterSheet.PrimaryKey = new DataColumn[5]
           {
-            this.masterSheet.Columns[StringResources.Strings.stringtostr(40598)],
-            this.masterSheet.Columns[StringResources.Strings.stringtostr(40610)],
-            this.masterSheet.Columns[StringResources.Strings.stringtostr(62728)],
-            this.masterSheet.Columns[StringResources.Strings.stringtostr(21450)],
-            this.masterSheet.Columns[StringResources.Strings.stringtostr(99266)]
+            this.masterSheet.Columns[StringResources.Strings.GetString(40598)],
+            this.masterSheet.Columns[StringResources.Strings.GetString(40610)],
+            this.masterSheet.Columns[StringResources.Strings.GetString(62728)],
+            this.masterSheet.Columns[StringResources.Strings.GetString(21450)],
+            this.masterSheet.Columns[StringResources.Strings.GetString(99266)]
           };
           this.masterSheet.Rows.Clear();
         }

@@ -21,10 +21,6 @@ namespace StringTable
         }
 
         public static string GetString(int id) { return Get(id); }
-
-        public static string Lookup(int id) { return Get(id); }
-
-        public static string Decode(int id) { return Get(id); }
     }
 
     /// <summary>The same numbered texts, under the name the network components use.</summary>
@@ -44,9 +40,5 @@ namespace StringResources
         public static string Get(int id) { return StringTable.StringTable.Get(id); }
 
         public static string GetString(int id) { return StringTable.StringTable.Get(id); }
-
-        public static string stringtostr(int id) { return StringTable.StringTable.Get(id); }
-
-        public static string GetLangID(int id) { return StringTable.StringTable.Get(id); }
     }
 }

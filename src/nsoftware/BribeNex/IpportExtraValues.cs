@@ -18,7 +18,7 @@ namespace nsoftware.BribeNex {
           // Only runtime mode reads a saved key. Design time skips straight to the lookup below.
           string key = context.GetSavedLicenseKey(type, null);
           if (key != null) {
-            rtl = new FileTransfer.LicenseInfo(System.Text.Encoding.Default.GetBytes(key + StringTable.StringTable.Decode(6876)));
+            rtl = new FileTransfer.LicenseInfo(System.Text.Encoding.Default.GetBytes(key + StringTable.StringTable.GetString(6876)));
             // The cast throws if the instance is not an Ipport, so this provider must only be
             // attached to that type.
             Ipport o = (Ipport)instance;

@@ -17,7 +17,7 @@ namespace nsoftware.BribeNex {
 		private System.ComponentModel.License license = null;
 		private static readonly object licenseContextKey;
 		/// <summary>The suffix the licence provider adds to a saved key, as the other providers do.</summary>
-		internal static readonly string rtk = global::StringTable.StringTable.Decode(6876);
+		internal static readonly string rtk = global::StringTable.StringTable.GetString(6876);
 
 		private static object GetLicenseProbe() {
 			return null;

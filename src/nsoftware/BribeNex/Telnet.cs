@@ -154,7 +154,7 @@ namespace nsoftware.BribeNex {
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set { if ((value != null) && (value.Length > 0)) runtimeLicense = value;
-                if (value == StringTable.StringTable.Lookup(19368)) runtimeLicense = null; }
+                if (value == StringTable.StringTable.GetString(19368)) runtimeLicense = null; }
         }
         
         [Description("Information about the component. Click to visit the product web page.")]
@@ -164,7 +164,7 @@ namespace nsoftware.BribeNex {
         public string About {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get {
-                return StringTable.StringTable.Lookup(112638);
+                return StringTable.StringTable.GetString(112638);
             }
             // The setter does nothing, so designer code that assigns About does not fail. The
             // value always comes from the string table.
@@ -226,7 +226,7 @@ namespace nsoftware.BribeNex {
                     } else OnCommand(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     // OnError is raised through FireError only if it is subscribed. ReportException
                     // runs either way.
                     if(OnError != null) {
@@ -255,7 +255,7 @@ namespace nsoftware.BribeNex {
                     } else OnConnected(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -283,7 +283,7 @@ namespace nsoftware.BribeNex {
                     } else OnConnectionStatus(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -309,7 +309,7 @@ namespace nsoftware.BribeNex {
                     } else OnDataIn(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -336,7 +336,7 @@ namespace nsoftware.BribeNex {
                     } else OnDisconnected(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -362,7 +362,7 @@ namespace nsoftware.BribeNex {
                     } else OnDo(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -388,7 +388,7 @@ namespace nsoftware.BribeNex {
                     } else OnDont(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -415,7 +415,7 @@ namespace nsoftware.BribeNex {
                     } else OnError(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     this.session.ReportException(_ex);
                 }
             }
@@ -437,7 +437,7 @@ namespace nsoftware.BribeNex {
                     } else OnReadyToSend(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -463,7 +463,7 @@ namespace nsoftware.BribeNex {
                     } else OnSubOption(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -489,7 +489,7 @@ namespace nsoftware.BribeNex {
                     } else OnWill(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -515,7 +515,7 @@ namespace nsoftware.BribeNex {
                     } else OnWont(this, e);
                 }
                 catch(Exception ex) {
-                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Lookup(411882) + ex.Message);
+                    FileTransfer.ProtocolException _ex = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.GetString(411882) + ex.Message);
                     if(OnError != null) {
 						FireError(_ex.GetErrorCode(), _ex.GetMessageText());
                     }
@@ -904,7 +904,7 @@ namespace nsoftware.BribeNex {
                 FileTransfer.LicenseStore.ApplyKey(19, typeof(Telnet), runtimeLicense);
                 licenseApplied = true;
             }
-            if (configurationString == StringTable.StringTable.Lookup(411942)) return FileTransfer.ConfigDefaults.GetInfo(); 
+            if (configurationString == StringTable.StringTable.GetString(411942)) return FileTransfer.ConfigDefaults.GetInfo(); 
             try {
                 return ((FileTransfer.IEngineAccess)session).Config(configurationString);
             }
