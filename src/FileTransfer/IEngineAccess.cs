@@ -34,9 +34,7 @@ namespace FileTransfer
         internal static readonly string NewLine = "\r\n";
         internal static readonly byte[] CrLfBytes = new byte[] { 13, 10 };
         internal static readonly byte[] NewLineBytes = new byte[] { 13, 10 };
-        internal static readonly byte[] DefaultPayload = new byte[] { 13, 10 };
         internal static readonly byte[] LineDelimiter = new byte[] { 10 };
-        internal static readonly byte[] HeaderTerminator = new byte[] { 13, 10 };
         internal static readonly byte[] DefaultDelimiter = new byte[0];
         /// <summary>The end of a name that stands for a folder.</summary>
         internal static readonly string Y = Path.DirectorySeparatorChar.ToString();

@@ -1849,7 +1849,7 @@ namespace FileTransfer
 
 			// The header terminator closes the request after the optional extra header bytes in
 			// payload. The payload therefore has to consist of complete header lines.
-			Protocol.Send(IEngineAccess.HeaderTerminator);
+			Protocol.Send(IEngineAccess.CrLfBytes);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

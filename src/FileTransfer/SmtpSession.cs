@@ -100,7 +100,7 @@ namespace FileTransfer {
 			if (owner is ISmtpEngine)
 				engine = (ISmtpEngine) owner;
 
-			SetInitialPayload(IEngineAccess.DefaultPayload);
+			SetInitialPayload(IEngineAccess.CrLfBytes);
 
 			try {
 				SetProtocolBuffer(4096);
