@@ -412,11 +412,11 @@ internal sealed class AsyncHostResolver : IcmpSocket  {
     }    
 
     public void NotifyHop(int hopIndex, String host, int time) {
-        if (engine != null && ControlChannel != null) engine.FireHop(hopIndex, host, time);
+        if (engine != null && BaseSocket != null) engine.FireHop(hopIndex, host, time);
     }
 
     public void NotifyHopResolved(int hopIndex, int status, String hostName) {
-        if (engine != null && ControlChannel != null) engine.FireHopResolved(hopIndex, status, hostName);
+        if (engine != null && BaseSocket != null) engine.FireHopResolved(hopIndex, status, hostName);
     }
 
     #endregion

@@ -56,7 +56,7 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void OnDataReceived(byte[] data, string sender, int port) 
 		{
-			if ((host != null) && (!(ControlChannel == null)))
+			if ((host != null) && (!(BaseSocket == null)))
 				host.FireDataIn(data, sender, port);
 		}
 
@@ -69,7 +69,7 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override void OnWritable() 
 		{
-			if ((host != null) && (!(ControlChannel == null)))
+			if ((host != null) && (!(BaseSocket == null)))
 				host.FireReadyToSend();
 		}
 	

@@ -318,15 +318,15 @@ namespace FileTransfer {
         #endregion OnDisconnected
         #region OnHeader
         public override void OnHeader(string field, string value) {
-            // Headers and cookies are forwarded only when there is no ControlChannel.
-            if(listener != null && ControlChannel == null) {
+            // Headers and cookies are forwarded only when there is no pending error.
+            if(listener != null && Pending == null) {
                 listener.FireHeader(field, value);
             }
         }
         #endregion OnHeader
         #region OnSetCookie
         public override void OnSetCookie(string name, string value, string expires, string domain, string path, bool secure) {
-            if(listener != null && ControlChannel == null) {
+            if(listener != null && Pending == null) {
                 listener.FireSetCookie(name, value, expires, domain, path, secure);
             }
         }

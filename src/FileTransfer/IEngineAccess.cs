@@ -90,7 +90,6 @@ namespace FileTransfer
         // The same pending error under the names the engines read it by.
         protected internal ProtocolException LastError { get { return this.Pending; } set { this.Pending = value; } }
         protected internal ProtocolException PendingError { get { return this.Pending; } set { this.Pending = value; } }
-        protected internal ProtocolException ControlChannel { get { return this.Pending; } set { this.Pending = value; } }
 
         /// <summary>The engine's text codec; its charset is the engine's charset.</summary>
         protected internal MimeHeaderEncoder Codec;

@@ -771,11 +771,11 @@ namespace FileTransfer
 				{
 					try
 					{
-						if (this.ControlChannel != null)
+						if (this.Pending != null)
 						{
 							// When the control channel reports error 201, the session is marked
 							// inactive so that the next action reconnects.
-							if (this.ControlChannel.GetErrorCode() == 201)
+							if (this.Pending.GetErrorCode() == 201)
 							{
 								this.SetActive3(false);
 							}

@@ -570,11 +570,11 @@ namespace FileTransfer
 				try
 				{
 					currentOperation = 0;
-					if (ControlChannel != null)
+					if (Pending != null)
 					{
 						// Error code 201 on the control channel closes the socket before
 						// completion is signalled. Any other code leaves the connection open.
-						if (ControlChannel.GetErrorCode() == 201)
+						if (Pending.GetErrorCode() == 201)
 						{
 							((ProxySocketClient)this).CloseQuietly();
 						}

@@ -35,10 +35,8 @@ namespace FileTransfer {
       AsyncCallback _receiveCallback = null;
       WaitCallback _writableCallback = null;
       int _resolveId = 0;
+      // The UDP engines raise their events (data in, ready to send, hops) only while this socket is open.
       protected Socket BaseSocket = null;
-      // The UDP engines raise their events (data in, ready to send, hops) only while their
-      // socket is open; here this, not the pending error, is what they read as ControlChannel.
-      protected internal new Socket ControlChannel { get { return BaseSocket; } }
       protected IPAddress BindAddress = null;
       protected EndPoint LocalEndPoint = null;
       protected IPAddress RemoteAddress = null;
