@@ -385,7 +385,6 @@ namespace FileTransfer
         public virtual void SendCommand(string url) { this.Put(url); }
 
         public void Delete(string url) { this.SendWith(url, MethodDelete); }
-        public void oJ(string url) { this.Delete(url); }
 
         public void Head(string url) { this.SendWith(url, MethodHead); }
 

@@ -249,7 +249,7 @@ namespace FileTransfer
             BuildRequestHeaders();
             SetContentType(targetFrame);
             wx(IEngineAccess.EmptyBytes);
-            oJ(url);
+            Delete(url);
         }
 
         private void BuildRequestHeaders()

@@ -1976,7 +1976,7 @@ namespace BribeNex
 				licenseChecked = true;
 			}
 			try {
-				session.oJ(URL);
+				session.Delete(URL);
 			}
 			catch (ProtocolException e) {
 				throw new BribeNexRestException(e);

@@ -1931,7 +1931,7 @@ else
 				LicenseStore.U(68, typeof(Json), runtimeLicense);
 				selected = true;
 			}
-			try{ m_JsonControl.oJ(URL);}
+			try{ m_JsonControl.Delete(URL);}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}
 		/// <summary>
