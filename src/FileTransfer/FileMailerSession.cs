@@ -258,7 +258,7 @@ internal sealed class FileMailerSession : SmtpSession
                     }
                     catch (Exception)
                     {
-                        this.oJ(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + tempFile.GetName() + StringTable.StringLookup.GetString(285300)));
+                        this.RaiseError(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + tempFile.GetName() + StringTable.StringLookup.GetString(285300)));
                     }
 
                     tempFile = null;

@@ -465,7 +465,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 	/// </summary>
 	private void CompleteLookup(LookupRequest job, ProtocolException error) {
 		if ((error != null)) {
-			oJ(error);
+			RaiseError(error);
 		}
 		{
 			System.Object dummyLockVariable;
@@ -474,7 +474,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 			}
 		}
 		NotifyRequestComplete(job.SequenceNumber, error);
-		// Errors go to x only for requests flagged IsAsync; every error still goes to oJ and the
+		// Errors go to x only for requests flagged IsAsync; every error still goes to RaiseError and the
 		// completion event.
 		if (((error != null) && job.IsAsync)) {
 			SetLastError(error);

@@ -194,7 +194,6 @@ namespace FileTransfer
         public void OnError(Exception error) { this.RaiseError((error is ProtocolException) ? (ProtocolException) error : new ProtocolException(error)); }
 
         // An error raised where it cannot be thrown, under the names the engines use.
-        internal void oJ(ProtocolException error) { this.RaiseError(error); }
         internal void SetPendingError(ProtocolException error) { this.RaiseError(error); }
         internal void ReportException(ProtocolException error) { this.RaiseError(error); }
 

@@ -1883,7 +1883,7 @@ namespace FileTransfer
 			}
 			catch (ProtocolException ex)
 			{
-				oJ(ex);
+				RaiseError(ex);
 				SetLastError(ex);
 				return;
 			}
@@ -1914,7 +1914,7 @@ namespace FileTransfer
 				catch (ProtocolException ex2)
 				{
 					SetLastError(ex2);
-					oJ(ex2);
+					RaiseError(ex2);
 				}
 			}
 			else
@@ -1950,7 +1950,7 @@ namespace FileTransfer
 					catch (ProtocolException ex)
 					{
 						SetLastError(ex);
-						oJ(ex);
+						RaiseError(ex);
 					}
 				}
 				Segments[1].TotalBytes = num;

@@ -471,7 +471,7 @@ namespace FileTransfer
 				case 0:
 					throw error;
 				case 1:
-					this.oJ(error);
+					this.RaiseError(error);
 					break;
 				}
 			}

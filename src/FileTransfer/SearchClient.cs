@@ -1591,7 +1591,7 @@ namespace FileTransfer
 
 		/// <summary>
 		/// Appends the incoming bytes, then handles each complete message in the buffer. Decode
-		/// errors are sent to oJ rather than thrown to the transport.
+		/// errors are sent to RaiseError rather than thrown to the transport.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void NotifyDataIn(byte[] data, bool final)
@@ -1716,7 +1716,7 @@ namespace FileTransfer
 						this.resultCode = 336;
 						this.errorMessage = StringTable.StringLookup.GetString(326672) + response.GetTag() + StringTable.StringLookup.GetString(2440);
 						this.SetLastError(new ProtocolException(336, StringTable.StringLookup.GetString(326722) + this.errorMessage));
-						this.oJ(Pending);
+						this.RaiseError(Pending);
 						break;
 					}
 					switch (tag)
@@ -1794,7 +1794,7 @@ namespace FileTransfer
 			}
 			catch (ProtocolException ex)
 			{
-				this.oJ(ex);
+				this.RaiseError(ex);
 			}
 			this.receiveBuffer.DropTaken();
 		}

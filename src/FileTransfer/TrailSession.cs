@@ -526,7 +526,7 @@ namespace FileTransfer
         public override void NotifyConnected(int statusCode, string description)
         {
             // Status 0 is reported on the trail as a normal connection; any other status becomes
-            // error 322 through oJ.
+            // error 322 through RaiseError.
             bool flag = statusCode == 0;
             if (flag)
             {
@@ -534,7 +534,7 @@ namespace FileTransfer
             }
             else
             {
-                this.oJ(new ProtocolException(322, StringTable.StringLookup.GetString(314856)));
+                this.RaiseError(new ProtocolException(322, StringTable.StringLookup.GetString(314856)));
             }
         }
 
@@ -548,7 +548,7 @@ namespace FileTransfer
             }
             else
             {
-                this.oJ(new ProtocolException(322, StringTable.StringLookup.GetString(314856)));
+                this.RaiseError(new ProtocolException(322, StringTable.StringLookup.GetString(314856)));
             }
         }
 

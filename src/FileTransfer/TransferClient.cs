@@ -835,14 +835,14 @@ namespace FileTransfer {
 				try {
 					// Only incoming data, and only while capture is on, reaches the parser, and
 					// only when the status does not start with the fixed prefix. A parse error is
-					// passed to oJ, and any ProtocolException raised from there is swallowed.
+					// passed to RaiseError, and any ProtocolException raised from there is swallowed.
 					if (direction == 1 && captureMode == 1 && !GetStatusCode(GetStatusLine()).StartsWith(StringTable.StringLookup.GetString(10366))) {
 						try {
 							string text = StringUtil.DecodeUtf8Trimmed(data);
 							parser.FeedResponse(text);
 						}
 						catch (ProtocolException error) {
-							oJ(error);
+							RaiseError(error);
 						}
 					}
 				}

@@ -384,7 +384,7 @@ using System.Runtime.CompilerServices;
 						}
 						catch (Exception)
 						{
-							this.oJ(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + OutputFile.GetName() + StringTable.StringLookup.GetString(285300)));
+							this.RaiseError(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + OutputFile.GetName() + StringTable.StringLookup.GetString(285300)));
 						}
 						OutputFile = null;
 					}

@@ -275,7 +275,7 @@ internal sealed class WebUploadSession : TransferBase
 			finally
 			{
 				// The temp file is deleted even when the request failed; a failed delete is
-				// reported through oJ and does not replace the original exception.
+				// reported through RaiseError and does not replace the original exception.
 				if ( saveToRef != null )
 				{
 					try
@@ -284,7 +284,7 @@ internal sealed class WebUploadSession : TransferBase
 					}
 					catch (Exception)
 					{
-						this.oJ(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + saveToRef.GetName() + "' not allowed."));
+						this.RaiseError(new ProtocolException(304, StringTable.StringLookup.GetString(315168) + saveToRef.GetName() + "' not allowed."));
 					}
 				}
 				thisLock = this.engineLock;
