@@ -182,7 +182,6 @@ namespace FileTransfer
             }
         }
 
-        internal void _resulterror(Exception error) { this.SetLastError(error); }
         internal void SetEventException(Exception error) { this.SetLastError(error); }
         // A component's event handler failed: its error becomes the engine's pending one.
         public void ReportError(Exception error) { this.SetLastError(error); }

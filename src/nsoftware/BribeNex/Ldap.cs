@@ -1109,7 +1109,7 @@ namespace nsoftware.BribeNex {
                   }
                   // The wrapped error is handed to the engine after OnError has run. The order
                   // matters: OnError handlers see the failure before the engine acts on it.
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
@@ -1143,7 +1143,7 @@ namespace nsoftware.BribeNex {
                   {
                     FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
@@ -1176,7 +1176,7 @@ namespace nsoftware.BribeNex {
                   {
                     FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
@@ -1209,7 +1209,7 @@ namespace nsoftware.BribeNex {
                   // raise OnError again. This keeps a failing OnError handler from recursing
                   // without end. The failure still goes to the engine.
                   FileTransfer.ProtocolException ie = new FileTransfer.ProtocolException(ex, -1, "The event handler reported the following error: " + ex.Message);
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
@@ -1249,7 +1249,7 @@ namespace nsoftware.BribeNex {
                   {
                     FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
@@ -1284,7 +1284,7 @@ namespace nsoftware.BribeNex {
                   {
                     FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
@@ -1319,7 +1319,7 @@ namespace nsoftware.BribeNex {
                   {
                     FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
@@ -1358,7 +1358,7 @@ namespace nsoftware.BribeNex {
                   {
                     FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
                 // The handler's choice is copied back to the engine's slot after the try/catch. It
                 // is written even when the handler threw, so a cancel flag set before the
@@ -1395,7 +1395,7 @@ namespace nsoftware.BribeNex {
                   {
                     FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
@@ -1428,7 +1428,7 @@ namespace nsoftware.BribeNex {
                   {
                     FireError(ie.GetErrorCode(), ie.GetMessageText());
                   }
-                  ctl._resulterror(ie);
+                  ctl.SetLastError(ie);
                 }
             }
         }
