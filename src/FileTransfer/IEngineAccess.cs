@@ -206,7 +206,6 @@ namespace FileTransfer
         }
 
         internal void LogError(ProtocolException error) { this.HandleError(error); }
-        internal void StoreError(ProtocolException error) { this.HandleError(error); }
         internal void ReportWarning(ProtocolException error) { this.HandleError(error); }
 
         /// <summary>Takes the pending error, if any, leaving none.</summary>

@@ -765,7 +765,7 @@ namespace FileTransfer
 				}
 				catch (ProtocolException ex)
 				{
-					this.StoreError(ex);
+					this.HandleError(ex);
 				}
 				finally
 				{
@@ -1161,7 +1161,7 @@ namespace FileTransfer
 								}
 								catch (ProtocolException ex)
 								{
-									this.StoreError(ex);
+									this.HandleError(ex);
 									base.RaiseError(ex);
 								}
 							}
@@ -1283,7 +1283,7 @@ namespace FileTransfer
 					}
 					catch (ProtocolException ex2)
 					{
-						this.StoreError(ex2);
+						this.HandleError(ex2);
 						base.RaiseError(ex2);
 					}
 					if (endOfLine)
