@@ -396,7 +396,7 @@ namespace FileTransfer
                             if (text.IndexOf(StringTable.StringLookup.GetString(42034)) + 1 == index)
                                 index -= 1;
                             text = name.ToText() + StringUtil.SubstringRange(text, 0, index);
-                            if (fileName.EndsWith(IEngineAccess.Y))
+                            if (fileName.EndsWith(IEngineAccess.DirectorySeparator))
                                 fileName = fileName + text;
                             else
                                 fileName = text;
@@ -533,7 +533,7 @@ namespace FileTransfer
                             string nameFolder = IEngineAccess.Empty;
                             if (this.mode == 0)
                             {
-                                if (fileName.EndsWith(IEngineAccess.Y))
+                                if (fileName.EndsWith(IEngineAccess.DirectorySeparator))
                                     nameFolder = fileName;
                                 fileName = ReadEncodedName();
                             }

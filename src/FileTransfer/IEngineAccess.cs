@@ -37,7 +37,7 @@ namespace FileTransfer
         internal static readonly byte[] LineDelimiter = new byte[] { 10 };
         internal static readonly byte[] DefaultDelimiter = new byte[0];
         /// <summary>The end of a name that stands for a folder.</summary>
-        internal static readonly string Y = Path.DirectorySeparatorChar.ToString();
+        internal static readonly string DirectorySeparator = Path.DirectorySeparatorChar.ToString();
         internal static readonly string NormalizeSource = "\0";
         internal static readonly string NormalizeTarget = "";
         // Texts of the DNS reply codes 1 to 5, of an empty answer and of any other code.
