@@ -268,12 +268,4 @@ namespace FileTransfer
         {
         }
     }
-
-    /// <summary>The same constants, under the name some engines read them by.</summary>
-    internal abstract class Defaults2 : IEngineAccess
-    {
-        private Defaults2() : base(null)
-        {
-        }
-    }
 }

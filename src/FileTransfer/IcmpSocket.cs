@@ -42,20 +42,20 @@ namespace FileTransfer {
     protected internal override string ProcessCommand(OptionSpec option) {
       if (option.MatchesName(StringTable.StringLookup.GetString(372616))) {
         if (option.IsFlag())
-          return Defaults2.Empty + IsActive2();
+          return IEngineAccess.Empty + IsActive2();
         SetActive4(option.IsTruthy());
       } else if (option.MatchesName(StringTable.StringLookup.GetString(372640))) {
         if (option.IsFlag())
-          return Defaults2.Empty + GetAttempts();
+          return IEngineAccess.Empty + GetAttempts();
         SetAttempts(option.ValueAsInt());
       } else if (option.MatchesName(StringTable.StringLookup.GetString(372672))) {
         if (option.IsFlag())
-          return Defaults2.Empty + GetMaxPayloadSize();
+          return IEngineAccess.Empty + GetMaxPayloadSize();
         SetPacketSize(option.ValueAsInt());
       } else {
         return base.ProcessCommand(option);
       }
-      return Defaults2.Empty;
+      return IEngineAccess.Empty;
     }
 
     /// <summary>

@@ -77,7 +77,7 @@ namespace FileTransfer
             {
                 if (option.IsFlag())
                 {
-                    return Defaults2.EmptyValue + IsPrefixFlagSet();
+                    return IEngineAccess.EmptyValue + IsPrefixFlagSet();
                 }
                 SetPrefixFlag(option.IsTruthy());
             }
@@ -87,7 +87,7 @@ namespace FileTransfer
                 {
                     if (option.IsFlag())
                     {
-                        return Defaults2.EmptyValue + IsDefaultNsFlagSet();
+                        return IEngineAccess.EmptyValue + IsDefaultNsFlagSet();
                     }
                     SetDefaultNsFlag(option.IsTruthy());
                 }
@@ -97,7 +97,7 @@ namespace FileTransfer
                     {
                         if (option.IsFlag())
                         {
-                            return Defaults2.EmptyValue + IsCaptureEnabled();
+                            return IEngineAccess.EmptyValue + IsCaptureEnabled();
                         }
                         SetCaptureEnabled(option.IsTruthy());
                     }
@@ -107,7 +107,7 @@ namespace FileTransfer
                         {
                             if (option.IsFlag())
                             {
-                                return Defaults2.EmptyValue + lenientComments;
+                                return IEngineAccess.EmptyValue + lenientComments;
                             }
                             lenientComments = option.IsTruthy();
                         }
@@ -117,7 +117,7 @@ namespace FileTransfer
                             {
                                 if (option.IsFlag())
                                 {
-                                    return Defaults2.EmptyValue + expandEntities;
+                                    return IEngineAccess.EmptyValue + expandEntities;
                                 }
                                 expandEntities = option.IsTruthy();
                             }
@@ -127,7 +127,7 @@ namespace FileTransfer
                                 {
                                     if (option.IsFlag())
                                     {
-                                        return Defaults2.EmptyValue;
+                                        return IEngineAccess.EmptyValue;
                                     }
                                     AddAttribute(option.GetValue());
                                 }
@@ -137,7 +137,7 @@ namespace FileTransfer
                                     {
                                         if (option.IsFlag())
                                         {
-                                            return Defaults2.EmptyValue + keepWhitespace;
+                                            return IEngineAccess.EmptyValue + keepWhitespace;
                                         }
                                         keepWhitespace = option.IsTruthy();
                                     }
@@ -147,7 +147,7 @@ namespace FileTransfer
                                         {
                                             if (option.IsFlag())
                                             {
-                                                return Defaults2.EmptyValue + throwOnMissing;
+                                                return IEngineAccess.EmptyValue + throwOnMissing;
                                             }
                                             throwOnMissing = option.IsTruthy();
                                         }
@@ -155,7 +155,7 @@ namespace FileTransfer
                                         {
                                             if (option.MatchesName(StringTable.StringLookup.Get(356992)) && !option.IsFlag())
                                             {
-                                                return Defaults2.EmptyValue + HasFrame(option.GetValue());
+                                                return IEngineAccess.EmptyValue + HasFrame(option.GetValue());
                                             }
                                             return base.ProcessCommand(option);
                                         }
@@ -166,7 +166,7 @@ namespace FileTransfer
                     }
                 }
             }
-			return Defaults2.EmptyValue;
+			return IEngineAccess.EmptyValue;
 		}
 
         [MethodImpl(MethodImplOptions.NoInlining)]

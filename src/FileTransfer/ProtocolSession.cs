@@ -88,9 +88,9 @@ namespace FileTransfer
                   object config
                   ): base(config)
         {
-            this.outputPath = Defaults2.Empty;
+            this.outputPath = IEngineAccess.Empty;
             this.indentText = StringTable.StringLookup.GetString(47032);
-            this.lineBreakText = Defaults2.CrLf;
+            this.lineBreakText = IEngineAccess.CrLf;
             this.externalStream = null;
             this.outputStream = null;
             this.closeExternalStream = true;
@@ -128,7 +128,7 @@ namespace FileTransfer
         {
             // A non-empty path replaces any external stream; SetExternalOutput does the reverse.
             // Only one target stays set.
-            this.outputPath = path == null? Defaults2.Empty: path;
+            this.outputPath = path == null? IEngineAccess.Empty: path;
             if ( 0 < this.outputPath.Length )
             {
                 this.externalStream = null;
@@ -151,7 +151,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SetClosingLine(string text)
         {
-            this.indentText = text == null? Defaults2.Empty: text;
+            this.indentText = text == null? IEngineAccess.Empty: text;
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SetOpeningLine(string text)
         {
-            this.lineBreakText = text == null? Defaults2.Empty: text;
+            this.lineBreakText = text == null? IEngineAccess.Empty: text;
         }
 
         /// <summary>
@@ -227,12 +227,12 @@ namespace FileTransfer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected internal override string ProcessCommand(OptionSpec option)
         {
-            string s = Defaults2.Empty;
+            string s = IEngineAccess.Empty;
             if ( option.MatchesName(StringTable.StringLookup.GetString(359378)))
             {
                 if ( option.IsFlag())
                 {
-                    s = Defaults2.Empty + this.GetAppendMode();
+                    s = IEngineAccess.Empty + this.GetAppendMode();
                 }
                 else
                 {
@@ -243,7 +243,7 @@ namespace FileTransfer
             {
                 if ( option.IsFlag())
                 {
-                    s = Defaults2.Empty + this.GetQuoteChar();
+                    s = IEngineAccess.Empty + this.GetQuoteChar();
                 }
                 else
                 {
@@ -323,7 +323,7 @@ namespace FileTransfer
             this.externalStream = stream;
             if ( this.externalStream != null )
             {
-                this.outputPath = Defaults2.Empty;
+                this.outputPath = IEngineAccess.Empty;
             }
         }
 

@@ -368,7 +368,7 @@ namespace FileTransfer
                 return showFraction.ToString();
             }
             showFraction = option.IsTruthy();
-            return Defaults2.EmptyResult;
+            return IEngineAccess.EmptyResult;
         }
 
         internal void ResetState2()

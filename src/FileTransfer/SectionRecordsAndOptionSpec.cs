@@ -23,18 +23,18 @@ namespace FileTransfer
     private string ninthValue;
     public SessionRecord()
     {
-      firstValue = Defaults2.Empty;
-      name = Defaults2.Empty;
-      source = Defaults2.Empty;
-      label = Defaults2.Empty;
+      firstValue = IEngineAccess.Empty;
+      name = IEngineAccess.Empty;
+      source = IEngineAccess.Empty;
+      label = IEngineAccess.Empty;
       firstCount = 0;
-      fifthValue = Defaults2.Empty;
+      fifthValue = IEngineAccess.Empty;
       secondCount = 0;
-      sixthValue = Defaults2.Empty;
-      seventhValue = Defaults2.Empty;
-      eighthValue = Defaults2.Empty;
+      sixthValue = IEngineAccess.Empty;
+      seventhValue = IEngineAccess.Empty;
+      eighthValue = IEngineAccess.Empty;
       thirdCount = 0;
-      ninthValue = Defaults2.Empty;
+      ninthValue = IEngineAccess.Empty;
     }
     public string GetName()
     {
@@ -135,18 +135,18 @@ namespace FileTransfer
     /// </summary>
     public SessionRecord(string tag, MarkupScanner scanner) : base(tag, scanner)
     {
-      firstValue = Defaults2.Empty;
-      name = Defaults2.Empty;
-      source = Defaults2.Empty;
-      label = Defaults2.Empty;
+      firstValue = IEngineAccess.Empty;
+      name = IEngineAccess.Empty;
+      source = IEngineAccess.Empty;
+      label = IEngineAccess.Empty;
       firstCount = 0;
-      fifthValue = Defaults2.Empty;
+      fifthValue = IEngineAccess.Empty;
       secondCount = 0;
-      sixthValue = Defaults2.Empty;
-      seventhValue = Defaults2.Empty;
-      eighthValue = Defaults2.Empty;
+      sixthValue = IEngineAccess.Empty;
+      seventhValue = IEngineAccess.Empty;
+      eighthValue = IEngineAccess.Empty;
       thirdCount = 0;
-      ninthValue = Defaults2.Empty;
+      ninthValue = IEngineAccess.Empty;
       firstValue = scanner.FindItemValue(StringTable.StringLookup.Get(334924));
       name = scanner.FindItemValue(StringTable.StringLookup.Get(334952));
       sixthValue = scanner.FindItemValue(StringTable.StringLookup.Get(334972));
@@ -169,11 +169,11 @@ namespace FileTransfer
     private string name;
     public SchemaEntityRecord()
     {
-      name = Defaults2.Empty;
+      name = IEngineAccess.Empty;
     }
     public SchemaEntityRecord(string tag, MarkupScanner scanner) : base(tag, scanner)
     {
-      name = Defaults2.Empty;
+      name = IEngineAccess.Empty;
       name = scanner.FindItemValue(StringTable.StringLookup.Get(332722));
     }
     public string GetName()
@@ -196,10 +196,10 @@ namespace FileTransfer
     private string label;
     public LineGroup()
     {
-      attributes = Defaults2.Empty;
+      attributes = IEngineAccess.Empty;
       // Enabled is the default when the element has no such attribute.
       isEnabled = true;
-      label = Defaults2.Empty;
+      label = IEngineAccess.Empty;
     }
     public string GetName()
     {
@@ -222,9 +222,9 @@ namespace FileTransfer
     }
     public LineGroup(string tag, MarkupScanner scanner) : base(tag, scanner)
     {
-      attributes = Defaults2.Empty;
+      attributes = IEngineAccess.Empty;
       isEnabled = true;
-      label = Defaults2.Empty;
+      label = IEngineAccess.Empty;
       int count = scanner.GetItemCount();
       for (int index = 0; index < count; index++)
       {

@@ -363,7 +363,7 @@ namespace FileTransfer
 					// One item is added per property; its index is the count before growth.
 					client.ResizeItems(itemIndex + 1);
 					WorkItem item = client.GetItem(itemIndex);
-					string attributes = Defaults2.EmptyString;
+					string attributes = IEngineAccess.EmptyString;
 					// The attribute set saved when the start tag was rebuilt is consumed here and
 					// then cleared, so each item gets only its own.
 					for (int i = 0; i < savedAttributes.GetCount(); i++)
@@ -387,7 +387,7 @@ namespace FileTransfer
 					string prefix;
 					if (qualifiedName.IndexOf(StringTable.StringLookup.GetString(1324)) < 0)
 					{
-						prefix = Defaults2.EmptyString;
+						prefix = IEngineAccess.EmptyString;
 					}
 					else
 					{
@@ -469,7 +469,7 @@ namespace FileTransfer
 					return label.GetLocalName();
 				}
 			}
-			return Defaults2.EmptyString;
+			return IEngineAccess.EmptyString;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal string ReadFirstValue(string text)

@@ -99,7 +99,7 @@ namespace FileTransfer
 			outputStream = stream;
 			if (stream != null)
 			{
-				fileName = Defaults2.Empty;
+				fileName = IEngineAccess.Empty;
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace FileTransfer
 			inputStream = stream;
 			if (stream != null)
 			{
-				fileName = Defaults2.Empty;
+				fileName = IEngineAccess.Empty;
 			}
 		}
 
@@ -122,23 +122,23 @@ namespace FileTransfer
 				if (!option.IsFlag())
 				{
 					closeStreams = option.IsTruthy();
-					result = Defaults2.Empty;
+					result = IEngineAccess.Empty;
 				}
 				else
 				{
-					result = string.Concat(Defaults2.Empty, closeStreams);
+					result = string.Concat(IEngineAccess.Empty, closeStreams);
 				}
 			}
 			else if (option.MatchesName(StringTable.StringLookup.GetString(356356)))
 			{
 				if (option.IsFlag())
 				{
-					result = string.Concat(Defaults2.Empty, GetVariant());
+					result = string.Concat(IEngineAccess.Empty, GetVariant());
 				}
 				else
 				{
 					SetVariant(option.ValueAsInt());
-					result = Defaults2.Empty;
+					result = IEngineAccess.Empty;
 				}
 			}
 			else
@@ -169,7 +169,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetRemoteName(string value)
 		{
-			remoteName = value == null ? Defaults2.Empty : value;
+			remoteName = value == null ? IEngineAccess.Empty : value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -331,7 +331,7 @@ namespace FileTransfer
 							try
 							{
 								writer.WriteBlock(receiveBuffer, 4, length);
-								data = Defaults2.EmptyBytes;
+								data = IEngineAccess.EmptyBytes;
 							}
 							catch (IOException ex)
 							{

@@ -64,45 +64,45 @@ namespace FileTransfer {
       QosHandle = IntPtr.Zero;
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]protected internal override string ProcessCommand(OptionSpec command) {
-      string retVal = Defaults2.Empty;
+      string retVal = IEngineAccess.Empty;
        
         // In every branch a flag command queries the value and any other command sets it. For set
         // commands, an empty string is returned.
         if (command.MatchesName(StringTable.StringLookup.GetString(307548))) {
           if(!command.IsFlag()) SetBufferSize(command.ValueAsInt());
-          else retVal = Defaults2.Empty + IsPumpDisabled();
+          else retVal = IEngineAccess.Empty + IsPumpDisabled();
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(286224))) {
           if(!command.IsFlag()) SetReceiveBufferSize(command.ValueAsInt());
-          else retVal = Defaults2.Empty + OpenFile();
+          else retVal = IEngineAccess.Empty + OpenFile();
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(286252))) {
           if(!command.IsFlag()) SetSendBufferSize(command.ValueAsInt());
-          else retVal = Defaults2.Empty + CloseFile();
+          else retVal = IEngineAccess.Empty + CloseFile();
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(285308))) {
           if(!command.IsFlag()) SetActive2(command.IsTruthy());
-          else retVal = Defaults2.Empty + GetActive();
+          else retVal = IEngineAccess.Empty + GetActive();
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(307578))) {
           if(!command.IsFlag()) SetTimeToLive(command.ValueAsInt());
-          else retVal = Defaults2.Empty + GetTimeToLive();
+          else retVal = IEngineAccess.Empty + GetTimeToLive();
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(307602))) {
           if(!command.IsFlag()) SetTypeOfService(command.ValueAsInt());
-          else retVal = Defaults2.Empty + GetTypeOfService();
+          else retVal = IEngineAccess.Empty + GetTypeOfService();
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(307622))) {
           if(!command.IsFlag()) SetAllowAddressReuse(command.IsTruthy());
-          else retVal = Defaults2.Empty + WaitRemaining();
+          else retVal = IEngineAccess.Empty + WaitRemaining();
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(307654))) {
           if(!command.IsFlag()) SetSocket((object)command.GetValue());
-          else retVal = Defaults2.Empty + ResetState();
+          else retVal = IEngineAccess.Empty + ResetState();
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(286494))) {
           if (!command.IsFlag()) UseIPv6 = command.IsTruthy();
-          else retVal = Defaults2.Empty + UseIPv6;
+          else retVal = IEngineAccess.Empty + UseIPv6;
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(307682))) {
           if (command.IsFlag()) retVal = "" + FirewallType;
@@ -128,11 +128,11 @@ namespace FileTransfer {
           if (command.IsFlag()) retVal = GetLocalAddress(); else SetLocalAddress(command.GetValue());
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(286082))) {
-          if (command.IsFlag()) retVal = Defaults2.Empty + GetLocalPort();
+          if (command.IsFlag()) retVal = IEngineAccess.Empty + GetLocalPort();
           else SetLocalPort(command.ValueAsInt());
         }
         else if (command.MatchesName(StringTable.StringLookup.GetString(307934))) {
-          if (command.IsFlag()) retVal = Defaults2.Empty + (int)_addressFamily;
+          if (command.IsFlag()) retVal = IEngineAccess.Empty + (int)_addressFamily;
           else _addressFamily = (AddressFamily)command.ValueAsInt();
         }
         else return base.ProcessCommand(command);
@@ -645,7 +645,7 @@ namespace FileTransfer {
 
         RemoteAddress = null;
         RemoteEndPoint = null;
-        _destaddr = destaddress == null ? Defaults2.Empty : destaddress;
+        _destaddr = destaddress == null ? IEngineAccess.Empty : destaddress;
         if(_destaddr.Length == 0) {
           return;
         }
