@@ -221,8 +221,6 @@ namespace FileTransfer
 
         public string GetPassword() { return this.password; }
         public void SetPassword(string value) { this.password = StringUtil.StringOrEmpty(value); }
-        public string wU() { return this.GetPassword(); }
-        public void wI(string value) { this.SetPassword(value); }
 
         public string GetUser() { return this.user; }
         public void SetUser(string value) { this.user = StringUtil.StringOrEmpty(value); }

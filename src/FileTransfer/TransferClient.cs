@@ -822,7 +822,7 @@ namespace FileTransfer {
 			}
 			base.ResetHeaders();
 			SetUser(userName);
-			wI(password);
+			base.SetPassword(password);
 			if (settings != null) {
 				SetProxy(settings);
 			}

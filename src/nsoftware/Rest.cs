@@ -83,7 +83,7 @@ namespace BribeNex
 				session.SetMode((bool)(true));
 				session.SetFollowRedirects((int)(0));
 				session.SetOutputPath2((String)(""));
-				session.wI((String)(""));
+				session.SetPassword((String)(""));
 				session.SetAttempts((int)(60));
 				session.SetTransferredDataLimit((long)(0));
 				session.SetUrl((String)(""));
@@ -1462,7 +1462,7 @@ namespace BribeNex
 		public string Password {
 			get { 
 				try {
-					return session.wU();
+					return session.GetPassword();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1470,7 +1470,7 @@ namespace BribeNex
 			}
 			set {
 				try {
-					session.wI((string)(value));
+					session.SetPassword((string)(value));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);

@@ -95,7 +95,7 @@ namespace nsoftware.BribeNex
 				m_JsonControl.Qm(true);
 				m_JsonControl.SetFollowRedirects(0);
 				m_JsonControl.SetOutputPath2("");
-				m_JsonControl.wI("");
+				m_JsonControl.SetPassword("");
 				m_JsonControl.SetAttempts(60);
 				((TransferBase) m_JsonControl).SetTransferredDataLimit(0L);
 				m_JsonControl.SetUrl("");
@@ -1430,13 +1430,13 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wU();}
+				try{ return m_JsonControl.GetPassword();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wI(value);}
+				try{ m_JsonControl.SetPassword(value);}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
