@@ -532,7 +532,7 @@ namespace FileTransfer
             }
             this.SetHttpMethod(method);
             this.SetUrl(resourceUri);
-            this.wx(body ?? IEngineAccess.EmptyBytes);
+            this.SetPostData(body ?? IEngineAccess.EmptyBytes);
             try
             {
                 this.SetMethod(code);
@@ -540,7 +540,7 @@ namespace FileTransfer
             finally
             {
                 this.SetHttpMethod("");
-                this.wx(IEngineAccess.EmptyBytes);
+                this.SetPostData(IEngineAccess.EmptyBytes);
             }
         }
 

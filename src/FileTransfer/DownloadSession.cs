@@ -160,7 +160,7 @@ internal sealed class DownloadSession : TransferBase
 					case 0:
 					{
 						// Sub-state 0 sends the joined pairs as the body.
-						this.wx(StringUtil.EncodeDefault(BuildQueryString()));
+						this.SetPostData(StringUtil.EncodeDefault(BuildQueryString()));
 						this.SetMethod(2);
 						break;
 					}
@@ -182,7 +182,7 @@ internal sealed class DownloadSession : TransferBase
 						}
 						encoder.RunOperation(4);
 						this.SetContentType(StringTable.StringLookup.GetString(358704) + encoder.GetTargetName() + "\"");
-						this.wx(encoder.ReadContent());
+						this.SetPostData(encoder.ReadContent());
 						this.SetMethod(2);
 						break;
 					}

@@ -227,8 +227,6 @@ namespace FileTransfer
 
         public byte[] GetPostData() { return this.postData; }
         public void SetPostData(byte[] value) { this.postData = StringUtil.CopyOrEmpty(value); }
-        public byte[] ov() { return this.GetPostData(); }
-        public void wx(byte[] value) { this.SetPostData(value); }
         public byte[] GetOutgoingData() { return this.GetPostData(); }
         public void SetOutgoingData(byte[] value) { this.SetPostData(value); }
         public void SetRequestBody(byte[] value) { this.SetPostData(value); }

@@ -434,7 +434,7 @@ namespace FileTransfer {
 			// The body is built here, before the send, from the current lock scope, kind and owner
 			// fields.
 			if (lockToken.Length == 0) {
-				wx(StringUtil.EncodePlatform(BuildLockBody()));
+				SetPostData(StringUtil.EncodePlatform(BuildLockBody()));
 			}
 			// The finally block resets the method and the body even when the send throws, so a
 			// later request does not inherit them.
@@ -443,7 +443,7 @@ namespace FileTransfer {
 			}
 			finally {
 				SetHttpMethod("");
-				wx(IEngineAccess.EmptyBytes);
+				SetPostData(IEngineAccess.EmptyBytes);
 			}
 			// On the expected status, each lock field is overwritten from the reply and set to
 			// empty when absent. A reply without a token throws error 476. Any other status throws
@@ -540,13 +540,13 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void UploadBytes(string url, byte[] data) {
 			ApplyRequestSettings();
-			wx(data);
+			SetPostData(data);
 			SetOtherHeaders(CreateTextBuilder().ToText());
 			try {
 				base.Post(url);
 			}
 			finally {
-				wx(IEngineAccess.EmptyBytes);
+				SetPostData(IEngineAccess.EmptyBytes);
 			}
 		}
 
@@ -638,7 +638,7 @@ namespace FileTransfer {
 				headers.Append(StringTable.StringLookup.GetString(300560)).Append(lockToken).Append(StringTable.StringLookup.GetString(300576) + IEngineAccess.CrLf);
 			}
 			if (requestBody.Length > 0) {
-				wx(StringUtil.EncodePlatform(requestBody));
+				SetPostData(StringUtil.EncodePlatform(requestBody));
 			}
 			ApplyRequestSettings();
 			SetHttpMethod(method);
@@ -797,7 +797,7 @@ namespace FileTransfer {
 			SetContentType(StringTable.StringLookup.GetString(301642));
 			SetHttpMethod(method);
 			base.SetUrl(url);
-			wx(StringUtil.EncodePlatform(body));
+			SetPostData(StringUtil.EncodePlatform(body));
 			captureMode = 1;
 			items.ResizeTo(0);
 			entries.Clear();
@@ -806,7 +806,7 @@ namespace FileTransfer {
 				SetMethod(2);
 			}
 			finally {
-				wx(IEngineAccess.EmptyBytes);
+				SetPostData(IEngineAccess.EmptyBytes);
 				SetHttpMethod("");
 				captureMode = 0;
 			}

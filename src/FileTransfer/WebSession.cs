@@ -248,7 +248,7 @@ namespace FileTransfer
         {
             BuildRequestHeaders();
             SetContentType(targetFrame);
-            wx(IEngineAccess.EmptyBytes);
+            SetPostData(IEngineAccess.EmptyBytes);
             Delete(url);
         }
 
@@ -427,7 +427,7 @@ namespace FileTransfer
                     throw new ProtocolException(303, StringTable.StringLookup.GetString(296548) + currentUrl + StringTable.StringLookup.GetString(285300));
                 }
                 SetInputPath(currentUrl);
-                wx(IEngineAccess.EmptyBytes);
+                SetPostData(IEngineAccess.EmptyBytes);
                 Post(url);
                 // The local file name is cleared after sending so the next request does not upload
                 // it again.
@@ -441,7 +441,7 @@ namespace FileTransfer
                 currentEntry.SetEntries((ExtendedArrayList)headers.Clone());
                 GrowableByteBuffer buffer = new GrowableByteBuffer();
                 currentEntry.WriteEntries(buffer);
-                wx(buffer.ToArray());
+                SetPostData(buffer.ToArray());
                 Post(url);
                 // The reply is parsed into the spare document so the current document stays as it
                 // was; history is then cleared and holds only one entry built from the reply.
@@ -464,7 +464,7 @@ namespace FileTransfer
                     throw new ProtocolException(303, StringTable.StringLookup.GetString(296548) + currentUrl + StringTable.StringLookup.GetString(285300));
                 }
                 SetInputPath(currentUrl);
-                wx(IEngineAccess.EmptyBytes);
+                SetPostData(IEngineAccess.EmptyBytes);
                 Put(url);
                 SetInputPath("");
             }
@@ -474,7 +474,7 @@ namespace FileTransfer
                 currentEntry.SetEntries((ExtendedArrayList)headers.Clone());
                 GrowableByteBuffer buffer = new GrowableByteBuffer();
                 currentEntry.WriteEntries(buffer);
-                wx(buffer.ToArray());
+                SetPostData(buffer.ToArray());
                 Put(url);
                 spareDocument.ParseString(Codec.DecodeToString(GetTransferredData()));
                 currentEntry = new ConfigFile(spareDocument.TopFrame, spareDocument.TopFrame.GetParent(), -1, spareDocument.GetFrameText2());

@@ -1486,7 +1486,7 @@ namespace BribeNex
 		public byte[] PostDataB {
 			get {
 				try {
-					return session.ov();
+					return session.GetPostData();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1496,7 +1496,7 @@ namespace BribeNex
 				try {
 					// The array is cloned before storing, so later changes to the caller's array
 					// do not alter the request body. Null is passed through.
-					session.wx(value == null ? null : (byte[])(value.Clone()));
+					session.SetPostData(value == null ? null : (byte[])(value.Clone()));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1514,7 +1514,7 @@ namespace BribeNex
 				try {
 					// Text is decoded with the session's charset, the same one used for event
 					// args. Changing it changes how existing bytes read back.
-					return FileTransfer.TextCodec.DecodeText(session.ov(), ((IEngineAccess)session).GetCharset());
+					return FileTransfer.TextCodec.DecodeText(session.GetPostData(), ((IEngineAccess)session).GetCharset());
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1523,7 +1523,7 @@ namespace BribeNex
 			set {
 				try {
 					// Encoded with the current charset at the moment of assignment.
-					session.wx(FileTransfer.TextCodec.EncodeText(value, ((IEngineAccess)session).GetCharset()));
+					session.SetPostData(FileTransfer.TextCodec.EncodeText(value, ((IEngineAccess)session).GetCharset()));
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);
@@ -1535,7 +1535,7 @@ namespace BribeNex
 			try {
 				// Only the given slice is stored, for example offset 2 and length 3 of a 10-byte
 				// array keeps bytes 2..4.
-				session.wx(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
+				session.SetPostData(FileTransfer.StringUtil.SafeSubarray(value, offset, length));
 			}
 			catch (ProtocolException e) {
 				throw new BribeNexRestException(e);

@@ -1456,7 +1456,7 @@ else
 			get
 			{
 				// The getter returns the engine's array directly, without cloning it.
-				try{ return m_JsonControl.ov();}
+				try{ return m_JsonControl.GetPostData();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1464,7 +1464,7 @@ else
 			{
 				// The array is cloned before being stored, so later changes to the caller's array
 				// do not alter the request body. null is passed through as null.
-				try{ m_JsonControl.wx(value == null ? null : (byte[])value.Clone());}
+				try{ m_JsonControl.SetPostData(value == null ? null : (byte[])value.Clone());}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 
@@ -1489,13 +1489,13 @@ else
 				// PostData and PostDataB share one byte buffer. The string form is decoded with
 				// the engine's charset, so text that does not fit that charset may not read back
 				// unchanged.
-				try{ return TextCodec.DecodeText(m_JsonControl.ov(), ((IEngineAccess) m_JsonControl).GetCharset());}
+				try{ return TextCodec.DecodeText(m_JsonControl.GetPostData(), ((IEngineAccess) m_JsonControl).GetCharset());}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				try{ m_JsonControl.wx(TextCodec.EncodeText(value, ((IEngineAccess) m_JsonControl).GetCharset()));}
+				try{ m_JsonControl.SetPostData(TextCodec.EncodeText(value, ((IEngineAccess) m_JsonControl).GetCharset()));}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 		}
@@ -1512,7 +1512,7 @@ else
 		{
 			// Only bytes offset through offset+length-1 are stored. For example, offset 2 and
 			// length 3 on a 10-byte array keeps bytes 2, 3 and 4.
-			try{ m_JsonControl.wx(StringUtil.SafeSubarray(value, offset, length));}
+			try{ m_JsonControl.SetPostData(StringUtil.SafeSubarray(value, offset, length));}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}
 		/// <summary>
