@@ -258,7 +258,6 @@ namespace FileTransfer
         /// <summary>The most bytes of a response kept in TransferredData; 0 or less keeps all.</summary>
         public long GetTransferredDataLimit() { return this.transferredDataLimit; }
         public void SetTransferredDataLimit(long value) { this.transferredDataLimit = value; }
-        public long wx() { return this.GetTransferredDataLimit(); }
         public long GetTransferLimit() { return this.GetTransferredDataLimit(); }
         public void SetTransferLimit(long value) { this.SetTransferredDataLimit(value); }
 

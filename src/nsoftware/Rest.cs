@@ -1652,7 +1652,7 @@ namespace BribeNex
 		public long TransferredDataLimit {
 			get { 
 				try {
-			        return session.wx();
+			        return session.GetTransferredDataLimit();
 				}catch(ProtocolException e) {
 					throw new BribeNexRestException(e);
 				}

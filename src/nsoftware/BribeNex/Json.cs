@@ -1663,7 +1663,7 @@ else
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				try{ return m_JsonControl.wx();}
+				try{ return m_JsonControl.GetTransferredDataLimit();}
 				catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
