@@ -291,7 +291,6 @@ namespace FileTransfer
 
         /// <summary>Cookies sent with each request; those the server sets are added.</summary>
         public ExtendedArrayList GetCookies() { return this.cookies; }
-        public ExtendedArrayList wr() { return this.GetCookies(); }
         public ExtendedArrayList GetCookieList() { return this.GetCookies(); }
 
         public void AddCookie(string name, string value)
@@ -299,7 +298,6 @@ namespace FileTransfer
             this.cookies.Add(new StoredItem(name, value));
         }
 
-        public void N(string name, string value) { this.AddCookie(name, value); }
         public void StoreCookie(string name, string value) { this.AddCookie(name, value); }
 
         private void KeepCookie(string name, string value, string expires, string domain, string path, bool secure)

@@ -974,7 +974,7 @@ namespace BribeNex
 				try {
 					// A new wrapper is built on every access. Cache the result rather than reading
 					// the property inside a loop.
-					return new HTTPCookieList(session.wr(), false);
+					return new HTTPCookieList(session.GetCookies(), false);
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexException(e);
@@ -1928,7 +1928,7 @@ namespace BribeNex
 				licenseChecked = true;
 			}
 			try {
-				session.N(cookieName, cookieValue);
+				session.AddCookie(cookieName, cookieValue);
 			}
 			catch (ProtocolException e) {
 				throw new BribeNexRestException(e);

@@ -939,7 +939,7 @@ else
 			{
 				// Each read wraps the engine's current list in a new HTTPCookieList. Errors here
 				// surface as BribeNexException rather than BribeNexJsonException.
-				return new HTTPCookieList(m_JsonControl.wr(), false);
+				return new HTTPCookieList(m_JsonControl.GetCookies(), false);
 			}
 			catch(ProtocolException e) {throw new BribeNexException(e);}
 			}
@@ -1891,7 +1891,7 @@ else
 				LicenseStore.U(68, typeof(Json), runtimeLicense);
 				selected = true;
 			}
-			try{ m_JsonControl.N(cookieName, cookieValue);}
+			try{ m_JsonControl.AddCookie(cookieName, cookieValue);}
 			catch(ProtocolException e) {throw new BribeNexJsonException(e);}
 		}
 		/// <summary>
