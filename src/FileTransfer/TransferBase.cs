@@ -197,7 +197,6 @@ namespace FileTransfer
         public string GetContentType() { return this.contentType; }
         public void SetContentType(string value) { this.contentType = StringUtil.StringOrEmpty(value); }
         public void SetRequestLine(string value) { this.SetContentType(value); }
-        public new string CaptureStartTicks() { return this.GetReplyContentType(); }
 
         /// <summary>The content type of the last response received.</summary>
         public string GetReplyContentType() { return this.replyContentType; }

@@ -557,7 +557,7 @@ namespace FileTransfer
 			catch (ProtocolException ex)
 			{
 				SetOutgoingData(IEngineAccess.EmptyBytes);
-				if (CaptureStartTicks().IndexOf(Strings.Get(312496)) > -1)
+				if (GetReplyContentType().IndexOf(Strings.Get(312496)) > -1)
 				{
 					ParseListing();
 				}
