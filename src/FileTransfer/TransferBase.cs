@@ -360,7 +360,6 @@ namespace FileTransfer
         /// <summary>True while no request is running.</summary>
         public bool GetIdle() { return !this.busy; }
         public bool GetIdleState() { return this.GetIdle(); }
-        public new bool ResetProtocol() { return this.GetIdle(); }
 
         #endregion
 

@@ -1347,7 +1347,7 @@ namespace BribeNex
 		public bool Idle {
 			get { 
 				try {
-					return session.ResetProtocol();
+					return session.GetIdle();
 				}
 				catch (ProtocolException e) {
 					throw new BribeNexRestException(e);

@@ -1163,7 +1163,7 @@ namespace nsoftware.BribeNex {
           get {
             try {
                 // Read-only, so there is no setter to change this state from outside.
-                return session.ResetProtocol();
+                return session.GetIdle();
             } catch(ProtocolException ex) {
                 throw new nsoftware.BribeNex.BribeNexWebuploadException(ex);
             }
