@@ -196,7 +196,6 @@ namespace FileTransfer
         /// <summary>The content type of the body sent.</summary>
         public string GetContentType() { return this.contentType; }
         public void SetContentType(string value) { this.contentType = StringUtil.StringOrEmpty(value); }
-        public void SetRequestLine(string value) { this.SetContentType(value); }
 
         /// <summary>The content type of the last response received.</summary>
         public string GetReplyContentType() { return this.replyContentType; }

@@ -625,7 +625,7 @@ namespace FileTransfer
 			{
 				throw new ProtocolException(172, Strings.Get(353426));
 			} //-- End If
-			SetRequestLine(BuildStatusLine());
+			SetContentType(BuildStatusLine());
 			// The element prefix comes from a cookie whose local name matches the selected
 			// namespace, falling back to defaultPrefix. Attributes equal to that namespace are
 			// skipped below, so it is not declared twice.
