@@ -511,7 +511,7 @@ namespace FileTransfer
         private void ResetTimer()
         {
             // Starts the timeout and clears a pending error, as ProxySocketClient does for its calls.
-            ((ProxySocketClient)this).ResetProtocol();
+            this.ResetProtocol();
         }
 
         /// <summary>One request and its response; returns the status code.</summary>
