@@ -1174,7 +1174,7 @@ namespace FileTransfer
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal override string DecodeText(byte[] buffer, int offset, int count)
 		{
-			string result = Codec.E(buffer, offset, count);
+			string result = Codec.DecodeBytes(buffer, offset, count);
 			return result;
 		}
 

@@ -20,8 +20,6 @@ namespace FileTransfer
 
         internal String GetString(Byte[] buffer) { return this.DecodeToString(buffer); }
 
-        internal String E(Byte[] buffer, Int32 index, Int32 count) { return this.DecodeBytes(buffer, index, count); }
-
         /// <summary>Sets the charset used to encode text; null clears it.</summary>
         internal void QA(String key) { this.DefaultBytesOrEmpty(key); }
 

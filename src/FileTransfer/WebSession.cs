@@ -575,7 +575,7 @@ namespace FileTransfer
             // decoder whole.
             if (GrowableByteBuffer.StartsWith(data, utf8Bom))
             {
-                ParseResponse(Codec.E(data, utf8Bom.Length, data.Length - utf8Bom.Length));
+                ParseResponse(Codec.DecodeBytes(data, utf8Bom.Length, data.Length - utf8Bom.Length));
             }
             else
             {
