@@ -20,9 +20,6 @@ namespace FileTransfer
             this.IVValue = (byte[]) iv.Clone();
         }
 
-        // The same two setters under the names the older cipher uses.
-        public void U(byte[] key) { this.SetKey(key); }
-
         public override byte[] Key
         {
             get

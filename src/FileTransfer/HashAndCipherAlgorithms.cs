@@ -638,7 +638,7 @@ namespace FileTransfer
         {
             // The generated key length follows KeySizeValue, so it is 8 bytes with the default key
             // size.
-            U(CryptoHelper.GenerateRandomBytes(KeySizeValue / 8));
+            SetKey(CryptoHelper.GenerateRandomBytes(KeySizeValue / 8));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
