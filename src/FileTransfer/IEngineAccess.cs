@@ -130,7 +130,7 @@ namespace FileTransfer
         public void SetCharset(string value)
         {
             this.Codec.SetCharset(value);
-            this.Codec.DefaultBytesOrEmpty(value);
+            this.Codec.SetWrittenEncoding(value);
         }
         public string getCharset() { return this.GetCharset(); }
         public string get_charset() { return this.GetCharset(); }

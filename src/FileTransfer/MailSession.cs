@@ -257,12 +257,12 @@ namespace FileTransfer
 			base.OnModeChanged(mode);
 			if (mode == 0)
 			{
-				Codec.QA(null);
+				Codec.SetWrittenEncoding(null);
 				return;
 			}
 			if (mode == 1)
 			{
-				Codec.QA(StringUtil.SecondaryKey);
+				Codec.SetWrittenEncoding(StringUtil.SecondaryKey);
 			}
 		}
 

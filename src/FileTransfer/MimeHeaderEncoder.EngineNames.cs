@@ -20,9 +20,6 @@ namespace FileTransfer
 
         internal String GetString(Byte[] buffer) { return this.DecodeToString(buffer); }
 
-        /// <summary>Sets the charset used to encode text; null clears it.</summary>
-        internal void QA(String key) { this.DefaultBytesOrEmpty(key); }
-
         internal String FoldPrefixed(String prefix, String source, Int32 wordMaximum) { return this.EncodeHeaderWithFolding(prefix, source, wordMaximum); }
 
         internal String Fold(String source, Int32 wordMaximum) { return this.EncodeHeader(source, wordMaximum); }

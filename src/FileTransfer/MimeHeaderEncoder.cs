@@ -214,7 +214,7 @@ namespace FileTransfer
 		/// Sets a written encoding.
 		/// </summary>
 		/// <param name="key">Key to write.</param>
-		internal void DefaultBytesOrEmpty(String key)
+		internal void SetWrittenEncoding(String key)
 		{
 			// Set key
 			this.writtenEncoding = (key != null) ? key : Constants2.Empty;
