@@ -224,7 +224,7 @@ namespace FileTransfer
 		/// Gets a written encoding.
 		/// </summary>
 		/// <returns></returns>
-		internal String GetLanguage()
+		internal String GetWrittenEncoding()
 		{
 			// Return write
 			String returnKey = (this.writtenEncoding != null) ? this.writtenEncoding : Constants2.Empty;

@@ -429,7 +429,7 @@ namespace FileTransfer
 			message.Append(this.TextEncoder.EncodeHeaderWithFolding(StringTable.StringLookup.Get(244274), this.articleFrom, this.lineWidth) + IEngineAccess.CrLf);
 			message.Append(this.TextEncoder.EncodeHeaderWithFolding(StringTable.StringLookup.Get(244290), this.subject, this.lineWidth) + IEngineAccess.CrLf);
 			message.Append(this.TextEncoder.EncodeHeader(StringTable.StringLookup.Get(330698) + groupList, this.lineWidth) + IEngineAccess.CrLf);
-			if (this.TextEncoder.GetLanguage().Length > 0)
+			if (this.TextEncoder.GetWrittenEncoding().Length > 0)
 			{
 				// The language header is added only when otherHeaders does not already start one,
 				// either at position 0 or right after a CR LF. A match in the middle of a line
@@ -446,7 +446,7 @@ namespace FileTransfer
 				}
 				if (!present)
 				{
-					message.Append(this.TextEncoder.EncodeHeader(StringTable.StringLookup.Get(313572) + this.TextEncoder.GetLanguage(), this.lineWidth) + IEngineAccess.CrLf);
+					message.Append(this.TextEncoder.EncodeHeader(StringTable.StringLookup.Get(313572) + this.TextEncoder.GetWrittenEncoding(), this.lineWidth) + IEngineAccess.CrLf);
 				}
 			}
 			if (this.organization.Length > 0)
@@ -936,7 +936,7 @@ namespace FileTransfer
 			else
 			{
 				this.articleText = new GrowableByteBuffer().Append(this.TextEncoder.EncodeToBytes(value));
-				this.articleText.SetEncoding(this.TextEncoder.GetLanguage());
+				this.articleText.SetEncoding(this.TextEncoder.GetWrittenEncoding());
 			}
 		}
 
