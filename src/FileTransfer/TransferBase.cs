@@ -132,8 +132,6 @@ namespace FileTransfer
 
         protected internal object Owner { get { return this.engineLock; } }
 
-        protected internal TransferProgress[] Channels { get { return this.Segments; } }
-
         /// <summary>The headers of the last response.</summary>
         protected internal ExtendedArrayList ParsedHeaders { get { return this.parsedHeaders; } }
 

@@ -31,7 +31,5 @@ namespace FileTransfer
         public int GetPercentDone(long bytes) { return this.ComputePercent(bytes); }
 
         public int GetProgress(long bytes) { return this.ComputePercent(bytes); }
-
-        public int ReadBytes(long bytes) { return this.ComputePercent(bytes); }
     }
 }

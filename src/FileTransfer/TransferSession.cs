@@ -908,7 +908,7 @@ namespace FileTransfer
 		{
 			if (direction == 1 && listener != null)
 			{
-				listener.FireTransfer(direction, bytesTransferred, Channels[direction].ReadBytes(bytesTransferred));
+				listener.FireTransfer(direction, bytesTransferred, Segments[direction].ComputePercent(bytesTransferred));
 			}
 		}
 
