@@ -35,8 +35,8 @@ namespace FileTransfer {
             }
             // Both parsers get this object as handler, so their parse events come back through the
             // Fire methods below.
-            remoteStore = new MarkupScanner(this, Engine);
-            jsonParser = new JsonParser(this, Engine);
+            remoteStore = new MarkupScanner(this, engineLock);
+            jsonParser = new JsonParser(this, engineLock);
             try {
                 // Initialization protocol errors are swallowed so construction always completes.
                 this.Initialize();

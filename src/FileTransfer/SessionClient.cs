@@ -1512,7 +1512,7 @@ namespace FileTransfer
 			string name;
 			string url;
 			frame = connection.CurrentFrame;
-			writer = new ProtocolSession(null, Owner);
+			writer = new ProtocolSession(null, engineLock);
 			writer.SetClosingLine(StringTable.StringLookup.Get(6374));
 			writer.WriteStatus(StringTable.StringLookup.Get(296150), true, true);
 			writer.RegisterEntry(frame.GetFullPath(), frame.GetRoot());

@@ -127,11 +127,6 @@ namespace FileTransfer
 
         #region Shared names of the engine's state
 
-        /// <summary>The lock the engine shares with its component, for the parsers it creates.</summary>
-        protected internal object Engine { get { return this.engineLock; } }
-
-        protected internal object Owner { get { return this.engineLock; } }
-
         /// <summary>The headers of the last response.</summary>
         protected internal ExtendedArrayList ParsedHeaders { get { return this.parsedHeaders; } }
 
