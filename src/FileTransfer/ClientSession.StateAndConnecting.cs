@@ -128,8 +128,8 @@ namespace FileTransfer
         public void SetPassword(string value) { authDomain = StringUtil.StringOrEmpty(value); }
         public string GetMechanismText() { return mechanismList; }
         public void SetMechanismList(string value) { mechanismList = StringUtil.StringOrEmpty(value); }
-        public int GetTimeout2() { return imPort; }
-        public void SetTimeout2(int value) { imPort = value; }
+        public int GetIMPort() { return imPort; }
+        public void SetIMPort(int value) { imPort = value; }
         public string GetMechanism() { return imServer; }
         public void ApplyDomainRule(string value) { imServer = StringUtil.StringOrEmpty(value); }
         public string GetRequestMethod() { return httpMethod; }

@@ -47,7 +47,7 @@ namespace nsoftware.BribeNex
 				innerobj.SetMechanismList("");
 				// 5222 matches the DefaultValue on IMPort, so the designer treats a fresh instance
 				// as unchanged.
-				innerobj.SetTimeout2(5222);
+				innerobj.SetIMPort(5222);
 				innerobj.ApplyDomainRule("");
 				innerobj.SetRequestMethod("");
 				innerobj.SetRequestUri("");
@@ -1258,7 +1258,7 @@ namespace nsoftware.BribeNex
 			get {
 				try
 				{
-					return innerobj.GetTimeout2();
+					return innerobj.GetIMPort();
 				}
 				catch (ProtocolException ex)
 				{
@@ -1268,7 +1268,7 @@ namespace nsoftware.BribeNex
 			set {
 				try
 				{
-					innerobj.SetTimeout2(value);
+					innerobj.SetIMPort(value);
 				}
 				catch (ProtocolException ex)
 				{
