@@ -185,9 +185,6 @@ namespace FileTransfer
         internal void SetEventException(Exception error) { this.SetLastError(error); }
         // A component's event handler failed: its error becomes the engine's pending one.
         public void ReportError(Exception error) { this.SetLastError(error); }
-        public void Log(Exception error) { this.SetLastError(error); }
-        public void Terminate(Exception error) { this.SetLastError(error); }
-        public void FireError(Exception error) { this.SetLastError(error); }
 
         /// <summary>A failure on a channel the engine owns (its data connection).</summary>
         public void OnError(Exception error) { this.RaiseError((error is ProtocolException) ? (ProtocolException) error : new ProtocolException(error)); }

@@ -80,7 +80,7 @@ namespace nsoftware.BribeNex {
 					// Errors raised inside OnError itself are only logged, never re-raised through
 					// OnError, so a failing error handler cannot recurse.
 					ProtocolException err = new ProtocolException(ex, -1, "FireError" + ex.Message);
-					m_IpmonitorImpl.Log(err);
+					m_IpmonitorImpl.SetLastError(err);
 				}
 			}
 		}
@@ -116,7 +116,7 @@ namespace nsoftware.BribeNex {
 					if (OnError != null) {
 						FireError(err.GetErrorCode(), err.GetMessageText());
 					}
-					m_IpmonitorImpl.Log(err);
+					m_IpmonitorImpl.SetLastError(err);
 				}
 			}
 		}
@@ -179,7 +179,7 @@ namespace nsoftware.BribeNex {
 					if (OnError != null) {
 						FireError(err.GetErrorCode(), err.GetMessageText());
 					}
-					m_IpmonitorImpl.Log(err);
+					m_IpmonitorImpl.SetLastError(err);
 				}
 			}
 		}

@@ -277,7 +277,7 @@ try{
       // A handler exception is not passed back to the caller. It is handed to the engine as a
       // ProtocolException with code -1 and the message prefixed.
       ProtocolException exNonProp = new ProtocolException(ex, -1, "Exception in FireError: " + ex.Message);
-      nsoftware_bribenex_netcode.FireError(exNonProp);
+      nsoftware_bribenex_netcode.SetLastError(exNonProp);
     }
     return;
   }
@@ -311,7 +311,7 @@ try{
       if (onErrorHandler != null) {
         FireError(exNonProp.GetErrorCode(), exNonProp.GetMessageText());
       }
-      nsoftware_bribenex_netcode.FireError(exNonProp);
+      nsoftware_bribenex_netcode.SetLastError(exNonProp);
     }
     return;
   }

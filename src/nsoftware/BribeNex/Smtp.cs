@@ -286,7 +286,7 @@ namespace nsoftware.BribeNex
                 }
                 // Terminate runs even when OnError is notified, so a throwing handler always
                 // aborts the current operation.
-                session.Terminate(error);
+                session.SetLastError(error);
             }
         }
 

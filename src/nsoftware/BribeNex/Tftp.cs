@@ -274,7 +274,7 @@ namespace nsoftware.BribeNex {
 					if (onError != null) {
 	        			FireError(e.GetErrorCode(), e.GetMessageText());
 					}
-					protocol.Terminate(e);
+					protocol.SetLastError(e);
 				}
 			}
 		}
@@ -303,7 +303,7 @@ namespace nsoftware.BribeNex {
 					// This catch does not raise OnError again, because a throwing error handler
 					// would otherwise re-enter itself. It only terminates the transfer.
 					FileTransfer.ProtocolException e = new FileTransfer.ProtocolException(ex, -1, StringTable.StringTable.Get(411882) + ex.Message);
-					protocol.Terminate(e);
+					protocol.SetLastError(e);
 				}
 			}
 		}
@@ -332,7 +332,7 @@ namespace nsoftware.BribeNex {
 					if (onError != null) {
 	        			FireError(e.GetErrorCode(), e.GetMessageText());
 					}
-					protocol.Terminate(e);
+					protocol.SetLastError(e);
 				}
 			}
 		}
@@ -364,7 +364,7 @@ namespace nsoftware.BribeNex {
 					if (onError != null) {
 	        			FireError(e.GetErrorCode(), e.GetMessageText());
 					}
-					protocol.Terminate(e);
+					protocol.SetLastError(e);
 				}
 			}
 		}

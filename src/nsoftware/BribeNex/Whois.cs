@@ -231,7 +231,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception exc) {
 					ProtocolException exc2 = new ProtocolException(exc, -1, StringTable.StringTable.Get(411882) + exc.Message);
 					if (this.errorHandler != null) {
-						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.Terminate(exc2);				}
+						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.SetLastError(exc2);				}
 			}
 		}
 		
@@ -253,7 +253,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception exc) {
 					ProtocolException exc2 = new ProtocolException(exc, -1, StringTable.StringTable.Get(411882) + exc.Message);
 					if (this.errorHandler != null) {
-						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.Terminate(exc2);				}
+						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.SetLastError(exc2);				}
 			}
 		}
 		
@@ -274,7 +274,7 @@ namespace nsoftware.BribeNex {
 				} catch (Exception exc) {
 					ProtocolException exc2 = new ProtocolException(exc, -1, StringTable.StringTable.Get(411882) + exc.Message);
 					if (this.errorHandler != null) {
-						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.Terminate(exc2);				}
+						FireError(exc2.GetErrorCode(), exc2.GetMessageText());					}					this.client.SetLastError(exc2);				}
 			}
 		}
 		
@@ -296,7 +296,7 @@ namespace nsoftware.BribeNex {
 					// No OnError report here: an exception from the error handler itself would
 					// only call this method again, so it just ends the client's operation.
 					ProtocolException exc2 = new ProtocolException(exc, -1, StringTable.StringTable.Get(411882) + exc.Message);
-					this.client.Terminate(exc2);				}
+					this.client.SetLastError(exc2);				}
 			}
 		}
 
