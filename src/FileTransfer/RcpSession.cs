@@ -293,8 +293,5 @@ namespace FileTransfer
         public override void NotifyConnectionStatus(string connectionEvent, int statusCode, string description, string extra) { if (events != null) { events.FireConnectionStatus(connectionEvent, statusCode, description); } }
         public override void NotifyDisconnected(int statusCode, string description) { if (events != null) { events.FireDisconnected(statusCode, description); } }
         public override void FireError(int errorCode, string description) { if (events != null) { events.FireError(errorCode, description); } }
-
-        /// <summary>An error thrown by an event handler is kept until the caller's next check.</summary>
-        public void Terminate(ProtocolException error) { this.SetLastError(error); }
     }
 }

@@ -211,7 +211,7 @@ public class Rcp : Component, IRcpComponent {
 			if (_onError != null) {
   				FireError(_internal_ex.GetErrorCode(), _internal_ex.GetMessageText());
 			}
-			_rcp.Terminate(_internal_ex);
+			_rcp.SetLastError(_internal_ex);
 			return;
 		}
     }
@@ -246,7 +246,7 @@ public class Rcp : Component, IRcpComponent {
 			if (_onError != null) {
   				FireError(_internal_ex.GetErrorCode(), _internal_ex.GetMessageText());
 			}
-			_rcp.Terminate(_internal_ex);
+			_rcp.SetLastError(_internal_ex);
 			return;
 		}
     }
@@ -280,7 +280,7 @@ public class Rcp : Component, IRcpComponent {
 			if (_onError != null) {
   				FireError(_internal_ex.GetErrorCode(), _internal_ex.GetMessageText());
 			}
-			_rcp.Terminate(_internal_ex);
+			_rcp.SetLastError(_internal_ex);
 			return;
 		}
     }
@@ -311,7 +311,7 @@ public class Rcp : Component, IRcpComponent {
 		}
 		catch(Exception _exInternal_Fire) {
 			ProtocolException _internal_ex = new ProtocolException(_exInternal_Fire, -1, StringTable.StringTable.Get(411882) + _exInternal_Fire.Message);
-			_rcp.Terminate(_internal_ex);
+			_rcp.SetLastError(_internal_ex);
 			return;
 		}
     }
@@ -344,7 +344,7 @@ public class Rcp : Component, IRcpComponent {
 			if (_onError != null) {
   				FireError(_internal_ex.GetErrorCode(), _internal_ex.GetMessageText());
 			}
-			_rcp.Terminate(_internal_ex);
+			_rcp.SetLastError(_internal_ex);
 			return;
 		}
     }
