@@ -8,7 +8,6 @@ namespace FileTransfer
         internal static readonly string Empty = "";
         internal static readonly string EmptyString = "";
         internal static readonly string NotFound = "";
-        internal static readonly string LineTerminator = "";
         internal static readonly byte[] EmptyBytes = new byte[0];
         /// <summary>A space and a tab, where a header line may be folded.</summary>
         internal static readonly byte[] SpaceBytes = new byte[] { 32 };

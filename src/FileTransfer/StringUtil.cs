@@ -99,7 +99,7 @@ namespace FileTransfer
 			{
 				if (!(text[i] == '\r' || text[i] == '\n'))
 				{
-					return SubstringRange(text, 0, i + 1) + Constants2.LineTerminator;
+					return SubstringRange(text, 0, i + 1) + Constants2.Empty;
 				}
 			}
 
