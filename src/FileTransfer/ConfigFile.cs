@@ -63,7 +63,7 @@ namespace FileTransfer
                 this.Root = null;
                 this.parent = null;
                 this.isDirty = true;
-                this.cachedText = Constants2.Empty;
+                this.cachedText = TextConstants.Empty;
                 this.entries = new ExtendedArrayList();
                 if (root == null)
                 {
@@ -741,9 +741,9 @@ namespace FileTransfer
                     this.isDirty = false;
                     return this.cachedText;
                 }
-                // A root with no children produces Constants2.Empty rather than an envelope with
+                // A root with no children produces TextConstants.Empty rather than an envelope with
                 // no content.
-                return Constants2.Empty;
+                return TextConstants.Empty;
             }
             
             public virtual void Load(string text)

@@ -107,7 +107,7 @@ namespace FileTransfer
 			bool flag = child == null;
 			if (flag)
 			{
-				result = Constants2.NotFound;
+				result = TextConstants.NotFound;
 			}
 			else
 			{

@@ -7,7 +7,7 @@ System.String;
 
 /// <summary>
 /// Proxy settings. Every setter throws error 211 once the options are locked, and a null string is
-/// stored as Constants2.Empty.
+/// stored as TextConstants.Empty.
 /// </summary>
 internal class ConnectionOptions : ConfigBase
 {
@@ -81,7 +81,7 @@ internal class ConnectionOptions : ConfigBase
             throw new ProtocolException(211, StringTable.StringLookup.GetString(315282));
         }
 
-        authorization = (value != null) ? value : Constants2.Empty;
+        authorization = (value != null) ? value : TextConstants.Empty;
     }
 
 
@@ -92,7 +92,7 @@ internal class ConnectionOptions : ConfigBase
             throw new ProtocolException(211, StringTable.StringLookup.GetString(315392));
         }
 
-        server = (value != null) ? value : Constants2.Empty;
+        server = (value != null) ? value : TextConstants.Empty;
     }
 
 
@@ -104,7 +104,7 @@ internal class ConnectionOptions : ConfigBase
         }
 
         // Changing the password or the user rebuilds the authorization value from both fields.
-        password = (value != null) ? value : Constants2.Empty;
+        password = (value != null) ? value : TextConstants.Empty;
         UpdateAuthorization();
     }
 
@@ -144,7 +144,7 @@ internal class ConnectionOptions : ConfigBase
             throw new ProtocolException(211, StringTable.StringLookup.GetString(315768));
         }
 
-        user = (value != null) ? value : Constants2.Empty;
+        user = (value != null) ? value : TextConstants.Empty;
         UpdateAuthorization();
     }
 
@@ -162,13 +162,13 @@ internal class ConnectionOptions : ConfigBase
 
     /// <summary>
     /// Encodes the user and password joined by a separator with the transfer encoder (mode 1). When
-    /// both fields are empty, Constants2.Empty is stored instead.
+    /// both fields are empty, TextConstants.Empty is stored instead.
     /// </summary>
     private void UpdateAuthorization()
     {
         if (user.Length == 0 && password.Length == 0)
         {
-            authorization = Constants2.Empty;
+            authorization = TextConstants.Empty;
         }
         else
         {

@@ -36,7 +36,7 @@ namespace FileTransfer
 
 		protected internal StreamWrapper Output = null;
 
-		public byte[] Content = Constants2.EmptyBytes;
+		public byte[] Content = TextConstants.EmptyBytes;
 
 		public int TypeIndex = -1;
 
@@ -520,7 +520,7 @@ namespace FileTransfer
 				c = this.Content.Length == 0;
 				if (!c)
 				{
-					this.Content = Constants2.EmptyBytes;
+					this.Content = TextConstants.EmptyBytes;
 					this.Type = "";
 					this.Scheme = "";
 				}
@@ -572,7 +572,7 @@ namespace FileTransfer
 			byte[] i;
 			if (content == null)
 			{
-				i = Constants2.EmptyBytes;
+				i = TextConstants.EmptyBytes;
 			}
 			else
 			{

@@ -147,7 +147,7 @@ namespace FileTransfer
 		internal String GetCharsetWithLanguage()
 		{
 			// Initialize
-			String encoding = (this.readEncoding != null ? this.readEncoding : Constants2.Empty);
+			String encoding = (this.readEncoding != null ? this.readEncoding : TextConstants.Empty);
 			// The written charset is appended only if it is non-empty and differs from the read
 			// charset, so equal values appear once.
 			Boolean isWritten = (this.writtenEncoding != null && this.writtenEncoding.Length > 0 &&
@@ -179,7 +179,7 @@ namespace FileTransfer
 			// Initialize
 			if(encodingParts == null)
 			{
-				encodingParts = Constants2.Empty;
+				encodingParts = TextConstants.Empty;
 			}
 			// Without the separator, both fields get the whole string.
 			Int32 position = encodingParts.IndexOf(StringTable.StringLookup.GetString(19546));
@@ -196,7 +196,7 @@ namespace FileTransfer
 		internal String GetCharset()
 		{
 			// Return read
-			String returnKey = (this.readEncoding != null) ? this.readEncoding : Constants2.Empty;
+			String returnKey = (this.readEncoding != null) ? this.readEncoding : TextConstants.Empty;
 			return returnKey;
 		}
 		
@@ -217,7 +217,7 @@ namespace FileTransfer
 		internal void SetWrittenEncoding(String key)
 		{
 			// Set key
-			this.writtenEncoding = (key != null) ? key : Constants2.Empty;
+			this.writtenEncoding = (key != null) ? key : TextConstants.Empty;
 		}
 
 		/// <summary>
@@ -227,7 +227,7 @@ namespace FileTransfer
 		internal String GetWrittenEncoding()
 		{
 			// Return write
-			String returnKey = (this.writtenEncoding != null) ? this.writtenEncoding : Constants2.Empty;
+			String returnKey = (this.writtenEncoding != null) ? this.writtenEncoding : TextConstants.Empty;
 			return returnKey;
 		}
 
@@ -290,7 +290,7 @@ namespace FileTransfer
 			if(index > wordEnd)
 			{
 				// Set position
-				Int32 maxPosition = Math.Max(buffer.LastIndexOf(Constants2.SpaceBytes), buffer.LastIndexOf(Constants2.TabBytes));
+				Int32 maxPosition = Math.Max(buffer.LastIndexOf(TextConstants.SpaceBytes), buffer.LastIndexOf(TextConstants.TabBytes));
 				if(maxPosition < 0)
 				{
 					return index;
@@ -327,7 +327,7 @@ namespace FileTransfer
 				Byte[] whitespace = buffer.SliceFrom(maxPosition);
 
 				// Add fold and set index
-				buffer.RemoveFrom(maxPosition).Append(Constants2.CrLfBytes).Append(whitespace);
+				buffer.RemoveFrom(maxPosition).Append(TextConstants.CrLfBytes).Append(whitespace);
 				// The column restarts at the length of the moved tail, which includes the leading
 				// blank.
 				index = whitespace.Length;
@@ -350,7 +350,7 @@ namespace FileTransfer
 		{
 
 			// Set position
-			Int32 fold = buffer.LastIndexOf(Constants2.CrLfBytes) + 2;
+			Int32 fold = buffer.LastIndexOf(TextConstants.CrLfBytes) + 2;
 			// Otherwise the column starts just past the two-byte line break.
 			if(fold == 1)
 			{
@@ -383,7 +383,7 @@ namespace FileTransfer
 							position = FoldBuffer(buffer, StringUtil.EncodePlatform(chunks.ToText()), position, wordMaximum);
 							// The blank itself starts the next chunk, so folding happens before a
 							// blank and never after it.
-							chunks = new TextBuffer(glyph + Constants2.Empty);
+							chunks = new TextBuffer(glyph + TextConstants.Empty);
 							break;
 
 						default:
@@ -429,7 +429,7 @@ namespace FileTransfer
 			else
 			{
 				// Add space
-				chunk.SetBytes(Constants2.SpaceBytes);
+				chunk.SetBytes(TextConstants.SpaceBytes);
 			}
 
 			// Set content
@@ -457,7 +457,7 @@ namespace FileTransfer
 					if(wordSize < 16)
 					{
 						// Make word size maximum
-						Int32 value = Math.Max(buffer.LastIndexOf(Constants2.SpaceBytes), buffer.LastIndexOf(Constants2.TabBytes));
+						Int32 value = Math.Max(buffer.LastIndexOf(TextConstants.SpaceBytes), buffer.LastIndexOf(TextConstants.TabBytes));
 						wordSize = wordMaximum - (buffer.Length() - value);
 					}
 
@@ -497,7 +497,7 @@ namespace FileTransfer
 					if(wordCount < source.Length)
 					{
 						// Newline
-						chunk.AppendRange(Constants2.CrLfBytes, 0, Constants2.CrLfBytes.Length);
+						chunk.AppendRange(TextConstants.CrLfBytes, 0, TextConstants.CrLfBytes.Length);
 					}
 
 					// Write fold		
@@ -507,7 +507,7 @@ namespace FileTransfer
 					index = wordCount;
 
 					// Start next word
-					chunk.SetBytes(Constants2.SpaceBytes);
+					chunk.SetBytes(TextConstants.SpaceBytes);
 				}
 				catch(System.Exception){ break; }
 			}		
@@ -529,8 +529,8 @@ namespace FileTransfer
 			buffer.AppendText(prefix);
 
 			// Line out
-			String stringParts = Constants2.Empty;
-			String line = Constants2.Empty;
+			String stringParts = TextConstants.Empty;
+			String line = TextConstants.Empty;
 			String wordCharset = StringUtil.EmptyText;
 			String charset = StringUtil.EmptyText;
 			String previousCharset = StringUtil.EmptyText;
@@ -560,7 +560,7 @@ namespace FileTransfer
 
 						// Add to phrase
 						stringParts = stringParts + line;
-						line = glyph + Constants2.Empty;
+						line = glyph + TextConstants.Empty;
 						wordCharset = StringUtil.EmptyText;
 						break;
 
@@ -581,12 +581,12 @@ namespace FileTransfer
 							}
 
 							// Reset string parts
-							stringParts = Constants2.Empty;
+							stringParts = TextConstants.Empty;
 							FoldString(buffer, StringTable.StringLookup.GetString(19306), StringUtil.EmptyText, charset, wordMaximum);
 
 							// No longer encoding
 							previousCharset = charset = wordCharset = StringUtil.EmptyText;
-							line = Constants2.Empty;
+							line = TextConstants.Empty;
 						}
 						else
 						{
@@ -620,7 +620,7 @@ namespace FileTransfer
 								}
 
 								// Reset string parts
-								stringParts = Constants2.Empty;
+								stringParts = TextConstants.Empty;
 
 								// Set new charset
 								previousCharset = charset;
@@ -638,7 +638,7 @@ namespace FileTransfer
 								}
 
 								// Reset string parts
-								stringParts = Constants2.Empty;
+								stringParts = TextConstants.Empty;
 
 								// Set new charset
 								previousCharset = charset;
@@ -722,7 +722,7 @@ namespace FileTransfer
 		internal String DecodeHeader(String source)
 		{
 			// Return value
-			String returnString  = Constants2.Empty;
+			String returnString  = TextConstants.Empty;
 			Int32 index		= 0;
 			Int32 where;
 			Int32 end;
@@ -825,7 +825,7 @@ namespace FileTransfer
 			returnString = returnString + StringUtil.SubstringFrom(source, index);
 
 			// Decode the second stage
-			String decodedText = Constants2.Empty;
+			String decodedText = TextConstants.Empty;
 			#region Do-While
 			// A second pass decodes runs between the start and end markers with SecondaryKey. Text
 			// outside those runs is kept as it is.

@@ -9,7 +9,7 @@ namespace FileTransfer
 	/// <summary>
 	/// String util class
 	/// </summary>
-    internal class StringUtil : Constants2
+    internal class StringUtil : TextConstants
 	{
 		/// <summary>
 		/// default String encoding </summary>
@@ -40,19 +40,19 @@ namespace FileTransfer
 
 		public static byte[] ByteArrayOrEmpty(byte[] value)
 		{
-			return value ?? Constants2.EmptyBytes;
+			return value ?? TextConstants.EmptyBytes;
 		}
 
 		public static byte[] CopyOrEmpty(byte[] value)
 		{
-			return value != null ? CopyRange(value, 0, value.Length) : Constants2.EmptyBytes;
+			return value != null ? CopyRange(value, 0, value.Length) : TextConstants.EmptyBytes;
 		}
 
 		public static byte[] SafeSubarray(byte[] data, int offset, int length)
 		{
 			if (data == null)
 			{
-				return Constants2.EmptyBytes;
+				return TextConstants.EmptyBytes;
 			}
 
 			if (offset < 0)
@@ -86,7 +86,7 @@ namespace FileTransfer
 		/// given a Java-String, return a byte array. </summary>
 		internal static byte[] DefaultBytesOrEmpty(string text)
 		{
-			return text != null ? EncodeDefault(text) : Constants2.EmptyBytes;
+			return text != null ? EncodeDefault(text) : TextConstants.EmptyBytes;
 		}
 
 		internal static string RemoveTrailingLineBreaks(string text)
@@ -99,7 +99,7 @@ namespace FileTransfer
 			{
 				if (!(text[i] == '\r' || text[i] == '\n'))
 				{
-					return SubstringRange(text, 0, i + 1) + Constants2.Empty;
+					return SubstringRange(text, 0, i + 1) + TextConstants.Empty;
 				}
 			}
 
@@ -160,7 +160,7 @@ namespace FileTransfer
 			}
 			catch (ProtocolException)
 			{
-				res = Constants2.EmptyBytes;
+				res = TextConstants.EmptyBytes;
 			}
 			return res;
 		}
@@ -199,7 +199,7 @@ namespace FileTransfer
 			}
 			catch (ProtocolException)
 			{
-				res = Constants2.EmptyBytes;
+				res = TextConstants.EmptyBytes;
 			}
 			return res;
 		}
@@ -249,7 +249,7 @@ namespace FileTransfer
 			}
 			catch (ProtocolException)
 			{
-				res = Constants2.EmptyBytes;
+				res = TextConstants.EmptyBytes;
 			}
 			return res;
 		}

@@ -23,8 +23,8 @@ namespace FileTransfer
             mBindPort = 0;
             // On versions 6 and up the buffer sizes default to 0, the system default; below that
             // they start at 64 KB.
-            mRecvBuf = ((Constants2.GetOsMajorVersion() >= 6) ? 0 : (64 * 1024));
-            mSendBuf = ((Constants2.GetOsMajorVersion() >= 6) ? 0 : (64 * 1024));
+            mRecvBuf = ((TextConstants.GetOsMajorVersion() >= 6) ? 0 : (64 * 1024));
+            mSendBuf = ((TextConstants.GetOsMajorVersion() >= 6) ? 0 : (64 * 1024));
             mLingerOn = true;
             mLinger = 0;
             mDebug = false;

@@ -3,7 +3,7 @@ namespace FileTransfer
     using System;
 
     /// <summary>The text and byte constants of the converters and the MIME header encoder.</summary>
-    internal class Constants2
+    internal class TextConstants
     {
         internal static readonly string Empty = "";
         internal static readonly string EmptyString = "";

@@ -28,7 +28,7 @@ namespace FileTransfer
             this.values = new TextBuffer();
             childCount = 0;
             // An empty label makes the path show the index in brackets instead of a name.
-            label = Constants2.Empty;
+            label = TextConstants.Empty;
             index = 0;
         }
 
@@ -37,7 +37,7 @@ namespace FileTransfer
         {
             this.values = new TextBuffer();
             childCount = 0;
-            this.label = Constants2.Empty;
+            this.label = TextConstants.Empty;
             index = 0;
             this.label = label;
             this.parent = parent;

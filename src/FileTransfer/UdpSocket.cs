@@ -14,8 +14,8 @@ namespace FileTransfer {
       string _localaddr = "";
       int _localport = 0;
       bool _active = false;
-      int _recBufSize = Constants2.GetOsMajorVersion() >= 6 ? 0 : 65536;
-      int _sndBufSize = Constants2.GetOsMajorVersion() >= 6 ? 0 : 65536;
+      int _recBufSize = TextConstants.GetOsMajorVersion() >= 6 ? 0 : 65536;
+      int _sndBufSize = TextConstants.GetOsMajorVersion() >= 6 ? 0 : 65536;
       bool _receiving = true;
       bool _connectToRemote = false;
       bool _dontRoute = false;
