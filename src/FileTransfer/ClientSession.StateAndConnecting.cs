@@ -90,7 +90,7 @@ namespace FileTransfer
         internal interface IStreamTransform
         {
             byte[] Transform(byte[] data, int offset, int count);
-            byte[] AP(byte[] data);
+            byte[] TransformOutgoing(byte[] data);
             void Close();
         }
 

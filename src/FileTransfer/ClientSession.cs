@@ -333,11 +333,11 @@ namespace FileTransfer
 
                     CurrentLine = IEngineAccess.Empty;
 
-                    // When outgoingTransform is set, the encoded command passes through its AP before
+                    // When outgoingTransform is set, the encoded command passes through its TransformOutgoing before
                     // SendData.
                     if (outgoingTransform != null)
                     {
-                        SendData(outgoingTransform.AP(Codec.EncodeToBytes(command)));
+                        SendData(outgoingTransform.TransformOutgoing(Codec.EncodeToBytes(command)));
                     }
                     else
                     {
