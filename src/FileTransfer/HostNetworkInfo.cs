@@ -474,7 +474,7 @@ internal sealed class HostNetworkInfo : TraceRecorder {
 			}
 		}
 		NotifyRequestComplete(job.SequenceNumber, error);
-		// Errors go to x only for requests flagged IsAsync; every error still goes to RaiseError and the
+		// Errors go to SetLastError only for requests flagged IsAsync; every error still goes to RaiseError and the
 		// completion event.
 		if (((error != null) && job.IsAsync)) {
 			SetLastError(error);
