@@ -277,5 +277,33 @@ namespace Tests
                 Assert.Single(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[7].Value == "Pivot - 2556.25 Prev LTP - 2555.77");
             }
         }
+
+        [Fact]
+        public void EventsTrackerListsEachGapUpScripOnItsOwnRow()
+        {
+            using (var start = new TerminalTests.Start(3000, "ExchangeRights", "7"))
+            {
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Events Tracker").PerformClick();
+                var tracker = start.Form.MdiChildren.OfType<EventsTracker>().Single();
+                PickNifty50(() => ((CheckBox)StrategyClient.Get(tracker, "ScripFilterCheck")).Checked = true);
+                ((CheckBox)StrategyClient.Get(tracker, "CheckBoxAtHighOfDay")).Checked = true;
+                ((Button)StrategyClient.Get(tracker, "startButton")).PerformClick();
+                var grid = (DataGridView)StrategyClient.Get(tracker, "columnGrid");
+                Assert.True(ChartSession.Pump(() => grid.Rows.Count > 0, 60000));
+                // RELIANCE and TCS marked as gapping up (as the feed's 'z' record marks an open
+                // above the previous day's high), then the gap-up list filled.
+                var ed = (ExchDataForIQS[])StrategyClient.Get(tracker, "ED");
+                foreach (int code in new[] { 2885, 11536 })
+                {
+                    int exch = 'N'.GetExchPosOnCode(code);
+                    ed[exch].ScripData[ed[exch].LocateByScripCode(code)].isGapUp = true;
+                }
+                ((CheckBox)StrategyClient.Get(tracker, "FilterOptionCheckBox14")).Checked = true;
+                StrategyClient.Call(tracker, "c_HighOfDayTimer_Tick", tracker, EventArgs.Empty);
+                var gaps = grid.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells[6].Value).StartsWith("High:")).ToList();
+                Assert.Equal(new[] { "N", "N" }, gaps.Select(r => r.Cells[0].Value));
+                Assert.Equal(new[] { 2885, 11536 }, gaps.Select(r => Convert.ToInt32(r.Cells[1].Value)).OrderBy(c => c));
+            }
+        }
     }
 }

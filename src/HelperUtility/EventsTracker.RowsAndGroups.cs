@@ -367,7 +367,7 @@ namespace HelperUtility
                         if (((string)columnGrid[0, 0].Value) != "")
                             columnGrid.Rows.Insert(0, 1);
                         i_GrpPos = 0;
-                        columnGrid[0, i_GrpPos].Value = ED[i].Exch;
+                        columnGrid[0, i_GrpPos].Value = ED[i].Exch.ToString();
                         columnGrid[1, i_GrpPos].Value = ED[i].ScripData[j].Code;
                         columnGrid[2, i_GrpPos].Value =
                             (IntellectExtensions.ToDateTime(
@@ -404,7 +404,7 @@ namespace HelperUtility
                         if (((string)columnGrid[0, 0].Value) != "")
                             columnGrid.Rows.Insert(0, 1);
                         i_GrpPos = 0;
-                        columnGrid[0, i_GrpPos].Value = ED[i].Exch;
+                        columnGrid[0, i_GrpPos].Value = ED[i].Exch.ToString();
                         columnGrid[1, i_GrpPos].Value = ED[i].ScripData[j].Code;
                         columnGrid[2, i_GrpPos].Value =
                             (IntellectExtensions.ToDateTime(
