@@ -205,9 +205,9 @@ namespace HelperUtility
 
 		public static Color _UpColor = Color.Green;
 		public static Color _DownColor = Color.Red;
-		public static Color ScaleColor = Constants.Frgrnd;
 		public static Color _Bckgrnd = Color.Black;
 		public static Color _Frgrnd = Color.Silver;
+		public static Color ScaleColor = Constants.Frgrnd;
 		public static Color VolumeBarsColor = Color.Green;
 		public static Color VolumeBarsUpColor = Color.Green;
 		public static Color VolumeBarsDownColor = Color.Red;
