@@ -154,6 +154,12 @@ namespace Tests
                 Click(form, "ConnectButton", 1);
                 string report = Directory.GetFiles(BroadCastConverterObj.ExportFilePath.Replace('\\', '/'), "Report*.csv").Single();
                 Assert.Equal(6, File.ReadAllLines(report).Length);
+                // The back-test's own report (Load history, returned signals) has the first
+                // trade's exit date under ExitDt (column 8) and its rate under ExitRt (column 9).
+                string backTest = Directory.GetFiles(BroadCastConverterObj.ExportFilePath.Replace('\\', '/'), "*Report.csv").Single(f => !Path.GetFileName(f).StartsWith("Report"));
+                string[] exit = File.ReadAllLines(backTest).Select(l => l.Split(',')).Single(c => c[3] == "1");
+                Assert.Equal(new DateTime(2024, 5, 17).ToString("dd/MM/yyyy"), exit[8]);
+                Assert.Equal("2604.62", exit[9]);
 
                 // By hand from EodData.csv: the close crosses above its 3-day average on 2024-05-14
                 // (2590.69 over 2581.92, after 2576.63 under 2588.69) and below it on 2024-05-17

@@ -259,8 +259,8 @@ namespace HelperUtility
                                     oProSignalWiseRec[k].Qty + "," +
                                     oProSignalWiseRec[k].EntryDate.ToString("dd/MM/yyyy") + "," +
                                     oProSignalWiseRec[k].EntryRate.ToString("f") + "," +
-                                    oProSignalWiseRec[k].ExitRate.ToString("f") + "," +
                                     oProSignalWiseRec[k].ExitDate.ToString("dd/MM/yyyy") + "," +
+                                    oProSignalWiseRec[k].ExitRate.ToString("f") + "," +
                                     oProSignalWiseRec[k].Reason + "," +
                                     oProSignalWiseRec[k].Profit.ToString("f") + "," +
                                     oProSignalWiseRec[k].ProfitPcnt.ToString("f") + "," +
