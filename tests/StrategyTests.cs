@@ -364,6 +364,51 @@ namespace Tests
         }
 
         [Fact]
+        public void StrategyExportsByTimeTheTradesOfTheExchangesTheTimeFileGivesASessionFor()
+        {
+            string timeFile = Path.Combine(Application.StartupPath, "Timefile.txt");
+            try
+            {
+                using (var client = new StrategyClient(false))
+                {
+                    var form = client.Open<StrategyForm>("&Strategy");
+                    // RELIANCE on NSE and on BSE, both ticked; the time file gives NSE alone a
+                    // session (09:15 to 15:30).
+                    foreach (var scrip in new[] { Tuple.Create('N', 2885), Tuple.Create('B', 500325) })
+                    {
+                        string file = BroadCastConverterObj.ScanPath + "PAIR_" + scrip.Item1 + scrip.Item2 + "_1.stkD";
+                        WriteStudy(file, scrip.Item1, scrip.Item2);
+                        StrategyClient.Call(form, "LoadStudyFile", file, 0);
+                    }
+                    StrategyClient.Call(form, "LoadStrategyGrid");
+                    var strategies = (DataGridView)StrategyClient.Get(form, "strategyGrid");
+                    strategies[8, 0].Value = true;
+                    strategies[8, 1].Value = true;
+                    File.WriteAllText(timeFile, "1," + Studies(form)[0].ScripInfo[0].ExPos + ",09:15,15:30" + Environment.NewLine);
+                    DateTime t = new DateTime(2024, 6, 14, 9, 16, 5);
+                    foreach (char exch in new[] { 'N', 'B' })
+                    {
+                        int code = exch == 'N' ? 2885 : 500325;
+                        client.Trade(exch, code, t, 2560f, 100, 100);
+                        client.Trade(exch, code, t.AddSeconds(30), 2565f, 50, 150);
+                        client.Trade(exch, code, t.AddSeconds(60), 2570f, 50, 200);
+                    }
+                    Click(form, "exportTradesButton", 5);
+                    string data = Directory.GetFiles(BroadCastConverterObj.ExportFilePath.Replace('\\', '/'), "Data_for_*.txt").Single();
+                    Assert.Contains("Export", client.Boxes);
+                    // NSE's trades alone.
+                    string[] lines = File.ReadAllLines(data);
+                    Assert.NotEmpty(lines);
+                    Assert.All(lines, l => Assert.StartsWith("N,2885,", l));
+                }
+            }
+            finally
+            {
+                File.Delete(timeFile);
+            }
+        }
+
+        [Fact]
         public void StrategyOptimisesTheRangeSetInTheParameterEditorOfARunRow()
         {
             using (var client = new StrategyClient())

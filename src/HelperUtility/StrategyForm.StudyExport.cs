@@ -131,8 +131,11 @@ namespace HelperUtility
                     int Exp_ex = StudyRecords[BIdx].ScripInfo[0].ExPos;
                     int Scr_ex = StudyRecords[BIdx].ScripInfo[0].ScPos;
 
-                    // Looks up the session window for this scrip's exchange from the time file.
-                    TimeFilter.TryGetValue(Exp_ex, out timeSpans);
+                    // Looks up the session window for this scrip's exchange from the time file. A
+                    // scrip whose exchange has no session there has no trade inside one, and
+                    // nothing is added for it.
+                    if (!TimeFilter.TryGetValue(Exp_ex, out timeSpans))
+                        continue;
 
                     // Sized to all history records plus all live trades. Each bar takes at least
                     // one trade, so ToIdx can never pass the end of this array.
