@@ -364,6 +364,24 @@ namespace Tests
         }
 
         [Fact]
+        public void StrategyLoadsAStudyFileIntoASectionOtherThanTheFirst()
+        {
+            using (var client = new StrategyClient(false))
+            {
+                var form = client.Open<StrategyForm>("&Strategy");
+                string file = BroadCastConverterObj.ScanPath + "Pair_RELIANCE.cht";
+                WriteStudy(file, 'N', 2885);
+                StrategyClient.Call(form, "LoadStudyFile", file, 1);
+                StudyLoadDefRec study = Studies(form).Single();
+                Assert.Equal(1, study.Section);
+                Assert.Equal(TNewRunningStatus.STOPPED, study.Status);
+                // The file's six sub-studies, the Strategy Pro (2) among them.
+                Assert.Equal(6, study.SubStudies.Length);
+                Assert.Equal(32002, study.Study.UID);
+            }
+        }
+
+        [Fact]
         public void StrategyExportsByTimeTheTradesOfTheExchangesTheTimeFileGivesASessionFor()
         {
             string timeFile = Path.Combine(Application.StartupPath, "Timefile.txt");

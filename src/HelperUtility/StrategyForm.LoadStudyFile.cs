@@ -459,13 +459,17 @@ namespace HelperUtility
                     broadcastConverter.SendScripCodeToIQSIfSelective(StudyRecords[index].ScripInfo[0].CurExch, StudyRecords[index].ScripInfo[0].CurCode, true);
                 }
             }
-            // Every loaded strategy starts stopped, with shift state reset.
+            // Every loaded strategy starts stopped; a section 0 one, which alone has its
+            // ScripInfo here, also has its shift state reset.
             StudyRecords[index].Status = TNewRunningStatus.STOPPED;
-            StudyRecords[index].ScripInfo[0].ShiftedForToday = false;
-            StudyRecords[index].ScripInfo[0].ShiftStatus = "";
-            StudyRecords[index].ScripInfo[0].ShiftStatusTime = -1;
-            StudyRecords[index].ScripInfo[0].ShiftedResultNxtPos = -1;
-            StudyRecords[index].ScripInfo[0].ManualPublish = false;
+            if (section == 0)
+            {
+                StudyRecords[index].ScripInfo[0].ShiftedForToday = false;
+                StudyRecords[index].ScripInfo[0].ShiftStatus = "";
+                StudyRecords[index].ScripInfo[0].ShiftStatusTime = -1;
+                StudyRecords[index].ScripInfo[0].ShiftedResultNxtPos = -1;
+                StudyRecords[index].ScripInfo[0].ManualPublish = false;
+            }
 
             try
             {
