@@ -427,6 +427,16 @@ namespace Tests
         }
 
         [Fact]
+        public void RmiSmoothsItsGainsAndLossesOverItsOwnPeriod()
+        {
+            // One-bar moves smoothed over 2 bars, from bar 8 (the first it computes): a rise of 2
+            // gives an up average of 2 / 2 = 1; a fall of 1 then halves it to 0.5 and gives a down
+            // average of 1 / 2 = 0.5, so RMI = 100 - 100 / (1 + 0.5 / 0.5) = 50.
+            float[] closes = { 10, 10, 10, 10, 10, 10, 10, 10, 12, 11 };
+            Assert.Equal(50f, HelperUtility.Studies.CalculateRMI(1, 2, closes)[9]);
+        }
+
+        [Fact]
         public void StrategyOptimisesTheRangeSetInTheParameterEditorOfARunRow()
         {
             using (var client = new StrategyClient())

@@ -522,7 +522,7 @@ namespace HelperUtility
                     }
                     else
                     {
-                        UpAvg[n] = UpAvg[n - 1] * (RSIPeriod - 1) / 14;
+                        UpAvg[n] = UpAvg[n - 1] * (RSIPeriod - 1) / RSIPeriod;
                     }
                     if (temp < 0)
                     {
