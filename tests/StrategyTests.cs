@@ -414,10 +414,10 @@ namespace Tests
                     Click(form, "exportTradesButton", 5);
                     string data = Directory.GetFiles(BroadCastConverterObj.ExportFilePath.Replace('\\', '/'), "Data_for_*.txt").Single();
                     Assert.Contains("Export", client.Boxes);
-                    // NSE's trades alone.
-                    string[] lines = File.ReadAllLines(data);
-                    Assert.NotEmpty(lines);
-                    Assert.All(lines, l => Assert.StartsWith("N,2885,", l));
+                    // NSE's trades alone, in one-minute bars stamped with their last trade: open,
+                    // high, low and close of 2560 and 2565, then of the last trade, 2570.
+                    Assert.Equal(new[] { "N,2885,2024-06-14 09:16:35,2560,2565,2560,2565", "N,2885,2024-06-14 09:17:05,2570,2570,2570,2570" },
+                        File.ReadAllLines(data).Select(l => l.Substring(0, l.LastIndexOf(','))));
                 }
             }
             finally

@@ -137,9 +137,10 @@ namespace HelperUtility
                     if (!TimeFilter.TryGetValue(Exp_ex, out timeSpans))
                         continue;
 
-                    // Sized to all history records plus all live trades. Each bar takes at least
-                    // one trade, so ToIdx can never pass the end of this array.
-                    Array.Resize(ref mySaveDataDB, broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].HistoryRecCnt + broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArrayUpto);
+                    // Sized to all history records (a count, -1 for none) plus all live trades
+                    // (TradeArrayUpto is the last one's index). Each bar takes at least one trade,
+                    // so ToIdx can never pass the end of this array.
+                    Array.Resize(ref mySaveDataDB, Math.Max(broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].HistoryRecCnt, 0) + broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArrayUpto + 1);
                     // History trades are used only when the history count is non-negative and
                     // equals HistoryRcvdUptoCnt + 1, meaning the whole history has been received.
                     // Otherwise only the live TradeArray feeds the bars.
@@ -203,7 +204,7 @@ namespace HelperUtility
                         }
                     }
 
-                    for (int i = 0; i < broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArrayUpto; i++)
+                    for (int i = 0; i <= broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArrayUpto; i++)
                     {
                         // Both bounds are inclusive. A trade exactly at the start or end time of
                         // its exchange's session is kept.
