@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -169,6 +170,14 @@ namespace Tests
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void DownloadItemsWithTheSameGroupAreOneKey()
+        {
+            var first = new FileTransfer.DownloadItem { Group = new FileTransfer.QualifiedName("trader") };
+            var second = new FileTransfer.DownloadItem { Group = new FileTransfer.QualifiedName("TRADER") };
+            Assert.Single(new HashSet<FileTransfer.DownloadItem> { first, second });
         }
     }
 }

@@ -378,9 +378,8 @@ namespace FileTransfer
 
         public override int GetHashCode()
         {
-            // The hash is per instance, so two equal names can give different hashes. Instances
-            // will not group correctly as dictionary keys.
-            return base.GetHashCode();
+            // The hash follows Equals: Key only, compared as string.Compare does without case.
+            return System.StringComparer.CurrentCultureIgnoreCase.GetHashCode(Key);
         }
     }
 }

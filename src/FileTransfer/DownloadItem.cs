@@ -78,7 +78,8 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override int GetHashCode()
 		{
-			int result = base.GetHashCode();
+			// Equal items share a Group, so the hash is the Group's (0 while none is set).
+			int result = (Group == null) ? 0 : Group.GetHashCode();
 			return result;
 		}
 
