@@ -179,5 +179,20 @@ namespace Tests
             var second = new FileTransfer.DownloadItem { Group = new FileTransfer.QualifiedName("TRADER") };
             Assert.Single(new HashSet<FileTransfer.DownloadItem> { first, second });
         }
+
+        [Fact]
+        public void CryptoProvidersBuildEachNameTheyList()
+        {
+            var framework = new FileTransfer.FrameworkCryptoProvider();
+            var own = new FileTransfer.DefaultCryptoProvider();
+            foreach (FileTransfer.CryptoProvider provider in new FileTransfer.CryptoProvider[] { framework, own })
+            {
+                foreach (string name in provider.ListAsymmetricNames()) Assert.NotNull(provider.CreateAsymmetric(name));
+                foreach (string name in provider.ListKeyedHashNames()) Assert.NotNull(provider.CreateKeyedHash(name));
+                foreach (string name in provider.ListRandomNames()) Assert.NotNull(provider.CreateRandomGenerator(name));
+                foreach (string name in provider.ListSymmetricNames()) Assert.NotNull(provider.CreateSymmetric(name));
+            }
+            foreach (string name in own.ListHashNames()) Assert.NotNull(own.CreateHash(name));
+        }
     }
 }

@@ -237,17 +237,17 @@ namespace FileTransfer
 
 		public abstract string GetName();
 
+		public abstract IList ListAsymmetricNames();
+
 		public abstract IList ListHashNames();
+
+		public abstract IList ListFallbackHashNames();
 
 		public abstract IList ListKeyedHashNames();
 
 		public abstract IList ListRandomNames();
 
 		public abstract IList ListSymmetricNames();
-
-		public abstract IList ListAsymmetricNames();
-
-		public abstract IList ListCompressionNames();
 
 		public abstract AsymmetricAlgorithm CreateAsymmetric(string name);
 

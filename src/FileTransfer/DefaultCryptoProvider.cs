@@ -79,37 +79,37 @@ namespace FileTransfer
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList ListHashNames()
+        public override IList ListAsymmetricNames()
         {
             return asymmetricNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList ListKeyedHashNames()
+        public override IList ListHashNames()
         {
             return hashNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList ListRandomNames()
+        public override IList ListFallbackHashNames()
         {
-            return ListKeyedHashNames();
+            return ListHashNames();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList ListSymmetricNames()
+        public override IList ListKeyedHashNames()
         {
             return keyedHashNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList ListAsymmetricNames()
+        public override IList ListRandomNames()
         {
             return randomNames;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override IList ListCompressionNames()
+        public override IList ListSymmetricNames()
         {
             return symmetricNames;
         }

@@ -96,19 +96,19 @@ namespace FileTransfer
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override IList ListHashNames()
+		public override IList ListAsymmetricNames()
 		{
 			return (IList)ReflectiveCryptoFactory.InvokeMethod(this.provider, "Aes", null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override IList ListKeyedHashNames()
+		public override IList ListHashNames()
 		{
 			return (IList)ReflectiveCryptoFactory.InvokeMethod(this.provider, "RijndaelManaged", null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override IList ListRandomNames()
+		public override IList ListFallbackHashNames()
 		{
 			IList result;
 			try
@@ -117,25 +117,25 @@ namespace FileTransfer
 			}
 			catch (CryptographicException)
 			{
-				result = this.ListKeyedHashNames();
+				result = this.ListHashNames();
 			}
 			return result;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override IList ListSymmetricNames()
+		public override IList ListKeyedHashNames()
 		{
 			return (IList)ReflectiveCryptoFactory.InvokeMethod(this.provider, "DES", null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override IList ListAsymmetricNames()
+		public override IList ListRandomNames()
 		{
 			return (IList)ReflectiveCryptoFactory.InvokeMethod(this.provider, "DESTransform", null);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public override IList ListCompressionNames()
+		public override IList ListSymmetricNames()
 		{
 			return (IList)ReflectiveCryptoFactory.InvokeMethod(this.provider, "TripleDESTransform", null);
 		}
