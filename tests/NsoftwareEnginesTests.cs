@@ -194,5 +194,22 @@ namespace Tests
             }
             foreach (string name in own.ListHashNames()) Assert.NotNull(own.CreateHash(name));
         }
+
+        [Fact]
+        public void HasherDecryptsAZipEntryEncryptedWithAPassword()
+        {
+            // "price=101.5" stored by Info-ZIP's "zip -0 -P pw": the 12-byte header, then the data.
+            byte[] entry = { 0xBF, 0x5B, 0xB8, 0x58, 0xBD, 0xDE, 0x9F, 0x1D, 0x81, 0xCA, 0x33, 0x04,
+                0x1A, 0xCF, 0x08, 0x1A, 0xFE, 0x0C, 0x83, 0x21, 0x65, 0xC9, 0xEE };
+            var keys = new FileTransfer.Hasher();
+            foreach (char c in "pw") keys.Update((byte)c);
+            byte[] plain = new byte[entry.Length];
+            for (int i = 0; i < entry.Length; i++)
+            {
+                plain[i] = (byte)(entry[i] ^ keys.NextByte());
+                keys.Update(plain[i]);
+            }
+            Assert.Equal("price=101.5", Encoding.ASCII.GetString(plain, 12, plain.Length - 12));
+        }
     }
 }

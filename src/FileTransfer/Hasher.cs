@@ -5,8 +5,8 @@ namespace FileTransfer
 
     /// <summary>
     /// Keystream for the classic archive cipher: three 32-bit keys advanced with CRC-32 and a
-    /// multiply-add step. All keys start at 0, so key material must go through Update before
-    /// NextByte means anything.
+    /// multiply-add step. The keys start at the format's fixed constants; the password then goes
+    /// through Update before NextByte is used.
     /// </summary>
     internal sealed class Hasher
     {
@@ -17,9 +17,9 @@ namespace FileTransfer
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Hasher()
         {
-            this.key0 = 0;
-            this.key1 = 0;
-            this.key2 = 0;
+            this.key0 = 0x12345678;
+            this.key1 = 0x23456789;
+            this.key2 = 0x34567890;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
