@@ -211,5 +211,16 @@ namespace Tests
             }
             Assert.Equal("price=101.5", Encoding.ASCII.GetString(plain, 12, plain.Length - 12));
         }
+
+        [Fact]
+        public void SectionStripsOnlyItsOwnNamespaceQualifier()
+        {
+            // The scanner's frame paths use hidden separators, so the schema name is set directly.
+            var section = new FileTransfer.LineGroup();
+            typeof(FileTransfer.SectionBase).GetField("name", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(section, "Model");
+            Assert.Equal("Order", section.StripNamePrefix("Model.Order"));
+            Assert.Equal("Models.Order", section.StripNamePrefix("Models.Order"));
+            Assert.Equal("Model", section.StripNamePrefix("Model"));
+        }
     }
 }

@@ -94,10 +94,10 @@ namespace FileTransfer
 		protected internal string StripNamePrefix(string value)
 		{
 			string result;
-			// Removes the section name plus one following separator character, e.g. name "abc" and
-			// value "abc.x" gives "x". Values without that prefix, or null or empty ones, are
+			// Removes the section name plus the dot that follows it, e.g. name "abc" and value
+			// "abc.x" gives "x". Values without that prefix, or null or empty ones, are
 			// returned unchanged.
-			if (!StringUtil.IsNullOrEmpty(value) && value.StartsWith(this.name))
+			if (!StringUtil.IsNullOrEmpty(value) && value.StartsWith(this.name + "."))
 			{
 				value = StringUtil.SubstringFrom(value, this.name.Length + 1);
 			}
