@@ -178,6 +178,44 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void DnsRecordReportsTheAnswersTimeToLive()
+        {
+            FileTransfer.IEngineAccess.licensed = true;
+            try
+            {
+                using (var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                using (var dns = new nsoftware.BribeNex.Dns())
+                {
+                    var answering = new Thread(() =>
+                    {
+                        var from = new IPEndPoint(IPAddress.Any, 0);
+                        byte[] query = server.Receive(ref from);
+                        // The query's id and question, then one A record: class 1, TTL 3600, 10.1.2.3.
+                        var reply = new System.Collections.Generic.List<byte>(query);
+                        reply[2] = 0x81;
+                        reply[3] = 0x80;
+                        reply[7] = 1;
+                        reply.AddRange(new byte[] { 0xC0, 12, 0, 1, 0, 1, 0, 0, 0x0E, 0x10, 0, 4, 10, 1, 2, 3 });
+                        server.Send(reply.ToArray(), reply.Count, from);
+                    });
+                    answering.Start();
+                    dns.DNSServer = "127.0.0.1";
+                    dns.DNSPort = ((IPEndPoint)server.Client.LocalEndPoint).Port;
+                    dns.Timeout = 10;
+                    dns.Query("quotes.example");
+                    Assert.True(answering.Join(10000));
+
+                    Assert.Equal(1, dns.Records.Count);
+                    Assert.Equal(3600, dns.Records[0].TTL);
+                }
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
+            }
+        }
+
         private static bool WaitWhilePumping(Ipport ipport, WaitHandle done)
         {
             for (int i = 0; i < 200; i++)

@@ -84,6 +84,7 @@ namespace FileTransfer
         private int rdataLength = 0;
         private string name = string.Empty;
         private int recordClass = 0;
+        private int ttl = 0;
         private int recordType = 0;
         private GrowableByteBuffer buffer = new GrowableByteBuffer();
 
@@ -91,13 +92,14 @@ namespace FileTransfer
         {
         }
 
-        public DnsRecord(byte[] Packet, int RdataOffset, int RdataLength, string ResponseName, int RecordClass, int Type)
+        public DnsRecord(byte[] Packet, int RdataOffset, int RdataLength, string ResponseName, int RecordClass, int Ttl, int Type)
         {
             message = Packet;
             rdataOffset = RdataOffset;
             rdataLength = RdataLength;
             name = ResponseName;
             recordClass = RecordClass;
+            ttl = Ttl;
             recordType = Type;
         }
 
@@ -147,6 +149,11 @@ namespace FileTransfer
         public int GetClass()
         {
             return recordClass;
+        }
+
+        public int GetTtl()
+        {
+            return ttl;
         }
 
         public int GetRecordType()

@@ -190,6 +190,7 @@ namespace FileTransfer
                     }
                     int type = StringUtil.ReadBigEndianInt(b, offset, 2);
                     int recordClass = StringUtil.ReadBigEndianInt(b, offset + 2, 2);
+                    int ttl = StringUtil.ReadBigEndianInt(b, offset + 4, 4);
                     int length = StringUtil.ReadBigEndianInt(b, offset + 8, 2);
                     offset += 10;
                     if (offset + length > b.Length)
@@ -199,7 +200,7 @@ namespace FileTransfer
                     }
                     if (section == recordSource)
                     {
-                        found.Append(new DnsRecord(b, offset, length, name.ToText(), recordClass, type));
+                        found.Append(new DnsRecord(b, offset, length, name.ToText(), recordClass, ttl, type));
                     }
                     offset += length;
                 }

@@ -200,7 +200,7 @@ namespace nsoftware.BribeNex {
             get {
                 int r;
                 try {
-                    r = _record.GetClass();
+                    r = _record.GetTtl();
                 } catch (FileTransfer.ProtocolException ipwE) {
                     throw new BribeNexException(ipwE);
                 }
