@@ -619,7 +619,7 @@ namespace FileTransfer {
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal string GetLocalAddress() {
       lock(engineLock) {
         if (_active) return ((IPEndPoint)BaseSocket.LocalEndPoint).Address.ToString();
-        else return GetLocalHostName();
+        else return _localaddr.Length > 0 ? _localaddr : GetLocalHostName();
       }
     }
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]internal int GetLocalPort() {

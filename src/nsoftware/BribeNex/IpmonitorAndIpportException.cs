@@ -372,8 +372,7 @@ namespace nsoftware.BribeNex {
 			}
 			set {
 				try {
-					// The value is passed to SetRemoteHost although the getter reads
-					// GetLocalAddress.
+					// The getter reads this value back while inactive, the bound address while active.
 					this.m_IpmonitorImpl.SetLocalAddress(value);
 				}	
 				catch(ProtocolException e)	{ throw (new BribeNexIpmonitorException(e)); }

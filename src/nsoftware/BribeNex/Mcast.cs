@@ -442,8 +442,8 @@ namespace nsoftware.BribeNex {
 					throw new BribeNexMcastException(e);
 				}
 			}
-			// Setting LocalHost goes to SetRemoteHost while reading it comes from GetLocalAddress,
-			// so a value read back may differ from the one set.
+			// Reading LocalHost gives the value set while inactive, and the bound address while
+			// active, so a value read back then may differ from the one set.
 			set {
 				try {
 					socket.SetLocalAddress(value);
