@@ -254,6 +254,38 @@ namespace Tests
             Assert.Equal(1, refusals);
         }
 
+        [Fact]
+        public void DbTesterShowsAnUnsupportedTypeAsARefusal()
+        {
+            // MySQL has no registered connection class: stored (Load) and chosen again (OK), the
+            // tester must show the refusal and stay open, not let the NotSupportedException out.
+            var manager = new DBConnectionManager(null);
+            manager.Params = new DBConnectionParams { DatabaseType = RDBMSType.MySQL, ServerAddress = "127.0.0.1" };
+            int refusals = 0, clicks = 0;
+            var answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    refusals++;
+                    box.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+                FormDBConnectionTester tester = System.Windows.Forms.Application.OpenForms.OfType<FormDBConnectionTester>().FirstOrDefault(f => f.Visible);
+                if (tester == null || refusals == clicks || clicks == 2)
+                    return;
+                string button = ++clicks == 1 ? "bOKButton" : "bCancelButton";
+                tester.BeginInvoke((System.Action)(() => ((System.Windows.Forms.Button)tester.Controls.Find(button, true)[0]).PerformClick()));
+            };
+            answer.Start();
+            var context = System.Threading.SynchronizationContext.Current;
+            bool connected = manager.CheckConnection();
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            answer.Dispose();
+            Assert.False(connected);
+            Assert.Equal(2, refusals);
+            Assert.Equal(RDBMSType.MySQL, manager.Params.DatabaseType);
+        }
+
         private class Lines : IObserver<string>
         {
             public readonly System.Collections.Generic.List<string> All = new System.Collections.Generic.List<string>();

@@ -56,10 +56,10 @@ using System.Windows.Forms;
         {
             // CreateConnection is given null, so the connection is built from whatever the manager
             // holds at this point, which on OK is the values just copied from the fields.
-            using (DBConnection conn = ManagerValue.CreateConnection(null)) {
-                Assertion.Assigned(conn, true);
-                try
-                {
+            try
+            {
+                using (DBConnection conn = ManagerValue.CreateConnection(null)) {
+                    Assertion.Assigned(conn, true);
                     // DialogResult is set only after Open succeeds. If Open throws, the result is
                     // left unchanged and the form stays open for another try.
                     conn.Active = true;
@@ -67,12 +67,12 @@ using System.Windows.Forms;
                     conn.Active = false;
                     this.Close();
                 }
-                catch (Exception ex)
-                {
-                    // The error is shown and not rethrown, so neither OK nor Load lets a failed
-                    // test escape the form.
-                    MessageBox.Show("Failed to connect to database\n\n" + ex.Message + ex.StackTrace);
-                }
+            }
+            catch (Exception ex)
+            {
+                // The error is shown and not rethrown, so neither OK nor Load lets a failed
+                // test (an unsupported database type included) escape the form.
+                MessageBox.Show("Failed to connect to database\n\n" + ex.Message + ex.StackTrace);
             }
         }
 
