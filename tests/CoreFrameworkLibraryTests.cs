@@ -210,6 +210,25 @@ namespace Tests
             connection.Active = false;
         }
 
+        private class NoProc : StoredProcInfo
+        {
+            public override string GetStoredProcName() { return ""; }
+        }
+
+        [Fact]
+        public void OracleParameterReachesTheQuery()
+        {
+            DBConnection connection = new DBConnectionManager(null).CreateConnection(Oracle("127.0.0.1:5432/coretest"));
+            connection.Active = true;
+            DBCommandWrapper command = connection.CreateCommandWrapper();
+            command.AddQuery("select :n * 2 || :s");
+            command.Parameters.Add(new NoProc().CreateParameter(command, "n", CommonDbType.Int32, 21));
+            command.Parameters.Add(new NoProc().CreateParameter(command, "s", CommonDbType.Varchar2, "x"));
+            command.Prepare();
+            Assert.Equal("42x", command.ExecuteScalar());
+            connection.Active = false;
+        }
+
         [Fact]
         public void DbTesterSavesTheTypeChosenInItsList()
         {

@@ -52,7 +52,8 @@ namespace Oracle.DataAccess.Client
         public override string ServerVersion { get { return inner.ServerVersion; } }
         public override void ChangeDatabase(string databaseName) { inner.ChangeDatabase(databaseName); }
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) { return inner.BeginTransaction(isolationLevel); }
-        protected override DbCommand CreateDbCommand() { return inner.CreateCommand(); }
+        protected override DbCommand CreateDbCommand() { return new OracleCommand(this, inner.CreateCommand()); }
+        internal NpgsqlConnection Inner { get { return inner; } }
 
         protected override void Dispose(bool disposing)
         {

@@ -219,6 +219,11 @@ namespace CoreFrameworkLibrary.DB
                 DbParam = new System.Data.SqlClient.SqlParameter();
                 (DbParam as System.Data.SqlClient.SqlParameter).SqlDbType = (SqlDbType)dbType;
             }
+            if (Wrapper.DatabaseType == RDBMSType.Oracle)
+            {
+                DbParam = new Oracle.DataAccess.Client.OracleParameter();
+                (DbParam as Oracle.DataAccess.Client.OracleParameter).OracleDbType = (Oracle.DataAccess.Client.OracleDbType)dbType;
+            }
             if (Assertion.Assigned(DbParam, false))
             {
                 DbParam.Direction = Direction;
