@@ -240,11 +240,7 @@ namespace Tests
             var answer = new System.Windows.Forms.Timer { Interval = 50 };
             answer.Tick += (s, e) =>
             {
-                foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                {
-                    refusals++;
-                    box.DialogResult = System.Windows.Forms.DialogResult.OK;
-                }
+                refusals += AnswerMessageBoxes();
                 FormDBConnectionTester tester = System.Windows.Forms.Application.OpenForms.OfType<FormDBConnectionTester>().FirstOrDefault(f => f.Visible);
                 if (tester == null || refusals == 0)
                     return;
@@ -284,11 +280,7 @@ namespace Tests
             var answer = new System.Windows.Forms.Timer { Interval = 50 };
             answer.Tick += (s, e) =>
             {
-                foreach (var box in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                {
-                    refusals++;
-                    box.DialogResult = System.Windows.Forms.DialogResult.OK;
-                }
+                refusals += AnswerMessageBoxes();
                 FormDBConnectionTester tester = System.Windows.Forms.Application.OpenForms.OfType<FormDBConnectionTester>().FirstOrDefault(f => f.Visible);
                 if (tester == null || refusals == clicks || clicks == 2)
                     return;
@@ -303,6 +295,15 @@ namespace Tests
             Assert.False(connected);
             Assert.Equal(2, refusals);
             Assert.Equal(RDBMSType.MySQL, manager.Params.DatabaseType);
+        }
+
+        /// <summary>Answers OK to each message box the tester shows; returns how many there were.</summary>
+        private static int AnswerMessageBoxes()
+        {
+            var boxes = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray();
+            foreach (var box in boxes)
+                box.DialogResult = System.Windows.Forms.DialogResult.OK;
+            return boxes.Length;
         }
 
         private class Lines : IObserver<string>
