@@ -354,7 +354,8 @@ namespace HelperUtility
             {
                 if (ChartList[i].FExch == a && ChartList[i].FCode == b)
                 {
-                    ChartList[i].ResetScripDisplay();
+                    // On the chart's thread: this runs on the feed's (see HandleEodData).
+                    ChartList[i].BeginInvoke(new Action(ChartList[i].ResetScripDisplay));
                 }
             }
             if (StrategyForm_Instance != null)

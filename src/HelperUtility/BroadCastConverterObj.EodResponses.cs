@@ -389,7 +389,11 @@ namespace HelperUtility
 
             if (!AwaitingChartsConnection)
             {
-                RefreshEodCharts(replyHdr.EODRplyHdr.Exch, replyHdr.EODRplyHdr.ScripCode, ScripName);
+                // Refreshed on the charts' thread: this runs on the link's, and a chart's labels set
+                // from here lay out and measure their text in GDI+ while that thread paints (under
+                // Mono a native crash).
+                if (ChartList.Count > 0)
+                    ChartList[0].BeginInvoke(new Action<char, int, string>(RefreshEodCharts), replyHdr.EODRplyHdr.Exch, replyHdr.EODRplyHdr.ScripCode, ScripName);
             }
             else
             {
@@ -433,7 +437,9 @@ namespace HelperUtility
 
             if (!AwaitingChartsConnection)
             {
-                Show7DIntraday_1(replyHdr.EODRplyHdr.Exch, replyHdr.EODRplyHdr.ScripCode, ScripName);
+                // On the charts' thread, as the daily charts above.
+                if (ChartList.Count > 0)
+                    ChartList[0].BeginInvoke(new Action<char, int, string>(Show7DIntraday_1), replyHdr.EODRplyHdr.Exch, replyHdr.EODRplyHdr.ScripCode, ScripName);
             }
             else
             {
