@@ -415,9 +415,10 @@ namespace Tests
                     string data = Directory.GetFiles(BroadCastConverterObj.ExportFilePath.Replace('\\', '/'), "Data_for_*.txt").Single();
                     Assert.Contains("Export", client.Boxes);
                     // NSE's trades alone, in one-minute bars stamped with their last trade: open,
-                    // high, low and close of 2560 and 2565, then of the last trade, 2570.
-                    Assert.Equal(new[] { "N,2885,2024-06-14 09:16:35,2560,2565,2560,2565", "N,2885,2024-06-14 09:17:05,2570,2570,2570,2570" },
-                        File.ReadAllLines(data).Select(l => l.Substring(0, l.LastIndexOf(','))));
+                    // high, low and close of 2560 and 2565, then of the last trade, 2570; the
+                    // volumes are the rises of the cumulative quantities, 100 + 50 and 50.
+                    Assert.Equal(new[] { "N,2885,2024-06-14 09:16:35,2560,2565,2560,2565,150", "N,2885,2024-06-14 09:17:05,2570,2570,2570,2570,50" },
+                        File.ReadAllLines(data));
                 }
             }
             finally

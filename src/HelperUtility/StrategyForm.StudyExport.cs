@@ -107,6 +107,9 @@ namespace HelperUtility
 
             int ToIdx = -1;
             uint qtyPerTrade;
+            // The day's volume so far: history quantities are each trade's, live ones the day's
+            // cumulative volume, so a live trade adds only its rise over this.
+            uint cumQty;
 
             List<string> abc = new List<string>();
 
@@ -124,6 +127,7 @@ namespace HelperUtility
                     ToIdx = -1;
                     int ToOHLCIdx = -1;
                     qtyPerTrade = 0;
+                    cumQty = 0;
                     SaveDataforDB[] mySaveDataDB = new SaveDataforDB[0];
                     List<TimeSpan> timeSpans = new List<TimeSpan>();
 
@@ -149,6 +153,7 @@ namespace HelperUtility
 
                         for (int i = 0; i < broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].HistoryRecCnt; i++)
                         {
+                            cumQty += broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].HistoryTrades[i].Qty;
 
                             if (broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].HistoryTrades[i].DtTm.ToDateTime().TimeOfDay >= timeSpans[0])
                             {
@@ -206,6 +211,8 @@ namespace HelperUtility
 
                     for (int i = 0; i <= broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArrayUpto; i++)
                     {
+                        qtyPerTrade = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Qty > cumQty ? broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Qty - cumQty : 0;
+                        cumQty = Math.Max(cumQty, broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Qty);
                         // Both bounds are inclusive. A trade exactly at the start or end time of
                         // its exchange's session is kept.
                         if (broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].DtTm.ToDateTime().TimeOfDay >= timeSpans[0])
@@ -227,8 +234,7 @@ namespace HelperUtility
                                     mySaveDataDB[ToIdx].High = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Rate;
                                     mySaveDataDB[ToIdx].Low = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Rate;
                                     mySaveDataDB[ToIdx].Close = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Rate;
-                                    mySaveDataDB[ToIdx].Qty = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Qty;
-                                    qtyPerTrade = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Qty;
+                                    mySaveDataDB[ToIdx].Qty = qtyPerTrade;
                                 }
                                 else
                                 {
@@ -242,7 +248,6 @@ namespace HelperUtility
                                         mySaveDataDB[ToIdx].Low = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Rate;
                                     }
                                     mySaveDataDB[ToIdx].Close = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Rate;
-                                    qtyPerTrade = broadcastConverter.ExchData[Exp_ex].ScripData[Scr_ex].TradeArray[i].Qty;
                                     mySaveDataDB[ToIdx].Qty = qtyPerTrade + mySaveDataDB[ToIdx].Qty;
 
 
