@@ -124,6 +124,7 @@ namespace Tests
             IJobManagerItem item = manager.AddJob(job, observer);
             Assert.True(job.WaitOnJob(5000));
             Assert.Equal(42, job.Answer);
+            Assert.Equal(5, job.ErrorCode);
             Assert.False(job.Active);
             Assert.Same(item, manager.FindJob(job.JobId));
 

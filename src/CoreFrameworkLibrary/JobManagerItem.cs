@@ -113,6 +113,7 @@ namespace CoreFrameworkLibrary
                 {
                     // Start the Execution of the Job
                     Job.ExecuteJob(out rc);
+                    Job.ErrorCode = rc;
 
                     // Mark as Job as Completed
                     Job.Active = false;
