@@ -63,6 +63,15 @@ namespace Tests
             Assert.Equal(9100, again.ReadInt("IP&Ports", "Port", 0));
             Assert.True(again.ReadBoolean("Login", "Remember"));
             Assert.Equal(7, again.ReadInt("IP&Ports", "Missing", 7));
+
+            // A bare file name that does not exist yet is created in the current folder.
+            string bare = "bare-" + Guid.NewGuid().ToString("N") + ".xml";
+            try
+            {
+                new XmlConfiguration(bare);
+                Assert.True(File.Exists(bare));
+            }
+            finally { File.Delete(bare); }
         }
 
         [Fact]

@@ -26,9 +26,9 @@ namespace CoreFrameworkLibrary
                 fs = new FileStream(FileName, FileMode.Open);
             else
             {
-                // The directory part is taken up to the last backslash, so FileName must contain
-                // one; without it LastIndexOf returns -1 and Substring throws.
-                if (!Directory.Exists(FileName.Substring(0, FileName.LastIndexOf('\\'))))
+                // The directory part is taken up to the last backslash; a name without one is
+                // created in the current folder.
+                if (FileName.LastIndexOf('\\') > 0 && !Directory.Exists(FileName.Substring(0, FileName.LastIndexOf('\\'))))
                     Directory.CreateDirectory(FileName.Substring(0, FileName.LastIndexOf('\\')));
                 // A missing file is seeded with an empty root element so that Load below finds a
                 // DocumentElement.
