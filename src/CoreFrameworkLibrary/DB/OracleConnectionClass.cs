@@ -31,7 +31,8 @@ namespace CoreFrameworkLibrary.DB
 
         ~OracleConnectionClass()
         {
-            this.Connection.Dispose();
+            // Connection stays null when the constructor failed before assigning it.
+            this.Connection?.Dispose();
         }
 
         protected override bool GetActive()
