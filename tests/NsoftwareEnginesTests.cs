@@ -181,6 +181,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ByteBufferEndsAStringThatHoldsAZero()
+        {
+            var buffer = new FileTransfer.ByteBuffer();
+            buffer.WriteCString("buy\0sell");
+            buffer.WriteCString("next");
+            buffer.Position = 0;
+            Assert.Equal("buy", buffer.ReadCString());
+            Assert.Equal("next", buffer.ReadCString());
+        }
+
+        [Fact]
         public void CryptoProvidersBuildEachNameTheyList()
         {
             var framework = new FileTransfer.FrameworkCryptoProvider();

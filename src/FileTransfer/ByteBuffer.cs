@@ -298,13 +298,9 @@ namespace FileTransfer
 				count++;
 			}
 			WriteRange(bytes, 0, count);
-			// If an embedded zero cut the text short, no extra terminator is written, because that
-			// zero already ends the string on read.
-			bool truncated = !(count == bytes.Length);
-			if (!truncated)
-			{
-				WriteByteValue(0);
-			}
+			// The terminator is written also where an embedded zero cut the text short, since that
+			// zero is not among the bytes written.
+			WriteByteValue(0);
 		}
 
 		/// <summary>Write a boolean in the buffer.</summary>
