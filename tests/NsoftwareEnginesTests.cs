@@ -178,6 +178,7 @@ namespace Tests
             var first = new FileTransfer.DownloadItem { Group = new FileTransfer.QualifiedName("trader") };
             var second = new FileTransfer.DownloadItem { Group = new FileTransfer.QualifiedName("TRADER") };
             Assert.Single(new HashSet<FileTransfer.DownloadItem> { first, second });
+            Assert.False(new FileTransfer.DownloadItem().Equals(first));
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace FileTransfer
 			bool A;
 			if (other is DownloadItem)
 			{
-				result = Group.Equals(((DownloadItem)other).Group);
+				result = object.Equals(Group, ((DownloadItem)other).Group);
 			}
 			else
 			{
@@ -69,7 +69,7 @@ namespace FileTransfer
 				}
 				else
 				{
-					result = Group.Equals(other);
+					result = object.Equals(Group, other);
 				}
 			}
 			return result;
@@ -93,8 +93,8 @@ namespace FileTransfer
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public string GetGroupKey()
 		{
-			// Throws if Group is null.
-			string result = Group.ExpandedName;
+			// Empty while no Group is set.
+			string result = (Group == null) ? "" : Group.ExpandedName;
 			return result;
 		}
 
