@@ -1329,8 +1329,7 @@ namespace nsoftware.BribeNex
         public void SetDownloadStream(Stream downloadStream)
         {
             EnsureLicense();
-            // A direct cast: any Stream that is not a StreamWrapper throws InvalidCastException.
-            // That exception is not caught by the ProtocolException handler.
+            // The cast goes through StreamWrapper's conversion from Stream, which wraps any stream.
             try { client.InitializeWith((StreamWrapper)downloadStream); }
             catch (ProtocolException ex) { throw new BribeNexWebdavException(ex); }
         }
@@ -1345,8 +1344,7 @@ namespace nsoftware.BribeNex
         public void SetUploadStream(Stream uploadStream)
         {
             EnsureLicense();
-            // This uses the same cast as SetDownloadStream, so a plain Stream throws
-            // InvalidCastException before the client is reached.
+            // The same conversion as in SetDownloadStream wraps any stream.
             try { client.ResetWith((StreamWrapper)uploadStream); }
             catch (ProtocolException ex) { throw new BribeNexWebdavException(ex); }
         }

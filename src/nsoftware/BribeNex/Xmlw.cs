@@ -606,8 +606,8 @@ namespace nsoftware.BribeNex
       }
       try
       {
-        // The stream is cast to the engine's wrapper type. Any other Stream throws
-        // InvalidCastException, which is not wrapped in the component exception.
+        // The cast goes through the engine wrapper's conversion from Stream, which wraps any
+        // stream.
         session.SetExternalOutput((FileTransfer.StreamWrapper)outputStream);
       }
       catch (FileTransfer.ProtocolException __ipwe)
