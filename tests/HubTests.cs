@@ -274,6 +274,29 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void TheQuickFeedsSpotRecordsCarryThePacketsTime()
+        {
+            using (new Licensed())
+            {
+                BroadCastConverterObj hub = ServersTests.NewHub();
+                try
+                {
+                    // RELIANCE's spot at 2554.35 (in paise), stamped 2024-06-14 09:15 on NSE's
+                    // clock (seconds from 1980).
+                    int time = (int)(new DateTime(2024, 6, 14, 9, 15, 0) - new DateTime(1980, 1, 1)).TotalSeconds;
+                    var spot = new Fensatix.QuickClient.Data.SpotPacket { Exchange = 0, ScripCode = "2885", Timestamp = time, LastTradedPrice = 255435, ClosePrice = 255000 };
+                    var recs = (IBcastCompleteRec[])typeof(BroadCastConverterObj).GetMethod("ConvertPacket", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hub, new object[] { null, spot });
+                    // The day record ('G') and the trade ('A').
+                    Assert.Equal(new[] { time, time }, recs.Select(r => r.Time));
+                }
+                finally
+                {
+                    Stop(hub);
+                }
+            }
+        }
+
         /// <summary>
         /// The reconnect timer stops, the IQS link drops and the quick feed's workers end, so that
         /// the hub stays quiet after the test.

@@ -537,12 +537,14 @@ namespace HelperUtility
                         edataX = ExchData[exchPos];
 
                         // When the packet has no timestamp, seconds since the last sync are used
-                        // instead. A positive timestamp leaves RecTime at 0.
+                        // instead. A positive timestamp is converted from the exchange's clock.
                         if (spotPacket.Timestamp <= 0)
                         {
                             TimeSpan ddff = (DateTime.Now - lastSyncTime);
                             lastDataRecTime = (int)ddff.TotalSeconds;
                         }
+                        else
+                            lastDataRecTime = Convert.ToInt32(Fensatix.QuickClient.Common.Util.FromExchangeTime(spotPacket.Timestamp, spotPacket.Exchange).ToTotalSeconds());
 
                         // A scrip code of zero or below produces no records. A non-numeric scrip
                         // code throws here.
