@@ -297,6 +297,29 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void TheMastersLoadWithTheWorkingFolderElsewhere()
+        {
+            using (new Licensed())
+            {
+                BroadCastConverterObj hub = ServersTests.NewHub(false);
+                string cwd = Environment.CurrentDirectory;
+                // The hub's own empty folder, not the program's.
+                Environment.CurrentDirectory = BroadCastConverterObj.BasePath;
+                try
+                {
+                    TNewErrors error;
+                    Assert.NotNull(hub.UpdateMasters(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MASTER_FILE.txt"), "Delear", out error));
+                    Assert.True(hub.ExchData[0].LocateScripByCode(2885) >= 0);
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cwd;
+                    Stop(hub);
+                }
+            }
+        }
+
         /// <summary>
         /// The reconnect timer stops, the IQS link drops and the quick feed's workers end, so that
         /// the hub stays quiet after the test.

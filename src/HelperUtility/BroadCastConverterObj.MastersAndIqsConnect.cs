@@ -45,10 +45,9 @@ namespace HelperUtility
             }
             Boolean Res = false;
             er = TNewErrors.None;
-            // The text file is looked for in a folder named after the zip file, relative to the
-            // current working directory. The unzip target is Application.StartupPath, so the two
-            // line up only when the working directory is the startup path.
-            string fName = Path.GetFileNameWithoutExtension(FilePathWithName) + @"\ExchangeData.txt";
+            // The text file is looked for in a folder named after the zip file, under
+            // Application.StartupPath, where the zip is unzipped.
+            string fName = Path.Combine(Application.StartupPath, Path.GetFileNameWithoutExtension(FilePathWithName) + @"\ExchangeData.txt");
             if (File.Exists(FilePathWithName))
             {
                 Res = EODZIPClass.UnZipFiles(FilePathWithName, Application.StartupPath, Password);
