@@ -320,6 +320,21 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void RefreshingADailyChartAsksTheChartsServerForItsBars()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(2885);
+                string file = 'N'.MakeEODFileName(2885);
+                File.Delete(file);
+                ChartSession.MenuItem(chart, "ChartMenuItem01").PerformClick();
+                // The stand-in's 30 daily bars of RELIANCE (EodData.csv), written again.
+                int size = Marshal.SizeOf(typeof(CommonTypes.EOD.TEODDataReplyRecord));
+                Assert.True(ChartSession.Pump(() => File.Exists(file) && new FileInfo(file).Length == 30 * size), "bars file " + (File.Exists(file) ? new FileInfo(file).Length / size : -1));
+            }
+        }
+
         /// <summary>
         /// The reconnect timer stops, the IQS link drops and the quick feed's workers end, so that
         /// the hub stays quiet after the test.

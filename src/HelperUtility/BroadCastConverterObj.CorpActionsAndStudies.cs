@@ -634,6 +634,11 @@ namespace HelperUtility
                     ConnectToStrategyServerForCharts(StratServerIP, StratServerPort2, HandleStratPort2Data);
                     return;
                 }
+
+                // With the chart connection up, a daily or longer chart asks for its bars as it
+                // does when it opens ('I' and '7' asked already through RefreshChart2).
+                if (a.FChartPeriod != 'I' && a.FChartPeriod != '7')
+                    ShowEODChart2(a.FExch, a.FCode, a.FName, a.FChartPeriod);
             }
             else
             {
