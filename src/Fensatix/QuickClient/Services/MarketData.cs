@@ -561,6 +561,7 @@ namespace Fensatix.QuickClient.Services
                         SpotPacket spotPacket = new SpotPacket();
                         spotPacket.Exchange = packet.Exchange;
                         spotPacket.ScripCode = packet.ScripCode;
+                        spotPacket.Timestamp = packet.Timestamp;
                         if (packet is CommodityPacket)
                         {
                             spotPacket.LastTradedPrice = ((CommodityPacket)packet).LastTradedPrice;
