@@ -9,7 +9,7 @@ namespace Terminal
         [STAThread]
         static void Main()
         {
-            // The hub unzips the masters into the exe's folder and reads them from the working folder.
+            // File names without a folder are read from the working folder.
             System.IO.Directory.SetCurrentDirectory(Application.StartupPath);
             CreateFolders();
             Application.EnableVisualStyles();
