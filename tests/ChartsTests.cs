@@ -582,54 +582,82 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The trades that the statistics window lists for a system study added from the dialog
+        /// to a daily chart of the hub (its full variant, which lists the system studies): the
+        /// values of their first six cells. The window is disposed after.
+        /// </summary>
+        private static object[][] SystemStudyTrades(ChartSession s)
+        {
+            FrmChartNew chart = s.ShowDailyChart(Code);
+            // Its signals: the average of 3 closes crossing that of 8, on the price pane.
+            ChartSession.AddStudy(chart, "Signal Two Avg Crossover", dialog =>
+            {
+                dialog.InputPanel.Input1.SelectedIndex = 1;
+                dialog.InputPanel.Input2.SelectedIndex = 0;
+                dialog.InputPanel.textBox3.Text = "3";
+                dialog.InputPanel.textBox4.Text = "8";
+                dialog.InputPanel.textBox5.Text = "0";
+                dialog.InputPanel.radioButton1.Checked = true;
+            });
+            // Long on its second line (up crossings), short on its first (down), each closing
+            // the other; in and out at the close; no target or stops.
+            ChartSession.AddStudy(chart, "Strategy Pro", dialog =>
+            {
+                StrategyProUC pro = dialog.StrategyProUC1;
+                foreach (ComboBox line in new[] { pro.Combo_LongSig, pro.Combo_LongExit, pro.Combo_ShortSig, pro.Combo_ShortExit })
+                    line.SelectedIndex = 6;
+                pro.Combo_LongSigCtg.SelectedIndex = pro.Combo_ShortExitCtg.SelectedIndex = 1;
+                pro.Combo_LongExitCtg.SelectedIndex = pro.Combo_ShortSigCtg.SelectedIndex = 0;
+                foreach (ComboBox none in new[] { pro.Combo_LongConf, pro.Combo_ShortConf, pro.Combo_LongStop, pro.Combo_ShortStop, pro.cmb_EndReentryBuy, pro.cmb_EndReentrySell })
+                    none.SelectedIndex = 0;
+                pro.Combo_Entryline.SelectedIndex = pro.Combo_ExitLine.SelectedIndex = 1;
+                pro.ProfitTarget.Value = 0;
+            });
+            Assert.Equal((int)TNewStudies.Strategy_Pro, chart.Studies[3].UID);
+            chart.Refresh();
+            Assert.True(ChartSession.Pump(() => chart.StudyArrRec[3].EndPos == 7), "the back-test's lines");
+            // Drawn as its trades.
+            Assert.Equal((byte)chartTypes1.ColoredVolumeChart, chart.Studies[3].OutputType);
+            ChartSession.MenuItem(chart, "ChartMenuItem17").PerformClick();
+            Statistics statistics = Application.OpenForms.OfType<Statistics>().Single();
+            Assert.True(statistics.Visible);
+            object[][] trades = statistics.GridSignalReport.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Take(6).Select(c => c.Value).ToArray()).ToArray();
+            statistics.Dispose();
+            return trades;
+        }
+
         [Fact]
         public void ASystemStudyAddedFromTheDialogListsItsTradesInTheStatisticsWindow()
         {
-            // The full variant of the hub, which lists the system studies.
             using (var s = new ChartSession(limited: false))
             {
-                FrmChartNew chart = s.ShowDailyChart(Code);
-                // Its signals: the average of 3 closes crossing that of 8, on the price pane.
-                ChartSession.AddStudy(chart, "Signal Two Avg Crossover", dialog =>
-                {
-                    dialog.InputPanel.Input1.SelectedIndex = 1;
-                    dialog.InputPanel.Input2.SelectedIndex = 0;
-                    dialog.InputPanel.textBox3.Text = "3";
-                    dialog.InputPanel.textBox4.Text = "8";
-                    dialog.InputPanel.textBox5.Text = "0";
-                    dialog.InputPanel.radioButton1.Checked = true;
-                });
-                // Long on its second line (up crossings), short on its first (down), each closing
-                // the other; in and out at the close; no target or stops.
-                ChartSession.AddStudy(chart, "Strategy Pro", dialog =>
-                {
-                    StrategyProUC pro = dialog.StrategyProUC1;
-                    foreach (ComboBox line in new[] { pro.Combo_LongSig, pro.Combo_LongExit, pro.Combo_ShortSig, pro.Combo_ShortExit })
-                        line.SelectedIndex = 6;
-                    pro.Combo_LongSigCtg.SelectedIndex = pro.Combo_ShortExitCtg.SelectedIndex = 1;
-                    pro.Combo_LongExitCtg.SelectedIndex = pro.Combo_ShortSigCtg.SelectedIndex = 0;
-                    foreach (ComboBox none in new[] { pro.Combo_LongConf, pro.Combo_ShortConf, pro.Combo_LongStop, pro.Combo_ShortStop, pro.cmb_EndReentryBuy, pro.cmb_EndReentrySell })
-                        none.SelectedIndex = 0;
-                    pro.Combo_Entryline.SelectedIndex = pro.Combo_ExitLine.SelectedIndex = 1;
-                    pro.ProfitTarget.Value = 0;
-                });
-                Assert.Equal((int)TNewStudies.Strategy_Pro, chart.Studies[3].UID);
-                chart.Refresh();
-                Assert.True(ChartSession.Pump(() => chart.StudyArrRec[3].EndPos == 7), "the back-test's lines");
-                // Drawn as its trades.
-                Assert.Equal((byte)chartTypes1.ColoredVolumeChart, chart.Studies[3].OutputType);
-                ChartSession.MenuItem(chart, "ChartMenuItem17").PerformClick();
-                Statistics statistics = Application.OpenForms.OfType<Statistics>().Single();
-                Assert.True(statistics.Visible);
                 // By hand, the 3-close average crosses the 8-close one up on 2024-05-17, 05-23 and
                 // 06-06 and down on 05-21, 05-30 and 06-11: each crossing closes the trade open
                 // and opens the other side at that day's close; the last bar closes the last.
-                DataGridViewRow[] trades = statistics.GridSignalReport.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToArray();
+                object[][] trades = SystemStudyTrades(s);
                 Assert.Equal(6, trades.Length);
-                Assert.Equal(new object[] { 1, (byte)0, new DateTime(2024, 5, 17), 2604.62f, new DateTime(2024, 5, 21), 2600.86f },
-                    trades[0].Cells.Cast<DataGridViewCell>().Take(6).Select(c => c.Value).ToArray());
-                Assert.Equal(new object[] { 6, (byte)1, new DateTime(2024, 6, 11), 2557.41f, new DateTime(2024, 6, 13), 2553.46f },
-                    trades[5].Cells.Cast<DataGridViewCell>().Take(6).Select(c => c.Value).ToArray());
+                Assert.Equal(new object[] { 1, (byte)0, new DateTime(2024, 5, 17), 2604.62f, new DateTime(2024, 5, 21), 2600.86f }, trades[0]);
+                Assert.Equal(new object[] { 6, (byte)1, new DateTime(2024, 6, 11), 2557.41f, new DateTime(2024, 6, 13), 2553.46f }, trades[5]);
+            }
+        }
+
+        [Fact]
+        public void ASystemStudysHoldingLimitClosesEachTradeAtTheCloseOfTheBarThatReachesIt()
+        {
+            using (var s = new ChartSession(limited: false))
+            {
+                // A holding limit of one bar: each crossing's trade closes at the next day's close
+                // (the 05-17 buy at 2604.62 on 05-20 at 2585.37, ..., the 06-11 sale at 2557.41
+                // on 06-12 at 2541.16), and the next crossing opens the next trade.
+                s.Hub.StrategySettings.MaxHoldBars.Value = 1;
+                object[][] trades = SystemStudyTrades(s);
+                Assert.Equal(6, trades.Length);
+                Assert.Equal(new object[] { 1, (byte)0, new DateTime(2024, 5, 17), 2604.62f, new DateTime(2024, 5, 20), 2585.37f }, trades[0]);
+                Assert.Equal(new object[] { 6, (byte)1, new DateTime(2024, 6, 11), 2557.41f, new DateTime(2024, 6, 12), 2541.16f }, trades[5]);
+                // The exit line marks the close on 05-20 (bar 11).
+                Assert.Equal(2585.37f, s.Hub.ChartList.Last().StudyArrRec[3].StudyArr2[0].Data[11]);
             }
         }
 

@@ -1487,9 +1487,8 @@ namespace HelperUtility
                             }
 
                             // Holding limit: barsHeld counts managed bars after the entry bar.
-                            // MaxHoldBars 0 or 1 closes on the first managed bar. The close uses
-                            // exitBar, which this path does not set, so it keeps the value left by
-                            // the last exit or trigger.
+                            // MaxHoldBars 0 or 1 closes on the first managed bar. The close is at
+                            // the bar that reaches the limit.
                             barsHeld++;
                             if (barsHeld >= Studies[studyIndex].SRecord.MaxHoldBars)
                             {
@@ -1941,6 +1940,7 @@ namespace HelperUtility
                         // the same in-place write to rates[1].
                         if (maxBarsReached)
                         {
+                            exitBar = bar;
                             series[exitSeries].Data[exitBar] = rates[1][exitBar];
                             slippage = rates[1][exitBar] * Studies[studyIndex].SRecord.Slippage / 100f;
                             rates[1][exitBar] += slippage;
@@ -3280,6 +3280,7 @@ namespace HelperUtility
                         // close.
                         if (maxBarsReached)
                         {
+                            exitBar = bar;
                             series[exitSeries].Data[exitBar] = rates[1][exitBar];
                             slippage = rates[1][exitBar] * Studies[studyIndex].SRecord.Slippage / 100f;
                             rates[1][exitBar] -= slippage;
