@@ -160,6 +160,12 @@ namespace Tests
                 string[] exit = File.ReadAllLines(backTest).Select(l => l.Split(',')).Single(c => c[3] == "1");
                 Assert.Equal(new DateTime(2024, 5, 17).ToString("dd/MM/yyyy"), exit[8]);
                 Assert.Equal("2604.62", exit[9]);
+                // Its header names each value: the net profit as a percentage of 100000 (529.35:
+                // 0.53) and the days from 05-14 to 05-17 (4).
+                string[] header = File.ReadLines(backTest).First().Split(',');
+                Assert.Equal(header.Length, exit.Length);
+                Assert.Equal("0.53", exit[Array.IndexOf(header, "ProfitBackTest")]);
+                Assert.Equal("4", exit[Array.IndexOf(header, "NoOfDays")]);
 
                 // By hand from EodData.csv: the close crosses above its 3-day average on 2024-05-14
                 // (2590.69 over 2581.92, after 2576.63 under 2588.69) and below it on 2024-05-17

@@ -139,7 +139,7 @@ namespace HelperUtility
             double EndPrice;
 
             List<string> lStr = new List<string>();
-            lStr.Add("LotSize,Symbol,StrategyType,TradeNo,TransactionType,Qty,EntryDt,EntryRt,ExitDt,ExitRt,Reason,Profit,ProfitPcnta,NetProfit,Days,PeakProfit,PeakProfitPcnt,Drawdown,DrawdownPcnt,TransCost,StudyDt,Exch,EntrySL,EntrySLPcnt,StopLoss,Risk,PeakRisk,LotSize,Investment,ProfitBackTest,PercProfitBackTest,CompanyCashProfit,StartLength,NoOfDays,BeginingPrice,EndPrice");
+            lStr.Add("Code,Symbol,StrategyType,TradeNo,TransactionType,Qty,EntryDt,EntryRt,ExitDt,ExitRt,Reason,Profit,ProfitPcnta,NetProfit,Days,PeakProfit,PeakProfitPcnt,Drawdown,DrawdownPcnt,TransCost,StudyDt,Exch,EntrySL,EntrySLPcnt,StopLoss,Risk,PeakRisk,LotSize,CompanyCashProfit,Investment,TransCostBackTest,ProfitBackTest,PercProfitBackTest,StartLength,NoOfDays,BeginingPrice,EndPrice,Close,FixedPcnt,Low,LowPcnt");
             for (int i = 0; i < StudyRecords.Length; i++)
             {
                 for (int j = 0; j < StudyRecords[i].ScripInfo.Length; j++)
