@@ -538,6 +538,31 @@ namespace Tests
         }
 
         [Fact]
+        public void ATickGivesItsPriceToEachLiveTradeOfItsScripInTheExportTable()
+        {
+            using (var client = new StrategyClient())
+            {
+                File.WriteAllText(client.Folder + "StrategySettingPath/RTDB.TXT", "Server=127.0.0.1" + Environment.NewLine);
+                var form = client.Open<StrategyForm>("&Strategy");
+                // Two strategies' live trades of N 2885 at 2550 and a third's closed one.
+                var table = (System.Data.DataTable)StrategyClient.Get(form, "GridTable");
+                for (int study = 0; study < 3; study++)
+                {
+                    System.Data.DataRow row = table.NewRow();
+                    row["Section"] = 'N';
+                    row["Switch"] = study;
+                    row["ScripCode"] = 2885;
+                    row["PriceLTP"] = 2550.0;
+                    row["PriceStat"] = study < 2 ? "Live" : "Closed";
+                    row["FirstStudiedDateTime"] = new DateTime(2024, 6, 13);
+                    table.Rows.Add(row);
+                }
+                StrategyClient.Call(form, "UpdateLtpInTable", new IBcastCompleteRec { ExchChar = 'N', ScripCode = 2885, LTP = 2560f });
+                Assert.Equal(new[] { 2560.0, 2560.0, 2550.0 }, table.Rows.Cast<System.Data.DataRow>().Select(r => (double)r["PriceLTP"]));
+            }
+        }
+
+        [Fact]
         public void StrategyAddsOnlyTheStudiesOfScripsNotInTheNonTradableList()
         {
             string timings = Path.Combine(Application.StartupPath, "broadcastmsgtimings.ini");

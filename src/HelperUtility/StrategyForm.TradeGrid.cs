@@ -108,18 +108,16 @@ namespace HelperUtility
             {
                 foreach (var item in GridTable.Rows)
                 {
-                    // Only rows whose Status is "Live" follow the broadcast price.
-                    if ((string)((DataRow)item)["Status"] == "Live")
+                    // Only rows whose state is "Live" follow the broadcast price, each live row
+                    // of the exchange and code (one per strategy and entry).
+                    if ((string)((DataRow)item)["PriceStat"] == "Live")
                     {
-                        char exchch = (char)((DataRow)item)["Exch"];
-                        int ScripCode = (int)((DataRow)item)["Code"];
+                        char exchch = (char)((DataRow)item)["Section"];
+                        int ScripCode = (int)((DataRow)item)["ScripCode"];
                         if (exchch == bcplRec.ExchChar && ScripCode == bcplRec.ScripCode)
                         {
-                            ((DataRow)item)["CMP"] = bcplRec.LTP;
-                            // The scan stops after the first matching row. A second live row for
-                            // the same exchange and code in this table keeps its old CMP.
+                            ((DataRow)item)["PriceLTP"] = bcplRec.LTP;
                             ExportGrid.RefreshDataSource();
-                            break;
                         }
                     }
                 }
