@@ -444,6 +444,13 @@ namespace Tests
         }
 
         [Fact]
+        public void TheNotOfSignalWithAnotherActionOrsTheInputsTwoLines()
+        {
+            float[][] input = { new float[] { 0, 1, 0, 0 }, new float[] { 0, 0, 1, 0 } };
+            Assert.Equal(new float[] { 0, 1, 1, 0 }, HelperUtility.Studies.CalculateNotOfSignal(input, 0, 0)[0]);
+        }
+
+        [Fact]
         public void StrategyOptimisesTheRangeSetInTheParameterEditorOfARunRow()
         {
             using (var client = new StrategyClient())

@@ -1205,7 +1205,8 @@ namespace HelperUtility
 
         /// <summary>
         /// Builds the negated signal. Action 1 writes row 1 and Action 2 writes row 0. SignalType 0
-        /// or 2 reads input row 1, and any other type reads row 0. Index 0 is always 0.
+        /// or 2 reads input row 1, and any other type reads row 0. Any other action writes row 0
+        /// where either input row is 1. Index 0 is always 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static float[][] CalculateNotOfSignal(float[][] DataLineArr1, byte Action, int SignalType)
@@ -1259,7 +1260,7 @@ namespace HelperUtility
                 for (int i = 1; i < DataLineArr1[0].Length; i++)
                 {
                     //Oring
-                    if (RetData[1][i] == 1 || RetData[0][i] == 1)
+                    if (DataLineArr1[1][i] == 1 || DataLineArr1[0][i] == 1)
                     {
                         RetData[0][i] = 1;
                     }
