@@ -451,6 +451,15 @@ namespace Tests
         }
 
         [Fact]
+        public void TheDirectionalLinesTakeAGapDownIntoTheTrueRange()
+        {
+            // A bar from 10 (high and close) gaps down to 8-7: its down move 9 - 7 = 2 over its
+            // true range, 10 - 7 = 3 (not its own range, 1), gives a -DI of 66.67 over one bar.
+            float[][] adx = HelperUtility.Studies.CalculateADX(1, new float[] { 10, 8 }, new float[] { 9, 7 }, new float[] { 10, 7.5f });
+            Assert.InRange(adx[1][1], 66.66f, 66.67f);
+        }
+
+        [Fact]
         public void StrategyOptimisesTheRangeSetInTheParameterEditorOfARunRow()
         {
             using (var client = new StrategyClient())

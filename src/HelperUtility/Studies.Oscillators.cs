@@ -136,8 +136,8 @@ namespace HelperUtility
                 }
                 float hl = cHigh - cLow;
                 float hc, lc;
-                hc = cHigh - CloseLine[n - 1];
-                lc = cLow - CloseLine[n - 1];
+                hc = Math.Abs(cHigh - CloseLine[n - 1]);
+                lc = Math.Abs(cLow - CloseLine[n - 1]);
                 tpTr[n] = Math.Max(hl, hc);
                 tpTr[n] = Math.Max(tpTr[n], lc);
                 // Bars 1..Bars-1 only add into the seed slot at index Bars and leave their own
