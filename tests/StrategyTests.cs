@@ -460,6 +460,24 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStrategyReportTakesAFractionalSecondParameterOfAStochasticRsiAbsolute()
+        {
+            using (var client = new StrategyClient())
+            {
+                var form = OpenStrategyWithStudy(client);
+                BackTest(client, form);
+                // After a back-test, sub-study 1 a Stochastic RSI Absolute, its second parameter
+                // at 0.5 in the parameter file: the report lists the row.
+                Studies(form)[0].SubStudies[1].SubStudy.UID = (int)TNewStudies.Stochastic_RSI_Absolute;
+                string parameters = client.Folder + "Absolute.csv";
+                File.WriteAllLines(parameters, new[] { "Abs|1|2", "0.5" });
+                StrategyClient.Call(form, "BuildStrategyReport", new TOptimisationRecord { StudyPos = 0, FName = parameters });
+                string export = BroadCastConverterObj.ExportFilePath.Replace('\\', '/');
+                Assert.True(StrategyClient.WaitFor(() => Directory.GetFiles(export, "*.txt").Any(f => File.ReadAllLines(f).Any(l => l.StartsWith("0.5,,")))));
+            }
+        }
+
+        [Fact]
         public void StrategyOptimisesTheRangeSetInTheParameterEditorOfARunRow()
         {
             using (var client = new StrategyClient())

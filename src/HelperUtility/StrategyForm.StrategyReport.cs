@@ -783,7 +783,7 @@ namespace HelperUtility
                             }
                             else if (parameterIndex9418811 == 2)
                             {
-                                lclStudiesLoaded.SubStudies[UID].SubStudy.Gen.Single1 = Convert.ToInt32(Parameters[pos]);
+                                lclStudiesLoaded.SubStudies[UID].SubStudy.Gen.Single1 = Convert.ToSingle(Parameters[pos]);
                                 pos++;
                             }
                             else if (parameterIndex9418811 == 3)
