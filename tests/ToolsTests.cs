@@ -434,6 +434,58 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void StudyFileConversionKeepsEachStudyInItsSlot()
+        {
+            using (new Licensed())
+            using (var host = new Host())
+            {
+                BroadCastConverterObj hub = host.NewHub();
+                BroadCastConverterObj.StudyPath = host.Folder + Path.DirectorySeparatorChar;
+                // An old study file: a 4-byte header, then two studies, in slots 5 and 9.
+                string file = Path.Combine(host.Folder, "old.fac");
+                using (var w = new BinaryWriter(File.Create(file)))
+                {
+                    w.Write(4);
+                    w.Write(12345);
+                    w.Write((byte)'N');
+                    w.Write(2885);
+                    w.Write(0);
+                    w.Write((byte)'D');
+                    w.Write(2);
+                    foreach (var study in new[] { Tuple.Create(5, 55), Tuple.Create(9, 99) })
+                    {
+                        var old = new TStudyDefinitionRecord_180_TWS { isAssigned = true, UID = study.Item2 };
+                        w.Write(study.Item1);
+                        w.Write(old.ToByteArray());
+                        w.Write(System.Text.Encoding.ASCII.GetBytes(("S" + study.Item1).PadRight(50)));
+                        w.Write(System.Text.Encoding.ASCII.GetBytes("".PadRight(20)));
+                    }
+                }
+
+                host.AnswerFileDialog(file);
+                hub.LoadStudiesOnLoadingUtility();
+
+                // Read back as the file says: the count, then that many numbered records.
+                var found = new List<string>();
+                using (var r = new BinaryReader(File.OpenRead(file)))
+                {
+                    r.ReadBytes(r.ReadInt32() + 10);
+                    int count = r.ReadInt32();
+                    for (int i = 0; i < count; i++)
+                    {
+                        int slot = r.ReadInt32();
+                        var study = r.ReadBytes(Marshal.SizeOf(typeof(TStudyDefinitionRecord))).ToStructure<TStudyDefinitionRecord>();
+                        string name = System.Text.Encoding.ASCII.GetString(r.ReadBytes(50)).Trim();
+                        r.ReadBytes(20);
+                        if (study.isAssigned)
+                            found.Add(slot + ":" + study.UID + ":" + name);
+                    }
+                }
+                Assert.Equal(new[] { "5:55:S5", "9:99:S9" }, found);
+            }
+        }
+
         #region the hub and its windows
 
         private static string Data(string file)

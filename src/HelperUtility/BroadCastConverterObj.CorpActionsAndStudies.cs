@@ -449,10 +449,11 @@ namespace HelperUtility
             var distBytes = BitConverter.GetBytes(f_dist);
             writeStream.Write(distBytes, 0, distBytes.Length);
             writeStream.WriteByte((byte)f_flagChar);
-            dataBytes = BitConverter.GetBytes(studyCount);
+            // The count is that of the records written below: every slot from 2 to 149, each with
+            // its own index as the study number, whatever studyCount said. Slots 0 and 1 are never
+            // written.
+            dataBytes = BitConverter.GetBytes(t_SDR_180_TWS.Length - 2);
             writeStream.Write(dataBytes, 0, dataBytes.Length);
-            // Every slot from 2 to 149 is written with its own index as the study number, whatever
-            // studyCount says. Slots 0 and 1 are never written.
             int studyIndex = 2;
             for (studyIndex = 2; studyIndex <= t_SDR_180_TWS.Length - 1; studyIndex++)
             {
