@@ -486,6 +486,41 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void StrategyTypeReportNamesEachValueOfItsRow()
+        {
+            using (new Licensed())
+            using (var host = new Host())
+            {
+                BroadCastConverterObj hub = host.NewHub();
+                // Two buys (the first up, the second not) and a sell (up) of RELIANCE, at seconds
+                // 100..500: buys enter 100 and 300 and exit 400 and 500, the sell enters 50 and
+                // exits 200.
+                Func<char, int, int, string, SignalDataRec> signal = (action, entry, exit, status) => new SignalDataRec
+                {
+                    SignalAction = action, SignalEntryTime = entry, SignalExitTime = exit,
+                    Status = status.PadRight(20).ToCharArray(), StatusLength = (byte)status.Length
+                };
+                StrategySignalsData strategy = hub.SignalsData[0];
+                strategy.ScripsSignal = new[]
+                {
+                    new ScripInfoRecSS { CurExch = 'N', CurCode = 2885, SignalsData = new[] { signal('B', 100, 400, "U"), signal('B', 300, 500, "X"), signal('S', 50, 200, "U") } }
+                };
+                hub.GenerateTrendicatorHistoryRpt();
+
+                string[] lines = File.ReadAllLines(Path.Combine(host.Folder, strategy.StrategyType + ".csv"));
+                // Buys: 2, then the first buy (up) 3, the sell's exit (up) 4, the second buy 3.
+                // Sells: 1, then the sell (up) 2, the buys' exits 3 and 2.
+                Assert.Equal(new[]
+                {
+                    "Date=" + DateTime.Today.ToString("dd/MM/yyyy"), "IntradayPnL=7",
+                    "BuyCount=2", "BuyDrawup=4", "BuyDrawdown=2", "BuyNet=3",
+                    "SellCount=1", "SellDrawup=3", "SellDrawdown=1", "SellNet=2"
+                }, lines[0].Split(',').Zip(lines[1].Split(','), (name, value) => name + "=" + value));
+                Assert.Equal(lines[0].Split(',').Length, lines[1].Split(',').Length);
+            }
+        }
+
         #region the hub and its windows
 
         private static string Data(string file)

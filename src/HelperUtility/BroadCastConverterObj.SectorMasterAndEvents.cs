@@ -181,7 +181,7 @@ namespace HelperUtility
                 // whatever header they already have.
                 if (File.Exists(FilePathName) == false)
                 {
-                    Line = "Date,IntradayPnL,Sell+Buy,BuySignalGreen,BuySignalRed,SellSignalGreen,SellSignalRed,Intradaydrawdwn,IntradayDrawup";
+                    Line = "Date,IntradayPnL,BuyCount,BuyDrawup,BuyDrawdown,BuyNet,SellCount,SellDrawup,SellDrawdown,SellNet";
                     File.AppendAllText(FilePathName, Line + Environment.NewLine);
                     Line = "";
                 }
