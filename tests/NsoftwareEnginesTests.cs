@@ -208,6 +208,96 @@ namespace Tests
         }
 
         [Fact]
+        public void FtpSendsEachTransferItsOwnCommand()
+        {
+            FileTransfer.IEngineAccess.licensed = true;
+            string local = Path.GetTempFileName(), fetched = local + ".in";
+            File.WriteAllText(local, "price=101.5");
+            var server = new FtpCommandRecorder();
+            try
+            {
+                using (Ftp ftp = new Ftp())
+                {
+                    ftp.RemoteHost = "127.0.0.1";
+                    ftp.RemotePort = server.Port;
+                    ftp.Passive = false;
+                    ftp.Timeout = 5;
+                    ftp.RemoteFile = "quotes.txt";
+                    ftp.Logon();
+                    ftp.LocalFile = fetched;
+                    Assert.Throws<BribeNexFtpException>(() => ftp.Download());
+                    ftp.LocalFile = local;
+                    Assert.Throws<BribeNexFtpException>(() => ftp.Upload());
+                    Assert.Throws<BribeNexFtpException>(() => ftp.Append());
+                    Assert.Throws<BribeNexFtpException>(() => ftp.StoreUnique());
+                }
+                // The stand-in refuses each transfer, so each sent one command for its file's data.
+                Assert.Equal(new[] { "RETR", "STOR", "APPE", "STOU" }, server.Refused.ToArray());
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
+                server.Stop();
+                File.Delete(local);
+                File.Delete(fetched);
+            }
+        }
+
+        /// <summary>
+        /// A stand-in FTP server on a free port of this machine: it greets, accepts every command,
+        /// and refuses (550) and keeps each line that asks for a file's data.
+        /// </summary>
+        private sealed class FtpCommandRecorder
+        {
+            private readonly TcpListener listener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+            public readonly List<string> Refused = new List<string>();
+            public int Port;
+
+            public FtpCommandRecorder()
+            {
+                listener.Start();
+                Port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+                new System.Threading.Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            private void Serve()
+            {
+                try
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        var reader = new StreamReader(client.GetStream(), Encoding.ASCII);
+                        var writer = new StreamWriter(client.GetStream(), Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true };
+                        writer.WriteLine("220 ready");
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
+                        {
+                            // A command's argument follows after a numbered separator text.
+                            string word = line.Length < 4 ? line : line.Substring(0, 4);
+                            if (new[] { "RETR", "STOR", "APPE", "STOU" }.Contains(word))
+                            {
+                                lock (Refused) Refused.Add(word);
+                                writer.WriteLine("550 refused");
+                            }
+                            else
+                            {
+                                writer.WriteLine("200 ok");
+                            }
+                        }
+                    }
+                }
+                catch (IOException) { }
+                catch (SocketException) { }
+                catch (ObjectDisposedException) { }
+            }
+
+            public void Stop()
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void HasherDecryptsAZipEntryEncryptedWithAPassword()
         {
             // "price=101.5" stored by Info-ZIP's "zip -0 -P pw": the 12-byte header, then the data.

@@ -1347,7 +1347,7 @@ internal sealed class FtpControlSession: ProtocolChannel
 									&& !restartOffset.Equals("0")) {
 								IssueCommand("REST", restartOffset);
 							}
-							IssueCommand("STOR", lastCommand);
+							IssueCommand("RETR", lastCommand);
 							// Waits until the data session reports zero before leaving this case.
 							while (dataSession.CloseQuietly() != 0) {
 								((TraceRecorder)this).WaitRemaining();
@@ -1397,10 +1397,10 @@ internal sealed class FtpControlSession: ProtocolChannel
 							}
 							switch (a) {
 								case 5:
-									IssueCommand("APPE", lastCommand);
+									IssueCommand("STOR", lastCommand);
 									break;
 								case 12:
-									IssueCommand("STOU", lastCommand);
+									IssueCommand("APPE", lastCommand);
 									break;
 								case 13:
 									IssueCommand("STOU", lastCommand);
