@@ -12,7 +12,7 @@ namespace Tests
     /// <summary>
     /// The HTTP engine through the Http component, once the engine's licensed state is set by the
     /// test itself: a GET to a server on 127.0.0.1 delivers the status and the body through the
-    /// component's events.
+    /// component's events, and a WebDAV PUT and GET move the data of the streams given.
     /// </summary>
     [Collection("nsoftware licence state")]
     public class NsoftwareHttpTests
@@ -127,6 +127,81 @@ namespace Tests
             finally
             {
                 FileTransfer.IEngineAccess.licensed = false;
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void WebdavPutSendsTheUploadStreamAndGetFillsTheDownloadStream()
+        {
+            FileTransfer.IEngineAccess.licensed = true;
+            try
+            {
+                byte[] put = null;
+                var download = new MemoryStream();
+                using (var webdav = new Webdav())
+                {
+                    webdav.Timeout = 10;
+                    // No proxy host: the requests go straight to the server.
+                    webdav.Proxy = new Proxy();
+                    webdav.SetUploadStream(new MemoryStream(Encoding.ASCII.GetBytes("qty=5")));
+                    webdav.SetDownloadStream(download);
+                    OneRequest(webdav.PutResource, "", body => put = body);
+                    OneRequest(webdav.GetResource, "hello", body => { });
+                }
+                Assert.Equal("qty=5", Encoding.ASCII.GetString(put));
+                Assert.Equal("hello", Encoding.ASCII.GetString(download.ToArray()));
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
+            }
+        }
+
+        /// <summary>
+        /// Runs one request against a server on 127.0.0.1 that hands on the request's body and
+        /// answers 200 with the given body.
+        /// </summary>
+        private static void OneRequest(Action<string> send, string reply, Action<byte[]> seen)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var server = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    var head = new StringBuilder();
+                    while (!head.ToString().EndsWith("\r\n\r\n") && stream.ReadByte() is int b && b >= 0)
+                    {
+                        head.Append((char) b);
+                    }
+                    int length = 0;
+                    foreach (string line in head.ToString().Split(new[] { "\r\n" }, StringSplitOptions.None))
+                    {
+                        if (line.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+                        {
+                            length = int.Parse(line.Substring(15).Trim());
+                        }
+                    }
+                    byte[] body = new byte[length];
+                    for (int got = 0, n = 1; got < length && n > 0; got += n)
+                    {
+                        n = stream.Read(body, got, length - got);
+                    }
+                    seen(body);
+                    byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + reply.Length + "\r\nConnection: close\r\n\r\n" + reply);
+                    stream.Write(answer, 0, answer.Length);
+                }
+            });
+            server.Start();
+            try
+            {
+                send("http://127.0.0.1:" + ((IPEndPoint) listener.LocalEndpoint).Port + "/orders.csv");
+                Assert.True(server.Join(10000));
+            }
+            finally
+            {
                 listener.Stop();
             }
         }

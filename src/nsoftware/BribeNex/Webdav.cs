@@ -1330,7 +1330,7 @@ namespace nsoftware.BribeNex
         {
             EnsureLicense();
             // The cast goes through StreamWrapper's conversion from Stream, which wraps any stream.
-            try { client.InitializeWith((StreamWrapper)downloadStream); }
+            try { client.ResetWith((StreamWrapper)downloadStream); }
             catch (ProtocolException ex) { throw new BribeNexWebdavException(ex); }
         }
 
@@ -1345,7 +1345,7 @@ namespace nsoftware.BribeNex
         {
             EnsureLicense();
             // The same conversion as in SetDownloadStream wraps any stream.
-            try { client.ResetWith((StreamWrapper)uploadStream); }
+            try { client.InitializeWith((StreamWrapper)uploadStream); }
             catch (ProtocolException ex) { throw new BribeNexWebdavException(ex); }
         }
 
