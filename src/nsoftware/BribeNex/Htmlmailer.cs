@@ -1424,9 +1424,7 @@ namespace nsoftware.BribeNex {
       licenseChecked = true;
     }
     try {
-        // This is a direct cast, so a stream that is not a FileTransfer.StreamWrapper causes an
-        // InvalidCastException, which is not caught by the ProtocolException handler and reaches
-        // the caller unwrapped.
+        // The cast goes through StreamWrapper's conversion from Stream, which wraps any stream.
         engine.SetInputStream2((FileTransfer.StreamWrapper)messageStream);
       }catch(FileTransfer.ProtocolException exc) {
         throw new BribeNexHtmlmailerException(exc);

@@ -1628,9 +1628,7 @@ namespace nsoftware.BribeNex {
 			}
 			try {
 
-				// The explicit cast to StreamWrapper throws InvalidCastException for any stream
-				// that is not a StreamWrapper. That exception is not a ProtocolException, so it is
-				// not wrapped.
+				// The cast goes through StreamWrapper's conversion from Stream, which wraps any stream.
 				m_iObj.SetDownloadStream((FileTransfer.StreamWrapper)downloadStream);
 				return;
 			} catch (FileTransfer.ProtocolException e) {throw new BribeNexHttpException(e);}
@@ -1647,8 +1645,7 @@ namespace nsoftware.BribeNex {
 			}
 			try {
 
-				// The same cast rule applies to uploads. Only StreamWrapper instances are
-				// accepted.
+				// The same conversion as in SetDownloadStream wraps any stream.
 				m_iObj.SetUploadStream((FileTransfer.StreamWrapper)uploadStream);
 				return;
 			} catch (FileTransfer.ProtocolException e) {throw new BribeNexHttpException(e);}

@@ -2018,9 +2018,7 @@ namespace nsoftware.BribeNex {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetMessageStream(Stream messageStream) {
             if (!licenseChecked) { LicenseStore.ValidateKey(31, typeof(Imap), runtimeKey); licenseChecked = true; }
-            // The argument is cast to StreamWrapper, so any other Stream type causes an
-            // InvalidCastException before the session is called. That exception is not converted
-            // to BribeNexImapException.
+            // The cast goes through StreamWrapper's conversion from Stream, which wraps any stream.
             try { session.ApplyReply((StreamWrapper)messageStream); } 
             catch(ProtocolException ex) { throw new BribeNexImapException(ex); }
         }

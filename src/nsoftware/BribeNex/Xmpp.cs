@@ -393,9 +393,8 @@ namespace nsoftware.BribeNex
 			}
 			try
 			{
-				// A Stream that is not a StreamWrapper fails this cast with InvalidCastException.
-				// That exception is not a ProtocolException, so it escapes unwrapped. A null
-				// stream passes through as null.
+				// The cast goes through StreamWrapper's conversion from Stream, which wraps any
+				// stream. A null stream passes through as null.
 				innerobj.SetFallbackCredentials((StreamWrapper)receiveStream);
 			}
 			catch (ProtocolException ex)
@@ -413,8 +412,7 @@ namespace nsoftware.BribeNex
 			}
 			try
 			{
-				// The same cast rule applies as for the receive stream: a plain Stream throws
-				// InvalidCastException unwrapped.
+				// The same conversion as for the receive stream wraps any stream.
 				innerobj.SetCredentials((StreamWrapper)sendStream, filename);
 			}
 			catch (ProtocolException ex)
