@@ -243,9 +243,34 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void FtpMakesAndRemovesTheDirectoryItIsAskedTo()
+        {
+            FileTransfer.IEngineAccess.licensed = true;
+            var server = new FtpCommandRecorder();
+            try
+            {
+                using (Ftp ftp = new Ftp())
+                {
+                    ftp.RemoteHost = "127.0.0.1";
+                    ftp.RemotePort = server.Port;
+                    ftp.Logon();
+                    Assert.Throws<BribeNexFtpException>(() => ftp.MakeDirectory("reports"));
+                    Assert.Throws<BribeNexFtpException>(() => ftp.RemoveDirectory("reports"));
+                }
+                Assert.Equal(new[] { "MKD", "RMD" }, server.Refused.ToArray());
+            }
+            finally
+            {
+                FileTransfer.IEngineAccess.licensed = false;
+                server.Stop();
+            }
+        }
+
         /// <summary>
         /// A stand-in FTP server on a free port of this machine: it greets, accepts every command,
-        /// and refuses (550) and keeps each line that asks for a file's data.
+        /// and refuses (550) and keeps the command of each line that asks for a file's data or changes a
+        /// directory.
         /// </summary>
         private sealed class FtpCommandRecorder
         {
@@ -273,8 +298,8 @@ namespace Tests
                         while ((line = reader.ReadLine()) != null)
                         {
                             // A command's argument follows after a numbered separator text.
-                            string word = line.Length < 4 ? line : line.Substring(0, 4);
-                            if (new[] { "RETR", "STOR", "APPE", "STOU" }.Contains(word))
+                            string word = new[] { "RETR", "STOR", "APPE", "STOU", "MKD", "RMD" }.FirstOrDefault(line.StartsWith);
+                            if (word != null)
                             {
                                 lock (Refused) Refused.Add(word);
                                 writer.WriteLine("550 refused");

@@ -1439,10 +1439,10 @@ internal sealed class FtpControlSession: ProtocolChannel
 						}
 						break;
 					case 10:
-						IssueCommand("RMD", lastCommand);
+						IssueCommand("MKD", lastCommand);
 						break;
 					case 11:
-						IssueCommand("MKD", lastCommand);
+						IssueCommand("RMD", lastCommand);
 						break;
 					case 14:
 						IssueCommand("SITE", "UMASK 000");
