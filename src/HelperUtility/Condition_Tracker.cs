@@ -845,9 +845,9 @@ namespace HelperUtility
                                     }
                                     for (int j = 0; j < laq[exc].GroupWiseMS[i].ScPos.Length; j++)
                                     {
-                                        er = laq[exc].GroupWiseMS[i].ScPos[j];
-                                        if (er >= 0)
+                                        if (laq[exc].GroupWiseMS[i].ScPos[j] >= 0)
                                         {
+                                            er = laq[exc].GroupWiseMS[i].ScPos[j];
                                             amb.SendScripCodeToIQSIfSelective(laq[cp].ScripData[er].Exch, laq[cp].ScripData[er].Code, true);
                                         }
                                     }
