@@ -142,8 +142,6 @@ namespace Tests
                 using (var webdav = new Webdav())
                 {
                     webdav.Timeout = 10;
-                    // No proxy host: the requests go straight to the server.
-                    webdav.Proxy = new Proxy();
                     webdav.SetUploadStream(new MemoryStream(Encoding.ASCII.GetBytes("qty=5")));
                     webdav.SetDownloadStream(download);
                     OneRequest(webdav.PutResource, "", body => put = body);

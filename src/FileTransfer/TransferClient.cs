@@ -620,7 +620,7 @@ namespace FileTransfer {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal TextBuffer CreateTextBuilder() {
 			TextBuffer buffer = new TextBuffer(extraHeaders);
-			if (base.GetProxy().GetHost().Length > 0) {
+			if (base.GetProxy() != null && base.GetProxy().GetHost().Length > 0) {
 				buffer.Append(StringTable.StringLookup.GetString(301376) + IEngineAccess.CrLf);
 			}
 			return buffer;
