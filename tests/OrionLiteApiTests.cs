@@ -207,6 +207,48 @@ namespace Tests
                 .Where(l => l.StartsWith("N,2885,")).Select(l => float.Parse(l.Split(',')[3], System.Globalization.CultureInfo.InvariantCulture)));
         }
 
+        [Fact]
+        public void StrategyServerAddressAndPortsComeFromTheSettingsOfTheConnectionType()
+        {
+            AppDomain domain = AppDomain.CreateDomain("strategy server", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(CreateTheBroadcastController);
+            object strategy = domain.GetData("strategy");
+            AppDomain.Unload(domain);
+            Assert.Equal("127.0.0.1:20011,20012", strategy);
+        }
+
+        private static void CreateTheBroadcastController()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(folder, "InteractiveServer.exe"));
+            string file = Path.Combine(FrameworkUtils.ApplicationPath, "Config", "OrionLiteApi", "LoginForm.Config.XML");
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                using (new Licensed())
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    // Connection type I with its own strategy server and ports (not the built-in
+                    // 20001 and 20002).
+                    File.WriteAllText(file, "<configuration><IP_x0026_Ports><ConnectionType>I</ConnectionType>"
+                        + "<ConfigPriTCPPortIPaddr>127.0.0.1,9</ConfigPriTCPPortIPaddr><ConfigBcastTCPPortIPaddr>127.0.0.1,9</ConfigBcastTCPPortIPaddr>"
+                        + "<AwacsStratIP_I>127.0.0.1</AwacsStratIP_I><AwacsPort_I>20011</AwacsPort_I><StratPort_I>20012</StratPort_I></IP_x0026_Ports></configuration>");
+                    const System.Reflection.BindingFlags Internal = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+                    Type controller = typeof(ApiBaseClass).Assembly.GetType("OrionLiteApi.BroadCastController");
+                    object instance = controller.GetProperty("Instance", Internal).GetValue(null);
+                    object requests = controller.GetProperty("RequestCollection", Internal).GetValue(null);
+                    var hub = (HelperUtility.BroadCastConverterObj)requests.GetType().GetProperty("BroadCastConverterInstance", Internal).GetValue(requests);
+                    AppDomain.CurrentDomain.SetData("strategy", hub.StratServerIP + ":" + hub.StratServerPort1 + "," + hub.StratServerPort2);
+                    controller.GetMethod("Dispose").Invoke(instance, null);
+                }
+            }
+            finally
+            {
+                if (saved != null)
+                    File.WriteAllText(file, saved);
+            }
+        }
+
         private static void LogInAndAskForATouchline()
         {
             // The hub unzips its masters into the exe's folder (here the test host's) and reads and

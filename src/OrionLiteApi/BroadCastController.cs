@@ -121,13 +121,6 @@ namespace OrionLiteApi
                         break;
                 }
 
-            // Whatever the switch assigned to the strategy server IP and both ports is overwritten
-            // here, so the per-connection-type and TGS choices above never reach the converter;
-            // only the feed addresses chosen in the switch take effect.
-            RequestCollection.BroadCastConverterInstance.StratServerIP = CommonUtils.GetIPAddress(StringTable.StringTable.GetString(2126)).ToString();
-            RequestCollection.BroadCastConverterInstance.StratServerPort1 = 20001;
-            RequestCollection.BroadCastConverterInstance.StratServerPort2 = 20002;
-
 
             // DataReceived is passed by ref, so the handler is built against the shared field on
             // RequestCollection; Dispose later nulls that same field.

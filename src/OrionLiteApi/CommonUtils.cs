@@ -644,20 +644,20 @@ namespace OrionLiteApi
             locLoginForm.MultiCastGroup_D = XmlConfig.ReadString("IP&Ports", "MultiCastGroup_D", string.Empty);
             locLoginForm.MultiCastPort_D = XmlConfig.ReadInt("IP&Ports", "MultiCastPort_D", 0);
 
-            locLoginForm.AwacsStratIP = XmlConfig.ReadString("IP&Ports", "AwacsStratIP", string.Empty);
-            locLoginForm.AwacsStratIP_ForTGS = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_ForTGS", string.Empty);
-            locLoginForm.AwacsPort = XmlConfig.ReadInt("IP&Ports", "AwacsPort", 0);
-            locLoginForm.StratPort = XmlConfig.ReadInt("IP&Ports", "StratPort", 0);
+            locLoginForm.AwacsStratIP = XmlConfig.ReadString("IP&Ports", "AwacsStratIP", StringTable.StringTable.GetString(2126));
+            locLoginForm.AwacsStratIP_ForTGS = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_ForTGS", StringTable.StringTable.GetString(2126));
+            locLoginForm.AwacsPort = XmlConfig.ReadInt("IP&Ports", "AwacsPort", 20001);
+            locLoginForm.StratPort = XmlConfig.ReadInt("IP&Ports", "StratPort", 20002);
 
-            locLoginForm.AwacsStratIP_I = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_I", string.Empty);
-            locLoginForm.AwacsStratIP_I_ForTGS = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_I_ForTGS", string.Empty);
-            locLoginForm.AwacsPort_I = XmlConfig.ReadInt("IP&Ports", "AwacsPort_I", 0);
-            locLoginForm.StratPort_I = XmlConfig.ReadInt("IP&Ports", "StratPort_I", 0);
+            locLoginForm.AwacsStratIP_I = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_I", StringTable.StringTable.GetString(2126));
+            locLoginForm.AwacsStratIP_I_ForTGS = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_I_ForTGS", StringTable.StringTable.GetString(2126));
+            locLoginForm.AwacsPort_I = XmlConfig.ReadInt("IP&Ports", "AwacsPort_I", 20001);
+            locLoginForm.StratPort_I = XmlConfig.ReadInt("IP&Ports", "StratPort_I", 20002);
 
-            locLoginForm.AwacsStratIP_D = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_D", string.Empty);
-            locLoginForm.AwacsStratIP_D_ForTGS = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_D_ForTGS", string.Empty);
-            locLoginForm.AwacsPort_D = XmlConfig.ReadInt("IP&Ports", "AwacsPort_D", 0);
-            locLoginForm.StratPort_D = XmlConfig.ReadInt("IP&Ports", "StratPort_D", 0);
+            locLoginForm.AwacsStratIP_D = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_D", StringTable.StringTable.GetString(2126));
+            locLoginForm.AwacsStratIP_D_ForTGS = XmlConfig.ReadString("IP&Ports", "AwacsStratIP_D_ForTGS", StringTable.StringTable.GetString(2126));
+            locLoginForm.AwacsPort_D = XmlConfig.ReadInt("IP&Ports", "AwacsPort_D", 20001);
+            locLoginForm.StratPort_D = XmlConfig.ReadInt("IP&Ports", "StratPort_D", 20002);
 
             locLoginForm.ScripFilePath = XmlConfig.ReadString("IP&Ports", "ScripFilePath", string.Empty);
             locLoginForm.ScripFilePath_I = XmlConfig.ReadString("IP&Ports", "ScripFilePath_I", string.Empty);
