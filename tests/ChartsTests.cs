@@ -662,6 +662,29 @@ namespace Tests
         }
 
         [Fact]
+        public void ASystemStudysHoldingLimitCountsEachTradesBarsFromItsOwnEntry()
+        {
+            using (var s = new ChartSession(limited: false))
+            {
+                // A holding limit of three bars: the 05-17 buy and the 05-21 sale are closed by
+                // the next crossing two bars on; the 05-23 buy (after that short) is held three
+                // bars, to 05-28 at 2612.25, the 05-30 sale to 06-04 at 2585.41, and the 06-06 buy
+                // (after that short) to 06-11, at 2557.41, the bar of the next crossing.
+                s.Hub.StrategySettings.MaxHoldBars.Value = 3;
+                object[][] trades = SystemStudyTrades(s);
+                Assert.Equal(new[]
+                {
+                    new object[] { 1, (byte)0, new DateTime(2024, 5, 17), 2604.62f, new DateTime(2024, 5, 21), 2600.86f },
+                    new object[] { 2, (byte)1, new DateTime(2024, 5, 21), 2600.86f, new DateTime(2024, 5, 23), 2628.22f },
+                    new object[] { 3, (byte)0, new DateTime(2024, 5, 23), 2628.22f, new DateTime(2024, 5, 28), 2612.25f },
+                    new object[] { 4, (byte)1, new DateTime(2024, 5, 30), 2593.23f, new DateTime(2024, 6, 4), 2585.41f },
+                    new object[] { 5, (byte)0, new DateTime(2024, 6, 6), 2603.89f, new DateTime(2024, 6, 11), 2557.41f },
+                    new object[] { 6, (byte)1, new DateTime(2024, 6, 11), 2557.41f, new DateTime(2024, 6, 13), 2553.46f },
+                }, trades);
+            }
+        }
+
+        [Fact]
         public void TheStudyDataListsTheBarsOfAChartWithoutStudies()
         {
             using (var s = new ChartSession())

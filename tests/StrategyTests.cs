@@ -460,6 +460,33 @@ namespace Tests
         }
 
         [Fact]
+        public void TheBackTestEnginesCountEachTradesHoldingLimitFromItsOwnEntry()
+        {
+            // Twelve daily bars closing at 100, 101, ... 111. Long signals (line 1) on bars 2 and
+            // 8, a short signal (line 0) on bar 3, each side's signal line the other's exit, at
+            // the close, a holding limit of two bars: the bar-2 buy is reversed on bar 3, the
+            // bar-3 sale closed by the limit on bar 5, the bar-8 buy by the limit on bar 10.
+            float[] close = Enumerable.Range(100, 12).Select(c => (float)c).ToArray();
+            float[] high = close.Select(c => c + 1).ToArray();
+            float[] low = close.Select(c => c - 1).ToArray();
+            int[] dates = Enumerable.Range(45300, 12).ToArray();
+            var record = new StrategiesRecord { LongAmount = 100000, NearQty = 1, MaxHoldBars = 2 };
+            foreach (bool optimisation in new[] { false, true })
+            {
+                var signals = new float[][] { new float[12], new float[12] };
+                signals[1][2] = signals[1][8] = signals[0][3] = 1;
+                float[][] none = new float[2][];
+                StrategySignalRecords[] trades;
+                if (optimisation)
+                    HelperUtility.Studies.CalculateStrategyProUltimateOptimization(signals, none, signals, none, signals, none, signals, none, none, new[] { close, close }, high, low, close, high, low, dates, record, 'D', 1, 0, 0, 0, 0, 0, 1, 0, 0, 1, 2, out trades, true);
+                else
+                    HelperUtility.Studies.CalculateStrategyProUltimate(signals, none, signals, none, signals, none, signals, none, none, new[] { close, close }, high, low, close, high, low, dates, record, 'D', 1, 0, 0, 0, 0, 0, 1, 0, 0, 1, 2, out trades);
+                Assert.Equal(new[] { "0 102 103", "1 103 105", "0 108 110" },
+                    trades.Select(t => t.TradeType + " " + t.EntryRate + " " + t.ExitRate).ToArray());
+            }
+        }
+
+        [Fact]
         public void TheStrategyReportTakesAFractionalSecondParameterOfAStochasticRsiAbsolute()
         {
             using (var client = new StrategyClient())

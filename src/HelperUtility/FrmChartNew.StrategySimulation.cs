@@ -2098,6 +2098,7 @@ namespace HelperUtility
                             trailHit = false;
                             riskAmount = 0f;
                             maxBarsReached = false;
+                            barsHeld = 0;
                         }
 
                         // Reversal close of a long by a short signal. With a long stop present,
@@ -2164,6 +2165,7 @@ namespace HelperUtility
                                         trailHit = false;
                                         riskAmount = 0f;
                                         maxBarsReached = false;
+                                        barsHeld = 0;
                                     }
                                 }
                                 else if (!inIgnoredTime)
@@ -2221,6 +2223,7 @@ namespace HelperUtility
                                     trailHit = false;
                                     riskAmount = 0f;
                                     maxBarsReached = false;
+                                    barsHeld = 0;
                                 }
                             }
                             else if (!inIgnoredTime)
@@ -2278,6 +2281,7 @@ namespace HelperUtility
                                 trailHit = false;
                                 riskAmount = 0f;
                                 maxBarsReached = false;
+                                barsHeld = 0;
                             }
                         }
 
@@ -3000,6 +3004,7 @@ namespace HelperUtility
                             longSignal = false;
                             longOpen = false;
                             maxBarsReached = false;
+                            barsHeld = 0;
                             inShort = false;
                             lastExitKind = StringResources.Strings.GetString(78134);
                             if (Studies[studyIndex].SRecord.Target_Trend == 1)
@@ -3108,6 +3113,7 @@ namespace HelperUtility
                             longSignal = false;
                             longOpen = false;
                             maxBarsReached = false;
+                            barsHeld = 0;
                             inShort = false;
                             lastExitKind = StringResources.Strings.GetString(78158);
                             riskAmount = 0f;
@@ -3191,6 +3197,7 @@ namespace HelperUtility
                             longSignal = false;
                             longOpen = false;
                             maxBarsReached = false;
+                            barsHeld = 0;
                             inShort = false;
                             lastExitKind = StringResources.Strings.GetString(78254);
                             riskAmount = 0f;
@@ -3261,6 +3268,7 @@ namespace HelperUtility
                             longSignal = false;
                             longOpen = false;
                             maxBarsReached = false;
+                            barsHeld = 0;
                             inShort = false;
                             lastExitKind = StringResources.Strings.GetString(78110);
                             riskAmount = 0f;
@@ -3322,6 +3330,7 @@ namespace HelperUtility
                             longSignal = false;
                             longOpen = false;
                             maxBarsReached = false;
+                            barsHeld = 0;
                             inShort = false;
                             trailLocked = false;
                             trailBase = 0f;

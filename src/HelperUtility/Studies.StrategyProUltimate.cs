@@ -2036,6 +2036,7 @@ namespace HelperUtility
                                 TrailOnClose = false;
                                 StoredStopLevel = 0;
                                 MaxHoldBarsHit = false;
+                                numberOfBarsInTrade = 0;
                                 BreakEvenSet = false;
                                 EntryPremium = 0;
                                 TrailPremiumSet = false;
@@ -2096,6 +2097,7 @@ namespace HelperUtility
                                             TrailOnClose = false;
                                             StoredStopLevel = 0;
                                             MaxHoldBarsHit = false;
+                                            numberOfBarsInTrade = 0;
                                             BreakEvenSet = false;
                                             EntryPremium = 0;
                                             TrailPremiumSet = false;
@@ -2151,6 +2153,7 @@ namespace HelperUtility
                                             TrailOnClose = false;
                                             StoredStopLevel = 0;
                                             MaxHoldBarsHit = false;
+                                            numberOfBarsInTrade = 0;
                                             BreakEvenSet = false;
                                             EntryPremium = 0;
                                             TrailPremiumSet = false;
@@ -2207,6 +2210,7 @@ namespace HelperUtility
                                         TrailOnClose = false;
                                         StoredStopLevel = 0;
                                         MaxHoldBarsHit = false;
+                                        numberOfBarsInTrade = 0;
                                         BreakEvenSet = false;
                                         TrailPremiumSet = false;
                                         EntryPremium = 0;
@@ -2880,6 +2884,7 @@ namespace HelperUtility
                                 LongConfirmation = false;
                                 LongConfirmation2 = false;
                                 MaxHoldBarsHit = false;
+                                numberOfBarsInTrade = 0;
                                 SRevInTrade = false;
                                 LongReason = "Sig_Reverse";
                                 if (SRecord.Target_Trend == 1)
@@ -2975,6 +2980,7 @@ namespace HelperUtility
                                 LongConfirmation = false;
                                 LongConfirmation2 = false;
                                 MaxHoldBarsHit = false;
+                                numberOfBarsInTrade = 0;
                                 SRevInTrade = false;
                                 LongReason = "Stopped";
                                 StoredStopLevel = 0;
@@ -3051,6 +3057,7 @@ namespace HelperUtility
                                 LongConfirmation = false;
                                 LongConfirmation2 = false;
                                 MaxHoldBarsHit = false;
+                                numberOfBarsInTrade = 0;
                                 SRevInTrade = false;
                                 LongReason = "Stopped";
                                 StoredStopLevel = 0;
@@ -3115,6 +3122,7 @@ namespace HelperUtility
                                 LongConfirmation = false;
                                 LongConfirmation2 = false;
                                 MaxHoldBarsHit = false;
+                                numberOfBarsInTrade = 0;
                                 SRevInTrade = false;
                                 LongReason = "300BarExit";
                                 StoredStopLevel = 0;
@@ -3169,6 +3177,7 @@ namespace HelperUtility
                                 LongConfirmation = false;
                                 LongConfirmation2 = false;
                                 MaxHoldBarsHit = false;
+                                numberOfBarsInTrade = 0;
                                 SRevInTrade = false;
                                 LongReason = "Stopped";
                                 StoredStopLevel = 0;

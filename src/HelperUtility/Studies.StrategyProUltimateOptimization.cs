@@ -1937,6 +1937,7 @@ namespace HelperUtility
 							trailTriggered = false;
 							riskAmount = 0f;
 							maxHoldReached = false;
+							barsHeld = 0;
 							breakEvenDone = false;
 							trailBase = 0f;
 							trailAtBreakEven = false;
@@ -1997,6 +1998,7 @@ namespace HelperUtility
 										trailTriggered = false;
 										riskAmount = 0f;
 										maxHoldReached = false;
+										barsHeld = 0;
 										breakEvenDone = false;
 										trailBase = 0f;
 										trailAtBreakEven = false;
@@ -2050,6 +2052,7 @@ namespace HelperUtility
 									trailTriggered = false;
 									riskAmount = 0f;
 									maxHoldReached = false;
+									barsHeld = 0;
 									breakEvenDone = false;
 									trailBase = 0f;
 									trailAtBreakEven = false;
@@ -2103,6 +2106,7 @@ namespace HelperUtility
 								trailTriggered = false;
 								riskAmount = 0f;
 								maxHoldReached = false;
+								barsHeld = 0;
 								breakEvenDone = false;
 								trailAtBreakEven = false;
 								trailBase = 0f;
@@ -2750,6 +2754,7 @@ namespace HelperUtility
 							longSignal = false;
 							longEntered = false;
 							maxHoldReached = false;
+							barsHeld = 0;
 							shortOpen = false;
 							tradeState = StringResources.Strings.Get(78134);
 							if (SRecord.Target_Trend == 1)
@@ -2847,6 +2852,7 @@ namespace HelperUtility
 							longSignal = false;
 							longEntered = false;
 							maxHoldReached = false;
+							barsHeld = 0;
 							shortOpen = false;
 							tradeState = StringResources.Strings.Get(78158);
 							riskAmount = 0f;
@@ -2924,6 +2930,7 @@ namespace HelperUtility
 							longSignal = false;
 							longEntered = false;
 							maxHoldReached = false;
+							barsHeld = 0;
 							shortOpen = false;
 							tradeState = StringResources.Strings.Get(78254);
 							riskAmount = 0f;
@@ -2988,6 +2995,7 @@ namespace HelperUtility
 							longSignal = false;
 							longEntered = false;
 							maxHoldReached = false;
+							barsHeld = 0;
 							shortOpen = false;
 							tradeState = StringResources.Strings.Get(78110);
 							riskAmount = 0f;
@@ -3042,6 +3050,7 @@ namespace HelperUtility
 							longSignal = false;
 							longEntered = false;
 							maxHoldReached = false;
+							barsHeld = 0;
 							shortOpen = false;
 							tradeState = StringResources.Strings.Get(78234);
 							riskAmount = 0f;
