@@ -460,6 +460,16 @@ namespace Tests
         }
 
         [Fact]
+        public void TheAdxStartsFromTheMeanOfItsFirstDirectionalIndices()
+        {
+            // Highs and lows rising by 1 a bar: each directional index is 100 (no down move), so
+            // over 2 bars the ADX, their mean and Wilder average from bar 4, stays at 100.
+            float[] highs = { 10, 11, 12, 13, 14, 15 };
+            float[][] adx = HelperUtility.Studies.CalculateADX(2, highs, highs.Select(h => h - 1).ToArray(), highs.Select(h => h - 0.5f).ToArray());
+            Assert.Equal(new float[] { 0, 0, 0, 0, 100, 100 }, adx[2]);
+        }
+
+        [Fact]
         public void TheBackTestEnginesCountEachTradesHoldingLimitFromItsOwnEntry()
         {
             // Twelve daily bars closing at 100, 101, ... 111. Long signals (line 1) on bars 2 and

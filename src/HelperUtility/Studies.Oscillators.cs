@@ -185,12 +185,12 @@ namespace HelperUtility
                     else if (yBars > 0)
                     {
                         // The first Bars values after index Bars are summed into slot Bars*2.
-                        // Their mean lands in slot Bars*2-1, so the recursive step at the next n
-                        // has a previous value to build on.
+                        // Their mean then replaces the sum there, so the recursive step at the
+                        // next n has a previous value to build on.
                         ADXR[Bars * 2] = ADXR[Bars * 2] + ADXIndex[n];
                         yBars--;
                         if (yBars == 0)
-                            ADXR[Bars * 2 - 1] = ADXR[Bars * 2] / Bars;
+                            ADXR[Bars * 2] = ADXR[Bars * 2] / Bars;
                     }
                     else
                         ADXR[n] = ((ADXR[n - 1] * (Bars - 1))+ADXIndex[n]) / Bars;
