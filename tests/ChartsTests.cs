@@ -585,9 +585,10 @@ namespace Tests
         /// <summary>
         /// The trades that the statistics window lists for a system study added from the dialog
         /// to a daily chart of the hub (its full variant, which lists the system studies): the
-        /// values of their first six cells. The window is disposed after.
+        /// values of their first six cells (more: further settings of the system study's dialog).
+        /// The window is disposed after.
         /// </summary>
-        private static object[][] SystemStudyTrades(ChartSession s)
+        private static object[][] SystemStudyTrades(ChartSession s, Action<StrategyProUC> more = null)
         {
             FrmChartNew chart = s.ShowDailyChart(Code);
             // Its signals: the average of 3 closes crossing that of 8, on the price pane.
@@ -613,6 +614,7 @@ namespace Tests
                     none.SelectedIndex = 0;
                 pro.Combo_Entryline.SelectedIndex = pro.Combo_ExitLine.SelectedIndex = 1;
                 pro.ProfitTarget.Value = 0;
+                more?.Invoke(pro);
             });
             Assert.Equal((int)TNewStudies.Strategy_Pro, chart.Studies[3].UID);
             chart.Refresh();
@@ -681,6 +683,28 @@ namespace Tests
                     new object[] { 5, (byte)0, new DateTime(2024, 6, 6), 2603.89f, new DateTime(2024, 6, 11), 2557.41f },
                     new object[] { 6, (byte)1, new DateTime(2024, 6, 11), 2557.41f, new DateTime(2024, 6, 13), 2553.46f },
                 }, trades);
+            }
+        }
+
+        [Fact]
+        public void ASystemStudysClosesFillTheirSlippageAgainstTheTrade()
+        {
+            using (var s = new ChartSession(limited: false))
+            {
+                // 0.1% slippage, the profit in money, a holding limit of one bar: the 05-17 buy
+                // fills at 2604.62 + 0.1% for 38 units (100000 / 2607.22) and its close on 05-20
+                // sells at 2585.37 - 0.1%: 38 * (2582.78 - 2607.22) = -928.72. The 05-21 sale
+                // fills at 2600.86 - 0.1% for 38 units and its close on 05-22 buys at
+                // 2612.57 + 0.1%: 38 * (2598.26 - 2615.18) = -643.09, -1571.81 in all.
+                s.Hub.StrategySettings.MaxHoldBars.Value = 1;
+                SystemStudyTrades(s, pro =>
+                {
+                    pro.Slippage.Value = 0.1m;
+                    pro.InputPrftTyp.SelectedIndex = 0;
+                });
+                float[] profit = s.Hub.ChartList.Last().StudyArrRec[3].StudyArr2[4].Data;
+                Assert.InRange(profit[11], -928.8f, -928.6f);
+                Assert.InRange(profit[13], -1571.9f, -1571.7f);
             }
         }
 

@@ -497,6 +497,36 @@ namespace Tests
         }
 
         [Fact]
+        public void TheBackTestEnginesSlipEachExitAgainstTheTradeAndLeaveTheExitRatesAsGiven()
+        {
+            // Eighteen bars at 100 (high 102, low 98), 1% slippage, 100000 a trade (1000 units at
+            // the close): a buy on bar 1 sold on its exit signal on bar 2, a sale on bar 4 bought
+            // back on its exit on bar 5, a buy on bar 7 and a sale on bar 12 closed by a 3-bar
+            // limit. Each exit fills 1 against the trade (a sale at 99, a buy at 100 + 1), so
+            // each loses 1000 and the money profit ends at -4000.
+            float[] close = Enumerable.Repeat(100f, 18).ToArray();
+            float[] high = close.Select(c => c + 2).ToArray();
+            float[] low = close.Select(c => c - 2).ToArray();
+            int[] dates = Enumerable.Range(45300, 18).ToArray();
+            var record = new StrategiesRecord { LongAmount = 100000, ShortAmount = 100000, NearQty = 1, MaxHoldBars = 3, Slippage = 1 };
+            foreach (bool optimisation in new[] { false, true })
+            {
+                float[][] longEntry = { new float[18] }, longExit = { new float[18] }, shortEntry = { new float[18] }, shortExit = { new float[18] };
+                longEntry[0][1] = longExit[0][2] = shortEntry[0][4] = shortExit[0][5] = longEntry[0][7] = shortEntry[0][12] = 1;
+                float[][] none = new float[2][];
+                float[][] rates = { close.ToArray(), close.ToArray() };
+                StrategySignalRecords[] trades;
+                float[][] lines = optimisation
+                    ? HelperUtility.Studies.CalculateStrategyProUltimateOptimization(longEntry, none, longExit, none, shortEntry, none, shortExit, none, none, rates, high, low, close, high, low, dates, record, 'D', 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 2, out trades, true)
+                    : HelperUtility.Studies.CalculateStrategyProUltimate(longEntry, none, longExit, none, shortEntry, none, shortExit, none, none, rates, high, low, close, high, low, dates, record, 'D', 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 2, out trades);
+                Assert.Equal(new[] { "0 1 2", "1 4 5", "0 7 10", "1 12 15" },
+                    trades.Select(t => t.TradeType + " " + t.StartBarofTrade + " " + t.EndBarofTrade).ToArray());
+                Assert.Equal(-4000f, lines[4][17]);
+                Assert.Equal(close, rates[1]);
+            }
+        }
+
+        [Fact]
         public void TheStrategyReportTakesAFractionalSecondParameterOfAStochasticRsiAbsolute()
         {
             using (var client = new StrategyClient())

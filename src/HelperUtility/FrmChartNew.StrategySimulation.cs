@@ -15,9 +15,8 @@ namespace HelperUtility
         /// counts as absent. The stops array must still hold two slots (long, short), and rates
         /// needs at least two rows: row 0 is the entry rate and row 1 the exit rate. It fills seven
         /// output series, starting at firstSeries, and rebuilds StrategySignals with one record per
-        /// trade. Some inputs are changed in place: signal rows are rewritten to 0/1, rates[1] gets
-        /// slippage applied on some exits, and the study's AddBreakEven setting can be switched
-        /// off.
+        /// trade. Some inputs are changed in place: signal rows are rewritten to 0/1 and the
+        /// study's AddBreakEven setting can be switched off.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SimulateStrategyTrades(int studyIndex, int firstSeries, float[][] longEntry, float[][] longConfirm, float[][] longExit, float[][] shortEntry, float[][] shortConfirm, float[][] shortExit, float[][] longFilter, float[][] shortFilter, float[][] stops, float[][] rates, float[] highs, float[] lows)
@@ -76,6 +75,7 @@ namespace HelperUtility
             float runningProfit = 0f;
             float tradeProfitPercent = 0f;
             float slippage = 0f;
+            float exitPrice = 0f;
             float tradeCost = 0f;
             StrategySignals = new StrategySignalRecords[0];
             float barHigh, barLow;
@@ -1868,24 +1868,23 @@ namespace HelperUtility
                             clearLongSignal = false;
                         }
 
-                        // Exit-signal close at the exit-rate row plus slippage, capped at that
-                        // bar's high. The adjusted rate is written back into rates[1], so the
-                        // caller's array is changed and any later reuse of that index sees the
-                        // slipped price. The profit uses the slipped rate, while the plotted exit
-                        // and the recorded exit rate do not.
+                        // Exit-signal close at the exit-rate row minus slippage (a sale fills
+                        // lower), floored at that bar's low; rates[1] keeps its value. The profit
+                        // uses the slipped rate, while the plotted exit and the recorded exit rate
+                        // do not.
                         if (longExitHit)
                         {
                             if (longExitAllowed)
                             {
                                 series[exitSeries].Data[exitBar] = rates[1][exitBar];
                                 slippage = rates[1][exitBar] * Studies[studyIndex].SRecord.Slippage / 100f;
-                                rates[1][exitBar] += slippage;
-                                if (rates[1][exitBar] > DataArray[exitBar].High)
+                                exitPrice = rates[1][exitBar] - slippage;
+                                if (exitPrice < DataArray[exitBar].Low)
                                 {
-                                    rates[1][exitBar] = DataArray[exitBar].High;
+                                    exitPrice = DataArray[exitBar].Low;
                                 }
 
-                                tradeProfit = quantity * (rates[1][exitBar] - entryPrice);
+                                tradeProfit = quantity * (exitPrice - entryPrice);
                                 tradeProfitPercent = tradeProfit / positionValue * 100f;
                                 if (Studies[studyIndex].SRecord.ProfitType == 1)
                                 {
@@ -1936,20 +1935,19 @@ namespace HelperUtility
                             clearLongSignal = false;
                         }
 
-                        // Holding-limit close priced the same way as the exit-signal close, with
-                        // the same in-place write to rates[1].
+                        // Holding-limit close priced the same way as the exit-signal close.
                         if (maxBarsReached)
                         {
                             exitBar = bar;
                             series[exitSeries].Data[exitBar] = rates[1][exitBar];
                             slippage = rates[1][exitBar] * Studies[studyIndex].SRecord.Slippage / 100f;
-                            rates[1][exitBar] += slippage;
-                            if (rates[1][exitBar] > DataArray[exitBar].High)
+                            exitPrice = rates[1][exitBar] - slippage;
+                            if (exitPrice < DataArray[exitBar].Low)
                             {
-                                rates[1][exitBar] = DataArray[exitBar].High;
+                                exitPrice = DataArray[exitBar].Low;
                             }
 
-                            tradeProfit = quantity * (rates[1][exitBar] - entryPrice);
+                            tradeProfit = quantity * (exitPrice - entryPrice);
                             tradeProfitPercent = tradeProfit / positionValue * 100f;
                             if (Studies[studyIndex].SRecord.ProfitType == 1)
                             {
@@ -3218,22 +3216,22 @@ namespace HelperUtility
                             }
                         }
 
-                        // Short exit-signal close at the exit rate minus slippage, floored at the
-                        // bar low. As with the long close, the adjusted value is written back into
-                        // rates[1].
+                        // Short exit-signal close at the exit rate plus slippage (a buy fills
+                        // higher), capped at the bar high. As with the long close, rates[1] keeps
+                        // its value.
                         if (shortExitHit)
                         {
                             if (shortExitAllowed)
                             {
                                 series[exitSeries].Data[exitBar] = rates[1][exitBar];
                                 slippage = rates[1][exitBar] * Studies[studyIndex].SRecord.Slippage / 100f;
-                                rates[1][exitBar] -= slippage;
-                                if (rates[1][exitBar] < DataArray[exitBar].Low)
+                                exitPrice = rates[1][exitBar] + slippage;
+                                if (exitPrice > DataArray[exitBar].High)
                                 {
-                                    rates[1][exitBar] = DataArray[exitBar].Low;
+                                    exitPrice = DataArray[exitBar].High;
                                 }
 
-                                tradeProfit = quantity * (entryPrice - rates[1][exitBar]);
+                                tradeProfit = quantity * (entryPrice - exitPrice);
                                 tradeProfitPercent = tradeProfit / positionValue * 100f;
                                 if (Studies[studyIndex].SRecord.ProfitType == 1)
                                 {
@@ -3284,20 +3282,19 @@ namespace HelperUtility
                             clearShortSignal = false;
                         }
 
-                        // Short holding-limit close, priced and written back like the exit-signal
-                        // close.
+                        // Short holding-limit close, priced like the exit-signal close.
                         if (maxBarsReached)
                         {
                             exitBar = bar;
                             series[exitSeries].Data[exitBar] = rates[1][exitBar];
                             slippage = rates[1][exitBar] * Studies[studyIndex].SRecord.Slippage / 100f;
-                            rates[1][exitBar] -= slippage;
-                            if (rates[1][exitBar] < DataArray[exitBar].Low)
+                            exitPrice = rates[1][exitBar] + slippage;
+                            if (exitPrice > DataArray[exitBar].High)
                             {
-                                rates[1][exitBar] = DataArray[exitBar].Low;
+                                exitPrice = DataArray[exitBar].High;
                             }
 
-                            tradeProfit = quantity * (entryPrice - rates[1][exitBar]);
+                            tradeProfit = quantity * (entryPrice - exitPrice);
                             tradeProfitPercent = tradeProfit / positionValue * 100f;
                             if (Studies[studyIndex].SRecord.ProfitType == 1)
                             {

@@ -8,8 +8,8 @@ namespace HelperUtility
         #region CalculateStrategy
         /// <summary>
         /// This runs the whole backtest in one pass over the bars. It returns seven lines indexed
-        /// as set below and fills StrategyTradeRec with one record per entry. The signal and
-        /// EntryExitLine arrays and SRecord may be changed in place.
+        /// as set below and fills StrategyTradeRec with one record per entry. The signal arrays
+        /// and SRecord may be changed in place.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         static internal float[][] CalculateStrategyProUltimate(float[][] LongSignal, float[][] LongConfirm, float[][] LongExit, float[][] LongEndReentry,
@@ -81,6 +81,7 @@ namespace HelperUtility
             float RealizedPL = 0;
             float LinePLieAmount = 0;
             float EntryRash = 0;
+            float ExitPrice = 0;
             float AmountInvested = 0;
             StrategyTradeRec = new StrategySignalRecords[0];
             float StoredStopLevel = 0;
@@ -1840,17 +1841,17 @@ namespace HelperUtility
                             {
                                 if (TrendlongcloseBool)
                                 {
-                                    // Exit fills use the exit line adjusted by slippage and capped
-                                    // at the bar high. This writes the adjusted price back into
-                                    // EntryExitLine[1], so the caller's array is changed.
+                                    // Exit fills use the exit line lowered by slippage (a sale
+                                    // fills lower) and floored at the bar low. EntryExitLine[1]
+                                    // keeps its value.
                                     LineArray[LineExitPrice][ExitBar] = EntryExitLine[1][ExitBar];
                                     EntryRash = EntryExitLine[1][ExitBar] * SRecord.Slippage / 100;
-                                    EntryExitLine[1][ExitBar] = EntryExitLine[1][ExitBar] + EntryRash;
-                                    if (EntryExitLine[1][ExitBar] > High[ExitBar])
+                                    ExitPrice = EntryExitLine[1][ExitBar] - EntryRash;
+                                    if (ExitPrice < Low[ExitBar])
                                     {
-                                        EntryExitLine[1][ExitBar] = High[ExitBar];
+                                        ExitPrice = Low[ExitBar];
                                     }
-                                    temp_PLR_Amt = (r_Qty * (EntryExitLine[1][ExitBar] - EntryPrice));
+                                    temp_PLR_Amt = (r_Qty * (ExitPrice - EntryPrice));
                                     LinePLieAmount = ((temp_PLR_Amt / DollarsInvested) * 100);
                                     if (SRecord.ProfitType == 1)
                                     {
@@ -1902,12 +1903,12 @@ namespace HelperUtility
                                 // A max-hold exit uses the same slippage fill as a signal exit.
                                 LineArray[LineExitPrice][ExitBar] = EntryExitLine[1][ExitBar];
                                 EntryRash = EntryExitLine[1][ExitBar] * SRecord.Slippage / 100;
-                                EntryExitLine[1][ExitBar] = EntryExitLine[1][ExitBar] + EntryRash;
-                                if (EntryExitLine[1][ExitBar] > High[ExitBar])
+                                ExitPrice = EntryExitLine[1][ExitBar] - EntryRash;
+                                if (ExitPrice < Low[ExitBar])
                                 {
-                                    EntryExitLine[1][ExitBar] = High[ExitBar];
+                                    ExitPrice = Low[ExitBar];
                                 }
-                                temp_PLR_Amt = (r_Qty * (EntryExitLine[1][ExitBar] - EntryPrice));
+                                temp_PLR_Amt = (r_Qty * (ExitPrice - EntryPrice));
                                 LinePLieAmount = ((temp_PLR_Amt / DollarsInvested) * 100);
                                 if (SRecord.ProfitType == 1)
                                 {
@@ -3081,16 +3082,17 @@ namespace HelperUtility
                             {
                                 if (TrendshortcloseBool)
                                 {
-                                    // For a short exit, slippage lowers the exit line price,
-                                    // floored at the bar low. The array is written in place.
+                                    // For a short exit, slippage raises the exit line price (a
+                                    // buy fills higher), capped at the bar high. The array keeps
+                                    // its value.
                                     LineArray[LineExitPrice][ExitBar] = EntryExitLine[1][ExitBar];
                                     EntryRash = EntryExitLine[1][ExitBar] * SRecord.Slippage / 100;
-                                    EntryExitLine[1][ExitBar] = EntryExitLine[1][ExitBar] - EntryRash;
-                                    if (EntryExitLine[1][ExitBar] < Low[ExitBar])
+                                    ExitPrice = EntryExitLine[1][ExitBar] + EntryRash;
+                                    if (ExitPrice > High[ExitBar])
                                     {
-                                        EntryExitLine[1][ExitBar] = Low[ExitBar];
+                                        ExitPrice = High[ExitBar];
                                     }
-                                    temp_PLR_Amt = (r_Qty * (EntryPrice - EntryExitLine[1][ExitBar]));
+                                    temp_PLR_Amt = (r_Qty * (EntryPrice - ExitPrice));
                                     LinePLieAmount = ((temp_PLR_Amt / DollarsInvested) * 100);
                                     if (SRecord.ProfitType == 1)
                                     {
@@ -3141,12 +3143,12 @@ namespace HelperUtility
                             {
                                 LineArray[LineExitPrice][ExitBar] = EntryExitLine[1][ExitBar];
                                 EntryRash = EntryExitLine[1][ExitBar] * SRecord.Slippage / 100;
-                                EntryExitLine[1][ExitBar] = EntryExitLine[1][ExitBar] - EntryRash;
-                                if (EntryExitLine[1][ExitBar] < Low[ExitBar])
+                                ExitPrice = EntryExitLine[1][ExitBar] + EntryRash;
+                                if (ExitPrice > High[ExitBar])
                                 {
-                                    EntryExitLine[1][ExitBar] = Low[ExitBar];
+                                    ExitPrice = High[ExitBar];
                                 }
-                                temp_PLR_Amt = (r_Qty * (EntryPrice - EntryExitLine[1][ExitBar]));
+                                temp_PLR_Amt = (r_Qty * (EntryPrice - ExitPrice));
                                 LinePLieAmount = ((temp_PLR_Amt / DollarsInvested) * 100);
                                 if (SRecord.ProfitType == 1)
                                 {

@@ -9,9 +9,8 @@ namespace HelperUtility
 		/// Simulates long and short trades bar by bar and returns seven per-bar lines (exit, entry,
 		/// stop, target, profit, quantity, effective stop loss), each as long as EntryExitLine[0].
 		/// Trade records come back through StrategyTradeRec, which grows by one element per entry.
-		/// The method writes into its inputs: signal arrays may be rewritten to 0/1 flags,
-		/// EntryExitLine[1] gets exit slippage added in place, and SRecord.AddBreakEven can be
-		/// cleared. Callers that reuse these arrays or the record see the changed values. Long and
+		/// The method writes into its inputs: signal arrays may be rewritten to 0/1 flags, and
+		/// SRecord.AddBreakEven can be cleared. Callers that reuse these arrays or the record see the changed values. Long and
 		/// short share one set of trade-state variables, so only one side can be managed at a time.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -78,6 +77,7 @@ namespace HelperUtility
 			float totalProfit = 0f;
 			float profitPercent = 0f;
 			float slippage = 0f;
+			float exitPrice = 0f;
 			float tradeCost = 0f;
 			StrategyTradeRec = new StrategySignalRecords[0];
 			float barHigh;
@@ -1738,17 +1738,16 @@ namespace HelperUtility
 							if (recordLongExit)
 							{
 								// The exit line keeps the price before slippage, while profit uses
-								// the price after slippage. Slippage is written back into
-								// EntryExitLine[1], so any later read of that bar, including a
-								// repeated bar, sees the slipped price.
+								// the price lowered by slippage (a sale fills lower), floored at
+								// the low. EntryExitLine[1] keeps its value.
 								result[exitLine][exitBar] = EntryExitLine[1][exitBar];
 								slippage = EntryExitLine[1][exitBar] * SRecord.Slippage / 100f;
-								EntryExitLine[1][exitBar] += slippage;
-								if (EntryExitLine[1][exitBar] > High[exitBar])
+								exitPrice = EntryExitLine[1][exitBar] - slippage;
+								if (exitPrice < Low[exitBar])
 								{
-									EntryExitLine[1][exitBar] = High[exitBar];
+									exitPrice = Low[exitBar];
 								}
-								profit = quantity * (EntryExitLine[1][exitBar] - entryPrice);
+								profit = quantity * (exitPrice - entryPrice);
 								profitPercent = profit / positionValue * 100f;
 								if (SRecord.ProfitType == 1)
 								{
@@ -1800,12 +1799,12 @@ namespace HelperUtility
 						{
 							result[exitLine][exitBar] = EntryExitLine[1][exitBar];
 							slippage = EntryExitLine[1][exitBar] * SRecord.Slippage / 100f;
-							EntryExitLine[1][exitBar] += slippage;
-							if (EntryExitLine[1][exitBar] > High[exitBar])
+							exitPrice = EntryExitLine[1][exitBar] - slippage;
+							if (exitPrice < Low[exitBar])
 							{
-								EntryExitLine[1][exitBar] = High[exitBar];
+								exitPrice = Low[exitBar];
 							}
-							profit = quantity * (EntryExitLine[1][exitBar] - entryPrice);
+							profit = quantity * (exitPrice - entryPrice);
 							profitPercent = profit / positionValue * 100f;
 							if (SRecord.ProfitType == 1)
 							{
@@ -2953,17 +2952,17 @@ namespace HelperUtility
 						{
 							if (recordShortExit)
 							{
-								// Short exit slippage lowers the exit price, floored at the low,
-								// and is written back into EntryExitLine[1] the same way as on the
-								// long side.
+								// Short exit slippage raises the exit price (a buy fills higher),
+								// capped at the high, and EntryExitLine[1] keeps its value as on
+								// the long side.
 								result[exitLine][exitBar] = EntryExitLine[1][exitBar];
 								slippage = EntryExitLine[1][exitBar] * SRecord.Slippage / 100f;
-								EntryExitLine[1][exitBar] -= slippage;
-								if (EntryExitLine[1][exitBar] < Low[exitBar])
+								exitPrice = EntryExitLine[1][exitBar] + slippage;
+								if (exitPrice > High[exitBar])
 								{
-									EntryExitLine[1][exitBar] = Low[exitBar];
+									exitPrice = High[exitBar];
 								}
-								profit = quantity * (entryPrice - EntryExitLine[1][exitBar]);
+								profit = quantity * (entryPrice - exitPrice);
 								profitPercent = profit / positionValue * 100f;
 								if (SRecord.ProfitType == 1)
 								{
@@ -3014,12 +3013,12 @@ namespace HelperUtility
 						{
 							result[exitLine][exitBar] = EntryExitLine[1][exitBar];
 							slippage = EntryExitLine[1][exitBar] * SRecord.Slippage / 100f;
-							EntryExitLine[1][exitBar] -= slippage;
-							if (EntryExitLine[1][exitBar] < Low[exitBar])
+							exitPrice = EntryExitLine[1][exitBar] + slippage;
+							if (exitPrice > High[exitBar])
 							{
-								EntryExitLine[1][exitBar] = Low[exitBar];
+								exitPrice = High[exitBar];
 							}
-							profit = quantity * (entryPrice - EntryExitLine[1][exitBar]);
+							profit = quantity * (entryPrice - exitPrice);
 							profitPercent = profit / positionValue * 100f;
 							if (SRecord.ProfitType == 1)
 							{
