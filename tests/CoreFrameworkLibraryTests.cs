@@ -101,6 +101,14 @@ namespace Tests
             sequencer.ProcessPacket(rest, (uint)rest.Length);
             Assert.Equal(longer, sequencer.GetValidPacket(out size));
             Assert.Equal(first, sequencer.GetValidPacket(out size));
+
+            // A five-character text length field, with no outer header: "00008" frames 8 bytes.
+            var text = new NetworkPacketSequencer();
+            text.SetLengthField(5, 0);
+            byte[] ascii = System.Text.Encoding.ASCII.GetBytes("00008buy00009sell");
+            text.ProcessPacket(ascii, (uint)ascii.Length);
+            Assert.Equal(ascii.Take(8).ToArray(), text.GetValidPacket(out size));
+            Assert.Equal(ascii.Skip(8).ToArray(), text.GetValidPacket(out size));
         }
 
         private class AnswerJob : Job

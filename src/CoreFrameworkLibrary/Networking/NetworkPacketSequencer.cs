@@ -247,7 +247,7 @@ namespace CoreFrameworkLibrary.Networking
                 case 5:
                     {
                         //Length given as ASCII text
-                        string HexString = Encoding.ASCII.GetString(RawBufTcpTmp, (int)LengthFieldPosition, (int)OuterHeaderSize);
+                        string HexString = Encoding.ASCII.GetString(RawBufTcpTmp, (int)LengthFieldPosition, (int)LengthFieldSize);
                         ulPacketLen = Convert.ToUInt32(HexString) + OuterHeaderSize;
                         break;
                     }
