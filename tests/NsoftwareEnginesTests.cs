@@ -200,11 +200,12 @@ namespace Tests
             foreach (FileTransfer.CryptoProvider provider in new FileTransfer.CryptoProvider[] { framework, own })
             {
                 foreach (string name in provider.ListAsymmetricNames()) Assert.NotNull(provider.CreateAsymmetric(name));
+                foreach (string name in provider.ListHashNames()) Assert.NotNull(provider.CreateHash(name));
+                foreach (string name in provider.ListFallbackHashNames()) Assert.NotNull(provider.CreateFallbackHash(name));
                 foreach (string name in provider.ListKeyedHashNames()) Assert.NotNull(provider.CreateKeyedHash(name));
                 foreach (string name in provider.ListRandomNames()) Assert.NotNull(provider.CreateRandomGenerator(name));
                 foreach (string name in provider.ListSymmetricNames()) Assert.NotNull(provider.CreateSymmetric(name));
             }
-            foreach (string name in own.ListHashNames()) Assert.NotNull(own.CreateHash(name));
         }
 
         [Fact]

@@ -46,9 +46,8 @@ namespace FileTransfer
             hashNames.Add(StringTable.StringLookup.GetString(279708));
             hashNames.Add(StringTable.StringLookup.GetString(279724));
             keyedHashNames.Add(StringTable.StringLookup.GetString(279790));
-            // This entry is added to hashNames, so it also ends up in allHashNames through the
-            // AddRange below.
-            hashNames.Add(StringTable.StringLookup.GetString(279810));
+            // The keyed SHA-256 name, built by CreateKeyedHash as in the default provider.
+            keyedHashNames.Add(StringTable.StringLookup.GetString(279810));
             randomNames.Add(StringTable.StringLookup.GetString(279852));
             // Lists the optional cipher only when its type was resolved. This keeps the list in
             // step with the check in CreateSymmetric.
@@ -185,12 +184,16 @@ namespace FileTransfer
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override KeyedHashAlgorithm CreateKeyedHash(string name)
         {
-            // Only one keyed hash is supported here. The default provider's other keyed names end
-            // in the unknown-name exception.
+            // Two keyed hashes are supported here. The default provider's third keyed name (279834)
+            // ends in the unknown-name exception.
             string lowerName = name.ToLower();
             if (lowerName.Equals(StringTable.StringLookup.GetString(279790)))
             {
                 return new HMACSHA1();
+            }
+            if (lowerName.Equals(StringTable.StringLookup.GetString(279810)))
+            {
+                return new HMACSHA256();
             }
             throw new CryptographicException(StringTable.StringLookup.GetString(280132) + name + StringTable.StringLookup.GetString(280010));
         }
