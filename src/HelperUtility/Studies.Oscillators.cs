@@ -840,12 +840,13 @@ namespace HelperUtility
             float[][] HA_High_Low_Open_Close=new float[4][];
             for(int i=0;i<4;i++)
                 HA_High_Low_Open_Close[i]=new float[PriceLine[0].Length];
-            // These assign references, so the loop below writes straight into the caller's
-            // PriceLine arrays. Slot n-1 already holds the new value when bar n reads it.
-            HA_High_Low_Open_Close[0] = PriceLine[0];
-            HA_High_Low_Open_Close[1] = PriceLine[1];
-            HA_High_Low_Open_Close[2] = PriceLine[2];
-            HA_High_Low_Open_Close[3] = PriceLine[3];
+            // Copies of the caller's lines, so the loop below leaves PriceLine as given and reads
+            // each bar's own prices from it. Slot n-1 already holds the new value when bar n
+            // reads it.
+            HA_High_Low_Open_Close[0] = (float[])PriceLine[0].Clone();
+            HA_High_Low_Open_Close[1] = (float[])PriceLine[1].Clone();
+            HA_High_Low_Open_Close[2] = (float[])PriceLine[2].Clone();
+            HA_High_Low_Open_Close[3] = (float[])PriceLine[3].Clone();
             for (int n = 1; n < nBars; n++)
             {
                 // Slot 0 becomes the mean of the previous bar's slot 0 and slot 3; slot 3 becomes
