@@ -17,5 +17,15 @@ namespace Tests
             Assert.Equal(new[] { 10.5f, 14, 10, 12 }, ha.Select(line => line[1]));
             Assert.Equal(new float[] { 10, 11 }, prices[0]);
         }
+
+        [Fact]
+        public void StudiesOverTooFewBarsOrFlatInputGiveZeros()
+        {
+            float[] highs = { 10, 11, 12 };
+            float[] lows = { 9, 10, 11 };
+            // An ADX over as many bars as its period (3) has no smoothed bar yet.
+            float[][] adx = Studies.CalculateADX(3, highs, lows, highs);
+            Assert.All(adx, line => Assert.Equal(new float[3], line));
+        }
     }
 }

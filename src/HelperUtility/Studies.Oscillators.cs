@@ -109,6 +109,10 @@ namespace HelperUtility
             int yBars = Bars;
             float cHigh = 0;
             float cLow = 0;
+            // No more bars than the period leave no bar for the seed slot at index Bars: the
+            // three lines stay all zero.
+            if (HighLine.Length <= Bars)
+                return MDiPDi;
             for (int n = 1; n < HighLine.Length; n++)
             {
                 cLow = LowLine[n];
