@@ -26,6 +26,10 @@ namespace Tests
             // An ADX over as many bars as its period (3) has no smoothed bar yet.
             float[][] adx = Studies.CalculateADX(3, highs, lows, highs);
             Assert.All(adx, line => Assert.Equal(new float[3], line));
+            // RAVI of simple averages over 4 and 5 bars, on 3 bars; and over 1 and 2 bars of a
+            // line that is zero throughout (neither average has a value).
+            Assert.Equal(new float[3], Studies.CalculateRavi(4, 0, 5, 0, highs));
+            Assert.Equal(new float[3], Studies.CalculateRavi(1, 0, 2, 0, new float[3]));
         }
     }
 }

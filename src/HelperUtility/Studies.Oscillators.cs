@@ -224,16 +224,19 @@ namespace HelperUtility
         {
             float[] Ravi = new float[PriceLine.Length];
             int nIdx = Math.Max(AvgPeriod2, AvgPeriod1);
+            // Neither average has a value over fewer bars than its period.
+            if (PriceLine.Length < nIdx)
+                return Ravi;
 
             float[] Avg1 = new float[PriceLine.Length];
             float[] Avg2 = new float[PriceLine.Length];
             Avg1 = CalculateAvg(AvgPeriod1,AvgPeriod1Type,0, PriceLine, 2);
             Avg2 = CalculateAvg(AvgPeriod2,AvgPeriod2Type,0, PriceLine, 2);
             // A zero in an average marks a bar that is not warm yet, so RAVI starts at the first
-            // bar where both averages have values.
+            // bar where both averages have values; an average that has none leaves it all zero.
             int t1 = Avg1.ToList().FindIndex(a => a != 0);
             int t2 = Avg2.ToList().FindIndex(a => a != 0);
-            nIdx = Math.Max(t1, t2);
+            nIdx = t1 < 0 || t2 < 0 ? PriceLine.Length : Math.Max(t1, t2);
 
             while (nIdx < PriceLine.Length)
             {
