@@ -30,6 +30,9 @@ namespace Tests
             // line that is zero throughout (neither average has a value).
             Assert.Equal(new float[3], Studies.CalculateRavi(4, 0, 5, 0, highs));
             Assert.Equal(new float[3], Studies.CalculateRavi(1, 0, 2, 0, new float[3]));
+            // Cutler's RSI over 2 bars: no gain and no loss until the last bar's gain of 2 (up
+            // average 1, down average 0) gives 100.
+            Assert.Equal(new float[] { 0, 0, 0, 100 }, Studies.CalculateRSICutler(2, new float[] { 10, 10, 10, 12 }));
         }
     }
 }

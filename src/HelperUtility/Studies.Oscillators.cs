@@ -606,10 +606,10 @@ namespace HelperUtility
             RSIDO = RSIDownAvgCutler(ROCPeriod, PriceLine);
             for (int n = 0; n < nBars; n++)
             {
-                // The ratio is taken first, so a zero up average, or NaN from 0/0, falls to the 0
-                // branch. NaN compares unequal to 0, though, and passes through.
+                // The ratio is taken first, so a zero up average, or NaN from 0/0 (warm-up bars
+                // and flat windows), falls to the 0 branch: NaN is not greater than 0.
                 temp1 = RSIUp[n] / RSIDO[n];
-                if (temp1 != 0)
+                if (temp1 > 0)
                 {
                     // For example, a ratio of 3 gives 100 - 100/4 = 75.
                     RSI[n] = 100 - (100 / (1 + temp1));
