@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Windows.Forms;
 using HelperUtility;
 using Xunit;
 
@@ -33,6 +35,36 @@ namespace Tests
             // Cutler's RSI over 2 bars: no gain and no loss until the last bar's gain of 2 (up
             // average 1, down average 0) gives 100.
             Assert.Equal(new float[] { 0, 0, 0, 100 }, Studies.CalculateRSICutler(2, new float[] { 10, 10, 10, 12 }));
+        }
+
+        [Fact]
+        public void TheStudyDialogGivesTheVolumeIndicesTheirPriceInput()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(2885);
+                bool input = false;
+                Exception error = null;
+                ChartSession.WhenShown<StudyManager>(manager =>
+                {
+                    ChartSession.WhenShown<StudySelection>(dialog =>
+                    {
+                        error = Record.Exception(() =>
+                        {
+                            DataGridView names = ChartSession.Find<DataGridView>(dialog, "StudyNames");
+                            ChartSession.ClickCell(names, 0, names.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "Negative Volume Index").Index);
+                            dialog.tabControlStudySel.SelectedIndex = 1;
+                            input = dialog.InputPanel.Input1.Visible;
+                        });
+                        dialog.Close();
+                    });
+                    ChartSession.Find<Button>(manager, "btnAdd").PerformClick();
+                    manager.Close();
+                });
+                ChartSession.MenuItem(chart, "ChartMenuItem05").PerformClick();
+                Assert.Null(error);
+                Assert.True(input, "the price input");
+            }
         }
     }
 }

@@ -1955,7 +1955,7 @@ namespace HelperUtility
 
                     tag = TNewStudies.Negative_Volume_Index;
 
-                    SettingForOnBalVol(loc, 0, 0, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForNegativeVolumeIndex("close", Constants.VOLUME, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     Catagory = PriceCatagories.Price;
 
@@ -1977,7 +1977,7 @@ namespace HelperUtility
                 case TNewStudies.Positive_Volume_Index:
                     loc = UnassignedRadioButton(InputPanel.groupBoxSubGraph);
 
-                    SettingForNegativeVolumeIndex("close", Constants.VOLUME, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
+                    SettingForPositiveVolumeIndex("close", Constants.VOLUME, loc, Constants.StudyUpColor, Constants.StudyDownColor, -1);
 
                     LblStudyName.Text = TNewStudies.Positive_Volume_Index.ToString().Replace('_', ' ');
 
