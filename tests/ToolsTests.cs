@@ -377,6 +377,33 @@ namespace Tests
         }
 
         [Fact]
+        public void GroupPickerTakesTheRowEnterIsPressedOn()
+        {
+            using (new Licensed())
+            using (var host = new Host())
+            {
+                BroadCastConverterObj hub = host.NewHub();
+                // Enter as the grid gets it: the key goes down (the grid moves to the next row, if
+                // any), then its character comes.
+                Func<frmGroupSelect, int, string> enter = (picker, row) =>
+                {
+                    var grid = Control<DataGridView>(picker, "gvGroupSelGrid");
+                    grid.CurrentCell = grid[0, row];
+                    StrategyClient.Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                    StrategyClient.Call(grid, "OnKeyPress", new KeyPressEventArgs('\r'));
+                    return frmGroupSelect.FGrName;
+                };
+                // Rights NSE, BSE and NSEFO: Nifty 50, Nifty IT, BSE Sensex, NSE ALL, NSEFO CURRENT,
+                // BSE ALL; NSEFO alone: NSEFO CURRENT only.
+                BroadCastConverterObj.BCExchangeRule = 7;
+                var all = host.Open(new frmGroupSelect(hub));
+                Assert.Equal(new[] { "Nifty 50", "BSE ALL" }, new[] { enter(all, 0), enter(all, 5) });
+                BroadCastConverterObj.BCExchangeRule = 4;
+                Assert.Equal("NSEFO CURRENT", enter(host.Open(new frmGroupSelect(hub)), 0));
+            }
+        }
+
+        [Fact]
         public void UserGroupsAreSavedReadBackAndPicked()
         {
             using (new Licensed())

@@ -319,24 +319,26 @@ namespace HelperUtility
             }
         }
 
-        private void gvGroupSelGridKeyPress(object sender, KeyPressEventArgs e)
+        private void gvGroupSelGridKeyDown(object sender, KeyEventArgs e)
         {
             try
             {
-                if ((e.KeyChar != '\r'))
+                if ((e.KeyCode != Keys.Enter))
                 {
                     return;
                 }
 
+                // The key is taken as it goes down, while the current row is still the one it
+                // was pressed on (the grid then moves to the next row, if there is one).
                 var grdview = (DataGridView)sender;
-                if (gvGroupSelGrid[0, grdview.CurrentRow.Index - 1].Value == null)
+                if (gvGroupSelGrid[0, grdview.CurrentRow.Index].Value == null)
                 {
                     return;
                 }
 
-                FType = Convert.ToByte(Convert.ToChar(gvGroupSelGrid[1, grdview.CurrentRow.Index - 1].Value));
-                FGrCode = Convert.ToString(gvGroupSelGrid[2, grdview.CurrentRow.Index - 1].Value);
-                FGrName = Convert.ToString(gvGroupSelGrid[0, grdview.CurrentRow.Index - 1].Value);
+                FType = Convert.ToByte(Convert.ToChar(gvGroupSelGrid[1, grdview.CurrentRow.Index].Value));
+                FGrCode = Convert.ToString(gvGroupSelGrid[2, grdview.CurrentRow.Index].Value);
+                FGrName = Convert.ToString(gvGroupSelGrid[0, grdview.CurrentRow.Index].Value);
                 FindGr.ShortlistMemberOnTypeCode((char)FType, FGrCode);
                 Close();
             }
@@ -445,7 +447,7 @@ namespace HelperUtility
             gvGroupSelGrid.Size = new Size(219, 181);
             gvGroupSelGrid.TabIndex = 0;
             gvGroupSelGrid.CellClick += gvGroupSelGrid_CellClick;
-            gvGroupSelGrid.KeyPress += gvGroupSelGridKeyPress;
+            gvGroupSelGrid.KeyDown += gvGroupSelGridKeyDown;
             // 
             // GroupName
             // 
