@@ -404,6 +404,21 @@ namespace Tests
         }
 
         [Fact]
+        public void GroupPickerFilledWithTheGroupsOfExchangeSlot0ListsThemAll()
+        {
+            using (new Licensed())
+            using (var host = new Host())
+            {
+                BroadCastConverterObj.BCExchangeRule = 7;
+                // The masters' NSE (slot 0) has two groups; the last exchange with groups, BSE, one.
+                var picker = host.Open(new frmGroupSelect(host.NewHub()));
+                picker.FillGridWithGroups();
+                var grid = Control<DataGridView>(picker, "gvGroupSelGrid");
+                Assert.Equal(new[] { "Nifty 50", "Nifty IT" }, grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)));
+            }
+        }
+
+        [Fact]
         public void UserGroupsAreSavedReadBackAndPicked()
         {
             using (new Licensed())

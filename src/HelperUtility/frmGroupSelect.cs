@@ -225,10 +225,10 @@ namespace HelperUtility
 
         public void FillGridWithGroups()
         {
-            // The row count comes from MaxGroupCate as last set by the load loop, but the rows are
-            // read from exchange slot 0.
-            gvGroupSelGrid.RowCount = MaxGroupCate;
-            for (var LC = 0; LC < MaxGroupCate; LC++)
+            // The rows are those of exchange slot 0, as many as it has groups (MaxGroupCate holds
+            // the count of the last exchange that the load loop read).
+            gvGroupSelGrid.RowCount = _exchangeData[0].GroupWiseMS.Length;
+            for (var LC = 0; LC < _exchangeData[0].GroupWiseMS.Length; LC++)
             {
                 gvGroupSelGrid.Rows[LC].Cells[0].Value = _exchangeData[0].GroupWiseMS[LC].GroupName;
                 gvGroupSelGrid.Rows[LC].Cells[1].Value = _exchangeData[0].GroupWiseMS[LC].GroupID;
