@@ -257,6 +257,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ConditionTrackersGroupOfALaterExchangeGivesItsScripToTheFormulas()
+        {
+            using (var start = new TerminalTests.Start(3000, "ExchangeRights", "7"))
+            {
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Con&dition Tracker").PerformClick();
+                var tracker = start.Form.MdiChildren.OfType<Condition_Tracker>().Single();
+                // BSE Sensex, the masters' group on BSE (after NSE's groups): RELIANCE, BSE 500325.
+                ChartSession.WhenShown<frmGroupSelect>(picker =>
+                {
+                    var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
+                    ChartSession.ClickCell(grid, 0, grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "BSE Sensex").Index);
+                });
+                ((Button)StrategyClient.Get(tracker, "btnBrowse")).PerformClick();
+                StrategyClient.Call(tracker, "SelectGroup", (char)frmGroupSelect.FType, frmGroupSelect.FGrCode);
+                var scrip = start.Form.Hub.ExchData[(int)StrategyClient.Get(tracker, "cp")].ScripData[(int)StrategyClient.Get(tracker, "er")];
+                Assert.Equal(new object[] { 'B', 500325 }, new object[] { scrip.Exch, scrip.Code });
+            }
+        }
+
+        [Fact]
         public void EventsTrackerAlertsOnTheDaysHighAndLowAndOnceOnAPivotCrossingFromTheFeed()
         {
             // RELIANCE trades 3 s apart at 2554.35, 2551.20 (the day's low), 2555.77 and 2557.86

@@ -816,8 +816,8 @@ namespace HelperUtility
         }
         /// <summary>
         /// Unlike getdata, this leaves cp and er on the last non-negative security of the matched
-        /// group, and those are the indices CollectVariableOperands reads. The outer break ends the
-        /// search after the first exchange that has any groups, whether or not one matched.
+        /// group, and those are the indices CollectVariableOperands reads. The search ends at the
+        /// first matching group, whichever exchange holds it.
         /// </summary>
         private void SelectGroup(char Type, string Code)
         {
@@ -851,10 +851,9 @@ namespace HelperUtility
                                             amb.SendScripCodeToIQSIfSelective(laq[cp].ScripData[er].Exch, laq[cp].ScripData[er].Code, true);
                                         }
                                     }
-                                    break;
+                                    return;
                                 }
                             }
-                            break;
                         }
                 }
             }
