@@ -180,12 +180,11 @@ namespace HelperUtility
                             if (iScripCodePos < 0) continue;
                             selectedIndexes.Add(iScripCodePos);
                             selectedExchChar = ED[groupType].Exch;
-                            // The exchange comes from the group's record, but the code is read
-                            // from the array at ExPos, so the two must be aligned for the same
-                            // scrip position.
+                            // The exchange and the code come from the array of the exchange
+                            // whose group holds the position.
                             converter.SendScripCodeToIQSIfSelective(
                                 ED[groupType].ScripData[iScripCodePos].Exch,
-                                ED[iExchposg].ScripData[iScripCodePos].Code,removePrevSubscription);
+                                ED[groupType].ScripData[iScripCodePos].Code,removePrevSubscription);
                         }
                         return;
                     }
