@@ -221,6 +221,17 @@ namespace Tests
             Assert.Equal("Nifty 50", first);
         }
 
+        /// <summary>Picks the group picker's row of this name when it opens.</summary>
+        private static void Pick(string name, Action open)
+        {
+            ChartSession.WhenShown<frmGroupSelect>(picker =>
+            {
+                var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
+                ChartSession.ClickCell(grid, 0, grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == name).Index);
+            });
+            open();
+        }
+
         private static void Click(CheckBox box)
         {
             StrategyClient.Call(box, "OnClick", EventArgs.Empty);
@@ -264,12 +275,7 @@ namespace Tests
                 start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Con&dition Tracker").PerformClick();
                 var tracker = start.Form.MdiChildren.OfType<Condition_Tracker>().Single();
                 // BSE Sensex, the masters' group on BSE (after NSE's groups): RELIANCE, BSE 500325.
-                ChartSession.WhenShown<frmGroupSelect>(picker =>
-                {
-                    var grid = ChartSession.Find<DataGridView>(picker, "gvGroupSelGrid");
-                    ChartSession.ClickCell(grid, 0, grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "BSE Sensex").Index);
-                });
-                ((Button)StrategyClient.Get(tracker, "btnBrowse")).PerformClick();
+                Pick("BSE Sensex", () => ((Button)StrategyClient.Get(tracker, "btnBrowse")).PerformClick());
                 StrategyClient.Call(tracker, "SelectGroup", (char)frmGroupSelect.FType, frmGroupSelect.FGrCode);
                 var scrip = start.Form.Hub.ExchData[(int)StrategyClient.Get(tracker, "cp")].ScripData[(int)StrategyClient.Get(tracker, "er")];
                 Assert.Equal(new object[] { 'B', 500325 }, new object[] { scrip.Exch, scrip.Code });
@@ -295,6 +301,20 @@ namespace Tests
                 Assert.True(ChartSession.Pump(() => grid.Rows.Cast<DataGridViewRow>().Any(r => (string)r.Cells[7].Value == "HiDay - 2557.86"), 60000));
                 // The crossing trade's row, and none again for the day's prices that follow it.
                 Assert.Single(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[7].Value == "Pivot - 2556.25 Prev LTP - 2555.77");
+            }
+        }
+
+        [Fact]
+        public void EventsTrackerWatchesEveryScripOfTheNseAllCategory()
+        {
+            using (var start = new TerminalTests.Start(3000, "ExchangeRights", "7"))
+            {
+                start.Form.WindowsMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "&Events Tracker").PerformClick();
+                var tracker = start.Form.MdiChildren.OfType<EventsTracker>().Single();
+                Pick("NSE ALL", () => ((CheckBox)StrategyClient.Get(tracker, "ScripFilterCheck")).Checked = true);
+                // The masters' NSE scrips: RELIANCE, TCS and the indices Nifty 50 and Nifty IT.
+                var watched = ((List<int>)StrategyClient.Get(tracker, "selectedIndexes")).Select(i => start.Form.Hub.ExchData[0].ScripData[i].Code);
+                Assert.Equal(new[] { 2885, 11536, 26000, 26008 }, watched.OrderBy(c => c));
             }
         }
 

@@ -151,9 +151,10 @@ namespace HelperUtility
             groupType = Convert.ToByte(ExCd);
             groupCode = sSelGrpCd;
             accountName = sSelGrpDesc;
-            // A group code of "0" means a built-in group (or a saved profile file) chosen by name
-            // rather than an exchange group.
-            if (groupCode != "0")
+            // A group code of "-1" (the group picker's code of its tracker categories and profile
+            // folders) means a built-in group (or a saved profile file) chosen by name rather than
+            // an exchange group.
+            if (groupCode != "-1")
             {
                 for (int i_GrpPos = 0;
                     i_GrpPos < ED[groupType].GroupWiseMS.Length;
