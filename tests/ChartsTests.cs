@@ -709,6 +709,30 @@ namespace Tests
         }
 
         [Fact]
+        public void TheThresholdSignalsMeasureADropFromTheDownStart()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                // A drop of more than 2 marks a down signal: down started on bar 2 (at 10), no up
+                // signal. Bar 4 (7) is 3 under the start and marks, bar 6 (4) 3 under bar 4 marks;
+                // bar 3 (9) and bar 5 (6) are 1 under the last mark, the bars after stay at 4.
+                int bars = chart.FNextRHSBarTick + 1;
+                float[] values = Enumerable.Repeat(4f, bars).ToArray();
+                new float[] { 5, 5, 10, 9, 7, 6 }.CopyTo(values, 0);
+                float[][] none = { new float[bars], new float[bars] };
+                float[][] downStart = { new float[bars], new float[bars] };
+                downStart[0][2] = 1;
+                chart.Studies[5].InputRec.Input1 = chart.Studies[5].InputRec.Input3 = chart.Studies[5].InputRec.Input5 = chart.Studies[5].InputRec.Input7 = 1;
+                chart.Studies[5].Gen.Single1 = 2;
+                chart.StudyArrRec[5].StudyArr2 = new StudyArr2[2];
+                typeof(FrmChartNew).GetMethod("ComputeThresholdSignals", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(chart, new object[] { 5, 0, none, none, downStart, none, values });
+                Assert.Equal(new[] { 2, 4, 6 }, Enumerable.Range(0, bars).Where(bar => chart.StudyArrRec[5].StudyArr2[0].Data[bar] == 1f).ToArray());
+            }
+        }
+
+        [Fact]
         public void TheStudyDataListsTheBarsOfAChartWithoutStudies()
         {
             using (var s = new ChartSession())

@@ -237,6 +237,7 @@ namespace HelperUtility
             var upActive = false;
             var downActive = false;
             var referenceIndex = 0;
+            var downReferenceIndex = 0;
             var barCount = FNextRHSBarTick + 1;
             StudyArrRec[studyIndex].StudyArr2[plotIndex].Data = new float[values.Length];
             StudyArrRec[studyIndex].StudyArr2[plotIndex + 1].Data = new float[values.Length];
@@ -304,17 +305,18 @@ namespace HelperUtility
                 {
                     upActive = false;
                 }
-                // The down test uses the reference bar kept by the up logic; the down path never
-                // moves referenceIndex, so down marks are measured from the last up mark or up
-                // start.
-                if (downActive && values[referenceIndex] - values[bar] > Studies[studyIndex].Gen.Single1 && downActive)
+                // The down test mirrors the up test with its own reference bar: a drop of more
+                // than Gen.Single1 under the last down mark or down start marks and moves it.
+                if (downActive && values[downReferenceIndex] - values[bar] > Studies[studyIndex].Gen.Single1 && downActive)
                 {
                     StudyArrRec[studyIndex].StudyArr2[plotIndex].Data[bar] = 1f;
+                    downReferenceIndex = bar;
                 }
                 if (downStart[bar] != 0.0)
                 {
                     downActive = true;
                     StudyArrRec[studyIndex].StudyArr2[plotIndex].Data[bar] = 1f;
+                    downReferenceIndex = bar;
                 }
                 if (downStop[bar] != 0.0)
                 {
