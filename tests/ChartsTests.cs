@@ -733,6 +733,43 @@ namespace Tests
         }
 
         [Fact]
+        public void AStudyEditedWithABlankFieldTellsTheUser()
+        {
+            using (var s = new ChartSession())
+            {
+                FrmChartNew chart = s.ShowDailyChart(Code);
+                ChartSession.AddStudy(chart, "Relative Strength Index", dialog =>
+                {
+                    dialog.InputPanel.Input1.SelectedIndex = 1;
+                    dialog.InputPanel.textBox2.Text = "14";
+                    dialog.InputPanel.textBox4.Text = "5";
+                    dialog.InputPanel.textBoxOB.Text = "70";
+                    dialog.InputPanel.textBoxOS.Text = "30";
+                });
+                // Editing it with the overbought level cleared: the change is refused with a
+                // message (it was only logged).
+                string box = null;
+                EventHandler idle = (o, e) =>
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (form == null)
+                        return;
+                    box = form.Text;
+                    form.Close();
+                };
+                ChartSession.WhenShown<StudySelection>(dialog =>
+                {
+                    dialog.InputPanel.textBoxOB.Text = "";
+                    Application.Idle += idle;
+                    dialog.buttonAddStudy.PerformClick();
+                });
+                chart.ModifyStudy1(2);
+                Application.Idle -= idle;
+                Assert.Equal("Info", box);
+            }
+        }
+
+        [Fact]
         public void TheStudyDataListsTheBarsOfAChartWithoutStudies()
         {
             using (var s = new ChartSession())

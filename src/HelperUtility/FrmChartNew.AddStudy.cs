@@ -2231,8 +2231,13 @@ namespace HelperUtility
             catch (Exception ex)
             {
                 // Conversion or index errors from panel text end here and are logged. Any fields
-                // already written to the slot stay written.
+                // already written to the slot stay written; an edit has removed the old study
+                // first, so the user is told that the edit failed.
                 ex.Log();
+                if (Selection.buttonAddStudy.Text == Constants.ModStudy)
+                {
+                    MessageBox.Show("Invalid Entry" + Environment.NewLine + ex.Message, "Info");
+                }
             }
         }
     }
