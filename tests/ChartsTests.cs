@@ -709,6 +709,52 @@ namespace Tests
         }
 
         [Fact]
+        public void ASystemStudysShortEnteredAfterADelayKeepsItsStop()
+        {
+            using (var s = new ChartSession(limited: false))
+            {
+                // A one-bar entry delay and a stop 500 points from the fill: the 05-30 sale fills
+                // at 05-31's close, 2578.60, its stop at 3078.60, which no bar reaches, so it is
+                // held to the next crossing, 06-06, and closed at that day's close, 2603.89.
+                object[][] trades = SystemStudyTrades(s, pro =>
+                {
+                    pro.Entry_Delay.Value = 1;
+                    pro.InputStopType.SelectedIndex = 0;
+                    pro.EntryStop.Value = 500;
+                });
+                Assert.Equal(new object[] { 4, (byte)1, new DateTime(2024, 5, 30), 2578.6f, new DateTime(2024, 6, 6), 2603.89f }, trades[3]);
+                Assert.Equal(3078.6f, s.Hub.ChartList.Last().StudyArrRec[3].StudyArr2[2].Data[20]);
+            }
+        }
+
+        [Fact]
+        public void TheBackTestEnginesKeepTheStopOfAShortEnteredAfterADelay()
+        {
+            // Ten bars at 100 (high 102, low 98), a one-bar entry delay, stops 10 points from the
+            // fill, which no bar reaches: a buy signalled on bar 1 (filled on bar 2, stop 90) is
+            // sold on its exit signal on bar 3, where a sale is signalled; it fills on bar 4 at
+            // 100 (stop 110) and is bought back on its exit signal on bar 7 at 100.
+            float[] close = Enumerable.Repeat(100f, 10).ToArray();
+            float[] high = close.Select(c => c + 2).ToArray();
+            float[] low = close.Select(c => c - 2).ToArray();
+            int[] dates = Enumerable.Range(45300, 10).ToArray();
+            var record = new StrategiesRecord { LongAmount = 100000, ShortAmount = 100000, NearQty = 1, MaxHoldBars = 100, EntryDelay = 1, EntryStop = 10 };
+            foreach (bool optimisation in new[] { false, true })
+            {
+                float[][] longEntry = { new float[10] }, longExit = { new float[10] }, shortEntry = { new float[10] }, shortExit = { new float[10] };
+                longEntry[0][1] = longExit[0][3] = shortEntry[0][3] = shortExit[0][7] = 1;
+                float[][] none = new float[2][];
+                float[][] rates = { close, close };
+                StrategySignalRecords[] trades;
+                if (optimisation)
+                    HelperUtility.Studies.CalculateStrategyProUltimateOptimization(longEntry, none, longExit, none, shortEntry, none, shortExit, none, none, rates, high, low, close, high, low, dates, record, 'D', 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 2, out trades, true);
+                else
+                    HelperUtility.Studies.CalculateStrategyProUltimate(longEntry, none, longExit, none, shortEntry, none, shortExit, none, none, rates, high, low, close, high, low, dates, record, 'D', 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 2, out trades);
+                Assert.Equal(new[] { "0 1 3 100", "1 3 7 100" }, trades.Select(t => t.TradeType + " " + t.StartBarofTrade + " " + t.EndBarofTrade + " " + t.ExitRate).ToArray());
+            }
+        }
+
+        [Fact]
         public void TheThresholdSignalsMeasureADropFromTheDownStart()
         {
             using (var s = new ChartSession())

@@ -2810,9 +2810,10 @@ namespace HelperUtility
                             tradeProfit = quantity * (entryPrice - highs[bar]);
                             tradeProfitPercent = tradeProfit / positionValue * 100f;
                             // StopIncr is taken off each bar, and the result is capped at the
-                            // previous bar's stop.
+                            // previous bar's stop once that bar is the entry bar or later (with an
+                            // entry delay the bars before it hold no stop of this trade).
                             stopPrice = stopPrice - Studies[studyIndex].SRecord.StopIncr;
-                            if (stopPrice > series[stopSeries].Data[bar - 1])
+                            if (bar > entryBar && stopPrice > series[stopSeries].Data[bar - 1])
                             {
                                 stopPrice = series[stopSeries].Data[bar - 1];
                             }

@@ -2716,8 +2716,11 @@ namespace HelperUtility
                                 }
                                 temp_PLR_Amt = (r_Qty * (EntryPrice - HighArr[x]));
                                 LinePLieAmount = ((temp_PLR_Amt / DollarsInvested) * 100);
+                                // The stop is capped at the previous bar's stop once that bar is
+                                // the entry bar or later (with an entry delay the bars before it
+                                // hold no stop of this trade).
                                 StopLevel = StopLevel - SRecord.StopIncr;
-                                if (StopLevel > LineArray[LineExitStop][x - 1])
+                                if (x > EntryBar && StopLevel > LineArray[LineExitStop][x - 1])
                                 {
                                     StopLevel = LineArray[LineExitStop][x - 1];
                                 }

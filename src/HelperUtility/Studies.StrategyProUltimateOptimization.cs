@@ -2582,9 +2582,11 @@ namespace HelperUtility
 							profit = quantity * (entryPrice - HighArr[bar]);
 							profitPercent = profit / positionValue * 100f;
 							// StopIncr is taken off for shorts, which lowers the stop. The clamp
-							// below holds it no higher than the previous bar's stop.
+							// below holds it no higher than the previous bar's stop once that bar
+							// is the entry bar or later (with an entry delay the bars before it
+							// hold no stop of this trade).
 							stopPrice -= SRecord.StopIncr;
-							if (stopPrice > result[stopLine][bar - 1])
+							if (bar > entryBar && stopPrice > result[stopLine][bar - 1])
 							{
 								stopPrice = result[stopLine][bar - 1];
 							}
