@@ -242,13 +242,17 @@ namespace Tests
                     for (int i = 0; i < days.Length; i++)
                         Assert.EndsWith("-" + new DateTime(2024, days[i] / 100, days[i] % 100).ToString(), log[i]);
 
-                    // Import timings (its dialog cancelled) lets the live tick in; Close trade on the
-                    // open trade closes it on the tick's day.
+                    // Import timings (its dialog cancelled) lets the live tick in; the same study
+                    // loaded again, its bars not yet loaded, stands after it. The tick's price
+                    // reaches the open trade's row (column 22) all the same.
                     client.Files = "";
                     Click(form, "AddButton");
+                    StrategyClient.Call(form, "LoadStudyFile", BroadCastConverterObj.ScanPath + "PAIR_RELIANCE_1.stkD", 0);
                     client.Trade('N', 2885, new DateTime(2024, 6, 14, 9, 16, 5), 2560f, 100, 100);
                     Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].CurrentRate == 2560f));
                     DataGridViewRow open = trades.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells[3].Value == 5);
+                    Assert.Equal("2560.00", open.Cells[22].Value);
+                    // Close trade on the open trade closes it on the tick's day.
                     trades.CurrentCell = open.Cells[3];
                     client.Answer = DialogResult.Yes;
                     Click(form, "ExecuteButton", 1);

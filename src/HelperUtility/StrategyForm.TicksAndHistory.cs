@@ -95,14 +95,13 @@ namespace HelperUtility
                         continue;
                 }
 
-                // This returns from the whole method rather than skipping the study. Later studies
-                // get no bar update, and the grid or table is not refreshed for this tick.
+                // A scrip whose bars are not loaded yet is skipped; later studies still get the
+                // tick, and the grid or table is still refreshed.
                 if (StudyRecords[studyIndex].ScripInfo[scripIndex].DataArray == null)
-                    return;
-                // Until intraday history has been loaded, live ticks are not folded into bars. The
-                // return also ends processing for every remaining study.
+                    continue;
+                // Until intraday history has been loaded, live ticks are not folded into bars.
                 if (!StudyRecords[studyIndex].ScripInfo[scripIndex].IDayHistoryRecvd)
-                    return;
+                    continue;
                 // For an exchange whose ExchType is empty, ticks stamped earlier in the day than
                 // ListenPort seconds only record the cumulative quantity and build no bar. This
                 // gives the first real bar a correct volume base. tick.Time % 86400 is seconds
@@ -110,7 +109,7 @@ namespace HelperUtility
                 if (broadcastConverter.ExchData[StudyRecords[studyIndex].ScripInfo[scripIndex].ExPos].ExchType == "" && tick.Time % 86400 < ListenPort)
                 {
                     StudyRecords[studyIndex].ScripInfo[scripIndex].CumQty1 = tick.CumQty;
-                    return;
+                    continue;
                 }
 
                 // The last element is the bar currently being built. The array is assumed
