@@ -252,13 +252,23 @@ namespace Tests
                     Assert.True(StrategyClient.WaitFor(() => Studies(form)[0].ScripInfo[0].CurrentRate == 2560f));
                     DataGridViewRow open = trades.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells[3].Value == 5);
                     Assert.Equal("2560.00", open.Cells[22].Value);
-                    // Close trade on the open trade closes it on the tick's day.
+                    // Close trade on the open trade closes it on the tick's day; published, the
+                    // signal carries the study's strike rate, two of five trades gaining: 40.
+                    TradeGuideSignalRecord sent = default(TradeGuideSignalRecord);
+                    client.Hub.SSDataOut += (header, records) =>
+                    {
+                        if (new string(records[0].TradeGuideSignalRec.Status).StartsWith("TARGET"))
+                            sent = records[0].TradeGuideSignalRec;
+                    };
+                    ((CheckBox)StrategyClient.Get(form, "publishSignalsCheckBox")).Checked = true;
                     trades.CurrentCell = open.Cells[3];
                     client.Answer = DialogResult.Yes;
                     Click(form, "ExecuteButton", 1);
                     Assert.Equal("-", open.Cells[10].Value);
                     Assert.Equal(new DateTime(2024, 6, 14), open.Cells[8].Value);
                     Assert.Equal(2560f, Studies(form)[0].ScripInfo[0].SignalsData.Last().ExitRate);
+                    Assert.True(StrategyClient.WaitFor(() => sent.Code == 2885));
+                    Assert.Equal(40f, sent.StrikeRate);
                 }
             }
             finally

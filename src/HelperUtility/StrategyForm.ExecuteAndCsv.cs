@@ -321,6 +321,7 @@ namespace HelperUtility
                 tSignalToServer.Status = Status.PadRight(20).ToCharArray();
                 tSignalToServer.StopLoss = tSignals.CurrStopLoss;
                 tSignalToServer.EntryStopLoss = tSignals.EntryStop;
+                tSignalToServer.StrikeRate = StudyRecords[RowIndex].ScripInfo[0].StrikeRate;
 
                 StudyRecords[RowIndex].Status = TNewRunningStatus.STOPPED;
                 StudyRecords[RowIndex].ScripInfo[0].SignalsData[StudyRecords[RowIndex].ScripInfo[0].SignalsData.Length - 1].Reason = tSignalToServer.Status;
