@@ -186,6 +186,19 @@ namespace Tests
                     Assert.InRange(pl[i], expected[i] - 0.011, expected[i] + 0.011);
                 // Strike rate: two of the five trades gain.
                 Assert.Equal(40f, Studies(form)[0].ScripInfo[0].StrikeRate);
+
+                // Export data writes each bar under its header, dated with its time or, with
+                // the knowledge-base choice, by its day: the first, EodData.csv's 2024-05-03.
+                string data = (BroadCastConverterObj.ExportFilePath + "RELIANCE_" + DateTime.Now.ToString("dd-MM-yyyy") + ".txt").Replace('\\', '/');
+                client.Answer = DialogResult.OK;
+                foreach (string day in new[] { "2024-05-03 00:00:00", "2024-05-03" })
+                {
+                    ((RadioButton)StrategyClient.Get(form, "UseOaDatesRadio")).Checked = day.Length == 10;
+                    Click(form, "exportStudiesButton", 5);
+                    string[] lines = File.ReadAllLines(data);
+                    Assert.Equal("DateTime,Open,High,Low,Close,Volume", lines[0]);
+                    Assert.Equal(day + ",2740.66,2754.93,2711.21,2712.78,761913", lines[1]);
+                }
             }
         }
 

@@ -50,14 +50,14 @@ namespace HelperUtility
             {
                 for (int i = 0; i < DopTime_ext.Length; i++)
                 {
-                    csv.Add(DopTime_ext[i].ToBarDate(StudyRecords[BIdx].ChartPeriod).ToString("yyyy-MM-dd HH:mm:ss") + "," + DopCng_ext[i].ToString("0.00") + "," + HL[i].ToString("0.00") + "," + LOW[i].ToString("0.00") + "," + OP[i].ToString("0.00") + "," + Vol[i].ToString());
+                    csv.Add(DopTime_ext[i].ToBarDate(StudyRecords[BIdx].ChartPeriod).ToString("yyyy-MM-dd HH:mm:ss") + "," + OP[i].ToString("0.00") + "," + HL[i].ToString("0.00") + "," + LOW[i].ToString("0.00") + "," + DopCng_ext[i].ToString("0.00") + "," + Vol[i].ToString());
                 }
             }
             else
             {
                 for (int i = 0; i < DopTime_ext.Length; i++)
                 {
-                    csv.Add(DateTime.FromOADate(DopTime_ext[i]).ToString("yyyy-MM-dd") + "," + DopCng_ext[i].ToString("0.00") + "," + DopCng_ext[i].ToString("0.00") + "," + HL[i].ToString("0.00") + "," + LOW[i].ToString("0.00") + "," + OP[i].ToString("0.00") + "," + Vol[i].ToString());
+                    csv.Add(DateTime.FromOADate(DopTime_ext[i]).ToString("yyyy-MM-dd") + "," + OP[i].ToString("0.00") + "," + HL[i].ToString("0.00") + "," + LOW[i].ToString("0.00") + "," + DopCng_ext[i].ToString("0.00") + "," + Vol[i].ToString());
                 }
             }
 
