@@ -415,6 +415,27 @@ namespace Tests
         }
 
         [Fact]
+        public void AStudyFileThatFailsToLoadLeavesNoStudyAndNoOpenFile()
+        {
+            using (var client = new StrategyClient(false))
+            {
+                var form = client.Open<StrategyForm>("&Strategy");
+                // A study file tagged version 191, a tag (180 to 195) whose layout the upgrade
+                // doesn't know: each load fails, with the file closed and no study left behind.
+                string file = BroadCastConverterObj.ScanPath + "PAIR_RELIANCE_1.stkD";
+                WriteStudy(file, 'N', 2885);
+                using (var w = new BinaryWriter(File.OpenWrite(file.Replace('\\', '/'))))
+                    w.Write(191);
+                foreach (string load in new[] { "LoadStudyFile", "LoadStudyFile2" })
+                {
+                    Assert.ThrowsAny<Exception>(() => StrategyClient.Call(form, load, file, 0));
+                    Assert.Empty(Studies(form));
+                    new FileStream(file.Replace('\\', '/'), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+                }
+            }
+        }
+
+        [Fact]
         public void StrategyExportsByTimeTheTradesOfTheExchangesTheTimeFileGivesASessionFor()
         {
             string timeFile = Path.Combine(Application.StartupPath, "Timefile.txt");

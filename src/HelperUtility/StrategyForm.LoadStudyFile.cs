@@ -21,7 +21,8 @@ namespace HelperUtility
         /// <summary>
         /// Appends one entry to StudyRecords for the strategy file and fills it from the file. The
         /// new entry is removed again when the metadata length is out of range, the scrip code
-        /// can't be found or the selected expiry isn't available.
+        /// can't be found or the selected expiry isn't available, and when reading the file throws
+        /// (the file is then closed and the exception passed on).
         /// </summary>
         private void LoadStudyFile(string strategyFile, int section)
         {
@@ -55,177 +56,186 @@ namespace HelperUtility
 
             index = StudyRecords.Length;
             Array.Resize(ref StudyRecords, index + 1);
-            StudyRecords[index].StrategyType = iByteCode;
-            // The first int is the file version when it is in 180..195. For older files it is
-            // already the metadata length.
-            fs.Read(intBuf, 0, 4);
-            fileVersion = BitConverter.ToInt32(intBuf, 0);
-
-            if (fileVersion >= 180 && fileVersion <= 195)
+            try
             {
-                // For versioned files the second int is the metadata length. It overwrites intBuf,
-                // which is then read at the length check.
+                StudyRecords[index].StrategyType = iByteCode;
+                // The first int is the file version when it is in 180..195. For older files it is
+                // already the metadata length.
                 fs.Read(intBuf, 0, 4);
-            }
-            else
-            {
-                // An unversioned file is treated as version 180, and the int already read stays in
-                // intBuf as the length.
-                fileVersion = 180;
-            }
-            if (fileVersion != 195)
-            {
-                // Every file below 195 is upgraded on the same stream before the remaining fields
-                // are read.
-                UpgradeStudyFile(ref fs, fileVersion);
-            }
-            // now read all the meta data properly
-            lRetVal = BitConverter.ToInt32(intBuf, 0);
-            // A negative length or one longer than the bytes left drops the new record, so a
-            // truncated file is never half-loaded.
-            if (lRetVal < 0 || lRetVal > fs.Length - fs.Position)
-            {
-                fs.Close();
-                Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
-                return;
-            }
-            // The buffer is at least 4 bytes so fileDate can always be decoded, even when lRetVal
-            // is 0..3.
-            byteBuf = new byte[Math.Max(lRetVal, 4)];
-            fs.Read(byteBuf, 0, lRetVal);
+                fileVersion = BitConverter.ToInt32(intBuf, 0);
 
-            fileDate = BitConverter.ToInt32(byteBuf, 0);
-
-            // Layout after the metadata: a 1-byte exchange char, then a 4-byte scrip code.
-            fs.Read(dataplus, 0, 1);
-            exch = (Char)dataplus[0];
-            fs.Read(dataplus, 0, 4);
-            // For 'C' and 'M' the stored code is not used. The contract is looked up again from
-            // the symbol and expiry position in the file name.
-            if (exch == 'C' || exch == 'M')
-            {
-                var scriptcodeDetailsbsefut = new
+                if (fileVersion >= 180 && fileVersion <= 195)
                 {
-                    Symbol = FileName[1],
-
-                };
-
-                if (!int.TryParse(FileName[2], out SelectPosition))
-                {
-                    // A name part that doesn't parse falls back to the first expiry, after warning
-                    // the user.
-                    SelectPosition = 1;
-                    MessageBox.Show("Expiry Selected Is Invalid");
-                }
-
-                // FyExch is the ExchData slot searched for 'M' scrips. The 'C' branch reads
-                // CurrMonthExpDataList instead.
-                int FyExch = 0;
-                if (exch == 'C')
-                {
-                    FyExch = 3;
-                }
-                else if (exch == 'M')
-                {
-                    FyExch = 5;
-                }
-
-                if (exch == 'C')
-                {
-                    var mExpDataBSEList = from m in broadcastConverter.CurrMonthExpDataList.AsEnumerable()
-                                          orderby m.Expiry
-                                          where new string(m.Symbol, 0, m.symbolLen) == scriptcodeDetailsbsefut.Symbol
-                                          select m;
-                    // Position is 1-based, so 3 needs at least three listed expiries.
-                    if (SelectPosition > mExpDataBSEList.Count())
-                    {
-                        MessageBox.Show("Expiry Selected Is Not Available", "Expiry selected", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        fs.Close();
-                        Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
-                        return;
-                    }
-                    code = mExpDataBSEList.ToList()[SelectPosition - 1].Token;
-                    // ExpiryList keeps the tokens for this symbol. Later only these tokens are
-                    // accepted as 'C' roll-over contracts.
-                    ExpiryList = (from exp in mExpDataBSEList
-                                  select exp.Token).ToList();
+                    // For versioned files the second int is the metadata length. It overwrites intBuf,
+                    // which is then read at the length check.
+                    fs.Read(intBuf, 0, 4);
                 }
                 else
                 {
-
-                    var ExpirMonBSE = from Sco in broadcastConverter.ExchData[FyExch].ScripData.AsEnumerable()
-                                      where Sco.Exch == exch && Sco.CPType == 0 && Sco.Symbol == scriptcodeDetailsbsefut.Symbol
-                                      orderby Sco.ExpiryDate
-                                      select Sco;
-
-                    ExpirySelected = ExpirMonBSE.ToArray();
-                    if (SelectPosition > ExpirySelected.Length)
-                    {
-                        MessageBox.Show("Expiry Selected Is Not Available", "Expiry selected", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        fs.Close();
-                        Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
-                        return;
-                    }
-                    // ExpirySelected is sorted by expiry date, so position 1 is the nearest
-                    // expiry.
-                    code = ExpirySelected[SelectPosition - 1].Code;
+                    // An unversioned file is treated as version 180, and the int already read stays in
+                    // intBuf as the length.
+                    fileVersion = 180;
                 }
+                if (fileVersion != 195)
+                {
+                    // Every file below 195 is upgraded on the same stream before the remaining fields
+                    // are read.
+                    UpgradeStudyFile(ref fs, fileVersion);
+                }
+                // now read all the meta data properly
+                lRetVal = BitConverter.ToInt32(intBuf, 0);
+                // A negative length or one longer than the bytes left drops the new record, so a
+                // truncated file is never half-loaded.
+                if (lRetVal < 0 || lRetVal > fs.Length - fs.Position)
+                {
+                    fs.Close();
+                    Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                    return;
+                }
+                // The buffer is at least 4 bytes so fileDate can always be decoded, even when lRetVal
+                // is 0..3.
+                byteBuf = new byte[Math.Max(lRetVal, 4)];
+                fs.Read(byteBuf, 0, lRetVal);
 
+                fileDate = BitConverter.ToInt32(byteBuf, 0);
+
+                // Layout after the metadata: a 1-byte exchange char, then a 4-byte scrip code.
+                fs.Read(dataplus, 0, 1);
+                exch = (Char)dataplus[0];
+                fs.Read(dataplus, 0, 4);
+                // For 'C' and 'M' the stored code is not used. The contract is looked up again from
+                // the symbol and expiry position in the file name.
+                if (exch == 'C' || exch == 'M')
+                {
+                    var scriptcodeDetailsbsefut = new
+                    {
+                        Symbol = FileName[1],
+
+                    };
+
+                    if (!int.TryParse(FileName[2], out SelectPosition))
+                    {
+                        // A name part that doesn't parse falls back to the first expiry, after warning
+                        // the user.
+                        SelectPosition = 1;
+                        MessageBox.Show("Expiry Selected Is Invalid");
+                    }
+
+                    // FyExch is the ExchData slot searched for 'M' scrips. The 'C' branch reads
+                    // CurrMonthExpDataList instead.
+                    int FyExch = 0;
+                    if (exch == 'C')
+                    {
+                        FyExch = 3;
+                    }
+                    else if (exch == 'M')
+                    {
+                        FyExch = 5;
+                    }
+
+                    if (exch == 'C')
+                    {
+                        var mExpDataBSEList = from m in broadcastConverter.CurrMonthExpDataList.AsEnumerable()
+                                              orderby m.Expiry
+                                              where new string(m.Symbol, 0, m.symbolLen) == scriptcodeDetailsbsefut.Symbol
+                                              select m;
+                        // Position is 1-based, so 3 needs at least three listed expiries.
+                        if (SelectPosition > mExpDataBSEList.Count())
+                        {
+                            MessageBox.Show("Expiry Selected Is Not Available", "Expiry selected", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            fs.Close();
+                            Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                            return;
+                        }
+                        code = mExpDataBSEList.ToList()[SelectPosition - 1].Token;
+                        // ExpiryList keeps the tokens for this symbol. Later only these tokens are
+                        // accepted as 'C' roll-over contracts.
+                        ExpiryList = (from exp in mExpDataBSEList
+                                      select exp.Token).ToList();
+                    }
+                    else
+                    {
+
+                        var ExpirMonBSE = from Sco in broadcastConverter.ExchData[FyExch].ScripData.AsEnumerable()
+                                          where Sco.Exch == exch && Sco.CPType == 0 && Sco.Symbol == scriptcodeDetailsbsefut.Symbol
+                                          orderby Sco.ExpiryDate
+                                          select Sco;
+
+                        ExpirySelected = ExpirMonBSE.ToArray();
+                        if (SelectPosition > ExpirySelected.Length)
+                        {
+                            MessageBox.Show("Expiry Selected Is Not Available", "Expiry selected", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            fs.Close();
+                            Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                            return;
+                        }
+                        // ExpirySelected is sorted by expiry date, so position 1 is the nearest
+                        // expiry.
+                        code = ExpirySelected[SelectPosition - 1].Code;
+                    }
+
+                }
+                else
+                {
+                    code = BitConverter.ToInt32(dataplus, 0);
+                }
+                // The scrip must exist in the exchange table. Otherwise the record is dropped before
+                // any study data is read.
+                int selExch = IntellectExtensions.GetExchPosOnCode(exch, code);
+                if (broadcastConverter.ExchData[selExch].LocateScripByCode(code) < 0)
+                {
+                    fs.Close();
+                    Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                    return;
+                }
+                fs.Read(dataplus, 0, 4);
+                StudyRecords[index].IDayBarSize = BitConverter.ToInt32(dataplus, 0);
+
+                fs.Read(dataplus, 0, 1);
+                StudyRecords[index].ChartPeriod = (char)dataplus[0];
+
+                fs.Read(dataplus, 0, 4);
+                parmCnt = BitConverter.ToInt32(dataplus, 0);
+                try
+                {
+                    // Each study entry is a 4-byte sub-study index, one TStudyDefinitionRecord, a
+                    // 50-byte ASCII title and 20 skipped bytes.
+                    for (int l = 0; l < parmCnt; l++)
+                    {
+                        fs.Read(dataplus, 0, 4);
+                        subStudyCnt = BitConverter.ToInt32(dataplus, 0);
+                        // Reads exactly the struct size, because dataplus is one int larger than the
+                        // record.
+                        fs.Read(dataplus, 0, dataplus.Length - 4);
+                        studyDef = IntellectExtensions.ToStructure<TStudyDefinitionRecord>(dataplus);
+                        // Only these two UIDs become the main Study. Every definition is also stored
+                        // as a sub-study.
+                        if (studyDef.UID == 32002 || studyDef.UID == 29017)
+                        {
+                            StudyRecords[index].Study = studyDef;
+                        }
+                        // SubStudies is resized to index+1, so the entries must come in ascending
+                        // index order or later ones truncate the array.
+                        Array.Resize(ref StudyRecords[index].SubStudies, subStudyCnt + 1);
+                        StudyRecords[index].SubStudies[subStudyCnt].SubStudy = studyDef;
+                        StudyRecords[index].SubStudies[subStudyCnt].isComputed = false;
+
+                        fs.Read(dataplus, 0, 50);
+                        string Title = Encoding.ASCII.GetString(dataplus, 0, 50);
+                        StudyRecords[index].SubStudies[subStudyCnt].SubStudy.Codename = Title.ToCharArray();
+                        fs.Read(dataplus, 0, 20);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    IntellectExtensions.Log(ex);
+                }
             }
-            else
-            {
-                code = BitConverter.ToInt32(dataplus, 0);
-            }
-            // The scrip must exist in the exchange table. Otherwise the record is dropped before
-            // any study data is read.
-            int selExch = IntellectExtensions.GetExchPosOnCode(exch, code);
-            if (broadcastConverter.ExchData[selExch].LocateScripByCode(code) < 0)
+            catch
             {
                 fs.Close();
                 Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
-                return;
-            }
-            fs.Read(dataplus, 0, 4);
-            StudyRecords[index].IDayBarSize = BitConverter.ToInt32(dataplus, 0);
-
-            fs.Read(dataplus, 0, 1);
-            StudyRecords[index].ChartPeriod = (char)dataplus[0];
-
-            fs.Read(dataplus, 0, 4);
-            parmCnt = BitConverter.ToInt32(dataplus, 0);
-            try
-            {
-                // Each study entry is a 4-byte sub-study index, one TStudyDefinitionRecord, a
-                // 50-byte ASCII title and 20 skipped bytes.
-                for (int l = 0; l < parmCnt; l++)
-                {
-                    fs.Read(dataplus, 0, 4);
-                    subStudyCnt = BitConverter.ToInt32(dataplus, 0);
-                    // Reads exactly the struct size, because dataplus is one int larger than the
-                    // record.
-                    fs.Read(dataplus, 0, dataplus.Length - 4);
-                    studyDef = IntellectExtensions.ToStructure<TStudyDefinitionRecord>(dataplus);
-                    // Only these two UIDs become the main Study. Every definition is also stored
-                    // as a sub-study.
-                    if (studyDef.UID == 32002 || studyDef.UID == 29017)
-                    {
-                        StudyRecords[index].Study = studyDef;
-                    }
-                    // SubStudies is resized to index+1, so the entries must come in ascending
-                    // index order or later ones truncate the array.
-                    Array.Resize(ref StudyRecords[index].SubStudies, subStudyCnt + 1);
-                    StudyRecords[index].SubStudies[subStudyCnt].SubStudy = studyDef;
-                    StudyRecords[index].SubStudies[subStudyCnt].isComputed = false;
-
-                    fs.Read(dataplus, 0, 50);
-                    string Title = Encoding.ASCII.GetString(dataplus, 0, 50);
-                    StudyRecords[index].SubStudies[subStudyCnt].SubStudy.Codename = Title.ToCharArray();
-                    fs.Read(dataplus, 0, 20);
-                }
-            }
-            catch (Exception ex)
-            {
-                IntellectExtensions.Log(ex);
+                throw;
             }
             fs.Close();
             StudyRecords[index].Section = (byte)section;

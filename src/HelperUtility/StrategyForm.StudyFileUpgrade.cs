@@ -25,7 +25,8 @@ namespace HelperUtility
             int lastRead = 0, length = 0;
             String tempString = "";
             TStudyDefinitionRecord oTsdrRec;
-            int studyid, i;
+            int studyid, i, code;
+            char exch;
 
             int j = 1;
             byte[] dummybuf = new byte[4 + Marshal.SizeOf(typeof(TStudyDefinitionRecord))];
@@ -35,146 +36,156 @@ namespace HelperUtility
             FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
 
             // The new slot is appended before any validation; each early return below shrinks the
-            // array again, so a rejected file leaves StudyRecords unchanged.
+            // array again, so a rejected file leaves StudyRecords unchanged. An exception while the
+            // file is read does the same and closes the file before it is passed on.
             int j1 = StudyRecords.Length;
             Array.Resize(ref StudyRecords, j1 + 1);
 
-            fs.Read(int32, 0, 4);
-            int versioncheck = BitConverter.ToInt32(int32, 0);
-
-            // A leading value from 180 to 195 is a version tag followed by the length prefix. Any
-            // other value is itself the length prefix of an untagged file, which is treated as
-            // version 180.
-            if ((versioncheck >= 180) && (versioncheck <= 195))
+            try
             {
                 fs.Read(int32, 0, 4);
-            }
-            else
-            {
-                versioncheck = 180;
-            }
+                int versioncheck = BitConverter.ToInt32(int32, 0);
 
-            // UpgradeStudyFile rewrites the file in the version 195 layout and leaves the stream
-            // at offset 8, so the length prefix already held in int32 still pairs with the bytes
-            // that follow.
-            if (versioncheck != 195) UpgradeStudyFile(ref fs, versioncheck);
-
-            lastRead = BitConverter.ToInt32(int32, 0);
-            // The prefix must cover at least the 4-byte timestamp and must fit in the remaining
-            // bytes; otherwise the file is rejected.
-            if (lastRead < 4 || lastRead > fs.Length - fs.Position)
-            {
-                fs.Close();
-                Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
-                return;
-            }
-            readbuf = new byte[lastRead];
-            fs.Read(readbuf, 0, lastRead);
-            // The first 4 bytes of the block hold a timestamp, used as FileDate only when the
-            // block is exactly 4 bytes long.
-            length = BitConverter.ToInt32(readbuf, 0);
-
-            fs.Read(dummybuf, 0, 1);
-            char exch = (char)dummybuf[0];
-            fs.Read(dummybuf, 0, 4);
-            int code = 0;
-
-            // For 'C' and 'M' the stored code is not used. The contract is picked by the file
-            // sequence number in the name, e.g. a name split to [.., X, "2", ..] selects the
-            // second-nearest expiry among scrips whose name contains X.
-            if (exch == 'C' || exch == 'M')
-            {
-                // strtemp[2] is the third token after splitting the bare file name on '_' and '.';
-                // a name with fewer tokens is rejected.
-                if (strtemp.Length < 3)
+                // A leading value from 180 to 195 is a version tag followed by the length prefix. Any
+                // other value is itself the length prefix of an untagged file, which is treated as
+                // version 180.
+                if ((versioncheck >= 180) && (versioncheck <= 195))
                 {
-                    fs.Close();
-                    Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
-                    return;
-                }
-                if (!Int32.TryParse(strtemp[2], out j))
-                {
-                    j = 1;
-                    MessageBox.Show("Last File Sequence is not a product of 1C/2C/3C, Consider the value as 1C");
-                }
-                var txtTokens = from token in broadcastConverter.ExchData[exch == 'C' ? 3 : 5].ScripData.AsEnumerable()
-                                where token.ScripName.Contains(strtemp[1])
-                                orderby token.ExpiryDate
-                                select token;
-
-                scpdata = txtTokens.ToArray();
-                if (j > scpdata.Length)
-                {
-                    MessageBox.Show("No of Different Contracts are less than your file sequence", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    fs.Close();
-                    Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
-                    return;
+                    fs.Read(int32, 0, 4);
                 }
                 else
                 {
-                    code = scpdata[j - 1].Code;
+                    versioncheck = 180;
                 }
-            }
-            else
-            {
-                code = BitConverter.ToInt32(dummybuf, 0);
-            }
 
-            // The position is derived from exchange and code, and the code must resolve there, or
-            // the strategy is dropped with no message.
-            int position = IntellectExtensions.GetExchPosOnCode(exch, code);
+                // UpgradeStudyFile rewrites the file in the version 195 layout and leaves the stream
+                // at offset 8, so the length prefix already held in int32 still pairs with the bytes
+                // that follow.
+                if (versioncheck != 195) UpgradeStudyFile(ref fs, versioncheck);
 
-            if (broadcastConverter.ExchData[position].LocateScripByCode(code) < 0)
+                lastRead = BitConverter.ToInt32(int32, 0);
+                // The prefix must cover at least the 4-byte timestamp and must fit in the remaining
+                // bytes; otherwise the file is rejected.
+                if (lastRead < 4 || lastRead > fs.Length - fs.Position)
+                {
+                    fs.Close();
+                    Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                    return;
+                }
+                readbuf = new byte[lastRead];
+                fs.Read(readbuf, 0, lastRead);
+                // The first 4 bytes of the block hold a timestamp, used as FileDate only when the
+                // block is exactly 4 bytes long.
+                length = BitConverter.ToInt32(readbuf, 0);
+
+                fs.Read(dummybuf, 0, 1);
+                exch = (char)dummybuf[0];
+                fs.Read(dummybuf, 0, 4);
+                code = 0;
+
+                // For 'C' and 'M' the stored code is not used. The contract is picked by the file
+                // sequence number in the name, e.g. a name split to [.., X, "2", ..] selects the
+                // second-nearest expiry among scrips whose name contains X.
+                if (exch == 'C' || exch == 'M')
+                {
+                    // strtemp[2] is the third token after splitting the bare file name on '_' and '.';
+                    // a name with fewer tokens is rejected.
+                    if (strtemp.Length < 3)
+                    {
+                        fs.Close();
+                        Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                        return;
+                    }
+                    if (!Int32.TryParse(strtemp[2], out j))
+                    {
+                        j = 1;
+                        MessageBox.Show("Last File Sequence is not a product of 1C/2C/3C, Consider the value as 1C");
+                    }
+                    var txtTokens = from token in broadcastConverter.ExchData[exch == 'C' ? 3 : 5].ScripData.AsEnumerable()
+                                    where token.ScripName.Contains(strtemp[1])
+                                    orderby token.ExpiryDate
+                                    select token;
+
+                    scpdata = txtTokens.ToArray();
+                    if (j > scpdata.Length)
+                    {
+                        MessageBox.Show("No of Different Contracts are less than your file sequence", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        fs.Close();
+                        Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                        return;
+                    }
+                    else
+                    {
+                        code = scpdata[j - 1].Code;
+                    }
+                }
+                else
+                {
+                    code = BitConverter.ToInt32(dummybuf, 0);
+                }
+
+                // The position is derived from exchange and code, and the code must resolve there, or
+                // the strategy is dropped with no message.
+                int position = IntellectExtensions.GetExchPosOnCode(exch, code);
+
+                if (broadcastConverter.ExchData[position].LocateScripByCode(code) < 0)
+                {
+                    fs.Close();
+                    Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
+                    return; //Scrip not available.
+                }
+
+                fs.Read(dummybuf, 0, 4);
+                StudyRecords[j1].IDayBarSize = BitConverter.ToInt32(dummybuf, 0);
+
+                fs.Read(dummybuf, 0, 1);
+                StudyRecords[j1].ChartPeriod = (char)dummybuf[0];
+
+                fs.Read(dummybuf, 0, 4);
+                int studyCount = BitConverter.ToInt32(dummybuf, 0);
+
+                try
+                {
+                    for (i = 0; i < studyCount; i++)
+                    {
+                        if (fs.Read(dummybuf, 0, 4) < 4) break;
+                        studyid = BitConverter.ToInt32(dummybuf, 0);
+                        if (studyid < 0) break;
+
+                        // dummybuf is 4 bytes longer than the record, so only the record bytes are
+                        // read here; the 4 extra bytes were used for the id.
+                        fs.Read(dummybuf, 0, dummybuf.Length - 4);
+                        oTsdrRec = dummybuf.ToStructure<TStudyDefinitionRecord>();
+
+                        // A record with either of these UIDs also becomes the top-level Study; every
+                        // record is still stored as a sub-study under its id.
+                        if ((oTsdrRec.UID == 32002) || (oTsdrRec.UID == 29017))
+                        {
+                            StudyRecords[j1].Study = oTsdrRec;
+                        }
+
+                        // SubStudies is sized to the last id read, so ids arriving out of order can
+                        // shrink it and drop earlier entries.
+                        Array.Resize(ref StudyRecords[j1].SubStudies, studyid + 1);
+                        StudyRecords[j1].SubStudies[studyid].SubStudy = oTsdrRec;
+                        StudyRecords[j1].SubStudies[studyid].isComputed = false;
+
+                        fs.Read(dummybuf, 0, 50);
+                        tempString = Encoding.ASCII.GetString(dummybuf, 0, 50);
+                        StudyRecords[j1].SubStudies[studyid].SubStudy.Codename = tempString.ToCharArray();
+
+                        // Skips the 20-byte trailer that follows each 50-byte code name.
+                        fs.Read(dummybuf, 0, 20);
+                    }
+                }
+                catch (Exception e) { e.Log(); }
+            }
+            catch
             {
                 fs.Close();
                 Array.Resize(ref StudyRecords, StudyRecords.Length - 1);
-                return; //Scrip not available.
+                throw;
             }
-
-            fs.Read(dummybuf, 0, 4);
-            StudyRecords[j1].IDayBarSize = BitConverter.ToInt32(dummybuf, 0);
-
-            fs.Read(dummybuf, 0, 1);
-            StudyRecords[j1].ChartPeriod = (char)dummybuf[0];
-
-            fs.Read(dummybuf, 0, 4);
-            int studyCount = BitConverter.ToInt32(dummybuf, 0);
-
-            try
-            {
-                for (i = 0; i < studyCount; i++)
-                {
-                    if (fs.Read(dummybuf, 0, 4) < 4) break;
-                    studyid = BitConverter.ToInt32(dummybuf, 0);
-                    if (studyid < 0) break;
-
-                    // dummybuf is 4 bytes longer than the record, so only the record bytes are
-                    // read here; the 4 extra bytes were used for the id.
-                    fs.Read(dummybuf, 0, dummybuf.Length - 4);
-                    oTsdrRec = dummybuf.ToStructure<TStudyDefinitionRecord>();
-
-                    // A record with either of these UIDs also becomes the top-level Study; every
-                    // record is still stored as a sub-study under its id.
-                    if ((oTsdrRec.UID == 32002) || (oTsdrRec.UID == 29017))
-                    {
-                        StudyRecords[j1].Study = oTsdrRec;
-                    }
-
-                    // SubStudies is sized to the last id read, so ids arriving out of order can
-                    // shrink it and drop earlier entries.
-                    Array.Resize(ref StudyRecords[j1].SubStudies, studyid + 1);
-                    StudyRecords[j1].SubStudies[studyid].SubStudy = oTsdrRec;
-                    StudyRecords[j1].SubStudies[studyid].isComputed = false;
-
-                    fs.Read(dummybuf, 0, 50);
-                    tempString = Encoding.ASCII.GetString(dummybuf, 0, 50);
-                    StudyRecords[j1].SubStudies[studyid].SubStudy.Codename = tempString.ToCharArray();
-
-                    // Skips the 20-byte trailer that follows each 50-byte code name.
-                    fs.Read(dummybuf, 0, 20);
-                }
-            }
-            catch (Exception e) { e.Log(); }
 
             fs.Close();
 
